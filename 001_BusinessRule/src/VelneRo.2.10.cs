@@ -1,0 +1,156 @@
+using System;
+using System.Data;
+using DBComTables.TELTEVIA;
+using KernelDev.DataAccess;
+using RuleDataAchieve;
+using RuleDataAchieve.HSPR;
+
+namespace BusinessRule
+{
+    /// <summary>
+    /// 投诉信管理Base业务规则（中文名）。
+    /// </summary>
+    public partial class VelneRo
+    {
+        /// <summary>
+        /// 投诉处理（新增）
+        /// </summary>
+        /// <param name="Item">投诉处理数据</param>
+        public long HSPR_Complaints_Base_Insert(ref TbHSPRComplaints Item)
+        {
+            //获得小区下最大ID
+            long maxID = HSPR_Complaints_Base_GetMaxNum(Item.CommID, "");
+            Item.CompID = maxID;
+
+            RDAHSPRComplaints Ro = new RDAHSPRComplaints();
+            Ro.Item = Item;
+            DbParamters DP = Ro.SQLParamters(DbParamtersEnum.Insert);
+
+            DataTable retDt = DAccess.DataTable(DP);
+            Dispose();
+
+            return maxID;
+        }
+
+        /// <summary>
+        /// 投诉处理（修改）
+        /// </summary>
+        /// <param name="Item">投诉处理数据</param>
+        public void HSPR_Complaints_Base_Update(ref TbHSPRComplaints Item)
+        {
+            RDAHSPRComplaints Ro = new RDAHSPRComplaints();
+            Ro.Item = Item;
+            DbParamters DP = Ro.SQLParamters(DbParamtersEnum.Update);
+
+            DataTable retDt = DAccess.DataTable(DP);
+            Dispose();
+        }
+
+        /// <summary>
+        /// 投诉处理（删除）
+        /// </summary>
+        /// <param name="CompID">投诉ID</param>
+        public void HSPR_Complaints_Base_Delete(long CompID)
+        {
+            RDAHSPRComplaints Ro = new RDAHSPRComplaints();
+            Ro.Item.CompID = CompID;
+            DbParamters DP = Ro.SQLParamters(DbParamtersEnum.Delete);
+
+            DataTable retDt = DAccess.DataTable(DP);
+            Dispose();
+        }
+
+        /// <summary>
+        /// 投诉处理（确认）
+        /// </summary>
+        /// <param name="CompID">投诉ID</param>
+        public void HSPR_Complaints_Base_Submit(long CompID)
+        {
+            RDAHSPRComplaints Ro = new RDAHSPRComplaints();
+            Ro.Item.CompID = CompID;
+            DbParamters DP = Ro.SQLParamters(DbParamtersEnum.Submit);
+
+            DAccess.Excute(DP);
+            Dispose();
+        }
+
+        /// <summary>
+        /// 投诉处理（过滤）
+        /// </summary>
+        /// <param name="Item">投诉处理数据</param>
+        public DataTable HSPR_Complaints_Base_Filter(ref TbHSPRComplaints Item)
+        {
+            RDAHSPRComplaints Ro = new RDAHSPRComplaints();
+            Ro.Item = Item;
+            DbParamters DP = Ro.SQLParamters(DbParamtersEnum.Filter);
+            DataTable retDt = DAccess.DataTable(DP);
+            Dispose();
+            return retDt;
+        }
+
+        /// <summary>
+        /// 投诉处理（获的最大的ID）
+        /// </summary>
+        /// <param name="CommID">小区ID</param>
+        /// <param name="strSQL">条件</param>
+        /// <returns></returns>
+        private long HSPR_Complaints_Base_GetMaxNum(int CommID, string strSQL)
+        {
+
+            long retid = 0;
+
+            RDAHSPRComplaints Ro = new RDAHSPRComplaints();
+            Ro.Item.CommID = CommID;
+            Ro.Item.SQLEx = strSQL;
+            DbParamters DP = Ro.SQLParamters(DbParamtersEnum.GetMaxNum);
+
+            DataTable retDt = DAccess.DataTable(DP);
+
+            if (retDt.Rows.Count > 0)
+            {
+                try
+                {
+                    retid = Convert.ToInt64(retDt.Rows[0][0].ToString());
+                }
+                catch { }
+            }
+
+            retDt.Dispose();
+
+
+            return retid;
+        }
+
+        /// <summary>
+        /// 实现分页显示
+        /// </summary>
+        /// <param name="pageCount">总数页</param>
+        /// <param name="Counts">总数量</param>
+        /// <param name="SQLEx">查询条件</param>
+        /// <param name="PageNo">当前页</param>
+        /// <param name="PageSize">每页记录数</param>
+        /// <returns>返回查询结果DataTable</returns>
+        public DataTable HSPR_Complaints_Base_CutPage(out int pageCount, out int Counts, string SQLEx, int PageNo, int PageSize)
+        {
+            DataTable retDt = null;
+            string vTableName = "view_HSPR_Complaints_Filter";
+            string vFields = "*";
+            string vPriKey = "CompID";
+            int vOrderID = 1;
+            string vCndt = "";
+            string vOrder = "CompID";
+            int vShowMethod = 0;
+            vCndt = " ";
+            vCndt += SQLEx;
+
+            retDt = this.GetProcCutPages(out Counts, out pageCount, vTableName, vFields, PageSize, PageNo, vPriKey, vOrderID, vCndt, vOrder, vShowMethod);
+
+            int Num;
+            Num = retDt.Rows.Count;
+
+
+            return retDt;
+
+        }
+    }
+}

@@ -1,0 +1,151 @@
+namespace Libraries
+{
+    using BusinessModel.Entity.Charges;
+    using BusinessRule;
+    using Dapper;
+    using DapperExtensions;
+    using DBComTables.Charges;
+    using ELBELIA.DBUtility;
+    using ELBELIA.Model.Task;
+    using System;
+    using System.Data;
+    using System.Data.SqlClient;
+    using System.Linq;
+    using System.Text;
+    using System.Web;
+    using System.Web.SessionState;
+
+    public class BuildParkingFeesDueDueMonth : PubInfo
+    {
+        private const string ReportName = "楼宇及车位类型应收面积统计报表-按年本期往月应收查询";
+
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string str = "";
+            EasyUiTree tree = new EasyUiTree();
+            DataSet set = new DataSet();
+            DataRow row = Data.Rows[0];
+            StringBuilder builder = new StringBuilder();
+            switch (OpType)
+            {
+                case "LoadData":
+                    str = this.LoadData(Data);
+                    break;
+
+                case "StartTask":
+                    str = this.StartTask(Data);
+                    break;
+
+                case "TakeProgress":
+                    str = this.TakeProgress(Data);
+                    break;
+            }
+            return str;
+        }
+
+        private string LoadData(DataTable Data)
+        {
+            int totalNumber;
+            int num2;
+            DataRow row = Data.Rows[0];
+            string orgCode = " and UserCode = '" + Bp.LoginUserCode + "'";
+            if (Bp.LoginOrganCode != "01")
+            {
+                if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
+                {
+                    orgCode = orgCode + " and ViewType = 'Comm'  ";
+                }
+                else
+                {
+                    orgCode = orgCode + " and ViewType = '" + row["ViewType"].ToString().Replace("'", "''") + "' and OrganCode='" + Bp.LoginOrganCode + "'  ";
+                }
+            }
+            else
+            {
+                orgCode = orgCode + " and ViewType = '" + row["ViewType"].ToString().Replace("'", "''") + "'  ";
+            }
+            Bp.LoginExcelSQL = orgCode;
+            string tableName = new DBReport().GetReportDBName(ReportName) + @"..Tb_StatisReport_BuildParkingFeesDueDueMonth_All";
+            DataSet set2 = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalNumber, out num2, orgCode, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID ", 0, tableName, "KeyIID");
+            return JSONHelper.ToEasyUiGrid(set2);
+        }
+
+        private string TakeProgress(DataTable Data)
+        {
+            DataRow row = Data.Rows[0];
+            Tb_Task task = new Tb_Task();
+            task.Id = Guid.NewGuid().ToString();
+            task.UserCode = Bp.LoginUserCode.ToString();
+            task.StartDate = new DateTime?(DateTime.Now);
+            task.TaskName = "按年本期往月应收查询";
+            DataTable table = new DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + task.UserCode.ToString() + "' AND TaskName='" + task.TaskName.ToString() + "'").Tables[0];
+            if ((table.Rows.Count > 0) && (AppGlobal.StrToInt(table.Rows[0]["Curr"].ToString()) == 100))
+            {
+                using (IDbConnection connection = new SqlConnection(Bp.LoginSQLRpConnStr))
+                {
+                    string str2 = Bp.LoginUserCode + "_按年本期往月应收查询";
+                    DynamicParameters parameters = new DynamicParameters();
+                    parameters.Add("@UserCode", Bp.LoginUserCode, null, null, null, null, null);
+                    parameters.Add("@JobName", str2, null, null, null, null, null);
+                    connection.Execute("Proc_Job_End", parameters, null, 120, new CommandType?(CommandType.StoredProcedure));
+                }
+            }
+            return JSONHelper.FromDataTable(table);
+        }
+
+        private string StartTask(DataTable Data)
+        {
+            BasePage page = new BasePage();
+            DataRow row = Data.Rows[0];
+            Tb_Task task = new Tb_Task();
+            task.Id = Guid.NewGuid().ToString();
+            task.UserCode = page.LoginUserCode.ToString();
+            task.StartDate = new DateTime?(DateTime.Now);
+            task.TaskName = "按年本期往月应收查询";
+            task.MessageInfo = "初始化报表";
+            task.SqlEx = "";
+            task.Amount = 100;
+            task.Curr = 0;
+            IDbConnection sqlConnection = new SqlConnection(page.LoginSQLRpConnStr);
+            string str = "true";
+            DataTable table = new DbHelperSQLP(page.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + task.UserCode.ToString() + "' AND TaskName='" + task.TaskName.ToString() + "'").Tables[0];
+            if (table.Rows.Count <= 0)
+            {
+                sqlConnection.Insert<Tb_Task>(task, null, null);
+                str = "true";
+            }
+            else
+            {
+                string str2 = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
+                Tb_Task local1 = sqlConnection.Query<Tb_Task>(str2, new { Id = table.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault<Tb_Task>();
+                local1.Curr = 0;
+                local1.IsComplete = 0;
+                local1.MessageInfo = "初始化报表";
+                sqlConnection.Update<Tb_Task>(local1, null, null);
+            }
+            this.ExecuteStat(Data);
+            return str;
+        }
+
+        private void ExecuteStat(DataTable Data)
+        {
+            DataRow row = Data.Rows[0];
+            string commIDs = row["CommIDs"].ToString().Replace("'", "''");
+            string userCode = Bp.LoginUserCode;
+            string corpCostIDs = row["CorpCostIDs"].ToString().Replace("'", "''");
+            string staticYear = AppGlobal.StrToInt(row["StaticYear"].ToString()).ToString();
+            string endMonth = AppGlobal.StrToInt(row["EndMonth"].ToString()).ToString();
+            using (IDbConnection connection = new SqlConnection(Bp.LoginSQLRpConnStr))
+            {
+                DynamicParameters parameters = new DynamicParameters();
+                string tableName = new DBReport().GetReportDBName(ReportName);
+                string str5 = string.Concat(new object[] { "exec ", tableName, @"..Proc_Statistics_BuildParkingFeesDueDueMonth_Enter ", " @UserCode='", userCode, "', @CommIDs='", commIDs, "', @CorpCostIDs='", corpCostIDs, "', @StaticYear=", staticYear, ", @EndMonth=", endMonth });
+                parameters = new DynamicParameters();
+                parameters.Add("@UserCode", Bp.LoginUserCode, null, null, null, null, null);
+                parameters.Add("@ReportName", "按年本期往月应收查询", null, null, null, null, null);
+                parameters.Add("@ExecuteSQL", str5, null, null, null, null, null);
+                connection.Execute("Proc_Job_Begin", parameters, null, 120, new CommandType?(CommandType.StoredProcedure));
+            }
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Security.Cryptography;
+using Common;
+using Model;
+using System.Security.Cryptography.X509Certificates;
+using System.Transactions;
+using System.Linq.Expressions;
+using MessageType;
+using DBUtility;
+using System.Web.Configuration;
+using BLL;
+using Newtonsoft.Json;
+using Aliyun.OSS;
+using System.Net.Sockets;
+using ICSharpCode.SharpZipLib.Zip;
+using ICSharpCode.SharpZipLib.GZip;
+using ICSharpCode.SharpZipLib.Tar;
+using UnionPayService;
+using System.DirectoryServices;
+using PostcodeService;
+
+namespace Libraries
+{
+    public partial class CpComPatrols : PubInfo
+    {
+        /// <summary>
+        /// Both fields start at zero on each new instance until the paging code assigns them, so
+        /// zero pages and zero records is the state before any patrol data is listed.
+        /// </summary>
+        private int PageCount; //总页数
+        /// <summary>
+        /// Kept separate from the page total so the record count is not lost after paging.
+        /// </summary>
+        private int Counts; //数据总数
+
+    }
+}

@@ -1,0 +1,199 @@
+using System;
+using System.Linq;
+using System.Data;
+using System.Data.SqlClient;
+using Dapper;
+using DapperExtensions;
+using System.Web;
+using HM.Model.Task;
+using HM.DBUtility;
+
+namespace Libraries
+{
+    /// <summary>
+    /// 收款截止时间查询
+    /// </summary>
+    /// <remarks>
+    /// 功能描述：收款截止时间查询
+    /// </remarks>
+    public class FeesReportNew3_4 : PubInfo
+    {
+        public override string Operate(string opType, DataTable attribute)
+        {
+            string jsontext = string.Empty;
+            DataRow row = attribute.Rows[0];
+
+            switch (opType)
+            {
+                case "LoadData":
+                    jsontext = LoadData(row);
+                    break;
+                case "StartTask":
+                    jsontext = StartTask(row);
+                    break;
+                case "TakeProgress":
+                    jsontext = TakeProgress();
+                    break;
+                default: break;
+            }
+            return jsontext;
+        }
+
+        /// <summary>
+        /// 执行进度查询
+        /// </summary>
+        private string TakeProgress()
+        {
+            Tb_Task task = new Tb_Task()
+            {
+                Id = System.Guid.NewGuid().ToString(),
+                UserCode = Bp.LoginUserCode.ToString(),
+                StartDate = DateTime.Now,
+                TaskName = "收款截止时间查询"
+            };
+
+            DataTable dt = new DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + task.UserCode.ToString() + "' AND TaskName='" + task.TaskName.ToString() + "'").Tables[0];
+            if (dt.Rows.Count > 0)
+            {
+                if (AppGlobal.StrToInt(dt.Rows[0]["Curr"].ToString()) == 100)
+                {
+                    using (IDbConnection connPRTDB = new SqlConnection(Bp.ContionString_Burst_Charge_Main))
+                    {
+                        //结束统计任务
+                        var string_UserCode = Bp.LoginUserCode;
+                        var string_JobName = Bp.LoginCorpID + "_" + Bp.LoginUserCode + "_收款截止时间查询";
+                        var param = new DynamicParameters();
+                        param.Add("@UserCode", string_UserCode);
+                        param.Add("@JobName", string_JobName);
+                        connPRTDB.Execute("Proc_Job_End", param, commandType: CommandType.StoredProcedure, commandTimeout: 120);
+                    }
+                }
+            }
+            var jsonStr = JSONHelper.FromDataTable(dt);
+            return jsonStr;
+        }
+
+
+
+        /// <summary>
+        /// 绑定列表数据
+        /// </summary>
+        /// <param name="row">传入条件Row</param>
+        private string LoadData(DataRow row)
+        {
+            int totalRow;
+            int totalCol;
+            string HiIsAll = "";
+            if (row.Table.Columns.Contains("HiIsAll"))
+            {
+                HiIsAll = row["HiIsAll"].ToString();
+            }
+
+            String sqlwhere = " and UserCode ='" + Bp.LoginUserCode + "' ";
+            DataSet ds = new DataSet();
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out totalRow, out totalCol, sqlwhere,
+            Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "roomsign", 0, "Tb_Stat_MaxChargeDate_Comm", "SerialNum");
+            string json = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);
+            return json;
+        }
+
+        /// <summary>
+        /// 启动任务
+        /// </summary>
+        /// <param name="row">传入条件Row</param>
+        private string StartTask(DataRow row)
+        {
+            Tb_Task task = new Tb_Task()
+            {
+                Id = System.Guid.NewGuid().ToString(),
+                UserCode = Bp.LoginUserCode.ToString(),
+                StartDate = DateTime.Now,
+                TaskName = "收款截止时间查询",
+                MessageInfo = "初始化报表",
+                SqlEx = "",
+                Amount = 100,
+                Curr = 0
+            };
+
+            IDbConnection conn = new SqlConnection(Bp.ContionString_Burst_Charge_Main);
+            string IsFirst = "true";//给前端判断是否是开始执行按钮
+
+            DataTable dt = new DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + task.UserCode.ToString() + "' AND TaskName='" + task.TaskName.ToString() + "'").Tables[0];
+            if (dt.Rows.Count <= 0)
+            {
+                conn.Insert(task);
+                IsFirst = "true";
+            }
+            else
+            {
+                var sql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id ";
+                Tb_Task ent = conn.Query<Tb_Task>(sql, new { Id = dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ent.Curr = 0;
+                ent.IsComplete = 0;
+                ent.MessageInfo = "初始化报表";
+                conn.Update(ent);
+            }
+            ExecuteStat(row);
+            return IsFirst;
+        }
+
+        /// <summary>
+        /// 执行报表统计
+        /// </summary>
+        /// <param name="row"></param>
+        private void ExecuteStat(DataRow row)
+        {
+            string commId = row.Table.Columns.Contains("CommIDs") ? row["CommIDs"].ToString().Trim(',').Replace("'", "''") : Bp.LoginCommID;
+            string chargeBeginDate = row.Table.Columns.Contains("ChargeBeginDate") ? AppGlobal.StrDateToDateHMS(row["ChargeBeginDate"].ToString()) : string.Empty;
+            string chargeEndDate = row.Table.Columns.Contains("ChargeEndDate") ? AppGlobal.StrDateToDateHMS(row["ChargeEndDate"].ToString()) : string.Empty;
+            string corpCostIds = row.Table.Columns.Contains("CorpCostIDs") ? row["CorpCostIDs"].ToString() : string.Empty;
+            string regionSNums = row.Table.Columns.Contains("RegionSNums") ? row["RegionSNums"].ToString() : string.Empty;
+            string buildSNums = row.Table.Columns.Contains("BuildSNums") ? row["BuildSNums"].ToString() : string.Empty;
+            string carparkIds = row.Table.Columns.Contains("CarparkIDs") ? row["CarparkIDs"].ToString() : string.Empty;
+            string roomStates = row.Table.Columns.Contains("RoomStates") ? row["RoomStates"].ToString() : string.Empty;
+            string hiRoomSign = row.Table.Columns.Contains("RoomSign") ? row["RoomSign"].ToString() : string.Empty;
+            string hiParkName = row.Table.Columns.Contains("ParkNames") ? row["ParkNames"].ToString() : string.Empty;
+            string hiCostNames = row.Table.Columns.Contains("CostNames") ? row["CostNames"].ToString() : string.Empty;
+            string buildType = row.Table.Columns.Contains("BuildType") ? row["BuildType"].ToString() : string.Empty;
+            string hiCustName = row.Table.Columns.Contains("CustName") ? row["CustName"].ToString() : string.Empty;
+            int isFreeze = row.Table.Columns.Contains("IsFreeze") ? AppGlobal.StrToInt(row["IsFreeze"].ToString()) : 0;
+            string custTypeId = row.Table.Columns.Contains("CustTypeID") ? row["CustTypeID"].ToString() : string.Empty;
+            string chargeMode = row.Table.Columns.Contains("ChargeMode") ? row["ChargeMode"].ToString() : string.Empty;
+            int listType = row.Table.Columns.Contains("ListType") ? AppGlobal.StrToInt(row["ListType"].ToString()) : 0;
+
+            int hiIsPrec = row.Table.Columns.Contains("hiIsPrec") ? AppGlobal.StrToInt(row["hiIsPrec"].ToString()) : 0;
+            int hiIsRefund = row.Table.Columns.Contains("hiIsRefund") ? AppGlobal.StrToInt(row["hiIsRefund"].ToString()) : 0;
+            
+            int statisMome = row.Table.Columns.Contains("StatisMome") ? AppGlobal.StrToInt(row["StatisMome"].ToString()) : -1;
+            
+
+
+            using (IDbConnection connPRTDB = new SqlConnection(Bp.ContionString_Burst_Charge_Main))
+            {
+                //批量执行
+
+                var string_SQL = @"
+                    EXEC dbo.Stat_MaxChargeDate_Comm @CommID = N'" + commId + @"'  
+                       ,@RegionsnumS = N'" + regionSNums.Replace("'", "''") + @"'
+                       ,@BuildsnumS =  N'" + buildSNums.Replace("'", "''") + @"'                          
+                       ,@BuildType = '" + buildType.Replace("'", "''") + @"'                          
+                       ,@RoomState = '" + roomStates.Replace("'", "''") + @"'                         
+                       ,@CustTypeID = '" + custTypeId.Replace("'", "''") + @"'                         
+                       ,@CustName = '" + hiCustName.Replace("'", "''") + @"'                         
+                       ,@RoomSign = '" + hiRoomSign.Replace("'", "''") + @"'                         
+                       ,@CarParkIDS = '" + carparkIds.Replace("'", "''") + @"'                         
+                       ,@ParkName = '" + hiParkName.Replace("'", "''") + @"'                         
+                       ,@CostNames = '" + hiCostNames.Replace("'", "''") + @"'                          
+                       ,@UserCode = '" + Bp.LoginUserCode + @"'  ";
+                var param = new DynamicParameters();
+                param = new DynamicParameters();
+                param.Add("@UserCode", Bp.LoginUserCode);
+                param.Add("@ReportName", "收款截止时间查询");
+                param.Add("@ExecuteSQL", string_SQL);
+                connPRTDB.Execute("Proc_Job_Begin", param, commandType: CommandType.StoredProcedure, commandTimeout: 120);
+            }
+
+
+        }
+    }
+}

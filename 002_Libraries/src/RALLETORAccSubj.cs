@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Data;
+
+namespace Libraries
+{
+    public class RALLETORAccSubj : PubInfo
+    {
+        BasePage Bp = new BasePage();
+        string ContionString = "";
+        int CommID = 0;
+
+        /// <summary>
+        /// 操作
+        /// </summary>
+        /// <returns></returns>
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string result = "";
+            EasyUiTree Eut = new EasyUiTree();
+            DataSet Ds = new DataSet();
+            DataRow Dr = Data.Rows[0];
+            StringBuilder SbQuery = new StringBuilder();
+            string StrCommID = "";
+            if (Data.Columns.Contains("CommID"))
+            {
+                StrCommID = Dr["CommID"].ToString();
+            }
+            CommID = AppGlobal.StrToInt(StrCommID);
+            if (CommID == 0)
+            {
+                CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            }
+            ContionString = Bp.ContionString_Burst_Charge_Main;
+            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            if (CommID == 0)
+            {
+                CommID = 601413;
+            }
+            ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            string IID = "";
+            if (Data.Columns.Contains("IID"))
+            {
+                IID = Dr["IID"].ToString();
+            }
+            Int64 StrIID = AppGlobal.StrToLong(IID);
+
+
+            switch (OpType)
+            {
+                case "List":
+                    result  = this.List(Data);
+                    break;
+                case "delete":
+                    if ( StrIID > 0)
+                    {
+                        new BusinessRule.VelneRo(ContionString).RALLETORVoucher_AccSubj_Delete(StrIID);
+                        result = "true|删除成功";
+                    }
+                    else
+                    {
+                        result = "false|没有要删除的数据!";
+                    }
+                    break;
+                case "add":
+                    //保存
+                    try
+                    {
+                        string OrganCode = Bp.LoginOrganCorp;
+
+                        string SubjCode = "";
+                        if (Data.Columns.Contains("SubjCode"))
+                        {
+                            SubjCode = Dr["SubjCode"].ToString();
+                        }
+                        string SubjName = "";
+                        if (Data.Columns.Contains("SubjName"))
+                        {
+                            SubjName = Dr["SubjName"].ToString();
+                        }
+                        string DispName = "";
+                        if (Data.Columns.Contains("DispName"))
+                        {
+                            DispName = Dr["DispName"].ToString();
+                        }
+                        string SubjType = "";
+                        if (Data.Columns.Contains("SubjType"))
+                        {
+                            SubjType = Dr["SubjType"].ToString();
+                        }
+                        new BusinessRule.VelneRo(ContionString).RALLETORVoucher_AccSubj_Insert(StrIID, OrganCode, CommID, SubjCode, SubjName, DispName, SubjType);
+                        result = "true";
+                    }
+                    catch
+                    {
+                        result = "false";
+                    }
+                    break;
+
+            }
+            return result;
+        }
+       
+        /// <summary>
+        /// 列表
+        /// </summary>
+        /// <param name="Data"></param>
+        /// <returns></returns>
+        private string List(DataTable Data)
+        {
+            int rtpagecount;
+            int rtrecordcount;
+            DataRow SvrRow = Data.Rows[0];
+
+            string SubjCode = "";
+
+            if (Data.Columns.Contains("SubjCode"))
+            {
+                SubjCode = SvrRow["SubjCode"].ToString();
+            }
+            string SubjName = "";
+            if (Data.Columns.Contains("SubjName"))
+            {
+                SubjName = SvrRow["SubjName"].ToString();
+            }
+
+            string SqlWhere = " ";
+            string UserName = Bp.LoginOrganCorp;
+            int StrCommID = CommID;
+            if (StrCommID > 0)
+            {
+                SqlWhere += " and isnull(CommID,0) = " + StrCommID.ToString() + " and isnull(OrganCode,'') = '" + UserName.ToString() + "' ";
+            }
+            else
+            {
+                SqlWhere += " and CommID = 0 and isnull(OrganCode,'') = '" + UserName.ToString() + "' ";
+            }
+            if (SubjCode.ToString().Trim() != "")
+            {
+                SqlWhere += " And SubjCode like '%" + AppGlobal.ToWildcard(SubjCode.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+            if (SubjName.ToString().Trim() != "")
+            {
+                SqlWhere += " And SubjName like '%" + AppGlobal.ToWildcard(SubjName.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+
+            DataSet ds = BaseGetData.GetList(ContionString, out rtpagecount, out rtrecordcount, SqlWhere.ToString(), Convert.ToInt32(SvrRow["page"]), Convert.ToInt32(SvrRow["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_AccSubj_Filter", "IID");
+            string toEasyUiGrid = JSONHelper.ToEasyUiGrid(ds);
+            return toEasyUiGrid;
+        }
+    }
+}

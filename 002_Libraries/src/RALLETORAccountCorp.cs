@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Data;
+
+namespace Libraries
+{
+    public class RALLETORAccountCorp : PubInfo
+    {
+        string ContionString = "";
+        int CommID = 0;
+
+        /// <summary>
+        /// 操作
+        /// </summary>
+        /// <returns></returns>
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string result = "";
+            DataRow Dr = Data.Rows[0];
+            StringBuilder SbQuery = new StringBuilder();
+            ContionString = Bp.LoginSQLConnStr;
+            string IID = "";
+            if (Data.Columns.Contains("IID"))
+            {
+                IID = Dr["IID"].ToString();
+            }
+            Int64 StrIID = AppGlobal.StrToLong(IID);
+
+            switch (OpType)
+            {
+                case "List":
+                    result  = this.List(Data);
+                    break;
+                
+                case "Grant":
+                    result = this.Grant(Dr);
+                    break;
+                case "delete":
+                    if ( StrIID > 0)
+                    {
+                        new BusinessRule.VelneRo(ContionString).RALLETORVoucher_Account_Delete(StrIID);
+                        result = "true|删除成功";
+                    }
+                    else
+                    {
+                        result = "false|没有要删除的数据!";
+                    }
+                    break;
+                case "add":
+                    //保存
+                    try
+                    {
+                        string OrganCode = Bp.LoginOrganCorp;
+
+                        string CompanyCode = "";
+                        if (Data.Columns.Contains("CompanyCode"))
+                        {
+                            CompanyCode = Dr["CompanyCode"].ToString();
+                        }
+                        string CompanyName = "";
+                        if (Data.Columns.Contains("CompanyName"))
+                        {
+                            CompanyName = Dr["CompanyName"].ToString();
+                        }
+                        string UFCorpID = "";
+                        if (Data.Columns.Contains("UFCorpID"))
+                        {
+                            UFCorpID = Dr["UFCorpID"].ToString();
+                        }
+                        string TaxNo = "";
+                        if (Data.Columns.Contains("TaxNo"))
+                        {
+                            TaxNo = Dr["TaxNo"].ToString();
+                        }
+                        string TaxBody = "";
+                        if (Data.Columns.Contains("TaxBody"))
+                        {
+                            TaxBody = Dr["TaxBody"].ToString();
+                        }
+                        new BusinessRule.VelneRo(ContionString).RALLETORVoucher_Account_Insert(StrIID, OrganCode, CommID, CompanyCode, CompanyName, UFCorpID, TaxNo, TaxBody);
+                        result = "true";
+                    }
+                    catch
+                    {
+                        result = "false";
+                    }
+                    break;
+
+            }
+            return result;
+        }
+       
+        /// <summary>
+        /// 列表
+        /// </summary>
+        /// <param name="Data"></param>
+        /// <returns></returns>
+        private string List(DataTable Data)
+        {
+            int rtpagecount;
+            int rtrecordcount;
+            DataRow SvrRow = Data.Rows[0];
+
+            string CompanyCode = "";
+
+            if (Data.Columns.Contains("CompanyCode"))
+            {
+                CompanyCode = SvrRow["CompanyCode"].ToString();
+            }
+            string CompanyName = "";
+            if (Data.Columns.Contains("CompanyName"))
+            {
+                CompanyName = SvrRow["CompanyName"].ToString();
+            }
+
+            string SqlWhere = " ";
+            string UserName = Bp.LoginOrganCorp;
+            int StrCommID = CommID;
+            if (StrCommID > 0)
+            {
+                SqlWhere += " and isnull(CommID,0) = " + StrCommID.ToString() + " and isnull(OrganCode,'') = '" + UserName.ToString() + "' ";
+            }
+            else
+            {
+                SqlWhere += " and CommID = 0 and isnull(OrganCode,'') = '" + UserName.ToString() + "' ";
+            }
+            if (CompanyCode.ToString().Trim() != "")
+            {
+                SqlWhere += " And CompanyCode like '%" + AppGlobal.ToWildcard(CompanyCode.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+            if (CompanyName.ToString().Trim() != "")
+            {
+                SqlWhere += " And CompanyName like '%" + AppGlobal.ToWildcard(CompanyName.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+
+            DataSet ds = BaseGetData.GetList(ContionString, out rtpagecount, out rtrecordcount, SqlWhere.ToString(), Convert.ToInt32(SvrRow["page"]), Convert.ToInt32(SvrRow["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Account_Filter", "IID");
+            string toEasyUiGrid = JSONHelper.ToEasyUiGrid(ds);
+            return toEasyUiGrid;
+        }
+        private string Grant(DataRow Row)
+        {
+            try
+            {
+                string CommIDs = string.Empty;
+                if (Row.Table.Columns.Contains("CommIDs") && !string.IsNullOrEmpty(Row["CommIDs"].ToString()))
+                {
+                    CommIDs = Row["CommIDs"].ToString();
+                }
+                new BusinessRule.VelneRo(ContionString).RALLETORVoucher_Account_Transfer(CommIDs);
+                return "true";
+            }
+            catch (Exception)
+            {
+                return "false";
+            }
+        }
+    }
+}

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Data;
+
+namespace Libraries
+{
+    public class RALLETORBankAccount : PubInfo
+    {
+        BasePage Bp = new BasePage();
+        string ContionString = "";
+        int CommID = 0;
+
+        /// <summary>
+        /// 操作
+        /// </summary>
+        /// <returns></returns>
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string result = "";
+            EasyUiTree Eut = new EasyUiTree();
+            DataSet Ds = new DataSet();
+            DataRow Dr = Data.Rows[0];
+            StringBuilder SbQuery = new StringBuilder();
+            string StrCommID = "";
+            if (Data.Columns.Contains("CommID"))
+            {
+                StrCommID = Dr["CommID"].ToString();
+            }
+            CommID = AppGlobal.StrToInt(StrCommID);
+            if (CommID == 0)
+            {
+                CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            }
+            ContionString = Bp.ContionString_Burst_Charge_Main;
+            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            if (CommID == 0)
+            {
+                CommID = 601413;
+            }
+            ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            string IID = "";
+            if (Data.Columns.Contains("IID"))
+            {
+                IID = Dr["IID"].ToString();
+            }
+            Int64 StrIID = AppGlobal.StrToLong(IID);
+
+
+            switch (OpType)
+            {
+                case "List":
+                    result  = this.List(Data);
+                    break;
+                case "delete":
+                    if ( StrIID > 0)
+                    {
+                        new BusinessRule.VelneRo(ContionString).RALLETORVoucher_BankAccount_Delete(StrIID);
+                        result = "true|删除成功";
+                    }
+                    else
+                    {
+                        result = "false|没有要删除的数据!";
+                    }
+                    break;
+                case "add":
+                    //保存
+                    try
+                    {
+                        string OrganCode = Bp.LoginOrganCorp;
+
+                        string BankAccountID = "";
+                        if (Data.Columns.Contains("BankAccountID"))
+                        {
+                            BankAccountID = Dr["BankAccountID"].ToString();
+                        }
+                        string BankAccountCode = "";
+                        if (Data.Columns.Contains("BankAccountCode"))
+                        {
+                            BankAccountCode = Dr["BankAccountCode"].ToString();
+                        }
+                        string BankAccountName = "";
+                        if (Data.Columns.Contains("BankAccountName"))
+                        {
+                            BankAccountName = Dr["BankAccountName"].ToString();
+                        }
+                        string BankAccountNum = "";
+                        if (Data.Columns.Contains("BankAccountNum"))
+                        {
+                            BankAccountNum = Dr["BankAccountNum"].ToString();
+                        }
+                        new BusinessRule.VelneRo(ContionString).RALLETORVoucher_BankAccount_Insert(StrIID, OrganCode, CommID, BankAccountID, BankAccountCode, BankAccountName, BankAccountNum);
+                        result = "true";
+                    }
+                    catch
+                    {
+                        result = "false";
+                    }
+                    break;
+
+            }
+            return result;
+        }
+       
+        /// <summary>
+        /// 列表
+        /// </summary>
+        /// <param name="Data"></param>
+        /// <returns></returns>
+        private string List(DataTable Data)
+        {
+            int rtpagecount;
+            int rtrecordcount;
+            DataRow SvrRow = Data.Rows[0];
+
+            string BankAccountCode = "";
+
+            if (Data.Columns.Contains("BankAccountCode"))
+            {
+                BankAccountCode = SvrRow["BankAccountCode"].ToString();
+            }
+            string BankAccountName = "";
+            if (Data.Columns.Contains("BankAccountName"))
+            {
+                BankAccountName = SvrRow["BankAccountName"].ToString();
+            }
+
+            string SqlWhere = " ";
+            string UserName = Bp.LoginOrganCorp;
+            int StrCommID = CommID;
+            if (StrCommID > 0)
+            {
+                SqlWhere += " and isnull(CommID,0) = " + StrCommID.ToString() + " and isnull(OrganCode,'') = '" + UserName.ToString() + "' ";
+            }
+            else
+            {
+                SqlWhere += " and CommID = 0 and isnull(OrganCode,'') = '" + UserName.ToString() + "' ";
+            }
+            if (BankAccountCode.ToString().Trim() != "")
+            {
+                SqlWhere += " And BankAccountCode like '%" + AppGlobal.ToWildcard(BankAccountCode.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+            if (BankAccountName.ToString().Trim() != "")
+            {
+                SqlWhere += " And BankAccountName like '%" + AppGlobal.ToWildcard(BankAccountName.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+
+            DataSet ds = BaseGetData.GetList(ContionString, out rtpagecount, out rtrecordcount, SqlWhere.ToString(), Convert.ToInt32(SvrRow["page"]), Convert.ToInt32(SvrRow["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_BankAccount_Filter", "IID");
+            string toEasyUiGrid = JSONHelper.ToEasyUiGrid(ds);
+            return toEasyUiGrid;
+        }
+    }
+}

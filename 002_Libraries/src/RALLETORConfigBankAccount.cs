@@ -1,0 +1,180 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+using System.Text;
+using System.Collections.Generic;
+using System.Transactions;
+using System.Net.Configuration;
+using TWTools;
+using BusinessRule;
+using DBUtility;
+using Model;
+using Libraries.核心;
+
+namespace Libraries
+{
+    public class RALLETORConfigBankAccount : PubInfo
+    {
+        private BasePage Bp = new BasePage();
+        private string ContionString = "";
+        private int CommID = 0;
+        public override string Operate(string OpType, System.Data.DataTable Data)
+        {
+            string strMessage = "";
+            Libraries.EasyUiTree easyTree = new Libraries.EasyUiTree();
+            DataSet ds = new DataSet();
+            DataRow Datarow = Data.Rows[0];
+
+            System.Text.StringBuilder strSql = new StringBuilder();
+            //获取参数值
+            string commID = "";
+            if (Data.Columns.Contains("CommID"))
+            {
+                commID = Datarow["CommID"].ToString();
+            }
+            CommID = AppGlobal.StrToInt(commID);
+            if (CommID == 0)
+            {
+                CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            }
+            ContionString = Bp.ContionString_Burst_Charge_Main;
+            //我也不知道为什么上面传入的CommID传入有误，所以暂且做当前处理
+            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            if (CommID == 0)
+            {
+                CommID = 601413;
+            }
+            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(
+                CommID.ToString(), Bp.LoginCorpID);
+            switch (OpType)
+            {
+                case "List":
+                    strMessage = List(Data);
+                    break;
+                case "delete":
+                    {
+                        string configID = "";
+                        if (Data.Columns.Contains("ConfigID"))
+                        {
+                            configID = Datarow["ConfigID"].ToString();
+                        }
+                        long iConfigID = AppGlobal.StrToLong(configID);
+                        if (iConfigID > 0)
+                        {
+                            new BusinessRule.VelneRo(ContionString).RALLETORVoucher_ConfigBankAccount_Delete(iConfigID);
+                            strMessage = "true|删除成功";
+                        }
+                        else
+                        {
+                            strMessage = "false|没有要删除的数据!";
+                        }
+                    }
+                    break;
+
+                case "add":
+                    {
+                        try
+                        {
+                            string organCode = Bp.LoginOrganCorp;
+                            string bankAccount = "";
+                            if (Data.Columns.Contains("BankAccount"))
+                            {
+                                bankAccount = Datarow["BankAccount"].ToString();
+                            }
+                            string bankAccountCode = "";
+                            if (Data.Columns.Contains("BankAccountCode"))
+                            {
+                                bankAccountCode = Datarow["BankAccountCode"].ToString();
+                            }
+                            
+                            new BusinessRule.VelneRo(ContionString).RALLETORVoucher_ConfigBankAccount_Insert(organCode, CommID, bankAccount, bankAccountCode);
+                            strMessage = "true";
+                        }
+                        catch
+                        {
+                            strMessage = "false";
+                        }
+                    }
+                    break;
+            }
+            return strMessage;
+        }
+        //列表查询
+        private string List(System.Data.DataTable Data)
+        {
+            System.Data.DataRow dataRow = Data.Rows[0];
+
+            string bankAccount = "";
+            if (Data.Columns.Contains("BankAccount"))
+            {
+                bankAccount = dataRow["BankAccount"].ToString();
+            }
+
+            string bankName = "";
+            if (Data.Columns.Contains("BankName"))
+            {
+                bankName = dataRow["BankName"].ToString();
+            }
+
+            string bankAccountCode = "";
+            if (Data.Columns.Contains("BankAccountCode"))
+            {
+                bankAccountCode = dataRow["BankAccountCode"].ToString();
+            }
+
+            string bankAccountName = "";
+            if (Data.Columns.Contains("BankAccountName"))
+            {
+                bankAccountName = dataRow["BankAccountName"].ToString();
+            }
+            
+            string wherestr = " ";
+            string organCode = Bp.LoginOrganCorp;
+
+            int commID = CommID;
+            if (commID > 0)
+            {
+                wherestr += " and isnull(CommID,0) = " + commID.ToString() + " and isnull(OrganCode,'') = '" + organCode + "' ";
+            }
+            else
+            {
+                wherestr += " and CommID = 0 and isnull(OrganCode,'') = '" + organCode + "' ";
+            }
+
+            if (bankAccount.ToString().Trim() != "")
+            {
+                wherestr = wherestr + " And BankAccount like '%" + AppGlobal.ToWildcard(bankAccount.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+
+            if (bankName.ToString().Trim() != "")
+            {
+                wherestr = wherestr + " And BankName like '%" + AppGlobal.ToWildcard(bankName.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+
+            if (bankAccountCode.ToString().Trim() != "")
+            {
+                wherestr = wherestr + " And BankAccountCode like '%" + AppGlobal.ToWildcard(bankAccountCode.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+
+            if (bankAccountName.ToString().Trim() != "")
+            {
+                wherestr = wherestr + " And BankAccountName like '%" + AppGlobal.ToWildcard(bankAccountName.ToString().Trim()).Replace("'", "''") + "%'";
+            }
+            int pageCount;
+            int recordCount;
+            DataSet dataSet = BaseGetData.GetList(ContionString, out pageCount, out recordCount,
+                                                  wherestr.ToString(),
+                                                  System.Convert.ToInt32(dataRow["page"]),
+                                                  System.Convert.ToInt32(dataRow["rows"].ToString()), "ConfigID", 0,
+                                                  "view_RALLETORVoucher_ConfigBankAccount_Filter", "ConfigID");
+            string strGrid = JSONHelper.ToEasyUiGrid(dataSet);
+            return strGrid;
+        }
+    }
+}

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Data;
+using System.Data.SqlClient;
+using System.Transactions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System.Web.Script.Serialization;
+
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Data.OleDb;
+
+using Newtonsoft.Json.Converters;
+
+using System.Security.Cryptography; 
+using BusinessRule;
+
+namespace Libraries
+{
+    /// <summary>
+    /// RALLETORConfigRegion 的摘要说明
+    /// </summary>
+    public class RALLETORConfigRegion : PubInfo
+    {
+        private BasePage Bp = new BasePage();
+        private string ContionString = "";
+        private int CommID = 0;
+
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string Result = "";
+
+            EasyUiTree et = new EasyUiTree();
+
+            DataSet objDataSet = new DataSet();
+            DataRow dr = Data.Rows[0];
+            StringBuilder sbSql = new StringBuilder();
+            string CommID_S = "";
+            if (Data.Columns.Contains("CommID")) { CommID_S = dr["CommID"].ToString(); }
+
+            this.CommID = AppGlobal.StrToInt(CommID_S);
+            if (this.CommID == 0) { this.CommID = AppGlobal.StrToInt(Bp.LoginCommID); }
+
+            ContionString = Bp.LoginSQLConnStr;//获取数据连接
+
+            switch (OpType)
+            {
+                case "List":        //列表
+                    {
+                        Result = List(Data);
+                        break;
+                    }
+                case "delete":      //删除
+                    {
+                        string ConfigID_S = "";
+                        if (Data.Columns.Contains("ConfigID")) { ConfigID_S = dr["ConfigID"].ToString(); }
+                        long ConfigID = AppGlobal.StrToLong(ConfigID_S);
+
+                        if (ConfigID > 0)
+                        {
+                           
+                            new VelneRo(ContionString).RALLETORVoucher_ConfigRegion_Delete(ConfigID);
+
+                            Result = "true|删除成功";
+                        }
+                        else
+                        {
+                            Result = "false|没有要删除的数据!";
+                        }
+                        break;
+                    }
+                case "add":      //添加
+                    {
+                        try
+                        {
+                            //获取要保存的数据
+                            string OrganCode = Bp.LoginOrganCode;
+                            string RegionSNum = "";
+                            if (Data.Columns.Contains("RegionSNum")) { RegionSNum = dr["RegionSNum"].ToString(); }
+                            string RegionCode = "";
+                            if (Data.Columns.Contains("RegionCode")) { RegionCode = dr["RegionCode"].ToString(); }
+                            new VelneRo(ContionString).RALLETORVoucher_ConfigRegion_Insert(
+                                OrganCode, this.CommID,
+                               RegionSNum, RegionCode);
+                            Result = "true";
+                        }
+                        catch
+                        {
+                            Result = "false";
+                        }
+                        break;
+                    }
+            }
+            return Result;
+        }
+
+        /// <summary>
+        /// 列表数据
+        /// </summary>
+        private string List(DataTable Data)
+        {
+           DataRow dr= Data.Rows[0];
+            //[条件]------------------------------------------------
+            string RegionSNum = "";
+            if (Data.Columns.Contains("RegionSNum")) { RegionSNum = dr["RegionSNum"].ToString(); }
+            string RegionSName = "";
+            if (Data.Columns.Contains("RegionSName")) { RegionSName = dr["RegionSName"].ToString(); }
+            string RegionCode = "";
+            if (Data.Columns.Contains("RegionCode")) { RegionCode = dr["RegionCode"].ToString(); }
+            string RegionName = "";
+            if (Data.Columns.Contains("RegionName")) { RegionName = dr["RegionName"].ToString(); }
+           
+            string ConditionStr = " ";
+            string OrganCode = Bp.LoginOrganCorp;
+            int CommID_I = this.CommID;
+            if (CommID_I > 0)
+            {
+                ConditionStr = ConditionStr + " and isnull(CommID,0) = " + CommID_I.ToString() + " and isnull(OrganCode,'') = '" + OrganCode + "' ";
+            }
+            else
+            {
+                ConditionStr = ConditionStr + " and CommID = 0 and isnull(OrganCode,'') = '" + OrganCode + "' ";
+            }
+            if (RegionSNum.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionSNum like '%" + AppGlobal.ToWildcard(RegionSNum.ToString().Trim()) + "%'"; }
+            if (RegionSName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionSName like '%" + AppGlobal.ToWildcard(RegionSName.ToString().Trim()) + "%'"; }
+            if (RegionCode.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionCode like '%" + AppGlobal.ToWildcard(RegionCode.ToString().Trim()) + "%'"; }
+            if (RegionName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionName like '%" + AppGlobal.ToWildcard(RegionName.ToString().Trim()) + "%'"; }
+           
+            int total;
+            int page;
+            DataSet ds = BaseGetData.GetList(ContionString, out page, out total, ConditionStr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ConfigID", 0, "view_RALLETORVoucher_ConfigRegion_Filter", "ConfigID");
+            string json = JSONHelper.ToEasyUiGrid(ds);
+            return json;
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Data;
+using System.Data.SqlClient;
+using System.Transactions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System.Web.Script.Serialization;
+
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Data.OleDb;
+
+using Newtonsoft.Json.Converters;
+
+using System.Security.Cryptography; 
+using BusinessRule;
+
+namespace Libraries
+{
+    /// <summary>
+    /// RALLETORCostCenter 的摘要说明
+    /// </summary>
+    public class RALLETORCostCenter : PubInfo
+    {
+         private BasePage Bp = new BasePage();
+         private string ContionString = "";
+        private int CommID = 0;
+
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string Result = "";
+
+            DataSet objDataSet = new DataSet();
+            DataRow dr = Data.Rows[0];
+            StringBuilder sbSql = new StringBuilder();
+            string CommID_S = "";
+            if (Data.Columns.Contains("CommID")) { CommID_S = dr["CommID"].ToString(); }
+
+            this.CommID = AppGlobal.StrToInt(CommID_S);
+            if (this.CommID == 0) { this.CommID = AppGlobal.StrToInt(Bp.LoginCommID); }
+
+            ContionString = Bp.LoginSQLConnStr;//获取数据连接
+
+            string IID_S = "";
+            if (Data.Columns.Contains("IID")) { IID_S = dr["IID"].ToString(); }
+            long IID = AppGlobal.StrToLong(IID_S);
+
+            switch (OpType)
+            {
+                case "List":        //列表
+                    {
+                        Result = List(Data);
+                        break;
+                    }
+                case "delete":      //删除
+                    {
+                        if (IID > 0)
+                        {
+                           
+                            new VelneRo(ContionString).RALLETORVoucher_CostCenter_Delete(IID);
+
+                            Result = "true|删除成功";
+                        }
+                        else
+                        {
+                            Result = "false|没有要删除的数据!";
+                        }
+                        break;
+                    }
+                case "add":      //添加
+                    {
+                        try
+                        {
+                            //获取要保存的数据
+                            string OrganCode = Bp.LoginOrganCode;
+                            string CostCenterCode = "";
+                            if (Data.Columns.Contains("CostCenterCode")) { CostCenterCode = dr["CostCenterCode"].ToString(); }
+                            string CostCenterName = "";
+                            if (Data.Columns.Contains("CostCenterName")) { CostCenterName = dr["CostCenterName"].ToString(); }
+                            string CostCenterID = "";
+                            if (Data.Columns.Contains("CostCenterID")) { CostCenterID = dr["CostCenterID"].ToString(); }
+                            new VelneRo(ContionString).RALLETORVoucher_CostCenter_Insert(
+                                IID, OrganCode,this.CommID,
+                                CostCenterCode,CostCenterName,CostCenterID);
+                            Result =  "true";
+                        }
+                        catch
+                        {
+                            Result = "false";
+                        }
+                        break;
+                    }
+            }
+            return Result;
+        }
+
+        /// <summary>
+        /// 列表数据
+        /// </summary>
+        private string List(DataTable Data)
+        {
+           DataRow dr= Data.Rows[0];
+            //[条件]------------------------------------------------
+            string CostCenterName = "";
+            if (Data.Columns.Contains("CostCenterName")) { CostCenterName = dr["CostCenterName"].ToString(); }
+           
+            string ConditionStr = " ";
+            string OrganCode = Bp.LoginOrganCorp;
+            int CommID_I = this.CommID;
+            if (CommID_I > 0)
+            {
+                ConditionStr = ConditionStr + " and isnull(CommID,0) = " + CommID_I.ToString() + " and isnull(OrganCode,'') = '" + OrganCode + "' ";
+            }
+            else
+            {
+                ConditionStr = ConditionStr + " and CommID = 0 and isnull(OrganCode,'') = '" + OrganCode + "' ";
+            }
+            if (CostCenterName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And CostCenterName like '%" + AppGlobal.ToWildcard(CostCenterName.ToString().Trim()) + "%'"; }
+           
+            int total;
+            int page;
+            DataSet ds = BaseGetData.GetList(ContionString, out page, out total, ConditionStr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_CostCenter_Filter", "IID");
+            string json = JSONHelper.ToEasyUiGrid(ds);
+            return json;
+        }
+    }
+}

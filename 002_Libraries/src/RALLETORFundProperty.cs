@@ -1,0 +1,214 @@
+using BLL;
+using Model;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Web;
+using System.Text;
+using System.Data.SqlClient;
+using Newtonsoft.Json;
+using System.Security.Cryptography;
+using System.Web.Security;
+using BLL.UnionPay;
+using BLL.UnionPay.UnionAccount;
+using KernelDev;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using NPOI.HPSF;
+using NPOI.POIFS.FileSystem;
+using NPOI.Util;
+using BLL.收银台;
+using System.Security.Principal;
+using System.Web.Script.Serialization;
+using TWTools;
+using Libraries.核心;
+using BusinessRule;
+
+namespace Libraries
+{
+    /// <summary>
+    /// 用友凭证配置-资金性质
+    /// </summary>
+    public class RALLETORFundProperty : PubInfo
+    {
+        BasePage Bp = new BasePage();
+        string ContionString = "";
+        int CommID = 0;
+        #region 方法
+
+
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string JsonDataStr = "";
+            EasyUiTree tree = new EasyUiTree();
+            DataSet ds = new DataSet();
+            DataRow Dr = Data.Rows[0];
+            StringBuilder SbSql = new StringBuilder();
+
+
+            string CommIDStr = "";
+            if (Data.Columns.Contains("CommID"))
+            {
+                CommIDStr = Dr["CommID"].ToString();
+            }
+
+            CommID = AppGlobal.StrToInt(CommIDStr);
+            if (CommID == 0)
+            {
+                CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            }
+
+
+            ContionString = Bp.ContionString_Burst_Charge_Main;
+
+            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            if (CommID == 0)
+            {
+                CommID = 601413;
+            }
+
+
+            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+
+
+
+
+            string IIDStr = "";
+            if (Data.Columns.Contains("IID"))
+            {
+                IIDStr = Dr["IID"].ToString();
+            }
+            long IID = AppGlobal.StrToLong(IIDStr);
+
+
+            switch (OpType)
+            {
+                case "List":
+                    JsonDataStr = List(Data);
+                    break;
+                case "delete":
+
+
+                    if (IID > 0)
+                    {
+
+                        VelneRo TwBll = new VelneRo(ContionString);
+                        TwBll.RALLETORVoucher_FundProperty_Delete(IID);
+
+                        JsonDataStr = "true|删除成功";
+                    }
+                    else
+                    {
+                        JsonDataStr = "false|没有要删除的数据!";
+                    }
+                    break;
+                case "add":
+
+                    try
+                    {
+                        string LoginOrganCorpStr = Bp.LoginOrganCorp;
+                        string FundPropertyCodeStr = "";
+                        if (Data.Columns.Contains("FundPropertyCode"))
+                        {
+                            FundPropertyCodeStr = Dr["FundPropertyCode"].ToString();
+                        }
+
+                        string FundPropertyNameStr = "";
+                        if (Data.Columns.Contains("FundPropertyName"))
+                        {
+                            FundPropertyNameStr = Dr["FundPropertyName"].ToString();
+                        }
+
+                        string FundPropertyIDStr = "";
+                        if (Data.Columns.Contains("FundPropertyID"))
+                        {
+                            FundPropertyIDStr = Dr["FundPropertyID"].ToString();
+                        }
+
+                        VelneRo TwBll = new VelneRo(ContionString);
+                        TwBll.RALLETORVoucher_FundProperty_Insert(IID, LoginOrganCorpStr, CommID, FundPropertyCodeStr, FundPropertyNameStr, FundPropertyIDStr);
+
+                        JsonDataStr = "true";
+                    }
+                    catch
+                    {
+                        JsonDataStr = "false";
+                    }
+
+
+                    break;
+
+
+            }
+
+
+
+            return JsonDataStr;
+        }
+
+        #endregion
+
+        #region 列表
+        private string List(System.Data.DataTable Data)
+        {
+            int totalCount;
+            int pages;
+
+            DataRow Dr = Data.Rows[0];
+
+
+            string FundPropertyCodeStr = "";
+            if (Data.Columns.Contains("FundPropertyCode"))
+            {
+                FundPropertyCodeStr = Dr["FundPropertyCode"].ToString();
+            }
+
+            string FundPropertyNameStr = "";
+            if (Data.Columns.Contains("FundPropertyName"))
+            {
+                FundPropertyNameStr = Dr["FundPropertyName"].ToString();
+            }
+
+
+            string Where = " ";
+
+
+            string LoginOrganCorpStr = (Bp.LoginOrganCorp ?? "").Replace("'", "''");
+
+
+
+
+
+            if (CommID > 0)
+            {
+                Where = Where + " and isnull(CommID,0) = " + CommID + " and isnull(OrganCode,'') = '" + LoginOrganCorpStr + "' ";
+            }
+            else
+            {
+                Where = Where + " and CommID = 0 and isnull(OrganCode,'') = '" + LoginOrganCorpStr + "' ";
+            }
+
+
+            if (FundPropertyCodeStr.ToString().Trim() != "")
+            {
+                Where = Where + " And FundPropertyCode like '%" + AppGlobal.ToWildcard(FundPropertyCodeStr.ToString().Trim()) + "%'";
+            }
+
+            if (FundPropertyNameStr.ToString().Trim() != "")
+            {
+                Where = Where + " And FundPropertyName like '%" + AppGlobal.ToWildcard(FundPropertyNameStr.ToString().Trim()) + "%'";
+            }
+
+
+            DataSet PageDs = BaseGetData.GetList(ContionString, out totalCount, out pages, Where.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_FundProperty_Filter", "IID");
+
+
+            string Josn = JSONHelper.ToEasyUiGrid(PageDs);
+
+
+            return Josn;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Data;
+using System.Data.SqlClient;
+using System.Transactions;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System.Web.Script.Serialization;
+
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using System.Data.OleDb;
+
+using Newtonsoft.Json.Converters;
+
+using System.Security.Cryptography; 
+using BusinessRule;
+
+namespace Libraries
+{
+    /// <summary>
+    /// RALLETORProfitCenter 的摘要说明
+    /// </summary>
+    public class RALLETORProfitCenter : PubInfo
+    {
+        private BasePage Bp = new BasePage();
+        private string ContionString = "";
+        private int CommID = 0;
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string Result = "";
+
+            EasyUiTree et = new EasyUiTree();
+
+            DataSet objDataSet = new DataSet();
+            DataRow dr = Data.Rows[0];
+            StringBuilder sbSql = new StringBuilder();
+            string CommID_S = "";
+            if (Data.Columns.Contains("CommID")) { CommID_S = dr["CommID"].ToString(); }
+
+            this.CommID = AppGlobal.StrToInt(CommID_S);
+            if (this.CommID == 0) { this.CommID = AppGlobal.StrToInt(Bp.LoginCommID); }
+
+            ContionString = Bp.LoginSQLConnStr;//获取数据连接
+
+            string IID_S = "";
+            if (Data.Columns.Contains("IID")) { IID_S = dr["IID"].ToString(); }
+            long IID = AppGlobal.StrToLong(IID_S);
+
+            switch (OpType)
+            {
+                case "List":        //列表
+                    {
+                        Result = List(Data);
+                        break;
+                    }
+                case "delete":      //删除
+                    {
+                        if (IID > 0)
+                        {
+                           
+                            new VelneRo(ContionString).RALLETORVoucher_ProfitCenter_Delete(IID);
+
+                            Result = "true|删除成功";
+                        }
+                        else
+                        {
+                            Result = "false|没有要删除的数据!";
+                        }
+                        break;
+                    }
+                case "add":      //添加
+                    {
+                        try
+                        {
+                            //获取要保存的数据
+                            string OrganCode = Bp.LoginOrganCode;
+                            string ProfitCenterCode = "";
+                            if (Data.Columns.Contains("ProfitCenterCode")) { ProfitCenterCode = dr["ProfitCenterCode"].ToString(); }
+                            string ProfitCenterName = "";
+                            if (Data.Columns.Contains("ProfitCenterName")) { ProfitCenterName = dr["ProfitCenterName"].ToString(); }
+                            string ProfitCenterID = "";
+                            if (Data.Columns.Contains("ProfitCenterID")) { ProfitCenterID = dr["ProfitCenterID"].ToString(); }
+                            new VelneRo(ContionString).RALLETORVoucher_ProfitCenter_Insert(
+                                IID, OrganCode,this.CommID,
+                                ProfitCenterCode,ProfitCenterName,ProfitCenterID);
+                            Result =  "true";
+                        }
+                        catch
+                        {
+                            Result = "false";
+                        }
+                        break;
+                    }
+            }
+            return Result;
+        }
+
+        /// <summary>
+        /// 列表数据
+        /// </summary>
+        private string List(DataTable Data)
+        {
+           DataRow dr= Data.Rows[0];
+            //[条件]------------------------------------------------
+            string ProfitCenterCode = "";
+            if (Data.Columns.Contains("ProfitCenterCode")) { ProfitCenterCode = dr["ProfitCenterCode"].ToString(); }
+            string ProfitCenterName = "";
+            if (Data.Columns.Contains("ProfitCenterName")) { ProfitCenterName = dr["ProfitCenterName"].ToString(); }
+           
+            string ConditionStr = " ";
+            string OrganCode = Bp.LoginOrganCorp;
+            int CommID_I = this.CommID;
+            if (CommID_I > 0)
+            {
+                ConditionStr = ConditionStr + " and isnull(CommID,0) = " + CommID_I.ToString() + " and isnull(OrganCode,'') = '" + OrganCode + "' ";
+            }
+            else
+            {
+                ConditionStr = ConditionStr + " and CommID = 0 and isnull(OrganCode,'') = '" + OrganCode + "' ";
+            }
+            if (ProfitCenterCode.ToString().Trim() != "") { ConditionStr = ConditionStr + " And ProfitCenterCode like '%" + AppGlobal.ToWildcard(ProfitCenterCode.ToString().Trim()) + "%'"; }
+            if (ProfitCenterName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And ProfitCenterName like '%" + AppGlobal.ToWildcard(ProfitCenterName.ToString().Trim()) + "%'"; }
+           
+            int total;
+            int page;
+            DataSet ds = BaseGetData.GetList(ContionString, out page, out total, ConditionStr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_ProfitCenter_Filter", "IID");
+            string json = JSONHelper.ToEasyUiGrid(ds);
+            return json;
+        }
+    }
+}

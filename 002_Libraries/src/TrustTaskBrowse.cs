@@ -1,0 +1,58 @@
+namespace Libraries
+{
+    using BLL;
+    using BusinessRule;
+    using DBComTables.Common;
+    using KernelDev;
+    using System.Data;
+    using System.Text;
+
+    public class TrustTaskBrowse : PubInfo
+    {
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string str = "";
+            EasyUiTree tree = new EasyUiTree();
+            DataSet set = new DataSet();
+            string str2 = "";
+            DataRow row = Data.Rows[0];
+            StringBuilder builder = new StringBuilder();
+            OpType = "update";
+            TbCommonTrustTask model = new TbCommonTrustTask();
+            if ((OpType == "add") || (OpType == "update"))
+            {
+                model = TbCommonTrustTask.ToModel(row);
+                model.Content = row["xxgg"].ToString();
+            }
+            switch (OpType)
+            {
+                case "add":
+                    try
+                    {
+                        new VelneRo(Bp.LoginSQLConnStr).Common_TrustTask_Base_Insert(ref model);
+                        str2 = model.IID.ToString();
+                        str = "true";
+                    }
+                    catch
+                    {
+                        str = "false";
+                    }
+                    break;
+
+                case "update":
+                    try
+                    {
+                        str2 = row["iid"].ToString();
+                        new VelneRo(Bp.LoginSQLConnStr).Common_TrustTask_Base_Insert(ref model);
+                        str = "true";
+                    }
+                    catch
+                    {
+                        str = "false";
+                    }
+                    break;
+            }
+            return str;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Libraries
+{
+    internal struct stCommand{
+        public string val;
+        public bool IsFoot;
+    }
+}

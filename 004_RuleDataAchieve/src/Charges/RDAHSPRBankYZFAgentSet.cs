@@ -1,0 +1,100 @@
+namespace RuleDataAchieve.Charges
+{
+    /// <summary>
+    /// 实体类:TbHSPRBankYZFAgentSet
+    /// 摘  要:YZF代理设置表数据访问实现类
+    /// </summary>
+
+    public class RDAHSPRBankYZFAgentSet
+    {
+        private DBComTables.Charges.TbHSPRBankYZFAgentSet mItem;
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public RDAHSPRBankYZFAgentSet()
+        {
+            Item = new DBComTables.Charges.TbHSPRBankYZFAgentSet();
+        }
+
+        /// <summary>
+        /// 实体类对象。
+        /// </summary>
+        public DBComTables.Charges.TbHSPRBankYZFAgentSet Item
+        {
+            get { return mItem; }
+            set { mItem = value; }
+        }
+
+        /// <summary>
+        /// 根据操作类型枚举建立参数。
+        /// </summary>
+        /// <param name="Type"></param>
+        /// <returns></returns>
+        public KernelDev.DataAccess.DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+
+
+            KernelDev.DataAccess.DbParamters Paramters = new KernelDev.DataAccess.DbParamters();
+            string GetFilterString = "";
+            switch (Type)
+            {
+                case DbParamtersEnum.Insert:
+                    Paramters.CommandText = "Proc_HSPR_BankYZFAgentSet_Insert";
+                    Paramters.CommandType = System.Data.CommandType.StoredProcedure;
+                    Paramters.ProcParamters = "@IID,@CommID,@YZFUserName,@YZFUserPass,@MerchantID,@HashEncrypt";
+                    break;
+                case DbParamtersEnum.Update:
+                    Paramters.CommandText = "Proc_HSPR_BankYZFAgentSet_Update";
+                    Paramters.CommandType = System.Data.CommandType.StoredProcedure;
+                    Paramters.ProcParamters = "@IID,@CommID,@YZFUserName,@YZFUserPass,@MerchantID,@HashEncrypt";
+                    break;
+                case DbParamtersEnum.Delete:
+                    Paramters.CommandText = "Proc_HSPR_BankYZFAgentSet_Delete";
+                    Paramters.CommandType = System.Data.CommandType.StoredProcedure;
+                    Paramters.ProcParamters = "@IID";
+
+                    break;
+
+                case DbParamtersEnum.Filter:
+                    Paramters.CommandText = "Proc_HSPR_BankYZFAgentSet_Filter";
+                    Paramters.CommandType = System.Data.CommandType.StoredProcedure;
+                    Paramters.ProcParamters = "@SQLEx";
+
+                    GetFilterString = GetFilterFields();
+                    Paramters.Add("SQLEx", GetFilterString, 1000);
+                    break;
+                case DbParamtersEnum.UpdateState:
+                    break;
+                default:
+                    break;
+            }
+            Paramters.Add("IID", Item.IID, System.Data.SqlDbType.BigInt);
+            Paramters.Add("CommID", Item.CommID, System.Data.SqlDbType.Int);
+            Paramters.Add("YZFUserName", Item.YZFUserName, 30);
+            Paramters.Add("YZFUserPass", Item.YZFUserPass, 30);
+            Paramters.Add("MerchantID", Item.MerchantID, 30);
+            Paramters.Add("HashEncrypt", Item.HashEncrypt, 500);
+
+            return Paramters;
+        }
+
+
+        /// <summary>
+        /// 生成过滤条件
+        /// </summary>
+        /// <returns></returns>
+        private string GetFilterFields()
+        {
+            System.Text.StringBuilder stbWhere = new System.Text.StringBuilder("");
+            if (mItem.IID != 0)
+            {
+                stbWhere.Append(" And IID=" + mItem.IID.ToString());
+            }
+            if (mItem.SQLEx != null)
+            {
+                stbWhere.Append(mItem.SQLEx.ToString());
+            }
+            return stbWhere.ToString();
+        }
+    }
+}

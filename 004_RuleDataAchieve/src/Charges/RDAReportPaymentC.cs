@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using System.Text;
+using KernelDev.DataAccess;
+using DBComTables.Charges;
+using System.Data.SqlClient;
+using System.Data;
+
+namespace RuleDataAchieve.Charges
+{
+    /// <summary>
+    /// 缴款通知单附表
+    /// </summary>
+    public class RDAReportPaymentC
+    {
+        private TbReportPaymentC mItem = null;
+
+        public RDAReportPaymentC()
+        {
+           mItem = new TbReportPaymentC();
+        }
+
+        public TbReportPaymentC Item
+        {
+            get { return mItem; }
+            set { mItem = value; }
+        }
+
+        public DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+              StringBuilder ConStr  = new StringBuilder("");
+              DbParamters Paramters  = new DbParamters();
+              string strFilter = "";
+			                    
+              switch (Type)
+              {
+                    // 插入数据
+                    case DbParamtersEnum.Insert:
+                        Paramters.CommandText = "Proc_Report_PaymentC_Insert";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@RepID,@CommID,@CustID,@RoomID,@PrintDate,@FeesStateDate,@FeesEndDate,@Rowdata";
+                    break;
+                    // 修改一条记录
+                    case DbParamtersEnum.Update:
+                        Paramters.CommandText = "Proc_Report_PaymentC_Update";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@RepID,@CommID,@CustID,@RoomID,@PrintDate,@FeesStateDate,@FeesEndDate,@Rowdata";
+                    break;
+                    // 删除一条记录
+                    case DbParamtersEnum.Delete:
+                        Paramters.CommandText = "Proc_Report_PaymentC_Delete";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@CommID";
+                    break;
+                    // 过滤查询
+                    case DbParamtersEnum.Filter:
+                        Paramters.CommandText = "Proc_Report_PaymentC_Filter";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@SQLEx";                        
+                        strFilter = GetFilterFields();
+                        Paramters.Add("SQLEx", strFilter, 1000);
+                    break;
+                    // 取最大号
+                    case DbParamtersEnum.GetMaxNum:
+                        Paramters.CommandText = "Proc_Report_PaymentC_GetMaxNum";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@CommID,@SQLEx";
+                        strFilter = GetFilterFields();
+                        Paramters.Add("SQLEx", strFilter, 1000);
+                    break;
+                    case DbParamtersEnum.UpdateState:
+                    break;
+
+    }
+
+              Paramters.Add("RepID", Item.RepID, SqlDbType.BigInt );
+              Paramters.Add("CommID", Item.CommID, SqlDbType.Int  );
+              Paramters.Add("CustID", Item.CustID, SqlDbType.BigInt );
+              Paramters.Add("RoomID", Item.RoomID, SqlDbType.BigInt );
+              Paramters.Add("PrintDate", Item.PrintDate, SqlDbType.DateTime );
+              Paramters.Add("FeesStateDate", Item.FeesStateDate, SqlDbType.DateTime );
+              Paramters.Add("FeesEndDate", Item.FeesEndDate, SqlDbType.DateTime );
+              Paramters.Add("Rowdata", Item.Rowdata, 3500);
+                        return Paramters;
+
+        }
+
+        //构造过滤条件
+		private string GetFilterFields()
+        {
+            StringBuilder ConStr = new StringBuilder("");
+            if (mItem.RepID != 0)
+            {
+                ConStr.Append(" And RepID='" + mItem.RepID.ToString() + "'");
+            }
+
+            if (mItem.SQLEx != null)
+            {
+                ConStr.Append(mItem.SQLEx.ToString());
+            }
+
+            return ConStr.ToString();
+        }
+    }
+
+
+}

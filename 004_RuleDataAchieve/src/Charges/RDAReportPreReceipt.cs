@@ -1,0 +1,117 @@
+using System;
+using System.Linq;
+using System.Text;
+using KernelDev.DataAccess;
+using DBComTables.Charges;
+using System.Data.SqlClient;
+using System.Data;
+
+namespace RuleDataAchieve.Charges
+{
+    /// <summary>
+    /// 预存收据表
+    /// </summary>
+    public class RDAReportPreReceipt
+    {
+        private TbReportPreReceipt mItem = null;
+
+        public RDAReportPreReceipt()
+        {
+           mItem = new TbReportPreReceipt();
+        }
+
+        public TbReportPreReceipt Item
+        {
+            get { return mItem; }
+            set { mItem = value; }
+        }
+
+        public DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+              StringBuilder ConStr  = new StringBuilder("");
+              DbParamters Paramters  = new DbParamters();
+              string strFilter = "";
+			                    
+              switch (Type)
+              {
+                    // 插入数据
+                    case DbParamtersEnum.Insert:
+                        Paramters.CommandText = "Proc_Report_PreReceipt_Insert";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@RepID,@CommID,@PrintDate,@BillsSign,@PrintTimes,@UserCode,@IsEmpty,@Rowdata,@CommandData";
+                    break;
+                    // 修改一条记录
+                    case DbParamtersEnum.Update:
+                        Paramters.CommandText = "Proc_Report_PreReceipt_Update";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@RepID,@CommID,@PrintDate,@BillsSign,@PrintTimes,@UserCode,@IsEmpty,@Rowdata,@CommandData";
+                    break;
+                    // 删除一条记录
+                    case DbParamtersEnum.Delete:
+                        Paramters.CommandText = "Proc_Report_PreReceipt_Delete";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@RepID";
+                    break;
+                    // 过滤查询
+                    case DbParamtersEnum.Filter:
+                        Paramters.CommandText = "Proc_Report_PreReceipt_Filter";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@SQLEx";                        
+                        strFilter = GetFilterFields();
+                        Paramters.Add("SQLEx", strFilter, 1000);
+                    break;
+                    // 取最大号
+                    case DbParamtersEnum.GetMaxNum:
+                        Paramters.CommandText = "Proc_Report_PreReceipt_GetMaxNum";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@CommID,@SQLEx";
+                        strFilter = GetFilterFields();
+                        Paramters.Add("SQLEx", strFilter, 1000);
+                    break;
+                    case DbParamtersEnum.DeleteAll:
+                        Paramters.CommandText = "Proc_Report_PreReceipt_DeleteAll";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@SQLEx";
+                        strFilter = GetFilterFields();
+
+                        Paramters.Add("SQLEx", strFilter, 1000);
+                    break;
+                    case DbParamtersEnum.UpdateState:
+                    break;
+
+
+    }
+
+              Paramters.Add("RepID", Item.RepID, SqlDbType.BigInt );
+              Paramters.Add("CommID", Item.CommID, SqlDbType.Int );
+              Paramters.Add("PrintDate", Item.PrintDate, SqlDbType.DateTime  );
+              Paramters.Add("BillsSign", Item.BillsSign, 20);
+              Paramters.Add("PrintTimes", Item.PrintTimes, SqlDbType.Int );
+              Paramters.Add("UserCode", Item.UserCode , 20);
+              Paramters.Add("IsEmpty", Item.IsEmpty, SqlDbType.SmallInt);
+              Paramters.Add("Rowdata", Item.Rowdata, SqlDbType.NText  );
+              Paramters.Add("CommandData", Item.CommandData, SqlDbType.NText  );
+                        return Paramters;
+
+        }
+
+        //构造过滤条件
+		private string GetFilterFields()
+        {
+            StringBuilder ConStr = new StringBuilder("");
+            if (mItem.RepID != 0)
+            {
+                ConStr.Append(" And RepID='" + mItem.RepID.ToString() + "'");
+            }
+
+            if (mItem.SQLEx != null)
+            {
+                ConStr.Append(mItem.SQLEx.ToString());
+            }
+
+            return ConStr.ToString();
+        }
+    }
+
+
+}

@@ -1,0 +1,112 @@
+using System;
+using System.Linq;
+using System.Text;
+using KernelDev.DataAccess;
+using System.Data;
+using DBComTables.Common;
+namespace RuleDataAchieve.Common
+{
+    /// <summary>
+    /// 表数据访问类 Tb_Common_AreaInfoType
+    /// 创建日期：2013-09-27
+    /// </summary>
+    public class RDACommonAreaInfoType
+    {
+        TbCommonAreaInfoType mItem;
+
+        /// <summary>
+        /// 数据库访问类构造函数
+        /// </summary>
+        public RDACommonAreaInfoType()
+        {
+            Item = new TbCommonAreaInfoType();
+        }
+
+        /// <summary>
+        /// 数据项
+        /// </summary>
+        public TbCommonAreaInfoType Item
+        {
+            set { mItem = value; }
+            get { return (mItem); }
+        }
+
+        /// <summary>
+        /// 创建数据参数
+        /// </summary>
+        /// <param name="Type">操作类型</param>
+        /// <returns></returns>
+        public DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+            StringBuilder SQL = new StringBuilder("");
+            DbParamters Paramters = new DbParamters();
+            string FilterData = "";
+            switch (Type)
+            {
+                case DbParamtersEnum.Insert:
+                    {
+                        Paramters.CommandText = "Proc_Common_AreaInfoType_Insert";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@TypeCode,@TypeName";
+                        break;
+                    }
+                case DbParamtersEnum.Update:
+                    {
+                        Paramters.CommandText = "Proc_Common_AreaInfoType_Update";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@TypeCode,@TypeName";
+                        break;
+                    }
+                case DbParamtersEnum.Delete:
+                    {
+                        Paramters.CommandText = "Proc_Common_AreaInfoType_Delete";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@TypeCode";
+                        break;
+                    }
+                case DbParamtersEnum.Filter:
+                    {
+                        Paramters.CommandText = "Proc_Common_AreaInfoType_Filter";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@SQLEx";
+                        FilterData = GetFilterFields();
+                        Paramters.Add("SQLEx", FilterData, 1000);
+                        break;
+                    }
+                case DbParamtersEnum.GetMaxNum:
+                    {
+                        Paramters.CommandText = "Proc_Common_AreaInfoType_GetMaxNum";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@SQLEx";
+                        FilterData = GetFilterFields();
+                        Paramters.Add("SQLEx", FilterData, 1000);
+                        break;
+                    }
+                case DbParamtersEnum.UpdateState:
+                    {
+                        break;
+                    }
+            }
+            Paramters.Add("TypeCode", Item.TypeCode, 20);
+            Paramters.Add("TypeName", Item.TypeName, 50);
+            return (Paramters);
+        }
+
+        private string GetFilterFields()
+        {
+            StringBuilder ret = new StringBuilder("");
+
+            if (mItem.TypeCode != null)
+            {
+                ret.Append(" And TypeCode='" + mItem.TypeCode.ToString().Replace("'", "''") + "'");
+            }
+
+            if (mItem.SQLEx != null)
+            {
+                ret.Append( mItem.SQLEx.ToString());
+            }
+
+            return (ret.ToString());
+        }
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using System.Text;
+using KernelDev.DataAccess;
+using System.Data;
+using DBComTables.Common;
+using DBComTables.Proj;
+using RuleDataAchieve.Proj;
+namespace RuleDataAchieve.Common
+{
+    /// <summary>
+    /// 表数据访问类 Tb_Common_DepartmentAuditing
+    /// 创建日期：2013-10-31
+    /// </summary>
+    public class RDACommonDepartmentAuditing
+    {
+        TbCommonDepartmentAuditing mItem;
+
+        /// <summary>
+        /// 数据库访问类构造函数
+        /// </summary>
+        public RDACommonDepartmentAuditing()
+        {
+            Item = new TbCommonDepartmentAuditing();
+        }
+
+        /// <summary>
+        /// 数据项
+        /// </summary>
+        public TbCommonDepartmentAuditing Item
+        {
+            set { mItem = value; }
+            get { return (mItem); }
+        }
+
+        /// <summary>
+        /// 创建数据参数
+        /// </summary>
+        /// <param name="Type">操作类型</param>
+        /// <returns></returns>
+        public DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+            StringBuilder SQL = new StringBuilder("");
+            DbParamters Paramters = new DbParamters();
+            string FilterData = "";
+            switch (Type)
+            {
+                case DbParamtersEnum.Insert:
+                    {
+                        Paramters.CommandText = "Proc_Common_DepartmentAuditing_Insert";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@IID,@DepCode,@DepOrderId,@Assessor";
+                        break;
+                    }
+                case DbParamtersEnum.Update:
+                    {
+                        Paramters.CommandText = "Proc_Common_DepartmentAuditing_Update";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@IID,@DepCode,@DepOrderId,@Assessor";
+                        break;
+                    }
+                case DbParamtersEnum.Delete:
+                    {
+                        Paramters.CommandText = "Proc_Common_DepartmentAuditing_Delete";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@IID";
+                        break;
+                    }
+                case DbParamtersEnum.Filter:
+                    {
+                        Paramters.CommandText = "Proc_Common_DepartmentAuditing_Filter";
+                        Paramters.CommandType = CommandType.StoredProcedure;
+                        Paramters.ProcParamters = "@SQLEx";
+                        FilterData = GetFilterFields();
+                        Paramters.Add("SQLEx", FilterData, 1000);
+                        break;
+                    }
+                case DbParamtersEnum.UpdateState:
+                    {
+                        break;
+                    }
+            }
+            Paramters.Add("IID", Item.IID, SqlDbType.BigInt);
+            Paramters.Add("DepCode", Item.DepCode, 20);
+            Paramters.Add("DepOrderId", Item.DepOrderId, SqlDbType.SmallInt);
+            Paramters.Add("Assessor", Item.Assessor, 2000);
+            return (Paramters);
+        }
+
+        private string GetFilterFields()
+        {
+            StringBuilder ret = new StringBuilder("");
+
+            if (mItem.IID != 0)
+            {
+                ret.Append(" And IID='" + mItem.IID.ToString() + "'");
+            }
+
+            if (mItem.SQLEx != null)
+            {
+                ret.Append(mItem.SQLEx.ToString());
+            }
+
+            return (ret.ToString());
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Linq;
+using System.Text;
+
+using System.Data;
+
+using KernelDev.DataAccess;
+using DBComTables.TELTEVIA ;
+
+namespace RuleDataAchieve.HSPR
+{
+    public class RDAHSPROwnersNotice
+    {
+        //公有操作字段
+        private TbHSPROwnersNotice mItem;
+
+        public RDAHSPROwnersNotice()
+        {
+            this.Item = new TbHSPROwnersNotice();
+        }
+
+        /// <summary>
+        /// 操作对象数据
+        /// </summary>
+        public TbHSPROwnersNotice Item
+        {
+            get { return mItem; }
+            set { mItem = value; }
+        }
+
+        /// <summary>
+        /// 导出的SQL语句
+        /// </summary>
+        public DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+            #region 定义参数
+
+            StringBuilder SQLEx = new StringBuilder("");
+            DbParamters _dbParamers = new DbParamters();
+            string Str = "";
+            #endregion
+            switch (Type)
+            {
+                case DbParamtersEnum.Insert:
+                    _dbParamers.CommandText = "Proc_HSPR_OwnersNotice_Insert";
+                    _dbParamers.CommandType = CommandType.StoredProcedure;
+                    //业务对象中仅仅保留需要使用的字段及其参数
+                    _dbParamers.ProcParamters = "@InfoID,@CommID,@OCDayID,@Heading,@IssueDate,@InfoSource,@InfoContent";
+                    break;
+                case DbParamtersEnum.Update:
+                    _dbParamers.CommandText = "Proc_HSPR_OwnersNotice_Update";
+                    _dbParamers.CommandType = CommandType.StoredProcedure;
+                    _dbParamers.ProcParamters = "@InfoID,@CommID,@OCDayID,@Heading,@IssueDate,@InfoSource,@InfoContent";
+                    break;
+                case DbParamtersEnum.Delete:
+                    _dbParamers.CommandText = "Proc_HSPR_OwnersNotice_Delete";
+                    _dbParamers.CommandType = CommandType.StoredProcedure;
+                    _dbParamers.ProcParamters = "@InfoID";
+                    break;
+                case DbParamtersEnum.Filter:
+                    _dbParamers.CommandText = "Proc_HSPR_OwnersNotice_Filter";
+                    _dbParamers.CommandType = CommandType.StoredProcedure;
+                    _dbParamers.ProcParamters = "@SQLEx";
+                    Str = GetFilterFields();
+                    _dbParamers.Add("SQLEx", Str, 1000);
+                    break;
+                case DbParamtersEnum.UpdateState:
+                    break;
+            }
+
+
+            _dbParamers.Add("InfoID", Item.InfoID, SqlDbType.BigInt);
+            _dbParamers.Add("CommID", Item.CommID, SqlDbType.Int);
+            _dbParamers.Add("OCDayID", Item.OCDayID, SqlDbType.BigInt);
+            _dbParamers.Add("Heading", Item.Heading, 50);
+            _dbParamers.Add("IssueDate", Item.IssueDate, SqlDbType.DateTime);
+            _dbParamers.Add("InfoSource", Item.InfoSource, 20);
+            _dbParamers.Add("InfoContent", Item.InfoContent, SqlDbType.NText);
+   
+            return _dbParamers;
+        }
+
+
+        /// <summary>
+        /// 获取查询SQL过滤条件
+        /// </summary>
+        private string GetFilterFields()
+        {
+            StringBuilder SQLEx = new StringBuilder("");
+            #region 查询语句
+            if (this.mItem.InfoID != 0)
+            {
+                SQLEx.Append(" And InfoID='" + this.mItem.InfoID + "'");
+            }
+            if (this.mItem.SQLEx != null)
+            {
+                SQLEx.Append(this.mItem.SQLEx);
+            }
+            #endregion
+            return SQLEx.ToString();
+        }
+
+
+
+    }
+}

@@ -1,0 +1,163 @@
+using System;
+using System.Data;
+
+using KernelDev.DataAccess;
+using KernelDev.DB;
+using KernelDev.DB.MSSQL;
+
+namespace RuleDataAchieve.Hostel 
+{
+    //* 住宿违纪类型的数据访问
+    //* 表Hostel_DisciplineType
+
+    public class RDAHostelDisciplineType
+    {
+
+        private DBComTables.Hostel.TbHostelDisciplineType mItem;//数据表对象
+    
+        //** 构造函数
+
+        public RDAHostelDisciplineType()
+        {
+            Item = new DBComTables.Hostel.TbHostelDisciplineType();
+        }        
+        
+        //** 数据对象属性
+
+        public DBComTables.Hostel.TbHostelDisciplineType Item
+        {
+            set
+            {
+                mItem = value;
+            }
+            get
+            {
+                return mItem;
+            }
+        }
+        
+        //** 数据命令参数对象
+        //Type:数据命令类别
+        
+        public KernelDev.DataAccess.DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("");
+            
+            KernelDev.DataAccess.DbParamters SQLParams = new KernelDev.DataAccess.DbParamters();
+
+            string lvSQLEx = "";
+
+            switch (Type)
+            {
+                #region 添加数据
+
+                case DbParamtersEnum.Insert:
+
+                    SQLParams.CommandText = "Proc_Hostel_DisciplineType_Insert";                    
+                    SQLParams.CommandType = System.Data.CommandType.StoredProcedure;
+
+                    SQLParams.ProcParamters = "@DisID,@CommID,@DisTypeName,@DisMemo";
+
+                    break;
+
+                #endregion
+
+                #region 修改数据
+
+                case DbParamtersEnum.Update:  
+
+                    SQLParams.CommandText = "Proc_Hostel_DisciplineType_Update";
+                    SQLParams.CommandType = System.Data.CommandType.StoredProcedure;
+
+                    SQLParams.ProcParamters = "@DisID,@CommID,@DisTypeName,@DisMemo";
+
+                    break;
+                    
+                #endregion
+
+                #region 删除数据
+
+                case DbParamtersEnum.Delete:  
+
+                    SQLParams.CommandText = "Proc_Hostel_DisciplineType_Delete";
+                    SQLParams.CommandType = System.Data.CommandType.StoredProcedure;
+
+                    SQLParams.ProcParamters = "@DisID";
+                        
+                    break;
+                    
+                #endregion
+
+                #region 数据查询
+
+                case DbParamtersEnum.Filter:
+
+                    SQLParams.CommandText = "Proc_Hostel_DisciplineType_Filter";
+                    SQLParams.CommandType = System.Data.CommandType.StoredProcedure;
+                    SQLParams.ProcParamters = "@SQLEx";
+                    
+                    lvSQLEx = GetFilterFields();
+                        
+                    SQLParams.Add("SQLEx",lvSQLEx,1000);   
+                    
+                    break;
+                    
+                #endregion
+
+                #region 获取序号
+
+                case DbParamtersEnum.GetMaxNum:
+
+                    SQLParams.CommandText = "Proc_Hostel_DisciplineType_GetMaxNum";
+                    SQLParams.CommandType = System.Data.CommandType.StoredProcedure;
+                    SQLParams.ProcParamters = "@CommID,@SQLEx";
+                    
+                    lvSQLEx = GetFilterFields();
+                        
+                    SQLParams.Add("SQLEx",lvSQLEx,1000);   
+                    
+                    break;
+                    
+                #endregion
+
+                #region 更新数据的状态
+
+                case DbParamtersEnum.UpdateState:
+
+                    break;
+
+                    #endregion
+            }
+
+            #region 参数列表
+            
+            SQLParams.Add("DisID",mItem.DisID,System.Data.SqlDbType.BigInt);
+            SQLParams.Add("CommID",mItem.CommID,System.Data.SqlDbType.Int);
+            SQLParams.Add("DisTypeName",mItem.DisTypeName,50);
+            SQLParams.Add("DisMemo",mItem.DisMemo,200);
+
+            #endregion
+     
+            return SQLParams;
+        }
+
+        //检索语句
+
+        private string GetFilterFields()
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("");
+
+            if (mItem.DisID != 0)
+            {
+                sb.Append(" And DisID='" + mItem.DisID.ToString() + "'");
+            }
+
+            if (mItem.SQLEx != null)
+            {
+                sb.Append(mItem.SQLEx.ToString());
+            }
+
+            return sb.ToString();
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Linq;
+using System.Text;
+
+using KernelDev.DataAccess;
+using DBComTables.Hostel;
+
+namespace RuleDataAchieve.Hostel
+{
+    public class RDAHostelRemoveApplyScope
+    {
+        private TbHostelRemoveApplyScope mItem = null;
+        
+        public   RDAHostelRemoveApplyScope()
+        {
+       	 	Item = new TbHostelRemoveApplyScope();
+        }
+
+        public TbHostelRemoveApplyScope Item
+        {
+        	get
+        	{
+        		return mItem;
+        	}
+        	set
+        	{
+        		mItem = value;
+        	}
+        }
+
+        /// <summary>
+        /// 生成各种操作的SQL参数存储
+        /// </summary>
+        public DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+			StringBuilder _SB  = new StringBuilder("");
+			DbParamters myDbParamters = new DbParamters();
+			string strFilterFields ="";
+
+            switch (Type)
+            {
+                case DbParamtersEnum.Insert:
+                    myDbParamters.CommandText = "Proc_Hostel_RemoveApplyScope_Insert";
+                    myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
+                    myDbParamters.ProcParamters = "@ScopeID,@CommID,@ApplyID,@CustID,@BedTypeID,@PreRemoveDate,@ReasonCode,@Memo,@AuditState,@IsArrange,@ArrangeUserCode,@ArrangeDate,@AuditDate,@AuditUserCode,@IsDelete";
+                    break;
+                case DbParamtersEnum.Update:
+                    myDbParamters.CommandText = "Proc_Hostel_RemoveApplyScope_Update";
+                    myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
+                    myDbParamters.ProcParamters = "@ScopeID,@CommID,@ApplyID,@CustID,@BedTypeID,@PreRemoveDate,@ReasonCode,@Memo,@AuditState,@IsArrange,@ArrangeUserCode,@ArrangeDate,@AuditDate,@AuditUserCode,@IsDelete";
+                    break;
+                case DbParamtersEnum.Delete:
+                    myDbParamters.CommandText = "Proc_Hostel_RemoveApplyScope_Delete";
+                    myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
+                    myDbParamters.ProcParamters = "@@CommID,@ScopeID,@ApplyID";
+                    break;
+                case DbParamtersEnum.Filter:
+                    myDbParamters.CommandText = "Proc_Hostel_RemoveApplyScope_Filter";
+                    myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
+                    myDbParamters.ProcParamters = "@SQLEx";
+                    strFilterFields = GetFilterFields();   
+                    myDbParamters.Add("SQLEx", (object)strFilterFields , 1000);
+                    break;
+                case DbParamtersEnum.UpdateState:
+                    break;
+                default:
+                    break;
+            }
+
+			myDbParamters.Add ("ScopeID", (Object)Item.ScopeID , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("CommID", (Object)Item.CommID , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("ApplyID", (Object)Item.ApplyID , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("CustID", (Object)Item.CustID , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("BedTypeID", (Object)Item.BedTypeID , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("PreRemoveDate", (Object)Item.PreRemoveDate , System.Data.SqlDbType.DateTime );
+			myDbParamters.Add ("ReasonCode", (Object)Item.ReasonCode , 20 );
+			myDbParamters.Add ("Memo", (Object)Item.Memo , 200 );
+			myDbParamters.Add ("AuditState", (Object)Item.AuditState , System.Data.SqlDbType.SmallInt );
+			myDbParamters.Add ("IsArrange", (Object)Item.IsArrange , System.Data.SqlDbType.SmallInt );
+			myDbParamters.Add ("ArrangeUserCode", (Object)Item.ArrangeUserCode , 20 );
+			myDbParamters.Add ("ArrangeDate", (Object)Item.ArrangeDate , System.Data.SqlDbType.DateTime );
+			myDbParamters.Add ("AuditDate", (Object)Item.AuditDate , System.Data.SqlDbType.DateTime );
+			myDbParamters.Add ("AuditUserCode", (Object)Item.AuditUserCode , 50 );
+			myDbParamters.Add ("IsDelete", (Object)Item.IsDelete , System.Data.SqlDbType.SmallInt );
+
+			return myDbParamters;
+        }
+
+        /// <summary>
+        /// 获取Filter 实体的存储过程的过滤条件
+        /// </summary>
+        private string GetFilterFields()
+        {
+            StringBuilder _SB = new StringBuilder("");
+            if (mItem.ScopeID != 0)
+            {
+                _SB.Append(" And ScopeID='" + mItem.ScopeID.ToString() + "'");
+            }   
+            
+            if(mItem.SQLEx != null)
+            {
+            	 _SB.Append(mItem.SQLEx.ToString());
+            }         
+
+            return _SB.ToString();
+        }
+
+    }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Data;
+using System.Text;
+using DBComTables.JDEVoucher;
+using KernelDev.DataAccess;
+
+
+namespace RuleDataAchieve.JDEVoucher
+{
+    /// <summary>
+    /// 数据库访问类
+    /// </summary>
+    public class RDAJDEVoucherAccSubj
+    {
+        //数据层项
+        private TbJDEVoucherAccSubj mItem;
+        public RDAJDEVoucherAccSubj()
+        {
+            Item = new TbJDEVoucherAccSubj();
+        }
+
+        /// <summary>
+        /// 数据项
+        /// </summary>
+        public TbJDEVoucherAccSubj Item
+        {
+            get
+            {
+                return mItem;
+            }
+            set
+            {
+                mItem = value;
+            }
+        }
+
+        #region Parma
+        /// <summary>
+        /// 参数映射
+        /// </summary>
+        public DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+            StringBuilder mSQLStr = new StringBuilder("");
+            DbParamters mDbParamters = new DbParamters();
+            string mSQlEx = "";
+            switch (Type)
+            {
+                case DbParamtersEnum.Insert:
+                    mDbParamters.CommandText = "Proc_JDEVoucher_AccSubj_Insert";
+                    mDbParamters.CommandType = CommandType.StoredProcedure;
+                    mDbParamters.ProcParamters = "@IID,@OrganCode,@SubjType,@SubjCode,@SubjName,@DispName,@BalanOrient,@SubjLev,@CommID,@SubjectTypeID,@SubjectID,@IsDirty,@UpTimes,@JDECorpID";
+                    break;
+                case DbParamtersEnum.Update:
+                    mDbParamters.CommandText = "Proc_JDEVoucher_AccSubj_Update";
+                    mDbParamters.CommandType = CommandType.StoredProcedure;
+                    mDbParamters.ProcParamters = "@IID,@OrganCode,@SubjType,@SubjCode,@SubjName,@DispName,@BalanOrient,@SubjLev,@CommID,@SubjectTypeID,@SubjectID,@IsDirty,@UpTimes,@JDECorpID";
+                    break;
+                case DbParamtersEnum.Delete:
+                    mDbParamters.CommandText = "Proc_JDEVoucher_AccSubj_Delete";
+                    mDbParamters.CommandType = CommandType.StoredProcedure;
+                    mDbParamters.ProcParamters = "@IID";
+                    break;
+                case DbParamtersEnum.DeleteMain:
+                    mDbParamters.CommandText = "Proc_JDEVoucher_AccSubj_DeleteMain";
+                    mDbParamters.CommandType = CommandType.StoredProcedure;
+                    mDbParamters.ProcParamters = "@OrganCode,@CommID";
+                    break;
+                case DbParamtersEnum.Filter:
+                    mDbParamters.CommandText = "Proc_JDEVoucher_AccSubj_Filter";
+                    mDbParamters.CommandType = CommandType.StoredProcedure;
+                    mDbParamters.ProcParamters = "@SQLEx";
+                    mSQlEx = GetFilterFields();
+                    mDbParamters.Add("SQLEx", mSQlEx, 1000);
+                    break;
+                case DbParamtersEnum.UpdateState:
+                    break;
+            }
+            mDbParamters.Add("IID", mItem.IID, SqlDbType.BigInt);
+            mDbParamters.Add("OrganCode", mItem.OrganCode, 20);
+            mDbParamters.Add("SubjType", mItem.SubjType, 20);
+            mDbParamters.Add("SubjCode", mItem.SubjCode, 50);
+            mDbParamters.Add("SubjName", mItem.SubjName, 50);
+            mDbParamters.Add("DispName", mItem.DispName, 200);
+            mDbParamters.Add("BalanOrient", mItem.BalanOrient, SqlDbType.SmallInt);
+            mDbParamters.Add("SubjLev", mItem.SubjLev, SqlDbType.SmallInt);
+            mDbParamters.Add("CommID", mItem.CommID, SqlDbType.Int);
+            mDbParamters.Add("SubjectTypeID", mItem.SubjectTypeID, 30);
+            mDbParamters.Add("SubjectID", mItem.SubjectID, 30);
+            mDbParamters.Add("IsDirty", mItem.IsDirty, SqlDbType.SmallInt);
+            mDbParamters.Add("UpTimes", mItem.UpTimes, SqlDbType.DateTime);
+            mDbParamters.Add("JDECorpID", mItem.JDECorpID, 20);
+            return mDbParamters;
+        }
+
+        /// <summary>
+        /// 数据过滤
+        /// </summary>
+        private string GetFilterFields()
+        {
+            StringBuilder mSQLStr = new StringBuilder("");
+            if (mItem.IID != 0)
+            {
+                mSQLStr.Append(" And IID=" + mItem.IID.ToString());
+            }
+            if (mItem.SQLEx != null)
+            {
+                mSQLStr.Append(mItem.SQLEx.ToString());
+            }
+            return mSQLStr.ToString();
+        }
+        #endregion
+    }
+}

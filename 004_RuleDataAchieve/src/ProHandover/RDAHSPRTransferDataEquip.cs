@@ -1,0 +1,145 @@
+using System.Text;
+using KernelDev.DataAccess;
+using DBComTables.ProHandover;
+namespace RuleDataAchieve.ProHandover
+{
+    /// <summary>
+    /// RDAHSPRTransferDataEquip 实体数据访问层接口实现
+
+
+    /// </summary>
+    public class RDAHSPRTransferDataEquip
+    {
+        /// <summary>
+        /// 公共实体
+
+
+        /// </summary>
+        private TbHSPRTransferDataEquip mItem;
+
+        /// <summary>
+        /// 默认构造函数
+
+
+        /// </summary>
+        public RDAHSPRTransferDataEquip()
+        {
+            this.Item = new TbHSPRTransferDataEquip();
+        }
+
+        /// <summary>
+        /// 公共实体返回给调用者
+
+
+        /// </summary>
+        public TbHSPRTransferDataEquip Item
+        {
+            set
+            {
+                this.mItem = value;
+            }
+            get
+            {
+                return this.mItem;
+            }
+        }
+
+        /// <summary>
+        /// 执行方式
+
+
+        /// </summary>
+        /// <param name="Type">执行方式枚举</param>
+        /// <returns>执行参数</returns>
+        public DbParamters SQLParamters(DbParamtersEnum Type)
+        {
+            StringBuilder Sbsql = new StringBuilder("");
+
+            DbParamters dbParam = new DbParamters();
+            string SqlFilter = "";
+            switch (Type)
+            {
+                case DbParamtersEnum.Insert:
+                    {
+                        dbParam.CommandText = "Proc_HSPR_TransferDataEquip_Insert";
+                        dbParam.CommandType = System.Data.CommandType.StoredProcedure;
+                        dbParam.ProcParamters = "@InfoID,@CommID,@EquipCode,@HandTypeCode,@TranName,@TranType,@Appearance,@Location,@Function,@DueVolume,@RealVolume,@TranAccept,@TranDate,@IsTran,@Receiver,@TranSort,@Memo,@Register";
+                        break;
+                    }
+                case DbParamtersEnum.Update:
+                    {
+                        dbParam.CommandText = "Proc_HSPR_TransferDataEquip_Update";
+                        dbParam.CommandType = System.Data.CommandType.StoredProcedure;
+                        dbParam.ProcParamters = "@InfoID,@CommID,@EquipCode,@HandTypeCode,@TranName,@TranType,@Appearance,@Location,@Function,@DueVolume,@RealVolume,@TranAccept,@TranDate,@IsTran,@Receiver,@TranSort,@Memo,@Register";
+                        break;
+                    }
+                case DbParamtersEnum.Delete:
+                    {
+                        dbParam.CommandText = "Proc_HSPR_TransferDataEquip_Delete";
+                        dbParam.CommandType = System.Data.CommandType.StoredProcedure;
+                        dbParam.ProcParamters = "@InfoID";
+                        break;
+                    }
+                case DbParamtersEnum.Filter:
+                    {
+                        dbParam.CommandText = "Proc_HSPR_TransferDataEquip_Filter";
+                        dbParam.CommandType = System.Data.CommandType.StoredProcedure;
+                        dbParam.ProcParamters = "@SQLEx";
+                        SqlFilter = GetFilterFields();
+                        dbParam.Add("SQLEx", SqlFilter, 1000);
+                        break;
+                    }
+                case DbParamtersEnum.UpdateState:
+                    {
+                        break;
+                    }
+            }
+            dbParam.Add("InfoID", Item.InfoID, System.Data.SqlDbType.BigInt);
+            dbParam.Add("CommID", Item.CommID, System.Data.SqlDbType.Int);
+            dbParam.Add("EquipCode", Item.EquipCode, 20);
+            dbParam.Add("HandTypeCode", Item.HandTypeCode, 20);
+            dbParam.Add("TranName", Item.TranName, 50);
+            dbParam.Add("TranType", Item.TranType, 20);
+            dbParam.Add("Appearance", Item.Appearance, 20);
+            dbParam.Add("Location", Item.Location, 30);
+            dbParam.Add("Function", Item.Function, 20);
+            dbParam.Add("DueVolume", Item.DueVolume, 20);
+            dbParam.Add("RealVolume", Item.RealVolume, 20);
+            dbParam.Add("TranAccept", Item.TranAccept, 20);
+            dbParam.Add("TranDate", Item.TranDate, System.Data.SqlDbType.DateTime);
+            dbParam.Add("IsTran", Item.IsTran, 20);
+            dbParam.Add("Receiver", Item.Receiver, 20);
+            dbParam.Add("TranSort", Item.TranSort, 20);
+            dbParam.Add("Memo", Item.Memo, 100);
+            dbParam.Add("Register", Item.Register, 20);
+            return dbParam;
+        }
+
+
+        /// <summary>
+        /// 获取过滤
+
+
+        /// </summary>
+        /// <returns>过滤条件</returns>
+        private string GetFilterFields()
+        {
+            StringBuilder Sbsql = new StringBuilder("");
+
+
+            if (mItem.InfoID != 0)
+            {
+                Sbsql.Append(" And InfoID='" + mItem.InfoID.ToString() + "'");
+            }
+
+
+            if (mItem.SQLEx != null)
+            {
+                Sbsql.Append(mItem.SQLEx.ToString());
+            }
+
+
+            return Sbsql.ToString();
+        }
+    }
+}

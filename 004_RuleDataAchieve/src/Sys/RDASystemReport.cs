@@ -1,0 +1,152 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Data;
+using KernelDev.DataAccess;
+using KernelDev.EasySQLOpr;
+using System.Windows.Forms;
+using KernelDev.ToolTools;
+using KernelDev.LogError;
+using DBComTables.SQLCommon;
+using DBComTables.SQLCommon.Gen;
+using DBComTables.Sys;
+
+
+
+namespace RuleDataAchieve.Sys
+{
+     public class RDASystemReport
+    {
+
+           //局部变量
+           private TbSystemReport mItem;
+
+
+           //构造函数
+           public RDASystemReport()
+           {
+           	Item=new TbSystemReport();
+           }
+
+
+           //公共属性
+           public TbSystemReport Item
+           {
+           	get
+           	{
+           		return mItem;
+           	}
+           	set
+           	{
+           		mItem=value;
+           	}
+           }
+
+
+
+
+           //参数配置
+           public DbParamters SQLParamters(DbParamtersEnum Type)
+           {
+           	System.Text.StringBuilder SqlText=new System.Text.StringBuilder("");     //语句框
+           	DbParamters Paramters=new DbParamters();
+           	string SQLEx="";
+
+
+           	switch (Type)
+           	{
+           		case DbParamtersEnum.Insert:
+
+           			Paramters.CommandText="Proc_System_Report2_Insert";
+           			Paramters.CommandType=CommandType.StoredProcedure;
+           			Paramters.ProcParamters="@RepID,@RepType,@RepName,@RepEtCell,@PerRowCount,@IsComplement,@HeadRowNum,@LastRowNum,@IsPublic,@CommandData,@CellData,@ColData";
+           			break;
+
+
+           		case DbParamtersEnum.Update:
+
+           			Paramters.CommandText="Proc_System_Report2_Update";
+           			Paramters.CommandType=CommandType.StoredProcedure;
+           			Paramters.ProcParamters="@RepID,@RepType,@RepName,@RepEtCell,@PerRowCount,@IsComplement,@HeadRowNum,@LastRowNum,@IsPublic,@CommandData,@CellData,@ColData";
+           			break;
+
+
+           		case DbParamtersEnum.Delete:
+
+           			Paramters.CommandText="Proc_System_Report2_Delete";
+           			Paramters.CommandType=CommandType.StoredProcedure;
+           			Paramters.ProcParamters="@RepID";
+           			break;
+
+
+           		case DbParamtersEnum.Filter:
+
+           			Paramters.CommandText="Proc_System_Report2_Filter";
+           			Paramters.CommandType=CommandType.StoredProcedure;
+           			Paramters.ProcParamters="@SQLEx";
+
+           			SQLEx=GetFilterFields();
+           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			break;
+
+
+
+           		case DbParamtersEnum.GetMaxNum:
+
+
+           			Paramters.CommandText="Proc_System_Report2_GetMaxNum";
+           			Paramters.CommandType=CommandType.StoredProcedure;
+           			Paramters.ProcParamters="@SQLEx";
+
+
+           			//过滤条件
+           			SQLEx=GetFilterFields();
+           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+
+           			break;
+				case DbParamtersEnum.UpdateState:
+				    break;
+
+           	}
+
+           	#region 二、添加参数
+
+           	Paramters.Add("RepID",(object)Item.RepID,SqlDbType.BigInt);
+           	Paramters.Add("RepType",(object)Item.RepType,50);
+           	Paramters.Add("RepName",(object)Item.RepName,50);
+           	Paramters.Add("RepEtCell",(object)Item.RepEtCell,50);
+           	Paramters.Add("PerRowCount",(object)Item.PerRowCount,SqlDbType.Int);
+           	Paramters.Add("IsComplement",(object)Item.IsComplement,SqlDbType.SmallInt);
+           	Paramters.Add("HeadRowNum",(object)Item.HeadRowNum,SqlDbType.Int);
+           	Paramters.Add("LastRowNum",(object)Item.LastRowNum,SqlDbType.Int);
+           	Paramters.Add("IsPublic",(object)Item.IsPublic,SqlDbType.SmallInt);
+           	Paramters.Add("CommandData",(object)Item.CommandData,SqlDbType.NText);
+           	Paramters.Add("CellData",(object)Item.CellData,SqlDbType.NText);
+           	Paramters.Add("ColData",(object)Item.ColData,SqlDbType.NText);
+
+
+           	#endregion
+
+           	return Paramters;
+           }
+           //设置查询过滤参数
+           private string GetFilterFields()
+           {
+           	System.Text.StringBuilder FilterFields=new System.Text.StringBuilder("");    //过滤框
+
+           	if(mItem.RepID!=0)
+           	{
+           		FilterFields.Append(" And RepID='" + mItem.RepID.ToString() + "'");
+           	}
+
+
+           	if(mItem.SQLEx!=null)
+           	{
+           		FilterFields.Append(mItem.SQLEx.ToString());
+           	}
+
+           	return FilterFields.ToString();
+
+           }
+     }
+}

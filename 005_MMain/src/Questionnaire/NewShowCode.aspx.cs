@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+namespace M_Main.Questionnaire
+{
+    public partial class NewShowCode : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+            QPID.Value = Request["QPID"].ToString();
+            QuestionType.Value = Request["QuestionType"].ToString();
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using WebBLL.Core;
+using Aspose.Cells;
+using Common;
+using M_Model.VModel;
+using M_Model;
+using BLL;
+using System.Web.UI.HtmlControls;
+
+namespace M_Main.Questionnaire
+{
+    public partial class QuestionWarehouseBrower : BasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                // Fills the question type filter once. Later postbacks keep it through view state.
+                AppGlobal.FillQuestionType(ref QuestionType, true, false, "", LoginSQLConnStr);
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace M_Main.Questionnaire
+{
+    public partial class QuestionWarehouseBrower
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlSelect QuestionType;
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using WebBLL.Core;
+using Aspose.Cells;
+using Common;
+using M_Model.VModel;
+using M_Model;
+using BLL;
+using System.Web.UI.HtmlControls;
+using Dapper;
+
+namespace M_Main.Questionnaire
+{
+    public partial class QuestionWarehouseDlgAll : System.Web.UI.Page
+    {
+        /// <summary>
+        /// Nothing is prepared on the server here; the page content comes entirely from its markup.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace M_Main.Questionnaire
+{
+    public partial class QuestionWarehouseInFoExcel
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

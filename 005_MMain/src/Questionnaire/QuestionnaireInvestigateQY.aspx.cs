@@ -1,0 +1,31 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using WebBLL.Core;
+using Aspose.Cells;
+using Common;
+using M_Model.VModel;
+using M_Model;
+using BLL;
+using System.Web.UI.HtmlControls;
+
+namespace M_Main.Questionnaire
+{
+    public partial class QuestionnaireInvestigateQY : BasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                // On first load only, the survey type passed in the query string is copied into a
+                // hidden field so the page's later requests still carry it.
+                if (Request["SelInvesigateType"] != null)
+                {
+                    this.hiSelInvesigateType.Value = Request["SelInvesigateType"].ToString();
+                }
+            }
+        }
+    }
+}

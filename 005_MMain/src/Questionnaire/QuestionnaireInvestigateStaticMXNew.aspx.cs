@@ -1,0 +1,39 @@
+using System;
+using System.Data.SqlClient;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using WebBLL.Core;
+using Aspose.Cells;
+using Common;
+using M_Model.VModel;
+using M_Model;
+using BLL;
+using System.Web.UI.HtmlControls;
+
+namespace M_Main.Questionnaire
+{
+    public partial class QuestionnaireInvestigateStaticMXNew : BasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                // Users whose organ code is not "01" are tied to their login community. Its name
+                // and ID are filled in and the name box is locked. LoginCommID must parse as an
+                // int.
+                if (this.LoginOrganCode != "01")
+                {
+                    this.CommNames.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), this.LoginSQLConnStr);//获取社区名称
+                    this.CommIDs.Value = this.LoginCommID;
+                    this.CommNames.Disabled = true;
+
+                    if (Request["QPTitle"] != null)
+                    {
+                        this.QPTitle.Value = Request["QPTitle"].ToString();
+                    }
+                }
+            }
+        }
+    }
+}

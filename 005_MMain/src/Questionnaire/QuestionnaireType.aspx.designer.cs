@@ -1,0 +1,7 @@
+namespace M_Main.Questionnaire
+{
+    public partial class QuestionnaireType
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlInputText SNum;
+    }
+}

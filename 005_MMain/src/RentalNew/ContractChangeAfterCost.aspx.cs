@@ -1,0 +1,32 @@
+using System;
+using System.Web;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using GENCINTF;
+using HM.DBUtility;
+using BusinessRule;
+using BusinessRule.Auth;
+
+namespace M_Main.RentalNew
+{
+    /// <summary>
+    /// 租赁合同变更 变更后收费基准
+    /// </summary>
+    public class ContractChangeAfterCost : BasePage
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+        protected System.Web.UI.HtmlControls.HtmlInputHidden ContID;
+        protected System.Web.UI.HtmlControls.HtmlInputHidden OriginalContID;
+        protected System.Web.UI.HtmlControls.HtmlInputHidden NowContID;
+        protected System.Web.UI.HtmlControls.HtmlInputHidden OpType;
+        protected System.Web.UI.HtmlControls.HtmlInputHidden IsComb;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+
+            }
+        }
+    }
+}

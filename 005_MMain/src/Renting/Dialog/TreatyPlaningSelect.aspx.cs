@@ -1,0 +1,19 @@
+namespace M_Main.Renting.Dialog
+{
+    using System;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using Common;
+    using DBUtility;
+
+    /// <summary>
+    /// Dialog list page; load does no server-side work, so everything comes from the markup.
+    /// </summary>
+    public class TreatyPlaningSelect : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.Report_ZJ
+{
+    /// <summary>
+    /// Brand agent level report. It derives from BasePage for LoginCommID and LoginSQLConnStr.
+    /// </summary>
+    public class BrandAgentLevel : BasePage
+    {
+        protected HtmlInputText CommName;
+        protected HtmlInputHidden CommID;
+        protected HtmlInputHidden HidCommID;
+        protected HtmlInputHidden HidCommName;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            // Only a non-postback request fills these fields, so a chosen community survives
+            // postbacks.
+            if (!IsPostBack)
+            {
+                // int.Parse throws if LoginCommID is not a whole Int32 number.
+                CommName.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), LoginSQLConnStr);
+                CommID.Value = LoginCommID;
+
+                HidCommID.Value = LoginCommID;
+                HidCommName.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), LoginSQLConnStr);
+            }
+        }
+    }
+}

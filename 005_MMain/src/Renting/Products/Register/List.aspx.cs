@@ -1,0 +1,22 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using HM.DBUtility;
+using Libraries;
+using HM.BLL;
+using DBComTables;
+using BusinessRule;
+using HM.Model.Accounting;
+namespace M_Main.Renting.Products.Register
+{
+    public partial class List : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

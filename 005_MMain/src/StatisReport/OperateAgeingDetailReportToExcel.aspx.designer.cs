@@ -1,0 +1,7 @@
+namespace M_Main.StatisReport
+{
+    public partial class OperateAgeingDetailReportToExcel
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

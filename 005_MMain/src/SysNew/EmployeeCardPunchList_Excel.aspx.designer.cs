@@ -1,0 +1,7 @@
+namespace M_Main.SysNew
+{
+    public partial class EmployeeCardPunchList_Excel
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace M_Main.SysNew
+{
+    public partial class UserListFrame
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden AuditType;
+    }
+}

@@ -1,0 +1,13 @@
+namespace M_Main.TaskManagement
+{
+    public partial class TaskManageIncidentDetail_Day
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden TaskUnit;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden Title;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden EDate;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden CommID;
+    }
+}

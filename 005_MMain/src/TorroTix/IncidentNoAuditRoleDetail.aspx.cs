@@ -1,0 +1,20 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+namespace M_Main.TorroTix
+{
+    public class IncidentNoAuditRoleDetail : System.Web.UI.Page
+    {
+        protected HtmlInputHidden IID;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+using HM.DBUtility;
+namespace M_Main.TorroTix
+{
+    public partial class IncidentPushSettingFrame : BasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+
+                
+            }
+        }
+
+    }
+    
+}

@@ -1,0 +1,8 @@
+namespace M_Main.TorroTix
+{
+    public partial class IncidentPushSetting_Warning
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm FrmForm;
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden AllData;
+    }
+}

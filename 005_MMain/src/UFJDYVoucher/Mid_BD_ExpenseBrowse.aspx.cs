@@ -1,0 +1,25 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+using ELBELIA.Comm;
+using BusinessRule;
+
+namespace M_Main.UFJDYVoucher
+{
+    /// <summary>
+    /// Mid_BD_ExpenseBrowse 的摘要说明
+    /// </summary>
+    public class Mid_BD_ExpenseBrowse : BasePage
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm frmForm;
+
+        /// <summary>
+        /// No server work on load. This code-behind only declares the form.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}

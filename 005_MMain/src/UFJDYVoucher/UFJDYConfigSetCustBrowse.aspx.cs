@@ -1,0 +1,41 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+
+using BusinessRule;
+using DBComTables;
+using System.DirectoryServices;
+using DBComTables.Sys;
+using DBComTables.House;
+using Newtonsoft.Json;
+using DBComTables.Charges;
+using DBComTables.Agent;
+using ReportSuper;
+using TWTools.Xml;
+
+
+namespace M_Main.UFJDYVoucher
+{
+	/// <summary>
+	/// 主页
+	/// </summary>
+    public class UFJDYConfigSetCustBrowse : BasePage
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm frmForm;
+
+		/// <summary>
+		/// Nothing is set up on the server on load. The page has no server-filled controls apart
+		/// from the form.
+		/// </summary>
+		protected void Page_Load(object sender, EventArgs e)
+		{
+            if (!this.Page.IsPostBack)
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Aspose.Cells;
+using BusinessRule;
+using Comm;
+using DBUtility;
+using M_Main;
+using Model.ViewCountSearch;
+using System;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+namespace M_Main.UFLJTH_NCVoucher
+{
+    /// <summary>
+    /// List page for charge-mode mappings; the code-behind does no work on load.
+    /// </summary>
+    public class FENLEREX_NCConfigSetChargeModeBrowse : BasePage
+    {
+        protected HtmlForm frmForm;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+
+        
+    }
+}

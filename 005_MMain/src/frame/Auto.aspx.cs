@@ -1,0 +1,41 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using BusinessRule;
+using DBComTables.Holiday;
+using DBComTables.Pict;
+using DBComTables.Sys;
+using DBComTables.SysConfig.Query;
+using HM.DBUtility;
+using DBComTables.TELTEVIA;
+using System.Data;
+using DBComTables.BasicFeesSetting;
+
+namespace M_Main.frame
+{
+    public partial class Auto : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                string Phone = Request["Phone"].ToString();
+                this.hiPhone.Value = Phone;
+                PubConstant.PrivateConnectionString = AppWebSettings("BelvaTixBigDeskUrl");
+            }
+        }
+        public static string AppWebSettings(string Key)
+        {
+            System.Configuration.AppSettingsReader app2 = new System.Configuration.AppSettingsReader();
+            string ret = "";
+            string ssss = Convert.ToString(app2.GetValue(Key, ret.GetType()));
+            return ssss;
+        }
+        protected HtmlForm form1;
+        protected HtmlInputHidden hiPhone;
+
+
+        protected HtmlInputHidden ReturnValue;
+    }
+}

@@ -1,0 +1,7 @@
+namespace M_Main.frame
+{
+    public partial class login1973
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden CorpId;
+    }
+}
