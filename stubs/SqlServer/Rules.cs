@@ -1,0 +1,60 @@
+// Stand-in for SQL Server (a plain stand-in, holds no data): the seed rules a run or test gives it, read from a JSON file on each request.
+// [{"match": "up_GetUser", "columns": ["ID:int", "Name:nvarchar", "Amount:decimal(18,2)"], "rows": [[1, "Ann", 2.5]],
+//   "outputs": {"@Total": 5}, "return": 0, "rowcount": 1}]   -- first rule whose match the batch text / procedure name contains
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web.Script.Serialization;
+
+namespace SqlServerStub
+{
+    class Column { public string Name; public TypeInfo Type; }
+
+    class Rule
+    {
+        public List<Column> Columns; public List<object[]> Rows;
+        public Dictionary<string, object> Outputs; public int? Return; public long? RowCount;
+
+        public object Output(string name) =>
+            Outputs?.FirstOrDefault(kv => kv.Key.TrimStart('@').Equals(name.TrimStart('@'), StringComparison.OrdinalIgnoreCase)).Value;
+    }
+
+    static class Rules
+    {
+        public static string FilePath;
+
+        public static Rule Find(string text)
+        {
+            if (!File.Exists(FilePath)) return null;
+            string json;
+            using (var s = new FileStream(FilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+            using (var rd = new StreamReader(s)) json = rd.ReadToEnd();
+            if (json.Trim() == "") return null;
+            object[] all;
+            try { all = (object[])new JavaScriptSerializer { MaxJsonLength = int.MaxValue }.DeserializeObject(json); }
+            catch (Exception e) { throw new InvalidDataException("rules file " + FilePath + ": " + e.Message); }
+            foreach (Dictionary<string, object> d in all)
+            {
+                var match = Get(d, "match") as string;
+                if (string.IsNullOrEmpty(match) || text.IndexOf(match, StringComparison.OrdinalIgnoreCase) < 0) continue;
+                var rule = new Rule { Outputs = Get(d, "outputs") as Dictionary<string, object> };
+                if (Get(d, "columns") is object[] cols)
+                {
+                    rule.Columns = cols.Select(c => (string)c).Select(c => c.LastIndexOf(':') is int k && k >= 0
+                        ? new Column { Name = c.Substring(0, k), Type = TypeInfo.Of(c.Substring(k + 1)) }
+                        : new Column { Name = c, Type = TypeInfo.Of("nvarchar") }).ToList();
+                    rule.Rows = ((Get(d, "rows") as object[]) ?? new object[0]).Select(r => (object[])r).ToList();
+                    for (int i = 0; i < rule.Columns.Count; i++)
+                        rule.Columns[i].Type.Fit(rule.Rows.Select(r => i < r.Length ? r[i] : null));
+                }
+                if (Get(d, "return") != null) rule.Return = Convert.ToInt32(Get(d, "return"));
+                if (Get(d, "rowcount") != null) rule.RowCount = Convert.ToInt64(Get(d, "rowcount"));
+                return rule;
+            }
+            return null;
+        }
+
+        static object Get(Dictionary<string, object> d, string key) => d.TryGetValue(key, out var v) ? v : null;
+    }
+}
