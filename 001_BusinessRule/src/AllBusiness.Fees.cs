@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using KernelDev.DataAccess;
 
 
-using RuleDataAchieve.Costs;
 
 using RuleDataAchieve.Charges;
 using RuleDataAchieve;
@@ -12,7 +11,6 @@ using RuleDataAchieve;
 using DBComTables.Charges;
 using DBComTables;
 
-using RuleDataAchieve.Pays; 
 
 namespace BusinessRule
 {
@@ -180,7 +178,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRFeesPaidDailyDetail rdaItem = new RuleDataAchieve.Charges.RDAHSPRFeesPaidDailyDetail();
             rdaItem.Item=Item;
-            DbParamters dbp = rdaItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.AddNew);
+            DbParamters dbp = rdaItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
             return dt;

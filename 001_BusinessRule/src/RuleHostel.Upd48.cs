@@ -1,11 +1,7 @@
 using System.Data;
 
 using  KernelDev.DataAccess;
-using DBComTables.DBCom.DataTables;
 
-using RuleDataAchieve.DataAchieve;
-using RuleDataAchieve.DataAchieve.Com;
-using RuleDataAchieve.DataAchieve.HR;
 
 
 namespace BusinessRule

@@ -2,11 +2,7 @@ using System;
 using System.Data;
 
 using  KernelDev.DataAccess;
-using DBComTables.DBCom.DataTables;
 
-using RuleDataAchieve.DataAchieve;
-using RuleDataAchieve.DataAchieve.Com;
-using RuleDataAchieve.DataAchieve.HR;
 
 
 namespace BusinessRule

@@ -16,7 +16,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRRoomRentalSetting cls = new RuleDataAchieve.HSPR.RDAHSPRRoomRentalSetting();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -28,7 +28,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRRoomRentalSetting cls = new RuleDataAchieve.HSPR.RDAHSPRRoomRentalSetting();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dbp);
             this.Dispose();
             
@@ -45,7 +45,7 @@ namespace BusinessRule
             cls.Item.RoomID = RoomID;
             cls.Item.DelUserCode = DelUserCode;
 
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -57,7 +57,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRRoomRentalSetting cls = new RuleDataAchieve.HSPR.RDAHSPRRoomRentalSetting();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
             return dtbl;

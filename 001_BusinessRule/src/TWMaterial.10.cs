@@ -736,7 +736,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAMaterialNewSupply objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewSupply();
             objRDA.Item = Item;
-            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.SingleFilter);
+            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(Params); Dispose();
             return dt;
         }
@@ -778,7 +778,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAMaterialNewSupply objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewSupply();
             objRDA.Item.CommID = CommID;
             objRDA.Item.SQLEx = strSQL;
-            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterMaxNum);
+            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(Params);
             if (dt.Rows.Count > 0)
             {
@@ -849,7 +849,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAMaterialNewArchivesType objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewArchivesType();
             objRDA.Item = Item;
-            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.SingleFilter);
+            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(Params); Dispose();
             return dt;
         }
@@ -882,7 +882,7 @@ namespace BusinessRule
             string StrChildNum = "";
             RuleDataAchieve.HSPR.RDAMaterialNewArchivesType objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewArchivesType();
             objRDA.Item.TypeCode = TypeCode;
-            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.TreeNodeMaxChildNum);
+            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetTreeNodeMaxChildNum);
             DataTable dt = DAccess.DataTable(Params);
             if (dt.Rows.Count > 0)
             {
@@ -905,7 +905,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAMaterialNewArchivesType objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewArchivesType();
             objRDA.Item.CommID = CommID;
             objRDA.Item.SQLEx = strSQL;
-            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterMaxNum);
+            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(Params);
             if (dt.Rows.Count > 0)
             {
@@ -975,7 +975,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAMaterialNewArchives objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewArchives();
             objRDA.Item = Item;
-            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.SingleFilter);
+            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(Params); Dispose();
             return dt;
         }
@@ -1018,7 +1018,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAMaterialNewArchives objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewArchives();
             objRDA.Item.CommID = CommID;
             objRDA.Item.SQLEx = strSQL;
-            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterMaxNum);
+            DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(Params);
             if (dt.Rows.Count > 0)
             {

@@ -49,7 +49,7 @@ namespace BusinessRule
             RDAMaterialNewBatchIn pr = new RDAMaterialNewBatchIn();
             pr.Item.CommID = CommID;
             pr.Item.SQLEx = strSQL;
-            DbParamters Dbs = pr.SQLParamters(DbParamtersEnum.FilterX1);
+            DbParamters Dbs = pr.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(Dbs);
             if (dt.Rows.Count > 0)
             {
@@ -70,7 +70,7 @@ namespace BusinessRule
             string newvalue = "";
             RDAMaterialNewBatchIn pr = new RDAMaterialNewBatchIn();
             pr.Item.CommID = CommID;
-            DbParamters Dbs = pr.SQLParamters(DbParamtersEnum.FilterX2);
+            DbParamters Dbs = pr.SQLParamters(DbParamtersEnum.GetMaxNumComm);
             DataTable dt = DAccess.DataTable(Dbs);
             if (dt.Rows.Count > 0)
             {
@@ -281,7 +281,7 @@ namespace BusinessRule
             RDAMaterialNewBatchOut pr = new RDAMaterialNewBatchOut();
             pr.Item.CommID = CommID;
             pr.Item.SQLEx = strSQL;
-            DbParamters Dbs = pr.SQLParamters(DbParamtersEnum.FilterX1);
+            DbParamters Dbs = pr.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(Dbs);
             if(dt.Rows.Count > 0)
             {
@@ -302,7 +302,7 @@ namespace BusinessRule
             string newvalue = "";
             RDAMaterialNewBatchOut pr = new RDAMaterialNewBatchOut();
             pr.Item.CommID = CommID;
-            DbParamters Dbs = pr.SQLParamters(DbParamtersEnum.FilterX2);
+            DbParamters Dbs = pr.SQLParamters(DbParamtersEnum.GetMaxNumComm);
             DataTable dt = DAccess.DataTable(Dbs);
             if (dt.Rows.Count > 0)
             {

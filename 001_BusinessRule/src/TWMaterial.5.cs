@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using KernelDev;
 using KernelDev.DataAccess;
-using DBUtility;
 using BusinessRule;
 
 namespace BusinessRule

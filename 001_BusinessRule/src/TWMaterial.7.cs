@@ -153,7 +153,7 @@ namespace BusinessRule
             RDAClubSupplier tmpRd = new RDAClubSupplier();
              
             tmpRd.Item = Item;
-            DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLInsert);
+            DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Insert);
 
             DAccess.Excute(dbPase);
             Dispose();
@@ -166,7 +166,7 @@ namespace BusinessRule
 
             RDAClubSupplier tmpRd = new RDAClubSupplier();
             tmpRd.Item = Item;
-            DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLUpdate);
+            DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Update);
 
             DAccess.Excute(dbPase);
             Dispose();
@@ -179,7 +179,7 @@ namespace BusinessRule
        {
            RDAClubSupplier tmpRd = new RDAClubSupplier();
            tmpRd.Item.SupplierID = SupplierID;
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLDelete);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Delete);
 
            DAccess.Excute(dbPase);
            Dispose();
@@ -192,7 +192,7 @@ namespace BusinessRule
           RDAClubSupplier tmpRd =  new RDAClubSupplier();
             tmpRd.Item = Item;
 
-            DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLFilter);
+            DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dtRealTime = DAccess.DataTable(dbPase);
             
@@ -276,7 +276,7 @@ namespace BusinessRule
            RDAClubMerchandise tmpRd = new RDAClubMerchandise();
 
            tmpRd.Item = Item; 
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLInsert);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Insert);
 
 
            DataTable dtIdentity;
@@ -294,7 +294,7 @@ namespace BusinessRule
 
            RDAClubMerchandise tmpRd = new RDAClubMerchandise();
            tmpRd.Item = Item;
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLUpdate);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Update);
 
            DAccess.Excute(dbPase);
            Dispose();
@@ -307,7 +307,7 @@ namespace BusinessRule
        {
            RDAClubMerchandise tmpRd = new RDAClubMerchandise();
            tmpRd.Item.MerchID = MerchID;
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLDelete);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Delete);
 
            DAccess.Excute(dbPase);
            Dispose();
@@ -320,7 +320,7 @@ namespace BusinessRule
            RDAClubMerchandise tmpRd = new RDAClubMerchandise();
            tmpRd.Item = Item;
 
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLFilter);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Filter);
 
            DataTable dtRealTime = DAccess.DataTable(dbPase);
 
@@ -659,7 +659,7 @@ namespace BusinessRule
            RDAClubReceipt tmpRd = new RDAClubReceipt();
 
            tmpRd.Item = Item;
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLInsert);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Insert);
 
 
            DataTable dtIdentity = DAccess.DataTable(dbPase);
@@ -675,7 +675,7 @@ namespace BusinessRule
            RDAClubReceipt tmpRd = new RDAClubReceipt();
 
            tmpRd.Item = Item;
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLUpdate);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Update);
            DAccess.Excute(dbPase);
            Dispose();
        }
@@ -686,7 +686,7 @@ namespace BusinessRule
        {
            RDAClubReceipt tmpRd = new RDAClubReceipt();
            tmpRd.Item.ReceiptID = ReceiptID;
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLDelete);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Delete);
            DAccess.Excute(dbPase);
            Dispose();
        }
@@ -701,7 +701,7 @@ namespace BusinessRule
 
            tmpRd.Item = Item;
 
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLFilter);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Filter);
 
            DataTable dtRealTime = DAccess.DataTable(dbPase);
 
@@ -927,7 +927,7 @@ namespace BusinessRule
            RDAClubReceiptDetail tmpRd = new RDAClubReceiptDetail();
 
            tmpRd.Item = Item;
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLInsert);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Insert);
            DAccess.Excute(dbPase);
            Dispose();
        }
@@ -937,7 +937,7 @@ namespace BusinessRule
            RDAClubReceiptDetail tmpRd = new RDAClubReceiptDetail();
 
            tmpRd.Item = Item;
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLUpdate);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Update);
            DAccess.Excute(dbPase);
            Dispose();
        }
@@ -946,7 +946,7 @@ namespace BusinessRule
        {
            RDAClubReceiptDetail tmpRd = new RDAClubReceiptDetail();
            tmpRd.Item.RecordID = RecordID;
-           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.SQLDelete);
+           DbParamters dbPase = tmpRd.SQLParamters(DbParamtersEnum.Delete);
            DAccess.Excute(dbPase);
            Dispose();
        }

@@ -208,7 +208,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Club.RDAClubStoreSafeCount myRDA = new RuleDataAchieve.Club.RDAClubStoreSafeCount();
             myRDA.Item = Item;
-            KernelDev.DataAccess.DbParamters myDbParms = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            KernelDev.DataAccess.DbParamters myDbParms = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable InfoIdTable = DAccess.DataTable(myDbParms);
             Item.MerchID = Convert.ToInt64(InfoIdTable.Rows[0]["IDENTITY"].ToString());
             Dispose();
@@ -458,7 +458,7 @@ namespace BusinessRule
 
             RuleDataAchieve.Club.RDAClubAskForReceipt myRDA = new RuleDataAchieve.Club.RDAClubAskForReceipt();
             myRDA.Item = Item;
-            KernelDev.DataAccess.DbParamters myDbParms = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            KernelDev.DataAccess.DbParamters myDbParms = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable InfoIdTable = DAccess.DataTable(myDbParms);
             Item.ReceiptID = Convert.ToInt64(InfoIdTable.Rows[0]["IDENTITY"].ToString());
             Dispose();
@@ -506,7 +506,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Club.RDAClubAskForReceiptDetail myRDA = new RuleDataAchieve.Club.RDAClubAskForReceiptDetail();
             myRDA.Item = Item;
-            KernelDev.DataAccess.DbParamters myDbParms = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            KernelDev.DataAccess.DbParamters myDbParms = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(myDbParms);
             Dispose();
         }

@@ -3,7 +3,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using DBComTables.Club;
-using DBUtility;
 using RuleDataAchieve;
 using RuleDataAchieve.Club;
 
@@ -93,7 +92,7 @@ namespace BusinessRule
         {
             RDAClubInventory rda = new RDAClubInventory();
             rda.Item = Item;
-            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.Filter1);
+            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(SQLParamters);
             Dispose();
             return dt;
@@ -169,7 +168,7 @@ namespace BusinessRule
         {
             RDAClubInventoryDetail rda = new RDAClubInventoryDetail();
             rda.Item = Item;
-            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.Filter1);
+            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(SQLParamters);
             Dispose();
             return dt;
@@ -182,7 +181,7 @@ namespace BusinessRule
         {
             RDAClubInventoryDetail rda = new RDAClubInventoryDetail();
             rda.Item = Item;
-            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.Filter9);
+            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.FilterInventoryOrgan);
             DataTable dt = DAccess.DataTable(SQLParamters);
             Dispose();
             return dt;
@@ -542,7 +541,7 @@ namespace BusinessRule
         {
             RDAClubMaterial rda = new RDAClubMaterial();
             rda.Item = Item;
-            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.Filter1);
+            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(SQLParamters);
             Dispose();
             return dt;
@@ -604,7 +603,7 @@ namespace BusinessRule
         {
             RDAClubMaterialDetail rda = new RDAClubMaterialDetail();
             rda.Item = Item;
-            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.Filter1);
+            DbParamters SQLParamters = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(SQLParamters);
             Dispose();
             return dt;

@@ -324,7 +324,7 @@ namespace BusinessRule
             WhereStr = " ";
             WhereStr += SQLEx;
 
-            dt = base.GetProcCutPages(out Counts, out pageCount, FromTB, SelectCol, PageSize, PageNo, TBCol, IsDesc, WhereStr, SortCol, IsTotal);
+            dt = this.GetProcCutPages(out Counts, out pageCount, FromTB, SelectCol, PageSize, PageNo, TBCol, IsDesc, WhereStr, SortCol, IsTotal);
             return dt;
         }     
 
@@ -459,7 +459,7 @@ namespace BusinessRule
             WhereStr = " ";
             WhereStr += SQLEx;
 
-            dt = base.GetProcCutPages(out Counts, out pageCount, FromTB, SelectCol, PageSize, PageNo, TBCol, IsDesc, WhereStr, SortCol, IsTotal);
+            dt = this.GetProcCutPages(out Counts, out pageCount, FromTB, SelectCol, PageSize, PageNo, TBCol, IsDesc, WhereStr, SortCol, IsTotal);
             return dt;
         }
 
@@ -490,7 +490,7 @@ namespace BusinessRule
             WhereStr = " ";
             WhereStr += SQLEx;
 
-            dt = base.GetProcCutPages(out Counts, out pageCount, FromTB, SelectCol, PageSize, PageNo, TBCol, IsDesc, WhereStr, SortCol, IsTotal);
+            dt = this.GetProcCutPages(out Counts, out pageCount, FromTB, SelectCol, PageSize, PageNo, TBCol, IsDesc, WhereStr, SortCol, IsTotal);
             return dt;
         }
 
@@ -585,7 +585,7 @@ namespace BusinessRule
             WhereStr = " ";
             WhereStr += SQLEx;
 
-            dt = base.GetProcCutPages(out Counts, out pageCount, FromTB, SelectCol, PageSize, PageNo, TBCol, IsDesc, WhereStr, SortCol, IsTotal);
+            dt = this.GetProcCutPages(out Counts, out pageCount, FromTB, SelectCol, PageSize, PageNo, TBCol, IsDesc, WhereStr, SortCol, IsTotal);
             return dt;
         }
 

@@ -3,8 +3,6 @@ using System.Data;
 
 using DBComTables.OAPublicWork;
 using KernelDev.DataAccess;
-using KernelDev.SmartClient.IController;
-using DBUtility;
 
 namespace BusinessRule
 {

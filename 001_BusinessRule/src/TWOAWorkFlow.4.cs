@@ -28,7 +28,7 @@ namespace BusinessRule
             //设置实体类的属性值
             ROOAPWWRTT.Item.InfoId = InfoId;
             //调用相应的参数化方法
-            DbParamters dbparams = ROOAPWWRTT.SQLParamters( DbParamtersEnum.DELETE);
+            DbParamters dbparams = ROOAPWWRTT.SQLParamters( DbParamtersEnum.Delete);
             //根据参数化变量，调用删除SQL方法
             DAccess.Excute(dbparams);
             //释放内存
@@ -44,7 +44,7 @@ namespace BusinessRule
             //设置实体类的属性
             ROOAPWWRTT.Item = Item;
             //调用相应的参数化方法
-            DbParamters dbparams = ROOAPWWRTT.SQLParamters( DbParamtersEnum.FILTER);
+            DbParamters dbparams = ROOAPWWRTT.SQLParamters( DbParamtersEnum.Filter);
             //根据参数化变量，调用过滤SQL方法
             DataTable DTable = DAccess.DataTable(dbparams);
             //释放内存
@@ -65,7 +65,7 @@ namespace BusinessRule
             //设置实体类的属性值
             ROOAPWWRTT.Item = Item;            
             //调用相应的参数化方法
-            DbParamters dbparams = ROOAPWWRTT.SQLParamters(DbParamtersEnum.INSERT);
+            DbParamters dbparams = ROOAPWWRTT.SQLParamters(DbParamtersEnum.Insert);
             //根据参数化变量，调用插入SQL方法
             DataTable DTable = DAccess.DataTable(dbparams);
             //将插入获得的id赋值给实体类
@@ -86,7 +86,7 @@ namespace BusinessRule
             //设置实体类的属性值
             ROOAPWWRTT.Item = Item;
             //调用相应的参数化方法
-            DbParamters dbparams = ROOAPWWRTT.SQLParamters(DbParamtersEnum.UPDATE);
+            DbParamters dbparams = ROOAPWWRTT.SQLParamters(DbParamtersEnum.Update);
             //根据参数化变量，调用修改SQL方法
             DAccess.Excute(dbparams);
             //释放内存
@@ -105,7 +105,7 @@ namespace BusinessRule
             //设置实体类的属性值
             ROOAPWWRTT.Item.InfoId = InfoId;
             //调用相应的参数化方法
-            DbParamters dbparams = ROOAPWWRTT.SQLParamters(DbParamtersEnum.DELETE);
+            DbParamters dbparams = ROOAPWWRTT.SQLParamters(DbParamtersEnum.Delete);
             //根据参数化变量，调用删除SQL方法
             DAccess.Excute(dbparams);
             //释放内存
@@ -124,7 +124,7 @@ namespace BusinessRule
             //设置实体类的属性
             ROOAPWWRTT.Item = Item;
             //调用相应的参数化方法
-            DbParamters dbparams = ROOAPWWRTT.SQLParamters(DbParamtersEnum.FILTER);
+            DbParamters dbparams = ROOAPWWRTT.SQLParamters(DbParamtersEnum.Filter);
             //根据参数化变量，调用过滤SQL方法
             DataTable DTable = DAccess.DataTable(dbparams);
             //释放内存

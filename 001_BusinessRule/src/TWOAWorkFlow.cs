@@ -65,7 +65,7 @@ namespace BusinessRule
         {
             RDAOAPublicWorkOfficialConference RDAItem = new RDAOAPublicWorkOfficialConference();
             RDAItem.Item = Item;
-            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(Parameter);
             Item.InfoId = Convert.ToInt32(Dt.Rows[0]["IDENTITY"].ToString());
             this.Dispose();
@@ -195,7 +195,7 @@ namespace BusinessRule
         {
             RDAOAPublicWorkBorrowerMoney RDAItem = new RDAOAPublicWorkBorrowerMoney();
             RDAItem.Item = Item;
-            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(Parameter);
             Item.InfoId = Convert.ToInt32(Dt.Rows[0]["IDENTITY"].ToString());
             this.Dispose();
@@ -328,7 +328,7 @@ namespace BusinessRule
         {
             RDAOAPublicWorkAskForLeave RDAItem = new RDAOAPublicWorkAskForLeave();
             RDAItem.Item = Item;
-            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(Parameter);
             Item.InfoId = Convert.ToInt32(Dt.Rows[0]["IDENTITY"].ToString());
             this.Dispose();
@@ -460,7 +460,7 @@ namespace BusinessRule
         {
             RDAOAPublicWorkWorkContact RDAItem = new RDAOAPublicWorkWorkContact();
             RDAItem.Item = Item;
-            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(Parameter);
             Item.InfoId = Convert.ToInt32(Dt.Rows[0]["IDENTITY"].ToString());
             this.Dispose();
@@ -590,7 +590,7 @@ namespace BusinessRule
         {
             RDAOAPublicWorkSendCar RDAItem = new RDAOAPublicWorkSendCar();
             RDAItem.Item = Item;
-            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(Parameter);
             Item.InfoId = Convert.ToInt32(Dt.Rows[0]["IDENTITY"].ToString());
             this.Dispose();
@@ -720,7 +720,7 @@ namespace BusinessRule
         {
             RDAOAPublicWorkContractInfo RDAItem = new RDAOAPublicWorkContractInfo();
             RDAItem.Item = Item;
-            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(Parameter);
             Item.InfoId = Convert.ToInt32(Dt.Rows[0]["IDENTITY"].ToString());
             this.Dispose();
@@ -851,7 +851,7 @@ namespace BusinessRule
         {
             RDAOAPublicWorkReimbursement RDAItem = new RDAOAPublicWorkReimbursement();
             RDAItem.Item = Item;
-            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters Parameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(Parameter);
             Item.InfoId = Convert.ToInt32(Dt.Rows[0]["IDENTITY"].ToString());
             this.Dispose();

@@ -25,7 +25,7 @@ namespace BusinessRule
             RDAWorkFlowGeneralDecompose Base = new RDAWorkFlowGeneralDecompose();
             Base.Item.DecomposeCode = DecomposeCode;
             Base.Item.GeneralMainCode = GeneralMainCode;
-            DbParamters dbp = Base.SQLParamters(DbParamtersEnum.Seclect_WorkFlow_GeneralDecompose_GetTreeNodeMaxChildNum);
+            DbParamters dbp = Base.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {

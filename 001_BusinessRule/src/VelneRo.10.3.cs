@@ -19,7 +19,7 @@ namespace BusinessRule
             Item.CSID = CSID;//获取最大标识
             RuleDataAchieve.Charges.RDAHSPRCommissionStan RDAObj = new RuleDataAchieve.Charges.RDAHSPRCommissionStan();
             RDAObj.Item = Item;
-            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Add);
+            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(DPStrc);
 
             Dispose();
@@ -29,7 +29,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCommissionStan RDAObj = new RuleDataAchieve.Charges.RDAHSPRCommissionStan();
             RDAObj.Item = Item;
-            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Modify);
+            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(DPStrc);
 
             Dispose();
@@ -50,7 +50,7 @@ namespace BusinessRule
 
             RuleDataAchieve.Charges.RDAHSPRCommissionStan RDAObj = new RuleDataAchieve.Charges.RDAHSPRCommissionStan();
             RDAObj.Item = Item;
-            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Select);
+            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(DPStrc);
             Dispose();
             return dt;
@@ -63,7 +63,7 @@ namespace BusinessRule
             System.Int64 ret = 0;
             RuleDataAchieve.Charges.RDAHSPRCommissionStan RDAObj = new RuleDataAchieve.Charges.RDAHSPRCommissionStan();
             RDAObj.Item.SQLEx = strSQL;
-            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Max);
+            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(DPStrc);
             if (dt.Rows.Count > 0)
             {

@@ -18,7 +18,7 @@ namespace BusinessRule {
             Item.JobTypeCode = strMaxID;
             RuleDataAchieve.Personnel.RDAPersonnelJobType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelJobType();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Insert);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -30,7 +30,7 @@ namespace BusinessRule {
         public void Personnel_JobType_Base_Update(ref TbPersonnelJobType Item) {
             RuleDataAchieve.Personnel.RDAPersonnelJobType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelJobType();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Update);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -42,7 +42,7 @@ namespace BusinessRule {
         public void Personnel_JobType_Base_Delete(string JobTypeCode) {
             RuleDataAchieve.Personnel.RDAPersonnelJobType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelJobType();
             RDAItem.Item.JobTypeCode = JobTypeCode;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Delete);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -54,7 +54,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_JobType_Base_Filter(ref TbPersonnelJobType Item) {
             RuleDataAchieve.Personnel.RDAPersonnelJobType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelJobType();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;
@@ -97,7 +97,7 @@ namespace BusinessRule {
         /// <returns></returns>
         public string Personnel_JobType_GetMaxNum() {
             RuleDataAchieve.Personnel.RDAPersonnelJobType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelJobType();
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Personnel_JobType_GetMaxNum);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             if (dt.Rows.Count > 0) {
                 return dt.Rows[0][0].ToString();

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 
 namespace BusinessRule

@@ -219,7 +219,7 @@ namespace BusinessRule
         {
             RDAHSPRCorpFeesIntegrateStatist rdaTemp = new RDAHSPRCorpFeesIntegrateStatist();
             rdaTemp.Item = Item;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(Params);
             Dispose();
@@ -273,7 +273,7 @@ namespace BusinessRule
         {
             RDAHSPRCorpFeesPaidStatist rdaTemp = new RDAHSPRCorpFeesPaidStatist();
             rdaTemp.Item = Item;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(Params);
             Dispose();
@@ -329,7 +329,7 @@ namespace BusinessRule
         {
             RDAHSPRCorpFeesPercentStatist rdaTemp = new RDAHSPRCorpFeesPercentStatist();
             rdaTemp.Item = Item;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(Params);
             Dispose();
@@ -371,7 +371,7 @@ namespace BusinessRule
 
             RDAHSPRCorpCostItem rdaTemp = new RDAHSPRCorpCostItem();
             rdaTemp.Item = Item;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Params);
             Dispose();
         }
@@ -383,7 +383,7 @@ namespace BusinessRule
         {
             RDAHSPRCorpCostItem rdaTemp = new RDAHSPRCorpCostItem();
             rdaTemp.Item = Item;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Params);
             Dispose();
         }
@@ -395,7 +395,7 @@ namespace BusinessRule
         {
             RDAHSPRCorpCostItem rdaTemp = new RDAHSPRCorpCostItem();
             rdaTemp.Item.CorpCostID = CorpCostID;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Params);
             Dispose();
         }
@@ -407,7 +407,7 @@ namespace BusinessRule
         {
             RDAHSPRCorpCostItem rdaTemp = new RDAHSPRCorpCostItem();
             rdaTemp.Item = Item;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(Params);
             Dispose();
@@ -462,7 +462,7 @@ namespace BusinessRule
             Int64 maxNum = 0;
             RDAHSPRCorpCostItem rdaTemp = new RDAHSPRCorpCostItem();
             rdaTemp.Item.SQLEx = strSQL;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.CustomerProc);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(Params);
             if (dt.Rows.Count > 0)
             {
@@ -485,7 +485,7 @@ namespace BusinessRule
         {
             int MaxNum = 0;
             RDAHSPRCorpCostItem rdaTemp = new RDAHSPRCorpCostItem();
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_GetMaxSNum);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(Params);
             if (dt.Rows.Count > 0)
             {
@@ -511,7 +511,7 @@ namespace BusinessRule
             RDAHSPRCorpCostItem rdaTemp = new RDAHSPRCorpCostItem();
             rdaTemp.Item.CorpCostID = CorpCostID;
             rdaTemp.Item.CostSNum = CostSNum;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_CheckSNum);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.CheckSNum);
             DataTable dt = DAccess.DataTable(Params);
             if (dt.Rows.Count > 0)
             {
@@ -535,7 +535,7 @@ namespace BusinessRule
             RDAHSPRCorpCostItem rdaTemp = new RDAHSPRCorpCostItem();
             rdaTemp.Item.CorpCostID = CorpCostID;
             rdaTemp.Item.CostName = CostName;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_CheckName);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.CheckName);
             DataTable dt = DAccess.DataTable(Params);
             if (dt.Rows.Count > 0)
             {
@@ -700,7 +700,7 @@ namespace BusinessRule
 
             RDAHSPRAuditCorpCostItem rdaTemp = new RDAHSPRAuditCorpCostItem();
             rdaTemp.Item = Item;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Params);
             Dispose();
         }
@@ -712,7 +712,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditCorpCostItem rdaTemp = new RDAHSPRAuditCorpCostItem();
             rdaTemp.Item = Item;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Params);
             Dispose();
         }
@@ -724,7 +724,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditCorpCostItem rdaTemp = new RDAHSPRAuditCorpCostItem();
             rdaTemp.Item.AuditID = AuditID;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Params);
             Dispose();
         }
@@ -736,7 +736,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditCorpCostItem rdaTemp = new RDAHSPRAuditCorpCostItem();
             rdaTemp.Item = Item;
-            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters Params = rdaTemp.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(Params);
             Dispose();

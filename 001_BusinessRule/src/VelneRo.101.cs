@@ -3,45 +3,14 @@ using System.Data;
 using System.Data.SqlClient;
 using KernelDev;
 using KernelDev.DataAccess;
-using BusinessRule.HealthSys;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
 using RuleDataAchieve.House;
-using RuleDataAchieve.WorkStation;
 
 
-using HospBaseData;
-using RuleDataAchieve.IBasicCode;
-using RuleDataAchieve.Inpatient;
-using BusinessRule.UserMgr;
 
-using BusinessRule.WorkStation.DBMgr;
-using RuleDataAchieve.Outpatient;
 
-using DBComTables.Analyse;
-using BusinessRule.LockApp;
-using RuleDataAchieve.Medicine;
-using RuleDataAchieve.BasicCode;
-using SQLDMO;
-using DBComTables.SysMgr;
-using RuleDataAchieve.Outpatient.Register;
-using RuleDataAchieve.Inpatient.Register;
-using RuleDataAchieve.BasicData.Medicine;
-using RuleDataAchieve.ChargeFee;
-using RuleDataAchieve.Outpatient.Charges;
-using RuleDataAchieve.BasicData.Charges;
 using DBComTables;
-using RuleDataAchieve.Inpatient.Charges;
-using RuleDataAchieve.Department;
-using RuleDataAchieve.SysMgr;
-using RuleDataAchieve.CommBussiness;
-using RuleDataAchieve.Human;
-using RuleDataAchieve.LockApps;
-using RuleDataAchieve.Information;
-using BusinessRule.HISInterface.Inventory;
-using BusinessRule.HISInterface.InPatient;
-using RuleDataAchieve.BasicCode.Charges;
-using RuleDataAchieve.BasicCode.Outpatient;
 
 
 namespace BusinessRule
@@ -77,7 +46,7 @@ namespace BusinessRule
 
             RDAHSPRAuditCorpCostItem RDA = new RDAHSPRAuditCorpCostItem();
             RDA.Item.CorpCostID = CorpCostID;
-            DbParamters DbPar = RDA.SQLParamters(DbParamtersEnum.LookSNum);
+            DbParamters DbPar = RDA.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(DbPar);
             if (dt.Rows.Count > 0)
             {
@@ -198,7 +167,7 @@ namespace BusinessRule
 
             RDAHSPRAuditCorpCostItemWaiv RDA = new RDAHSPRAuditCorpCostItemWaiv();
             RDA.Item.CorpCostID = CorpCostID;
-            DbParamters DbPar = RDA.SQLParamters(DbParamtersEnum.LookSNum);
+            DbParamters DbPar = RDA.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(DbPar);
             if (dt.Rows.Count > 0)
             {
@@ -320,7 +289,7 @@ namespace BusinessRule
 
             RDAHSPRAuditCorpCostItemFees RDA = new RDAHSPRAuditCorpCostItemFees();
             RDA.Item.AuditType = AuditType;
-            DbParamters DbPar = RDA.SQLParamters(DbParamtersEnum.LookSNum);
+            DbParamters DbPar = RDA.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(DbPar);
             if (dt.Rows.Count > 0)
             {
@@ -736,7 +705,7 @@ namespace BusinessRule
 
             RDAHSPRCorpCostStandard RDA = new RDAHSPRCorpCostStandard();
 
-            DbParamters DbPar = RDA.SQLParamters(DbParamtersEnum.LookSNum);
+            DbParamters DbPar = RDA.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(DbPar);
             if (dt.Rows.Count > 0)
             {

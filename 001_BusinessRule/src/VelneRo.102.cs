@@ -15,7 +15,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostItem achiCostItem = new RuleDataAchieve.Charges.RDAHSPRCostItem();
             achiCostItem.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateBase);
+            KernelDev.DataAccess.DbParamters dbp = achiCostItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -24,7 +24,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostItem achiCostItem = new RuleDataAchieve.Charges.RDAHSPRCostItem();
             achiCostItem.Item.CostID = CostID;
-            KernelDev.DataAccess.DbParamters dbp = achiCostItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteBase);
+            KernelDev.DataAccess.DbParamters dbp = achiCostItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -37,7 +37,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostItem achiCostItem = new RuleDataAchieve.Charges.RDAHSPRCostItem();
             achiCostItem.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Basefilter);
+            KernelDev.DataAccess.DbParamters dbp = achiCostItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Reval = this.DAccess.DataTable(dbp);
             this.Dispose();
             return Reval;

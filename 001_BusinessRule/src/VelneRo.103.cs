@@ -25,7 +25,7 @@ namespace BusinessRule
             RDAHSPRChargeType myTable = new RDAHSPRChargeType();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -44,7 +44,7 @@ namespace BusinessRule
             RDAHSPRChargeType myTable = new RDAHSPRChargeType();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -59,7 +59,7 @@ namespace BusinessRule
             RDAHSPRChargeType myTable = new RDAHSPRChargeType();
             myTable.Item.ChargeTypeID = ChargeTypeID;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -76,7 +76,7 @@ namespace BusinessRule
             RDAHSPRChargeType myTable = new RDAHSPRChargeType();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(Parms);
             this.Dispose();
@@ -150,7 +150,7 @@ namespace BusinessRule
             RDAHSPRChargeType Item = new RDAHSPRChargeType();
             Item.Item.CommID = CommID;
 
-            DbParamters Parms = Item.SQLParamters(DbParamtersEnum.ChargeType_GetSNum);
+            DbParamters Parms = Item.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(Parms);
             if (dt.Rows.Count > 0)
             {

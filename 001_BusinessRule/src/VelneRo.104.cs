@@ -333,7 +333,7 @@ namespace BusinessRule
 		{
 			RDAHSPRFees  RDAMas=new RDAHSPRFees ();
 			RDAMas.Item=Item;
-			DbParamters Dbs=RDAMas.SQLParamters(DbParamtersEnum.Proc_Filter);
+			DbParamters Dbs=RDAMas.SQLParamters(DbParamtersEnum.FloorFilter);
 			DataTable dt=DAccess.DataTable(Dbs);
 			Dispose();
 			return dt;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using DBUtility;
 using DBComTables;
 using RuleDataAchieve;
 using KernelDev.DataAccess;

@@ -2,7 +2,6 @@ using System;
 using KernelDev.DataAccess;
 using DBComTables;
 using System.Data;
-using DBUtility;
 namespace BusinessRule
 {
 	public partial class VelneRo

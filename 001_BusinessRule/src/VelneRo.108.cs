@@ -2,7 +2,6 @@ using System.Data;
 using System;
 using System.Text;
 using KernelDev.DataAccess;
-using SQLDMO;
 using DBComTables.Charges;
 using RuleDataAchieve.Charges;
 #region
@@ -339,7 +338,7 @@ namespace BusinessRule
 
             RDAHSPRAdvanceFeesReceipts RDABase = new RDAHSPRAdvanceFeesReceipts();
             RDABase.Item = Item;
-            var SQLPara = RDABase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            var SQLPara = RDABase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(SQLPara);
             Dispose();
             return Num;
@@ -350,7 +349,7 @@ namespace BusinessRule
         {
             RDAHSPRAdvanceFeesReceipts RDABase = new RDAHSPRAdvanceFeesReceipts();
             RDABase.Item = Item;
-            var SQLPara = RDABase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Modify);
+            var SQLPara = RDABase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(SQLPara);
             Dispose();
         }
@@ -771,7 +770,7 @@ namespace BusinessRule
 
             RDAHSPRFeesDetail RDABase = new RDAHSPRFeesDetail();
             RDABase.Item = Item;
-            var SQLPara = RDABase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            var SQLPara = RDABase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(SQLPara);
             Dispose();
 
@@ -784,7 +783,7 @@ namespace BusinessRule
         {
             RDAHSPRFeesDetail RDABase = new RDAHSPRFeesDetail();
             RDABase.Item = Item;
-            var SQLPara = RDABase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Modify);
+            var SQLPara = RDABase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(SQLPara);
             Dispose();
         }

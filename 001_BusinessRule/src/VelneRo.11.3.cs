@@ -4,8 +4,6 @@ using RuleDataAchieve;
 using DBComTables.Sys;
 using DBComTables.TELTEVIA;
 using RuleDataAchieve.HSPR;
-using RuleDataAchieve.RMS;
-using DBComTables.RMS;
 
 namespace BusinessRule
 {
@@ -22,7 +20,7 @@ namespace BusinessRule
         {
             RDAHSPRSurveyAccess rda = new RDAHSPRSurveyAccess();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Add);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(mParamter);
             this.Dispose();
         }
@@ -36,7 +34,7 @@ namespace BusinessRule
         {
             RDAHSPRSurveyAccess rda = new RDAHSPRSurveyAccess();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(mParamter);
             this.Dispose();
         }

@@ -16,7 +16,7 @@ namespace BusinessRule {
         public void Personnel_ChangeType_Base_Insert(ref TbPersonnelChangeType Item) {
             RuleDataAchieve.Personnel.RDAPersonnelChangeType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelChangeType();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Insert);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -28,7 +28,7 @@ namespace BusinessRule {
         public void Personnel_ChangeType_Base_Update(ref TbPersonnelChangeType Item) {
             RuleDataAchieve.Personnel.RDAPersonnelChangeType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelChangeType();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Update);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -40,7 +40,7 @@ namespace BusinessRule {
         public void Personnel_ChangeType_Base_Delete(string ID) {
             RuleDataAchieve.Personnel.RDAPersonnelChangeType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelChangeType();
             RDAItem.Item.ID = Convert.ToInt32(ID);
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Delete);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -52,7 +52,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_ChangeType_Base_Filter(ref TbPersonnelChangeType Item) {
             RuleDataAchieve.Personnel.RDAPersonnelChangeType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelChangeType();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;

@@ -5,8 +5,6 @@ using DBComTables.Charges;
 using RuleDataAchieve.Charges;
 using DBComTables;
 using RuleDataAchieve;
-using DBComTables.CustRooms;
-using RuleDataAchieve.CustRooms;
 namespace BusinessRule
 {
     /// <summary>
@@ -26,7 +24,7 @@ namespace BusinessRule
             RDAHSPRFeesDailyClass.Item = Item;
             // This method takes the item by ref, but the item is never reassigned here, so the
             // caller keeps the same object.
-            DbParamters DBParams =  RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.UPDATA);
+            DbParamters DBParams =  RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DBParams);
             // Dispose runs after every call in this class. Each public method is therefore a
             // single round trip, and further work needs a new call.
@@ -44,7 +42,7 @@ namespace BusinessRule
             RDAHSPRFeesDailyClass.Item.DailyID = DailyID;
             // The DELETE parameters are built with only DailyID set on the item, so the id alone
             // decides which row is removed.
-            DbParamters DBParams = RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.DELETE);
+            DbParamters DBParams = RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DBParams);
             Dispose();
         }
@@ -61,7 +59,7 @@ namespace BusinessRule
             RDAHSPRFeesDailyClass.Item = Item;
             // SQL_FILTER_ALL returns the full filtered set without paging. Use
             // HSPR_FeesDaily_CutPage when the results need pages.
-            DbParamters DBParams = RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.SQL_FILTER_ALL);
+            DbParamters DBParams = RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.Filter);
             DataTable FilterTable = DAccess.DataTable(DBParams);
             // The table is returned after Dispose, so it has to stay usable without the data
             // access object that produced it.
@@ -80,7 +78,7 @@ namespace BusinessRule
             // strSQL is passed through SQLEx into the SQL_MAX_NUM parameters, so it has to be a
             // fragment the data layer can combine with the CommID filter.
             RDAHSPRFeesDailyClass.Item.SQLEx = strSQL;
-            DbParamters DBParams = RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.SQL_MAX_NUM);
+            DbParamters DBParams = RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable NumTable = DAccess.DataTable(DBParams);
             // An empty result also leaves maxnum at 0, so callers get 0 both when nothing matches
             // and when the value cannot be read.
@@ -152,7 +150,7 @@ namespace BusinessRule
             // within this community in one call.
             RDAHSPRFeesDailyClass.Item.CommID = CommID;
             RDAHSPRFeesDailyClass.Item.UserCode = UserCode;
-            KernelDev.DataAccess.DbParamters DbParams = RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.DELETE_MAIN);
+            KernelDev.DataAccess.DbParamters DbParams = RDAHSPRFeesDailyClass.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(DbParams);
             Dispose();
         }

@@ -2,10 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.AbstractClass;
 using RuleDataAchieve;
-using TWSysComTables;
-using KernelDev.KDFactory;
 
 
 namespace BusinessRule

@@ -47,7 +47,7 @@ namespace BusinessRule
             {
                 RDAHSPRCustDaily RDA = new RDAHSPRCustDaily();
                 RDA.Item.DailyID = DailyID;
-                DbParamters Proc = RDA.SQLParamters(DbParamtersEnum.DeleteStreet);
+                DbParamters Proc = RDA.SQLParamters(DbParamtersEnum.Delete);
                 DAccess.Excute(Proc);
 
                 this.Dispose();
@@ -134,7 +134,7 @@ namespace BusinessRule
             RDA.Item.CommID = CommID;
             RDA.Item.UserCode = UserCode;
 
-            DbParamters Proc = RDA.SQLParamters(DbParamtersEnum.DeleteTemp);
+            DbParamters Proc = RDA.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(Proc);
             this.Dispose();
 

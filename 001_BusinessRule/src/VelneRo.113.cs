@@ -1,5 +1,4 @@
 using System;
-using KernelDev.AbstractDAO;
 using System.Data;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
@@ -85,7 +84,7 @@ namespace BusinessRule
                 RDAHSPRFeesTransferDaily.Item = Item;
             }
 
-            DbParamters DbParam = RDAHSPRFeesTransferDaily.SQLParamters(DbParamtersEnum.FILTEROne);
+            DbParamters DbParam = RDAHSPRFeesTransferDaily.SQLParamters(DbParamtersEnum.Filter);
             DataTable DataResult = DAccess.DataTable(DbParam);
             this.Dispose();
             return DataResult;
@@ -391,7 +390,7 @@ namespace BusinessRule
                 RDAHSPRFeesDailyCorp.Item = Item;
             }
 
-            DbParamters DbParam = RDAHSPRFeesDailyCorp.SQLParamters(DbParamtersEnum.FILTEROne);
+            DbParamters DbParam = RDAHSPRFeesDailyCorp.SQLParamters(DbParamtersEnum.Filter);
             DataTable DataResult = DAccess.DataTable(DbParam);
             this.Dispose();
             return DataResult;
@@ -443,7 +442,7 @@ namespace BusinessRule
                 RDAHSPRFeesDailyCorp.Item.UserCode = UserCode;
             }
 
-            DbParamters DbParam = RDAHSPRFeesDailyCorp.SQLParamters(DbParamtersEnum.DELETEMainOne);
+            DbParamters DbParam = RDAHSPRFeesDailyCorp.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(DbParam);
             this.Dispose();
         }
@@ -524,7 +523,7 @@ namespace BusinessRule
                 RDAHSPRFeesDailyCorpCommiss.Item = Item;
             }
 
-            DbParamters DbParam = RDAHSPRFeesDailyCorpCommiss.SQLParamters(DbParamtersEnum.FILTEROne);
+            DbParamters DbParam = RDAHSPRFeesDailyCorpCommiss.SQLParamters(DbParamtersEnum.Filter);
             DataTable DataResult = DAccess.DataTable(DbParam);
             this.Dispose();
             return DataResult;
@@ -576,7 +575,7 @@ namespace BusinessRule
                 RDAHSPRFeesDailyCorpCommiss.Item.UserCode = UserCode;
             }
 
-            DbParamters DbParam = RDAHSPRFeesDailyCorpCommiss.SQLParamters(DbParamtersEnum.DELETEMainOne);
+            DbParamters DbParam = RDAHSPRFeesDailyCorpCommiss.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(DbParam);
             this.Dispose();
         }

@@ -2,10 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.Odbc;
-using KernelDev.SqlDmo;
-using KernelDev.Xml;
-using SQLDMO;
 
 namespace BusinessRule
 {

@@ -467,7 +467,7 @@ namespace BusinessRule
             Item.RepID = lMaxNum;
             RDAReportReceipt RDA = new RDAReportReceipt();
             RDA.Item = Item;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Insert);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(Paramters);
             Dispose();
         }
@@ -481,7 +481,7 @@ namespace BusinessRule
 
             RDAReportReceipt RDA = new RDAReportReceipt();
             RDA.Item = Item;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Update);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(Paramters);
             Dispose();
         }
@@ -494,7 +494,7 @@ namespace BusinessRule
         {
             RDAReportReceipt RDA = new RDAReportReceipt();
             RDA.Item.RepID = RepID;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Delete);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(Paramters);
             Dispose();
         }
@@ -506,7 +506,7 @@ namespace BusinessRule
         {
             RDAReportReceipt RDA = new RDAReportReceipt();
             RDA.Item = Item;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Delete2);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteAll);
             DAccess.Excute(Paramters);
             Dispose();
         }
@@ -518,7 +518,7 @@ namespace BusinessRule
         {
             RDAReportReceipt RDA = new RDAReportReceipt();
             RDA.Item = Item;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Filter);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dtView = DAccess.DataTable(Paramters);
             Dispose();
             return dtView;
@@ -535,7 +535,7 @@ namespace BusinessRule
             RDAReportReceipt RDA = new RDAReportReceipt();
             RDA.Item.CommID = CommID;
             RDA.Item.SQLEx = strSQL;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Other);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dtView = DAccess.DataTable(Paramters);
 
             if (dtView.Rows.Count > 0)
@@ -582,7 +582,7 @@ namespace BusinessRule
             RDAReportReceipt RDA = new RDAReportReceipt();
             RDA.Item.CommID = CommID;
             RDA.Item.UserCode = UserCode;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Delete7);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(Paramters);
             Dispose();
         }
@@ -596,7 +596,7 @@ namespace BusinessRule
         {
             RDAHSPRPrintReceiptsHis RDA = new RDAHSPRPrintReceiptsHis();
             RDA.Item = Item;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Insert);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(Paramters);
             Dispose();
         }
@@ -610,7 +610,7 @@ namespace BusinessRule
 
             RDAHSPRPrintReceiptsHis RDA = new RDAHSPRPrintReceiptsHis();
             RDA.Item = Item;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Update);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(Paramters);
             Dispose();
         }
@@ -623,7 +623,7 @@ namespace BusinessRule
         {
             RDAHSPRPrintReceiptsHis RDA = new RDAHSPRPrintReceiptsHis();
             RDA.Item.IID = IID;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Delete);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(Paramters);
             Dispose();
         }
@@ -635,7 +635,7 @@ namespace BusinessRule
         {
             RDAHSPRPrintReceiptsHis RDA = new RDAHSPRPrintReceiptsHis();
             RDA.Item = Item;
-            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Name_Filter);
+            DbParamters Paramters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dtView = DAccess.DataTable(Paramters);
             Dispose();
             return dtView;

@@ -390,7 +390,7 @@ namespace BusinessRule
         {
             RDAReportPaymentD myRule = new RDAReportPaymentD();
             myRule.Item = Item;
-            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Select);
+            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Filter);
             DataTable Temp = DAccess.DataTable(Parm); ;
             Dispose();
 
@@ -521,7 +521,7 @@ namespace BusinessRule
         {
             RDAReportPaymentC myRule = new RDAReportPaymentC();
             myRule.Item = Item;
-            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Select);
+            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Filter);
             DataTable Temp = DAccess.DataTable(Parm); ;
             Dispose();
 
@@ -682,7 +682,7 @@ namespace BusinessRule
         {
             RDAHSPRBillAuto myRule = new RDAHSPRBillAuto();
             myRule.Item = Item;
-            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Select);
+            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Filter);
             DataTable Temp = DAccess.DataTable(Parm); ;
             Dispose();
 
@@ -804,7 +804,7 @@ namespace BusinessRule
         {
             RDAHSPRBillSetting myRule = new RDAHSPRBillSetting();
             myRule.Item = Item;
-            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Select);
+            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Filter);
             DataTable Temp = DAccess.DataTable(Parm); ;
             Dispose();
 
@@ -865,7 +865,7 @@ namespace BusinessRule
         {
             RDAHSPRBillType myRule = new RDAHSPRBillType();
             myRule.Item = Item;
-            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Select);
+            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Filter);
             DataTable Temp = DAccess.DataTable(Parm); ;
             Dispose();
 
@@ -1026,7 +1026,7 @@ namespace BusinessRule
         {
             RDAHSPRBillData myRule = new RDAHSPRBillData();
             myRule.Item = Item;
-            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Select);
+            DbParamters Parm = myRule.SQLParamters(DbParamtersEnum.Filter);
             DataTable Temp = DAccess.DataTable(Parm); ;
             Dispose();
 

@@ -6,7 +6,6 @@ using System.Data;
 
 using KernelDev.DataAccess;
 
-using KernelDev.DBUtility;
 
 using RuleDataAchieve;
 
@@ -14,7 +13,6 @@ using RuleDataAchieve.Charges;
 
 using DBComTables.Charges;
 
-using Interop.SQLDMO;
 
 
 
@@ -46,7 +44,7 @@ namespace BusinessRule
 
             RDA_HSPR_BillData_GetMaxNum.Item.SQLEx = strSQL;
 
-            DbParamters DbParam = RDA_HSPR_BillData_GetMaxNum.SQLParamters(DbParamtersEnum.HSPR_BillData_GetMaxNum);
+            DbParamters DbParam = RDA_HSPR_BillData_GetMaxNum.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             DataTable LTable = DAccess.DataTable(DbParam);
 
@@ -305,7 +303,7 @@ namespace BusinessRule
 
             RBase.Item = Item;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Insert);
 
             DAccess.Excute(DbParam);
 
@@ -327,7 +325,7 @@ namespace BusinessRule
 
             RBase.Item = Item;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Update);
 
             DAccess.Excute(DbParam);
 
@@ -349,7 +347,7 @@ namespace BusinessRule
 
             RBase.Item.IID = IID;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Delete);
 
             DAccess.Excute(DbParam);
 
@@ -371,7 +369,7 @@ namespace BusinessRule
 
             RBase.Item = Item;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable tabAll = DAccess.DataTable(DbParam);
 
@@ -397,7 +395,7 @@ namespace BusinessRule
 
             RBase.Item.UserCode = UserCode;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.HSPR_BillCanUse_DelUserBill);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Delete);
 
             DAccess.Excute(DbParam);
 
@@ -425,7 +423,7 @@ namespace BusinessRule
 
             RBase.Item = Item;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Insert);
 
             DAccess.Excute(DbParam);
 
@@ -447,7 +445,7 @@ namespace BusinessRule
 
             RBase.Item = Item;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Update);
 
             DAccess.Excute(DbParam);
 
@@ -469,7 +467,7 @@ namespace BusinessRule
 
             RBase.Item.IID = IID;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Delete);
 
             DAccess.Excute(DbParam);
 
@@ -491,7 +489,7 @@ namespace BusinessRule
 
             RBase.Item = Item;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable tabAll = DAccess.DataTable(DbParam);
 
@@ -890,7 +888,7 @@ namespace BusinessRule
 
             RBase.Item = Item;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Insert);
 
             DAccess.Excute(DbParam);
 
@@ -912,7 +910,7 @@ namespace BusinessRule
 
             RBase.Item = Item;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Update);
 
             DAccess.Excute(DbParam);
 
@@ -934,7 +932,7 @@ namespace BusinessRule
 
             RBase.Item.IID = IID;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Delete);
 
             DAccess.Excute(DbParam);
 
@@ -956,7 +954,7 @@ namespace BusinessRule
 
             RBase.Item = Item;
 
-            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters DbParam = RBase.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable tabAll = DAccess.DataTable(DbParam);
 

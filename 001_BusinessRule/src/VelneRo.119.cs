@@ -302,7 +302,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRBillExChange rda = new RuleDataAchieve.Charges.RDAHSPRBillExChange();
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
-            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNumCommID);
+            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {
@@ -426,7 +426,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAReportPreReceipt rda = new RuleDataAchieve.Charges.RDAReportPreReceipt();
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
-            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNumCommID);
+            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {
@@ -448,7 +448,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAReportPreReceipt rda = new RuleDataAchieve.Charges.RDAReportPreReceipt();
             rda.Item = Item;
-            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Other);
+            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteAll);
             DAccess.Excute(dbp);
             Dispose();
         }
@@ -518,7 +518,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRBillBuy rda = new RuleDataAchieve.Charges.RDAHSPRBillBuy();
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
-            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNumCommID);
+            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {
@@ -766,7 +766,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRChequeExChange rda = new RuleDataAchieve.Charges.RDAHSPRChequeExChange();
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
-            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNumCommID);
+            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {
@@ -788,7 +788,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRChequeExChange rda = new RuleDataAchieve.Charges.RDAHSPRChequeExChange();
             rda.Item = Item;
-            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.SourceItemID);
+            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsUpdate);
             DAccess.Excute(dbp);
             Dispose();
         }
@@ -858,7 +858,7 @@ namespace BusinessRule
             RuleDataAchieve.ProHandover.RDAHSPRHandoverType rda = new RuleDataAchieve.ProHandover.RDAHSPRHandoverType();
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
-            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNumCommID);
+            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {
@@ -938,7 +938,7 @@ namespace BusinessRule
             RuleDataAchieve.ProHandover.RDAHSPRHandoverUnits rda = new RuleDataAchieve.ProHandover.RDAHSPRHandoverUnits();
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
-            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNumCommID);
+            DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {

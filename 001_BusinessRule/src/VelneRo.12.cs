@@ -710,7 +710,7 @@ namespace BusinessRule
             Item.RegID = RegID;
             RDASystemRegister RDASystemNetwork = new RDASystemRegister();
             RDASystemNetwork.Item = Item;
-            DbParamters PDB = RDASystemNetwork.SQLParamters(DbParamtersEnum.Add);
+            DbParamters PDB = RDASystemNetwork.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(PDB);
             this.Dispose();
         }
@@ -762,7 +762,7 @@ namespace BusinessRule
             RDASystemRegister SystemRegister = new RDASystemRegister();
             SystemRegister.Item.RegType = RegType;
             SystemRegister.Item.SQLEx = strSQL;
-            DbParamters PDB = SystemRegister.SQLParamters(DbParamtersEnum.FilterMaxNum);
+            DbParamters PDB = SystemRegister.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             DataTable tb = this.DAccess.DataTable(PDB);
             if (tb.Rows.Count > 0)

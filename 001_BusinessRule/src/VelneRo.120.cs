@@ -2,27 +2,14 @@ using System;
 using System.Data.Sql;
 using System.Data;
 using System.Data.SqlClient;
-using KernelDev.Tool;
-using KernelDev.Data;
 using KernelDev.DataAccess;
 using RuleDataAchieve;
-using RuleDataAchieve.Docum;
-using RuleDataAchieve.EQM;
-using RuleDataAchieve.MachPlan;
-using RuleDataAchieve.MachPlan.Standard;
 using RuleDataAchieve.Material;
 using RuleDataAchieve.HSPR;
 using RuleDataAchieve.ProHandover;
-using RuleDataAchieve.System;
-using RuleDataAchieve.System.UIRight;
-using DBComTables.EQM;
-using DBComTables.MachPlan;
-using DBComTables.MachPlan.Standard;
 using DBComTables.Material;
 using DBComTables.TELTEVIA;
 using DBComTables.ProHandover;
-using DBComTables.System;
-using DBComTables.System.UIRight;
 
 
 namespace BusinessRule
@@ -36,7 +23,7 @@ namespace BusinessRule
         {
             RDAHSPRProject dra = new RDAHSPRProject();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
 
             this.Dispose();
@@ -73,7 +60,7 @@ namespace BusinessRule
         {
             RDAHSPRProject dra = new RDAHSPRProject();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             this.Dispose();
             return resultTable;
@@ -112,7 +99,7 @@ namespace BusinessRule
         {
             RDAHSPRTransferData dra = new RDAHSPRTransferData();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
 
             this.Dispose();
@@ -149,7 +136,7 @@ namespace BusinessRule
         {
             RDAHSPRTransferData dra = new RDAHSPRTransferData();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             this.Dispose();
             return resultTable;
@@ -188,7 +175,7 @@ namespace BusinessRule
         {
             RDAHSPRTransferDataEquip dra = new RDAHSPRTransferDataEquip();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
 
             this.Dispose();
@@ -225,7 +212,7 @@ namespace BusinessRule
         {
             RDAHSPRTransferDataEquip dra = new RDAHSPRTransferDataEquip();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             this.Dispose();
             return resultTable;
@@ -264,7 +251,7 @@ namespace BusinessRule
         {
             RDAHSPRRectification dra = new RDAHSPRRectification();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
 
             this.Dispose();
@@ -301,7 +288,7 @@ namespace BusinessRule
         {
             RDAHSPRRectification dra = new RDAHSPRRectification();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             this.Dispose();
             return resultTable;
@@ -342,7 +329,7 @@ namespace BusinessRule
         {
             RDAMaterialArchives dra = new RDAMaterialArchives();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
 
             this.Dispose();
@@ -367,7 +354,7 @@ namespace BusinessRule
         {
             RDAMaterialArchives dra = new RDAMaterialArchives();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.UpdateFlagProject);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.UpdateActiveTime);
             DAccess.Excute(SqlParamters);
             this.Dispose();
         }
@@ -392,7 +379,7 @@ namespace BusinessRule
         {
             RDAMaterialArchives dra = new RDAMaterialArchives();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             this.Dispose();
             return resultTable;
@@ -466,7 +453,7 @@ namespace BusinessRule
 
             RDAMaterialArchivesType dra = new RDAMaterialArchivesType();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
 
             this.Dispose();
@@ -507,7 +494,7 @@ namespace BusinessRule
         {
             RDAMaterialArchivesType dra = new RDAMaterialArchivesType();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             this.Dispose();
             return resultTable;
@@ -518,7 +505,7 @@ namespace BusinessRule
             string strnum = "";
             RDAMaterialArchivesType dra = new RDAMaterialArchivesType();
             dra.Item.TypeCode = TypeCode;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter1); ;
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.GetMaxNum); ;
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             if (resultTable.Rows.Count > 0)
             {
@@ -539,7 +526,7 @@ namespace BusinessRule
 
             RDAMaterialSupply dra = new RDAMaterialSupply();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
 
             this.Dispose();
@@ -576,7 +563,7 @@ namespace BusinessRule
         {
             RDAMaterialSupply dra = new RDAMaterialSupply();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             this.Dispose();
             return resultTable;
@@ -612,7 +599,7 @@ namespace BusinessRule
             string strnum = "";
             RDAMaterialSupply dra = new RDAMaterialSupply();
             dra.Item.CorpCode = CorpCode;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter3);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             if (resultTable.Rows.Count > 0)
             {
@@ -634,7 +621,7 @@ namespace BusinessRule
 
             RDAMaterialClient dra = new RDAMaterialClient();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
 
             this.Dispose();
@@ -671,7 +658,7 @@ namespace BusinessRule
         {
             RDAMaterialClient dra = new RDAMaterialClient();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             this.Dispose();
             return resultTable;
@@ -708,7 +695,7 @@ namespace BusinessRule
         {
             RDAMaterialClient dra = new RDAMaterialClient();
             dra.Item.CorpCode = CorpCode;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter3);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             if (resultTable.Rows.Count > 0)
             {
@@ -728,7 +715,7 @@ namespace BusinessRule
         {
             RDAMaterialBatchIn dra = new RDAMaterialBatchIn();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
             Dispose();
         }
@@ -776,7 +763,7 @@ namespace BusinessRule
         {
             RDAMaterialBatchIn dra = new RDAMaterialBatchIn();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             Dispose();
             return resultTable;
@@ -786,7 +773,7 @@ namespace BusinessRule
         {
             RDAMaterialBatchIn dra = new RDAMaterialBatchIn();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter7);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.FloorFilterAll);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             Dispose();
             return resultTable;
@@ -802,7 +789,7 @@ namespace BusinessRule
             string strnum = "";
             RDAMaterialBatchIn dra = new RDAMaterialBatchIn();
             dra.Item.StoreroomCode = StoreroomCode;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter2);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.GetMaxNumComm);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             if (resultTable.Rows.Count > 0)
             {
@@ -819,7 +806,7 @@ namespace BusinessRule
             string strnum = "";
             RDAMaterialBatchIn dra = new RDAMaterialBatchIn();
             dra.Item.StoreroomCode = StoreroomCode;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter6);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.GetMaxNumCorp);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             if (resultTable.Rows.Count > 0)
             {
@@ -910,7 +897,7 @@ namespace BusinessRule
         {
             RDAMaterialIn dra = new RDAMaterialIn();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
             Dispose();
         }
@@ -946,7 +933,7 @@ namespace BusinessRule
         {
             RDAMaterialIn dra = new RDAMaterialIn();
             dra.Item.InBatchCode = InBatchCode;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.DeleteBatch);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(SqlParamters);
             Dispose();
         }
@@ -958,7 +945,7 @@ namespace BusinessRule
         {
             RDAMaterialIn dra = new RDAMaterialIn();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             Dispose();
             return resultTable;
@@ -971,7 +958,7 @@ namespace BusinessRule
         {
             RDAMaterialIn dra = new RDAMaterialIn();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.FilterAll);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.ListFilter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             Dispose();
             return resultTable;
@@ -985,7 +972,7 @@ namespace BusinessRule
 
             RDAMaterialBatchOut dra = new RDAMaterialBatchOut();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Add);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SqlParamters);
             Dispose();
         }
@@ -1021,7 +1008,7 @@ namespace BusinessRule
         {
             RDAMaterialBatchOut dra = new RDAMaterialBatchOut();
             dra.Item = Item;
-            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.NewSelect);
+            DbParamters SqlParamters = dra.SQLParamters(DbParamtersEnum.Filter);
             DataTable resultTable = DAccess.DataTable(SqlParamters);
             Dispose();
             return resultTable;

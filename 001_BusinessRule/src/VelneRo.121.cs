@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlTypes;
 using KernelDev;
 using KernelDev.DataAccess;
-using DBUtility;
 using RuleDataAchieve;
 using RuleDataAchieve.Club;
 using RuleDataAchieve.Material;
@@ -25,7 +24,7 @@ namespace BusinessRule
         {
             RDAMaterialBatchOut DataAchieve = new RDAMaterialBatchOut();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_BatchOut_Sum);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.ListFilter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -46,7 +45,7 @@ namespace BusinessRule
             string strMaxBillNum = "";
             RDAMaterialBatchOut DataAchieve = new RDAMaterialBatchOut();
             DataAchieve.Item.StoreroomCode = StoreroomCode;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_BatchOut_GetMaxNumComm);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.GetMaxNumComm);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             if (dt.Rows.Count > 0)
             {
@@ -68,7 +67,7 @@ namespace BusinessRule
             string strMaxBillNum = "";
             RDAMaterialBatchOut DataAchieve = new RDAMaterialBatchOut();
             DataAchieve.Item.StoreroomCode = StoreroomCode;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_BatchOut_GetMaxNumCorp);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.GetMaxNumCorp);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             if (dt.Rows.Count > 0)
             {
@@ -169,7 +168,7 @@ namespace BusinessRule
         {
             RDAMaterialOut DataAchieve = new RDAMaterialOut();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Out_Insert);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -184,7 +183,7 @@ namespace BusinessRule
         {
             RDAMaterialOut DataAchieve = new RDAMaterialOut();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Out_Update);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -199,7 +198,7 @@ namespace BusinessRule
         {
             RDAMaterialOut DataAchieve = new RDAMaterialOut();
             DataAchieve.Item.IID = IID;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Out_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -214,7 +213,7 @@ namespace BusinessRule
         {
             RDAMaterialOut DataAchieve = new RDAMaterialOut();
             DataAchieve.Item.OutBatchCode = OutBatchCode;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Out_Two_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -230,7 +229,7 @@ namespace BusinessRule
         {
             RDAMaterialOut DataAchieve = new RDAMaterialOut();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Out_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -247,7 +246,7 @@ namespace BusinessRule
         {
             RDAMaterialOut DataAchieve = new RDAMaterialOut();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Out_Filter_ALL);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.LiveFilter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -264,7 +263,7 @@ namespace BusinessRule
         {
             RDAMaterialOut DataAchieve = new RDAMaterialOut();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Out_Filter_two);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.ListFilter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -309,7 +308,7 @@ namespace BusinessRule
         {
             RDAMaterialCheck DataAchieve = new RDAMaterialCheck();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Check_Totalize);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Totalize);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -325,7 +324,7 @@ namespace BusinessRule
         {
             RDAMaterialCheck DataAchieve = new RDAMaterialCheck();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Check_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -345,7 +344,7 @@ namespace BusinessRule
         {
             RDAMaterialMaintenance DataAchieve = new RDAMaterialMaintenance();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Maintenance_Insert);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -360,7 +359,7 @@ namespace BusinessRule
         {
             RDAMaterialMaintenance DataAchieve = new RDAMaterialMaintenance();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Maintenance_Update);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -375,7 +374,7 @@ namespace BusinessRule
         {
             RDAMaterialMaintenance DataAchieve = new RDAMaterialMaintenance();
             DataAchieve.Item.IID = IID;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Maintenance_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -391,7 +390,7 @@ namespace BusinessRule
         {
             RDAMaterialMaintenance DataAchieve = new RDAMaterialMaintenance();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Maintenance_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -436,7 +435,7 @@ namespace BusinessRule
         {
             RDAMaterialUse DataAchieve = new RDAMaterialUse();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Use_Insert);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -451,7 +450,7 @@ namespace BusinessRule
         {
             RDAMaterialUse DataAchieve = new RDAMaterialUse();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Use_Update);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -466,7 +465,7 @@ namespace BusinessRule
         {
             RDAMaterialUse DataAchieve = new RDAMaterialUse();
             DataAchieve.Item.IID = IID;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Use_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -482,7 +481,7 @@ namespace BusinessRule
         {
             RDAMaterialUse DataAchieve = new RDAMaterialUse();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Material_Use_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -577,7 +576,7 @@ namespace BusinessRule
         {
             RDAClubMerchCardDiscount DataAchieve = new RDAClubMerchCardDiscount();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_MerchCardDiscount_Insert);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -592,7 +591,7 @@ namespace BusinessRule
         {
             RDAClubMerchCardDiscount DataAchieve = new RDAClubMerchCardDiscount();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_MerchCardDiscount_Update);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -609,7 +608,7 @@ namespace BusinessRule
             DataAchieve.Item.IID = IID;
             DataAchieve.Item.DelUserCode = DelUserCode;
             DataAchieve.Item.DelReason = DelReason;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_MerchCardDiscount_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -625,7 +624,7 @@ namespace BusinessRule
         {
             RDAClubMerchCardDiscount DataAchieve = new RDAClubMerchCardDiscount();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_MerchCardDiscount_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -723,7 +722,7 @@ namespace BusinessRule
         {
             RDAClubReserveCondition DataAchieve = new RDAClubReserveCondition();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_ReserveCondition_Insert);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -738,7 +737,7 @@ namespace BusinessRule
         {
             RDAClubReserveCondition DataAchieve = new RDAClubReserveCondition();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_ReserveCondition_Update);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -755,7 +754,7 @@ namespace BusinessRule
             DataAchieve.Item.IID = IID;
             DataAchieve.Item.DelUserCode = DelUserCode;
             DataAchieve.Item.DelReason = DelReason;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_ReserveCondition_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -771,7 +770,7 @@ namespace BusinessRule
         {
             RDAClubReserveCondition DataAchieve = new RDAClubReserveCondition();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_ReserveCondition_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -817,7 +816,7 @@ namespace BusinessRule
         {
             RDAClubKeepAccountsCondition DataAchieve = new RDAClubKeepAccountsCondition();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_KeepAccountsCondition_Insert);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -832,7 +831,7 @@ namespace BusinessRule
         {
             RDAClubKeepAccountsCondition DataAchieve = new RDAClubKeepAccountsCondition();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_KeepAccountsCondition_Update);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -849,7 +848,7 @@ namespace BusinessRule
             DataAchieve.Item.IID = IID;
             DataAchieve.Item.DelUserCode = DelUserCode;
             DataAchieve.Item.DelReason = DelReason;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_KeepAccountsCondition_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -865,7 +864,7 @@ namespace BusinessRule
         {
             RDAClubKeepAccountsCondition DataAchieve = new RDAClubKeepAccountsCondition();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_KeepAccountsCondition_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -916,7 +915,7 @@ namespace BusinessRule
             Item.MerchTypeCode = strMerchTypeCode;
             RDAClubMerchandiseType DataAchieve = new RDAClubMerchandiseType();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_MerchandiseType_Insert);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -930,7 +929,7 @@ namespace BusinessRule
         {
             RDAClubMerchandiseType DataAchieve = new RDAClubMerchandiseType();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_MerchandiseType_Update);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -944,7 +943,7 @@ namespace BusinessRule
         {
             RDAClubMerchandiseType DataAchieve = new RDAClubMerchandiseType();
             DataAchieve.Item.MerchTypeCode = MerchTypeCode;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_MerchandiseType_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbParamter);
             Dispose();
         }
@@ -959,7 +958,7 @@ namespace BusinessRule
         {
             RDAClubMerchandiseType DataAchieve = new RDAClubMerchandiseType();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_MerchandiseType_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -976,7 +975,7 @@ namespace BusinessRule
             string strMaxChildCode = "";
             RDAClubMerchandiseType DataAchieve = new RDAClubMerchandiseType();
             DataAchieve.Item.MerchTypeCode = MerchTypeCode;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_MerchandiseType_GetTreeNodeMaxChildNum);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum);
             System.Data.DataTable dtResult = DAccess.DataTable(DbParamter);
             if (dtResult.Rows.Count > 0)
             {
@@ -1016,7 +1015,7 @@ namespace BusinessRule
         {
             RDAClubWarehouse DataAchieve = new RDAClubWarehouse();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_Warehouse_Insert);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Insert);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
         }
@@ -1031,7 +1030,7 @@ namespace BusinessRule
         {
             RDAClubWarehouse DataAchieve = new RDAClubWarehouse();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_Warehouse_Update);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Update);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
         }
@@ -1046,7 +1045,7 @@ namespace BusinessRule
         {
             RDAClubWarehouse DataAchieve = new RDAClubWarehouse();
             DataAchieve.Item.WareHouseID = WareHouseID;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_Warehouse_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
         }
@@ -1062,7 +1061,7 @@ namespace BusinessRule
         {
             RDAClubWarehouse DataAchieve = new RDAClubWarehouse();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_Warehouse_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;
@@ -1107,7 +1106,7 @@ namespace BusinessRule
         {
             RDAClubMember DataAchieve = new RDAClubMember();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_Member_Update);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Update);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
         }
@@ -1122,7 +1121,7 @@ namespace BusinessRule
         {
             RDAClubMember DataAchieve = new RDAClubMember();
             DataAchieve.Item.MemberID = MemberID;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_Member_Delete);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
         }
@@ -1138,7 +1137,7 @@ namespace BusinessRule
         {
             RDAClubMember DataAchieve = new RDAClubMember();
             DataAchieve.Item = Item;
-            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Proc_Club_Member_Filter);
+            DbParamters DbParamter = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(DbParamter);
             Dispose();
             return dt;

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using RuleDataAchieve;
-using DBComTables.Club;
 using KernelDev.DataAccess;
 
 namespace BusinessRule

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.Sql;
 using KernelDev.DataAccess;//引用数据访问类
 
-using DBUtility; //引入数据库操作类库
 using DBComTables.Charges; //引用数据库表实体类库
 using DBComTables;
 using RuleDataAchieve; //引用数据访问实现类库  //这样的设计原因是为了保护数据库访问类库,也就是必须使用业务实现类库来操作
@@ -26,7 +25,7 @@ namespace BusinessRule
             RDAHSPRCustDaily aRDAHSPRCustDaily = new RDAHSPRCustDaily();
             aRDAHSPRCustDaily.Item = Item;
             //执行返回参数对象
-            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.HSPRCustDaily_Base_Insert);
+            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.Insert);
             //执行操作
             DAccess.Excute(aDbParamters);
             this.Dispose();
@@ -40,7 +39,7 @@ namespace BusinessRule
             RDAHSPRCustDaily aRDAHSPRCustDaily = new RDAHSPRCustDaily();
             aRDAHSPRCustDaily.Item = Item;
             //执行返回参数对象
-            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.HSPRCustDaily_Base_Update);
+            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.Update);
             //执行操作
             DAccess.Excute(aDbParamters);
             this.Dispose();
@@ -55,7 +54,7 @@ namespace BusinessRule
             RDAHSPRCustDaily aRDAHSPRCustDaily = new RDAHSPRCustDaily();
             aRDAHSPRCustDaily.Item.DailyID = DailyID;//添加关键字
             //执行返回参数对象
-            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.HSPRCustDaily_Base_Delete);
+            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.Delete);
             //执行操作
             DAccess.Excute(aDbParamters);
             this.Dispose();
@@ -70,7 +69,7 @@ namespace BusinessRule
             RDAHSPRCustDaily aRDAHSPRCustDaily = new RDAHSPRCustDaily();
             aRDAHSPRCustDaily.Item = Item;
             //执行返回参数对象
-            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.HSPRCustDaily_Base_Filter);
+            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.Filter);
             //执行操作
             DataTable aDataTable = DAccess.DataTable(aDbParamters);
             this.Dispose();
@@ -89,7 +88,7 @@ namespace BusinessRule
             aRDAHSPRCustDaily.Item.CommID = CommID;
             aRDAHSPRCustDaily.Item.SQLEx = strSQL;
             //执行返回参数对象
-            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.HSPRCustDaily_Base_GetMaxNum);
+            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.GetMaxNum);
             //执行操作
             DataTable aDataTable = DAccess.DataTable(aDbParamters);
             if (aDataTable.Rows.Count > 0)
@@ -144,7 +143,7 @@ namespace BusinessRule
             aRDAHSPRCustDaily.Item.CommID = CommID;
             aRDAHSPRCustDaily.Item.UserCode = UserCode;
             //执行返回参数对象
-            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.HSPRCustDaily_Base_DeleteMain);
+            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.DeleteMain);
             //执行操作
             DAccess.Excute(aDbParamters);
             this.Dispose();
@@ -155,7 +154,7 @@ namespace BusinessRule
             RDAHSPRCustDaily aRDAHSPRCustDaily = new RDAHSPRCustDaily();
             aRDAHSPRCustDaily.Item.CommID = CommID;
             //执行返回参数对象
-            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.HSPRCustDaily_Base_DeleteMainBill);
+            DbParamters aDbParamters = aRDAHSPRCustDaily.SQLParamters(DbParamtersEnum.DeleteMain);
             //执行操作
             DAccess.Excute(aDbParamters);
             this.Dispose();

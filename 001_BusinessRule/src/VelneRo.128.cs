@@ -6,7 +6,6 @@ using DBComTables.Club;
 using KernelDev.DataAccess;
 using RuleDataAchieve;
 using RuleDataAchieve.Club;
-using DBUtility;
 namespace BusinessRule
 {
 	/// <summary>

@@ -148,7 +148,7 @@ namespace BusinessRule
             RDAClubInventory InstItem = new RDAClubInventory();
             InstItem.Item = Item;                // 传递业务实体参数
             // 序列化插入（修改、删除）或查询参数
-            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Insert);
 
             DataTable dt = DAccess.DataTable(pars);
 
@@ -204,7 +204,7 @@ namespace BusinessRule
             RDAClubInventory InstItem = new RDAClubInventory();
             InstItem.Item = Item;                // 传递业务实体参数
             // 序列化插入（修改、删除）或查询参数
-            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.FilterAllFields);
+            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(pars);
 
@@ -248,7 +248,7 @@ namespace BusinessRule
             RDAClubInventoryDetail InstItem = new RDAClubInventoryDetail();
             InstItem.Item = Item;                // 传递业务实体参数
             // 序列化插入（修改、删除）或查询参数
-            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Insert);
 
             DataTable dt = DAccess.DataTable(pars);
 
@@ -302,7 +302,7 @@ namespace BusinessRule
             RDAClubInventoryDetail InstItem = new RDAClubInventoryDetail();
             InstItem.Item = Item;                // 传递业务实体参数
             // 序列化插入（修改、删除）或查询参数
-            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.FilterAllFields);
+            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(pars);
 
@@ -322,7 +322,7 @@ namespace BusinessRule
             RDAClubInventoryDetail InstItem = new RDAClubInventoryDetail();
             InstItem.Item = Item;                // 传递业务实体参数
             // 序列化插入（修改、删除）或查询参数
-            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.__FilterOrgan);
+            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.FilterInventoryOrgan);
 
             DataTable dt = DAccess.DataTable(pars);
 
@@ -745,7 +745,7 @@ namespace BusinessRule
             RDAClubMaterial InstItem = new RDAClubMaterial();
             InstItem.Item = Item;                // 传递业务实体参数
             // 序列化插入（修改、删除）或查询参数
-            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Insert);
 
             DataTable dt = DAccess.DataTable(pars);
 
@@ -801,7 +801,7 @@ namespace BusinessRule
             RDAClubMaterial InstItem = new RDAClubMaterial();
             InstItem.Item = Item;                // 传递业务实体参数
             // 序列化插入（修改、删除）或查询参数
-            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.FilterAllFields);
+            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(pars);
 
@@ -843,7 +843,7 @@ namespace BusinessRule
             RDAClubMaterialDetail InstItem = new RDAClubMaterialDetail();
             InstItem.Item = Item;                // 传递业务实体参数
             // 序列化插入（修改、删除）或查询参数
-            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Add);
+            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Insert);
 
             DAccess.Excute(pars);      // 执行存储过程
 
@@ -897,7 +897,7 @@ namespace BusinessRule
             RDAClubMaterialDetail InstItem = new RDAClubMaterialDetail();
             InstItem.Item = Item;                // 传递业务实体参数
             // 序列化插入（修改、删除）或查询参数
-            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.FilterAllFields);
+            DbParamters pars = InstItem.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(pars);
 

@@ -335,7 +335,7 @@ namespace BusinessRule
 			int strNo = 0;
 			Dict.RDADictProvince RDADictProvince = new Dict.RDADictProvince();
 			RDADictProvince.Item.SQLEx =strSQL;
-			DbParamters dbp = RDADictProvince.SQLParamters(DbParamtersEnum.OtherQuery31);
+			DbParamters dbp = RDADictProvince.SQLParamters(DbParamtersEnum.GetMaxNum);
 			DataTable dt = DAccess.DataTable(dbp);
 			
 			if(dt.Rows.Count >0)
@@ -437,7 +437,7 @@ namespace BusinessRule
 			Dict.RDADictCity RDADictCity = new Dict.RDADictCity();
 			RDADictCity.Item.ProvinceID = ProvinceID;
 			RDADictCity.Item.SQLEx = strSQL;
-			DbParamters dbp = RDADictCity.SQLParamters(DbParamtersEnum.OtherQuery31);
+			DbParamters dbp = RDADictCity.SQLParamters(DbParamtersEnum.GetMaxNum);
 			DataTable dt = DAccess.DataTable(dbp);
 			
 			if(dt.Rows.Count >0)
@@ -539,7 +539,7 @@ namespace BusinessRule
 			Dict.RDADictBorough RDADictBorough = new Dict.RDADictBorough();
 			RDADictBorough.Item.CityID = CityID;
 			RDADictBorough.Item.SQLEx = strSQL;
-			DbParamters dbp = RDADictBorough.SQLParamters(DbParamtersEnum.OtherQuery31);
+			DbParamters dbp = RDADictBorough.SQLParamters(DbParamtersEnum.GetMaxNum);
 			DataTable dt = DAccess.DataTable(dbp);
 			
 			if(dt.Rows.Count >0)
@@ -845,7 +845,7 @@ namespace BusinessRule
 		{
 			Sys.RDASysOnline RDASysOnline = new Sys.RDASysOnline();
 			RDASysOnline.Item = Item;
-			DbParamters dbp = RDASysOnline.SQLParamters(DbParamtersEnum.Update51);
+			DbParamters dbp = RDASysOnline.SQLParamters(DbParamtersEnum.UpdateActiveTime);
 			DAccess.Excute(dbp);
 			Dispose();
 		}
@@ -857,7 +857,7 @@ namespace BusinessRule
 		{
 			Sys.RDASysOnline RDASysOnline = new Sys.RDASysOnline();
 			RDASysOnline.Item = Item;
-			DbParamters dbp = RDASysOnline.SQLParamters(DbParamtersEnum.Update52);
+			DbParamters dbp = RDASysOnline.SQLParamters(DbParamtersEnum.UpdateRefreshTime);
 			DAccess.Excute(dbp);
 			Dispose();
 		}

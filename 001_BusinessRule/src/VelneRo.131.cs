@@ -4,28 +4,13 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 
 using DBComTables;
-using DBUtility;
 
 using RuleDataAchieve;
-using RuleDataAchieve.Mailer;
-using RuleDataAchieve.ShowDeal;
-using RuleDataAchieve.CommTable;
-using RuleDataAchieve.Report;
-using RuleDataAchieve.Meet;
-using RuleDataAchieve.Mann;
-using RuleDataAchieve.Mess;
-using RuleDataAchieve.Staff;
-using RuleDataAchieve.Oper;
-using RuleDataAchieve.PlanTask;
 using RuleDataAchieve.Sys;
-using RuleDataAchieve.Xmpp;
-using RuleDataAchieve.Work;
 using RuleDataAchieve.HSPR;
 using RuleDataAchieve.Club;
 
 using KernelDev.DataAccess;
-using LogHelper;
-using DEV.SqlOperation;
 
 
 namespace BusinessRule
@@ -40,7 +25,7 @@ namespace BusinessRule
 
 			RDA.Item = Item;
 
-			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EInsert);
+			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Insert);
             
 			DAccess.Excute(Paramters1);
 			
@@ -54,7 +39,7 @@ namespace BusinessRule
 
 			RDA.Item = Item;
 
-			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EUpdate);
+			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Update);
 
 			DAccess.Excute(Paramters1);
 
@@ -71,7 +56,7 @@ namespace BusinessRule
 
 			RDA.Item.IID = IID;
 
-			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EDelete);
+			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Delete);
 
 			DAccess.Excute(Paramters1);
 
@@ -85,7 +70,7 @@ namespace BusinessRule
 
             RDA.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EFiter);
+            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable Time = DAccess.DataTable(Paramters1);
 
@@ -191,7 +176,7 @@ namespace BusinessRule
 
             RDA.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EInsert);
+            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Insert);
 
             DAccess.Excute(Paramters1);
 
@@ -205,7 +190,7 @@ namespace BusinessRule
 
             RDA.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EUpdate);
+            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Paramters1);
 
             this.Dispose();
@@ -221,7 +206,7 @@ namespace BusinessRule
 
             RDA.Item.BatchOutID = BatchOutID;
 
-            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EDelete);
+            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Delete);
 
             DAccess.Excute(Paramters1);
 
@@ -235,7 +220,7 @@ namespace BusinessRule
 
             RDA.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EFiter);
+            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable Time = DAccess.DataTable(Paramters1);
 
@@ -251,7 +236,7 @@ namespace BusinessRule
             RDA.Item.CommID = CommID;
             RDA.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters paramters1 = RDA.SQLParamters(DbParamtersEnum.EGetMaxBatchOutID);
+            KernelDev.DataAccess.DbParamters paramters1 = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             DataTable dtt2 = DAccess.DataTable(paramters1);
 
@@ -278,7 +263,7 @@ namespace BusinessRule
             RDAMaterialNewBatchOut RDA = new RDAMaterialNewBatchOut();
             RDA.Item.CommID = CommID;
 
-            KernelDev.DataAccess.DbParamters paramters1 = RDA.SQLParamters(DbParamtersEnum.EGetMaxNumCommBatchOut);
+            KernelDev.DataAccess.DbParamters paramters1 = RDA.SQLParamters(DbParamtersEnum.GetMaxNumComm);
 
             DataTable dtt2 = DAccess.DataTable(paramters1);
 
@@ -426,7 +411,7 @@ namespace BusinessRule
 
 			RDA.Item = Item;
 
-			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EInsert);
+			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Insert);
             
 			DAccess.Excute(Paramters1);
 			
@@ -440,7 +425,7 @@ namespace BusinessRule
 
 			RDA.Item = Item;
 
-			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EUpdate);
+			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Update);
 
 			DAccess.Excute(Paramters1);
 
@@ -457,7 +442,7 @@ namespace BusinessRule
 
 			RDA.Item.IID = IID;
 
-			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EDelete);
+			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Delete);
 
 			DAccess.Excute(Paramters1);
 
@@ -471,7 +456,7 @@ namespace BusinessRule
 
             RDA.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EFiter);
+            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable Time = DAccess.DataTable(Paramters1);
 
@@ -709,7 +694,7 @@ namespace BusinessRule
 
 			RDA.Item = Item;
 
-			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EInsert);
+			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Insert);
             
 			DAccess.Excute(Paramters1);
 			
@@ -723,7 +708,7 @@ namespace BusinessRule
 
 			RDA.Item = Item;
 
-			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EUpdate);
+			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Update);
 
 			DAccess.Excute(Paramters1);
 
@@ -740,7 +725,7 @@ namespace BusinessRule
 
 			RDA.Item.InfoId = InfoId;
 
-			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EDelete);
+			KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Delete);
 
 			DAccess.Excute(Paramters1);
 
@@ -754,7 +739,7 @@ namespace BusinessRule
 
             RDA.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.EFiter);
+            KernelDev.DataAccess.DbParamters Paramters1 = RDA.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable Time = DAccess.DataTable(Paramters1);
 

@@ -248,7 +248,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRCorpIncidentType RDAEqWorkLog = new RuleDataAchieve.HSPR.RDAHSPRCorpIncidentType();
             
             RDAEqWorkLog.Item.TypeCode = TypeCode;
-            para = RDAEqWorkLog.SQLParamters(DbParamtersEnum.ChildNum);
+            para = RDAEqWorkLog.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum);
 
             DataTable dt_In = DAccess.DataTable(para);
 
@@ -1334,7 +1334,7 @@ namespace BusinessRule
             KernelDev.DataAccess.DbParamters para;
             RuleDataAchieve.HSPR.RDAHSPRIncidentTypeWarningRule RDAIncidentTypeWarningRule = new RuleDataAchieve.HSPR.RDAHSPRIncidentTypeWarningRule();
             RDAIncidentTypeWarningRule.Item.WarningID = WarningID;
-            para = RDAIncidentTypeWarningRule.SQLParamters(DbParamtersEnum.DeleteEx);
+            para = RDAIncidentTypeWarningRule.SQLParamters(DbParamtersEnum.DeleteAll);
             DataTable dt_In = DAccess.DataTable(para);
             Dispose();
         }

@@ -12,7 +12,7 @@ namespace BusinessRule
             RDAHSPRIncidentRegional RDAHSPRIncidentRegional = new RDAHSPRIncidentRegional();
             RDAHSPRIncidentRegional.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentRegional.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentRegional.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             Dispose();
@@ -54,7 +54,7 @@ namespace BusinessRule
             RDAHSPRIncidentRegional.Item.CommID = CommID;
             RDAHSPRIncidentRegional.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentRegional.SQLParamters(RuleDataAchieve.DbParamtersEnum.Count);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentRegional.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetSNum);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             if (DataTable.Rows.Count > 0)

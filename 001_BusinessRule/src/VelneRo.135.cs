@@ -236,7 +236,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAcceptType RDA = new RDAHSPRIncidentAcceptType();
             RDA.Item = Item;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.Add);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
         }
@@ -578,7 +578,7 @@ namespace BusinessRule
             Item.IncidentAcceptObjectID = maxID;
             RDAHSPRIncidentAcceptObject RDA = new RDAHSPRIncidentAcceptObject();
             RDA.Item = Item;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.Add);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
         }
@@ -594,7 +594,7 @@ namespace BusinessRule
             RDAHSPRIncidentAcceptObject RDA = new RDAHSPRIncidentAcceptObject();
             RDA.Item.CommID = CommID;
             RDA.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.Max);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(parm);
             if (dt.Rows.Count > 0)
             {
@@ -644,7 +644,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAcceptObject RDA = new RDAHSPRIncidentAcceptObject();
             RDA.Item.IncidentID = IncidentID;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.DeleteALL);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.DeleteAll);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
         }
@@ -702,7 +702,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept RDA = new RDAHSPRIncidentAccept();
             RDA.Item = Item;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.U98);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.UpdateDown);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
         }
@@ -715,7 +715,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAcceptNew RDA = new RDAHSPRIncidentAcceptNew();
             RDA.Item = Item;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.U98);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.UpdateDown);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
         }
@@ -728,7 +728,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAcceptNew RDA = new RDAHSPRIncidentAcceptNew();
             RDA.Item = Item;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.U98);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.UpdateDown);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
         }
@@ -741,7 +741,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept RDA = new RDAHSPRIncidentAccept();
             RDA.Item = Item;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.U90);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.UpdateActiveTime);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
         }
@@ -754,7 +754,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAcceptNew RDA = new RDAHSPRIncidentAcceptNew();
             RDA.Item = Item;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.U90);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.UpdateActiveTime);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
         }
@@ -820,7 +820,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept RDA = new RDAHSPRIncidentAccept();
             RDA.Item = Item;
-            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.U102);
+            KernelDev.DataAccess.DbParamters parm = RDA.SQLParamters(DbParamtersEnum.UpdateDocType);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
         }

@@ -4,11 +4,7 @@ using System.Data;
 using DBComTables.TELTEVIA;
 using RuleDataAchieve.HSPR;
 using RuleDataAchieve;
-using RuleDataAchieve.SRD;
-using RuleDataAchieve.TS;
-using DBComTables.SRD;
 using DBComTables;
-using DBComTables.TS;
 
 namespace BusinessRule
 {
@@ -59,7 +55,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept RD = new RDAHSPRIncidentAccept();
             RD.Item = Item;
-            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.Proc_HSPR_IncidentDeal_Update);
+            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.UpdatePW);
             DataTable da = DAccess.DataTable(dbsp);
             Dispose();
         }
@@ -72,7 +68,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept RD = new RDAHSPRIncidentAccept();
             RD.Item = Item;
-            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.Proc_HSPR_IncidentDeal_Update1);
+            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.UpdateLoginInfo);
             DataTable da = DAccess.DataTable(dbsp);
             Dispose();
         }
@@ -84,7 +80,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept RD = new RDAHSPRIncidentAccept();
             RD.Item = Item;
-            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.Proc_HSPR_IncidentDealImgs_Update);
+            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.UpdateProcessImgs);
             DataTable da = DAccess.DataTable(dbsp);
             Dispose();
         }
@@ -96,7 +92,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept RD = new RDAHSPRIncidentAccept();
             RD.Item.IncidentID = IncidentID;
-            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.Proc_HSPR_IncidentDeal_Delete);
+            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.DeleteAll);
             DataTable da = DAccess.DataTable(dbsp);
             Dispose();
         }
@@ -142,7 +138,7 @@ namespace BusinessRule
             RDAHSPRIncidentAdjunct RD = new RDAHSPRIncidentAdjunct();
             RD.Item.IncidentID = IncidentID;
             RD.Item.ImgGUID = strImgGUID;
-            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.Proc_HSPR_IncidentAdjunct_UPdateIncidentID);
+            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.UpdateActiveTime);
             DAccess.Excute(dbsp);
             Dispose();
         }
@@ -535,7 +531,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentReply RD = new RDAHSPRIncidentReply();
             RD.Item = Item;
-            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.Proc_HSPR_IncidentReply_ResultUpdate);
+            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.ResultUpdate);
             DataTable da = DAccess.DataTable(dbsp);
             Dispose();
         }
@@ -587,7 +583,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept RD = new RDAHSPRIncidentAccept();
             RD.Item = Item;
-            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.Proc_HSPR_Incident_EditAll);
+            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.UpdateView);
             DataTable da = DAccess.DataTable(dbsp);
             Dispose();
         }
@@ -599,7 +595,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept RD = new RDAHSPRIncidentAccept();
             RD.Item = Item;
-            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.Proc_HSPR_IncidentAccept_ReWorkUpdate);
+            DbParamters dbsp = RD.SQLParamters(DbParamtersEnum.ReWorkUpdate);
             DataTable da = DAccess.DataTable(dbsp);
             Dispose();
         }

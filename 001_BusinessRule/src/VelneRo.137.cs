@@ -114,7 +114,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept rda = new RDAHSPRIncidentAccept();
             rda.Item = Item;
-            DbParamters cmd = rda.SQLParamters(DbParamtersEnum.HSPR_IncidentAccept_Filter);
+            DbParamters cmd = rda.SQLParamters(DbParamtersEnum.LiveFilter);
             DataTable dt = DAccess.DataTable(cmd);
             this.Dispose();
             return dt;
@@ -127,7 +127,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentAccept rda = new RDAHSPRIncidentAccept();
             rda.Item = Item;
-            DbParamters cmd = rda.SQLParamters(DbParamtersEnum.HSPR_IncidentAccept_FilterFType);
+            DbParamters cmd = rda.SQLParamters(DbParamtersEnum.FeesFilter);
             DataTable dt = DAccess.DataTable(cmd);
             this.Dispose();
             return dt;
@@ -343,7 +343,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentStatistics rda = new RDAHSPRIncidentStatistics();
             rda.Item = Item;
-            DbParamters cmd = rda.SQLParamters(DbParamtersEnum.HSPR_IncidentStatistics_Filter);
+            DbParamters cmd = rda.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(cmd);
             this.Dispose();

@@ -1,5 +1,4 @@
 using System;
-using Common;
 using System.Data;
 
 namespace BusinessRule

@@ -46,7 +46,7 @@ namespace BusinessRule
             string MaxChildNum = "";
             RDASysDepartment RDA_EXEC = new RDASysDepartment();
             RDA_EXEC.Item.DepCode = DepCode;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Sys_Department_GetTreeNodeMaxChildNum);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum);
             DataTable dt = DAccess.DataTable(PMT);
             if (dt.Rows.Count > 0)
             {
@@ -280,7 +280,7 @@ namespace BusinessRule
             Item.OrganCode = strOrganCode;
             RDASysOrgan RDA_EXEC = new RDASysOrgan();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -312,7 +312,7 @@ namespace BusinessRule
             OrganCode = strOrganCode;
             RDASysOrgan RDA_EXEC = new RDASysOrgan();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -329,7 +329,7 @@ namespace BusinessRule
         {
             RDASysOrgan RDA_EXEC = new RDASysOrgan();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Update);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -344,7 +344,7 @@ namespace BusinessRule
         {
             RDASysOrgan RDA_EXEC = new RDASysOrgan();
             RDA_EXEC.Item.OrganCode = OrganCode;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Delete);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -357,7 +357,7 @@ namespace BusinessRule
         {
             RDASysOrgan RDA_EXEC = new RDASysOrgan();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(PMT);
             this.Dispose();
             return dt;
@@ -373,7 +373,7 @@ namespace BusinessRule
             string MaxChildNum = "";
             RDASysOrgan RDA_EXEC = new RDASysOrgan();
             RDA_EXEC.Item.OrganCode = OrganCode;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Sys_Organ_GetTreeNodeMaxChildNum);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum);
             DataTable dt = this.DAccess.DataTable(PMT);
             if (dt.Rows.Count > 0)
             {
@@ -518,7 +518,7 @@ namespace BusinessRule
 
             RDASysRole RDA_EXEC = new RDASysRole();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -530,7 +530,7 @@ namespace BusinessRule
         {
             RDASysRole RDA_EXEC = new RDASysRole();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Update);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -542,7 +542,7 @@ namespace BusinessRule
         {
             RDASysRole RDA_EXEC = new RDASysRole();
             RDA_EXEC.Item.RoleCode = RoleCode;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Delete);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -554,7 +554,7 @@ namespace BusinessRule
         {
             RDASysRole RDA_EXEC = new RDASysRole();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(PMT);
             this.Dispose();
             return dt;
@@ -597,7 +597,7 @@ namespace BusinessRule
             string MaxChildNum = "";
             RDASysRole RDA_EXEC = new RDASysRole();
             RDA_EXEC.Item.RoleCode = RoleCode;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Sys_Role_GetTreeNodeMaxChildNum);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum);
             DataTable dt = this.DAccess.DataTable(PMT);
             if (dt.Rows.Count > 0)
             {
@@ -617,7 +617,7 @@ namespace BusinessRule
             string MaxChildNum = "";
             RDASysRole RDA_EXEC = new RDASysRole();
             RDA_EXEC.Item.SQLEx = strSQL;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Sys_Role_GetMaxNum);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = this.DAccess.DataTable(PMT);
             if (dt.Rows.Count > 0)
             {
@@ -661,7 +661,7 @@ namespace BusinessRule
         {
             RDASysRolePope RDA_EXEC = new RDASysRolePope();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -673,7 +673,7 @@ namespace BusinessRule
         {
             RDASysRolePope RDA_EXEC = new RDASysRolePope();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Update);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -686,7 +686,7 @@ namespace BusinessRule
             RDASysRolePope RDA_EXEC = new RDASysRolePope();
             RDA_EXEC.Item.RoleCode = RoleCode;
             RDA_EXEC.Item.PNodeCode = PNodeCode;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Delete);
             this.DAccess.Excute(PMT);
             this.Dispose();
         }
@@ -698,7 +698,7 @@ namespace BusinessRule
         {
             RDASysRolePope RDA_EXEC = new RDASysRolePope();
             RDA_EXEC.Item = Item;
-            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters PMT = RDA_EXEC.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(PMT);
             this.Dispose();
             return dt;

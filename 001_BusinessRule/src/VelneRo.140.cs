@@ -12,30 +12,10 @@ using KernelDev.DataAccess;
 
 using DBComTables;
 using DBComTables.Charges;
-using DBComTables.Comm;
-using DBComTables.Customer;
-using DBComTables.CustomSpace;
-using DBComTables.DrVst;
-using DBComTables.EquipMan;
-using DBComTables.FrontMoney;
-using DBComTables.HealthProject;
-using DBComTables.HR;
 using DBComTables.TELTEVIA;
-using DBComTables.Market;
-using DBComTables.MonsManage;
-using DBComTables.Phone;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
-using RuleDataAchieve.Comm;
-using RuleDataAchieve.Customer;
-using RuleDataAchieve.CustomSpace;
-using RuleDataAchieve.DrVst;
-using RuleDataAchieve.EquipMan;
-using RuleDataAchieve.HealthProject;
 using RuleDataAchieve.HSPR;
-using RuleDataAchieve.Market;
-using RuleDataAchieve.MonsManage;
-using RuleDataAchieve.Phone;
 
 
 namespace BusinessRule

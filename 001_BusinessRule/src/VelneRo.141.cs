@@ -1005,7 +1005,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sms.RDASmsInfo aRDAItem = new RuleDataAchieve.Sms.RDASmsInfo();
             aRDAItem.Item = Item;
-            DbParamters aParamters = aRDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.insert);
+            DbParamters aParamters = aRDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 
             DAccess.Excute(aParamters);
 
@@ -1019,7 +1019,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sms.RDASmsInfo aRDAItem = new RuleDataAchieve.Sms.RDASmsInfo();
             aRDAItem.Item = Item;
-            DbParamters aParamters = aRDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.update);
+            DbParamters aParamters = aRDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
 
             DAccess.Excute(aParamters);
 
@@ -1033,7 +1033,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sms.RDASmsInfo aRDAItem = new RuleDataAchieve.Sms.RDASmsInfo();
             aRDAItem.Item.IID = IID;
-            DbParamters aParamters = aRDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.delete);
+            DbParamters aParamters = aRDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 
             DAccess.Excute(aParamters);
 

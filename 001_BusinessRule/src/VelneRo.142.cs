@@ -6,7 +6,6 @@ using KernelDev.DataAccess;
 using DBComTables;
 using DBComTables.Sms;
 using DBComTables.TELTEVIA;
-using DBUtility;
 using RuleDataAchieve;
 using RuleDataAchieve.Sms;
 using RuleDataAchieve.HSPR;

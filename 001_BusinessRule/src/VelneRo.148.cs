@@ -7,7 +7,6 @@ using RuleDataAchieve.HSPR;
 using DBComTables.TELTEVIA;
 using RuleDataAchieve.Sys;
 using DBComTables.Sys;
-using RuleDataAchieve.RG;
 
 namespace BusinessRule
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using DBCmp;
 namespace BusinessRule
 {
     public partial class VelneRo

@@ -308,7 +308,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysInnerEstimateSet myRDA = new RuleDataAchieve.Sys.RDASysInnerEstimateSet();
             myRDA.Item = Item;
-            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.SQLEx);
+            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable myTab = DAccess.DataTable(mPars);
             this.Dispose();
             return myTab;
@@ -364,7 +364,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysEvaluation myRDA = new RuleDataAchieve.Sys.RDASysEvaluation();
             myRDA.Item = Item;
-            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateCompanyScore);
+            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateDown);
             DAccess.Excute(mPars);
             this.Dispose();
         }
@@ -390,7 +390,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysEvaluation myRDA = new RuleDataAchieve.Sys.RDASysEvaluation();
             myRDA.Item = Item;
-            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.SQLEx);
+            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable myTab = DAccess.DataTable(mPars);
             this.Dispose();
             return myTab;
@@ -570,7 +570,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysDepartmentLeader myRDA = new RuleDataAchieve.Sys.RDASysDepartmentLeader();
             myRDA.Item = Item;
-            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.SQLEx);
+            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable myTab = DAccess.DataTable(mPars);
             this.Dispose();
             return myTab;
@@ -631,7 +631,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysUser myRDA = new RuleDataAchieve.Sys.RDASysUser();
             myRDA.Item = Item;
-            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.SQLEx);
+            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable myTab = DAccess.DataTable(mPars);
             this.Dispose();
             return myTab;
@@ -646,7 +646,7 @@ namespace BusinessRule
             string Result = "";
             RuleDataAchieve.Sys.RDASysUser myRDA = new RuleDataAchieve.Sys.RDASysUser();
             myRDA.Item.SQLEx = strSQL;
-            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.SomeQuantitySeq);
+            DbParamters mPars = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable myTab = DAccess.DataTable(mPars);
             //有数据时， 返回最大数值， 无数据时返回空
             if (myTab.Rows.Count > 0)

@@ -4,7 +4,6 @@ using KernelDev.DataAccess;
 using RuleDataAchieve;
 using RuleDataAchieve.Corp;
 using KernelDev;
-using DBComTables.Corp;
 
 
 namespace BusinessRule
@@ -73,7 +72,7 @@ namespace BusinessRule
 
             Base.Item.CorpID = CorpID;
             Base.Item.TypeCode = TypeCode;
-            DbParamters dbp = Base.SQLParamters(DbParamtersEnum.Seclect_Corp_Magazine_GetSNum);
+            DbParamters dbp = Base.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {

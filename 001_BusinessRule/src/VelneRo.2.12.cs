@@ -1,6 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 using RuleDataAchieve;
 
@@ -20,7 +19,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCommActivities Data = new RuleDataAchieve.HSPR.RDAHSPRCommActivities();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Add);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Insert);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();
@@ -34,7 +33,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCommActivities Data = new RuleDataAchieve.HSPR.RDAHSPRCommActivities();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Update);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();

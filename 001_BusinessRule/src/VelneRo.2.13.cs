@@ -15,7 +15,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysLog cls = new RuleDataAchieve.Sys.RDASysLog();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -27,7 +27,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysLog cls = new RuleDataAchieve.Sys.RDASysLog();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -39,7 +39,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysLog cls = new RuleDataAchieve.Sys.RDASysLog();
             cls.Item.LogCode = LogCode;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -53,7 +53,7 @@ namespace BusinessRule
             RuleDataAchieve.Sys.RDASysLog cls = new RuleDataAchieve.Sys.RDASysLog();
             cls.Item.begin = begin;
             cls.Item.end = end;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETEBYDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -65,7 +65,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysLog cls = new RuleDataAchieve.Sys.RDASysLog();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
             return dtbl;

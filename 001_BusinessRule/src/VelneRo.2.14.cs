@@ -7,7 +7,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_HolidayTotalize_Base_Filter(ref TbPersonnelHolidayTotalize Item) {
             RuleDataAchieve.Personnel.RDAPersonnelHolidayTotalize RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelHolidayTotalize();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;

@@ -19,7 +19,7 @@ namespace BusinessRule
 
             RuleDataAchieve.Charges.RDAHSPRCollectionUnit achiCollectionUnit = new RuleDataAchieve.Charges.RDAHSPRCollectionUnit();
             achiCollectionUnit.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCollectionUnit.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base);
+            KernelDev.DataAccess.DbParamters dbp = achiCollectionUnit.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -28,7 +28,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCollectionUnit achiSchools = new RuleDataAchieve.Charges.RDAHSPRCollectionUnit();
             achiSchools.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiSchools.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateBase);
+            KernelDev.DataAccess.DbParamters dbp = achiSchools.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -37,7 +37,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCollectionUnit achiCollectionUnit = new RuleDataAchieve.Charges.RDAHSPRCollectionUnit();
             achiCollectionUnit.Item.CollUnitID = CollUnitID;
-            KernelDev.DataAccess.DbParamters dbp = achiCollectionUnit.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteBase);
+            KernelDev.DataAccess.DbParamters dbp = achiCollectionUnit.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -50,7 +50,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCollectionUnit achiCollectionUnit = new RuleDataAchieve.Charges.RDAHSPRCollectionUnit();
             achiCollectionUnit.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCollectionUnit.SQLParamters(RuleDataAchieve.DbParamtersEnum.Basefilter);
+            KernelDev.DataAccess.DbParamters dbp = achiCollectionUnit.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Reval = this.DAccess.DataTable(dbp);
             this.Dispose();
             return Reval;

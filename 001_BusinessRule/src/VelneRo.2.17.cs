@@ -18,7 +18,7 @@ namespace BusinessRule
             RDAHSPRChargeTypeSearch myTable = new RDAHSPRChargeTypeSearch();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -36,7 +36,7 @@ namespace BusinessRule
             RDAHSPRChargeTypeSearch myTable = new RDAHSPRChargeTypeSearch();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -51,7 +51,7 @@ namespace BusinessRule
             RDAHSPRChargeTypeSearch myTable = new RDAHSPRChargeTypeSearch();
             myTable.Item.RoomID = RoomID;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -68,7 +68,7 @@ namespace BusinessRule
             RDAHSPRChargeTypeSearch myTable = new RDAHSPRChargeTypeSearch();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(Parms);
             this.Dispose();

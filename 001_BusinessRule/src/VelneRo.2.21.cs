@@ -18,7 +18,7 @@ namespace BusinessRule
             RDAHSPRIncidentLocation RDAHSPRIncidentLocation = new RDAHSPRIncidentLocation();
             RDAHSPRIncidentLocation.Item = Item;
             //返回SQL语句，参数集合
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             //执行SQL语句
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
@@ -31,7 +31,7 @@ namespace BusinessRule
             RDAHSPRIncidentLocation.Item.CommID = CommID;
             RDAHSPRIncidentLocation.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxID);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             if (DataTable.Rows.Count > 0)
@@ -57,7 +57,7 @@ namespace BusinessRule
             RDAHSPRIncidentLocation.Item.CommID = CommID;
             RDAHSPRIncidentLocation.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.Count);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetSNum);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             if (DataTable.Rows.Count > 0)
@@ -78,7 +78,7 @@ namespace BusinessRule
             RDAHSPRIncidentLocation RDAHSPRIncidentLocation = new RDAHSPRIncidentLocation();
             RDAHSPRIncidentLocation.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -92,7 +92,7 @@ namespace BusinessRule
             RDAHSPRIncidentLocation RDAHSPRIncidentLocation = new RDAHSPRIncidentLocation();
             RDAHSPRIncidentLocation.Item.LocationID = LocationID;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -101,7 +101,7 @@ namespace BusinessRule
             RDAHSPRIncidentLocation RDAHSPRIncidentLocation = new RDAHSPRIncidentLocation();
             RDAHSPRIncidentLocation.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentLocation.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             Dispose();

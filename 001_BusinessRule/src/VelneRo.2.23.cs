@@ -1,6 +1,5 @@
 using System.Data.SqlClient;
 using System.Data;
-using DBComTables.System.account;
 using DBComTables.TELTEVIA;
 using RuleDataAchieve.HSPR;
 
@@ -12,7 +11,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentBlankPrint IType = new RDAHSPRIncidentBlankPrint();
             IType.Item = Item;
-            KernelDev.DataAccess.DbParamters cmd = IType.SQLParamters(RuleDataAchieve.DbParamtersEnum.Ins);
+            KernelDev.DataAccess.DbParamters cmd = IType.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable DataProcess = DAccess.DataTable(cmd);
             this.Dispose();
         }
@@ -20,7 +19,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentBlankPrint IType = new RDAHSPRIncidentBlankPrint();
             IType.Item = Item;
-            KernelDev.DataAccess.DbParamters cmd = IType.SQLParamters(RuleDataAchieve.DbParamtersEnum.Upt);
+            KernelDev.DataAccess.DbParamters cmd = IType.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable DataProcess = DAccess.DataTable(cmd);
             this.Dispose();
         }
@@ -30,7 +29,7 @@ namespace BusinessRule
             RDAHSPRIncidentBlankPrint IType = new RDAHSPRIncidentBlankPrint();
             IType.Item.IID = IID;
            
-            KernelDev.DataAccess.DbParamters cmd = IType.SQLParamters(RuleDataAchieve.DbParamtersEnum.Del);
+            KernelDev.DataAccess.DbParamters cmd = IType.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable DataProcess = DAccess.DataTable(cmd);
             this.Dispose();
 
@@ -45,7 +44,7 @@ namespace BusinessRule
         {
             RDAHSPRIncidentBlankPrint IType = new RDAHSPRIncidentBlankPrint();
             IType.Item = Item;
-            KernelDev.DataAccess.DbParamters cmd = IType.SQLParamters(RuleDataAchieve.DbParamtersEnum.SelAll);
+            KernelDev.DataAccess.DbParamters cmd = IType.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable DataProcess = DAccess.DataTable(cmd);
             this.Dispose();
             return DataProcess;

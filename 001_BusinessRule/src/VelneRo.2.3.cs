@@ -91,7 +91,7 @@ namespace BusinessRule
         {
             RDACorpMagazineType Base = new RDACorpMagazineType();
             Base.Item.TypeCode = TypeCode;
-            DbParamters dbp = Base.SQLParamters(DbParamtersEnum.Seclect_Corp_MagazineType_GetMaxNum);
+            DbParamters dbp = Base.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {

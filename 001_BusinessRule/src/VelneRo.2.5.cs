@@ -52,7 +52,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRPreCostsDetail rda = new RuleDataAchieve.Charges.RDAHSPRPreCostsDetail();
             rda.Item.SQLEx = strSQL;
 
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.FilterCutPage);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.SearchFilter);
             DataTable dt = DAccess.DataTable(DbParam);
             Dispose();
             return dt;

@@ -4,10 +4,8 @@ using System.Data;
 using DBComTables.TELTEVIA;
 using DBComTables.Charges;
 using KernelDev.DataAccess;
-using DBComTables.Tools;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
-using RuleDataAchieve.Tools;
 
 namespace BusinessRule
 {
@@ -21,7 +19,7 @@ namespace BusinessRule
             long MyResult = 0;
             RDAHSPRWaiversFee cMod = new RDAHSPRWaiversFee(); ;
             cMod.Item = Item;
-            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.InsertPar);
+            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.Insert);
             DAccess.PrepareCall(Dbpar);
             DAccess.RegisterOutParameter("@WaivID", SqlDbType.BigInt, 0);
             DataTable DT = DAccess.DataTable();
@@ -38,7 +36,7 @@ namespace BusinessRule
         {
             RDAHSPRWaiversFee cMod = new RDAHSPRWaiversFee(); ;
             cMod.Item = Item;
-            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.UpdatePar);
+            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Dbpar);
 
             this.Dispose();
@@ -50,7 +48,7 @@ namespace BusinessRule
         {
             RDAHSPRWaiversFee cMod = new RDAHSPRWaiversFee(); ;
             cMod.Item.WaivID = WaivID;
-            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.DeletePar);
+            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Dbpar);
             this.Dispose();
         }
@@ -62,7 +60,7 @@ namespace BusinessRule
         {
             RDAHSPRWaiversFee cMod = new RDAHSPRWaiversFee(); ;
             cMod.Item = Item;
-            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.CustomQuery);
+            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.Filter);
             DataTable DT = DAccess.DataTable(Dbpar);
             this.Dispose();
             return DT;

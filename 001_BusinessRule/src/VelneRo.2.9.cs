@@ -85,7 +85,7 @@ namespace BusinessRule
             RDAHSPRLeaseContract oRDA = new RDAHSPRLeaseContract();
             oRDA.Item.CommID = CommID;
             oRDA.Item.SQLEx = strSQL;
-            DbParamters oPar = oRDA.SQLParamters(DbParamtersEnum.AchieveNum);
+            DbParamters oPar = oRDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(oPar);
             if (dt.Rows.Count > 0)
             {
@@ -109,7 +109,7 @@ namespace BusinessRule
             RDAHSPRLeaseContract oRDA = new RDAHSPRLeaseContract();
             oRDA.Item.CommID = CommID;
             oRDA.Item.SQLEx = strSQL;
-            DbParamters oPar = oRDA.SQLParamters(DbParamtersEnum.AchieveNum);
+            DbParamters oPar = oRDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(oPar);
             if (dt.Rows.Count > 0)
             {

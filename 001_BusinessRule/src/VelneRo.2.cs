@@ -650,7 +650,7 @@ namespace BusinessRule
             Item.ApplyID = ApplyID;
             RDAHostelRemoveApply rdaNew = new RDAHostelRemoveApply();
             rdaNew.Item = Item;
-            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.SQLInsert);
+            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(m_Parameters);
             this.Dispose();
             return ApplyID;
@@ -662,7 +662,7 @@ namespace BusinessRule
         {
             RDAHostelRemoveApply rdaNew = new RDAHostelRemoveApply();
             rdaNew.Item = Item;
-            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.SQLUpdate);
+            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.Update);
             this.DAccess.Excute(m_Parameters);
             this.Dispose();
         }
@@ -673,7 +673,7 @@ namespace BusinessRule
         {
             RDAHostelRemoveApply rdaNew = new RDAHostelRemoveApply();
             rdaNew.Item.ApplyID = ApplyID;
-            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.SQLDelete);
+            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.Delete);
             this.DAccess.Excute(m_Parameters);
             this.Dispose();
         }
@@ -684,7 +684,7 @@ namespace BusinessRule
         {
             RDAHostelRemoveApply rdaNew = new RDAHostelRemoveApply();
             rdaNew.Item = Item;
-            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.SQLFilter);
+            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(m_Parameters);
             this.Dispose();
             return dt;
@@ -726,7 +726,7 @@ namespace BusinessRule
             RDAHostelRemoveApply rdaNew = new RDAHostelRemoveApply();
             rdaNew.Item.CommID = CommID;
             rdaNew.Item.SQLEx = strSQL;
-            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.SQLMaxSign);
+            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             DataTable dt = this.DAccess.DataTable(m_Parameters);
             if (dt.Rows.Count > 0)
@@ -750,7 +750,7 @@ namespace BusinessRule
         {
             RDAHostelRemoveApplyScope rdaNew = new RDAHostelRemoveApplyScope();
             rdaNew.Item = Item;
-            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.SQLInsert);
+            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(m_Parameters);
             this.Dispose();
         }
@@ -761,7 +761,7 @@ namespace BusinessRule
         {
             RDAHostelRemoveApplyScope rdaNew = new RDAHostelRemoveApplyScope();
             rdaNew.Item = Item;
-            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.SQLUpdate);
+            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.Update);
             this.DAccess.Excute(m_Parameters);
             this.Dispose();
         }
@@ -774,7 +774,7 @@ namespace BusinessRule
             rdaNew.Item.CommID = CommID;
             rdaNew.Item.ApplyID = ApplyID;
             rdaNew.Item.ScopeID = ScopeID;
-            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.SQLDelete);
+            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.Delete);
             this.DAccess.Excute(m_Parameters);
             this.Dispose();
         }
@@ -785,7 +785,7 @@ namespace BusinessRule
         {
             RDAHostelRemoveApplyScope rdaNew = new RDAHostelRemoveApplyScope();
             rdaNew.Item = Item;
-            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.SQLFilter);
+            DbParamters m_Parameters = rdaNew.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(m_Parameters);
             this.Dispose();
             return dt;

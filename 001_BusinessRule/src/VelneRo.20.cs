@@ -3,29 +3,11 @@ using System.Data;
 using KernelDev.DataAccess;
 using RuleDataAchieve;
 using RuleDataAchieve.Document;
-using RuleDataAchieve.MobileSMSCenter;
-using RuleDataAchieve.MobileWork;
-using RuleDataAchieve.MobileWork.Other;
-using RuleDataAchieve.MyCar;
 using RuleDataAchieve.OAPublicWork;
-using RuleDataAchieve.Project;
-using RuleDataAchieve.ProjectMQ;
-using RuleDataAchieve.SocialForum;
-using RuleDataAchieve.Work;
-using DBComTables.MyCar;
 using RuleDataAchieve.WorkFlow;
-using DBComTables.Work;
 using DBComTables.Document;
-using DBComTables.Project;
-using DBComTables.ProjectMQ;
-using DBComTables.SocialForum;
-using DBComTables.MobileWork.Other;
-using RuleDataAchieve.WorkFlowExtend;
-using DBComTables.MobileSMSCenter;
-using DBComTables.MobileWork;
 using DBComTables.OAPublicWork;
 using DBComTables.WorkFlow;
-using RuleDataAchieve.Release;
 
 namespace BusinessRule
 {
@@ -265,7 +247,7 @@ namespace BusinessRule
             RDAWorkFlowAccept DataAchieve = new RDAWorkFlowAccept();
             DataAchieve.Item.InfoID = InfoID;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DeleteByKey);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paramters);
 
             Dispose();
@@ -281,7 +263,7 @@ namespace BusinessRule
             RDAWorkFlowAccept DataAchieve = new RDAWorkFlowAccept();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.FilterByValue);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             DataTable Result = DAccess.DataTable(Paramters);
 
             Dispose();
@@ -356,7 +338,7 @@ namespace BusinessRule
             RDADocumentBaseInfo DataAchieve = new RDADocumentBaseInfo();
             DataAchieve.Item.DocBaseInfoCode = DocBaseInfoCode;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DeleteByKey);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paramters);
 
             Dispose();
@@ -370,7 +352,7 @@ namespace BusinessRule
             RDADocumentBaseInfo DataAchieve = new RDADocumentBaseInfo();
             DataAchieve.Item.DocBaseInfoCode = DocBaseInfoCode;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DeleteByKeyAll);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paramters);
 
             Dispose();
@@ -384,7 +366,7 @@ namespace BusinessRule
             RDADocumentBaseInfo DataAchieve = new RDADocumentBaseInfo();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.FilterByValue);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             DataTable Result = DAccess.DataTable(Paramters);
 
             Dispose();
@@ -400,7 +382,7 @@ namespace BusinessRule
             RDADocumentBaseInfo DataAchieve = new RDADocumentBaseInfo();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Document_BaseInfo_UpdateType);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.UpdateType);
             DAccess.Excute(Paramters);
         }
         #endregion
@@ -414,7 +396,7 @@ namespace BusinessRule
             RDADocumentBaseInfo DataAchieve = new RDADocumentBaseInfo();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Document_BaseInfo_Expand_AcceptDraftInsert);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DocAcceptDraftBaseInfoInsert);
             DAccess.Excute(Paramters);
         }
 
@@ -426,7 +408,7 @@ namespace BusinessRule
             RDADocumentBaseInfo DataAchieve = new RDADocumentBaseInfo();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Document_BaseInfo_Expand_AcceptDraftUpdate);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DocAcceptDraftBaseInfoUpdate);
             DAccess.Excute(Paramters);
         }
 
@@ -438,7 +420,7 @@ namespace BusinessRule
             RDADocumentBaseInfo DataAchieve = new RDADocumentBaseInfo();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Document_BaseInfo_Expand_UpdateDocType);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.UpdateDocType);
             DAccess.Excute(Paramters);
         }
 
@@ -450,7 +432,7 @@ namespace BusinessRule
             RDADocumentBaseInfo DataAchieve = new RDADocumentBaseInfo();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Document_BaseInfo_Expand_SendDraftInsert);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DocSendDraftBaseInfoInsert);
             DAccess.Excute(Paramters);
         }
 
@@ -462,7 +444,7 @@ namespace BusinessRule
             RDADocumentBaseInfo DataAchieve = new RDADocumentBaseInfo();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Document_BaseInfo_Expand_SendDraftUpdate);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DocSendDraftBaseInfoUpdate);
             DAccess.Excute(Paramters);
         }
 
@@ -475,7 +457,7 @@ namespace BusinessRule
             DataAchieve.Item.DocBaseInfoCode = DocBaseInfoCode;
             DataAchieve.Item.DocState = DocState;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Document_BaseInfo_Expand_UpdateState);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DocUpdateState);
             DAccess.Excute(Paramters);
         }
         #endregion
@@ -517,7 +499,7 @@ namespace BusinessRule
             DataAchieve.Item.DocAdjunctCode = DocAdjunctCode;
 
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DeleteByKey);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paramters);
 
             Dispose();
@@ -532,7 +514,7 @@ namespace BusinessRule
             DataAchieve.Item.DocBaseInfoCode = DocBaseInfoCode;
 
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DeleteByMainKey);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(Paramters);
         }
 
@@ -545,7 +527,7 @@ namespace BusinessRule
             RDADocumentAdjunct DataAchieve = new RDADocumentAdjunct();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.FilterByValue);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             DataTable Result = DAccess.DataTable(Paramters);
 
             Dispose();
@@ -928,7 +910,7 @@ namespace BusinessRule
             RDAOAPublicWorkWorkRecord DataAchieve = new RDAOAPublicWorkWorkRecord();
             DataAchieve.Item.InfoId = InfoId;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DeleteByKey);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paramters);
 
             Dispose();
@@ -945,7 +927,7 @@ namespace BusinessRule
             RDAOAPublicWorkWorkRecord DataAchieve = new RDAOAPublicWorkWorkRecord();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.FilterByValue);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             DataTable Result = DAccess.DataTable(Paramters);
 
             Dispose();
@@ -1026,7 +1008,7 @@ namespace BusinessRule
             RDAOAPublicWorkWorkRecordNoticeUser DataAchieve = new RDAOAPublicWorkWorkRecordNoticeUser();
             DataAchieve.Item.MyUserCode = UserCode.ToString();
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DeleteByKey);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paramters);
 
             Dispose();
@@ -1043,7 +1025,7 @@ namespace BusinessRule
             RDAOAPublicWorkWorkRecordNoticeUser DataAchieve = new RDAOAPublicWorkWorkRecordNoticeUser();
             DataAchieve.Item = Item;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.FilterByValue);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Filter);
             DataTable Result = DAccess.DataTable(Paramters);
 
             Dispose();
@@ -1097,7 +1079,7 @@ namespace BusinessRule
             RDAOAPublicWorkWorkRecordIdea DataAchieve = new RDAOAPublicWorkWorkRecordIdea();
             DataAchieve.Item.InfoId = InfoId;
 
-            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.DeleteByKey);
+            DbParamters Paramters = DataAchieve.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paramters);
 
             Dispose();

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 
-using KernelDev;
+using DataAccess = KernelDev.DataAccess;
 
 namespace BusinessRule
 {

@@ -12,7 +12,6 @@ using DBComTables;
 using RuleDataAchieve;
 
 
-using SQLDMO;
 
 
 

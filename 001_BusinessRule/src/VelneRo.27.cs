@@ -5,8 +5,6 @@ using System.Data.SqlTypes;
 
 
 using KernelDev.DataAccess;
-using RuleAchievData;
-using DBCom.Tables;
 
 
 namespace BusinessRule

@@ -16,7 +16,7 @@ namespace BusinessRule {
         public void Personnel_Train_Base_Insert(ref TbPersonnelTrain Item) {
             RuleDataAchieve.Personnel.RDAPersonnelTrain RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelTrain();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Insert);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -28,7 +28,7 @@ namespace BusinessRule {
         public void Personnel_Train_Base_Update(ref TbPersonnelTrain Item) {
             RuleDataAchieve.Personnel.RDAPersonnelTrain RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelTrain();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Update);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -40,7 +40,7 @@ namespace BusinessRule {
         public void Personnel_Train_Base_Delete(long IID) {
             RuleDataAchieve.Personnel.RDAPersonnelTrain RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelTrain();
             RDAItem.Item.IID = IID;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Delete);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -52,7 +52,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_Train_Base_Filter(ref TbPersonnelTrain Item) {
             RuleDataAchieve.Personnel.RDAPersonnelTrain RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelTrain();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;

@@ -2,11 +2,9 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.TableToClassCreater;
 using RuleDataAchieve.House;
 using RuleDataAchieve;
 using DBComTables.House;
-using DBComTables.FinanceManage;
 namespace BusinessRule
 {
     public partial class VelneRo
@@ -380,7 +378,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerCardDoorType thevalue = new RDAHSPRCustomerCardDoorType();
             thevalue.Item = Item;
-            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.GetFilter);
+            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.Filter);
             DataTable Table = DAccess.DataTable(param);
             this.Dispose();
             return Table;
@@ -461,7 +459,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerCardDoorRange thevalue = new RDAHSPRCustomerCardDoorRange();
             thevalue.Item = Item;
-            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.GetFilter);
+            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.Filter);
             DataTable Table = DAccess.DataTable(param);
             this.Dispose();
             return Table;
@@ -543,7 +541,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerCardDoor thevalue = new RDAHSPRCustomerCardDoor();
             thevalue.Item = Item;
-            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.GetFilter);
+            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.Filter);
             DataTable Table = DAccess.DataTable(param);
             this.Dispose();
             return Table;
@@ -625,7 +623,7 @@ namespace BusinessRule
         {
             RDAHSPRCustIntercomType thevalue = new RDAHSPRCustIntercomType();
             thevalue.Item = Item;
-            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.GetFilter);
+            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.Filter);
             DataTable Table = DAccess.DataTable(param);
             this.Dispose();
             return Table;

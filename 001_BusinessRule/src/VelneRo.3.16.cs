@@ -14,7 +14,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRSysCost achiSysCost = new RuleDataAchieve.Charges.RDAHSPRSysCost();
             achiSysCost.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiSysCost.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base);
+            KernelDev.DataAccess.DbParamters dbp = achiSysCost.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -26,7 +26,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRSysCost achiSysCost = new RuleDataAchieve.Charges.RDAHSPRSysCost();
             achiSysCost.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiSysCost.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateBase);
+            KernelDev.DataAccess.DbParamters dbp = achiSysCost.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -38,7 +38,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRSysCost achiSysCost = new RuleDataAchieve.Charges.RDAHSPRSysCost();
             achiSysCost.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters dbp = achiSysCost.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteBase);
+            KernelDev.DataAccess.DbParamters dbp = achiSysCost.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRSysCost achiSysCost = new RuleDataAchieve.Charges.RDAHSPRSysCost();
             achiSysCost.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiSysCost.SQLParamters(RuleDataAchieve.DbParamtersEnum.Basefilter);
+            KernelDev.DataAccess.DbParamters dbp = achiSysCost.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Reval = this.DAccess.DataTable(dbp);
             this.Dispose();
             return Reval;

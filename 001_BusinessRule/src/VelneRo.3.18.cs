@@ -22,7 +22,7 @@ namespace BusinessRule
         {
             RDAClubMerchStanSetting RDA = new RDAClubMerchStanSetting();
             RDA.Item = Item;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.ADD);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Para);
             Dispose();
         }
@@ -35,7 +35,7 @@ namespace BusinessRule
         {
             RDAClubMerchStanSetting RDA = new RDAClubMerchStanSetting();
             RDA.Item = Item;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.UPD);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Para);
             Dispose();
         }
@@ -48,7 +48,7 @@ namespace BusinessRule
         {
             RDAClubMerchStanSetting RDA = new RDAClubMerchStanSetting();
             RDA.Item.IID = IID;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.DEL);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Para);
             Dispose();
         }
@@ -61,7 +61,7 @@ namespace BusinessRule
         {
             RDAClubMerchStanSetting RDA = new RDAClubMerchStanSetting();
             RDA.Item = Item;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.DTBase1);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(Para);
             Dispose();
             return dt;
@@ -99,7 +99,7 @@ namespace BusinessRule
         {
             RDAClubReport RDA = new RDAClubReport();
             RDA.Item = Item;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.ADD);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Para);
             Dispose();
         }
@@ -112,7 +112,7 @@ namespace BusinessRule
         {
             RDAClubReport RDA = new RDAClubReport();
             RDA.Item = Item;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.UPD);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Para);
             Dispose();
         }
@@ -125,7 +125,7 @@ namespace BusinessRule
         {
             RDAClubReport RDA = new RDAClubReport();
             RDA.Item.RepID = RepID;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.DEL);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Para);
             Dispose();
         }
@@ -138,7 +138,7 @@ namespace BusinessRule
         {
             RDAClubReport RDA = new RDAClubReport();
             RDA.Item = Item;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.DTBase1);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(Para);
             Dispose();
             return dt;
@@ -176,7 +176,7 @@ namespace BusinessRule
         {
             RDAClubReportUse RDA = new RDAClubReportUse();
             RDA.Item = Item;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.ADD);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Para);
             Dispose();
         }
@@ -189,7 +189,7 @@ namespace BusinessRule
         {
             RDAClubReportUse RDA = new RDAClubReportUse();
             RDA.Item = Item;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.UPD);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Para);
             Dispose();
         }
@@ -202,7 +202,7 @@ namespace BusinessRule
         {
             RDAClubReportUse RDA = new RDAClubReportUse();
             RDA.Item.UseRepID = UseRepID;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.DEL);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Para);
             Dispose();
         }
@@ -215,7 +215,7 @@ namespace BusinessRule
         {
             RDAClubReportUse RDA = new RDAClubReportUse();
             RDA.Item = Item;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.DTBase1);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(Para);
             Dispose();
             return dt;
@@ -255,7 +255,7 @@ namespace BusinessRule
             RDAClubReportUse RDA = new RDAClubReportUse();
             RDA.Item.RepID = RepID;
             RDA.Item.CommID = CommID;
-            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.DELEx);
+            DbParamters Para = RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Para);
             Dispose();
         }

@@ -79,7 +79,7 @@ namespace BusinessRule
             RDAHSPRBranch rda = new RDAHSPRBranch();
             rda.Item.CorpID = CorpID;
             rda.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxID);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(param);
             if (dt.Rows.Count > 0)
             {
@@ -105,7 +105,7 @@ namespace BusinessRule
             RDAHSPRBranch rda = new RDAHSPRBranch();
             rda.Item.CorpID = CorpID;
             rda.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxID);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(param);
             if (dt.Rows.Count > 0)
             {

@@ -19,7 +19,7 @@ namespace BusinessRule
             RDAHSPRIncidentObject RDAHSPRIncidentObject = new RDAHSPRIncidentObject();
             RDAHSPRIncidentObject.Item = Item;
             //返回SQL语句，参数集合
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             //执行SQL语句
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
@@ -58,7 +58,7 @@ namespace BusinessRule
             RDAHSPRIncidentObject.Item.CommID = CommID;
             RDAHSPRIncidentObject.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.Count);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetSNum);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             if (DataTable.Rows.Count > 0)
@@ -79,7 +79,7 @@ namespace BusinessRule
             RDAHSPRIncidentObject RDAHSPRIncidentObject = new RDAHSPRIncidentObject();
             RDAHSPRIncidentObject.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -93,7 +93,7 @@ namespace BusinessRule
             RDAHSPRIncidentObject RDAHSPRIncidentObject = new RDAHSPRIncidentObject();
             RDAHSPRIncidentObject.Item.ObjectID = ObjectID;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -102,7 +102,7 @@ namespace BusinessRule
             RDAHSPRIncidentObject RDAHSPRIncidentObject = new RDAHSPRIncidentObject();
             RDAHSPRIncidentObject.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentObject.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             Dispose();

@@ -16,7 +16,7 @@ namespace BusinessRule
         {
             RDAHSPRPreCostsReceiptsAdjunct rda = new RDAHSPRPreCostsReceiptsAdjunct();
             rda.Item = Item;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.AddItem);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable DTMain = DAccess.DataTable(DbParam);
             Dispose();
         }
@@ -28,7 +28,7 @@ namespace BusinessRule
         {
             RDAHSPRPreCostsReceiptsAdjunct rda = new RDAHSPRPreCostsReceiptsAdjunct();
             rda.Item = Item;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.UpdateItem);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable DTMain = DAccess.DataTable(DbParam);
             Dispose();
         }
@@ -40,7 +40,7 @@ namespace BusinessRule
         {
             RDAHSPRPreCostsReceiptsAdjunct rda = new RDAHSPRPreCostsReceiptsAdjunct();
             rda.Item.AdjunctCode = AdjunctCode;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.DeleteItem);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Delete);
             DataTable DTMain = DAccess.DataTable(DbParam);
             Dispose();
         }
@@ -52,7 +52,7 @@ namespace BusinessRule
         {
             RDAHSPRPreCostsReceiptsAdjunct rda = new RDAHSPRPreCostsReceiptsAdjunct();
             rda.Item = Item;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.FilterSQL);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(DbParam);
             Dispose();
             return dt;

@@ -3,11 +3,9 @@ using System.Data;
 using DBComTables.TELTEVIA;
 using DBComTables.Charges;
 using KernelDev.DataAccess;
-using DBComTables.Tools;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
-using RuleDataAchieve.Tools;
-using RuleDataAchieve.TELTEVIA;
+using RuleDataAchieve.HSPR;
 
 namespace BusinessRule
 {
@@ -20,7 +18,7 @@ namespace BusinessRule
         {
             RDAHSPRWaivAdjunct cMod = new RDAHSPRWaivAdjunct(); ;
             cMod.Item = Item;
-            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.InsertPar);
+            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Dbpar);
             this.Dispose();
         }
@@ -31,7 +29,7 @@ namespace BusinessRule
         {
             RDAHSPRWaivAdjunct cMod = new RDAHSPRWaivAdjunct(); ;
             cMod.Item = Item;
-            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.UpdatePar);
+            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Dbpar);
             this.Dispose();
         }
@@ -42,7 +40,7 @@ namespace BusinessRule
         {
             RDAHSPRWaivAdjunct cMod = new RDAHSPRWaivAdjunct(); ;
             cMod.Item.AdjunctCode = AdjunctCode;
-            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.DeletePar);
+            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Dbpar);
             this.Dispose();
         }
@@ -64,7 +62,7 @@ namespace BusinessRule
         {
             RDAHSPRWaivAdjunct cMod = new RDAHSPRWaivAdjunct(); ;
             cMod.Item = Item;
-            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.CustomQuery);
+            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.Filter);
             DataTable DT = DAccess.DataTable(Dbpar);
             this.Dispose();
             return DT;

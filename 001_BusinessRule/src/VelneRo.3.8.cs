@@ -17,7 +17,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDADataStorageBackup RDAObj = new RuleDataAchieve.Sys.RDADataStorageBackup();
             RDAObj.Item = Item;
-            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Add);
+            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Insert);
 
 
             DAccess.Excute(DPStrc);
@@ -28,7 +28,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDADataStorageBackup RDAObj = new RuleDataAchieve.Sys.RDADataStorageBackup();
             RDAObj.Item = Item;
-            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Modify);
+            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DPStrc);
             Dispose();
         }
@@ -47,7 +47,7 @@ namespace BusinessRule
 
             RuleDataAchieve.Sys.RDADataStorageBackup RDAObj = new RuleDataAchieve.Sys.RDADataStorageBackup();
             RDAObj.Item = Item;
-            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Select);
+            DbParamters DPStrc = RDAObj.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(DPStrc);
             Dispose();
             return dt;

@@ -3,18 +3,10 @@ using System.Data;
 
 using System.Data.SqlClient;
 
-using DBUtility;
 using KernelDev.DataAccess;
 
 using DBComTables.Hostel;
-using DBComTables.Stat;
-using DBComTables.Organize;
-using DBComTables.Housing;
-using DBComTables.Place;
 using RuleDataAchieve.Hostel;
-using RuleDataAchieve.Stat;
-using RuleDataAchieve.Organize;
-using RuleDataAchieve.Housing;
 
 
 
@@ -658,7 +650,7 @@ namespace BusinessRule
             Item.ApplyID = ApplyID;
             RDAHostelExitApply Temp_Rda = new RDAHostelExitApply();
             Temp_Rda.Item = Item;
-            KernelDev.DataAccess.DbParamters DbParam = Temp_Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.EnumInsert);
+            KernelDev.DataAccess.DbParamters DbParam = Temp_Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(DbParam);
             Dispose();
             return ApplyID;
@@ -670,7 +662,7 @@ namespace BusinessRule
         {
             RDAHostelExitApply Temp_Rda = new RDAHostelExitApply();
             Temp_Rda.Item = Item;
-            KernelDev.DataAccess.DbParamters DbParam = Temp_Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.EnumUpdate);
+            KernelDev.DataAccess.DbParamters DbParam = Temp_Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(DbParam);
             Dispose();
         }
@@ -682,7 +674,7 @@ namespace BusinessRule
         {
             RDAHostelExitApply rda = new RDAHostelExitApply();
             rda.Item.ApplyID = @ApplyID;
-            KernelDev.DataAccess.DbParamters DbParam = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.EnumDelete);
+            KernelDev.DataAccess.DbParamters DbParam = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(DbParam);
             Dispose();
         }
@@ -693,7 +685,7 @@ namespace BusinessRule
         {
             RDAHostelExitApply Temp_Rda = new RDAHostelExitApply();
             Temp_Rda.Item = Item;
-            KernelDev.DataAccess.DbParamters DbParam = Temp_Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.EnumTableFilter);
+            KernelDev.DataAccess.DbParamters DbParam = Temp_Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable objDataTable = DAccess.DataTable(DbParam);
             Dispose();
             return objDataTable;

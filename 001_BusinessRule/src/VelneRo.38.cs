@@ -1,6 +1,5 @@
 using System;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 using System.Data.SqlClient;
 using System.Data;
@@ -9,7 +8,6 @@ namespace BusinessRule
 {
 	public partial class VelneRo
 	{
-		private KernelDev.DataAccess.DataAccess DAccess;
 
 		#region TWFee 收费类
 		

@@ -6,8 +6,6 @@ using RuleDataAchieve;
 using DBComTables.Sys;
 using DBComTables.TELTEVIA;
 using RuleDataAchieve.HSPR;
-using RuleDataAchieve.RMS;
-using DBComTables.RMS;
 
 namespace BusinessRule
 {
@@ -24,7 +22,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunityInfo rda = new RDAHSPRCommunityInfo();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Add);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtResult = DAccess.DataTable(mParamter);
             if (dtResult.Rows.Count > 0)
             {
@@ -45,7 +43,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunityInfo rda = new RDAHSPRCommunityInfo();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable dtResult = DAccess.DataTable(mParamter);
             this.Dispose();
         }
@@ -73,7 +71,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunityInfo rda = new RDAHSPRCommunityInfo();
             rda.Item.InfoID = Convert.ToInt64(InfoID);
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Delete7);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Shield);
             DataTable dtResult = DAccess.DataTable(mParamter);
             this.Dispose();
         }
@@ -104,7 +102,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunityInfo rda = new RDAHSPRCommunityInfo();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Filter5);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.ListFilter);
             DataTable dtResult = DAccess.DataTable(mParamter);
             this.Dispose();
             return dtResult;

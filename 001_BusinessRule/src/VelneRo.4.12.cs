@@ -1,6 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 using RuleDataAchieve;
 
@@ -19,7 +18,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCommunityCircle Data = new RuleDataAchieve.HSPR.RDAHSPRCommunityCircle();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Add);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Insert);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();
@@ -33,7 +32,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCommunityCircle Data = new RuleDataAchieve.HSPR.RDAHSPRCommunityCircle();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Update);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();

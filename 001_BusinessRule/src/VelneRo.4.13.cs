@@ -15,7 +15,7 @@ namespace BusinessRule {
         public void Personnel_TrainCourse_Base_Insert(ref TbPersonnelTrainCourse Item) {
             RuleDataAchieve.Personnel.RDAPersonnelTrainCourse RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelTrainCourse();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Insert);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -27,7 +27,7 @@ namespace BusinessRule {
         public void Personnel_TrainCourse_Base_Update(ref TbPersonnelTrainCourse Item) {
             RuleDataAchieve.Personnel.RDAPersonnelTrainCourse RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelTrainCourse();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Update);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -39,7 +39,7 @@ namespace BusinessRule {
         public void Personnel_TrainCourse_Base_Delete(string TrainCourseCode) {
             RuleDataAchieve.Personnel.RDAPersonnelTrainCourse RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelTrainCourse();
             RDAItem.Item.TrainCourseCode = TrainCourseCode;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Delete);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_TrainCourse_Base_Filter(ref TbPersonnelTrainCourse Item) {
             RuleDataAchieve.Personnel.RDAPersonnelTrainCourse RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelTrainCourse();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;

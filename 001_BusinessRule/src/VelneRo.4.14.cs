@@ -18,7 +18,7 @@ namespace BusinessRule
 
             RuleDataAchieve.Charges.RDAHSPRCostStandard achiCostStandard = new RuleDataAchieve.Charges.RDAHSPRCostStandard();
             achiCostStandard.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStandard.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStandard.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             this.DAccess.Excute(dbp);
             this.Dispose();
             return StanID;
@@ -28,7 +28,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStandard achiCostStandard = new RuleDataAchieve.Charges.RDAHSPRCostStandard();
             achiCostStandard.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStandard.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateBase);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStandard.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -37,7 +37,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStandard achiCostStandard = new RuleDataAchieve.Charges.RDAHSPRCostStandard();
             achiCostStandard.Item.StanID = StanID;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStandard.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteBase);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStandard.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -50,7 +50,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStandard achiCostStandard = new RuleDataAchieve.Charges.RDAHSPRCostStandard();
             achiCostStandard.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStandard.SQLParamters(RuleDataAchieve.DbParamtersEnum.Basefilter);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStandard.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Reval = this.DAccess.DataTable(dbp);
             this.Dispose();
             return Reval;

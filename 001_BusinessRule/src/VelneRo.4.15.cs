@@ -25,7 +25,7 @@ namespace BusinessRule
             RDAHSPRFees myTable = new RDAHSPRFees();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -68,7 +68,7 @@ namespace BusinessRule
             RDAHSPRFeesParkLend  myTable = new RDAHSPRFeesParkLend();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -150,7 +150,7 @@ namespace BusinessRule
             RDAHSPRFees myTable = new RDAHSPRFees();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -165,7 +165,7 @@ namespace BusinessRule
             RDAHSPRFees myTable = new RDAHSPRFees();
             myTable.Item.FeesID = FeesID;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Parms);
 
             this.Dispose();
@@ -182,7 +182,7 @@ namespace BusinessRule
             RDAHSPRFees myTable = new RDAHSPRFees();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable dt = DAccess.DataTable(Parms);
             this.Dispose();
@@ -424,7 +424,7 @@ namespace BusinessRule
             RDAHSPRFees myTable = new RDAHSPRFees();
             myTable.Item = Item;
 
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.HandFees_Base_Filter);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.HandFilter);
 
             DataTable dt = DAccess.DataTable(Parms);
             this.Dispose();
@@ -591,7 +591,7 @@ namespace BusinessRule
         {
             RDAHSPRFees myTable = new RDAHSPRFees();
             myTable.Item.SQLEx = strSQL;
-            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.Fees_SearchFilter);
+            DbParamters Parms = myTable.SQLParamters(DbParamtersEnum.SearchFilter);
 
             DataTable dt = DAccess.DataTable(Parms);
             this.Dispose();

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using DBComTables;
-using DBComTables.Club;
 using RuleDataAchieve;
 using KernelDev.DataAccess;
 

@@ -135,7 +135,7 @@ namespace BusinessRule
             RDAMaterialNewArchives cTemp_RDA = new RDAMaterialNewArchives();
             cTemp_RDA.Item.CommID = CommID;//赋予小区编码
             cTemp_RDA.Item.SQLEx = strSQL;//SQL子查询语句
-            DbParamters dbParam = cTemp_RDA.SQLParamters(DbParamtersEnum.GetMaxNume);
+            DbParamters dbParam = cTemp_RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dttable = DAccess.DataTable(dbParam);
             if (dttable.Rows.Count > 0)
             {

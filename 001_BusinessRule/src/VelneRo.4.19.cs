@@ -20,7 +20,7 @@ namespace BusinessRule
             RDAHSPRIncidentCrew RDAHSPRIncidentCrew = new RDAHSPRIncidentCrew();
             RDAHSPRIncidentCrew.Item = Item;
             //返回SQL语句，参数集合
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentCrew.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentCrew.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             //执行SQL语句
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
@@ -32,7 +32,7 @@ namespace BusinessRule
             RDAHSPRIncidentCrew RDAHSPRIncidentCrew = new RDAHSPRIncidentCrew();
             RDAHSPRIncidentCrew.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentCrew.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentCrew.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -46,7 +46,7 @@ namespace BusinessRule
             RDAHSPRIncidentCrew RDAHSPRIncidentCrew = new RDAHSPRIncidentCrew();
             RDAHSPRIncidentCrew.Item.CrewID = CrewID;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentCrew.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentCrew.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -55,7 +55,7 @@ namespace BusinessRule
             RDAHSPRIncidentCrew RDAHSPRIncidentCrew = new RDAHSPRIncidentCrew();
             RDAHSPRIncidentCrew.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentCrew.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentCrew.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             Dispose();

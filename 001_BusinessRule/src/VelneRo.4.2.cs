@@ -156,7 +156,7 @@ namespace BusinessRule
             RDAHSPRCommunity rda = new RDAHSPRCommunity();
             rda.Item.CorpID = CorpID;
             rda.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxID);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(param);
             if (dt.Rows.Count > 0)
             {
@@ -182,7 +182,7 @@ namespace BusinessRule
             RDAHSPRCommunity rda = new RDAHSPRCommunity();
             rda.Item.CorpID = CorpID;
             rda.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxID);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(param);
             if (dt.Rows.Count > 0)
             {

@@ -1,4 +1,3 @@
-using DBUtility;
 using System.Data;
 using System.Data.OleDb;
 using KernelDev.DataAccess;

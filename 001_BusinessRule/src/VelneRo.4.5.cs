@@ -22,7 +22,7 @@ namespace BusinessRule
             long TID = 0;
             RDAHSPRPrecRefundAudit rda = new RDAHSPRPrecRefundAudit();
             rda.Item = Item;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.AddItem);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Insert);
             DAccess.PrepareCall(DbParam);
             DAccess.RegisterOutParameter("@IID", SqlDbType.BigInt, 0);
             DataTable DTMain = DAccess.DataTable();
@@ -38,7 +38,7 @@ namespace BusinessRule
         {
             RDAHSPRPrecRefundAudit rda = new RDAHSPRPrecRefundAudit();
             rda.Item = Item;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.UpdateItem);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParam);
             Dispose();
         }
@@ -50,7 +50,7 @@ namespace BusinessRule
         {
             RDAHSPRPrecRefundAudit rda = new RDAHSPRPrecRefundAudit();
             rda.Item.IID = IID;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.DeleteItem);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbParam);
             Dispose();
         }
@@ -62,7 +62,7 @@ namespace BusinessRule
         {
             RDAHSPRPrecRefundAudit rda = new RDAHSPRPrecRefundAudit();
             rda.Item = Item;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.FilterSQL);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(DbParam);
             Dispose();
             return dt;

@@ -1,11 +1,8 @@
 using System.Data;
 using DBComTables.TELTEVIA;
-using DBComTables.Charges;
 using KernelDev.DataAccess;
-using DBComTables.Tools;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
-using RuleDataAchieve.Tools;
 
 namespace BusinessRule
 {

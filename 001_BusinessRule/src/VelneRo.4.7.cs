@@ -1,21 +1,10 @@
 using System.Data;
 using DBComTables;
-using DBComTables.Basic;
-using DBComTables.Customer;
 using DBComTables.Charges;
-using DBComTables.Finance;
-using DBComTables.Meters;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
-using RuleDataAchieve.Finance;
 using KernelDev.DataAccess;
-using BusinessRule.Basic;
-using BusinessRule.Charges;
-using BusinessRule.Customer;
 using BusinessRule;
-using BusinessRule.SQLRunStatus;
-using BusinessRule.Baths;
-using BusinessRule.Permissions;
 
 
 namespace BusinessRule

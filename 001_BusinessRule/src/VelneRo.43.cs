@@ -4,7 +4,6 @@ using System.Data;
 
 using KernelDev;
 using KernelDev.DataAccess;
-using KernelDev.DBComTables;
 using RuleDataAchieve;
 
 namespace BusinessRule

@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 
 using KernelDev.DataAccess;
-using DComTablesInterface;
 
 
 namespace BusinessRule

@@ -6,8 +6,6 @@ using RuleDataAchieve;
 using DBComTables.Sys;
 using DBComTables.TELTEVIA;
 using RuleDataAchieve.HSPR;
-using RuleDataAchieve.RMS;
-using DBComTables.RMS;
 
 namespace BusinessRule
 {
@@ -26,7 +24,7 @@ namespace BusinessRule
 
             RDAHSPRCommunityServiceMatching rda = new RDAHSPRCommunityServiceMatching();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Add);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtResult = DAccess.DataTable(mParamter);
             this.Dispose();
         }
@@ -40,7 +38,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunityServiceMatching rda = new RDAHSPRCommunityServiceMatching();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable dtResult = DAccess.DataTable(mParamter);
             this.Dispose();
         }

@@ -1,6 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 using RuleDataAchieve;
 
@@ -53,7 +52,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCommSocialScope Data = new RuleDataAchieve.HSPR.RDAHSPRCommSocialScope();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Add);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Insert);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();
@@ -67,7 +66,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCommSocialScope Data = new RuleDataAchieve.HSPR.RDAHSPRCommSocialScope();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Update);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();

@@ -14,7 +14,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanCondition achiCostStanCondition = new RuleDataAchieve.Charges.RDAHSPRCostStanCondition();
             achiCostStanCondition.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanCondition.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanCondition.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -23,7 +23,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanCondition achiCostStanCondition = new RuleDataAchieve.Charges.RDAHSPRCostStanCondition();
             achiCostStanCondition.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanCondition.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateBase);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanCondition.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -32,7 +32,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanCondition achiCostStanCondition = new RuleDataAchieve.Charges.RDAHSPRCostStanCondition();
             achiCostStanCondition.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanCondition.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteBase);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanCondition.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -45,7 +45,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanCondition achiCostStanCondition = new RuleDataAchieve.Charges.RDAHSPRCostStanCondition();
             achiCostStanCondition.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanCondition.SQLParamters(RuleDataAchieve.DbParamtersEnum.Basefilter);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanCondition.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Reval = this.DAccess.DataTable(dbp);
             this.Dispose();
             return Reval;

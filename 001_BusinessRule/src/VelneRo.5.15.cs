@@ -108,7 +108,7 @@ namespace BusinessRule
             RDAMaterialNewBatchIn cTemp_RDA = new RDAMaterialNewBatchIn();
             cTemp_RDA.Item.CommID = CommID;//赋予小区编码
             cTemp_RDA.Item.SQLEx = strSQL;//SQL子查询语句
-            DbParamters dbParam = cTemp_RDA.SQLParamters(DbParamtersEnum.GetMaxNume);
+            DbParamters dbParam = cTemp_RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dttable = DAccess.DataTable(dbParam);
             if (dttable.Rows.Count > 0)
             {
@@ -128,7 +128,7 @@ namespace BusinessRule
             string MaxNum = "";//结果
             RDAMaterialNewBatchIn cTemp_RDA = new RDAMaterialNewBatchIn();
             cTemp_RDA.Item.CommID = CommID;
-            DbParamters dbParam = cTemp_RDA.SQLParamters(DbParamtersEnum.GetMaxNumeLog);
+            DbParamters dbParam = cTemp_RDA.SQLParamters(DbParamtersEnum.GetMaxNumComm);
             DataTable dttable = DAccess.DataTable(dbParam);
             if (dttable.Rows.Count > 0)
             {

@@ -15,7 +15,7 @@ namespace BusinessRule
         {
             RDAIncidentTaskLevel RData = new RDAIncidentTaskLevel();
             RData.Item = Item;
-            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.IsInsert);
+            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(ProcPara);
             Dispose();
         }
@@ -27,7 +27,7 @@ namespace BusinessRule
         {
             RDAIncidentTaskLevel RData = new RDAIncidentTaskLevel();
             RData.Item = Item;
-            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.IsUpdate);
+            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.Update);
             DataTable Dt = DAccess.DataTable(ProcPara);
             Dispose();
         }
@@ -39,7 +39,7 @@ namespace BusinessRule
         {
             RDAIncidentTaskLevel RData = new RDAIncidentTaskLevel();
             RData.Item.TaskCode = TaskCode;
-            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.IsRetire);
+            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.Delete);
             DataTable Dt = DAccess.DataTable(ProcPara);
             Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule
         {
             RDAIncidentTaskLevel RData = new RDAIncidentTaskLevel();
             RData.Item = Item;
-            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.IsFilter);
+            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(ProcPara);
             Dispose();
             return Dt;

@@ -36,7 +36,7 @@ namespace BusinessRule
             Item.DictionaryCode = code;
             RDADictionarySort rda = new RDADictionarySort();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.Ins_ChargeMode_New);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.ChargeModeNewInsert);
             DAccess.Excute(param);
             Dispose();
         }
@@ -63,7 +63,7 @@ namespace BusinessRule
         {
             RDADictionarySort rda = new RDADictionarySort();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.Update_ChargeMode_New);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.ChargeModeNewUpdate);
             DAccess.Excute(param);
             Dispose();
         }
@@ -92,7 +92,7 @@ namespace BusinessRule
         {
             RDADictionarySort rda = new RDADictionarySort();
             rda.Item.DictionaryCode = DictionaryCode;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.Delete_ChargeMode_New);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.ChargeModeNewDelete);
             DAccess.Excute(param);
             Dispose();
         }
@@ -121,7 +121,7 @@ namespace BusinessRule
         {
             RDADictionarySort rda = new RDADictionarySort();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.Filter_ChargeMode_List);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.ChargeModeNewFilter);
             DataTable dt = DAccess.DataTable(param);
             Dispose();
             return dt;
@@ -140,7 +140,7 @@ namespace BusinessRule
             RDADictionarySort rda = new RDADictionarySort();
             rda.Item.DictionaryCode = DictionaryCode;
             rda.Item.DictionarySort = DictionarySort;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxID);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(param);
             if (dt.Rows.Count > 0)
             {
@@ -161,7 +161,7 @@ namespace BusinessRule
             RDADictionarySort rda = new RDADictionarySort();
             rda.Item.DictionaryCode = DictionaryCode;
             rda.Item.DictionarySort = DictionarySort;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxID_ChargeMode_New);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetChargeModeNewMaxNum);
             DataTable dt = DAccess.DataTable(param);
             if (dt.Rows.Count > 0)
             {
@@ -184,7 +184,7 @@ namespace BusinessRule
             RDADictionarySort rda = new RDADictionarySort();
             rda.Item.SQLEx = SQLEx;
             rda.Item.DictionarySort = DictionarySort;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.DictionanyMaxNumber);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetOrderID);
             DataTable dt = DAccess.DataTable(param);
             if (dt.Rows.Count > 0)
             {
@@ -205,7 +205,7 @@ namespace BusinessRule
             string OrderID = "";
             RDADictionarySort rda = new RDADictionarySort();
             rda.Item.SQLEx = SQLEx;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.DictionanyMaxNumber_ChargeMode_New);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetChargeModeNewOrderID);
             DataTable dt = DAccess.DataTable(param);
             if (dt.Rows.Count > 0)
             {

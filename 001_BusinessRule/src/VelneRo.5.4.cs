@@ -1,5 +1,4 @@
 using System;
-using DBUtility;
 using System.Data;
 using System.Data.OleDb;
 using KernelDev.DataAccess;

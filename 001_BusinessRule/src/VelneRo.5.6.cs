@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using DBComTables.Charges;
 using RuleDataAchieve.Charges;
 using KernelDev.DataAccess;
 

@@ -1,7 +1,5 @@
 using System;
 using KernelDev.DataAccess;
-using DBComTables.Base;
-using DBComTables.Tiny;
 using System.Data;
 using System.Data.SqlClient;
 

@@ -3,9 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Text.RegularExpressions;             //Regex命名空间都放在此
-using DBUtility;
 using KernelDev.DataAccess;
-using KernelDev.ExpressionEvaluator;
 
 namespace BusinessRule
 {
@@ -108,7 +106,7 @@ namespace BusinessRule
 
 			RdeTables.Item = Item;
 
-			DbParamters Param = RdeTables.SQLParamters(RuleDataAchieve.DbParamtersEnum.insert);
+			DbParamters Param = RdeTables.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 			DAccess.Excute(Param);
 			this.Dispose();
 			return strCommError;
@@ -125,7 +123,7 @@ namespace BusinessRule
 			RuleDataAchieve.Charges.RDAHSPRAuditingInputPreCosts RdeTables = new RuleDataAchieve.Charges.RDAHSPRAuditingInputPreCosts();//初始化类
 			RdeTables.Item.CommID = CommID;
 			RdeTables.Item.SQLEx = strSQL;
-			DbParamters Param = RdeTables.SQLParamters(RuleDataAchieve.DbParamtersEnum.getContinueMaxID);
+			DbParamters Param = RdeTables.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
 
 			DataTable dt = DAccess.DataTable(Param);
 			if (dt.Rows.Count > 0)
@@ -218,7 +216,7 @@ namespace BusinessRule
 			//系统内部相关参数设置
 			RuleDataAchieve.Charges.RDAHSPRPreCosts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCosts();
 			Rde.Item = Item;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.insert);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 			DAccess.Excute(Param);
 			Dispose();
 			return max_PrecID;
@@ -231,7 +229,7 @@ namespace BusinessRule
 		{
 			RuleDataAchieve.Charges.RDAHSPRPreCosts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCosts();//初始化类
 			Rde.Item = Item;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.update);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
 			DAccess.Excute(Param);
 			this.Dispose();
 		}
@@ -243,7 +241,7 @@ namespace BusinessRule
 		{
 			RuleDataAchieve.Charges.RDAHSPRPreCosts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCosts();//初始化类
 			Rde.Item.PrecID = PrecID;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.delete);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 			DAccess.Excute(Param);
 			this.Dispose();
 		}
@@ -257,7 +255,7 @@ namespace BusinessRule
 		{
 			RuleDataAchieve.Charges.RDAHSPRPreCosts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCosts();//初始化类
 			Rde.Item = Item;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.filter);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
 			DataTable dt = DAccess.DataTable(Param);
 			this.Dispose();
 			return dt;
@@ -274,7 +272,7 @@ namespace BusinessRule
 			RuleDataAchieve.Charges.RDAHSPRPreCosts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCosts();//初始化类
 			Rde.Item.CommID = CommID;
 			Rde.Item.SQLEx = strSQL;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.getContinueMaxID);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
 
 			DataTable dt = DAccess.DataTable(Param);
 			if (dt.Rows.Count > 0)
@@ -422,7 +420,7 @@ namespace BusinessRule
 			//系统内部相关参数设置
 			RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts();
 			Rde.Item = Item;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.insert);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 			DAccess.Excute(Param);
 			Dispose();
 			return max_PrecID;
@@ -435,7 +433,7 @@ namespace BusinessRule
 		{
 			RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts();//初始化类
 			Rde.Item = Item;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.update);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
 			DAccess.Excute(Param);
 			this.Dispose();
 		}
@@ -448,7 +446,7 @@ namespace BusinessRule
 		{
 			RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts();//初始化类
 			Rde.Item = Item;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.updatePrintTimes);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdatePW);
 			DAccess.Excute(Param);
 			this.Dispose();
 		}
@@ -461,7 +459,7 @@ namespace BusinessRule
 		{
 			RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts();//初始化类
 			Rde.Item.ReceID = ReceID;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.delete);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 			DAccess.Excute(Param);
 			this.Dispose();
 		}
@@ -475,7 +473,7 @@ namespace BusinessRule
 		{
 			RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts();//初始化类
 			Rde.Item = Item;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.filter);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
 			DataTable dt = DAccess.DataTable(Param);
 			this.Dispose();
 			return dt;
@@ -493,7 +491,7 @@ namespace BusinessRule
 			RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts Rde = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceipts();//初始化类
 			Rde.Item.CommID = CommID;
 			Rde.Item.SQLEx = strSQL;
-			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.getContinueMaxID);
+			DbParamters Param = Rde.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
 			DataTable dt = DAccess.DataTable(Param);
 			if (dt.Rows.Count > 0)
 			{

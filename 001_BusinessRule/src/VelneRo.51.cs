@@ -16,7 +16,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRPreCostsReceiptsCan rda = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceiptsCan();
             rda.Item = Item;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.AddItem);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbParam);
             Dispose();
         }
@@ -28,7 +28,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRPreCostsReceiptsCan rda = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceiptsCan();
             rda.Item = Item;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.UpdateItem);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParam);
             Dispose();
         }
@@ -40,7 +40,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRPreCostsReceiptsCan rda = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceiptsCan();
             rda.Item.IID = IID;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.DeleteItem);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbParam);
             Dispose();
         }
@@ -52,7 +52,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRPreCostsReceiptsCan rda = new RuleDataAchieve.Charges.RDAHSPRPreCostsReceiptsCan();
             rda.Item = Item;
-            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.FilterSQL);
+            DbParamters DbParam = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(DbParam);
             Dispose();
             return dt;
@@ -69,7 +69,7 @@ namespace BusinessRule
             Rda.Item.CommID = iCommID;
             Rda.Item.CustID = iCustID;
             Rda.Item.RoomID = iRoomID;
-            DbParamters paramters = Rda.SQLParamters(DbParamtersEnum.processOne);
+            DbParamters paramters = Rda.SQLParamters(DbParamtersEnum.Account);
             DataTable objDT = DAccess.DataTable(paramters);
             if (objDT.Rows.Count > 0)
             {
@@ -96,7 +96,7 @@ namespace BusinessRule
             Rda.Item.CommID = iCommID;
             Rda.Item.CustID = iCustID;
             Rda.Item.RoomID = iRoomID;
-            DbParamters paramters = Rda.SQLParamters(DbParamtersEnum.processOne);
+            DbParamters paramters = Rda.SQLParamters(DbParamtersEnum.Account);
             DataTable objDT = DAccess.DataTable(paramters);
             objDT.Dispose();
             Dispose();

@@ -25,7 +25,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
 
             DAccess.Excute(Parser);
 
@@ -37,7 +37,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRPreCostsCan BL = new RuleDataAchieve.Charges.RDAHSPRPreCostsCan();
 
             BL.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelByIDParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 
             DAccess.Excute(Parser);
 
@@ -52,7 +52,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             Tble = DAccess.DataTable(Parser);
             Dispose();
 
@@ -65,7 +65,7 @@ namespace BusinessRule
 
             BL.Item.PrecID = PrecID;
             BL.Item.CanCostID = CostID;
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelByIDAndSignParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 
             DAccess.Excute(Parser);
 
@@ -84,7 +84,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.AddParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 
             DAccess.Excute(Parser);
 
@@ -100,7 +100,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
 
             DAccess.Excute(Parser);
 
@@ -116,7 +116,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRPreCostsHand BL = new RuleDataAchieve.Charges.RDAHSPRPreCostsHand();
 
             BL.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelByIDParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 
             DAccess.Excute(Parser);
 
@@ -131,7 +131,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             Tble = DAccess.DataTable(Parser);
             Dispose();
 
@@ -148,7 +148,7 @@ namespace BusinessRule
 
             BL.Item.PrecID = PrecID;
             BL.Item.HandID = HandID;
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelByIDAndSignParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 
             DAccess.Excute(Parser);
 
@@ -173,7 +173,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.AddParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 
             DAccess.Excute(Parser);
 
@@ -189,7 +189,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
 
             DAccess.Excute(Parser);
 
@@ -205,7 +205,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRAuditingSet BL = new RuleDataAchieve.Charges.RDAHSPRAuditingSet();
 
             BL.Item.SetID = SetID;
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelByIDParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 
             DAccess.Excute(Parser);
 
@@ -233,7 +233,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             Tble = DAccess.DataTable(Parser);
             Dispose();
 
@@ -268,7 +268,7 @@ namespace BusinessRule
             PropClass.Item.CommID = CommID;
 
             PropClass.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters Parser = PropClass.SQLParamters(RuleDataAchieve.DbParamtersEnum.NumParam);
+            KernelDev.DataAccess.DbParamters Parser = PropClass.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
 
             DataTable Tble = DAccess.DataTable(Parser);
 
@@ -304,7 +304,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.AddParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 
             DAccess.Excute(Parser);
 
@@ -322,7 +322,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
 
             DAccess.Excute(Parser);
 
@@ -338,7 +338,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRAuditingFees BL = new RuleDataAchieve.Charges.RDAHSPRAuditingFees();
 
             BL.Item.AuditID = AuditID;
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelByIDParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 
             DAccess.Excute(Parser);
 
@@ -353,7 +353,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             Tble = DAccess.DataTable(Parser);
             Dispose();
 
@@ -370,7 +370,7 @@ namespace BusinessRule
 
             BL.Item = Item;
 
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.AddParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 
             DAccess.Excute(Parser);
 
@@ -425,7 +425,7 @@ namespace BusinessRule
             PropClass.Item.CommID = CommID;
 
             PropClass.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters Parser = PropClass.SQLParamters(RuleDataAchieve.DbParamtersEnum.NumParam);
+            KernelDev.DataAccess.DbParamters Parser = PropClass.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
 
             DataTable Tble = DAccess.DataTable(Parser);
 
@@ -454,7 +454,7 @@ namespace BusinessRule
             PropClass.Item.CommID = CommID;
 
             PropClass.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters Parser = PropClass.SQLParamters(RuleDataAchieve.DbParamtersEnum.NumParam);
+            KernelDev.DataAccess.DbParamters Parser = PropClass.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
 
             DataTable Tble = DAccess.DataTable(Parser);
 
@@ -654,7 +654,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRAuditingFees BL = new RuleDataAchieve.Charges.RDAHSPRAuditingFees();
 
             BL.Item.CommID = CommID;
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelByIDAndSignParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
 
             DAccess.Excute(Parser);
 
@@ -665,7 +665,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRAuditingInputFees BL = new RuleDataAchieve.Charges.RDAHSPRAuditingInputFees();
 
             BL.Item.CommID = CommID;
-            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelByIDAndSignParam);
+            KernelDev.DataAccess.DbParamters Parser = BL.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
 
             DAccess.Excute(Parser);
 

@@ -1,22 +1,9 @@
 using System;
 using System.Data;
 using DBComTables;
-using DBComTables.Basic;
-using DBComTables.Customer;
-using DBComTables.Charges;
-using DBComTables.Finance;
-using DBComTables.Meters;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
-using RuleDataAchieve.Finance;
 using KernelDev.DataAccess;
-using BusinessRule.Basic;
-using BusinessRule.Charges;
-using BusinessRule.Customer;
-using BusinessRule.Meters;
-using BusinessRule.SQLRunStatus;
-using BusinessRule.Baths;
-using BusinessRule.Permissions;
 
 
 

@@ -13,7 +13,7 @@ namespace BusinessRule
 		{
 			RuleDataAchieve.Charges.RDAHSPRRefundFeesReceipts O = new RuleDataAchieve.Charges.RDAHSPRRefundFeesReceipts();
 			O.Item = Item;
-			KernelDev.DataAccess.DbParamters dbParamters = O.SQLParamters(RuleDataAchieve.DbParamtersEnum.SELECT_SINGLE);
+			KernelDev.DataAccess.DbParamters dbParamters = O.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
 			DataTable t = this.DAccess.DataTable(dbParamters);
 			this.Dispose();
 			return t;
@@ -29,7 +29,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRRefundFeesReceipts O = new RuleDataAchieve.Charges.RDAHSPRRefundFeesReceipts();
             O.Item.CommID = CommID;
             O.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters dbParamters = O.SQLParamters(RuleDataAchieve.DbParamtersEnum.SELECT_GetMaxNum);
+            KernelDev.DataAccess.DbParamters dbParamters = O.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable t = this.DAccess.DataTable(dbParamters);
             if (t.Rows.Count > 0)
             {

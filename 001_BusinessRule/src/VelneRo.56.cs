@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 using DBComTables.Charges;
 
@@ -272,7 +271,7 @@ namespace BusinessRule
         {
             RDAHSPRFeesSurplusSetting MyRDA = new RDAHSPRFeesSurplusSetting();
             MyRDA.Item = Item;
-            DbParamters MyParamters = MyRDA.SQLParamters(DbParamtersEnum.Add);
+            DbParamters MyParamters = MyRDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(MyParamters);
             Dispose();
         }
@@ -472,7 +471,7 @@ namespace BusinessRule
             Item.RecknoID = V_ID;
             RDAHSPRRecknoFees MyRDA = new RDAHSPRRecknoFees();
             MyRDA.Item = Item;
-            DbParamters MyParamters = MyRDA.SQLParamters(DbParamtersEnum.Add);
+            DbParamters MyParamters = MyRDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(MyParamters);
             Dispose();
         }
@@ -626,7 +625,7 @@ namespace BusinessRule
         {
             RDAHSPRCostCustSet MyRDA = new RDAHSPRCostCustSet();
             MyRDA.Item = Item;
-            DbParamters MyParamters = MyRDA.SQLParamters(DbParamtersEnum.Add);
+            DbParamters MyParamters = MyRDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(MyParamters);
             Dispose();
         }
@@ -699,7 +698,7 @@ namespace BusinessRule
         {
             RDAHSPRFeesHis MyRDA = new RDAHSPRFeesHis();
             MyRDA.Item = Item;
-            DbParamters MyParamters = MyRDA.SQLParamters(DbParamtersEnum.Add);
+            DbParamters MyParamters = MyRDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(MyParamters);
             Dispose();
         }

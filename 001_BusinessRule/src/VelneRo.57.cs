@@ -7,7 +7,6 @@ using RuleDataAchieve.Charges;
 using KernelDev.DataAccess;
 using DBComTables;
 using DBComTables.Charges;
-using DBComTables.ViewTable;
 
 namespace BusinessRule
 {
@@ -274,7 +273,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Update);
 
             DAccess.Excute(DbP);
 
@@ -304,7 +303,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Query);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable DT = this.DAccess.DataTable(DbP);
 
@@ -324,7 +323,7 @@ namespace BusinessRule
             Rda.Item.CommID = CommID;
             Rda.Item.SQLEx = strSQL;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.QueryMaxNum);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             DataTable DT = this.DAccess.DataTable(DbP);
 
@@ -403,7 +402,7 @@ namespace BusinessRule
 
             Rda.Item.SQLEx = strSQL;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.DeleteCondition);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.DeleteMain);
 
             DAccess.Excute(DbP);
 
@@ -462,7 +461,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Update);
 
             DAccess.Excute(DbP);
 
@@ -492,7 +491,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Query);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable DT = this.DAccess.DataTable(DbP);
 
@@ -512,7 +511,7 @@ namespace BusinessRule
             Rda.Item.CommID = CommID;
             Rda.Item.SQLEx = strSQL;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.QueryMaxNum);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             DataTable DT = this.DAccess.DataTable(DbP);
 
@@ -537,7 +536,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.InsertOrUpdate);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.InsUpdate);
 
             DAccess.Excute(DbP);
 
@@ -596,7 +595,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Update);
 
             DAccess.Excute(DbP);
 
@@ -626,7 +625,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Query);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable DT = this.DAccess.DataTable(DbP);
 
@@ -646,7 +645,7 @@ namespace BusinessRule
             Rda.Item.CommID = CommID;
             Rda.Item.SQLEx = strSQL;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.QueryMaxNum);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             DataTable DT = this.DAccess.DataTable(DbP);
 
@@ -703,7 +702,7 @@ namespace BusinessRule
 
             Rda.Item.SQLEx = strSQL;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.DeleteCondition);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.DeleteMain);
 
             DAccess.Excute(DbP);
 
@@ -741,7 +740,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Update);
 
             DAccess.Excute(DbP);
 
@@ -771,7 +770,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Query);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.Filter);
 
             DataTable DT = this.DAccess.DataTable(DbP);
 
@@ -791,7 +790,7 @@ namespace BusinessRule
             Rda.Item.CommID = CommID;
             Rda.Item.SQLEx = strSQL;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.QueryMaxNum);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             DataTable DT = this.DAccess.DataTable(DbP);
 
@@ -816,7 +815,7 @@ namespace BusinessRule
 
             Rda.Item = Item;
 
-            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.InsertOrUpdate);
+            DbParamters DbP = Rda.SQLParamters(DbParamtersEnum.InsUpdate);
 
             DAccess.Excute(DbP);
 

@@ -207,7 +207,7 @@ namespace BusinessRule
         {
             RDAHSPRAutoFeeSet RDAItem = new RDAHSPRAutoFeeSet();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.InsertSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -221,7 +221,7 @@ namespace BusinessRule
         {
             RDAHSPRAutoFeeSet RDAItem = new RDAHSPRAutoFeeSet();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.UpdateSQLparamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -235,7 +235,7 @@ namespace BusinessRule
         {
             RDAHSPRAutoFeeSet RDAItem = new RDAHSPRAutoFeeSet();
             RDAItem.Item.CommID = CommID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -250,7 +250,7 @@ namespace BusinessRule
         {
             RDAHSPRAutoFeeSet RDAItem = new RDAHSPRAutoFeeSet();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.FilterSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Filter);
             DataTable DTValue = DAccess.DataTable(SQLParameter);
             Dispose();
             return DTValue;
@@ -357,7 +357,7 @@ namespace BusinessRule
         {
             RDASysMaint RDAItem = new RDASysMaint();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.FilterSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Filter);
             DataTable DTValue = DAccess.DataTable(SQLParameter);
             Dispose();
             return DTValue;
@@ -372,7 +372,7 @@ namespace BusinessRule
         {
             RDAUFAccount RDAItem = new RDAUFAccount();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.InsertSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -386,7 +386,7 @@ namespace BusinessRule
         {
             RDAUFAccount RDAItem = new RDAUFAccount();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.UpdateSQLparamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -400,7 +400,7 @@ namespace BusinessRule
         {
             RDAUFAccount RDAItem = new RDAUFAccount();
             RDAItem.Item.IID = IID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -415,7 +415,7 @@ namespace BusinessRule
         {
             RDAUFAccount RDAItem = new RDAUFAccount();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.FilterSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Filter);
             DataTable DTValue = DAccess.DataTable(SQLParameter);
             Dispose();
             return DTValue;
@@ -486,7 +486,7 @@ namespace BusinessRule
         {
             RDAUFDepartment RDAItem = new RDAUFDepartment();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.InsertSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -500,7 +500,7 @@ namespace BusinessRule
         {
             RDAUFDepartment RDAItem = new RDAUFDepartment();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.UpdateSQLparamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -514,7 +514,7 @@ namespace BusinessRule
         {
             RDAUFDepartment RDAItem = new RDAUFDepartment();
             RDAItem.Item.IID = IID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -529,7 +529,7 @@ namespace BusinessRule
         {
             RDAUFDepartment RDAItem = new RDAUFDepartment();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.FilterSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Filter);
             DataTable DTValue = DAccess.DataTable(SQLParameter);
             Dispose();
             return DTValue;
@@ -545,7 +545,7 @@ namespace BusinessRule
         {
             RDAUFDepartment RDAItem = new RDAUFDepartment();
             RDAItem.Item.CommID = CommID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMainByCommID);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -584,7 +584,7 @@ namespace BusinessRule
         {
             RDAUFCustomer RDAItem = new RDAUFCustomer();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.InsertSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -598,7 +598,7 @@ namespace BusinessRule
         {
             RDAUFCustomer RDAItem = new RDAUFCustomer();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.UpdateSQLparamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -612,7 +612,7 @@ namespace BusinessRule
         {
             RDAUFCustomer RDAItem = new RDAUFCustomer();
             RDAItem.Item.IID = IID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -627,7 +627,7 @@ namespace BusinessRule
         {
             RDAUFCustomer RDAItem = new RDAUFCustomer();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.FilterSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Filter);
             DataTable DTValue = DAccess.DataTable(SQLParameter);
             Dispose();
             return DTValue;
@@ -643,7 +643,7 @@ namespace BusinessRule
         {
             RDAUFCustomer RDAItem = new RDAUFCustomer();
             RDAItem.Item.CommID = CommID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMainByCommID);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -718,7 +718,7 @@ namespace BusinessRule
         {
             RDAUFAccSubject RDAItem = new RDAUFAccSubject();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.InsertSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -732,7 +732,7 @@ namespace BusinessRule
         {
             RDAUFAccSubject RDAItem = new RDAUFAccSubject();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.UpdateSQLparamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -746,7 +746,7 @@ namespace BusinessRule
         {
             RDAUFAccSubject RDAItem = new RDAUFAccSubject();
             RDAItem.Item.IID = IID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -761,7 +761,7 @@ namespace BusinessRule
         {
             RDAUFAccSubject RDAItem = new RDAUFAccSubject();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.FilterSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Filter);
             DataTable DTValue = DAccess.DataTable(SQLParameter);
             Dispose();
             return DTValue;
@@ -777,7 +777,7 @@ namespace BusinessRule
         {
             RDAUFAccSubject RDAItem = new RDAUFAccSubject();
             RDAItem.Item.CommID = CommID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMainByCommID);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -816,7 +816,7 @@ namespace BusinessRule
         {
             RDAUFDsign RDAItem = new RDAUFDsign();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.InsertSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -830,7 +830,7 @@ namespace BusinessRule
         {
             RDAUFDsign RDAItem = new RDAUFDsign();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.UpdateSQLparamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -844,7 +844,7 @@ namespace BusinessRule
         {
             RDAUFDsign RDAItem = new RDAUFDsign();
             RDAItem.Item.IID = IID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -859,7 +859,7 @@ namespace BusinessRule
         {
             RDAUFDsign RDAItem = new RDAUFDsign();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.FilterSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Filter);
             DataTable DTValue = DAccess.DataTable(SQLParameter);
             Dispose();
             return DTValue;
@@ -875,7 +875,7 @@ namespace BusinessRule
         {
             RDAUFDsign RDAItem = new RDAUFDsign();
             RDAItem.Item.CommID = CommID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMainByCommID);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -914,7 +914,7 @@ namespace BusinessRule
         {
             RDAUFFitem RDAItem = new RDAUFFitem();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.InsertSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -928,7 +928,7 @@ namespace BusinessRule
         {
             RDAUFFitem RDAItem = new RDAUFFitem();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.UpdateSQLparamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -942,7 +942,7 @@ namespace BusinessRule
         {
             RDAUFFitem RDAItem = new RDAUFFitem();
             RDAItem.Item.IID = IID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -957,7 +957,7 @@ namespace BusinessRule
         {
             RDAUFFitem RDAItem = new RDAUFFitem();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.FilterSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Filter);
             DataTable DTValue = DAccess.DataTable(SQLParameter);
             Dispose();
             return DTValue;
@@ -973,7 +973,7 @@ namespace BusinessRule
         {
             RDAUFFitem RDAItem = new RDAUFFitem();
             RDAItem.Item.CommID = CommID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMainByCommID);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -1012,7 +1012,7 @@ namespace BusinessRule
         {
             RDAUFFitemss RDAItem = new RDAUFFitemss();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.InsertSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -1026,7 +1026,7 @@ namespace BusinessRule
         {
             RDAUFFitemss RDAItem = new RDAUFFitemss();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.UpdateSQLparamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -1040,7 +1040,7 @@ namespace BusinessRule
         {
             RDAUFFitemss RDAItem = new RDAUFFitemss();
             RDAItem.Item.IID = IID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLParameter);
             Dispose();
         }
@@ -1055,7 +1055,7 @@ namespace BusinessRule
         {
             RDAUFFitemss RDAItem = new RDAUFFitemss();
             RDAItem.Item = Item;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.FilterSQLParamters);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.Filter);
             DataTable DTValue = DAccess.DataTable(SQLParameter);
             Dispose();
             return DTValue;
@@ -1071,7 +1071,7 @@ namespace BusinessRule
         {
             RDAUFFitemss RDAItem = new RDAUFFitemss();
             RDAItem.Item.CommID = CommID;
-            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMainByCommID);
+            DbParamters SQLParameter = RDAItem.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(SQLParameter);
             Dispose();
         }

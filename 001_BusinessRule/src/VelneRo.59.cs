@@ -44,7 +44,7 @@ namespace BusinessRule
         {
             RDAUFVouchset R = new RDAUFVouchset();
             R.Item = Item;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filers);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filter);
             DataTable tb = DAccess.DataTable(DB);
             Dispose();
             return tb;
@@ -142,7 +142,7 @@ namespace BusinessRule
         {
             RDAUFAccvouch R = new RDAUFAccvouch();
             R.Item = Item;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filers);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filter);
             DataTable tb = DAccess.DataTable(DB);
             Dispose();
             return tb;
@@ -297,7 +297,7 @@ namespace BusinessRule
         {
             RDAUFVoucherDept R = new RDAUFVoucherDept();
             R.Item = Item;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filers);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filter);
             DataTable tb = DAccess.DataTable(DB);
             Dispose();
             return tb;
@@ -307,7 +307,7 @@ namespace BusinessRule
             RDAUFVoucherDept R = new RDAUFVoucherDept();
             R.Item.OrganCode = OrganCode;
             R.Item.CommID = CommID;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.DeleteM);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(DB);
             Dispose();
         }
@@ -362,7 +362,7 @@ namespace BusinessRule
         {
             RDAUFVoucherCorp R = new RDAUFVoucherCorp();
             R.Item = Item;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filers);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filter);
             DataTable tb = DAccess.DataTable(DB);
             Dispose();
             return tb;
@@ -418,7 +418,7 @@ namespace BusinessRule
         {
             RDAUFVoucherAccount R = new RDAUFVoucherAccount();
             R.Item = Item;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filers);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filter);
             DataTable tb = DAccess.DataTable(DB);
             Dispose();
             return tb;
@@ -428,7 +428,7 @@ namespace BusinessRule
             RDAUFVoucherAccount R = new RDAUFVoucherAccount();
             R.Item.OrganCode = OrganCode;
             R.Item.CommID = CommID;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.DeleteM);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(DB);
             Dispose();
         }
@@ -484,7 +484,7 @@ namespace BusinessRule
         {
             RDAUFVoucherCustType R = new RDAUFVoucherCustType();
             R.Item = Item;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filers);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filter);
             DataTable tb = DAccess.DataTable(DB);
             Dispose();
             return tb;
@@ -541,7 +541,7 @@ namespace BusinessRule
         {
             RDAUFVoucherCust R = new RDAUFVoucherCust();
             R.Item = Item;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filers);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filter);
             DataTable tb = DAccess.DataTable(DB);
             Dispose();
             return tb;
@@ -551,7 +551,7 @@ namespace BusinessRule
             RDAUFVoucherCust R = new RDAUFVoucherCust();
             R.Item.OrganCode = OrganCode;
             R.Item.CommID = CommID;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.DeleteM);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(DB);
             Dispose();
         }
@@ -604,7 +604,7 @@ namespace BusinessRule
         {
             RDAUFVoucherCustomer R = new RDAUFVoucherCustomer();
             R.Item = Item;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filers);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.Filter);
             DataTable tb = DAccess.DataTable(DB);
             Dispose();
             return tb;
@@ -613,7 +613,7 @@ namespace BusinessRule
         {
             RDAUFVoucherCustomer R = new RDAUFVoucherCustomer();
             R.Item.CommID = CommID;
-            DbParamters DB = R.SQLParamters(DbParamtersEnum.DeleteM);
+            DbParamters DB = R.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(DB);
             Dispose();
         }

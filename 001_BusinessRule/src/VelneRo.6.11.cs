@@ -6,8 +6,6 @@ using RuleDataAchieve;
 using DBComTables.Sys;
 using DBComTables.TELTEVIA;
 using RuleDataAchieve.HSPR;
-using RuleDataAchieve.RMS;
-using DBComTables.RMS;
 
 namespace BusinessRule
 {
@@ -24,7 +22,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunityRefer rda = new RDAHSPRCommunityRefer();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Add);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtResult = DAccess.DataTable(mParamter);
             this.Dispose();
         }
@@ -38,7 +36,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunityRefer rda = new RDAHSPRCommunityRefer();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable dtResult = DAccess.DataTable(mParamter);
             this.Dispose();
         }

@@ -1,6 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 using RuleDataAchieve;
 
@@ -35,7 +34,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCommunityBuss Data = new RuleDataAchieve.HSPR.RDAHSPRCommunityBuss();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Add);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Insert);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();
@@ -49,7 +48,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCommunityBuss Data = new RuleDataAchieve.HSPR.RDAHSPRCommunityBuss();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Update);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();

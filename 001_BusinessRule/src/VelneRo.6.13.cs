@@ -15,7 +15,7 @@ namespace BusinessRule {
         public void Personnel_Appraise_Base_Insert(ref TbPersonnelAppraise Item) {
             RuleDataAchieve.Personnel.RDAPersonnelAppraise RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelAppraise();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Insert);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -27,7 +27,7 @@ namespace BusinessRule {
         public void Personnel_Appraise_Base_Update(ref TbPersonnelAppraise Item) {
             RuleDataAchieve.Personnel.RDAPersonnelAppraise RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelAppraise();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Update);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -39,7 +39,7 @@ namespace BusinessRule {
         public void Personnel_Appraise_Base_Delete(string AppraiseID) {
             RuleDataAchieve.Personnel.RDAPersonnelAppraise RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelAppraise();
             RDAItem.Item.AppraiseID = AppraiseID;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Delete);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_Appraise_Base_Filter(ref TbPersonnelAppraise Item) {
             RuleDataAchieve.Personnel.RDAPersonnelAppraise RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelAppraise();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;

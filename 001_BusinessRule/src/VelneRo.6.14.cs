@@ -14,7 +14,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanSetting achiCostStanSetting = new RuleDataAchieve.Charges.RDAHSPRCostStanSetting();
             achiCostStanSetting.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -23,7 +23,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanSetting achiCostStanSetting = new RuleDataAchieve.Charges.RDAHSPRCostStanSetting();
             achiCostStanSetting.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateBase);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -32,7 +32,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanSetting achiCostStanSetting = new RuleDataAchieve.Charges.RDAHSPRCostStanSetting();
             achiCostStanSetting.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteBase);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -45,7 +45,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanSetting achiCostStanSetting = new RuleDataAchieve.Charges.RDAHSPRCostStanSetting();
             achiCostStanSetting.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.Basefilter);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Reval = this.DAccess.DataTable(dbp);
             this.Dispose();
             return Reval;
@@ -55,7 +55,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanSetting achiCostStanSetting = new RuleDataAchieve.Charges.RDAHSPRCostStanSetting();
             achiCostStanSetting.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpAudit);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.Auditing);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -64,7 +64,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanSetting achiCostStanSetting = new RuleDataAchieve.Charges.RDAHSPRCostStanSetting();
             achiCostStanSetting.Item.SQLEx = strSql;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.AllUpAudit);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.AllAuditing);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -73,7 +73,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanSetting achiCostStanSetting = new RuleDataAchieve.Charges.RDAHSPRCostStanSetting();
             achiCostStanSetting.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.upCancel);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.Cancel);
             this.DAccess.Excute(dbp);
             this.Dispose();
         }
@@ -132,7 +132,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanSettingHis achiCostStanSettingHis = new RuleDataAchieve.Charges.RDAHSPRCostStanSettingHis();
             achiCostStanSettingHis.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanSettingHis.SQLParamters(RuleDataAchieve.DbParamtersEnum.Basefilter);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanSettingHis.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Reval = this.DAccess.DataTable(dbp);
             this.Dispose();
             return Reval;
@@ -169,7 +169,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCostStanSetting achiCostStanSetting = new RuleDataAchieve.Charges.RDAHSPRCostStanSetting();
             achiCostStanSetting.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.gridfilter);
+            KernelDev.DataAccess.DbParamters dbp = achiCostStanSetting.SQLParamters(RuleDataAchieve.DbParamtersEnum.SearchFilter);
             DataTable Reval = this.DAccess.DataTable(dbp);
             this.Dispose();
             return Reval;

@@ -16,7 +16,7 @@ namespace BusinessRule
             RDAHSPRIncidentPhrases RDAHSPRIncidentPhrases = new RDAHSPRIncidentPhrases();
             RDAHSPRIncidentPhrases.Item = Item;
             //返回SQL语句，参数集合
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentPhrases.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentPhrases.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             //执行SQL语句
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
@@ -28,7 +28,7 @@ namespace BusinessRule
             RDAHSPRIncidentPhrases RDAHSPRIncidentPhrases = new RDAHSPRIncidentPhrases();
             RDAHSPRIncidentPhrases.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentPhrases.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentPhrases.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -42,7 +42,7 @@ namespace BusinessRule
             RDAHSPRIncidentPhrases RDAHSPRIncidentPhrases = new RDAHSPRIncidentPhrases();
             RDAHSPRIncidentPhrases.Item.PhID = PhID;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentPhrases.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentPhrases.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule
             RDAHSPRIncidentPhrases RDAHSPRIncidentPhrases = new RDAHSPRIncidentPhrases();
             RDAHSPRIncidentPhrases.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentPhrases.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentPhrases.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             Dispose();

@@ -76,7 +76,7 @@ namespace BusinessRule
         {
             RDASysKnowledgeType rda = new RDASysKnowledgeType();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.Filter_ListForm);
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.ListFilter);
             DataTable dt = DAccess.DataTable(param);
             Dispose();
             return dt;
@@ -91,7 +91,7 @@ namespace BusinessRule
             string i = "";
             RDASysKnowledgeType rda = new RDASysKnowledgeType();
             rda.Item.KnowTypeCode = KnowTypeCode;
-            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetMaxIDNodeChild); //树形节点子节点查询
+            KernelDev.DataAccess.DbParamters param = rda.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum); //树形节点子节点查询
             DataTable dt = DAccess.DataTable(param);
             if (dt.Rows.Count > 0)
             {

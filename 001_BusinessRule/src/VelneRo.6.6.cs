@@ -14,7 +14,7 @@ namespace BusinessRule
         {
             RDAHSPRPreCostsCan cMod = new RDAHSPRPreCostsCan();
             cMod.Item = Item;
-            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.InsertPar);
+            DbParamters Dbpar = cMod.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Dbpar);
             this.Dispose();
         }

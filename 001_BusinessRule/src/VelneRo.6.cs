@@ -531,7 +531,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRTemporaryCarPrecostsDetail Tb = new RuleDataAchieve.HSPR.RDAHSPRTemporaryCarPrecostsDetail();
             Tb.Item = Item;
-            DbParamters DP = Tb.SQLParamters(RuleDataAchieve.DbParamtersEnum.ExtendOne);
+            DbParamters DP = Tb.SQLParamters(RuleDataAchieve.DbParamtersEnum.ListFilter);
             DataTable dt = DAccess.DataTable(DP);
             Dispose();
             return dt;

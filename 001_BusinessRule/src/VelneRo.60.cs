@@ -14,7 +14,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherCustLease OperSqlDb = new RDAUFVoucherCustLease();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Inserts);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -23,7 +23,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherCustLease OperSqlDb = new RDAUFVoucherCustLease();
 
             OperSqlDb.Item.IID = IID;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Deletes);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -32,7 +32,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherCustLease OperSqlDb = new RDAUFVoucherCustLease();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.FilterND);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Filter);
             DataTable ReturnDt = DAccess.DataTable(dPara);
             this.Dispose();
             return ReturnDt;
@@ -71,7 +71,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherFitemss OperSqlDb = new RDAUFVoucherFitemss();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Inserts);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -80,7 +80,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherFitemss OperSqlDb = new RDAUFVoucherFitemss();
 
             OperSqlDb.Item.IID = IID;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Deletes);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -89,7 +89,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherFitemss OperSqlDb = new RDAUFVoucherFitemss();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.FilterND);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Filter);
             DataTable ReturnDt = DAccess.DataTable(dPara);
             this.Dispose();
             return ReturnDt;
@@ -138,7 +138,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherDsign OperSqlDb = new RDAUFVoucherDsign();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Inserts);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -147,7 +147,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherDsign OperSqlDb = new RDAUFVoucherDsign();
 
             OperSqlDb.Item.IID = IID;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Deletes);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -156,7 +156,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherDsign OperSqlDb = new RDAUFVoucherDsign();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.FilterND);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Filter);
             DataTable ReturnDt = DAccess.DataTable(dPara);
             this.Dispose();
             return ReturnDt;
@@ -206,7 +206,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherSubjectType OperSqlDb = new RDAUFVoucherSubjectType();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Inserts);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -215,7 +215,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherSubjectType OperSqlDb = new RDAUFVoucherSubjectType();
 
             OperSqlDb.Item.SubjectTypeID = SubjectTypeID;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Deletes);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -224,7 +224,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherSubjectType OperSqlDb = new RDAUFVoucherSubjectType();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.FilterND);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Filter);
             DataTable ReturnDt = DAccess.DataTable(dPara);
             this.Dispose();
             return ReturnDt;
@@ -264,7 +264,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherAccSubj OperSqlDb = new RDAUFVoucherAccSubj();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Inserts);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -273,7 +273,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherAccSubj OperSqlDb = new RDAUFVoucherAccSubj();
 
             OperSqlDb.Item.IID = IID;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Deletes);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -282,7 +282,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherAccSubj OperSqlDb = new RDAUFVoucherAccSubj();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.FilterND);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Filter);
             DataTable ReturnDt = DAccess.DataTable(dPara);
             this.Dispose();
             return ReturnDt;
@@ -332,7 +332,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherCashFlow OperSqlDb = new RDAUFVoucherCashFlow();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Inserts);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -341,7 +341,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherCashFlow OperSqlDb = new RDAUFVoucherCashFlow();
 
             OperSqlDb.Item.IID = IID;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Deletes);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -350,7 +350,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherCashFlow OperSqlDb = new RDAUFVoucherCashFlow();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.FilterND);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Filter);
             DataTable ReturnDt = DAccess.DataTable(dPara);
             this.Dispose();
             return ReturnDt;
@@ -400,7 +400,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherBankAccount OperSqlDb = new RDAUFVoucherBankAccount();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Inserts);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -409,7 +409,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherBankAccount OperSqlDb = new RDAUFVoucherBankAccount();
 
             OperSqlDb.Item.BankAccountID = BankAccountID;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Deletes);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -418,7 +418,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherBankAccount OperSqlDb = new RDAUFVoucherBankAccount();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.FilterND);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Filter);
             DataTable ReturnDt = DAccess.DataTable(dPara);
             this.Dispose();
             return ReturnDt;
@@ -457,7 +457,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherAuxiliary OperSqlDb = new RDAUFVoucherAuxiliary();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Inserts);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -466,7 +466,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherAuxiliary OperSqlDb = new RDAUFVoucherAuxiliary();
 
             OperSqlDb.Item.IID = IID;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Deletes);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -475,7 +475,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherAuxiliary OperSqlDb = new RDAUFVoucherAuxiliary();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.FilterND);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Filter);
             DataTable ReturnDt = DAccess.DataTable(dPara);
             this.Dispose();
             return ReturnDt;
@@ -525,7 +525,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherOutSet OperSqlDb = new RDAUFVoucherOutSet();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Inserts);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -534,7 +534,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherOutSet OperSqlDb = new RDAUFVoucherOutSet();
 
             OperSqlDb.Item.IID = IID;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Deletes);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -543,7 +543,7 @@ namespace BusinessRule
             RuleDataAchieve.UFVoucher.RDAUFVoucherOutSet OperSqlDb = new RDAUFVoucherOutSet();
 
             OperSqlDb.Item = Item;
-            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.FilterND);
+            DbParamters dPara = OperSqlDb.SQLParamters(DbParamtersEnum.Filter);
             DataTable ReturnDt = DAccess.DataTable(dPara);
             this.Dispose();
             return ReturnDt;

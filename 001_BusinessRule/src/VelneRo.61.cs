@@ -401,7 +401,7 @@ namespace BusinessRule
 		public void System_BankUseSet_Base_Insert(ref DBComTables.BackSys.TbSystemBankUseSet Item){
 				RuleDataAchieve.BackSys.RDASystemBankUseSet BLL = new RuleDataAchieve.BackSys.RDASystemBankUseSet();
 				BLL.Item = Item ;
-				KernelDev.DataAccess.DbParamters dbp = BLL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+				KernelDev.DataAccess.DbParamters dbp = BLL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 				DAccess.Excute(dbp);
 				Dispose();
 		}
@@ -467,7 +467,7 @@ namespace BusinessRule
 			Item.BankID = MaxNum;
 				RuleDataAchieve.BackSys.RDASystemBankData BLL = new RuleDataAchieve.BackSys.RDASystemBankData();
 				BLL.Item = Item ;
-				KernelDev.DataAccess.DbParamters dbp = BLL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+				KernelDev.DataAccess.DbParamters dbp = BLL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 				DAccess.Excute(dbp);
 				Dispose();
 		}
@@ -513,7 +513,7 @@ namespace BusinessRule
 			long BankID = 0 ;
 			RuleDataAchieve.BackSys.RDASystemBankData TB = new RuleDataAchieve.BackSys.RDASystemBankData();
 			TB.Item.SQLEx = strSQL ;
-			KernelDev.DataAccess.DbParamters dbp = TB.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMax);
+			KernelDev.DataAccess.DbParamters dbp = TB.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
 			DataTable resDT = DAccess.DataTable(dbp);
 			if(resDT.Rows.Count > 0){
 				try{
@@ -593,7 +593,7 @@ namespace BusinessRule
 		public void System_BankRecord_Base_Insert(ref DBComTables.BackSys.TbSystemBankRecord Item){
 				RuleDataAchieve.BackSys.RDASystemBankRecord BLL = new RuleDataAchieve.BackSys.RDASystemBankRecord();
 				BLL.Item = Item ;
-				KernelDev.DataAccess.DbParamters dbp = BLL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+				KernelDev.DataAccess.DbParamters dbp = BLL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 				DAccess.Excute(dbp);
 				Dispose();
 		}

@@ -48,7 +48,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.BackSys.RDASystemBankTempIn RDAAuthen = new RuleDataAchieve.BackSys.RDASystemBankTempIn();
             RDAAuthen.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSingle);
+            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             
             DAccess.Excute(DbParam);
             this.Dispose();
@@ -151,7 +151,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.BackSys.RDASystemBankTempOut RDAAuthen = new RuleDataAchieve.BackSys.RDASystemBankTempOut();
             RDAAuthen.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSingle);
+            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             
             DAccess.Excute(DbParam);
             this.Dispose();
@@ -254,7 +254,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRBankNoPay RDAAuthen = new RuleDataAchieve.Charges.RDAHSPRBankNoPay();
             RDAAuthen.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSingle);
+            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             
             DAccess.Excute(DbParam);
             this.Dispose();
@@ -320,7 +320,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRBankSurr RDAAuthen = new RuleDataAchieve.Charges.RDAHSPRBankSurr();
             RDAAuthen.Item.SurrID = SurrID;
-            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSingle);
+            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             
             DAccess.Excute(DbParam);
             this.Dispose();
@@ -340,7 +340,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRBankSurr RDAAuthen = new RuleDataAchieve.Charges.RDAHSPRBankSurr();
             RDAAuthen.Item.CommID = CommID;
             RDAAuthen.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.MaxNum);
+            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             System.Data.DataTable DT = DAccess.DataTable(DbParam);
             if (DT.Rows.Count > 0)
             {
@@ -636,7 +636,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRBankRecordBatch RDAAuthen = new RuleDataAchieve.Charges.RDAHSPRBankRecordBatch();
             RDAAuthen.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSingle);
+            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             
             DAccess.Excute(DbParam);
             this.Dispose();
@@ -699,7 +699,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRBankRecordDetail RDAAuthen = new RuleDataAchieve.Charges.RDAHSPRBankRecordDetail();
             RDAAuthen.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSingle);
+            KernelDev.DataAccess.DbParamters DbParam = RDAAuthen.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             
             DAccess.Excute(DbParam);
             this.Dispose();

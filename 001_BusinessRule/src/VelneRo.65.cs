@@ -440,7 +440,7 @@ namespace BusinessRule
         {
             RDAHSPRExpress RDA = new RDAHSPRExpress();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Add);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dT = DAccess.DataTable(DP);
             this.Dispose();
         }
@@ -449,7 +449,7 @@ namespace BusinessRule
         {
             RDAHSPRExpress RDA = new RDAHSPRExpress();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Mod);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dT = DAccess.DataTable(DP);
             this.Dispose();
         }
@@ -458,7 +458,7 @@ namespace BusinessRule
         {
             RDAHSPRExpress RDA = new RDAHSPRExpress();
             RDA.Item.EMSId = EMSId;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Del);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dT = DAccess.DataTable(DP);
             this.Dispose();
         }
@@ -467,7 +467,7 @@ namespace BusinessRule
         {
             RDAHSPRExpress RDA = new RDAHSPRExpress();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_SelFilter);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dT = DAccess.DataTable(DP);
             this.Dispose();
             return dT;
@@ -528,7 +528,7 @@ namespace BusinessRule
         {
             RDAShopBusinesses RDA = new RDAShopBusinesses();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Add);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -536,7 +536,7 @@ namespace BusinessRule
         {
             RDAShopBusinesses RDA = new RDAShopBusinesses();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Mod);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Update);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -544,7 +544,7 @@ namespace BusinessRule
         {
             RDAShopBusinesses RDA = new RDAShopBusinesses();
             RDA.Item.BusiID =int.Parse(BusiID);
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Del);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Delete);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -552,7 +552,7 @@ namespace BusinessRule
         {
             RDAShopBusinesses RDA = new RDAShopBusinesses();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_SelFilter);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dT = DAccess.DataTable(DP);
             this.Dispose();
             return dT;
@@ -565,7 +565,7 @@ namespace BusinessRule
         {
             RDAShopCommodityType RDA = new RDAShopCommodityType();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Add);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -573,7 +573,7 @@ namespace BusinessRule
         {
             RDAShopCommodityType RDA = new RDAShopCommodityType();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Mod);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Update);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -581,7 +581,7 @@ namespace BusinessRule
         {
             RDAShopCommodityType RDA = new RDAShopCommodityType();
             RDA.Item.CommTypeCode =CommTypeCode;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Del);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Delete);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -589,7 +589,7 @@ namespace BusinessRule
         {
             RDAShopCommodityType RDA = new RDAShopCommodityType();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_SelFilter);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dT = DAccess.DataTable(DP);
             this.Dispose();
             return dT;
@@ -605,7 +605,7 @@ namespace BusinessRule
             Item.EntrustID =  MaxNum;
             RDAHSPREntrustRoom RDA = new RDAHSPREntrustRoom();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Add);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(DP);
             this.Dispose();
             return MaxNum;
@@ -615,7 +615,7 @@ namespace BusinessRule
         {
             RDAHSPREntrustRoom RDA = new RDAHSPREntrustRoom();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Mod);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Update);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -624,7 +624,7 @@ namespace BusinessRule
         {
             RDAHSPREntrustRoom RDA = new RDAHSPREntrustRoom();
             RDA.Item.EntrustID = EntrustID;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Del);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Delete);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -633,7 +633,7 @@ namespace BusinessRule
         {
             RDAHSPREntrustRoom RDA = new RDAHSPREntrustRoom();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_SelFilter);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dT = DAccess.DataTable(DP);
             this.Dispose();
             return dT;
@@ -670,7 +670,7 @@ namespace BusinessRule
             RDAHSPREntrustRoom RDA = new RDAHSPREntrustRoom();
             RDA.Item.CommID = CommID;
             RDA.Item.SQLEx = strSQL;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_GetMaxID);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dT = DAccess.DataTable(DP);
             if (dT.Rows.Count > 0)
             {
@@ -691,7 +691,7 @@ namespace BusinessRule
             RDAHSPREntrustRoom RDA = new RDAHSPREntrustRoom();
             RDA.Item.CommID = CommID;
             RDA.Item.SQLEx =strSQL;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_GetMaxID);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dT = DAccess.DataTable(DP);
             if (dT.Rows.Count > 0)
             {
@@ -734,7 +734,7 @@ namespace BusinessRule
             Item.DestID = MaxNum;
             RDAHSPRDestine RDA = new RDAHSPRDestine();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Add);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Insert);
             this.DAccess.Excute(DP);
             this.Dispose();
             return MaxNum;
@@ -744,7 +744,7 @@ namespace BusinessRule
         {
             RDAHSPRDestine RDA = new RDAHSPRDestine();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Mod);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Update);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -753,7 +753,7 @@ namespace BusinessRule
         {
             RDAHSPRDestine RDA = new RDAHSPRDestine();
             RDA.Item.DestID = DestID;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_Del);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Delete);
             this.DAccess.Excute(DP);
             this.Dispose();
         }
@@ -762,7 +762,7 @@ namespace BusinessRule
         {
             RDAHSPRDestine RDA = new RDAHSPRDestine();
             RDA.Item = Item;
-            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Action_SelFilter);
+            DbParamters DP = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dT = DAccess.DataTable(DP);
             this.Dispose();
             return dT;

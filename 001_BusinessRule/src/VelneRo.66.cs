@@ -37,7 +37,7 @@ namespace BusinessRule
             RDAHSPRDestine oRDA = new RDAHSPRDestine();
             oRDA.Item.CommID = CommID;
             oRDA.Item.SQLEx = strSQL;
-            DbParamters oPar = oRDA.SQLParamters(DbParamtersEnum.AchieveNum);
+            DbParamters oPar = oRDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(oPar);
             if (dt.Rows.Count > 0)
             {
@@ -61,7 +61,7 @@ namespace BusinessRule
             RDAHSPRDestine oRDA = new RDAHSPRDestine();
             oRDA.Item.CommID = CommID;
             oRDA.Item.SQLEx = strSQL;
-            DbParamters oPar = oRDA.SQLParamters(DbParamtersEnum.AchieveNum);
+            DbParamters oPar = oRDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(oPar);
             if (dt.Rows.Count > 0)
             {

@@ -61,7 +61,7 @@ namespace BusinessRule
             Item.DealID = UID;
             RDAHSPRLeaseRoomDealin oRDA = new RDAHSPRLeaseRoomDealin();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(DbParams);
             Dispose();
         }
@@ -74,7 +74,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseRoomDealin oRDA = new RDAHSPRLeaseRoomDealin();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdatePara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(DbParams);
             Dispose();
         }
@@ -87,7 +87,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseRoomDealin oRDA = new RDAHSPRLeaseRoomDealin();
             oRDA.Item.DealID = DealID;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(DbParams);
             Dispose();
         }
@@ -100,7 +100,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseRoomDealin oRDA = new RDAHSPRLeaseRoomDealin();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dtbl = DAccess.DataTable(DbParams);
             Dispose();
             return dtbl;
@@ -140,7 +140,7 @@ namespace BusinessRule
             oRDA.Item.CommID = CommID;
             oRDA.Item.SQLEx = strSQL;
 
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(DbParamtersEnum.ExecPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dtbl = DAccess.DataTable(DbParams);
             if (dtbl.Rows.Count > 0)
             {
@@ -166,7 +166,7 @@ namespace BusinessRule
         {
             RDAHSPRAdvanceMaturity oRDA = new RDAHSPRAdvanceMaturity();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.AT_IUPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsUpdate);
             DAccess.Excute(DbParams);
             Dispose();
         }
@@ -180,7 +180,7 @@ namespace BusinessRule
         {
             RDAHSPRAdvanceMaturity oRDA = new RDAHSPRAdvanceMaturity();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dtbl = DAccess.DataTable(DbParams);
             Dispose();
             return dtbl;
@@ -620,7 +620,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractAdjunct oRDA = new RDAHSPRLeaseContractAdjunct();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dtbl = DAccess.DataTable(DbParams);
             Dispose();
         }
@@ -629,7 +629,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractAdjunct oRDA = new RDAHSPRLeaseContractAdjunct();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdatePara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dtbl = DAccess.DataTable(DbParams);
             Dispose();
         }
@@ -638,7 +638,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractAdjunct oRDA = new RDAHSPRLeaseContractAdjunct();
             oRDA.Item.AdjunctCode = AdjunctCode;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dtbl = DAccess.DataTable(DbParams);
             Dispose();
         }
@@ -647,7 +647,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractAdjunct oRDA = new RDAHSPRLeaseContractAdjunct();
             oRDA.Item.ContID = ContID;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Del1Para);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DataTable dtbl = DAccess.DataTable(DbParams);
             Dispose();
         }
@@ -658,7 +658,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractAdjunct oRDA = new RDAHSPRLeaseContractAdjunct();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dtbl = DAccess.DataTable(DbParams);
             Dispose();
             return dtbl;
@@ -670,7 +670,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractChange oRDA = new RDAHSPRLeaseContractChange();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(DbParams);
             Dispose();
         }
@@ -681,7 +681,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractChange oRDA = new RDAHSPRLeaseContractChange();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdatePara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(DbParams);
             Dispose();
         }
@@ -692,7 +692,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractChange oRDA = new RDAHSPRLeaseContractChange();
             oRDA.Item.ChangeID = ChangeID;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(DbParams);
             Dispose();
         }
@@ -703,7 +703,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractChange oRDA = new RDAHSPRLeaseContractChange();
             oRDA.Item = Item;
-            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterPara);
+            DbParamters DbParams = (DbParamters)oRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dtbl = DAccess.DataTable(DbParams);
             Dispose();
             return dtbl;

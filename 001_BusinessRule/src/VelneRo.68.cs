@@ -50,7 +50,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractEnd AchieveComm = new RDAHSPRLeaseContractEnd();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.AddParasAll);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -63,7 +63,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractEnd AchieveComm = new RDAHSPRLeaseContractEnd();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.UpdPartParasAllEqColSer);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -76,7 +76,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractEnd AchieveComm = new RDAHSPRLeaseContractEnd();
             AchieveComm.Item.EndID = EndID;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.DelPartParasAllEq);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -91,7 +91,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractEnd AchieveComm = new RDAHSPRLeaseContractEnd();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.GetTableParasSQLFilterEx);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtTable = DAccess.DataTable(Paras);
             Dispose();
             return dtTable;
@@ -134,7 +134,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractRenewal AchieveComm = new RDAHSPRLeaseContractRenewal();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.AddParasAll);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Insert);
 
             DAccess.Excute(Paras);
             Dispose();
@@ -149,7 +149,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractRenewal AchieveComm = new RDAHSPRLeaseContractRenewal();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.UpdPartParasAllEqColSer);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Update);
 
             DAccess.Excute(Paras);
             Dispose();
@@ -163,7 +163,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractRenewal AchieveComm = new RDAHSPRLeaseContractRenewal();
             AchieveComm.Item.RenewalID = RenewalID;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.DelPartParasAllEq);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -178,7 +178,7 @@ namespace BusinessRule
         {
             RDAHSPRLeaseContractRenewal AchieveComm = new RDAHSPRLeaseContractRenewal();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.GetTableParasSQLFilterEx);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtTable = DAccess.DataTable(Paras);
             Dispose();
             return dtTable;
@@ -756,7 +756,7 @@ namespace BusinessRule
             Item.RentalID = lngMaxNum;
             RDAHSPRRental AchieveComm = new RDAHSPRRental();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.AddParasAll);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Paras);
             Dispose();
             return lngMaxNum;
@@ -770,7 +770,7 @@ namespace BusinessRule
         {
             RDAHSPRRental AchieveComm = new RDAHSPRRental();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.UpdPartParasAllEqColSer);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -783,7 +783,7 @@ namespace BusinessRule
         {
             RDAHSPRRental AchieveComm = new RDAHSPRRental();
             AchieveComm.Item.RentalID = RentalID;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.DelPartParasAllEq);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -798,7 +798,7 @@ namespace BusinessRule
         {
             RDAHSPRRental AchieveComm = new RDAHSPRRental();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.GetTableParasSQLFilterEx);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtTable = DAccess.DataTable(Paras);
             Dispose();
             return dtTable;
@@ -816,7 +816,7 @@ namespace BusinessRule
             RDAHSPRRental AchieveComm = new RDAHSPRRental();
             AchieveComm.Item.CommID = CommID;
             AchieveComm.Item.SQLEx = strSQL;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.GetMaxNumEx);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dtTable = DAccess.DataTable(Paras);
             if (dtTable.Rows.Count > 0)
             {
@@ -869,7 +869,7 @@ namespace BusinessRule
             Item.HandID = lngMaxNum;
             RDAHSPRRentalHand AchieveComm = new RDAHSPRRentalHand();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.AddParasAll);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -882,7 +882,7 @@ namespace BusinessRule
         {
             RDAHSPRRentalHand AchieveComm = new RDAHSPRRentalHand();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.UpdPartParasAllEqColSer);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -895,7 +895,7 @@ namespace BusinessRule
         {
             RDAHSPRRentalHand AchieveComm = new RDAHSPRRentalHand();
             AchieveComm.Item.HandID = HandID;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.DelPartParasAllEq);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -910,7 +910,7 @@ namespace BusinessRule
         {
             RDAHSPRRentalHand AchieveComm = new RDAHSPRRentalHand();
             AchieveComm.Item = Item;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.GetTableParasSQLFilterEx);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtTable = DAccess.DataTable(Paras);
             Dispose();
             return dtTable;
@@ -928,7 +928,7 @@ namespace BusinessRule
             RDAHSPRRentalHand AchieveComm = new RDAHSPRRentalHand();
             AchieveComm.Item.CommID = CommID;
             AchieveComm.Item.SQLEx = strSQL;
-            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.GetMaxNumEx);
+            DbParamters Paras = AchieveComm.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dtTable = DAccess.DataTable(Paras);
             if (dtTable.Rows.Count > 0)
             {

@@ -15,7 +15,7 @@ namespace BusinessRule {
         public void Personnel_Pact_Base_Insert(ref TbPersonnelPact Item) {
             RuleDataAchieve.Personnel.RDAPersonnelPact RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelPact();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Insert);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -27,7 +27,7 @@ namespace BusinessRule {
         public void Personnel_Pact_Base_Update(ref TbPersonnelPact Item) {
             RuleDataAchieve.Personnel.RDAPersonnelPact RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelPact();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Update);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -39,7 +39,7 @@ namespace BusinessRule {
         public void Personnel_Pact_Base_Delete(long PactID) {
             RuleDataAchieve.Personnel.RDAPersonnelPact RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelPact();
             RDAItem.Item.PactID = PactID;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Delete);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_Pact_Base_Filter(ref TbPersonnelPact Item) {
             RuleDataAchieve.Personnel.RDAPersonnelPact RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelPact();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;

@@ -24,7 +24,7 @@ namespace BusinessRule
 
             RDAHSPRCorpIncidentType RData = new RDAHSPRCorpIncidentType();
             RData.Item = Item;
-            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.IsInsert);
+            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(ProcPara);
             Dispose();
         }
@@ -36,7 +36,7 @@ namespace BusinessRule
         {
             RDAHSPRCorpIncidentType RData = new RDAHSPRCorpIncidentType();
             RData.Item = Item;
-            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.IsUpdate);
+            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.Update);
             DataTable Dt = DAccess.DataTable(ProcPara);
             Dispose();
         }
@@ -48,7 +48,7 @@ namespace BusinessRule
         {
             RDAHSPRCorpIncidentType RData = new RDAHSPRCorpIncidentType();
             RData.Item.CorpTypeID = CorpTypeID;
-            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.IsRetire);
+            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.Delete);
             DataTable Dt = DAccess.DataTable(ProcPara);
             Dispose();
         }
@@ -60,7 +60,7 @@ namespace BusinessRule
         {
             RDAHSPRCorpIncidentType RData = new RDAHSPRCorpIncidentType();
             RData.Item = Item;
-            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.IsFilter);
+            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(ProcPara);
             Dispose();
             return Dt;
@@ -76,7 +76,7 @@ namespace BusinessRule
             Item.CorpTypeAssignPostID = Guid.NewGuid();
             RDAHSPRIncidentTypeAssignedPost RData = new RDAHSPRIncidentTypeAssignedPost();
             RData.Item = Item;
-            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.IsInsert);
+            DbParamters ProcPara = RData.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(ProcPara);
             Dispose();
         }

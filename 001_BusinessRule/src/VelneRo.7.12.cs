@@ -21,7 +21,7 @@ namespace BusinessRule
             RDAHSPRIncidentAccept RDAHSPRIncidentAccept = new RDAHSPRIncidentAccept();
             RDAHSPRIncidentAccept.Item = Item;
             //返回SQL语句，参数集合
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             //执行SQL语句
             DAccess.Excute(DbParamters);
 
@@ -38,7 +38,7 @@ namespace BusinessRule
             RDAHSPRIncidentAcceptNew RDAHSPRIncidentAcceptNew = new RDAHSPRIncidentAcceptNew();
             RDAHSPRIncidentAcceptNew.Item = Item;
             //返回SQL语句，参数集合
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAcceptNew.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAcceptNew.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             //执行SQL语句
             DAccess.Excute(DbParamters);
 
@@ -75,7 +75,7 @@ namespace BusinessRule
             RDAHSPRIncidentAccept RDAHSPRIncidentAccept = new RDAHSPRIncidentAccept();
             RDAHSPRIncidentAccept.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -85,7 +85,7 @@ namespace BusinessRule
             RDAHSPRIncidentAcceptNew RDAHSPRIncidentAcceptNew = new RDAHSPRIncidentAcceptNew();
             RDAHSPRIncidentAcceptNew.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAcceptNew.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAcceptNew.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -122,7 +122,7 @@ namespace BusinessRule
             RDAHSPRIncidentAccept RDAHSPRIncidentAccept = new RDAHSPRIncidentAccept();
             RDAHSPRIncidentAccept.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateCEq);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.IncidentEqUpdate);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -132,7 +132,7 @@ namespace BusinessRule
             RDAHSPRIncidentAcceptNew RDAHSPRIncidentAcceptNew = new RDAHSPRIncidentAcceptNew();
             RDAHSPRIncidentAcceptNew.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAcceptNew.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateCEq);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAcceptNew.SQLParamters(RuleDataAchieve.DbParamtersEnum.IncidentEqUpdate);
             DataTable DataTable = DAccess.DataTable(DbParamters);
             Dispose();
         }
@@ -172,7 +172,7 @@ namespace BusinessRule
             RDAHSPRIncidentAccept RDAHSPRIncidentAccept = new RDAHSPRIncidentAccept();
             RDAHSPRIncidentAccept.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             Dispose();
@@ -183,7 +183,7 @@ namespace BusinessRule
             RDAHSPRIncidentAcceptNew RDAHSPRIncidentAcceptNew = new RDAHSPRIncidentAcceptNew();
             RDAHSPRIncidentAcceptNew.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAcceptNew.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAcceptNew.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             Dispose();
@@ -194,7 +194,7 @@ namespace BusinessRule
             RDAHSPRIncidentAccept RDAHSPRIncidentAccept = new RDAHSPRIncidentAccept();
             RDAHSPRIncidentAccept.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterReWork);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.ReWorkFilter);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             Dispose();
@@ -205,7 +205,7 @@ namespace BusinessRule
             RDAHSPRIncidentAccept RDAHSPRIncidentAccept = new RDAHSPRIncidentAccept();
             RDAHSPRIncidentAccept.Item = Item;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.EqpFilterC);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.IncidentEqFilter);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             Dispose();
@@ -245,7 +245,7 @@ namespace BusinessRule
             RDAHSPRIncidentAccept RDAHSPRIncidentAccept = new RDAHSPRIncidentAccept();
             RDAHSPRIncidentAccept.Item.CommID = CommID;
 
-            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxSqlNum);
+            KernelDev.DataAccess.DbParamters DbParamters = RDAHSPRIncidentAccept.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNumComm);
             DataTable DataTable = DAccess.DataTable(DbParamters);
 
             if (DataTable.Rows.Count > 0)

@@ -1,22 +1,11 @@
 using System;
 using System.Data;
 using DBComTables;
-using DBComTables.Basic;
-using DBComTables.Customer;
 using DBComTables.Charges;
-using DBComTables.Finance;
-using DBComTables.Meters;
 using RuleDataAchieve;
 using RuleDataAchieve.Charges;
-using RuleDataAchieve.Finance;
 using KernelDev.DataAccess;
-using BusinessRule.Basic;
-using BusinessRule.Charges;
-using BusinessRule.Customer;
 using BusinessRule;
-using BusinessRule.SQLRunStatus;
-using BusinessRule.Baths;
-using BusinessRule.Permissions;
 
 
 namespace BusinessRule
@@ -85,7 +74,7 @@ namespace BusinessRule
         {
             RDAHSPRPreCostsDetail Source = new RDAHSPRPreCostsDetail();
             Source.Item = Item;
-            DbParamters paras = Source.SQLParamters(DbParamtersEnum.FilterPrint);
+            DbParamters paras = Source.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(paras);
             Dispose();
             return dt;
@@ -100,7 +89,7 @@ namespace BusinessRule
             RDAHSPRPreCostsDetail Source = new RDAHSPRPreCostsDetail();
             Source.Item.CommID = CommID;
             Source.Item.SQLEx = strSQL;
-            DbParamters paras = Source.SQLParamters(DbParamtersEnum.CreateMaxNum);
+            DbParamters paras = Source.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(paras);
             if (dt.Rows.Count > 0)
             {

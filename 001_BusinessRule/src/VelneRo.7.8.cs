@@ -5,8 +5,6 @@ using RuleDataAchieve;
 using DBComTables.Sys;
 using DBComTables.TELTEVIA;
 using RuleDataAchieve.HSPR;
-using RuleDataAchieve.RMS;
-using DBComTables.RMS;
 
 namespace BusinessRule
 {
@@ -23,7 +21,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunityBosom rda = new RDAHSPRCommunityBosom();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Add);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtResult = DAccess.DataTable(mParamter);
             this.Dispose();
         }
@@ -37,7 +35,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunityBosom rda = new RDAHSPRCommunityBosom();
             rda.Item = Item;
-            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters mParamter = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable dtResult = DAccess.DataTable(mParamter);
             this.Dispose();
         }

@@ -1,6 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 
 namespace BusinessRule

@@ -24,7 +24,7 @@ namespace BusinessRule
 
             RuleDataAchieve.HSPR.RDAHSPRServiceItem classBase = new RuleDataAchieve.HSPR.RDAHSPRServiceItem();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -38,7 +38,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRServiceItem classBase = new RuleDataAchieve.HSPR.RDAHSPRServiceItem();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -52,7 +52,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRServiceItem classBase = new RuleDataAchieve.HSPR.RDAHSPRServiceItem();
             classBase.Item.SvImID = SvImID;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -67,7 +67,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRServiceItem classBase = new RuleDataAchieve.HSPR.RDAHSPRServiceItem();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterByWhere);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -89,7 +89,7 @@ namespace BusinessRule
             classBase.Item.CommID = CommID;
             classBase.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetKeyValue);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable Dtb = DAccess.DataTable(dbParam);
             if (Dtb.Rows.Count > 0)
             {
@@ -122,7 +122,7 @@ namespace BusinessRule
             Item.ServID = maxNum;
             RuleDataAchieve.HSPR.RDAHSPRService classBase = new RuleDataAchieve.HSPR.RDAHSPRService();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -138,7 +138,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRService classBase = new RuleDataAchieve.HSPR.RDAHSPRService();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -152,7 +152,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRService classBase = new RuleDataAchieve.HSPR.RDAHSPRService();
             classBase.Item.ServID = ServID;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -167,7 +167,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRService classBase = new RuleDataAchieve.HSPR.RDAHSPRService();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterByWhere);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -189,7 +189,7 @@ namespace BusinessRule
             classBase.Item.CommID = CommID;
             classBase.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetKeyValue);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable Dtb = DAccess.DataTable(dbParam);
             if (Dtb.Rows.Count > 0)
             {
@@ -241,7 +241,7 @@ namespace BusinessRule
             Item.IID = maxNum;
             RuleDataAchieve.HSPR.RDAHSPRServiceHand classBase = new RuleDataAchieve.HSPR.RDAHSPRServiceHand();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -255,7 +255,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRServiceHand classBase = new RuleDataAchieve.HSPR.RDAHSPRServiceHand();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -267,7 +267,7 @@ namespace BusinessRule
             classBase.Item.IID = IID;
             classBase.Item.CommID = CommID;
             classBase.Item.ServID = ServID;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -282,7 +282,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRServiceHand classBase = new RuleDataAchieve.HSPR.RDAHSPRServiceHand();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterByWhere);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -304,7 +304,7 @@ namespace BusinessRule
             classBase.Item.CommID = CommID;
             classBase.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetKeyValue);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable Dtb = DAccess.DataTable(dbParam);
             if (Dtb.Rows.Count > 0)
             {
@@ -355,7 +355,7 @@ namespace BusinessRule
             Item.MainID = maxNum;
             RuleDataAchieve.HSPR.RDAHSPRMaintCust classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCust();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -371,7 +371,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCust classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCust();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -385,7 +385,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCust classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCust();
             classBase.Item.MainID = MainID;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -413,7 +413,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCust classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCust();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterByWhere);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbParam);
             this.Dispose();
             return dt;
@@ -423,7 +423,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCust classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCust();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetToPersonRecList);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.ListFilter);
             DataTable dt = DAccess.DataTable(dbParam);
             this.Dispose();
             return dt;
@@ -443,7 +443,7 @@ namespace BusinessRule
             classBase.Item.CommID = CommID;
             classBase.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetKeyValue);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable Dtb = DAccess.DataTable(dbParam);
             if (Dtb.Rows.Count > 0)
             {
@@ -495,7 +495,7 @@ namespace BusinessRule
             Item.IID = maxNum;
             RuleDataAchieve.HSPR.RDAHSPRMaintCustDetail classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustDetail();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -509,7 +509,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCustDetail classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustDetail();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -521,7 +521,7 @@ namespace BusinessRule
             classBase.Item.CommID = CommID;
             classBase.Item.MainID = MainID;
             classBase.Item.IsHandling = IsHandling;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbParam);
             this.Dispose();
         }
@@ -535,7 +535,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCustDetail classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustDetail();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterByWhere);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -576,7 +576,7 @@ namespace BusinessRule
             classBase.Item.CommID = CommID;
             classBase.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetKeyValue);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable Dtb = DAccess.DataTable(dbParam);
             if (Dtb.Rows.Count > 0)
             {
@@ -608,7 +608,7 @@ namespace BusinessRule
             Item.IID = maxNum;
             RuleDataAchieve.HSPR.RDAHSPRMaintCustMaterial classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustMaterial();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -622,7 +622,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCustMaterial classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustMaterial();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -634,7 +634,7 @@ namespace BusinessRule
             classBase.Item.IID = IID;
             classBase.Item.CommID = CommID;
             classBase.Item.MainID = MainID;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -649,7 +649,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCustMaterial classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustMaterial();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterByWhere);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -690,7 +690,7 @@ namespace BusinessRule
             classBase.Item.CommID = CommID;
             classBase.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetKeyValue);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable Dtb = DAccess.DataTable(dbParam);
             if (Dtb.Rows.Count > 0)
             {
@@ -720,7 +720,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCustReply classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustReply();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -734,7 +734,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCustReply classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustReply();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -748,7 +748,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCustReply classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustReply();
             classBase.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -763,7 +763,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintCustReply classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintCustReply();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterByWhere);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -807,7 +807,7 @@ namespace BusinessRule
             Item.MainID = maxNum;
             RuleDataAchieve.HSPR.RDAHSPRMaintPublic classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintPublic();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -821,7 +821,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintPublic classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintPublic();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbParam);
             this.Dispose();
         }
@@ -834,7 +834,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintPublic classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintPublic();
             classBase.Item.MainID = MainID;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbParam);
             this.Dispose();
         }
@@ -848,7 +848,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintPublic classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintPublic();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterByWhere);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbParam);
             this.Dispose();
             return dt;
@@ -857,7 +857,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintPublic classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintPublic();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetToPersonRecList);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.ListFilter);
             DataTable dt = DAccess.DataTable(dbParam);
             this.Dispose();
             return dt;
@@ -877,7 +877,7 @@ namespace BusinessRule
             classBase.Item.CommID = CommID;
             classBase.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetKeyValue);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable Dtb = DAccess.DataTable(dbParam);
             if (Dtb.Rows.Count > 0)
             {
@@ -929,7 +929,7 @@ namespace BusinessRule
             Item.ShareID = maxNum;
             RuleDataAchieve.HSPR.RDAHSPRMaintShare classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintShare();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsertItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -943,7 +943,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintShare classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintShare();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbParam);
             this.Dispose();
         }
@@ -956,7 +956,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintShare classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintShare();
             classBase.Item.ShareID = ShareID;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteItemRec);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -971,7 +971,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRMaintShare classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintShare();
             classBase.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.FilterByWhere);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbParam);
 
             this.Dispose();
@@ -993,7 +993,7 @@ namespace BusinessRule
             classBase.Item.CommID = CommID;
             classBase.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetKeyValue);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable Dtb = DAccess.DataTable(dbParam);
             if (Dtb.Rows.Count > 0)
             {
@@ -1025,7 +1025,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRMaintShare classBase = new RuleDataAchieve.HSPR.RDAHSPRMaintShare();
             classBase.Item.CommID = CommID;
 
-            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxShareIDform_MaintPublic);
+            KernelDev.DataAccess.DbParamters dbParam = classBase.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNumComm);
             DataTable Dtb = DAccess.DataTable(dbParam);
             if (Dtb.Rows.Count > 0)
             {

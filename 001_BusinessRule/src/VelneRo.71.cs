@@ -656,7 +656,7 @@ namespace BusinessRule  //商业逻辑层命名空间
         {
             RDAHSPRContractBillSetting TRDB = new RDAHSPRContractBillSetting();
             TRDB.Item = (TbHSPRContractBillSetting)Item;
-            DbParamters paramsearch = TRDB.SQLParamters(DbParamtersEnum.InsUpdate1);
+            DbParamters paramsearch = TRDB.SQLParamters(DbParamtersEnum.InsUpdate);
 
             DAccess.Excute(paramsearch);
             Dispose();

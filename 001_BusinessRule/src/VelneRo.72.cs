@@ -3,18 +3,8 @@ using System.Data.SqlClient;
 using System.Data;
 using KernelDev;
 using KernelDev.DataAccess;
-using KernelDev.Interface;
 using RuleDataAchieve;
 using RuleDataAchieve.HSPR;
-using RuleDataAchieve.BUILD;
-using RuleDataAchieve.BD;
-using RuleDataAchieve.CA;
-using RuleDataAchieve.COMM;
-using RuleDataAchieve.SFESM;
-using RuleDataAchieve.CHAGE;
-using RuleDataAchieve.CHCON;
-using RuleDataAchieve.Report;
-using RuleDataAchieve.SettlePrice;
 namespace BusinessRule
 {
     public partial class VelneRo
@@ -209,7 +199,7 @@ namespace BusinessRule
             //实例化查询规则数据访问类
             RDAHSPRParking DataAchieve = new RDAHSPRParking();
             DataAchieve.Item = Item;
-            DbParamters pars = DataAchieve.SQLParamters(DbParamtersEnum.FilterStandard, 0, "");
+            DbParamters pars = DataAchieve.SQLParamters(DbParamtersEnum.Standard, 0, "");
             DataTable DT = DAccess.DataTable(pars);
             Dispose();
             return DT;
@@ -492,7 +482,7 @@ namespace BusinessRule
         {
             RDAHSPRParkingHand DataAchieve = new RDAHSPRParkingHand();
             DataAchieve.Item = Item;
-            DbParamters pars = DataAchieve.SQLParamters(DbParamtersEnum.tUpdate, 0, 0);
+            DbParamters pars = DataAchieve.SQLParamters(DbParamtersEnum.UpdateType, 0, 0);
             DataTable DT = DAccess.DataTable(pars);
             Dispose();
         }
@@ -553,7 +543,7 @@ namespace BusinessRule
             //实例化查询规则数据访问类
             RDAHSPRParkingHand DataAchieve = new RDAHSPRParkingHand();
             DataAchieve.Item = Item;
-            DbParamters pars = DataAchieve.SQLParamters(DbParamtersEnum.ExcelFilter, 0, 0);
+            DbParamters pars = DataAchieve.SQLParamters(DbParamtersEnum.FloorFilterAll, 0, 0);
             DataTable DT = DAccess.DataTable(pars);
             Dispose();
             return DT;

@@ -1,7 +1,6 @@
 using System;
 using DBComTables;
 using RuleDataAchieve;
-using DBUtility;
 using System.Data.SqlClient;
 using System.Data;
 using DBComTables.Sys;

@@ -5,8 +5,6 @@ using RuleDataAchieve;
 using DBComTables.Sys;
 using DBComTables.TELTEVIA;
 using RuleDataAchieve.HSPR;
-using RuleDataAchieve.RMS;
-using DBComTables.RMS;
 
 namespace BusinessRule
 {
@@ -15,7 +13,6 @@ namespace BusinessRule
     /// </summary>
     public partial class VelneRo
     {
-        private DataAccess DAccess;
         /// <summary>
         /// 查询_桌面信息
         /// </summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using KernelDev.DataAccess;
-using KernelDev.KernelSystem;
 using RuleDataAchieve;
 using RuleDataAchieve.Equipment;
 using RuleDataAchieve.HSPR;
@@ -54,7 +53,7 @@ namespace BusinessRule
             RDAEquipmentAdjunct RDA = new RDAEquipmentAdjunct();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -70,7 +69,7 @@ namespace BusinessRule
             RDAEquipmentAdjunct RDA = new RDAEquipmentAdjunct();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -86,7 +85,7 @@ namespace BusinessRule
             RDAEquipmentAdjunct RDA = new RDAEquipmentAdjunct();
             RDA.Item.IID =long.Parse(IID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -102,7 +101,7 @@ namespace BusinessRule
             RDAEquipmentAdjunct RDA = new RDAEquipmentAdjunct();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -148,7 +147,7 @@ namespace BusinessRule
             RDAEquipmentService RDA = new RDAEquipmentService();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -164,7 +163,7 @@ namespace BusinessRule
             RDAEquipmentService RDA = new RDAEquipmentService();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -180,7 +179,7 @@ namespace BusinessRule
             RDAEquipmentService RDA = new RDAEquipmentService();
             RDA.Item.ServiceID = long.Parse(ServiceID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -196,7 +195,7 @@ namespace BusinessRule
             RDAEquipmentService RDA = new RDAEquipmentService();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -212,7 +211,7 @@ namespace BusinessRule
             RDAEquipmentService RDA = new RDAEquipmentService();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Sum_带参数汇总统计);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.ListFilter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -257,7 +256,7 @@ namespace BusinessRule
             RDAEquipmentServiceDetail RDA = new RDAEquipmentServiceDetail();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Sum_带参数汇总统计);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.ListFilter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -275,7 +274,7 @@ namespace BusinessRule
             long lngResult=0;
             RDAEquipmentService RDA = new RDAEquipmentService();
             RDA.Item.SQLEx = strSQL;
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.m_GetMaxNum_字符串最大值查询);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt=this.DAccess.DataTable(sqlParams);
             if( dt.Rows.Count>0)
             {
@@ -300,7 +299,7 @@ namespace BusinessRule
             long lngResult=0;
             RDAEquipmentService RDA = new RDAEquipmentService();
             RDA.Item.SQLEx = strSQL;
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.m_GetMaxNum_字符串最大值查询);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt=this.DAccess.DataTable(sqlParams);
             if( dt.Rows.Count>0)
             {
@@ -327,7 +326,7 @@ namespace BusinessRule
             RDAEquipmentServiceMaterial RDA = new RDAEquipmentServiceMaterial();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -343,7 +342,7 @@ namespace BusinessRule
             RDAEquipmentServiceMaterial RDA = new RDAEquipmentServiceMaterial();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -359,7 +358,7 @@ namespace BusinessRule
             RDAEquipmentServiceMaterial RDA = new RDAEquipmentServiceMaterial();
             RDA.Item.IID =long.Parse(IID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -375,7 +374,7 @@ namespace BusinessRule
             RDAEquipmentServiceMaterial RDA = new RDAEquipmentServiceMaterial();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -394,7 +393,7 @@ namespace BusinessRule
             RDAEquipmentServiceMaterial RDA = new RDAEquipmentServiceMaterial();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Sum_带参数汇总统计);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.ListFilter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -439,7 +438,7 @@ namespace BusinessRule
             RDAEquipmentServiceDetail RDA = new RDAEquipmentServiceDetail();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -455,7 +454,7 @@ namespace BusinessRule
             RDAEquipmentServiceDetail RDA = new RDAEquipmentServiceDetail();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -471,7 +470,7 @@ namespace BusinessRule
             RDAEquipmentServiceDetail RDA = new RDAEquipmentServiceDetail();
             RDA.Item.IID = int.Parse(IID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -487,7 +486,7 @@ namespace BusinessRule
             RDAEquipmentServiceDetail RDA = new RDAEquipmentServiceDetail();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -533,7 +532,7 @@ namespace BusinessRule
             RDAEquipmentEfficacy RDA = new RDAEquipmentEfficacy();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -549,7 +548,7 @@ namespace BusinessRule
             RDAEquipmentEfficacy RDA = new RDAEquipmentEfficacy();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -565,7 +564,7 @@ namespace BusinessRule
             RDAEquipmentEfficacy RDA = new RDAEquipmentEfficacy();
             RDA.Item.IID =long.Parse(IID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -581,7 +580,7 @@ namespace BusinessRule
             RDAEquipmentEfficacy RDA = new RDAEquipmentEfficacy();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -627,7 +626,7 @@ namespace BusinessRule
             RDAEquipmentExamineItem RDA = new RDAEquipmentExamineItem();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -643,7 +642,7 @@ namespace BusinessRule
             RDAEquipmentExamineItem RDA = new RDAEquipmentExamineItem();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -659,7 +658,7 @@ namespace BusinessRule
             RDAEquipmentExamineItem RDA = new RDAEquipmentExamineItem();
             RDA.Item.ItemID =long.Parse(ItemID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -675,7 +674,7 @@ namespace BusinessRule
             RDAEquipmentExamineItem RDA = new RDAEquipmentExamineItem();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -721,7 +720,7 @@ namespace BusinessRule
             RDAEquipmentExamine RDA = new RDAEquipmentExamine();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -737,7 +736,7 @@ namespace BusinessRule
             RDAEquipmentExamine RDA = new RDAEquipmentExamine();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -753,7 +752,7 @@ namespace BusinessRule
             RDAEquipmentExamine RDA = new RDAEquipmentExamine();
             RDA.Item.ExamineID =long.Parse(ExamineID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -769,7 +768,7 @@ namespace BusinessRule
             RDAEquipmentExamine RDA = new RDAEquipmentExamine();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -787,7 +786,7 @@ namespace BusinessRule
             long lngResult=0;
             RDAEquipmentExamine RDA = new RDAEquipmentExamine();
             RDA.Item.SQLEx = strSQL;
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.m_GetMaxNum_字符串最大值查询);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt=this.DAccess.DataTable(sqlParams);
             if( dt.Rows.Count>0)
             {
@@ -839,7 +838,7 @@ namespace BusinessRule
             RDAHSPRSecurityPersonnel RDA = new RDAHSPRSecurityPersonnel();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -855,7 +854,7 @@ namespace BusinessRule
             RDAHSPRSecurityPersonnel RDA = new RDAHSPRSecurityPersonnel();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -871,7 +870,7 @@ namespace BusinessRule
             RDAHSPRSecurityPersonnel RDA = new RDAHSPRSecurityPersonnel();
             RDA.Item.PerID = long.Parse(PerID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -887,7 +886,7 @@ namespace BusinessRule
             RDAHSPRSecurityPersonnel RDA = new RDAHSPRSecurityPersonnel();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -932,7 +931,7 @@ namespace BusinessRule
             long lngResult=0;
             RDAHSPRSecurityPersonnel RDA = new RDAHSPRSecurityPersonnel();
             RDA.Item.SQLEx = strSQL;
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.m_GetMaxNum_字符串最大值查询);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt=this.DAccess.DataTable(sqlParams);
             if( dt.Rows.Count>0)
             {
@@ -957,7 +956,7 @@ namespace BusinessRule
             long lngResult=0;
             RDAHSPRSecurityPersonnel RDA = new RDAHSPRSecurityPersonnel();
             RDA.Item.SQLEx = strSQL;
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.m_GetMaxNum_字符串最大值查询);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt=this.DAccess.DataTable(sqlParams);
             if( dt.Rows.Count>0)
             {
@@ -984,7 +983,7 @@ namespace BusinessRule
             RDAHSPRPersonnelArticle RDA = new RDAHSPRPersonnelArticle();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -1000,7 +999,7 @@ namespace BusinessRule
             RDAHSPRPersonnelArticle RDA = new RDAHSPRPersonnelArticle();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -1016,7 +1015,7 @@ namespace BusinessRule
             RDAHSPRPersonnelArticle RDA = new RDAHSPRPersonnelArticle();
             RDA.Item.ArtID =long.Parse(ArtID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -1025,7 +1024,7 @@ namespace BusinessRule
             RDAHSPRPersonnelArticle RDA = new RDAHSPRPersonnelArticle();
             RDA.Item.PerID = long.Parse(PerID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.DeleteMain_删除主表对应从表);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.DeleteMain);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -1040,7 +1039,7 @@ namespace BusinessRule
             RDAHSPRPersonnelArticle RDA = new RDAHSPRPersonnelArticle();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 
@@ -1085,7 +1084,7 @@ namespace BusinessRule
             RDAHSPRPersonnelChange RDA = new RDAHSPRPersonnelChange();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert_单表插入);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -1101,7 +1100,7 @@ namespace BusinessRule
             RDAHSPRPersonnelChange RDA = new RDAHSPRPersonnelChange();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update_单表更新);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Update);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -1117,7 +1116,7 @@ namespace BusinessRule
             RDAHSPRPersonnelChange RDA = new RDAHSPRPersonnelChange();
             RDA.Item.ChangeID =long.Parse(ChangeID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete_单表删除);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -1126,7 +1125,7 @@ namespace BusinessRule
             RDAHSPRPersonnelChange RDA = new RDAHSPRPersonnelChange();
             RDA.Item.PerID = long.Parse(PerID);
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.DeleteMain_删除主表对应从表);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.DeleteMain);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
         }
@@ -1141,7 +1140,7 @@ namespace BusinessRule
             RDAHSPRPersonnelChange RDA = new RDAHSPRPersonnelChange();
             RDA.Item = Item;
 
-            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.selectAll_带参查询所有返回DataTable);
+            DbParamters sqlParams = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = this.DAccess.DataTable(sqlParams);
             Dispose();
 

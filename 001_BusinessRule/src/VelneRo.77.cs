@@ -40,7 +40,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRSecurityAlarm cls = new RuleDataAchieve.HSPR.RDAHSPRSecurityAlarm();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
          
@@ -53,7 +53,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRSecurityAlarm cls = new RuleDataAchieve.HSPR.RDAHSPRSecurityAlarm();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -65,7 +65,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRSecurityAlarm cls = new RuleDataAchieve.HSPR.RDAHSPRSecurityAlarm();
             cls.Item.AlarmID = long.Parse(AlarmID);
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -77,7 +77,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRSecurityAlarm cls = new RuleDataAchieve.HSPR.RDAHSPRSecurityAlarm();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
             return dtbl;
@@ -115,7 +115,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRSecurityManoeuvre cls = new RuleDataAchieve.HSPR.RDAHSPRSecurityManoeuvre();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -127,7 +127,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRSecurityManoeuvre cls = new RuleDataAchieve.HSPR.RDAHSPRSecurityManoeuvre();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -139,7 +139,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRSecurityManoeuvre cls = new RuleDataAchieve.HSPR.RDAHSPRSecurityManoeuvre();
             cls.Item.ManoID = long.Parse(ManoID);
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -151,7 +151,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRSecurityManoeuvre cls = new RuleDataAchieve.HSPR.RDAHSPRSecurityManoeuvre();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
             return dtbl;
@@ -192,7 +192,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCleanSet cls = new RuleDataAchieve.HSPR.RDAHSPRCleanSet();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
          
@@ -205,7 +205,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCleanSet cls = new RuleDataAchieve.HSPR.RDAHSPRCleanSet();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -217,7 +217,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRCleanSet cls = new RuleDataAchieve.HSPR.RDAHSPRCleanSet();
             cls.Item.SetID = int.Parse(SetID);
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
           
@@ -231,7 +231,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRCleanSet cls = new RuleDataAchieve.HSPR.RDAHSPRCleanSet();
           cls.Item = Item;
-          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
           DataTable dtbl = DAccess.DataTable(dbp);
           this.Dispose();
           return dtbl;
@@ -273,7 +273,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCleanProject cls = new RuleDataAchieve.HSPR.RDAHSPRCleanProject();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
          
@@ -286,7 +286,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCleanProject cls = new RuleDataAchieve.HSPR.RDAHSPRCleanProject();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -298,7 +298,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRCleanProject cls = new RuleDataAchieve.HSPR.RDAHSPRCleanProject();
           cls.Item.ClPjID = long.Parse(ClPjID);
-          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
           DataTable dtbl = DAccess.DataTable(dbp);
           this.Dispose();
           
@@ -312,7 +312,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRCleanProject cls = new RuleDataAchieve.HSPR.RDAHSPRCleanProject();
           cls.Item = Item;
-          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
           DataTable dtbl = DAccess.DataTable(dbp);
           this.Dispose();
           return dtbl;
@@ -354,7 +354,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCleanInspections cls = new RuleDataAchieve.HSPR.RDAHSPRCleanInspections();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
          
@@ -367,7 +367,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRCleanInspections cls = new RuleDataAchieve.HSPR.RDAHSPRCleanInspections();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -379,7 +379,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRCleanInspections cls = new RuleDataAchieve.HSPR.RDAHSPRCleanInspections();
           cls.Item.InspID = long.Parse(InspID);
-          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
           DataTable dtbl = DAccess.DataTable(dbp);
           this.Dispose();
           
@@ -393,7 +393,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRCleanInspections cls = new RuleDataAchieve.HSPR.RDAHSPRCleanInspections();
           cls.Item = Item;
-          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
           DataTable dtbl = DAccess.DataTable(dbp);
           this.Dispose();
           return dtbl;
@@ -436,7 +436,7 @@ namespace BusinessRule
        {
            RuleDataAchieve.HSPR.RDAHSPRGreenVegetation cls = new RuleDataAchieve.HSPR.RDAHSPRGreenVegetation();
            cls.Item = Item;
-           DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+           DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
            DataTable dtbl = DAccess.DataTable(dbp);
            this.Dispose();
 
@@ -449,7 +449,7 @@ namespace BusinessRule
        {
            RuleDataAchieve.HSPR.RDAHSPRGreenVegetation cls = new RuleDataAchieve.HSPR.RDAHSPRGreenVegetation();
            cls.Item = Item;
-           DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+           DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
            DataTable dtbl = DAccess.DataTable(dbp);
            this.Dispose();
        }
@@ -461,7 +461,7 @@ namespace BusinessRule
        {
            RuleDataAchieve.HSPR.RDAHSPRGreenVegetation cls = new RuleDataAchieve.HSPR.RDAHSPRGreenVegetation();
            cls.Item.VegeID = long.Parse(VegeID);
-           DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+           DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
            DataTable dtbl = DAccess.DataTable(dbp);
            this.Dispose();
 
@@ -475,7 +475,7 @@ namespace BusinessRule
        {
            RuleDataAchieve.HSPR.RDAHSPRGreenVegetation cls = new RuleDataAchieve.HSPR.RDAHSPRGreenVegetation();
            cls.Item = Item;
-           DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+           DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
            DataTable dtbl = DAccess.DataTable(dbp);
            this.Dispose();
            return dtbl;
@@ -517,7 +517,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRGreenbelt cls = new RuleDataAchieve.HSPR.RDAHSPRGreenbelt();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
 
@@ -530,7 +530,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRGreenbelt cls = new RuleDataAchieve.HSPR.RDAHSPRGreenbelt();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -542,7 +542,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRGreenbelt cls = new RuleDataAchieve.HSPR.RDAHSPRGreenbelt();
             cls.Item.BeltID = long.Parse(BeltID);
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
 
@@ -556,7 +556,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRGreenbelt cls = new RuleDataAchieve.HSPR.RDAHSPRGreenbelt();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
             return dtbl;
@@ -622,7 +622,7 @@ namespace BusinessRule
             Int64 Counts = 0;
             RuleDataAchieve.HSPR.RDAHSPRGreenbelt cls = new RuleDataAchieve.HSPR.RDAHSPRGreenbelt();
             cls.Item.SQLEx = strSQL;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLGETGREENBELTMAXNUM);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable datatbl = DAccess.DataTable(dbp);
             if (datatbl.Rows.Count > 0)
             {
@@ -648,7 +648,7 @@ namespace BusinessRule
             Int64 Counts = 0;
             RuleDataAchieve.HSPR.RDAHSPRGreenbelt cls = new RuleDataAchieve.HSPR.RDAHSPRGreenbelt();
             cls.Item.SQLEx = strSQL;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLGETGREENBELTMAXNUM);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable datatbl = DAccess.DataTable(dbp);
             if (datatbl.Rows.Count > 0)
             {
@@ -676,7 +676,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRGreenPlanting cls = new RuleDataAchieve.HSPR.RDAHSPRGreenPlanting();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
          
@@ -689,7 +689,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRGreenPlanting cls = new RuleDataAchieve.HSPR.RDAHSPRGreenPlanting();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -701,7 +701,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRGreenPlanting cls = new RuleDataAchieve.HSPR.RDAHSPRGreenPlanting();
           cls.Item.PlantID = long.Parse(PlantID);
-          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
           DataTable dtbl = DAccess.DataTable(dbp);
           this.Dispose();
           
@@ -715,7 +715,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRGreenPlanting cls = new RuleDataAchieve.HSPR.RDAHSPRGreenPlanting();
           cls.Item = Item;
-          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
           DataTable dtbl = DAccess.DataTable(dbp);
           this.Dispose();
           return dtbl;
@@ -732,7 +732,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRGreenInspections cls = new RuleDataAchieve.HSPR.RDAHSPRGreenInspections();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLINSERT);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Insert);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
          
@@ -745,7 +745,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRGreenInspections cls = new RuleDataAchieve.HSPR.RDAHSPRGreenInspections();
             cls.Item = Item;
-            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLUPDATE);
+            DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Update);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
         }
@@ -757,7 +757,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRGreenInspections cls = new RuleDataAchieve.HSPR.RDAHSPRGreenInspections();
           cls.Item.InspID = long.Parse(InspID);
-          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLDELETE);
+          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Delete);
           DataTable dtbl = DAccess.DataTable(dbp);
           this.Dispose();
           
@@ -771,7 +771,7 @@ namespace BusinessRule
       {
           RuleDataAchieve.HSPR.RDAHSPRGreenInspections cls = new RuleDataAchieve.HSPR.RDAHSPRGreenInspections();
           cls.Item = Item;
-          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.SQLFILTER);
+          DbParamters dbp = cls.SQLParamters(DbParamtersEnum.Filter);
           DataTable dtbl = DAccess.DataTable(dbp);
           this.Dispose();
           return dtbl;

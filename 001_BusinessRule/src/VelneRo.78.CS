@@ -169,7 +169,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.NParams);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -182,7 +182,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N1Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -195,7 +195,7 @@ namespace BusinessRule
             {
                 rda.Item.GroupCode = GroupCode;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N11Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -208,7 +208,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N1011Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable DT = DAccess.DataTable(DbP);
             Dispose();
             return DT;
@@ -242,7 +242,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.NParams);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -252,7 +252,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N1Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -262,7 +262,7 @@ namespace BusinessRule
             {
                 rda.Item.IID = IID;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N11Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -272,7 +272,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N1011Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable DT = DAccess.DataTable(DbP);
             Dispose();
             return DT;
@@ -298,7 +298,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.NParams);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -308,7 +308,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N1Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -318,7 +318,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N101Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Submit);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -328,7 +328,7 @@ namespace BusinessRule
             {
                 rda.Item.UserFilesCode = UserFilesCode;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N11Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(DbP);
             Dispose();
         }
@@ -341,7 +341,7 @@ namespace BusinessRule
             {
                 rda.Item = Item;
             }
-            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.N1011Params);
+            DbParamters DbP = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable DT = DAccess.DataTable(DbP);
             Dispose();
             return DT;

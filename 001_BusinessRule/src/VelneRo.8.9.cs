@@ -15,7 +15,7 @@ namespace BusinessRule {
         public void Personnel_CheckClass_Base_Insert(ref TbPersonnelCheckClass Item) {
             RuleDataAchieve.Personnel.RDAPersonnelCheckClass RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelCheckClass();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Insert);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -27,7 +27,7 @@ namespace BusinessRule {
         public void Personnel_CheckClass_Base_Update(ref TbPersonnelCheckClass Item) {
             RuleDataAchieve.Personnel.RDAPersonnelCheckClass RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelCheckClass();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Update);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -39,7 +39,7 @@ namespace BusinessRule {
         public void Personnel_CheckClass_Base_Delete(string CheckClassCode) {
             RuleDataAchieve.Personnel.RDAPersonnelCheckClass RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelCheckClass();
             RDAItem.Item.CheckClassCode = CheckClassCode;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Delete);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_CheckClass_Base_Filter(ref TbPersonnelCheckClass Item) {
             RuleDataAchieve.Personnel.RDAPersonnelCheckClass RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelCheckClass();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;

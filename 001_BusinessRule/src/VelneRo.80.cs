@@ -7,7 +7,7 @@ namespace BusinessRule {
         public void Personnel_HolidayRecord_Base_Update(ref TbPersonnelHolidayRecord Item) {
             RuleDataAchieve.Personnel.RDAPersonnelHolidayRecord RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelHolidayRecord();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Update);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -15,7 +15,7 @@ namespace BusinessRule {
         public void Personnel_HolidayRecord_Base_Delete(long IID) {
             RuleDataAchieve.Personnel.RDAPersonnelHolidayRecord RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelHolidayRecord();
             RDAItem.Item.IID = Convert.ToInt64(IID);
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Delete);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -23,7 +23,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_HolidayRecord_Base_Filter(ref TbPersonnelHolidayRecord Item) {
             RuleDataAchieve.Personnel.RDAPersonnelHolidayRecord RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelHolidayRecord();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;

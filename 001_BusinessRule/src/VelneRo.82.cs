@@ -15,7 +15,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCertificate Rule = new RuleDataAchieve.Personnel.RDAPersonnelCertificate();
             Rule.Item.InfoId = InfoId;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -25,7 +25,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCertificate Rule = new RuleDataAchieve.Personnel.RDAPersonnelCertificate();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -41,7 +41,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCertificateTemp Rule = new RuleDataAchieve.Personnel.RDAPersonnelCertificateTemp();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
             Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCertificateTemp Rule = new RuleDataAchieve.Personnel.RDAPersonnelCertificateTemp();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -61,7 +61,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCertificateTemp Rule = new RuleDataAchieve.Personnel.RDAPersonnelCertificateTemp();
             Rule.Item.KeyId = KeyId;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -71,7 +71,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCertificateTemp Rule = new RuleDataAchieve.Personnel.RDAPersonnelCertificateTemp();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -114,7 +114,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCheckOnColumn Rule = new RuleDataAchieve.Personnel.RDAPersonnelCheckOnColumn();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
             Dispose();
         }
@@ -124,7 +124,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCheckOnColumn Rule = new RuleDataAchieve.Personnel.RDAPersonnelCheckOnColumn();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -134,7 +134,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCheckOnColumn Rule = new RuleDataAchieve.Personnel.RDAPersonnelCheckOnColumn();
             Rule.Item.InfoId = InfoId;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -144,7 +144,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelCheckOnColumn Rule = new RuleDataAchieve.Personnel.RDAPersonnelCheckOnColumn();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -159,7 +159,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelTrainCoursePlan Rule = new RuleDataAchieve.Personnel.RDAPersonnelTrainCoursePlan();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
             Dispose();
         }
@@ -169,7 +169,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelTrainCoursePlan Rule = new RuleDataAchieve.Personnel.RDAPersonnelTrainCoursePlan();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -179,7 +179,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelTrainCoursePlan Rule = new RuleDataAchieve.Personnel.RDAPersonnelTrainCoursePlan();
             Rule.Item.TrainCourseCode = TrainCourseCode;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -189,7 +189,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelTrainCoursePlan Rule = new RuleDataAchieve.Personnel.RDAPersonnelTrainCoursePlan();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -207,7 +207,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelReimbursement Rule = new RuleDataAchieve.Personnel.RDAPersonnelReimbursement();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
             Dispose();
         }
@@ -217,7 +217,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelReimbursement Rule = new RuleDataAchieve.Personnel.RDAPersonnelReimbursement();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -227,7 +227,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelReimbursement Rule = new RuleDataAchieve.Personnel.RDAPersonnelReimbursement();
             Rule.Item.InfoId = InfoId;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -237,7 +237,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelReimbursement Rule = new RuleDataAchieve.Personnel.RDAPersonnelReimbursement();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -253,7 +253,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelInsuranceDetail Rule = new RuleDataAchieve.Personnel.RDAPersonnelInsuranceDetail();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
             Dispose();
         }
@@ -263,7 +263,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelInsuranceDetail Rule = new RuleDataAchieve.Personnel.RDAPersonnelInsuranceDetail();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -273,7 +273,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelInsuranceDetail Rule = new RuleDataAchieve.Personnel.RDAPersonnelInsuranceDetail();
             Rule.Item.InfoId = InfoId;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -283,7 +283,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelInsuranceDetail Rule = new RuleDataAchieve.Personnel.RDAPersonnelInsuranceDetail();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -300,7 +300,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelClassRoleName Rule = new RuleDataAchieve.Personnel.RDAPersonnelClassRoleName();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
             Dispose();
         }
@@ -310,7 +310,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelClassRoleName Rule = new RuleDataAchieve.Personnel.RDAPersonnelClassRoleName();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -320,7 +320,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelClassRoleName Rule = new RuleDataAchieve.Personnel.RDAPersonnelClassRoleName();
             Rule.Item.DictionaryCode = DictionaryCode;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -330,7 +330,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelClassRoleName Rule = new RuleDataAchieve.Personnel.RDAPersonnelClassRoleName();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -397,7 +397,7 @@ namespace BusinessRule
             KernelDev.DataAccess.DbParamters dbParamters = new DbParamters();
             dbParamters.CommandText = ProcName;
             dbParamters.CommandType = CommandType.StoredProcedure;
-            dbParamters.ProcParamters = "@IID,@UserFilesPrintNum'";
+            dbParamters.ProcParamters = "@IID,@UserFilesPrintNum";
             dbParamters.Add("IID", IID, System.Data.SqlDbType.Int);
             dbParamters.Add("UserFilesPrintNum", UserFilesPrintNum, 50);
             DataTable _DataTable = DAccess.DataTable(dbParamters);
@@ -412,7 +412,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelUserFilesPrintCode Rule = new RuleDataAchieve.Personnel.RDAPersonnelUserFilesPrintCode();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
             Dispose();
         }
@@ -422,7 +422,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelUserFilesPrintCode Rule = new RuleDataAchieve.Personnel.RDAPersonnelUserFilesPrintCode();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -432,7 +432,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelUserFilesPrintCode Rule = new RuleDataAchieve.Personnel.RDAPersonnelUserFilesPrintCode();
             Rule.Item.UserFilesPrintCode = UserFilesPrintCode;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -442,7 +442,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Personnel.RDAPersonnelUserFilesPrintCode Rule = new RuleDataAchieve.Personnel.RDAPersonnelUserFilesPrintCode();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -468,7 +468,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessage Rule = new RuleDataAchieve.Sys.RDASysMessage();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
             Dispose();
         }
@@ -478,7 +478,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessage Rule = new RuleDataAchieve.Sys.RDASysMessage();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -488,7 +488,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessage Rule = new RuleDataAchieve.Sys.RDASysMessage();
             Rule.Item.MessageCode = MessageCode;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -498,7 +498,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessage Rule = new RuleDataAchieve.Sys.RDASysMessage();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -558,7 +558,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessage Rule = new RuleDataAchieve.Sys.RDASysMessage();
             Rule.Item.MessageCode = MessageCode;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_View);//发送方删除
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSend);//发送方删除
             DAccess.Excute(P);
             Dispose();
         }
@@ -567,7 +567,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessage Rule = new RuleDataAchieve.Sys.RDASysMessage();
             Rule.Item.MessageCode = MessageCode;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_None);//接收方删除
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteRead);//接收方删除
             DAccess.Excute(P);
             Dispose();
         }
@@ -581,7 +581,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessageAdjunct Rule = new RuleDataAchieve.Sys.RDASysMessageAdjunct();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
 
         }
@@ -591,7 +591,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessageAdjunct Rule = new RuleDataAchieve.Sys.RDASysMessageAdjunct();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -601,7 +601,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessageAdjunct Rule = new RuleDataAchieve.Sys.RDASysMessageAdjunct();
             Rule.Item.AdjunctCode = AdjunctCode;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -611,7 +611,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessageAdjunct Rule = new RuleDataAchieve.Sys.RDASysMessageAdjunct();
             Rule.Item.MessageCode = MessageCode;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Report);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(P);
         }
 
@@ -620,7 +620,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysMessageAdjunct Rule = new RuleDataAchieve.Sys.RDASysMessageAdjunct();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -635,7 +635,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysUserCalendar Rule = new RuleDataAchieve.Sys.RDASysUserCalendar();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(P);
             Dispose();
         }
@@ -645,7 +645,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysUserCalendar Rule = new RuleDataAchieve.Sys.RDASysUserCalendar();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -655,7 +655,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysUserCalendar Rule = new RuleDataAchieve.Sys.RDASysUserCalendar();
             Rule.Item.UserCalendarCode = UserCalendarCode;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -665,7 +665,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Sys.RDASysUserCalendar Rule = new RuleDataAchieve.Sys.RDASysUserCalendar();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;
@@ -697,7 +697,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Common.RDACommonCommonInfo Rule = new RuleDataAchieve.Common.RDACommonCommonInfo();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Add);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = this.DAccess.DataTable(P);
             Item.IID = Convert.ToInt32(dt.Rows[0]["IDENTITY"].ToString());
             Dispose();
@@ -708,7 +708,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Common.RDACommonCommonInfo Rule = new RuleDataAchieve.Common.RDACommonCommonInfo();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Update);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(P);
             Dispose();
         }
@@ -718,7 +718,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Common.RDACommonCommonInfo Rule = new RuleDataAchieve.Common.RDACommonCommonInfo();
             Rule.Item.IID = IID;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Delete);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(P);
             Dispose();
         }
@@ -728,7 +728,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Common.RDACommonCommonInfo Rule = new RuleDataAchieve.Common.RDACommonCommonInfo();
             Rule.Item = Item;
-            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DBOperEnum_Filter);
+            DbParamters P = Rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable Result = this.DAccess.DataTable(P);
             Dispose();
             return Result;

@@ -63,7 +63,7 @@ namespace BusinessRule
         {
             RDACommonPaperType PTBase = new RDACommonPaperType();
             PTBase.Item.TypeCode = TypeCode;
-            DbParamters myParamters = PTBase.SQLParamters(DbParamtersEnum.QueryMaxNum);
+            DbParamters myParamters = PTBase.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable myTable = DAccess.DataTable(myParamters);
             if (myTable.Rows.Count > 0)
             {
@@ -702,7 +702,7 @@ namespace BusinessRule
         {
             RDAEvaluationEvaluation rda = new RDAEvaluationEvaluation();
             rda.Item = Item;
-            DbParamters myParamters = rda.SQLParamters(DbParamtersEnum.UpdateScore);
+            DbParamters myParamters = rda.SQLParamters(DbParamtersEnum.UpdateDown);
             DAccess.Excute(myParamters);
             this.Dispose();
         }

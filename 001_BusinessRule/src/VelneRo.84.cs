@@ -6,9 +6,7 @@ using DBComTables.Personnel;
 using DBComTables.TELTEVIA;
 using DBComTables.Equipment;
 using RuleDataAchieve;
-using KernelDev.Component;
 using KernelDev.DataAccess;
-using KernelDev.Common;
 namespace BusinessRule
 {
     /// <summary>
@@ -27,7 +25,7 @@ namespace BusinessRule
             RuleDataAchieve.Personnel.RDAPersonnelPayGetMode rda;
             rda = new RuleDataAchieve.Personnel.RDAPersonnelPayGetMode();
             rda.Item.GetModeCode = GetModeCode;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.LastID);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {
@@ -48,7 +46,7 @@ namespace BusinessRule
             RuleDataAchieve.Personnel.RDAPersonnelPayGetMode rda;
             rda = new RuleDataAchieve.Personnel.RDAPersonnelPayGetMode();
             rda.Item.SQLEx = SQLEx;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Rd_View_Filter);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetOrderID);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {
@@ -96,7 +94,7 @@ namespace BusinessRule
             RuleDataAchieve.Personnel.RDAPersonnelPayGetModeDetail rda;
             rda = new RuleDataAchieve.Personnel.RDAPersonnelPayGetModeDetail();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Insert);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(dbp);
             Dispose();
         }
@@ -110,7 +108,7 @@ namespace BusinessRule
             RuleDataAchieve.Personnel.RDAPersonnelPayGetModeDetail rda;
             rda = new RuleDataAchieve.Personnel.RDAPersonnelPayGetModeDetail();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Update);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(dbp);
             Dispose();
         }
@@ -124,7 +122,7 @@ namespace BusinessRule
             RuleDataAchieve.Personnel.RDAPersonnelPayGetModeDetail rda;
             rda = new RuleDataAchieve.Personnel.RDAPersonnelPayGetModeDetail();
             rda.Item.GetModeCode = GetModeCode;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Delete);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(dbp);
             Dispose();
         }
@@ -138,7 +136,7 @@ namespace BusinessRule
             RuleDataAchieve.Personnel.RDAPersonnelPayGetModeDetail rda;
             rda = new RuleDataAchieve.Personnel.RDAPersonnelPayGetModeDetail();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Filter);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
             return dt;
@@ -192,7 +190,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRVisit rda;
             rda = new RuleDataAchieve.HSPR.RDAHSPRVisit();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Insert);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
         }
@@ -206,7 +204,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRVisit rda;
             rda = new RuleDataAchieve.HSPR.RDAHSPRVisit();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Update);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
         }
@@ -220,7 +218,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRVisit rda;
             rda = new RuleDataAchieve.HSPR.RDAHSPRVisit();
             rda.Item.VisitID = VisitID;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Delete);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
         }
@@ -234,7 +232,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRVisit rda;
             rda = new RuleDataAchieve.HSPR.RDAHSPRVisit();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Filter);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
             return dt;
@@ -274,7 +272,7 @@ namespace BusinessRule
             rda = new RuleDataAchieve.HSPR.RDAHSPRVisit();
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.LastID);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbp);
             if (dt.Rows.Count > 0)
             {
@@ -302,7 +300,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRVisitPhrases rda;
             rda = new RuleDataAchieve.HSPR.RDAHSPRVisitPhrases();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Insert);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
         }
@@ -316,7 +314,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRVisitPhrases rda;
             rda = new RuleDataAchieve.HSPR.RDAHSPRVisitPhrases();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Update);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
         }
@@ -330,7 +328,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRVisitPhrases rda;
             rda = new RuleDataAchieve.HSPR.RDAHSPRVisitPhrases();
             rda.Item.IID = IID;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Delete);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
         }
@@ -344,7 +342,7 @@ namespace BusinessRule
             RuleDataAchieve.HSPR.RDAHSPRVisitPhrases rda;
             rda = new RuleDataAchieve.HSPR.RDAHSPRVisitPhrases();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Filter);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
             return dt;
@@ -520,7 +518,7 @@ namespace BusinessRule
             RuleDataAchieve.Equipment.RDAEquipmentCorpType rda;
             rda = new RuleDataAchieve.Equipment.RDAEquipmentCorpType();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Insert);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
         }
@@ -534,7 +532,7 @@ namespace BusinessRule
             RuleDataAchieve.Equipment.RDAEquipmentCorpType rda;
             rda = new RuleDataAchieve.Equipment.RDAEquipmentCorpType();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Update);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
         }
@@ -548,7 +546,7 @@ namespace BusinessRule
             RuleDataAchieve.Equipment.RDAEquipmentCorpType rda;
             rda = new RuleDataAchieve.Equipment.RDAEquipmentCorpType();
             rda.Item.CorpTypeID = CorpTypeID;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Delete);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
         }
@@ -562,7 +560,7 @@ namespace BusinessRule
             RuleDataAchieve.Equipment.RDAEquipmentCorpType rda;
             rda = new RuleDataAchieve.Equipment.RDAEquipmentCorpType();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.RDBase_Filter);
+            KernelDev.DataAccess.DbParamters dbp = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dbp);
             Dispose();
             return dt;

@@ -18,7 +18,7 @@ namespace BusinessRule
             long CorpTypeID = 0;
             RDAEquipmentCorpType EquipmentCorpType = new RDAEquipmentCorpType();
             EquipmentCorpType.Item.SQLEx = strSQL;
-            DbParamters dbParams = EquipmentCorpType.SQLParamters(DbParamtersEnum.MaxNum);
+            DbParamters dbParams = EquipmentCorpType.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -42,7 +42,7 @@ namespace BusinessRule
             string MaxChildNum = "";
             RDAEquipmentCorpType EquipmentCorpType = new RDAEquipmentCorpType();
             EquipmentCorpType.Item.TypeCode = TypeCode;
-            DbParamters dbParams = EquipmentCorpType.SQLParamters(DbParamtersEnum.TreeNodeMaxChildNum);
+            DbParamters dbParams = EquipmentCorpType.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -122,7 +122,7 @@ namespace BusinessRule
             RDAEquipmentType EquipmentType = new RDAEquipmentType();
             EquipmentType.Item.CommID = CommID;
             EquipmentType.Item.SQLEx = strSQL;
-            DbParamters dbParams = EquipmentType.SQLParamters(DbParamtersEnum.MaxNum);
+            DbParamters dbParams = EquipmentType.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -226,7 +226,7 @@ namespace BusinessRule
             long GenreID = 0;
             RDAEquipmentGenre EquipmentGenre = new RDAEquipmentGenre();
             EquipmentGenre.Item.SQLEx = strSQL;
-            DbParamters dbParams = EquipmentGenre.SQLParamters(DbParamtersEnum.MaxNum);
+            DbParamters dbParams = EquipmentGenre.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -247,7 +247,7 @@ namespace BusinessRule
             #region--设备类型总数--
             int GenreID = 0;
             RDAEquipmentGenre EquipmentGenre = new RDAEquipmentGenre();
-            DbParamters dbParams = EquipmentGenre.SQLParamters(DbParamtersEnum.Counts);
+            DbParamters dbParams = EquipmentGenre.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -331,7 +331,7 @@ namespace BusinessRule
             RDAEquipmentGenreUnit EquipmentGenreUnit = new RDAEquipmentGenreUnit();
             EquipmentGenreUnit.Item.SQLEx = strSQL;
             EquipmentGenreUnit.Item.OrganCode = OrganCode;
-            DbParamters dbParams = EquipmentGenreUnit.SQLParamters(DbParamtersEnum.MaxNum);
+            DbParamters dbParams = EquipmentGenreUnit.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -353,7 +353,7 @@ namespace BusinessRule
             int GenreUnitID = 0;
             RDAEquipmentGenreUnit EquipmentGenreUnit = new RDAEquipmentGenreUnit();
             EquipmentGenreUnit.Item.OrganCode = OrganCode;
-            DbParamters dbParams = EquipmentGenreUnit.SQLParamters(DbParamtersEnum.Counts);
+            DbParamters dbParams = EquipmentGenreUnit.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -438,7 +438,7 @@ namespace BusinessRule
             RDAEquipmentDeviceType EquipmentDeviceType = new RDAEquipmentDeviceType();
             EquipmentDeviceType.Item.CommID = CommID;
             EquipmentDeviceType.Item.SQLEx = strSQL;
-            DbParamters dbParams = EquipmentDeviceType.SQLParamters(DbParamtersEnum.MaxNum);
+            DbParamters dbParams = EquipmentDeviceType.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -556,7 +556,7 @@ namespace BusinessRule
             RDAEquipmentDevice EquipmentDevice = new RDAEquipmentDevice();
             EquipmentDevice.Item.CommID = CommID;
             EquipmentDevice.Item.SQLEx = strSQL;
-            DbParamters dbParams = EquipmentDevice.SQLParamters(DbParamtersEnum.MaxNum);
+            DbParamters dbParams = EquipmentDevice.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -703,7 +703,7 @@ namespace BusinessRule
             RDAEquipmentReplacement EquipmentReplacement = new RDAEquipmentReplacement();
             EquipmentReplacement.Item.CommID = CommID;
             EquipmentReplacement.Item.SQLEx = strSQL;
-            DbParamters dbParams = EquipmentReplacement.SQLParamters(DbParamtersEnum.MaxNum);
+            DbParamters dbParams = EquipmentReplacement.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -725,7 +725,7 @@ namespace BusinessRule
             int ReplacementID = 0;
             RDAEquipmentReplacement EquipmentReplacement = new RDAEquipmentReplacement();
             EquipmentReplacement.Item.CommID = CommID;
-            DbParamters dbParams = EquipmentReplacement.SQLParamters(DbParamtersEnum.Counts);
+            DbParamters dbParams = EquipmentReplacement.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {
@@ -809,7 +809,7 @@ namespace BusinessRule
             RDAEquipmentReplacementChange EquipmentReplacementChange = new RDAEquipmentReplacementChange();
             EquipmentReplacementChange.Item.CommID = CommID;
             EquipmentReplacementChange.Item.SQLEx = strSQL;
-            DbParamters dbParams = EquipmentReplacementChange.SQLParamters(DbParamtersEnum.MaxNum);
+            DbParamters dbParams = EquipmentReplacementChange.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(dbParams);
             if (dt.Rows.Count > 0)
             {

@@ -247,7 +247,7 @@ namespace BusinessRule
             RDAEquipmentEvianDetailAdjunct _rda = new RDAEquipmentEvianDetailAdjunct();
             _rda.Item=Item;
             KernelDev.DataAccess.DbParamters _paramter;
-            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(_paramter);
             Dispose();
         }
@@ -284,7 +284,7 @@ namespace BusinessRule
         {
             RDAEquipmentEvianDetailAdjunct _rda = new RDAEquipmentEvianDetailAdjunct();
             _rda.Item.EvianDetailID = EvianDetailID;
-            KernelDev.DataAccess.DbParamters _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetListByParentID);
+            KernelDev.DataAccess.DbParamters _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(_paramter);
             Dispose();
         }
@@ -298,7 +298,7 @@ namespace BusinessRule
             RDAEquipmentEvianDetailAdjunct _rda = new RDAEquipmentEvianDetailAdjunct();
             _rda.Item = Item;
             KernelDev.DataAccess.DbParamters _paramter;
-            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetList);
+            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(_paramter);
             Dispose();
             return dt;
@@ -314,7 +314,7 @@ namespace BusinessRule
             RDAEquipmentEvianRulesChange _rda = new RDAEquipmentEvianRulesChange();
             _rda.Item = Item;
             KernelDev.DataAccess.DbParamters _paramter;
-            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(_paramter);
             Dispose();
         }
@@ -353,7 +353,7 @@ namespace BusinessRule
             RDAEquipmentEvianRulesChange _rda = new RDAEquipmentEvianRulesChange();
             _rda.Item = Item;
             KernelDev.DataAccess.DbParamters _paramter;
-            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetList);
+            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(_paramter);
             Dispose();
             return dt;
@@ -461,7 +461,7 @@ namespace BusinessRule
             RDAEquipmentEvian _rda = new RDAEquipmentEvian();
             _rda.Item = Item;
             KernelDev.DataAccess.DbParamters _paramter;
-            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(_paramter);
             Dispose();
         }
@@ -502,7 +502,7 @@ namespace BusinessRule
             RDAEquipmentEvian _rda = new RDAEquipmentEvian();
             _rda.Item = Item;
             KernelDev.DataAccess.DbParamters _paramter;
-            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetList);
+            _paramter = _rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(_paramter);
             Dispose();
             return dt;

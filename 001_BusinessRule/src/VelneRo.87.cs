@@ -1,11 +1,8 @@
 using System;
 using System.Data;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables.Equipment;
 using RuleDataAchieve;
-using RuleDataAchieve.SysManage;
-using RuleDataAchieve.CM;
 using RuleDataAchieve.Equipment;
 
 namespace BusinessRule
@@ -331,7 +328,7 @@ namespace BusinessRule
             RDAEquipmentMaintainSet v_RDA = new RDAEquipmentMaintainSet();
             v_RDA.Item.CommID = CommID;
             v_RDA.Item.SQLEx = strSQL;
-            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.FilterCustomize);
+            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(paramters);
             if (dt.Rows.Count > 0)
             {
@@ -436,7 +433,7 @@ namespace BusinessRule
             RDAEquipmentMaintainPlan v_RDA = new RDAEquipmentMaintainPlan();
             v_RDA.Item.CommID = CommID;
             v_RDA.Item.SQLEx = strSQL;
-            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.FilterCustomize);
+            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(paramters);
             if (dt.Rows.Count > 0)
             {
@@ -506,7 +503,7 @@ namespace BusinessRule
         {
             RDAEquipmentMaintainHandle v_RDA = new RDAEquipmentMaintainHandle();
             v_RDA.Item = Item;
-            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.UpdateHandle);
+            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.UpdateDown);
             DataTable dt = DAccess.DataTable(paramters);
             this.Dispose();
         }
@@ -542,7 +539,7 @@ namespace BusinessRule
             RDAEquipmentMaintainHandle v_RDA = new RDAEquipmentMaintainHandle();
             v_RDA.Item.CommID = CommID;
             v_RDA.Item.SQLEx = strSQL;
-            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.FilterCustomize);
+            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(paramters);
             if (dt.Rows.Count > 0)
             {
@@ -743,7 +740,7 @@ namespace BusinessRule
             Int64 v_lng = 0;
             RDAEquipmentCorpCheckItems v_RDA = new RDAEquipmentCorpCheckItems();
             v_RDA.Item.SQLEx  = strSQL;
-            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.FilterCustomize);
+            DbParamters paramters = v_RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(paramters);
             if (dt.Rows.Count > 0)
             {

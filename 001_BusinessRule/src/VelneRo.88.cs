@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using DataMigration.DataAchive;
-using DataMigration.DataAchive.Interface;
 using KernelDev.DataAccess;
 using System.Data.OleDb;
 using System.Data.Common;

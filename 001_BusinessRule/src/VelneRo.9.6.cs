@@ -15,7 +15,7 @@ namespace BusinessRule {
         public void Personnel_Type_Base_Insert(ref TbPersonnelType Item) {
             RuleDataAchieve.Personnel.RDAPersonnelType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelType();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Insert);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -27,7 +27,7 @@ namespace BusinessRule {
         public void Personnel_Type_Base_Update(ref TbPersonnelType Item) {
             RuleDataAchieve.Personnel.RDAPersonnelType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelType();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Update);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -39,7 +39,7 @@ namespace BusinessRule {
         public void Personnel_Type_Base_Delete(long TypeID) {
             RuleDataAchieve.Personnel.RDAPersonnelType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelType();
             RDAItem.Item.TypeID = TypeID;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Delete);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(pm);
             this.Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule {
         public System.Data.DataTable Personnel_Type_Base_Filter(ref TbPersonnelType Item) {
             RuleDataAchieve.Personnel.RDAPersonnelType RDAItem = new RuleDataAchieve.Personnel.RDAPersonnelType();
             RDAItem.Item = Item;
-            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Base_Filter);
+            DbParamters pm = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = DAccess.DataTable(pm);
             this.Dispose();
             return dt;

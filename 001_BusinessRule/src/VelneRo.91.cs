@@ -69,7 +69,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherCorp rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherCorp();
             rule.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Edit);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(param);
             Dispose();
         }
@@ -124,7 +124,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherAccount rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherAccount();
             rule.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Edit);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(param);
             Dispose();
         }
@@ -153,7 +153,7 @@ namespace BusinessRule
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherAccount rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherAccount();
             rule.Item.OrganCode = OrganCode;
             rule.Item.CommID = CommID;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSlave);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(param);
             Dispose();
         }
@@ -189,7 +189,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherDsign rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherDsign();
             rule.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Edit);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(param);
             Dispose();
         }
@@ -218,7 +218,7 @@ namespace BusinessRule
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherDsign rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherDsign();
             rule.Item.OrganCode = OrganCode;
             rule.Item.CommID = CommID;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSlave);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(param);
             Dispose();
         }
@@ -254,7 +254,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherAccSubj rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherAccSubj();
             rule.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Edit);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(param);
             Dispose();
         }
@@ -283,7 +283,7 @@ namespace BusinessRule
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherAccSubj rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherAccSubj();
             rule.Item.OrganCode = OrganCode;
             rule.Item.CommID = CommID;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSlave);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(param);
             Dispose();
         }
@@ -319,7 +319,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherSubjectType rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherSubjectType();
             rule.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Edit);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(param);
             Dispose();
         }
@@ -374,7 +374,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherChargeMode rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherChargeMode();
             rule.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Edit);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(param);
             Dispose();
         }
@@ -434,7 +434,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherOutSet rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherOutSet();
             rule.Item = Item;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Edit);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(param);
             Dispose();
         }
@@ -464,7 +464,7 @@ namespace BusinessRule
             RuleDataAchieve.JDEVoucher.RDAJDEVoucherOutSet rule = new RuleDataAchieve.JDEVoucher.RDAJDEVoucherOutSet();
             rule.Item.OrganCode = OrganCode;
             rule.Item.CommID = CommID;
-            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteSlave);
+            KernelDev.DataAccess.DbParamters param = rule.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(param);
             Dispose();
         }

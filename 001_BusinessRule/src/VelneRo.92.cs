@@ -2,12 +2,8 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables.Sys;
-using DBComTables.Person;
-using DBComTables.Charge;
 using DBComTables.House;
-using DBComTables.Resource;
 
 /// <summary>
 /// 提供数据层领域逻辑实现
@@ -41,7 +37,7 @@ namespace BusinessRule
             Items.Item.FloorSNum = FloorSNum;
             Items.Item.RoomID = RoomID;
 
-            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomGetRoomSNum);
+            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetSNum);
             DataTable TableRoom = DAccess.DataTable(Parameters);
 
             if (TableRoom.Rows.Count > 0)
@@ -103,7 +99,7 @@ namespace BusinessRule
             Items.Item.BuildSNum = BuildSNum;
             Items.Item.UnitSNum = UnitSNum;
 
-            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomGetFloorSNum);
+            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetFloorSNum);
             DataTable TableRoom = DAccess.DataTable(Parameters);
 
             if (TableRoom.Rows.Count > 0)
@@ -142,7 +138,7 @@ namespace BusinessRule
             Items.Item.FloorSNum = FloorSNum;
             Items.Item.RoomSNum = RoomSNum;
 
-            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomCheckSNum);
+            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.CheckSNum);
             DataTable TableRoom = DAccess.DataTable(Parameters);
 
             if (TableRoom.Rows.Count > 0)
@@ -178,7 +174,7 @@ namespace BusinessRule
             Items.Item.FloorSNum = FloorSNum;
             Items.Item.RoomSign = RoomSign;
 
-            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomCheckRoomSign);
+            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.CheckSign);
             DataTable TableRoom = DAccess.DataTable(Parameters);
 
             if (TableRoom.Rows.Count > 0)
@@ -208,7 +204,7 @@ namespace BusinessRule
             Items.Item.BuildSNum = BuildSNum;
             Items.Item.UnitSNum = UnitSNum;
 
-            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomFloorFilter);
+            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.FloorFilter);
             DataTable TableCommNode = DAccess.DataTable(Parameters);
             Dispose();
             return TableCommNode;
@@ -226,7 +222,7 @@ namespace BusinessRule
             Items.Item.CommID = CommID;
             Items.Item.BuildSNum = BuildSNum;
 
-            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomUnitFilter);
+            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.UnitFilter);
             DataTable TableCommNode = DAccess.DataTable(Parameters);
 
             Dispose();
@@ -483,7 +479,7 @@ namespace BusinessRule
             Items.Item.UnitSNum = UnitSNum;
             Items.Item.FloorSNum = FloorSNum;
 
-            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomCutPageFloorSNum);
+            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.FloorFilterAll);
             DataTable TableCommNode = DAccess.DataTable(Parameters);
             Dispose();
             return TableCommNode;
@@ -503,7 +499,7 @@ namespace BusinessRule
             Items.Item.BuildSNum = BuildSNum;
             Items.Item.UnitSNum = UnitSNum;
 
-            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomCutPageUnitSNum);
+            DbParamters Parameters = Items.SQLParamters(RuleDataAchieve.DbParamtersEnum.UnitFilterAll);
             DataTable TableCommNode = DAccess.DataTable(Parameters);
 
             Dispose();
@@ -802,7 +798,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRRoomChange DAL = new RuleDataAchieve.HSPR.RDAHSPRRoomChange();
             DAL.Item = Item;
-            DbParamters Parameters = DAL.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomChangeInsert);
+            DbParamters Parameters = DAL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(Parameters);
             Dispose();
         }
@@ -814,7 +810,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRRoomChange DAL = new RuleDataAchieve.HSPR.RDAHSPRRoomChange();
             DAL.Item = Item;
-            DbParamters Parameters = DAL.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomChangeUpdate);
+            DbParamters Parameters = DAL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(Parameters);
             Dispose();
         }
@@ -826,7 +822,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRRoomChange DAL = new RuleDataAchieve.HSPR.RDAHSPRRoomChange();
             DAL.Item.ChangeID = ChangeID;
-            DbParamters Parameters = DAL.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomChangeDelete);
+            DbParamters Parameters = DAL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(Parameters);
             Dispose();
         }
@@ -839,7 +835,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.HSPR.RDAHSPRRoomChange DAL = new RuleDataAchieve.HSPR.RDAHSPRRoomChange();
             DAL.Item = Item;
-            DbParamters Parameters = DAL.SQLParamters(RuleDataAchieve.DbParamtersEnum.mHSPRRoomChangeFilter);
+            DbParamters Parameters = DAL.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable DT = DAccess.DataTable(Parameters);
             Dispose();
             return DT;

@@ -7,7 +7,6 @@ namespace BusinessRule
     using RuleDataAchieve;
     using RuleDataAchieve.House;
     using DBComTables.House;
-    using DBUtility;
     using DBComTables;
     #endregion
 
@@ -24,7 +23,7 @@ namespace BusinessRule
 
             RDAHSPRCustomer RDAItem = new RDAHSPRCustomer();
             RDAItem.Item = Item; //关系
-            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.HSPR_Customer_Base_Insert);//SQL参数
+            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);//SQL参数
 
             DAccess.Excute(DBParam);
             Dispose();
@@ -37,7 +36,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomer RDAItem = new RDAHSPRCustomer();
             RDAItem.Item = Item; //关系
-            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.HSPR_Customer_Base_Update);//SQL参数
+            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);//SQL参数
 
 
             DAccess.Excute(DBParam);
@@ -50,7 +49,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomer RDAItem = new RDAHSPRCustomer();
             RDAItem.Item.CustID = CustID; //关系
-            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.HSPR_Customer_Del);//SQL参数
+            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);//SQL参数
 
 
             DAccess.Excute(DBParam);
@@ -63,7 +62,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomer RDAItem = new RDAHSPRCustomer();
             RDAItem.Item = Item; //关系
-            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.HSPR_Customer_Base_Filter);//SQL参数
+            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);//SQL参数
 
 
 
@@ -226,7 +225,7 @@ namespace BusinessRule
             RDAHSPRCustomer RDAItem = new RDAHSPRCustomer();
             RDAItem.Item.CommID = CommID;
             RDAItem.Item.SQLEx = strSQL;
-            DbParamters DBParam = RDAItem.SQLParamters(DbParamtersEnum.HSPR_Customer_GetMaxNum);
+            DbParamters DBParam = RDAItem.SQLParamters(DbParamtersEnum.GetMaxNum);
             #endregion
             #region 执行SQL
             DataTable mydata = DAccess.DataTable(DBParam);
@@ -251,7 +250,7 @@ namespace BusinessRule
             RDAHSPRCustomer RDAItem = new RDAHSPRCustomer();
             RDAItem.Item.CommID = CommID;
             RDAItem.Item.SQLEx = strSQL;
-            DbParamters DBParam = RDAItem.SQLParamters(DbParamtersEnum.HSPR_Customer_GetMaxNum);
+            DbParamters DBParam = RDAItem.SQLParamters(DbParamtersEnum.GetMaxNum);
             #endregion
             #region 执行SQL
             DataTable mydata = DAccess.DataTable(DBParam);
@@ -277,7 +276,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomer RDAItem = new RDAHSPRCustomer();
             RDAItem.Item = Item; //关系
-            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.HSPR_CustomerRoomLive_Filter);//SQL参数
+            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.LiveFilter);//SQL参数
 
 
 
@@ -294,7 +293,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomer RDAItem = new RDAHSPRCustomer();
             RDAItem.Item = Item; //关系
-            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.HSPR_Customer_LiveFilter);//SQL参数
+            DbParamters DBParam = RDAItem.SQLParamters(RuleDataAchieve.DbParamtersEnum.Live2Filter);//SQL参数
 
 
 

@@ -208,7 +208,7 @@ namespace BusinessRule
 			RDAHSPRArrearsSub obj = new RDAHSPRArrearsSub();
 			obj.Item.CommID = CommID;
 			obj.Item.SQLEx = strSQL;
-			DbParamters Paramters = obj.SQLParamters(DbParamtersEnum.MaxNum);
+			DbParamters Paramters = obj.SQLParamters(DbParamtersEnum.GetMaxNum);
 			DataTable dt = DAccess.DataTable(Paramters);
 			if (dt.Rows.Count > 0)
 			{
@@ -677,7 +677,7 @@ namespace BusinessRule
 			RDAHSPRCustType obj = new RDAHSPRCustType();
 			obj.Item.CommID = CommID;
 			obj.Item.SQLEx = strSQL;
-			DbParamters Paramters = obj.SQLParamters(DbParamtersEnum.MaxNum);
+			DbParamters Paramters = obj.SQLParamters(DbParamtersEnum.GetMaxNum);
 			DataTable dt = DAccess.DataTable(Paramters);
 			if (dt.Rows.Count > 0)
 			{

@@ -61,7 +61,7 @@ namespace BusinessRule
         {
             RDAHSPRRoomVideo rdaHSPRRoomVideo = new RDAHSPRRoomVideo();
             rdaHSPRRoomVideo.Item = Item;
-            DbParamters dPara=rdaHSPRRoomVideo.SQLParamters(DbParamtersEnum.Add);
+            DbParamters dPara=rdaHSPRRoomVideo.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -101,7 +101,7 @@ namespace BusinessRule
             Item.HoldID = result;
             RDAHSPRHousehold rdaHSPRHousehold = new RDAHSPRHousehold();
             rdaHSPRHousehold.Item = Item;
-            DbParamters dPara=rdaHSPRHousehold.SQLParamters(DbParamtersEnum.Add);
+            DbParamters dPara=rdaHSPRHousehold.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dPara);
             this.Dispose();
             return result;
@@ -166,7 +166,7 @@ namespace BusinessRule
         {
             RDAHSPRHouseholdInterests rdaHSPRHouseholdInterests = new RDAHSPRHouseholdInterests();
             rdaHSPRHouseholdInterests.Item = Item;
-            DbParamters dPara = rdaHSPRHouseholdInterests.SQLParamters(DbParamtersEnum.Add);
+            DbParamters dPara = rdaHSPRHouseholdInterests.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -377,7 +377,7 @@ namespace BusinessRule
         {
             RDAHSPRHouseholdAdjunct rdaHSPRHouseholdAdjunct = new RDAHSPRHouseholdAdjunct();
             rdaHSPRHouseholdAdjunct.Item = Item;
-            DbParamters dPara = rdaHSPRHouseholdAdjunct.SQLParamters(DbParamtersEnum.Add);
+            DbParamters dPara = rdaHSPRHouseholdAdjunct.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dPara);
             this.Dispose();
         }
@@ -442,7 +442,7 @@ namespace BusinessRule
             Item.ProjID = result;
             RDAHSPRHousingProj rdaHSPRHousingProj = new RDAHSPRHousingProj();
             rdaHSPRHousingProj.Item = Item;
-            DbParamters dPara=rdaHSPRHousingProj.SQLParamters(DbParamtersEnum.Add);
+            DbParamters dPara=rdaHSPRHousingProj.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dPara);
             this.Dispose();
             return result;
@@ -525,7 +525,7 @@ namespace BusinessRule
             Item.TranID = result;
             RDAHSPRDataTransfer rdaHSPRDataTransfer = new RDAHSPRDataTransfer();
             rdaHSPRDataTransfer.Item = Item;
-            DbParamters dPara=rdaHSPRDataTransfer.SQLParamters(DbParamtersEnum.Add);
+            DbParamters dPara=rdaHSPRDataTransfer.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dPara);
             this.Dispose();
             return result;
@@ -608,7 +608,7 @@ namespace BusinessRule
             Item.InspID = result;
             RDAHSPRHousingInsp rdaHSPRHousingInsp = new RDAHSPRHousingInsp();
             rdaHSPRHousingInsp.Item = Item;
-            DbParamters dPara=rdaHSPRHousingInsp.SQLParamters(DbParamtersEnum.Add);
+            DbParamters dPara=rdaHSPRHousingInsp.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dPara);
             this.Dispose();
             return result;
@@ -689,7 +689,7 @@ namespace BusinessRule
         {
             RDAHSPRHousingInspDetail rdaHSPRHousingInspDetail = new RDAHSPRHousingInspDetail();
             rdaHSPRHousingInspDetail.Item = Item;
-            DbParamters dPara=rdaHSPRHousingInspDetail.SQLParamters(DbParamtersEnum.Add);
+            DbParamters dPara=rdaHSPRHousingInspDetail.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(dPara);
             this.Dispose();
         }

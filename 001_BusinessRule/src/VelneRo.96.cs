@@ -1,13 +1,10 @@
 using System;
 using KernelDev.DataAccess;
-using KernelDev.TableToClassCreater;
 using RuleDataAchieve.House;
 using RuleDataAchieve;
 using DBComTables.House;
-using DBComTables.FinanceManage;
 using System.Data.SqlClient;
 using System.Data;
-using DBComTables.DataReportTable;
 namespace BusinessRule
 {
     public partial class VelneRo
@@ -52,7 +49,7 @@ namespace BusinessRule
         {
             RDAHSPRHousingInspDetail thevalue = new RDAHSPRHousingInspDetail();
             thevalue.Item = Item;
-            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.GetFilter);
+            KernelDev.DataAccess.DbParamters param = thevalue.SQLParamters(DbParamtersEnum.Filter);
             DataTable Table = DAccess.DataTable(param);
             this.Dispose();
             return Table;

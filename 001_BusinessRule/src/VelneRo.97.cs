@@ -16,7 +16,7 @@ namespace BusinessRule
         {
             RDAHSPRCustIntercom DB = new RDAHSPRCustIntercom();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.InUp);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(Paras);
             Dispose();
         }
@@ -78,7 +78,7 @@ namespace BusinessRule
         {
             RDAHSPRCustIntercomUser DB = new RDAHSPRCustIntercomUser();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.In);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(Paras);
             Dispose();
             return dt;
@@ -91,7 +91,7 @@ namespace BusinessRule
         {
             RDAHSPRCustIntercomUser DB = new RDAHSPRCustIntercomUser();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.InUp);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(Paras);
             Dispose();
         }
@@ -115,7 +115,7 @@ namespace BusinessRule
         {
             RDAHSPRCustIntercomUser DB = new RDAHSPRCustIntercomUser();
             DB.Item.IntercomID = IntercomID;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteALL);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteAll);
             DataTable dt = DAccess.DataTable(Paras);
             Dispose();
         }
@@ -165,7 +165,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerCardElevator DB = new RDAHSPRCustomerCardElevator();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.In);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable dt = DAccess.DataTable(Paras);
             Dispose();
         }
@@ -177,7 +177,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerCardElevator DB = new RDAHSPRCustomerCardElevator();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.InUp);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DataTable dt = DAccess.DataTable(Paras);
             Dispose();
         }
@@ -388,7 +388,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerMemo DB = new RDAHSPRCustomerMemo();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.In);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -400,7 +400,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerMemo DB = new RDAHSPRCustomerMemo();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.InUp);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -441,7 +441,7 @@ namespace BusinessRule
             Item.MeterID = MeterID;
             RDAHSPRCustomerMeter DB = new RDAHSPRCustomerMeter();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.In);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -453,7 +453,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerMeter DB = new RDAHSPRCustomerMeter();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.InUp);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -548,7 +548,7 @@ namespace BusinessRule
             DB.Item.RoomID = RoomID;
             DB.Item.CommID = CommID;
             DB.Item.MeterType = MeterType;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMeterSNum);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(Paras);
             if (dt.Rows.Count > 0)
             {
@@ -571,7 +571,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerMeter DB = new RDAHSPRCustomerMeter();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.InserUpdate);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.InsUpdate);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -864,7 +864,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerMeterResult DB = new RDAHSPRCustomerMeterResult();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.In);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(Paras);
             Dispose();
         }
@@ -876,7 +876,7 @@ namespace BusinessRule
         {
             RDAHSPRCustomerMeterResult DB = new RDAHSPRCustomerMeterResult();
             DB.Item = Item;
-            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.InUp);
+            DbParamters Paras = DB.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(Paras);
             Dispose();
         }

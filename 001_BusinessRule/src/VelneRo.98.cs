@@ -463,7 +463,7 @@ namespace BusinessRule
             RDAHSPRPublicMeter rds = new RDAHSPRPublicMeter();
             rds.Item.CommID = CommID;
             rds.Item.SQLEx = strSQL;
-            DbParamters paramters = rds.SQLParamters(DbParamtersEnum.FilMaxNum);
+            DbParamters paramters = rds.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(paramters);
             if (dt.Rows.Count > 0)
             {
@@ -490,7 +490,7 @@ namespace BusinessRule
             string MeterSNum = "0";
             RDAHSPRPublicMeter rds = new RDAHSPRPublicMeter();
             rds.Item.CommID = CommID; rds.Item.MeterType = MeterType;
-            DbParamters paramters = rds.SQLParamters(DbParamtersEnum.FilMeterSNum);
+            DbParamters paramters = rds.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(paramters);
             if (dt.Rows.Count > 0)
             {

@@ -4,7 +4,6 @@ using KernelDev.DataAccess;
 using DBComTables.House;
 using RuleDataAchieve;
 using RuleDataAchieve.House;
-using DBUtility;
 
 namespace BusinessRule
 {

@@ -19,7 +19,7 @@ namespace BusinessRule
 
             RDAHSPRAuditingRevenueFees rda = new RDAHSPRAuditingRevenueFees();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.新增);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
 
@@ -33,7 +33,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditingRevenueFees rda = new RDAHSPRAuditingRevenueFees();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.修改);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -45,7 +45,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditingRevenueFees rda = new RDAHSPRAuditingRevenueFees();
             rda.Item.AuditID = AuditID;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.删除);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -57,7 +57,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditingRevenueFees rda = new RDAHSPRAuditingRevenueFees();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.筛选);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
 
@@ -71,7 +71,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditingRevenueFees rda = new RDAHSPRAuditingRevenueFees();
             rda.Item.CommID = CommID;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.删除历史数据);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(t1);
             Dispose();
         }
@@ -85,7 +85,7 @@ namespace BusinessRule
             RDAHSPRAuditingRevenueFees rda = new RDAHSPRAuditingRevenueFees();
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.最大单号);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(t1);
             if (dt.Rows.Count > 0)
             {
@@ -165,7 +165,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditingRevenueFeesDetail rda = new RDAHSPRAuditingRevenueFeesDetail();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.新增);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -177,7 +177,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditingRevenueFeesDetail rda = new RDAHSPRAuditingRevenueFeesDetail();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.修改);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -189,7 +189,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditingRevenueFeesDetail rda = new RDAHSPRAuditingRevenueFeesDetail();
             rda.Item.IID = IID;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.删除);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -201,7 +201,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditingRevenueFeesDetail rda = new RDAHSPRAuditingRevenueFeesDetail();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.筛选);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
 
@@ -215,7 +215,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditBudgetFeesDetail rda = new RDAHSPRAuditBudgetFeesDetail();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.新增);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -227,7 +227,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditBudgetFeesDetail rda = new RDAHSPRAuditBudgetFeesDetail();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.修改);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -239,7 +239,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditBudgetFeesDetail rda = new RDAHSPRAuditBudgetFeesDetail();
             rda.Item.IID = IID;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.删除);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -251,7 +251,7 @@ namespace BusinessRule
         {
             RDAHSPRAuditBudgetFeesDetail rda = new RDAHSPRAuditBudgetFeesDetail();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.筛选);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
             return dt1;

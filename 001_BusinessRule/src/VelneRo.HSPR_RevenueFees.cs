@@ -16,7 +16,7 @@ namespace BusinessRule
         {
             RDAHSPRRevenueFees rda = new RDAHSPRRevenueFees();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.新增);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -28,7 +28,7 @@ namespace BusinessRule
         {
             RDAHSPRRevenueFees rda = new RDAHSPRRevenueFees();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.修改);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -40,7 +40,7 @@ namespace BusinessRule
         {
             RDAHSPRRevenueFees rda = new RDAHSPRRevenueFees();
             rda.Item.RvFeesID = RvFeesID;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.删除);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -52,7 +52,7 @@ namespace BusinessRule
         {
             RDAHSPRRevenueFees rda = new RDAHSPRRevenueFees();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.筛选);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
             return dt1;
@@ -289,7 +289,7 @@ namespace BusinessRule
         {
             RDAHSPRRevenueFeesSeach rda = new RDAHSPRRevenueFeesSeach();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.新增);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Insert);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -301,7 +301,7 @@ namespace BusinessRule
         {
             RDAHSPRRevenueFeesSeach rda = new RDAHSPRRevenueFeesSeach();
             rda.Item = Item;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.修改);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Update);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }
@@ -313,7 +313,7 @@ namespace BusinessRule
         {
             RDAHSPRRevenueFeesSeach rda = new RDAHSPRRevenueFeesSeach();
             rda.Item.IID = IID;
-            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.删除);
+            DbParamters t1 = rda.SQLParamters(DbParamtersEnum.Delete);
             DataTable dt1 = DAccess.DataTable(t1);
             Dispose();
         }

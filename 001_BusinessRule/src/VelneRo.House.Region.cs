@@ -24,7 +24,7 @@ namespace BusinessRule
 
             RDAHSPRRegion DataAchi = new RDAHSPRRegion();
             DataAchi.Item  = Item;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.AddItem);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -36,7 +36,7 @@ namespace BusinessRule
         {
             RDAHSPRRegion DataAchi = new RDAHSPRRegion();
             DataAchi.Item  = Item;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.ModifyItem);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -47,7 +47,7 @@ namespace BusinessRule
         {
             RDAHSPRRegion DataAchi = new RDAHSPRRegion();
             DataAchi.Item.RegionID = RegionID;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.DelItem);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -108,7 +108,7 @@ namespace BusinessRule
             DataAchi.Item.CommID = CommID;
             DataAchi.Item.SQLEx = strSQL;
 
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.GetAutoID);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             //查数据
             DataTable DTF = DAccess.DataTable(SQLPara);

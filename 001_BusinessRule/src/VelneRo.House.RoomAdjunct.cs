@@ -17,7 +17,7 @@ namespace BusinessRule
         {
             RDAHSPRRoomAdjunct DataAchi = new RDAHSPRRoomAdjunct();
             DataAchi.Item = Item;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.AddItem);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -29,7 +29,7 @@ namespace BusinessRule
         {
             RDAHSPRRoomAdjunct DataAchi = new RDAHSPRRoomAdjunct();
             DataAchi.Item = Item;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.ModifyItem);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -40,7 +40,7 @@ namespace BusinessRule
         {
             RDAHSPRRoomAdjunct DataAchi = new RDAHSPRRoomAdjunct();
             DataAchi.Item.AdjunctCode = AdjunctCode;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.DelItem);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -51,7 +51,7 @@ namespace BusinessRule
         {
             RDAHSPRRoomAdjunct DataAchi = new RDAHSPRRoomAdjunct();
             DataAchi.Item.RoomID = RoomID;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.DelItemB);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }

@@ -25,7 +25,7 @@ namespace BusinessRule
             RDAHSPRRoomAreaHis DataAchi = new RDAHSPRRoomAreaHis();
             DataAchi.Item = Item;
             DbParamters SQLPara;
-            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.AddItem);
+            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -38,7 +38,7 @@ namespace BusinessRule
             RDAHSPRRoomAreaHis DataAchi = new RDAHSPRRoomAreaHis();
             DataAchi.Item = Item;
             DbParamters SQLPara;
-            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.ModifyItem);
+            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -50,7 +50,7 @@ namespace BusinessRule
             RDAHSPRRoomAreaHis DataAchi = new RDAHSPRRoomAreaHis();
             DataAchi.Item.AreaChangeID = AreaChangeID;
             DbParamters SQLPara;
-            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.DelItem);
+            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -79,7 +79,7 @@ namespace BusinessRule
             DataAchi.Item.SQLEx = strSQL;
 
             DbParamters SQLPara;
-            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.GetAutoID);
+            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             //查数据
             DataTable DTF = DAccess.DataTable(SQLPara);

@@ -20,7 +20,7 @@ namespace BusinessRule
             RDAHSPRRoomStateHis DataAchi = new RDAHSPRRoomStateHis();
             DataAchi.Item = Item;
             DbParamters SQLPara;
-            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.AddItem);
+            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -33,7 +33,7 @@ namespace BusinessRule
             RDAHSPRRoomStateHis DataAchi = new RDAHSPRRoomStateHis();
             DataAchi.Item = Item;
             DbParamters SQLPara;
-            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.ModifyItem);
+            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -45,7 +45,7 @@ namespace BusinessRule
             RDAHSPRRoomStateHis DataAchi = new RDAHSPRRoomStateHis();
             DataAchi.Item.IID = IID;
             DbParamters SQLPara;
-            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.DelItem);
+            SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }

@@ -22,7 +22,7 @@ namespace BusinessRule
 
             RDASysPatternRoom DataAchi = new RDASysPatternRoom();
             DataAchi.Item  = Item;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.AddItem);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -34,7 +34,7 @@ namespace BusinessRule
         {
             RDASysPatternRoom DataAchi = new RDASysPatternRoom();
             DataAchi.Item  = Item;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.ModifyItem);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -45,7 +45,7 @@ namespace BusinessRule
         {
             RDASysPatternRoom DataAchi = new RDASysPatternRoom();
             DataAchi.Item.PatternCode = PatternCode;
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.DelItem);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(SQLPara);
             this.Dispose();
         }
@@ -69,7 +69,7 @@ namespace BusinessRule
             DataAchi.Item.CommID = CommID;
             DataAchi.Item.SQLEx = strSQL;
 
-            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.GetAutoID);
+            DbParamters SQLPara = DataAchi.SQLParamters(DbParamtersEnum.GetMaxNum);
 
             //查数据
             DataTable DTF = DAccess.DataTable(SQLPara);

@@ -1,7 +1,6 @@
 using System.Data;
 using KernelDev.DataAccess;
 using RuleDataAchieve.Sys;
-using DBComTables.Sys;
 
 namespace BusinessRule
 {

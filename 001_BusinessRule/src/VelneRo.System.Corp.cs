@@ -22,7 +22,7 @@ namespace BusinessRule
 
             RDASystemCorp _RDA = new RDASystemCorp();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Insert);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -35,7 +35,7 @@ namespace BusinessRule
         {
             RDASystemCorp _RDA = new RDASystemCorp();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Update);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -44,7 +44,7 @@ namespace BusinessRule
         {
             RDASystemCorp _RDA = new RDASystemCorp();
             _RDA.Item.CorpSID = CorpSID;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -58,7 +58,7 @@ namespace BusinessRule
 
             RDASystemCorp _RDA = new RDASystemCorp();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             this.Dispose();
             return _dt;
@@ -73,7 +73,7 @@ namespace BusinessRule
             RDASystemCorp _RDA = new RDASystemCorp();
             _RDA.Item.RegType = RegType;
             _RDA.Item.SQLEx = strSQL;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select_Ex7);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             if (_dt.Rows.Count > 0)
             {
@@ -161,7 +161,7 @@ namespace BusinessRule
         {
             RDASystemCorp _RDA = new RDASystemCorp();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Update_Ex1);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.UpdateLoginInfo);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }

@@ -18,7 +18,7 @@ namespace BusinessRule
         {
             RDASystemLog _RDA = new RDASystemLog();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Insert);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -31,7 +31,7 @@ namespace BusinessRule
         {
             RDASystemLog _RDA = new RDASystemLog();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Update);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -39,7 +39,7 @@ namespace BusinessRule
         {
             RDASystemLog _RDA = new RDASystemLog();
             _RDA.Item.LogCode = LogCode;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -48,7 +48,7 @@ namespace BusinessRule
             RDASystemLog _RDA = new RDASystemLog();
             _RDA.Item.begin = begin;
             _RDA.Item.end = end;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete_Ex1);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -61,7 +61,7 @@ namespace BusinessRule
 
             RDASystemLog _RDA = new RDASystemLog();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             this.Dispose();
             return _dt;

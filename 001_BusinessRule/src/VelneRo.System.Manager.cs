@@ -47,7 +47,7 @@ namespace BusinessRule
 
             RDASystemManager _RDA = new RDASystemManager();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Insert);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(_dbParamter);
             this.Dispose();
 
@@ -62,7 +62,7 @@ namespace BusinessRule
         {
             RDASystemManager _RDA = new RDASystemManager();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Update);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -75,7 +75,7 @@ namespace BusinessRule
         {
             RDASystemManager _RDA = new RDASystemManager();
             _RDA.Item.ManagerCode = ManagerCode;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -89,7 +89,7 @@ namespace BusinessRule
 
             RDASystemManager _RDA = new RDASystemManager();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             this.Dispose();
             return _dt;
@@ -107,7 +107,7 @@ namespace BusinessRule
             string _ReturnValue = "";
             RDASystemManager _RDA = new RDASystemManager();
             _RDA.Item.SQLEx = strSQL;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select_Ex7);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             if (_dt.Rows.Count > 0)
             {
@@ -128,7 +128,7 @@ namespace BusinessRule
             string _ReturnValue = "";
             RDASystemManager _RDA = new RDASystemManager();
             _RDA.Item.SQLEx = strSQL;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select_Ex7);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             if (_dt.Rows.Count > 0)
             {

@@ -31,7 +31,7 @@ namespace BusinessRule
         {
             RDASystemManagerRole _RDA = new RDASystemManagerRole();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Insert);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -44,7 +44,7 @@ namespace BusinessRule
         {
             RDASystemManagerRole _RDA = new RDASystemManagerRole();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Update);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -52,7 +52,7 @@ namespace BusinessRule
         {
             RDASystemManagerRole _RDA = new RDASystemManagerRole();
             _RDA.Item.ManagerRoleCode = ManagerRoleCode;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -60,7 +60,7 @@ namespace BusinessRule
         {
             RDASystemManagerRole _RDA = new RDASystemManagerRole();
             _RDA.Item.ManagerCode = ManagerCode;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete_Ex);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DeleteMain);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -73,7 +73,7 @@ namespace BusinessRule
 
             RDASystemManagerRole _RDA = new RDASystemManagerRole();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             this.Dispose();
             return _dt;

@@ -22,7 +22,7 @@ namespace BusinessRule
 
             RDASystemReport _RDA = new RDASystemReport();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Insert);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(_dbParamter);
             this.Dispose();
 
@@ -37,7 +37,7 @@ namespace BusinessRule
         {
             RDASystemReport _RDA = new RDASystemReport();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Update);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -46,7 +46,7 @@ namespace BusinessRule
         {
             RDASystemReport _RDA = new RDASystemReport();
             _RDA.Item.RepID = RepID;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -55,7 +55,7 @@ namespace BusinessRule
 
             RDASystemReport _RDA = new RDASystemReport();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             this.Dispose();
             return _dt;
@@ -69,7 +69,7 @@ namespace BusinessRule
             long _ReturnValue = 0;
             RDASystemReport _RDA = new RDASystemReport();
             _RDA.Item.SQLEx = strSQL;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select_Ex7);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             if (_dt.Rows.Count > 0)
             {

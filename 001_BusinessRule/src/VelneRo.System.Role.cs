@@ -24,7 +24,7 @@ namespace BusinessRule
 
             RDASystemRole _RDA = new RDASystemRole();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Insert);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -36,7 +36,7 @@ namespace BusinessRule
         {
             RDASystemRole _RDA = new RDASystemRole();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Update);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -44,7 +44,7 @@ namespace BusinessRule
         {
             RDASystemRole _RDA = new RDASystemRole();
             _RDA.Item.RoleCode = RoleCode;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -57,7 +57,7 @@ namespace BusinessRule
 
             RDASystemRole _RDA = new RDASystemRole();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             this.Dispose();
             return _dt;
@@ -75,7 +75,7 @@ namespace BusinessRule
             string _ReturnValue = "";
             RDASystemRole _RDA = new RDASystemRole();
             _RDA.Item.RoleCode = RoleCode;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select_Ex8);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             if (_dt.Rows.Count > 0)
             {

@@ -22,7 +22,7 @@ namespace BusinessRule
 
             RDASystemUseRep _RDA = new RDASystemUseRep();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Insert);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -35,7 +35,7 @@ namespace BusinessRule
         {
             RDASystemUseRep _RDA = new RDASystemUseRep();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Update);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -44,7 +44,7 @@ namespace BusinessRule
         {
             RDASystemUseRep _RDA = new RDASystemUseRep();
             _RDA.Item.UseRepID = UseRepID;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -53,7 +53,7 @@ namespace BusinessRule
 
             RDASystemUseRep _RDA = new RDASystemUseRep();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             this.Dispose();
             return _dt;
@@ -67,7 +67,7 @@ namespace BusinessRule
             long _ReturnValue = 0;
             RDASystemUseRep _RDA = new RDASystemUseRep();
             _RDA.Item.SQLEx = strSQL;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select_Ex7);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             if (_dt.Rows.Count > 0)
             {
@@ -149,7 +149,7 @@ namespace BusinessRule
             RDASystemUseRep _RDA = new RDASystemUseRep();
             _RDA.Item.RepID = RepID;
             _RDA.Item.CommID = CommID;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete_Ex);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }

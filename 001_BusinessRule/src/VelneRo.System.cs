@@ -39,7 +39,7 @@ namespace BusinessRule
 		{
             RDASystemError _RDA = new RDASystemError();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Insert);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(_dbParamter);
             this.Dispose();
 		}
@@ -52,7 +52,7 @@ namespace BusinessRule
 		{
             RDASystemError _RDA = new RDASystemError();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Update);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(_dbParamter);
             this.Dispose();
 		}
@@ -64,7 +64,7 @@ namespace BusinessRule
         {
             RDASystemError _RDA = new RDASystemError();
             _RDA.Item.ErrorCode = ErrorCode;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Delete);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(_dbParamter);
             this.Dispose();
         }
@@ -77,7 +77,7 @@ namespace BusinessRule
 
             RDASystemError _RDA = new RDASystemError();
             _RDA.Item = Item;
-            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.DbParamtersEnum_Select);
+            DbParamters _dbParamter = _RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable _dt = DAccess.DataTable(_dbParamter);
             this.Dispose();
             return _dt;

@@ -416,7 +416,7 @@ namespace BusinessRule
             DataItem.Item.CommID = CommID;
             DataItem.Item.SQLEx = strSQL;
 
-            DbParamters mParameters = DataItem.SQLParamters(DbParamtersEnum.GetMaxSnum);
+            DbParamters mParameters = DataItem.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable mtable = DAccess.DataTable(mParameters);
 
             if (mtable.Rows.Count > 0)
@@ -519,7 +519,7 @@ namespace BusinessRule
             DataItem.Item.CommID = CommID;
             DataItem.Item.SQLEx = strSQL;
 
-            DbParamters mParameters = DataItem.SQLParamters(DbParamtersEnum.GetMaxSnum);
+            DbParamters mParameters = DataItem.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable mtable = DAccess.DataTable(mParameters);
 
             if (mtable.Rows.Count > 0)
@@ -805,7 +805,7 @@ namespace BusinessRule
             DataItem.Item.CommID = CommID;
             DataItem.Item.SQLEx = strSQL;
 
-            DbParamters mParameters = DataItem.SQLParamters(DbParamtersEnum.GetMaxSnum);
+            DbParamters mParameters = DataItem.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable mtable = DAccess.DataTable(mParameters);
 
             if (mtable.Rows.Count > 0)
@@ -909,7 +909,7 @@ namespace BusinessRule
             DataItem.Item.CommID = CommID;
             DataItem.Item.SQLEx = strSQL;
 
-            DbParamters mParameters = DataItem.SQLParamters(DbParamtersEnum.GetMaxSnum);
+            DbParamters mParameters = DataItem.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable mtable = DAccess.DataTable(mParameters);
 
             if (mtable.Rows.Count > 0)

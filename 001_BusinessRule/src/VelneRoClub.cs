@@ -1,6 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using RuleDataAchieve.System;
 using RuleDataAchieve;
 
 

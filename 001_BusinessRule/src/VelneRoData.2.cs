@@ -19,7 +19,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoDays o = new RDAHSPROwnersCoDays();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Add);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
         }
@@ -56,7 +56,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoDays o = new RDAHSPROwnersCoDays();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.filter);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
             return Dt;
@@ -94,7 +94,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoMembers o = new RDAHSPROwnersCoMembers();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Add);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
         }
@@ -131,7 +131,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoMembers o = new RDAHSPROwnersCoMembers();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.filter);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
             return Dt;
@@ -169,7 +169,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoConference o = new RDAHSPROwnersCoConference();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Add);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
         }
@@ -206,7 +206,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoConference o = new RDAHSPROwnersCoConference();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.filter);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
             return Dt;
@@ -244,7 +244,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoConferenceAdjunct o = new RDAHSPROwnersCoConferenceAdjunct();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Add);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
         }
@@ -293,7 +293,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoConferenceAdjunct o = new RDAHSPROwnersCoConferenceAdjunct();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.filter);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
             return Dt;
@@ -331,7 +331,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoResolution o = new RDAHSPROwnersCoResolution();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Add);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
         }
@@ -368,7 +368,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersCoResolution o = new RDAHSPROwnersCoResolution();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.filter);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
             return Dt;
@@ -406,7 +406,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersNotice o = new RDAHSPROwnersNotice();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Add);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
         }
@@ -443,7 +443,7 @@ namespace BusinessRule
         {
             RDAHSPROwnersNotice o = new RDAHSPROwnersNotice();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.filter);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
             return Dt;
@@ -481,7 +481,7 @@ namespace BusinessRule
         {
             RDAHSPRCommunitySuggestions o = new RDAHSPRCommunitySuggestions();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Add);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
         }

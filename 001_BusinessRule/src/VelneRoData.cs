@@ -33,7 +33,7 @@ namespace BusinessRule
         {
             RDAHSPRSurveyAccess o = new RDAHSPRSurveyAccess();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.filter);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
             return Dt;
@@ -70,7 +70,7 @@ namespace BusinessRule
         {
             RDAHSPRSurvey o = new RDAHSPRSurvey();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Add);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Insert);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
         }
@@ -107,7 +107,7 @@ namespace BusinessRule
         {
             RDAHSPRSurvey o = new RDAHSPRSurvey();
             o.Item = Item;
-            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.filter);
+            DbParamters sqlParameters = o.SQLParamters(DbParamtersEnum.Filter);
             DataTable Dt = DAccess.DataTable(sqlParameters);
             Dispose();
             return Dt;

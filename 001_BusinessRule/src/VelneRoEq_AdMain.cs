@@ -1,6 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 using RuleDataAchieve;
 
@@ -19,7 +18,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Equipment.RDAEquipmentAdMain Data = new RuleDataAchieve.Equipment.RDAEquipmentAdMain();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Add);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Insert);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();
@@ -32,7 +31,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Equipment.RDAEquipmentAdMain Data = new RuleDataAchieve.Equipment.RDAEquipmentAdMain();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Update);
             DataTable DT = DAccess.DataTable(DbParams);
             //---
             Dispose();

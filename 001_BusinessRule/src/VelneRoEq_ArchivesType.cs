@@ -1,6 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using DBUtility;
 using DBComTables;
 using RuleDataAchieve;
 
@@ -27,7 +26,7 @@ namespace BusinessRule
             Item.DepCode = strDepCode;
             RuleDataAchieve.Equipment.RDAEquipmentArchivesType Data = new RuleDataAchieve.Equipment.RDAEquipmentArchivesType();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Add);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(DbParams);
             //---
             Dispose();
@@ -40,7 +39,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Equipment.RDAEquipmentArchivesType Data = new RuleDataAchieve.Equipment.RDAEquipmentArchivesType();
             Data.Item = Item;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Edit);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(DbParams);
             //---
             Dispose();
@@ -83,7 +82,7 @@ namespace BusinessRule
             string StrResult = "";
             RuleDataAchieve.Equipment.RDAEquipmentArchivesType Data = new RuleDataAchieve.Equipment.RDAEquipmentArchivesType();
             Data.Item.DepCode = DepCode;
-            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.Special);
+            DbParamters DbParams = Data.SQLParamters(DbParamtersEnum.GetTreeNodeMaxChildNum);
             DataTable DT = DAccess.DataTable(DbParams);
             if (DT.Rows.Count > 0)
             {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using KernelDev.DataAccess;
 using RuleDataAchieve.Equipment; 
-using DBComTables.Equipment;
 using System.Data.SqlClient;
 
 namespace BusinessRule

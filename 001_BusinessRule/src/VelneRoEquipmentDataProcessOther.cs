@@ -22,7 +22,7 @@ namespace BusinessRule
             Item.SPID = ReturnNum;
             RDAEquipmentSpareParts Rda = new RDAEquipmentSpareParts();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
 
            
@@ -40,7 +40,7 @@ namespace BusinessRule
             //修改数据库
             RDAEquipmentSpareParts Rda = new RDAEquipmentSpareParts();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Modify);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
 
            
@@ -55,7 +55,7 @@ namespace BusinessRule
         {
             RDAEquipmentSpareParts Rda = new RDAEquipmentSpareParts();
             Rda.Item.SPID = SPID;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Del);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
         }
@@ -68,7 +68,7 @@ namespace BusinessRule
         {
             RDAEquipmentSpareParts Rda = new RDAEquipmentSpareParts();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.OtherFunction);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
             return dt;
@@ -153,7 +153,7 @@ namespace BusinessRule
             //插入数据库
             RDAEquipmentSparePartsDevice Rda = new RDAEquipmentSparePartsDevice();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
 
            
@@ -171,7 +171,7 @@ namespace BusinessRule
             //修改数据库
             RDAEquipmentSparePartsDevice Rda = new RDAEquipmentSparePartsDevice();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Modify);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
 
             
@@ -187,7 +187,7 @@ namespace BusinessRule
         {
             RDAEquipmentSparePartsDevice Rda = new RDAEquipmentSparePartsDevice();
             Rda.Item.SPID = SPID;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Del);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
         }
@@ -200,7 +200,7 @@ namespace BusinessRule
         {
             RDAEquipmentSparePartsDevice Rda = new RDAEquipmentSparePartsDevice();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.OtherFunction);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
             return dt;
@@ -230,7 +230,7 @@ namespace BusinessRule
             //插入数据库
             RDAEquipmentCalibrationPlan Rda = new RDAEquipmentCalibrationPlan();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
 
             this.Dispose();
@@ -245,7 +245,7 @@ namespace BusinessRule
             //修改数据库
             RDAEquipmentCalibrationPlan Rda = new RDAEquipmentCalibrationPlan();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Modify);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
         }
@@ -258,7 +258,7 @@ namespace BusinessRule
         {
             RDAEquipmentCalibrationPlan Rda = new RDAEquipmentCalibrationPlan();
             Rda.Item.CPID = CPID;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Del);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
         }
@@ -271,7 +271,7 @@ namespace BusinessRule
         {
             RDAEquipmentCalibrationPlan Rda = new RDAEquipmentCalibrationPlan();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.OtherFunction);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
             return dt;
@@ -359,7 +359,7 @@ namespace BusinessRule
             //插入数据库
             RDAEquipmentDeviceCheck Rda = new RDAEquipmentDeviceCheck();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
 
             this.Dispose();
@@ -374,7 +374,7 @@ namespace BusinessRule
             //修改数据库
             RDAEquipmentDeviceCheck Rda = new RDAEquipmentDeviceCheck();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Modify);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
         }
@@ -387,7 +387,7 @@ namespace BusinessRule
         {
             RDAEquipmentDeviceCheck Rda = new RDAEquipmentDeviceCheck();
             Rda.Item.DCID = DCID;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Del);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
         }
@@ -400,7 +400,7 @@ namespace BusinessRule
         {
             RDAEquipmentDeviceCheck Rda = new RDAEquipmentDeviceCheck();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.OtherFunction);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
             return dt;
@@ -506,7 +506,7 @@ namespace BusinessRule
             //插入数据库
             RDAEquipmentDeviceMerchandise Rda = new RDAEquipmentDeviceMerchandise();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Add);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
 
             this.Dispose();
@@ -521,7 +521,7 @@ namespace BusinessRule
             //修改数据库
             RDAEquipmentDeviceMerchandise Rda = new RDAEquipmentDeviceMerchandise();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Modify);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
         }
@@ -534,7 +534,7 @@ namespace BusinessRule
         {
             RDAEquipmentDeviceMerchandise Rda = new RDAEquipmentDeviceMerchandise();
             Rda.Item.IID = IID;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Del);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
         }
@@ -547,7 +547,7 @@ namespace BusinessRule
         {
             RDAEquipmentDeviceMerchandise Rda = new RDAEquipmentDeviceMerchandise();
             Rda.Item.MerchID = MerchID;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.DelFromField);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteAll);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
         }
@@ -560,7 +560,7 @@ namespace BusinessRule
         {
             RDAEquipmentDeviceMerchandise Rda = new RDAEquipmentDeviceMerchandise();
             Rda.Item = Item;
-            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.OtherFunction);
+            DbParamters DbParam = Rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable dt = this.DAccess.DataTable(DbParam);
             this.Dispose();
             return dt;

@@ -19,7 +19,7 @@ namespace BusinessRule
             Item.RecdID = intMaxNo;
             RDAHSPRAdvanceFeesDetail RDA = new RDAHSPRAdvanceFeesDetail();
             RDA.Item = Item;
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_Insert);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(nDbPar); Dispose();
         }
         /// <summary>
@@ -30,7 +30,7 @@ namespace BusinessRule
             RDAHSPRAdvanceFeesDetail RDA = new RDAHSPRAdvanceFeesDetail();
             RDA.Item = Item;
 
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_Update);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(nDbPar); Dispose();
         }
         /// <summary>
@@ -41,7 +41,7 @@ namespace BusinessRule
             RDAHSPRAdvanceFeesDetail RDA = new RDAHSPRAdvanceFeesDetail();
             RDA.Item.RecdID = RecdID;
 
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_Delete);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(nDbPar); Dispose();
         }
         /// <summary>
@@ -52,7 +52,7 @@ namespace BusinessRule
             RDAHSPRAdvanceFeesDetail RDA = new RDAHSPRAdvanceFeesDetail();
             RDA.Item = Item;
 
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable ResultTable = DAccess.DataTable(nDbPar); Dispose(); return ResultTable;
         }
         /// <summary>
@@ -63,7 +63,7 @@ namespace BusinessRule
             RDAHSPRAdvanceFeesDetail RDA = new RDAHSPRAdvanceFeesDetail();
             RDA.Item = Item;
 
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_FilterDeposit);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.ListFilter);
             DataTable ResultTable = DAccess.DataTable(nDbPar); Dispose(); return ResultTable;
         }
         /// 获得ID最大值
@@ -74,7 +74,7 @@ namespace BusinessRule
             RDAHSPRAdvanceFeesDetail RDA = new RDAHSPRAdvanceFeesDetail();
             RDA.Item.CommID = CommID;
             RDA.Item.SQLEx = strSQL;
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_GetMaxNum);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable T = DAccess.DataTable(nDbPar);
             if (T.Rows.Count > 0)
             {
@@ -176,7 +176,7 @@ namespace BusinessRule
         {
             RDAHSPRAdvanceFeesDetail RDA = new RDAHSPRAdvanceFeesDetail();
             RDA.Item.SQLEx = strSQL;
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_SearchFilter);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.SearchFilter);
             DataTable ResultTable = DAccess.DataTable(nDbPar); Dispose(); return ResultTable;
         }
 

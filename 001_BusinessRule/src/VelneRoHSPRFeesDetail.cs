@@ -20,7 +20,7 @@ namespace BusinessRule
             RDAHSPRFeesDetail RDA = new RDAHSPRFeesDetail();
             RDA.Item = Item;
 
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_Filter);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Filter);
             DataTable ResultTable = DAccess.DataTable(nDbPar); Dispose(); return ResultTable;
         }
         /// <summary>
@@ -31,7 +31,7 @@ namespace BusinessRule
             RDAHSPRFeesDetail RDA = new RDAHSPRFeesDetail();
             RDA.Item = Item;
 
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_FilterDeposit);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.ListFilter);
             DataTable ResultTable = DAccess.DataTable(nDbPar); Dispose(); return ResultTable;
         }
         /// 获得ID最大值
@@ -42,7 +42,7 @@ namespace BusinessRule
             RDAHSPRFeesDetail RDA = new RDAHSPRFeesDetail();
             RDA.Item.CommID = CommID;
             RDA.Item.SQLEx = strSQL;
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_GetMaxNum);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable T = DAccess.DataTable(nDbPar);
             if (T.Rows.Count > 0)
             {
@@ -294,7 +294,7 @@ namespace BusinessRule
         {
             RDAHSPRFeesDetail RDA = new RDAHSPRFeesDetail();
             RDA.Item.SQLEx = strSQL;
-            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.Base_SearchFilter);
+            DbParamters nDbPar = RDA.SQLParamters(DbParamtersEnum.SearchFilter);
             DataTable ResultTable = DAccess.DataTable(nDbPar); Dispose(); return ResultTable;
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using DBComTables.Charges;
 using RuleDataAchieve.Charges;
 using KernelDev.DataAccess;
 using DBComTables;

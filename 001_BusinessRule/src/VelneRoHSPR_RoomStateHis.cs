@@ -1,6 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using RuleDataAchieve.TransferWin2000.TWBuilding; 
 using RuleDataAchieve;
 
 

@@ -1,7 +1,5 @@
 using System.Data;
 using KernelDev.DataAccess;
-using RuleDataAchieve.TransferWin2000;
-using RuleDataAchieve.TransferWin2000.TWCharge; 
 using RuleDataAchieve;
 
 namespace BusinessRule

@@ -1,7 +1,6 @@
 using System.Data;
 using KernelDev.DataAccess;
 using RuleDataAchieve.HSPR;
-using DBComTables.Incident;
 using System.Data.SqlClient;
 using System.Transactions;
 

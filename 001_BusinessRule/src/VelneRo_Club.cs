@@ -3,8 +3,6 @@ using System.Data;
 using RuleDataAchieve;
 using KernelDev.DataAccess;
 using RuleDataAchieve.Club;
-using DBComTables.Club;
-using DBUtility;
 
 namespace BusinessRule
 {

@@ -5,7 +5,6 @@ using RuleDataAchieve;
 using KernelDev.DataAccess;
 using RuleDataAchieve.Club;
 using DBComTables.Club;
-using DBUtility;
 
 namespace BusinessRule
 {
@@ -57,7 +56,7 @@ namespace BusinessRule
         {
             RDAClubSupplier rda = new RDAClubSupplier();
             rda.Item = Item;
-            DbParamters dp = rda.SQLParamters(DbParamtersEnum.Select);
+            DbParamters dp = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dp);
             Dispose();
             return dt;
@@ -179,7 +178,7 @@ namespace BusinessRule
         {
             RDAClubMerchandise rda = new RDAClubMerchandise();
             rda.Item = Item;
-            DbParamters dp = rda.SQLParamters(DbParamtersEnum.Select);
+            DbParamters dp = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dp);
             Dispose();
             return dt;
@@ -557,7 +556,7 @@ namespace BusinessRule
         {
             RDAClubReceipt rda = new RDAClubReceipt();
             rda.Item = Item;
-            DbParamters dp = rda.SQLParamters(DbParamtersEnum.Select);
+            DbParamters dp = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(dp);
             Dispose();
             return dt;

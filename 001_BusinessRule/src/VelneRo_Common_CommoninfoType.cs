@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.Function;
 using DBComTables.Common;
 using RuleDataAchieve.Common;
 namespace BusinessRule
@@ -57,7 +56,7 @@ namespace BusinessRule
 
             RDACommonCommonInfoType RDA = new RDACommonCommonInfoType();
             RDA.Item.TypeCode = TypeCode;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteID);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(parmaters);
             Dispose();
 
@@ -72,7 +71,7 @@ namespace BusinessRule
             RDA.Item.TypeCode = TypeCode;
             RDA.Item.Type = Type;
 
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteID);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(parmaters);
             Dispose();
 
@@ -97,7 +96,7 @@ namespace BusinessRule
         {
             RDACommonCommonInfoType RDA = new RDACommonCommonInfoType();
             RDA.Item.TypeCode = TypeCode;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetAutoMaxCode);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable tb = DAccess.DataTable(parmaters);
             if (tb.Rows.Count > 0)
             {

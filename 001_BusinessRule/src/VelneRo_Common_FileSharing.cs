@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.Function;
 using DBComTables.Common;
 using RuleDataAchieve.Common;
 namespace BusinessRule
@@ -58,7 +57,7 @@ namespace BusinessRule
 
             RDACommonFileSharing RDA = new RDACommonFileSharing();
             RDA.Item.IID = IID;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteID);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(parmaters);
             Dispose();
 
@@ -83,7 +82,7 @@ namespace BusinessRule
         {
             RDACommonFileSharing RDA = new RDACommonFileSharing();
             RDA.Item = Item;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.SQLExecute);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateView);
             DAccess.Excute(parmaters);
             Dispose();
         }
@@ -92,7 +91,7 @@ namespace BusinessRule
         {
             RDACommonFileSharing RDA = new RDACommonFileSharing();
             RDA.Item = Item;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateField);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.UpdateDown);
             DAccess.Excute(parmaters);
             Dispose();
         }

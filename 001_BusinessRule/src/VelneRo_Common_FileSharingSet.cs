@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.Function;
 using DBComTables.Common;
 using RuleDataAchieve.Common;
 namespace BusinessRule
@@ -57,7 +56,7 @@ namespace BusinessRule
 
             RDACommonFileSharingSet RDA = new RDACommonFileSharingSet();
             RDA.Item.IID = IID;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteID);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(parmaters);
             Dispose();
 

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.Function;
 using DBComTables.Common;
 using RuleDataAchieve.Common;
 namespace BusinessRule
@@ -58,7 +57,7 @@ namespace BusinessRule
 
             RDACommonFileSharingType RDA = new RDACommonFileSharingType();
             RDA.Item.TypeCode = TypeCode;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteID);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(parmaters);
             Dispose();
 
@@ -83,7 +82,7 @@ namespace BusinessRule
         {
             RDACommonFileSharingType RDA = new RDACommonFileSharingType();
             RDA.Item.TypeCode = TypeCode;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetAutoMaxCode);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable tb = DAccess.DataTable(parmaters);
             if (tb.Rows.Count > 0)
             {

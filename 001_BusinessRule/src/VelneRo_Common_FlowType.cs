@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.Function;
 using DBComTables.Common;
 using RuleDataAchieve.Common;
 namespace BusinessRule
@@ -59,7 +58,7 @@ namespace BusinessRule
 
             RDACommonFlowType RDA = new RDACommonFlowType();
             RDA.Item.TypeCode = TypeCode;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteID);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(parmaters);
             Dispose();
 
@@ -84,7 +83,7 @@ namespace BusinessRule
         {
             RDACommonFlowType RDA = new RDACommonFlowType();
             RDA.Item.TypeCode = TypeCode;
-            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetAutoMaxCode);
+            DbParamters parmaters = RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
             DataTable tb = DAccess.DataTable(parmaters);
             if (tb.Rows.Count > 0)
             {

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.Function;
 using DBComTables.Common;
 using RuleDataAchieve.Common;
 namespace BusinessRule

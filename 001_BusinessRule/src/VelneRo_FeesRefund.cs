@@ -8,7 +8,6 @@ using RuleDataAchieve;
 using DBComTables;
 using RuleDataAchieve.Charges;
 using DBComTables.Charges;
-using DBComTables.Mbi;
 
 namespace BusinessRule
 {
@@ -501,7 +500,7 @@ namespace BusinessRule
         {
             RDAHSPROffsetWaivDetail myRuleDataAchieve = new RDAHSPROffsetWaivDetail();
             myRuleDataAchieve.Item = Item;
-            KernelDev.DataAccess.DbParamters dbparams = myRuleDataAchieve.SQLParamters(DbParamtersEnum.FilterNEW);
+            KernelDev.DataAccess.DbParamters dbparams = myRuleDataAchieve.SQLParamters(DbParamtersEnum.SearchFilter);
 
             DataTable myDataTable = DAccess.DataTable(dbparams);
             this.Dispose();
@@ -594,7 +593,7 @@ namespace BusinessRule
         {
             RDAHSPRRefundFees myRuleDataAchieve = new RDAHSPRRefundFees();
             myRuleDataAchieve.Item.RefundID = RefundID;
-            KernelDev.DataAccess.DbParamters dbparams = myRuleDataAchieve.SQLParamters(DbParamtersEnum.DeleteData);
+            KernelDev.DataAccess.DbParamters dbparams = myRuleDataAchieve.SQLParamters(DbParamtersEnum.Delete);
 
             DAccess.Excute(dbparams);
             this.Dispose();

@@ -46,7 +46,7 @@ namespace BusinessRule
         {
             RDAHSPRBuilding da = new RDAHSPRBuilding();
             da.Item.BuildID = BuildID;
-            DbParamters Param = da.SQLParamters(DbParamtersEnum.DeleteByID);
+            DbParamters Param = da.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Param);
             Dispose();
         }
@@ -140,7 +140,7 @@ namespace BusinessRule
             int SNum = 0;
             RDAHSPRBuilding da = new RDAHSPRBuilding();
             da.Item.CommID = CommID;
-            DbParamters Param = da.SQLParamters(DbParamtersEnum.GetSN);
+            DbParamters Param = da.SQLParamters(DbParamtersEnum.GetSNum);
             DataTable dt = DAccess.DataTable(Param);
             if (dt.Rows.Count > 0)
             {
@@ -170,7 +170,7 @@ namespace BusinessRule
             da.Item.CommID = CommID;
             da.Item.BuildID = BuildID;
             da.Item.BuildSNum = BuildSNum;
-            DbParamters Param = da.SQLParamters(DbParamtersEnum.IsHsve);
+            DbParamters Param = da.SQLParamters(DbParamtersEnum.CheckSNum);
             DataTable dt = DAccess.DataTable(Param);
             if (dt.Rows.Count > 0)
             {
@@ -212,7 +212,7 @@ namespace BusinessRule
             RDAHSPRBuilding da = new RDAHSPRBuilding();
             da.Item.CommID = CommID;
             da.Item.BuildSNum = BuildSNum;
-            DbParamters Param = da.SQLParamters(DbParamtersEnum.GetBuildPar);
+            DbParamters Param = da.SQLParamters(DbParamtersEnum.GetPattern);
             DataTable dt = DAccess.DataTable(Param);
 
             if (dt.Rows.Count > 0)

@@ -48,7 +48,7 @@ namespace BusinessRule
         {
             RDAHSPRRoom da = new RDAHSPRRoom();
             da.Item = Item;
-            DbParamters Param = da.SQLParamters(DbParamtersEnum.UpdateByState);
+            DbParamters Param = da.SQLParamters(DbParamtersEnum.UpdateState);
             DAccess.Excute(Param);
             Dispose();
         }
@@ -61,7 +61,7 @@ namespace BusinessRule
         {
             RDAHSPRRoom da = new RDAHSPRRoom();
             da.Item = Item;
-            DbParamters Param = da.SQLParamters(DbParamtersEnum.DeleteByID);
+            DbParamters Param = da.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(Param);
             Dispose();
         }

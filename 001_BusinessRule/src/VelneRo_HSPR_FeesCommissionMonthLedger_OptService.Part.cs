@@ -377,7 +377,7 @@ namespace BusinessRule
         public DataTable HSPR_FeesIntegrateStatist_Base_Filter(ref TbHSPRFeesIntegrateStatist Item)
         {
             var info = new RDAHSPRFeesIntegrateStatist { Item = Item };
-            DbParamters DbParam = info.SQLParamters(DbParamtersEnum.Fill);
+            DbParamters DbParam = info.SQLParamters(DbParamtersEnum.Filter);
             DataTable dt = DAccess.DataTable(DbParam);
             Dispose();
             return dt;

@@ -90,7 +90,7 @@ namespace BusinessRule
             RDAHSPRNetwork DAHSPRNetwork = new RDAHSPRNetwork();
             DAHSPRNetwork.Item.CommID = CommID;
             DAHSPRNetwork.Item.SQLEx = strSQL;
-            DbParamters pars = DAHSPRNetwork.SQLParamters(DbParamtersEnum.Exists);
+            DbParamters pars = DAHSPRNetwork.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(pars);
             if (dt.Rows.Count > 0)
             {

@@ -78,7 +78,7 @@ namespace BusinessRule
             RDAHSPRCarpark DAHSPRCarpark = new RDAHSPRCarpark();
             DAHSPRCarpark.Item.CommID = CommID;
             DAHSPRCarpark.Item.SQLEx = strSQL;
-            DbParamters pars = DAHSPRCarpark.SQLParamters(DbParamtersEnum.Exists);
+            DbParamters pars = DAHSPRCarpark.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(pars);
             if (dt.Rows.Count > 0)
             {
@@ -195,7 +195,7 @@ namespace BusinessRule
             RDAHSPRParkingSpaces DAHSPRParkingSpaces = new RDAHSPRParkingSpaces();
             DAHSPRParkingSpaces.Item.CommID = CommID;
             DAHSPRParkingSpaces.Item.SQLEx = strSQL;
-            DbParamters pars = DAHSPRParkingSpaces.SQLParamters(DbParamtersEnum.Exists);
+            DbParamters pars = DAHSPRParkingSpaces.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(pars);
             if (dt.Rows.Count > 0)
             {

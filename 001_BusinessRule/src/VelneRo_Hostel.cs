@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using KernelDev.DataAccess;
-using DBUtility;
 
 using RuleDataAchieve;
 using RuleDataAchieve.Hostel;
@@ -20,7 +19,7 @@ namespace BusinessRule
             RDAHostelExitApply rda = new RDAHostelExitApply();
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
-            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.Hostel_ExitApply_GetMaxNum);
+            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.GetMaxNum);
             DataTable dt = DAccess.DataTable(mParamters);
 
             if (dt.Rows.Count > 0)
@@ -68,7 +67,7 @@ namespace BusinessRule
         {
             RDAHostelExitApplyScope rda = new RDAHostelExitApplyScope();
             rda.Item = Item;
-            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.Hostel_ExitApplyScope_Insert);
+            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.Insert);
             DAccess.Excute(mParamters);
 
             Dispose();
@@ -82,7 +81,7 @@ namespace BusinessRule
         {
             RDAHostelExitApplyScope rda = new RDAHostelExitApplyScope();
             rda.Item = Item;
-            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.Hostel_ExitApplyScope_Update);
+            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.Update);
             DAccess.Excute(mParamters);
 
 
@@ -96,7 +95,7 @@ namespace BusinessRule
             rda.Item.ApplyID = ApplyID;
             rda.Item.ScopeID = ScopeID;
 
-            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.Hostel_ExitApplyScope_Delete);
+            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(mParamters);
 
             Dispose();
@@ -106,7 +105,7 @@ namespace BusinessRule
         {
             RDAHostelExitApplyScope rda = new RDAHostelExitApplyScope();
             rda.Item = Item;
-            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.Hostel_ExitApplyScope_Filter);
+            DbParamters mParamters = rda.SQLParamters(DbParamtersEnum.Filter);
             DataTable dtResult = DAccess.DataTable(mParamters);
 
             Dispose();

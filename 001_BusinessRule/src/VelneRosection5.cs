@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using KernelDev.DataAccess;
 using DBComTables;
 using DBComTables.Charges;
-using DBComTables.Property;
 
 namespace BusinessRule
 {
@@ -19,7 +18,7 @@ namespace BusinessRule
 			Item.RecdID = RecdID;
 			RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail DA = new RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail();
 			DA.Item = Item;
-			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.INSERT);
+			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
 			DAccess.Excute(Para);
 			Dispose();
 			#endregion
@@ -30,7 +29,7 @@ namespace BusinessRule
 			#region
 			RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail DA = new RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail();
 			DA.Item = Item;
-			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.UPDATE);
+			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
 			DAccess.Excute(Para);
 			Dispose();
 			#endregion
@@ -41,7 +40,7 @@ namespace BusinessRule
 			#region
 			RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail DA = new RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail();
 			DA.Item.RecdID = RecdID;
-			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.DELETE);
+			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
 			DAccess.Excute(Para);
 			Dispose();
 			#endregion
@@ -52,7 +51,7 @@ namespace BusinessRule
 			#region
 			RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail DA = new RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail();
 			DA.Item = Item;
-			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.FILTER);
+			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
 			DataTable Tbl = DAccess.DataTable(Para);
 			Dispose();
 			return Tbl;
@@ -66,7 +65,7 @@ namespace BusinessRule
 			RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail DA = new RuleDataAchieve.Charges.RDAHSPRFeesConSignDetail();
 			DA.Item.CommID = CommID;
 			DA.Item.SQLEx = strSQL;
-			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.MAXNUMBER);
+			DbParamters Para = DA.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
 			DataTable Tbl = DAccess.DataTable(Para);
 			if (Tbl.Rows.Count > 0)
 			{

@@ -3,10 +3,6 @@ using System.Web;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
 using DBComTables;
-using DBComTables.Model;
-using DBComTables.Charges;
-using DBComTables.Property;
-using DBComTables.ChargesStatic;
 
 namespace BusinessRule
 {

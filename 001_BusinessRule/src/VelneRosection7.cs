@@ -3,7 +3,6 @@ using System.Data;
 using System.Web;
 using System.Data.SqlClient;
 using KernelDev.DataAccess;
-using KernelDev.Eng;
 
 namespace BusinessRule
 {

@@ -4,7 +4,6 @@ using System.Text;
 using RuleDataAchieve;
 using DBComTables;
 using DBComTables.Asset;
-using KernelDev.Function;
 using KernelDev.DataAccess;
 
 

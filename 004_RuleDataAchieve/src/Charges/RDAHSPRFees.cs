@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Data;
-using KernelDev.Tool;
 using KernelDev.DataAccess;
 
 namespace RuleDataAchieve.Charges

@@ -2,9 +2,6 @@ using System;
 using System.Text;
 using System.Data;
 using DBComTables;
-using KernelDev.Data;
-using KernelDev.IO;
-using KernelDev.Conn;
 using KernelDev.DataAccess;
 using DBComTables.Charges;
 

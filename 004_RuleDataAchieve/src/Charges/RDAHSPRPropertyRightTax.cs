@@ -1,7 +1,6 @@
 using DBComTables;
 using DBComTables.Charges;
 using KernelDev.DataAccess;
-using RuleDataAccess;
 using System.Data;
 using System.Data.SqlClient;
 

@@ -33,7 +33,7 @@ namespace RuleDataAchieve.Club
         ///		KernelDev.DBParamters  业务参数项目(参数对象数组包括了存储过程名称及参数值)
         /// </summary>
 
-        public KernelDev.DataAccess.DbParamters SQLParamters(KernelDev.DataAccess.DbParamtersEnum Type)
+        public KernelDev.DataAccess.DbParamters SQLParamters(RuleDataAchieve.DbParamtersEnum Type)
         {
 
 
@@ -61,29 +61,29 @@ namespace RuleDataAchieve.Club
 
             switch (Type)
             {
-                case KernelDev.DataAccess.DbParamtersEnum.Insert:
+                case RuleDataAchieve.DbParamtersEnum.Insert:
                     mParamters.CommandText = "Proc_Club_MerchandiseType_Insert";
                     mParamters.CommandType = CommandType.StoredProcedure;
                     mParamters.ProcParamters = "@MerchTypeCode,@OrganCode,@CommID,@MerchTypeName,@MerchTypeKind,@MerchTypeMemo,@IsDelete";
                     break;
-                case KernelDev.DataAccess.DbParamtersEnum.Update:
+                case RuleDataAchieve.DbParamtersEnum.Update:
                     mParamters.CommandText = "Proc_Club_MerchandiseType_Update";
                     mParamters.CommandType = CommandType.StoredProcedure;
                     mParamters.ProcParamters = "@MerchTypeCode,@OrganCode,@CommID,@MerchTypeName,@MerchTypeKind,@MerchTypeMemo,@IsDelete";
                     break;
-                case KernelDev.DataAccess.DbParamtersEnum.Delete:
+                case RuleDataAchieve.DbParamtersEnum.Delete:
                     mParamters.CommandText = "Proc_Club_MerchandiseType_Delete";
                     mParamters.CommandType = CommandType.StoredProcedure;
                     mParamters.ProcParamters = "@MerchTypeCode";
                     break;
-                case KernelDev.DataAccess.DbParamtersEnum.Filter:
+                case RuleDataAchieve.DbParamtersEnum.Filter:
                     mParamters.CommandText = "Proc_Club_MerchandiseType_Filter";
                     mParamters.CommandType = CommandType.StoredProcedure;
                     mParamters.ProcParamters = "@SQLEx";
                     filterfields = GetFilterFields();
                     mParamters.Add("SQLEx", filterfields, 1000);
                     break;
-                case KernelDev.DataAccess.DbParamtersEnum.GetTreeNodeMaxChildNum:
+                case RuleDataAchieve.DbParamtersEnum.GetTreeNodeMaxChildNum:
                     mParamters.CommandText = "Proc_Club_MerchandiseType_GetMaxChildNum";
                     mParamters.CommandType = CommandType.StoredProcedure;
                     mParamters.ProcParamters = "@SQLEx";
@@ -93,7 +93,7 @@ namespace RuleDataAchieve.Club
                     SearchMsg.Append(filterfields);
                     mParamters.Add("SQLEx", SearchMsg.ToString(), 1000);
                     break;
-                case KernelDev.DataAccess.DbParamtersEnum.UpdateState:
+                case RuleDataAchieve.DbParamtersEnum.UpdateState:
                     break;
             }
 

@@ -33,7 +33,7 @@ namespace RuleDataAchieve.Club
         ///		KernelDev.DBParamters  业务参数项目(参数对象数组包括了存储过程名称及参数值)
         /// </summary>
 
-        public KernelDev.DataAccess.DbParamters SQLParamters(KernelDev.DataAccess.DbParamtersEnum Type)
+        public KernelDev.DataAccess.DbParamters SQLParamters(RuleDataAchieve.DbParamtersEnum Type)
         {
 
 
@@ -45,29 +45,29 @@ namespace RuleDataAchieve.Club
             string filterfields = "";
             switch (Type)
             {
-                case KernelDev.DataAccess.DbParamtersEnum.Insert:
+                case RuleDataAchieve.DbParamtersEnum.Insert:
                     mParamters.CommandText = "Proc_Club_Report_Insert";
                     mParamters.CommandType = CommandType.StoredProcedure;
                     mParamters.ProcParamters = "@RepID,@RepCode,@RepType,@RepName,@RepEtCell,@RepVersion,@RepFileName";
                     break;
-                case KernelDev.DataAccess.DbParamtersEnum.Update:
+                case RuleDataAchieve.DbParamtersEnum.Update:
                     mParamters.CommandText = "Proc_Club_Report_Update";
                     mParamters.CommandType = CommandType.StoredProcedure;
                     mParamters.ProcParamters = "@RepID,@RepCode,@RepType,@RepName,@RepEtCell,@RepVersion,@RepFileName,@IsNewVer";
                     break;
-                case KernelDev.DataAccess.DbParamtersEnum.Delete:
+                case RuleDataAchieve.DbParamtersEnum.Delete:
                     mParamters.CommandText = "Proc_Club_Report_Delete";
                     mParamters.CommandType = CommandType.StoredProcedure;
                     mParamters.ProcParamters = "@RepID";
                     break;
-                case KernelDev.DataAccess.DbParamtersEnum.Filter:
+                case RuleDataAchieve.DbParamtersEnum.Filter:
                     mParamters.CommandText = "Proc_Club_Report_Filter";
                     mParamters.CommandType = CommandType.StoredProcedure;
                     mParamters.ProcParamters = "@SQLEx";
                     filterfields = GetFilterFields();
                     mParamters.Add("SQLEx", filterfields, 1000);
                     break;
-                case KernelDev.DataAccess.DbParamtersEnum.UpdateState:
+                case RuleDataAchieve.DbParamtersEnum.UpdateState:
                     break;
             }
             mParamters.Add("RepID", Item.RepID, SqlDbType.BigInt);

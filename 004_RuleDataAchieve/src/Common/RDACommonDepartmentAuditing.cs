@@ -4,8 +4,6 @@ using System.Text;
 using KernelDev.DataAccess;
 using System.Data;
 using DBComTables.Common;
-using DBComTables.Proj;
-using RuleDataAchieve.Proj;
 namespace RuleDataAchieve.Common
 {
     /// <summary>

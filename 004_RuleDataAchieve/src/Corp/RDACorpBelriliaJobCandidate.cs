@@ -1,6 +1,4 @@
 using KernelDev.DataAccess;
-using KernelDev.KernelTools;
-using KernelDev.Log;
 using DBComTables;
 using DBComTables.Corp;
 using System;

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using KernelDev.Web;
 using System.Text;
 using KernelDev.DataAccess;
-using RuleDataAchieve.Person;
 using TbCorpInfoDynamic = DBComTables.Corp.TbCorpInfoDynamic;
 namespace RuleDataAchieve.Corp
 {

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using KernelDev.Web;
 using System.Text;
 using KernelDev.DataAccess;
-using RuleDataAchieve.Person;
 using TbCorpJobPublished = DBComTables.Corp.TbCorpJobPublished;
 namespace RuleDataAchieve.Corp
 {

@@ -4,7 +4,6 @@ using System.Text;
 using KernelDev.DataAccess;
 using System.Data;
 using System.Data.SqlClient;
-using System.Data.OracleClient;
 
 namespace RuleDataAchieve.HSPR
 {

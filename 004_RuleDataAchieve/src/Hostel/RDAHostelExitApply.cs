@@ -2,8 +2,6 @@ using System;
 using System.Data;
 
 using KernelDev.DataAccess;
-using KernelDev.DB;
-using KernelDev.DB.MSSQL;
 
 namespace RuleDataAchieve.Hostel 
 {

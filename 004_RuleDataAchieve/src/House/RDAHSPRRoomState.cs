@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using KernelDev.DataAccess;
-using KernelDev.DB;
-using KernelDev.DB.MSSQL;
 
 namespace RuleDataAchieve.House
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 
 using KernelDev;
-using KernelDev.Common;
 
 using DBComTables;
 using DBComTables.Personnel;

@@ -28,7 +28,7 @@ namespace RuleDataAchieve.Sms
             set { mItem = value; }
         }
         #region "数据库操作参数"
-        public KernelDev.DataAccess.DbParamters SQLParamters(KernelDev.DataAccess.DbParamtersEnum Type)
+        public KernelDev.DataAccess.DbParamters SQLParamters(RuleDataAchieve.DbParamtersEnum Type)
         {
             StringBuilder bql = new StringBuilder("");
             KernelDev.DataAccess.DbParamters sqlPara = new DbParamters();

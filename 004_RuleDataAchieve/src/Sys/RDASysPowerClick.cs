@@ -3,12 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using KernelDev.DataAccess;
-using KernelDev.EasySQLOpr;
-using System.Windows.Forms;
-using KernelDev.ToolTools;
-using KernelDev.LogError;
-using DBComTables.SQLCommon;
-using DBComTables.SQLCommon.Gen;
 using DBComTables.Sys;
 
 

@@ -1,0 +1,55 @@
+using System.Data;
+using KernelDev.DataAccess;
+
+namespace BusinessRule
+{
+    /// <summary>
+    /// 构造、释放与分页
+    /// </summary>
+    public partial class TWOAWorkFlow
+    {
+        private DataAccess DAccess = new DataAccess(Properties.Settings.Default.CooperPublicSQLString);
+
+        /// <summary>
+        /// 使用程序集设置中的连接(CooperPublicSQLString)
+        /// </summary>
+        public TWOAWorkFlow()
+        {
+        }
+
+        /// <summary>
+        /// 使用指定的数据库连接
+        /// </summary>
+        public TWOAWorkFlow(string connection)
+        {
+            DAccess = new DataAccess(connection);
+        }
+
+        public void Dispose()
+        {
+            DAccess.Dispose();
+        }
+
+        /// <summary>
+        /// 分页查询，SQLWhere 为条件（不含 WHERE）
+        /// </summary>
+        public DataTable GetProcCutPages(out int Counts, out int pageCount, string TableName, string FldName, int PageSize, int PageNo,
+            string FldSort, int Sort, string SQLWhere, string Id, int Flag)
+        {
+            DataTable mTable = ProcCutPages.Run(DAccess, out Counts, out pageCount, TableName, FldName, PageSize, PageNo, FldSort, Sort, SQLWhere, Id);
+            this.Dispose();
+            return mTable;
+        }
+
+        /// <summary>
+        /// 分页查询，SQLSelect 为完整的 SELECT 语句
+        /// </summary>
+        public DataTable GetProcCutPagesPage(out int Counts, out int pageCount, string TableName, string FldName, int PageSize, int PageNo,
+            string FldSort, int Sort, string SQLSelect, string Id, int Flag)
+        {
+            DataTable mTable = ProcCutPages.Run(DAccess, out Counts, out pageCount, TableName, FldName, PageSize, PageNo, FldSort, Sort, SQLSelect, Id);
+            this.Dispose();
+            return mTable;
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.TELTEVIA
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRAllianceBusiness : ExtensibleObjectBase
+    {
+        public TbHSPRAllianceBusiness()
+        {
+        }
+
+        public TbHSPRAllianceBusiness(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public long ABID
+        {
+            get { if (GetValue("ABID") != null && GetValue("ABID") != "") return Convert.ToInt64(GetValue("ABID")); else return 0; }
+            set { SetValue("ABID", value.ToString()); }
+        }
+
+        public string ABName
+        {
+            get { if (GetValue("ABName") != null && GetValue("ABName") != "") return GetValue("ABName"); else return null; }
+            set { SetValue("ABName", value); }
+        }
+
+        public string ABImgUrl
+        {
+            get { if (GetValue("ABImgUrl") != null && GetValue("ABImgUrl") != "") return GetValue("ABImgUrl"); else return null; }
+            set { SetValue("ABImgUrl", value); }
+        }
+
+        public string ABTelePhone
+        {
+            get { if (GetValue("ABTelePhone") != null && GetValue("ABTelePhone") != "") return GetValue("ABTelePhone"); else return null; }
+            set { SetValue("ABTelePhone", value); }
+        }
+
+        public string ABAddress
+        {
+            get { if (GetValue("ABAddress") != null && GetValue("ABAddress") != "") return GetValue("ABAddress"); else return null; }
+            set { SetValue("ABAddress", value); }
+        }
+
+        public string ABLinkMan
+        {
+            get { if (GetValue("ABLinkMan") != null && GetValue("ABLinkMan") != "") return GetValue("ABLinkMan"); else return null; }
+            set { SetValue("ABLinkMan", value); }
+        }
+
+        public string ABMemo
+        {
+            get { if (GetValue("ABMemo") != null && GetValue("ABMemo") != "") return GetValue("ABMemo"); else return null; }
+            set { SetValue("ABMemo", value); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

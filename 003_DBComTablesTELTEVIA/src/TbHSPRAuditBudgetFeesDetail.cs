@@ -1,0 +1,93 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.TELTEVIA
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRAuditBudgetFeesDetail : ExtensibleObjectBase
+    {
+        public TbHSPRAuditBudgetFeesDetail()
+        {
+        }
+
+        public TbHSPRAuditBudgetFeesDetail(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public long IID
+        {
+            get { if (GetValue("IID") != null && GetValue("IID") != "") return Convert.ToInt64(GetValue("IID")); else return 0; }
+            set { SetValue("IID", value.ToString()); }
+        }
+
+        public long AuditID
+        {
+            get { if (GetValue("AuditID") != null && GetValue("AuditID") != "") return Convert.ToInt64(GetValue("AuditID")); else return 0; }
+            set { SetValue("AuditID", value.ToString()); }
+        }
+
+        public int CommID
+        {
+            get { if (GetValue("CommID") != null && GetValue("CommID") != "") return Convert.ToInt32(GetValue("CommID")); else return 0; }
+            set { SetValue("CommID", value.ToString()); }
+        }
+
+        public long RoomID
+        {
+            get { if (GetValue("RoomID") != null && GetValue("RoomID") != "") return Convert.ToInt64(GetValue("RoomID")); else return 0; }
+            set { SetValue("RoomID", value.ToString()); }
+        }
+
+        public long CostID
+        {
+            get { if (GetValue("CostID") != null && GetValue("CostID") != "") return Convert.ToInt64(GetValue("CostID")); else return 0; }
+            set { SetValue("CostID", value.ToString()); }
+        }
+
+        public string FeesDueDate
+        {
+            get { if (GetValue("FeesDueDate") != null && GetValue("FeesDueDate") != "") return GetValue("FeesDueDate"); else return null; }
+            set { SetValue("FeesDueDate", value); }
+        }
+
+        public string FeesStateDate
+        {
+            get { if (GetValue("FeesStateDate") != null && GetValue("FeesStateDate") != "") return GetValue("FeesStateDate"); else return null; }
+            set { SetValue("FeesStateDate", value); }
+        }
+
+        public string FeesEndDate
+        {
+            get { if (GetValue("FeesEndDate") != null && GetValue("FeesEndDate") != "") return GetValue("FeesEndDate"); else return null; }
+            set { SetValue("FeesEndDate", value); }
+        }
+
+        public decimal DueAmount
+        {
+            get { if (GetValue("DueAmount") != null && GetValue("DueAmount") != "") return Convert.ToDecimal(GetValue("DueAmount")); else return 0; }
+            set { SetValue("DueAmount", value.ToString()); }
+        }
+
+        public string AccountsDueDate
+        {
+            get { if (GetValue("AccountsDueDate") != null && GetValue("AccountsDueDate") != "") return GetValue("AccountsDueDate"); else return null; }
+            set { SetValue("AccountsDueDate", value); }
+        }
+
+        public string FeesMemo
+        {
+            get { if (GetValue("FeesMemo") != null && GetValue("FeesMemo") != "") return GetValue("FeesMemo"); else return null; }
+            set { SetValue("FeesMemo", value); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

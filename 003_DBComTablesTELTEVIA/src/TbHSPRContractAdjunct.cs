@@ -1,0 +1,69 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.TELTEVIA
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRContractAdjunct : ExtensibleObjectBase
+    {
+        public TbHSPRContractAdjunct()
+        {
+        }
+
+        public TbHSPRContractAdjunct(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public string AdjunctCode
+        {
+            get { if (GetValue("AdjunctCode") != null && GetValue("AdjunctCode") != "") return GetValue("AdjunctCode"); else return null; }
+            set { SetValue("AdjunctCode", value); }
+        }
+
+        public long ContID
+        {
+            get { if (GetValue("ContID") != null && GetValue("ContID") != "") return Convert.ToInt64(GetValue("ContID")); else return 0; }
+            set { SetValue("ContID", value.ToString()); }
+        }
+
+        public int CommID
+        {
+            get { if (GetValue("CommID") != null && GetValue("CommID") != "") return Convert.ToInt32(GetValue("CommID")); else return 0; }
+            set { SetValue("CommID", value.ToString()); }
+        }
+
+        public string AdjunctName
+        {
+            get { if (GetValue("AdjunctName") != null && GetValue("AdjunctName") != "") return GetValue("AdjunctName"); else return null; }
+            set { SetValue("AdjunctName", value); }
+        }
+
+        public string FilPath
+        {
+            get { if (GetValue("FilPath") != null && GetValue("FilPath") != "") return GetValue("FilPath"); else return null; }
+            set { SetValue("FilPath", value); }
+        }
+
+        public string FileExName
+        {
+            get { if (GetValue("FileExName") != null && GetValue("FileExName") != "") return GetValue("FileExName"); else return null; }
+            set { SetValue("FileExName", value); }
+        }
+
+        public decimal FileSize
+        {
+            get { if (GetValue("FileSize") != null && GetValue("FileSize") != "") return Convert.ToDecimal(GetValue("FileSize")); else return 0; }
+            set { SetValue("FileSize", value.ToString()); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

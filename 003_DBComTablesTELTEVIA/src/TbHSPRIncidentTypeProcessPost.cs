@@ -1,0 +1,45 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.TELTEVIA
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRIncidentTypeProcessPost : ExtensibleObjectBase
+    {
+        public TbHSPRIncidentTypeProcessPost()
+        {
+        }
+
+        public TbHSPRIncidentTypeProcessPost(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public Guid CorpTypeProcessPostID
+        {
+            get { if (GetValue("CorpTypeProcessPostID") != null && GetValue("CorpTypeProcessPostID") != "") return new Guid(GetValue("CorpTypeProcessPostID")); else return Guid.Empty; }
+            set { SetValue("CorpTypeProcessPostID", value.ToString()); }
+        }
+
+        public long CorpTypeID
+        {
+            get { if (GetValue("CorpTypeID") != null && GetValue("CorpTypeID") != "") return Convert.ToInt64(GetValue("CorpTypeID")); else return 0; }
+            set { SetValue("CorpTypeID", value.ToString()); }
+        }
+
+        public string RoleCode
+        {
+            get { if (GetValue("RoleCode") != null && GetValue("RoleCode") != "") return GetValue("RoleCode"); else return null; }
+            set { SetValue("RoleCode", value); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

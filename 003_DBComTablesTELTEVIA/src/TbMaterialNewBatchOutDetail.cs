@@ -1,0 +1,87 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.TELTEVIA
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbMaterialNewBatchOutDetail : ExtensibleObjectBase
+    {
+        public TbMaterialNewBatchOutDetail()
+        {
+        }
+
+        public TbMaterialNewBatchOutDetail(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public long IID
+        {
+            get { if (GetValue("IID") != null && GetValue("IID") != "") return Convert.ToInt64(GetValue("IID")); else return 0; }
+            set { SetValue("IID", value.ToString()); }
+        }
+
+        public int CommID
+        {
+            get { if (GetValue("CommID") != null && GetValue("CommID") != "") return Convert.ToInt32(GetValue("CommID")); else return 0; }
+            set { SetValue("CommID", value.ToString()); }
+        }
+
+        public long BatchOutID
+        {
+            get { if (GetValue("BatchOutID") != null && GetValue("BatchOutID") != "") return Convert.ToInt64(GetValue("BatchOutID")); else return 0; }
+            set { SetValue("BatchOutID", value.ToString()); }
+        }
+
+        public long AhvID
+        {
+            get { if (GetValue("AhvID") != null && GetValue("AhvID") != "") return Convert.ToInt64(GetValue("AhvID")); else return 0; }
+            set { SetValue("AhvID", value.ToString()); }
+        }
+
+        public long BatchInIID
+        {
+            get { if (GetValue("BatchInIID") != null && GetValue("BatchInIID") != "") return Convert.ToInt64(GetValue("BatchInIID")); else return 0; }
+            set { SetValue("BatchInIID", value.ToString()); }
+        }
+
+        public decimal InAmount
+        {
+            get { if (GetValue("InAmount") != null && GetValue("InAmount") != "") return Convert.ToDecimal(GetValue("InAmount")); else return 0; }
+            set { SetValue("InAmount", value.ToString()); }
+        }
+
+        public decimal InUnitPrice
+        {
+            get { if (GetValue("InUnitPrice") != null && GetValue("InUnitPrice") != "") return Convert.ToDecimal(GetValue("InUnitPrice")); else return 0; }
+            set { SetValue("InUnitPrice", value.ToString()); }
+        }
+
+        public string OutDate
+        {
+            get { if (GetValue("OutDate") != null && GetValue("OutDate") != "") return GetValue("OutDate"); else return null; }
+            set { SetValue("OutDate", value); }
+        }
+
+        public string OutTypeCode
+        {
+            get { if (GetValue("OutTypeCode") != null && GetValue("OutTypeCode") != "") return GetValue("OutTypeCode"); else return null; }
+            set { SetValue("OutTypeCode", value); }
+        }
+
+        public int IsDelete
+        {
+            get { if (GetValue("IsDelete") != null && GetValue("IsDelete") != "") return Convert.ToInt32(GetValue("IsDelete")); else return 0; }
+            set { SetValue("IsDelete", value.ToString()); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.BackSys
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbSystemBankInfo : ExtensibleObjectBase
+    {
+        public TbSystemBankInfo()
+        {
+        }
+
+        public TbSystemBankInfo(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public long IID
+        {
+            get { if (GetValue("IID") != null && GetValue("IID") != "") return Convert.ToInt64(GetValue("IID")); else return 0; }
+            set { SetValue("IID", value.ToString()); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+
+        public string BankCode
+        {
+            get { if (GetValue("BankCode") != null && GetValue("BankCode") != "") return GetValue("BankCode"); else return null; }
+            set { SetValue("BankCode", value); }
+        }
+
+        public string BankName
+        {
+            get { if (GetValue("BankName") != null && GetValue("BankName") != "") return GetValue("BankName"); else return null; }
+            set { SetValue("BankName", value); }
+        }
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.Charges
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRAuditingInputPreCosts : ExtensibleObjectBase
+    {
+        public TbHSPRAuditingInputPreCosts()
+        {
+        }
+
+        public TbHSPRAuditingInputPreCosts(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public int CommID
+        {
+            get { if (GetValue("CommID") != null && GetValue("CommID") != "") return Convert.ToInt32(GetValue("CommID")); else return 0; }
+            set { SetValue("CommID", value.ToString()); }
+        }
+
+        public long AuditID
+        {
+            get { if (GetValue("AuditID") != null && GetValue("AuditID") != "") return Convert.ToInt64(GetValue("AuditID")); else return 0; }
+            set { SetValue("AuditID", value.ToString()); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+
+        public string BCreUserCode
+        {
+            get { if (GetValue("BCreUserCode") != null && GetValue("BCreUserCode") != "") return GetValue("BCreUserCode"); else return null; }
+            set { SetValue("BCreUserCode", value); }
+        }
+
+        public string BCreDate
+        {
+            get { if (GetValue("BCreDate") != null && GetValue("BCreDate") != "") return GetValue("BCreDate"); else return null; }
+            set { SetValue("BCreDate", value); }
+        }
+
+        public long CostID
+        {
+            get { if (GetValue("CostID") != null && GetValue("CostID") != "") return Convert.ToInt64(GetValue("CostID")); else return 0; }
+            set { SetValue("CostID", value.ToString()); }
+        }
+
+        public string AuditUserCode
+        {
+            get { if (GetValue("AuditUserCode") != null && GetValue("AuditUserCode") != "") return GetValue("AuditUserCode"); else return null; }
+            set { SetValue("AuditUserCode", value); }
+        }
+
+        public string AuditDate
+        {
+            get { if (GetValue("AuditDate") != null && GetValue("AuditDate") != "") return GetValue("AuditDate"); else return null; }
+            set { SetValue("AuditDate", value); }
+        }
+
+        public int IsAuditing
+        {
+            get { if (GetValue("IsAuditing") != null && GetValue("IsAuditing") != "") return Convert.ToInt32(GetValue("IsAuditing")); else return 0; }
+            set { SetValue("IsAuditing", value.ToString()); }
+        }
+
+        public string dPrecDate
+        {
+            get { if (GetValue("dPrecDate") != null && GetValue("dPrecDate") != "") return GetValue("dPrecDate"); else return null; }
+            set { SetValue("dPrecDate", value); }
+        }
+
+        public int CreateType
+        {
+            get { if (GetValue("CreateType") != null && GetValue("CreateType") != "") return Convert.ToInt32(GetValue("CreateType")); else return 0; }
+            set { SetValue("CreateType", value.ToString()); }
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.Charges
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRBankECOAgentSet : ExtensibleObjectBase
+    {
+        public TbHSPRBankECOAgentSet()
+        {
+        }
+
+        public TbHSPRBankECOAgentSet(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public long IID
+        {
+            get { if (GetValue("IID") != null && GetValue("IID") != "") return Convert.ToInt64(GetValue("IID")); else return 0; }
+            set { SetValue("IID", value.ToString()); }
+        }
+
+        public string ECOUserPass
+        {
+            get { if (GetValue("ECOUserPass") != null && GetValue("ECOUserPass") != "") return GetValue("ECOUserPass"); else return null; }
+            set { SetValue("ECOUserPass", value); }
+        }
+
+        public string HashEncrypt
+        {
+            get { if (GetValue("HashEncrypt") != null && GetValue("HashEncrypt") != "") return GetValue("HashEncrypt"); else return null; }
+            set { SetValue("HashEncrypt", value); }
+        }
+
+        public int CommID
+        {
+            get { if (GetValue("CommID") != null && GetValue("CommID") != "") return Convert.ToInt32(GetValue("CommID")); else return 0; }
+            set { SetValue("CommID", value.ToString()); }
+        }
+
+        public string ECOUserName
+        {
+            get { if (GetValue("ECOUserName") != null && GetValue("ECOUserName") != "") return GetValue("ECOUserName"); else return null; }
+            set { SetValue("ECOUserName", value); }
+        }
+
+        public string MerchantID
+        {
+            get { if (GetValue("MerchantID") != null && GetValue("MerchantID") != "") return GetValue("MerchantID"); else return null; }
+            set { SetValue("MerchantID", value); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

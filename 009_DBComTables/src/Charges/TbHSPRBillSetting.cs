@@ -1,0 +1,45 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.Charges
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRBillSetting : ExtensibleObjectBase
+    {
+        public TbHSPRBillSetting()
+        {
+        }
+
+        public TbHSPRBillSetting(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public long IID
+        {
+            get { if (GetValue("IID") != null && GetValue("IID") != "") return Convert.ToInt64(GetValue("IID")); else return 0; }
+            set { SetValue("IID", value.ToString()); }
+        }
+
+        public int CommID
+        {
+            get { if (GetValue("CommID") != null && GetValue("CommID") != "") return Convert.ToInt32(GetValue("CommID")); else return 0; }
+            set { SetValue("CommID", value.ToString()); }
+        }
+
+        public int BillFlag
+        {
+            get { if (GetValue("BillFlag") != null && GetValue("BillFlag") != "") return Convert.ToInt32(GetValue("BillFlag")); else return 0; }
+            set { SetValue("BillFlag", value.ToString()); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

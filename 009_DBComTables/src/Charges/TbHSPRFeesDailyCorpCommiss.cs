@@ -1,0 +1,159 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.Charges
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRFeesDailyCorpCommiss : ExtensibleObjectBase
+    {
+        public TbHSPRFeesDailyCorpCommiss()
+        {
+        }
+
+        public TbHSPRFeesDailyCorpCommiss(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public int CommID
+        {
+            get { if (GetValue("CommID") != null && GetValue("CommID") != "") return Convert.ToInt32(GetValue("CommID")); else return 0; }
+            set { SetValue("CommID", value.ToString()); }
+        }
+
+        public string UserCode
+        {
+            get { if (GetValue("UserCode") != null && GetValue("UserCode") != "") return GetValue("UserCode"); else return null; }
+            set { SetValue("UserCode", value); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+
+        public long DailyID
+        {
+            get { if (GetValue("DailyID") != null && GetValue("DailyID") != "") return Convert.ToInt64(GetValue("DailyID")); else return 0; }
+            set { SetValue("DailyID", value.ToString()); }
+        }
+
+        public string StartDate
+        {
+            get { if (GetValue("StartDate") != null && GetValue("StartDate") != "") return GetValue("StartDate"); else return null; }
+            set { SetValue("StartDate", value); }
+        }
+
+        public string EndDate
+        {
+            get { if (GetValue("EndDate") != null && GetValue("EndDate") != "") return GetValue("EndDate"); else return null; }
+            set { SetValue("EndDate", value); }
+        }
+
+        public long CostID
+        {
+            get { if (GetValue("CostID") != null && GetValue("CostID") != "") return Convert.ToInt64(GetValue("CostID")); else return 0; }
+            set { SetValue("CostID", value.ToString()); }
+        }
+
+        public string Period
+        {
+            get { if (GetValue("Period") != null && GetValue("Period") != "") return GetValue("Period"); else return null; }
+            set { SetValue("Period", value); }
+        }
+
+        public decimal ChargeAmount
+        {
+            get { if (GetValue("ChargeAmount") != null && GetValue("ChargeAmount") != "") return Convert.ToDecimal(GetValue("ChargeAmount")); else return 0; }
+            set { SetValue("ChargeAmount", value.ToString()); }
+        }
+
+        public decimal PrecAmount
+        {
+            get { if (GetValue("PrecAmount") != null && GetValue("PrecAmount") != "") return Convert.ToDecimal(GetValue("PrecAmount")); else return 0; }
+            set { SetValue("PrecAmount", value.ToString()); }
+        }
+
+        public decimal RefundAmount
+        {
+            get { if (GetValue("RefundAmount") != null && GetValue("RefundAmount") != "") return Convert.ToDecimal(GetValue("RefundAmount")); else return 0; }
+            set { SetValue("RefundAmount", value.ToString()); }
+        }
+
+        public decimal TotelAmount
+        {
+            get { if (GetValue("TotelAmount") != null && GetValue("TotelAmount") != "") return Convert.ToDecimal(GetValue("TotelAmount")); else return 0; }
+            set { SetValue("TotelAmount", value.ToString()); }
+        }
+
+        public int AccountWay
+        {
+            get { if (GetValue("AccountWay") != null && GetValue("AccountWay") != "") return Convert.ToInt32(GetValue("AccountWay")); else return 0; }
+            set { SetValue("AccountWay", value.ToString()); }
+        }
+
+        public string ChargeMode
+        {
+            get { if (GetValue("ChargeMode") != null && GetValue("ChargeMode") != "") return GetValue("ChargeMode"); else return null; }
+            set { SetValue("ChargeMode", value); }
+        }
+
+        public int DailyType
+        {
+            get { if (GetValue("DailyType") != null && GetValue("DailyType") != "") return Convert.ToInt32(GetValue("DailyType")); else return 0; }
+            set { SetValue("DailyType", value.ToString()); }
+        }
+
+        public long CustTypeID
+        {
+            get { if (GetValue("CustTypeID") != null && GetValue("CustTypeID") != "") return Convert.ToInt64(GetValue("CustTypeID")); else return 0; }
+            set { SetValue("CustTypeID", value.ToString()); }
+        }
+
+        public long ChargeTypeID
+        {
+            get { if (GetValue("ChargeTypeID") != null && GetValue("ChargeTypeID") != "") return Convert.ToInt64(GetValue("ChargeTypeID")); else return 0; }
+            set { SetValue("ChargeTypeID", value.ToString()); }
+        }
+
+        public decimal BeforePrecAmount
+        {
+            get { if (GetValue("BeforePrecAmount") != null && GetValue("BeforePrecAmount") != "") return Convert.ToDecimal(GetValue("BeforePrecAmount")); else return 0; }
+            set { SetValue("BeforePrecAmount", value.ToString()); }
+        }
+
+        public decimal CurrPrecAmount
+        {
+            get { if (GetValue("CurrPrecAmount") != null && GetValue("CurrPrecAmount") != "") return Convert.ToDecimal(GetValue("CurrPrecAmount")); else return 0; }
+            set { SetValue("CurrPrecAmount", value.ToString()); }
+        }
+
+        public decimal RefundPrecAmount
+        {
+            get { if (GetValue("RefundPrecAmount") != null && GetValue("RefundPrecAmount") != "") return Convert.ToDecimal(GetValue("RefundPrecAmount")); else return 0; }
+            set { SetValue("RefundPrecAmount", value.ToString()); }
+        }
+
+        public decimal AfterPrecAmount
+        {
+            get { if (GetValue("AfterPrecAmount") != null && GetValue("AfterPrecAmount") != "") return Convert.ToDecimal(GetValue("AfterPrecAmount")); else return 0; }
+            set { SetValue("AfterPrecAmount", value.ToString()); }
+        }
+
+        public decimal PerSurplusAmount
+        {
+            get { if (GetValue("PerSurplusAmount") != null && GetValue("PerSurplusAmount") != "") return Convert.ToDecimal(GetValue("PerSurplusAmount")); else return 0; }
+            set { SetValue("PerSurplusAmount", value.ToString()); }
+        }
+
+        public decimal ExpenseAmount
+        {
+            get { if (GetValue("ExpenseAmount") != null && GetValue("ExpenseAmount") != "") return Convert.ToDecimal(GetValue("ExpenseAmount")); else return 0; }
+            set { SetValue("ExpenseAmount", value.ToString()); }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.Charges
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRPreCostsCan : ExtensibleObjectBase
+    {
+        public TbHSPRPreCostsCan()
+        {
+        }
+
+        public TbHSPRPreCostsCan(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public long IID
+        {
+            get { if (GetValue("IID") != null && GetValue("IID") != "") return Convert.ToInt64(GetValue("IID")); else return 0; }
+            set { SetValue("IID", value.ToString()); }
+        }
+
+        public long PrecID
+        {
+            get { if (GetValue("PrecID") != null && GetValue("PrecID") != "") return Convert.ToInt64(GetValue("PrecID")); else return 0; }
+            set { SetValue("PrecID", value.ToString()); }
+        }
+
+        public long CanCostID
+        {
+            get { if (GetValue("CanCostID") != null && GetValue("CanCostID") != "") return Convert.ToInt64(GetValue("CanCostID")); else return 0; }
+            set { SetValue("CanCostID", value.ToString()); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.Common
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbCommonFilesAdjunct : ExtensibleObjectBase
+    {
+        public TbCommonFilesAdjunct()
+        {
+        }
+
+        public TbCommonFilesAdjunct(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public int InfoId
+        {
+            get { if (GetValue("InfoId") != null && GetValue("InfoId") != "") return Convert.ToInt32(GetValue("InfoId")); else return 0; }
+            set { SetValue("InfoId", value.ToString()); }
+        }
+
+        public int IID
+        {
+            get { if (GetValue("IID") != null && GetValue("IID") != "") return Convert.ToInt32(GetValue("IID")); else return 0; }
+            set { SetValue("IID", value.ToString()); }
+        }
+
+        public string TypeCode
+        {
+            get { if (GetValue("TypeCode") != null && GetValue("TypeCode") != "") return GetValue("TypeCode"); else return null; }
+            set { SetValue("TypeCode", value); }
+        }
+
+        public string AdjunctName
+        {
+            get { if (GetValue("AdjunctName") != null && GetValue("AdjunctName") != "") return GetValue("AdjunctName"); else return null; }
+            set { SetValue("AdjunctName", value); }
+        }
+
+        public string UserFilesCode
+        {
+            get { if (GetValue("UserFilesCode") != null && GetValue("UserFilesCode") != "") return GetValue("UserFilesCode"); else return null; }
+            set { SetValue("UserFilesCode", value); }
+        }
+
+        public string FilPath
+        {
+            get { if (GetValue("FilPath") != null && GetValue("FilPath") != "") return GetValue("FilPath"); else return null; }
+            set { SetValue("FilPath", value); }
+        }
+
+        public string FileExName
+        {
+            get { if (GetValue("FileExName") != null && GetValue("FileExName") != "") return GetValue("FileExName"); else return null; }
+            set { SetValue("FileExName", value); }
+        }
+
+        public string FileSize
+        {
+            get { if (GetValue("FileSize") != null && GetValue("FileSize") != "") return GetValue("FileSize"); else return null; }
+            set { SetValue("FileSize", value); }
+        }
+
+        public string IsCanDown
+        {
+            get { if (GetValue("IsCanDown") != null && GetValue("IsCanDown") != "") return GetValue("IsCanDown"); else return null; }
+            set { SetValue("IsCanDown", value); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

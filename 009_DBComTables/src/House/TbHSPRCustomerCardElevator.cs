@@ -1,0 +1,99 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.House
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbHSPRCustomerCardElevator : ExtensibleObjectBase
+    {
+        public TbHSPRCustomerCardElevator()
+        {
+        }
+
+        public TbHSPRCustomerCardElevator(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public long ElevatorID
+        {
+            get { if (GetValue("ElevatorID") != null && GetValue("ElevatorID") != "") return Convert.ToInt64(GetValue("ElevatorID")); else return 0; }
+            set { SetValue("ElevatorID", value.ToString()); }
+        }
+
+        public long CommID
+        {
+            get { if (GetValue("CommID") != null && GetValue("CommID") != "") return Convert.ToInt64(GetValue("CommID")); else return 0; }
+            set { SetValue("CommID", value.ToString()); }
+        }
+
+        public string ElevatorUser
+        {
+            get { if (GetValue("ElevatorUser") != null && GetValue("ElevatorUser") != "") return GetValue("ElevatorUser"); else return null; }
+            set { SetValue("ElevatorUser", value); }
+        }
+
+        public long CustID
+        {
+            get { if (GetValue("CustID") != null && GetValue("CustID") != "") return Convert.ToInt64(GetValue("CustID")); else return 0; }
+            set { SetValue("CustID", value.ToString()); }
+        }
+
+        public string ElevatorNum
+        {
+            get { if (GetValue("ElevatorNum") != null && GetValue("ElevatorNum") != "") return GetValue("ElevatorNum"); else return null; }
+            set { SetValue("ElevatorNum", value); }
+        }
+
+        public string rangeType
+        {
+            get { if (GetValue("rangeType") != null && GetValue("rangeType") != "") return GetValue("rangeType"); else return null; }
+            set { SetValue("rangeType", value); }
+        }
+
+        public string cardType
+        {
+            get { if (GetValue("cardType") != null && GetValue("cardType") != "") return GetValue("cardType"); else return null; }
+            set { SetValue("cardType", value); }
+        }
+
+        public string endDatetime
+        {
+            get { if (GetValue("endDatetime") != null && GetValue("endDatetime") != "") return GetValue("endDatetime"); else return null; }
+            set { SetValue("endDatetime", value); }
+        }
+
+        public string ChangeDate
+        {
+            get { if (GetValue("ChangeDate") != null && GetValue("ChangeDate") != "") return GetValue("ChangeDate"); else return null; }
+            set { SetValue("ChangeDate", value); }
+        }
+
+        public long RoomID
+        {
+            get { if (GetValue("RoomID") != null && GetValue("RoomID") != "") return Convert.ToInt64(GetValue("RoomID")); else return 0; }
+            set { SetValue("RoomID", value.ToString()); }
+        }
+
+        public string IssueDate
+        {
+            get { if (GetValue("IssueDate") != null && GetValue("IssueDate") != "") return GetValue("IssueDate"); else return null; }
+            set { SetValue("IssueDate", value); }
+        }
+
+        public int IsDelete
+        {
+            get { if (GetValue("IsDelete") != null && GetValue("IsDelete") != "") return Convert.ToInt32(GetValue("IsDelete")); else return 0; }
+            set { SetValue("IsDelete", value.ToString()); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

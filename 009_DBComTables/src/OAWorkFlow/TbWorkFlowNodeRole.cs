@@ -1,0 +1,39 @@
+using System;
+using System.Data;
+using System.Runtime.Serialization;
+using KernelDev.DataAccess;
+
+namespace DBComTables.OAWorkFlow
+{
+    // generated-entity (kd)
+    [Serializable]
+    public class TbWorkFlowNodeRole : ExtensibleObjectBase
+    {
+        public TbWorkFlowNodeRole()
+        {
+        }
+
+        public TbWorkFlowNodeRole(SerializationInfo info, StreamingContext context)
+        {
+            Deserialize(info, context);
+        }
+
+        public int Tb_WorkFlow_FlowNode_InfoId
+        {
+            get { if (GetValue("Tb_WorkFlow_FlowNode_InfoId") != null && GetValue("Tb_WorkFlow_FlowNode_InfoId") != "") return Convert.ToInt32(GetValue("Tb_WorkFlow_FlowNode_InfoId")); else return 0; }
+            set { SetValue("Tb_WorkFlow_FlowNode_InfoId", value.ToString()); }
+        }
+
+        public string Tb_Sys_Role_RoleCode
+        {
+            get { if (GetValue("Tb_Sys_Role_RoleCode") != null && GetValue("Tb_Sys_Role_RoleCode") != "") return GetValue("Tb_Sys_Role_RoleCode"); else return null; }
+            set { SetValue("Tb_Sys_Role_RoleCode", value); }
+        }
+
+        public string SQLEx
+        {
+            get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
+            set { SetValue("SQLEx", value); }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_Budget_ChangeDetail through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.Budget;
+
+namespace ELBELIA.BLL.Budget
+{
+    public partial class Bll_Tb_Budget_ChangeDetail
+    {
+        public Bll_Tb_Budget_ChangeDetail() { }
+
+    }
+}

@@ -1,0 +1,25 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_CM_PayDetail through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.Cost;
+
+namespace ELBELIA.BLL.Cost
+{
+    public partial class Bll_Tb_CM_PayDetail
+    {
+        public Bll_Tb_CM_PayDetail() { }
+
+        public bool Delete(string Id)
+        {
+            return TableSql.Delete<Tb_CM_PayDetail>("Id", Id) > 0;
+        }
+
+        public DataSet GetList(string strWhere)
+        {
+            return TableSql.Select<Tb_CM_PayDetail>(strWhere);
+        }
+    }
+}

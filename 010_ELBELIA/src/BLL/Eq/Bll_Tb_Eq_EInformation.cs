@@ -1,0 +1,12 @@
+using ELBELIA.Common;
+using ELBELIA.Model.Eq;
+
+namespace ELBELIA.BLL.Eq
+{
+    /// <summary>Rows of table Tb_Eq_EInformation (see TableSql).</summary>
+    public class Bll_Tb_Eq_EInformation
+    {
+        public bool Add(Tb_Eq_EInformation model) { return TableSql.Insert(model) > 0; }
+        public bool Update(Tb_Eq_EInformation model) { return TableSql.Update(model, "Id") > 0; }
+    }
+}

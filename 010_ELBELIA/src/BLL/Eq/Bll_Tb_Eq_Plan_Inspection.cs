@@ -1,0 +1,13 @@
+using ELBELIA.Common;
+using ELBELIA.Model.Eq;
+
+namespace ELBELIA.BLL.Eq
+{
+    /// <summary>Rows of table Tb_Eq_Plan_Inspection (see TableSql).</summary>
+    public class Bll_Tb_Eq_Plan_Inspection
+    {
+        public bool Add(Tb_Eq_Plan_Inspection model) { return TableSql.Insert(model) > 0; }
+        public Tb_Eq_Plan_Inspection GetModel(string Id) { return TableSql.GetModel<Tb_Eq_Plan_Inspection>("Id", Id); }
+        public bool Update(Tb_Eq_Plan_Inspection model) { return TableSql.Update(model, "Id") > 0; }
+    }
+}

@@ -1,0 +1,26 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_HSPR_BankAccountInfoSet through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.HSPR;
+
+namespace ELBELIA.BLL.HSPR
+{
+    public partial class Bll_Tb_HSPR_BankAccountInfoSet
+    {
+        public Bll_Tb_HSPR_BankAccountInfoSet() { }
+
+        public bool Delete(string BID)
+        {
+            return TableSql.Delete<Tb_HSPR_BankAccountInfoSet>("BID", BID) > 0;
+        }
+
+        /// <summary>One page (1-based) in the order of SortField (SortType 1: descending); table 1 holds TotalSize.</summary>
+        public DataSet GetList(ref int PageCount, ref int Counts, string strWhere, int PageIndex, int PageSize, string SortField, int SortType)
+        {
+            return TablePage.PageWithTotal<Tb_HSPR_BankAccountInfoSet>(out PageCount, out Counts, strWhere, PageIndex, PageSize, SortField, SortType, "BID");
+        }
+    }
+}

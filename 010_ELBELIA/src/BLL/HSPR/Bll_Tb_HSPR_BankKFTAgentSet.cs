@@ -1,0 +1,31 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_HSPR_BankKFTAgentSet through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.HSPR;
+
+namespace ELBELIA.BLL.HSPR
+{
+    public partial class Bll_Tb_HSPR_BankKFTAgentSet
+    {
+        public Bll_Tb_HSPR_BankKFTAgentSet() { }
+
+        public bool Add(Tb_HSPR_BankKFTAgentSet model)
+        {
+            return TableSql.Insert(model) > 0;
+        }
+
+        /// <summary>One page (1-based) in the order of SortField (SortType 1: descending); table 1 holds TotalSize.</summary>
+        public DataSet GetList(ref int PageCount, ref int Counts, string strWhere, int PageIndex, int PageSize, string SortField, int SortType)
+        {
+            return TablePage.PageWithTotal<Tb_HSPR_BankKFTAgentSet>(out PageCount, out Counts, strWhere, PageIndex, PageSize, SortField, SortType, "Id");
+        }
+
+        public bool Update(Tb_HSPR_BankKFTAgentSet model)
+        {
+            return TableSql.Update(model, "Id") > 0;
+        }
+    }
+}

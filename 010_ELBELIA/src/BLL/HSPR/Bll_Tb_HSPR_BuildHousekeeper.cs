@@ -1,0 +1,25 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_HSPR_BuildHousekeeper through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.HSPR;
+
+namespace ELBELIA.BLL.HSPR
+{
+    public partial class Bll_Tb_HSPR_BuildHousekeeper
+    {
+        public Bll_Tb_HSPR_BuildHousekeeper() { }
+
+        public bool Add(Tb_HSPR_BuildHousekeeper model)
+        {
+            return TableSql.Insert(model) > 0;
+        }
+
+        public bool Delete(Guid IID)
+        {
+            return TableSql.Delete<Tb_HSPR_BuildHousekeeper>("IID", IID) > 0;
+        }
+    }
+}

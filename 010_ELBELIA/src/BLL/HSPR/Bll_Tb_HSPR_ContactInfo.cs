@@ -1,0 +1,36 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_HSPR_ContactInfo through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.HSPR;
+
+namespace ELBELIA.BLL.HSPR
+{
+    public partial class Bll_Tb_HSPR_ContactInfo
+    {
+        public Bll_Tb_HSPR_ContactInfo() { }
+
+        public bool Add(Tb_HSPR_ContactInfo model)
+        {
+            return TableSql.Insert(model) > 0;
+        }
+
+        public bool Delete(string ContactID)
+        {
+            return TableSql.Delete<Tb_HSPR_ContactInfo>("ContactID", ContactID) > 0;
+        }
+
+        /// <summary>One page (1-based) in the order of SortField (SortType 1: descending); table 1 holds TotalSize.</summary>
+        public DataSet GetList(out int PageCount, out int Counts, string strWhere, int PageIndex, int PageSize, string SortField, int SortType)
+        {
+            return TablePage.PageWithTotal<Tb_HSPR_ContactInfo>(out PageCount, out Counts, strWhere, PageIndex, PageSize, SortField, SortType, "ContactID");
+        }
+
+        public bool Update(Tb_HSPR_ContactInfo model)
+        {
+            return TableSql.Update(model, "ContactID") > 0;
+        }
+    }
+}

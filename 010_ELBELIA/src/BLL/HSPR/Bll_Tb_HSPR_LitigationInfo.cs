@@ -1,0 +1,36 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_HSPR_LitigationInfo through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.HSPR;
+
+namespace ELBELIA.BLL.HSPR
+{
+    public partial class Bll_Tb_HSPR_LitigationInfo
+    {
+        public Bll_Tb_HSPR_LitigationInfo() { }
+
+        public int Add(Tb_HSPR_LitigationInfo model)
+        {
+            return TableSql.Insert(model);
+        }
+
+        public bool Delete(string LitigationID)
+        {
+            return TableSql.Delete<Tb_HSPR_LitigationInfo>("LitigationID", LitigationID) > 0;
+        }
+
+        /// <summary>One page (1-based) in the order of SortField (SortType 1: descending); table 1 holds TotalSize.</summary>
+        public DataSet GetList(out int PageCount, out int Counts, string strWhere, int PageIndex, int PageSize, string SortField, int SortType)
+        {
+            return TablePage.PageWithTotal<Tb_HSPR_LitigationInfo>(out PageCount, out Counts, strWhere, PageIndex, PageSize, SortField, SortType, "LitigationID");
+        }
+
+        public int Update(Tb_HSPR_LitigationInfo model)
+        {
+            return TableSql.Update(model, "LitigationID");
+        }
+    }
+}

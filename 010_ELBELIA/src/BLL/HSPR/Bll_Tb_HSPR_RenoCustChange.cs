@@ -1,0 +1,20 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_HSPR_RenoCustChange through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.HSPR;
+
+namespace ELBELIA.BLL.HSPR
+{
+    public partial class Bll_Tb_HSPR_RenoCustChange
+    {
+        public Bll_Tb_HSPR_RenoCustChange() { }
+
+        public bool Delete(int Id)
+        {
+            return TableSql.Delete<Tb_HSPR_RenoCustChange>("Id", Id) > 0;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_HSPR_UnionPay through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.HSPR;
+
+namespace ELBELIA.BLL.HSPR
+{
+    public partial class Bll_Tb_HSPR_UnionPay
+    {
+        public Bll_Tb_HSPR_UnionPay() { }
+
+    }
+}

@@ -1,0 +1,17 @@
+// ELBELIA BLL (el2): attachments of a record
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.HSPR;
+
+namespace ELBELIA.BLL.HSPR
+{
+    public partial class Bll_Tb_HSPR_VacantDiscountFile
+    {
+        public bool DeleteByVacantDiscountInfoID(string VacantDiscountInfoID) { return TableSql.Delete<Tb_HSPR_VacantDiscountFile>("VacantDiscountInfoID", VacantDiscountInfoID) > 0; }
+    }
+}

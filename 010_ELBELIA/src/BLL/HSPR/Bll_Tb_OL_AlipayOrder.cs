@@ -1,0 +1,21 @@
+// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_OL_AlipayOrder through TableSql
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.DAL;
+using ELBELIA.Model.HSPR;
+
+namespace ELBELIA.BLL.HSPR
+{
+    public partial class Bll_Tb_OL_AlipayOrder
+    {
+        public Bll_Tb_OL_AlipayOrder() { }
+
+        /// <summary>One page (1-based) in the order of SortField (SortType 1: descending); table 1 holds TotalSize.</summary>
+        public DataSet GetList(ref int PageCount, ref int Counts, string strWhere, int PageIndex, int PageSize, string SortField, int SortType)
+        {
+            return TablePage.PageWithTotal<Tb_OL_AlipayOrder>(out PageCount, out Counts, strWhere, PageIndex, PageSize, SortField, SortType, "Id");
+        }
+    }
+}

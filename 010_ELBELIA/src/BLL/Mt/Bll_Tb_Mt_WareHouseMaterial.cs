@@ -1,0 +1,19 @@
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.Model.Mt;
+
+namespace ELBELIA.BLL.Mt
+{
+    /// <summary>Rows of table Tb_Mt_WareHouseMaterial (see TableSql).</summary>
+    public class Bll_Tb_Mt_WareHouseMaterial
+    {
+        readonly string conn;
+        public Bll_Tb_Mt_WareHouseMaterial() { }
+        /// <summary>Rows read and written on the given connection string.</summary>
+        public Bll_Tb_Mt_WareHouseMaterial(string conn) { this.conn = conn; }
+        public DataSet GetList(string strWhere) { return TableSql.Select<Tb_Mt_WareHouseMaterial>(strWhere, conn: conn); }
+        public bool Delete(string Id) { return TableSql.Delete<Tb_Mt_WareHouseMaterial>("Id", Id, conn: conn) > 0; }
+        public bool Update(Tb_Mt_WareHouseMaterial model) { return TableSql.Update(model, "Id", conn: conn) > 0; }
+        public bool Add(Tb_Mt_WareHouseMaterial model) { return TableSql.Insert(model, conn: conn) > 0; }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.Model.Pm;
+
+namespace ELBELIA.BLL.Pm
+{
+    /// <summary>Rows of table Tb_Pm_Dictionary (see TableSql).</summary>
+    public class Bll_Tb_Pm_Dictionary
+    {
+        public DataSet GetList(string strWhere) { return TableSql.Select<Tb_Pm_Dictionary>(strWhere); }
+        public bool Delete(string Id) { return TableSql.Delete<Tb_Pm_Dictionary>("Id", Id) > 0; }
+        public bool Add(Tb_Pm_Dictionary model) { return TableSql.Insert(model) > 0; }
+        public bool Update(Tb_Pm_Dictionary model) { return TableSql.Update(model, "Id") > 0; }
+        public Tb_Pm_Dictionary GetModel(string Id) { return TableSql.GetModel<Tb_Pm_Dictionary>("Id", Id); }
+    }
+}

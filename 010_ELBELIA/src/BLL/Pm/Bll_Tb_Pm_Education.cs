@@ -1,0 +1,17 @@
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.Model.Pm;
+
+namespace ELBELIA.BLL.Pm
+{
+    /// <summary>Rows of table Tb_Pm_Education (see TableSql).</summary>
+    public class Bll_Tb_Pm_Education
+    {
+        public bool Exists(string Id) { return TableSql.Exists<Tb_Pm_Education>("Id", Id); }
+        public bool Update(Tb_Pm_Education model) { return TableSql.Update(model, "Id") > 0; }
+        public bool Add(Tb_Pm_Education model) { return TableSql.Insert(model) > 0; }
+        public DataSet GetList(string strWhere) { return TableSql.Select<Tb_Pm_Education>(strWhere); }
+        public Tb_Pm_Education GetModel(string Id) { return TableSql.GetModel<Tb_Pm_Education>("Id", Id); }
+        public bool Delete(string Id) { return TableSql.Delete<Tb_Pm_Education>("Id", Id) > 0; }
+    }
+}

@@ -1,0 +1,11 @@
+using ELBELIA.Common;
+using ELBELIA.Model.Pm;
+
+namespace ELBELIA.BLL.Pm
+{
+    /// <summary>Rows of table Tb_Pm_SchedulingRestRules (see TableSql).</summary>
+    public class Bll_Tb_Pm_SchedulingRestRules
+    {
+        public bool Add(Tb_Pm_SchedulingRestRules model) { return TableSql.Insert(model) > 0; }
+    }
+}

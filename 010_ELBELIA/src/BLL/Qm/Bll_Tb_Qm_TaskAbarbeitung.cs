@@ -1,0 +1,16 @@
+using System.Data;
+using ELBELIA.Common;
+using ELBELIA.Model.Qm;
+
+namespace ELBELIA.BLL.Qm
+{
+    /// <summary>Rows of table Tb_Qm_TaskAbarbeitung (see TableSql).</summary>
+    public class Bll_Tb_Qm_TaskAbarbeitung
+    {
+        public bool Delete(string Id) { return TableSql.Delete<Tb_Qm_TaskAbarbeitung>("Id", Id) > 0; }
+        public Tb_Qm_TaskAbarbeitung GetModel(string Id) { return TableSql.GetModel<Tb_Qm_TaskAbarbeitung>("Id", Id); }
+        public bool Update(Tb_Qm_TaskAbarbeitung model) { return TableSql.Update(model, "Id") > 0; }
+        public bool Add(Tb_Qm_TaskAbarbeitung model) { return TableSql.Insert(model) > 0; }
+        public DataSet GetList(string strWhere) { return TableSql.Select<Tb_Qm_TaskAbarbeitung>(strWhere); }
+    }
+}

@@ -1,0 +1,32 @@
+// ELBELIA paging of the BLL list calls (el2): one page of a table with its counts, over TableSql.
+using System;
+using System.Data;
+using System.Linq;
+using ELBELIA.Common;
+
+namespace ELBELIA.DAL
+{
+    internal static class TablePage
+    {
+        /// <summary>
+        /// Page PageIndex (1-based) of PageSize rows where "1=1 " + strWhere holds (the callers' conditions
+        /// start with AND), ordered by SortField (comma list; SortType 1: descending). Table 0 holds the rows,
+        /// table 1 one row with TotalSize (the rows' count), as the grids read it. conn null: DbHelperSQL's database.
+        /// </summary>
+        public static DataSet PageWithTotal<T>(out int pageCount, out int counts, string strWhere, int pageIndex, int pageSize, string sortField, int sortType, string key, string conn = null)
+        {
+            string where = "1=1 " + strWhere;
+            counts = TableSql.Count<T>(where, conn);
+            pageCount = pageSize > 0 ? (counts + pageSize - 1) / pageSize : 0;
+            string order = string.IsNullOrWhiteSpace(sortField) ? null
+                : string.Join(",", sortField.Split(',').Where(s => s.Trim().Length > 0).Select(s => s.Trim() + (sortType == 1 ? " DESC" : " ASC")));
+            if (pageIndex < 1) pageIndex = 1;
+            DataSet ds = TableSql.Page<T>(where, order, (pageIndex - 1) * pageSize + 1, pageIndex * pageSize, key, conn);
+            DataTable total = new DataTable("Total");
+            total.Columns.Add("TotalSize", typeof(int));
+            total.Rows.Add(counts);
+            ds.Tables.Add(total);
+            return ds;
+        }
+    }
+}

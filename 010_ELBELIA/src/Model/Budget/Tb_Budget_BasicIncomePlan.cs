@@ -1,0 +1,18 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Budget
+{
+    /// <summary>Row of table Tb_Budget_BasicIncomePlan.</summary>
+    [Serializable]
+    public class Tb_Budget_BasicIncomePlan
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserCode { get; set; }
+        public string BasicBudgetPlanYear { get; set; }
+        public string ChargeRateType { get; set; }
+        public string CommID { get; set; }
+        public string ID { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Budget
+{
+    /// <summary>Row of table Tb_Budget_Plan.</summary>
+    [Serializable]
+    public class Tb_Budget_Plan
+    {
+        public string AuditingState { get; set; }
+        public string BudgetCompany { get; set; }
+        public string BudgetYear { get; set; }
+        public string Id { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Budget
+{
+    /// <summary>Row of table Tb_Budget_TemplateDetail.</summary>
+    [Serializable]
+    public class Tb_Budget_TemplateDetail
+    {
+        public string Id { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Budget
+{
+    /// <summary>Row of table Tb_Budget_TotalIncomePlan.</summary>
+    [Serializable]
+    public class Tb_Budget_TotalIncomePlan
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserCode { get; set; }
+        public string CommID { get; set; }
+        public string ID { get; set; }
+        public string TotalBudgetPlanYear { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Cost
+{
+    /// <summary>Row of table Tb_CM_Contract.</summary>
+    [Serializable]
+    public class Tb_CM_Contract
+    {
+        public string CId { get; set; }
+        public string ClosePerson { get; set; }
+        public string CloseReason { get; set; }
+        public DateTime CloseTime { get; set; }
+        public decimal ContractMoney { get; set; }
+        public string ContractNo { get; set; }
+        public decimal ContractPayedMoney { get; set; }
+        public int IsClose { get; set; }
+        public int IsDelete { get; set; }
+        public string StartPerson { get; set; }
+        public DateTime StartTime { get; set; }
+        public string Statue { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Cost
+{
+    /// <summary>Row of table Tb_CM_ContractChange.</summary>
+    [Serializable]
+    public class Tb_CM_ContractChange
+    {
+        public string ChangeId { get; set; }
+        public int IsDelete { get; set; }
+        public string Statue { get; set; }
+    }
+}

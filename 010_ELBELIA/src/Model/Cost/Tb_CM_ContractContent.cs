@@ -1,0 +1,14 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Cost
+{
+    /// <summary>Row of table Tb_CM_ContractContent.</summary>
+    [Serializable]
+    public class Tb_CM_ContractContent
+    {
+        public string CcId { get; set; }
+        public int IsDelete { get; set; }
+    }
+}

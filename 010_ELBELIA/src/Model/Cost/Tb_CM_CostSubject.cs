@@ -1,0 +1,21 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Cost
+{
+    /// <summary>Row of table Tb_CM_CostSubject.</summary>
+    [Serializable]
+    public class Tb_CM_CostSubject
+    {
+        public string CsId { get; set; }
+        public int GetValueType { get; set; }
+        public string IsArrearsRecover { get; set; }
+        public string ParentId { get; set; }
+        public string Sort { get; set; }
+        public string SubjectCode { get; set; }
+        public string SubjectName { get; set; }
+        public string SubjectPayService { get; set; }
+        public int SubjectType { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Cost
+{
+    /// <summary>Row of table Tb_CM_CostUnitToComm.</summary>
+    [Serializable]
+    public class Tb_CM_CostUnitToComm
+    {
+        public string CommId { get; set; }
+        public int IsDelete { get; set; }
+        public string UcId { get; set; }
+    }
+}

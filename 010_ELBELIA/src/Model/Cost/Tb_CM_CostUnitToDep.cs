@@ -1,0 +1,15 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Cost
+{
+    /// <summary>Row of table Tb_CM_CostUnitToDep.</summary>
+    [Serializable]
+    public class Tb_CM_CostUnitToDep
+    {
+        public string DepCode { get; set; }
+        public int IsDelete { get; set; }
+        public string UdId { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Cost
+{
+    /// <summary>Row of table Tb_CM_FundManagementDetail.</summary>
+    [Serializable]
+    public class Tb_CM_FundManagementDetail
+    {
+        public string Id { get; set; }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace ELBELIA.Model.Cp
+{
+    /// <summary>A row of table Tb_CP_Plan_Patrol.</summary>
+    [Serializable]
+    public class Tb_CP_Plan_Patrol
+    {
+        public string PlanId { get; set; }
+        public DateTime? AddTime { get; set; }
+        public string AddUserCode { get; set; }
+        public string AuditingRemark { get; set; }
+        public string CheckType { get; set; }
+        public string DListRange { get; set; }
+        public DateTime? DelTime { get; set; }
+        public string DelUserCode { get; set; }
+        public string DualListValue { get; set; }
+        public int? IsAuditing { get; set; }
+        public int? IsDelete { get; set; }
+        public int? IsEnable { get; set; }
+        public string IsMustCheck { get; set; }
+        public string MustCheckPointNum { get; set; }
+        public string OtherPointPercentage { get; set; }
+        public string PointNum { get; set; }
+        public string RoomState { get; set; }
+    }
+}

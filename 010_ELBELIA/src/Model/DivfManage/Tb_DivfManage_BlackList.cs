@@ -1,0 +1,20 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.DivfManage
+{
+    /// <summary>Row of table Tb_DivfManage_BlackList.</summary>
+    [Serializable]
+    public class Tb_DivfManage_BlackList
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public DateTime HandleTime { get; set; }
+        public string HandleUserID { get; set; }
+        public string ID { get; set; }
+        public string IsHistory { get; set; }
+        public string Reason { get; set; }
+        public string Remark { get; set; }
+    }
+}

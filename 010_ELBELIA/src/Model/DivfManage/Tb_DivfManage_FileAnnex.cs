@@ -1,0 +1,19 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.DivfManage
+{
+    /// <summary>Row of table Tb_DivfManage_FileAnnex.</summary>
+    [Serializable]
+    public class Tb_DivfManage_FileAnnex
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public string FileName { get; set; }
+        public string FileRemark { get; set; }
+        public string FileSize { get; set; }
+        public string FullPath { get; set; }
+        public string ID { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.DivfManage
+{
+    /// <summary>Row of table Tb_DivfManage_Merchants.</summary>
+    [Serializable]
+    public class Tb_DivfManage_Merchants
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public string AuditState { get; set; }
+        public string CommID { get; set; }
+        public string ID { get; set; }
+        public string OrganCode { get; set; }
+        public DateTime UpdateTime { get; set; }
+        public string UpdateUserId { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Duty
+{
+    /// <summary>Row of table Tb_Duty_DutyRegister.</summary>
+    [Serializable]
+    public class Tb_Duty_DutyRegister
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserID { get; set; }
+        public DateTime DelTime { get; set; }
+        public string DelUserID { get; set; }
+        public string ID { get; set; }
+        public int IsDelete { get; set; }
+        public DateTime UpdateTime { get; set; }
+        public string UpdateUserID { get; set; }
+        public string DutyRegister { get; set; }
+        public string GuidelinesForWork { get; set; }
+        public int? IsMustFill { get; set; }
+        public string Remark { get; set; }
+        public string Sort { get; set; }
+    }
+}

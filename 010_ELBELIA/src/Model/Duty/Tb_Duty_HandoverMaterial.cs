@@ -1,0 +1,23 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Duty
+{
+    /// <summary>Row of table Tb_Duty_HandoverMaterial.</summary>
+    [Serializable]
+    public class Tb_Duty_HandoverMaterial
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserID { get; set; }
+        public DateTime DelTime { get; set; }
+        public string DelUserID { get; set; }
+        public string ID { get; set; }
+        public int IsDelete { get; set; }
+        public DateTime UpdateTime { get; set; }
+        public string UpdateUserID { get; set; }
+        public string HandoverMaterialName { get; set; }
+        public string Remark { get; set; }
+        public string Sort { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace ELBELIA.Model.Eq
+{
+    /// <summary>A row of table Tb_Eq_InspectionStandard_Space.</summary>
+    [Serializable]
+    public class Tb_Eq_InspectionStandard_Space
+    {
+        public string Id { get; set; }
+        public DateTime? AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public string InspectionTypeId { get; set; }
+        public DateTime? OperationTime { get; set; }
+        public string OperationUserId { get; set; }
+        public string SpaceName { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace ELBELIA.Model.Eq
+{
+    /// <summary>A row of table Tb_Eq_MaintenanceStandardDetail_Space.</summary>
+    [Serializable]
+    public class Tb_Eq_MaintenanceStandardDetail_Space
+    {
+        public string DetailId { get; set; }
+        public DateTime? AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public DateTime? OperationTime { get; set; }
+        public string OperationUserId { get; set; }
+    }
+}

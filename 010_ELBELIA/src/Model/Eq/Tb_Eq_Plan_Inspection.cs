@@ -1,0 +1,17 @@
+using System;
+
+namespace ELBELIA.Model.Eq
+{
+    /// <summary>A row of table Tb_Eq_Plan_Inspection.</summary>
+    [Serializable]
+    public class Tb_Eq_Plan_Inspection
+    {
+        public string Id { get; set; }
+        public DateTime? AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public int? IsAuditing { get; set; }
+        public int? IsEnable { get; set; }
+        public DateTime? OperationTime { get; set; }
+        public string OperationUserId { get; set; }
+    }
+}

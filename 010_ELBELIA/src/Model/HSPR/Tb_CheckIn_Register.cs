@@ -1,0 +1,16 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_CheckIn_Register.</summary>
+    [Serializable]
+    public class Tb_CheckIn_Register
+    {
+        public DateTime CreateDate { get; set; }
+        public string ID { get; set; }
+        public string Reason { get; set; }
+        public int State { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_HSPR_BuildHousekeeper.</summary>
+    [Serializable]
+    public class Tb_HSPR_BuildHousekeeper
+    {
+        public string BuildSNum { get; set; }
+        public string CommID { get; set; }
+        public Guid IID { get; set; }
+        public string RoleCode { get; set; }
+        public string Tel { get; set; }
+        public string UserCode { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_HSPR_FinanceOverAccountsSetInfo.</summary>
+    [Serializable]
+    public class Tb_HSPR_FinanceOverAccountsSetInfo
+    {
+        public int CommID { get; set; }
+        public Guid ID { get; set; }
+        public string OrganCode { get; set; }
+        public string OverAccountPerson { get; set; }
+        public int? IsDelete { get; set; }
+        public int? IsEffect { get; set; }
+        public string OverAccountSetDate { get; set; }
+        public string ReverseOverAccountPerson { get; set; }
+    }
+}

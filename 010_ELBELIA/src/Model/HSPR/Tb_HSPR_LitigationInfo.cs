@@ -1,0 +1,17 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_HSPR_LitigationInfo.</summary>
+    [Serializable]
+    public class Tb_HSPR_LitigationInfo
+    {
+        public int CommID { get; set; }
+        public string LitigationID { get; set; }
+        public DateTime OperatingTime { get; set; }
+        public string Operator { get; set; }
+        public string OrganCode { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_HSPR_Parking_Car_DatePeriod.</summary>
+    [Serializable]
+    public class Tb_HSPR_Parking_Car_DatePeriod
+    {
+        public string CarID { get; set; }
+        public string DeleteUserCode { get; set; }
+        public string Id { get; set; }
+        public DateTime InsertDateTime { get; set; }
+        public string InsertUserCode { get; set; }
+        public long ParkID { get; set; }
+    }
+}

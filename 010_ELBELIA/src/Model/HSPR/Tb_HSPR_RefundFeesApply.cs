@@ -1,0 +1,17 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_HSPR_RefundFeesApply.</summary>
+    [Serializable]
+    public class Tb_HSPR_RefundFeesApply
+    {
+        public string AuditUserCode { get; set; }
+        public string AuditUserRoles { get; set; }
+        public string AuditingState { get; set; }
+        public long CommID { get; set; }
+        public string ID { get; set; }
+    }
+}

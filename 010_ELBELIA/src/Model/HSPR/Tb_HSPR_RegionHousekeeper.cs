@@ -1,0 +1,17 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_HSPR_RegionHousekeeper.</summary>
+    [Serializable]
+    public class Tb_HSPR_RegionHousekeeper
+    {
+        public int CommID { get; set; }
+        public Guid IID { get; set; }
+        public long RegionID { get; set; }
+        public string RoleCode { get; set; }
+        public string UserCode { get; set; }
+    }
+}

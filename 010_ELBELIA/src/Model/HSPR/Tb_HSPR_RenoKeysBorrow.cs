@@ -1,0 +1,16 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_HSPR_RenoKeysBorrow.</summary>
+    [Serializable]
+    public class Tb_HSPR_RenoKeysBorrow
+    {
+        public int BorrowNum { get; set; }
+        public string BorrowType { get; set; }
+        public string KeyId { get; set; }
+        public string BorrowId { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_HSPR_ReverseOverAccountApply.</summary>
+    [Serializable]
+    public class Tb_HSPR_ReverseOverAccountApply
+    {
+        public string ApplyOverAccountPerson { get; set; }
+        public int CommID { get; set; }
+        public string ID { get; set; }
+        public string OrganCode { get; set; }
+        public string UpdatePerson { get; set; }
+    }
+}

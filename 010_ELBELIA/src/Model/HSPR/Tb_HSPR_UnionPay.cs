@@ -1,0 +1,13 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.HSPR
+{
+    /// <summary>Row of table Tb_HSPR_UnionPay.</summary>
+    [Serializable]
+    public class Tb_HSPR_UnionPay
+    {
+        public string Id { get; set; }
+    }
+}

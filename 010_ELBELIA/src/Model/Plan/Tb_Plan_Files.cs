@@ -1,0 +1,11 @@
+using System;
+
+namespace ELBELIA.Model.Plan
+{
+    /// <summary>A row of table Tb_Plan_Files.</summary>
+    [Serializable]
+    public class Tb_Plan_Files
+    {
+        public string FilesId { get; set; }
+    }
+}

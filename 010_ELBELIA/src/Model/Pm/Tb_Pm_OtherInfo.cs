@@ -1,0 +1,13 @@
+using System;
+
+namespace ELBELIA.Model.Pm
+{
+    /// <summary>A row of table Tb_Pm_OtherInfo.</summary>
+    [Serializable]
+    public class Tb_Pm_OtherInfo
+    {
+        public string Id { get; set; }
+        public string AttachFile { get; set; }
+        public string Pid { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace ELBELIA.Model.Pm
+{
+    /// <summary>A row of table Tb_Pm_PersonSalaryoperation.</summary>
+    [Serializable]
+    public class Tb_Pm_PersonSalaryoperation
+    {
+        public string Id { get; set; }
+        public string PId { get; set; }
+        public string PersonRecord { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ELBELIA.Model.Qm
+{
+    /// <summary>A row of table Tb_Qm_TaskLevel.</summary>
+    [Serializable]
+    public class Tb_Qm_TaskLevel
+    {
+        public string Id { get; set; }
+    }
+}

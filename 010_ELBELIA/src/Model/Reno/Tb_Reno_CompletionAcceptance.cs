@@ -1,0 +1,20 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Reno
+{
+    /// <summary>Row of table Tb_Reno_CompletionAcceptance.</summary>
+    [Serializable]
+    public class Tb_Reno_CompletionAcceptance
+    {
+        public DateTime? AcceptanceDate { get; set; }
+        public DateTime AddDate { get; set; }
+        public string AddUserID { get; set; }
+        public DateTime EditDate { get; set; }
+        public string EditUserID { get; set; }
+        public string ID { get; set; }
+        public string Qualified { get; set; }
+        public string RID { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Renting
+{
+    /// <summary>Row of table Tb_Renting_TreatyPlaningExamine.</summary>
+    [Serializable]
+    public class Tb_Renting_TreatyPlaningExamine
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public string AuditStatus { get; set; }
+        public int CommID { get; set; }
+        public int ContractDelinBeginDay { get; set; }
+        public int ContractDelinBeginMonth { get; set; }
+        public string ID { get; set; }
+        public int IsDelete { get; set; }
+        public string TreatyPlaningType { get; set; }
+        public DateTime UpdateTime { get; set; }
+        public string UpdateUserId { get; set; }
+        public string DelTime { get; set; }
+        public string DelUserId { get; set; }
+    }
+}

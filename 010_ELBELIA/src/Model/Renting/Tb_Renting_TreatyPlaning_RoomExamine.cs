@@ -1,0 +1,16 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Renting
+{
+    /// <summary>Row of table Tb_Renting_TreatyPlaning_RoomExamine.</summary>
+    [Serializable]
+    public class Tb_Renting_TreatyPlaning_RoomExamine
+    {
+        public int CommID { get; set; }
+        public string ID { get; set; }
+        public string RoomID { get; set; }
+        public string TreatyPlaningID { get; set; }
+    }
+}

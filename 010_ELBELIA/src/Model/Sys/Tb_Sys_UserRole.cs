@@ -1,0 +1,11 @@
+using System;
+
+namespace ELBELIA.Model.Sys
+{
+    /// <summary>A row of table Tb_Sys_UserRole.</summary>
+    [Serializable]
+    public class Tb_Sys_UserRole
+    {
+        public Guid UserRoleCode { get; set; }
+    }
+}

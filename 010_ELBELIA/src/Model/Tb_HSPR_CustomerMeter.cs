@@ -1,0 +1,20 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model
+{
+    /// <summary>Row of table Tb_HSPR_CustomerMeter.</summary>
+    [Serializable]
+    public class Tb_HSPR_CustomerMeter
+    {
+        public string CommID { get; set; }
+        public string GateState { get; set; }
+        public int IsDelete { get; set; }
+        public string MeterID { get; set; }
+        public string MeterNo { get; set; }
+        public string MeterSign { get; set; }
+        public int MeterType { get; set; }
+        public string RoomID { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model
+{
+    /// <summary>Row of table Tb_Key_KeyInfo.</summary>
+    [Serializable]
+    public class Tb_Key_KeyInfo
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public string CommID { get; set; }
+        public string ID { get; set; }
+        public string RegisterUserName { get; set; }
+        public string State { get; set; }
+        public DateTime? UpdateTime { get; set; }
+        public string UpdateUserId { get; set; }
+    }
+}

@@ -1,0 +1,23 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model
+{
+    /// <summary>Row of table Tb_Key_Record.</summary>
+    [Serializable]
+    public class Tb_Key_Record
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public string ID { get; set; }
+        public string KeyInfoID { get; set; }
+        public string OptUserName { get; set; }
+        public string RecordState { get; set; }
+        public string Relationship { get; set; }
+        public string Type { get; set; }
+        public DateTime UpdateTime { get; set; }
+        public string UpdateUserId { get; set; }
+        public string UserName { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Visit
+{
+    /// <summary>Row of table Tb_Visit_QuestionnaireCategory.</summary>
+    [Serializable]
+    public class Tb_Visit_QuestionnaireCategory
+    {
+        public DateTime AddTime { get; set; }
+        public string AddUserId { get; set; }
+        public string ID { get; set; }
+        public DateTime UpdateTime { get; set; }
+        public string UpdateUserId { get; set; }
+    }
+}

@@ -1,0 +1,18 @@
+// ELBELIA Model class (el2): members as the callers use them
+using System;
+using System.Collections.Generic;
+
+namespace ELBELIA.Model.Visit
+{
+    /// <summary>Row of table Tb_Visit_VisitingCustomersDetail.</summary>
+    [Serializable]
+    public class Tb_Visit_VisitingCustomersDetail
+    {
+        public DateTime ExamineTime { get; set; }
+        public string ExamineUserCode { get; set; }
+        public int IsExamine { get; set; }
+        public string PlanID { get; set; }
+        public DateTime UpdateTime { get; set; }
+        public string UpdateUserId { get; set; }
+    }
+}

@@ -1,0 +1,59 @@
+using System.Data;
+using System.Linq;
+using BusinessRule;
+using DBComTables.TELTEVIA;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Part 001's business calls against the SQL Server stand-in.</summary>
+    public class BusinessRuleTests
+    {
+        [Fact]
+        public void IncidentFilterSendsTheEntityConditionAndReturnsTheSeededRows()
+        {
+            using (var sql = new SqlStub())
+            {
+                sql.SetRules(new { match = "Proc_HSPR_IncidentAccept_Filter", columns = new[] { "IncidentID:bigint", "IncidentContent:nvarchar" },
+                    rows = new[] { new object[] { 101, "厨房水管漏水" } } });
+                var item = new TbHSPRIncidentAccept { IncidentID = 101 };
+                DataTable rows = new VelneRo(sql.ConnectionString).HSPR_IncidentAccept_Filter(ref item);
+
+                Assert.Equal("厨房水管漏水", rows.Rows[0]["IncidentContent"]);
+                Assert.Contains("IncidentID='101'", sql.LogLines().Single(l => l.Contains("Proc_HSPR_IncidentAccept_Filter")));
+            }
+        }
+
+        [Fact]
+        public void PagingCallReturnsThePageWithItsCounts()
+        {
+            using (var sql = new SqlStub())
+            {
+                sql.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "LogCode:bigint" },
+                    rows = new[] { new object[] { 11 }, new object[] { 12 } }, outputs = new { PageCount = 3, Counts = 25 } });
+                DataTable page = new VelneRo(sql.ConnectionString).Sys_Log_CutPage(out int pageCount, out int counts, " AND UserCode='admin'", 2, 10);
+
+                Assert.Equal(2, page.Rows.Count);
+                Assert.Equal(3, pageCount);
+                Assert.Equal(25, counts);
+                var call = sql.LogLines().Single(l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("FROM view_Sys_Log_Filter WHERE 1=1", call);
+                Assert.Contains("@PageIndex=2", call);
+            }
+        }
+
+        [Fact]
+        public void StatisticReturnsItsOutputIdAndRecordsNothingWithoutAmountOrType()
+        {
+            using (var sql = new SqlStub())
+            {
+                sql.SetRules(new { match = "MultiInsUpdate", outputs = new { StatID = 77 } });
+                Assert.Equal(77L, new VelneRo(sql.ConnectionString).HSPR_FeesCommissColligateSecStatist_MultiInsUpdate(
+                    7, "admin", "2026-01-01", "2026-12-31", "2026-01-01", "2026-12-31", 0, 1, 2, "月", "物业费", 12.5m));
+                Assert.Equal(0L, new VelneRo(sql.ConnectionString).HSPR_FeesCommissColligateSecStatist_MultiInsUpdate(
+                    7, "admin", "2026-01-01", "2026-12-31", "2026-01-01", "2026-12-31", 0, 1, 2, "月", "物业费", 0m));
+                Assert.Single(sql.LogLines().Where(l => l.Contains("MultiInsUpdate")));
+            }
+        }
+    }
+}
