@@ -7,9 +7,10 @@ using Xunit;
 namespace Tests
 {
     /// <summary>The web application as README's start.sh serves it (WEB_URL, default http://127.0.0.1:8080).</summary>
+    [Collection("web")]
     public class WebStartTests
     {
-        static readonly string Root = Environment.GetEnvironmentVariable("WEB_URL") ?? "http://127.0.0.1:8080";
+        static readonly string Root = WebApp.Root;
 
         [Fact]
         public async Task LoginPageKeepsCorpIdAndSendsCorp1829ToItsOwnPage()

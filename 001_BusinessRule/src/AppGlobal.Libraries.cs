@@ -38,7 +38,74 @@ public static partial class AppGlobal
     public static string LoginExcelSQL { get { return SessionValue("LoginExcelSQL"); } set { SetSessionValue("LoginExcelSQL", value); } }
     #endregion
 
+    #region 常量与设置
+    /// <summary>
+    /// 查询条件“全部”的取值
+    /// </summary>
+    public const string KeyAll = "全部";
+
+    /// <summary>
+    /// 批量处理每批的条数（appSettings LimitCount，默认 500）
+    /// </summary>
+    public static int LimitCount
+    {
+        get { int i; return int.TryParse(ConfigurationManager.AppSettings["LimitCount"], out i) ? i : 500; }
+    }
+
+    /// <summary>
+    /// 房屋附件的保存目录（appSettings RoomFilePath，默认网站目录下 UploadFiles/Room/）
+    /// </summary>
+    public static string RoomFilePath
+    {
+        get
+        {
+            string v = ConfigurationManager.AppSettings["RoomFilePath"];
+            return string.IsNullOrEmpty(v) ? Path.Combine(HttpRuntime.AppDomainAppPath ?? AppDomain.CurrentDomain.BaseDirectory, "UploadFiles", "Room") + Path.DirectorySeparatorChar : v;
+        }
+    }
+    #endregion
+
     #region 日期
+    /// <summary>
+    /// 年、月、日组成日期；日超过当月天数时取月末
+    /// </summary>
+    public static DateTime CheckDate(int Year, int Month, int Day)
+    {
+        return CheckDateValue(Year, Month, Day, 0, 0, 0);
+    }
+
+    /// <summary>
+    /// 年、月、日组成日期文本 yyyy-MM-dd；日超过当月天数时取月末
+    /// </summary>
+    public static string CheckDate(string Year, string Month, string Day)
+    {
+        return CheckDate(StrToInt(Year), StrToInt(Month), StrToInt(Day)).ToString("yyyy-MM-dd");
+    }
+
+    /// <summary>
+    /// 年、月、日、时、分、秒组成时间；日超过当月天数时取月末
+    /// </summary>
+    public static DateTime CheckDateTime(int Year, int Month, int Day, int Hour, int Minute, int Second)
+    {
+        return CheckDateValue(Year, Month, Day, Hour, Minute, Second);
+    }
+
+    /// <summary>
+    /// 年、月、日、时、分、秒组成时间文本 yyyy-MM-dd HH:mm:ss；日超过当月天数时取月末
+    /// </summary>
+    public static string CheckDateTime(string Year, string Month, string Day, string Hour, string Minute, string Second)
+    {
+        return CheckDateTime(StrToInt(Year), StrToInt(Month), StrToInt(Day), StrToInt(Hour), StrToInt(Minute), StrToInt(Second)).ToString("yyyy-MM-dd HH:mm:ss");
+    }
+
+    private static DateTime CheckDateValue(int Year, int Month, int Day, int Hour, int Minute, int Second)
+    {
+        Year = Math.Min(Math.Max(Year, 1), 9999);
+        Month = Math.Min(Math.Max(Month, 1), 12);
+        Day = Math.Min(Math.Max(Day, 1), DateTime.DaysInMonth(Year, Month));
+        return new DateTime(Year, Month, Day, Math.Min(Math.Max(Hour, 0), 23), Math.Min(Math.Max(Minute, 0), 59), Math.Min(Math.Max(Second, 0), 59));
+    }
+
     /// <summary>
     /// 两日期相差的天数（Date2 - Date1）
     /// </summary>
@@ -133,6 +200,51 @@ public static partial class AppGlobal
     #endregion
 
     #region 取值与字符串
+    /// <summary>
+    /// 去掉首尾空白；null 为空串
+    /// </summary>
+    public static string StrToStr(string str)
+    {
+        return (str ?? "").Trim();
+    }
+
+    /// <summary>
+    /// 行中与实体属性同名的列（不分大小写）写入实体；空值跳过
+    /// </summary>
+    public static void FillModel(DataRow row, object model)
+    {
+        foreach (System.Reflection.PropertyInfo p in model.GetType().GetProperties())
+        {
+            if (!p.CanWrite || p.GetIndexParameters().Length > 0) continue;
+            DataColumn col = row.Table.Columns.Cast<DataColumn>().FirstOrDefault(c => string.Equals(c.ColumnName, p.Name, StringComparison.OrdinalIgnoreCase));
+            if (col == null || row[col] == DBNull.Value) continue;
+            Type t = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
+            object v = row[col];
+            if (t.IsInstanceOfType(v)) { p.SetValue(model, v, null); continue; }
+            string sv = v.ToString();
+            if (t == typeof(string)) { p.SetValue(model, sv, null); continue; }
+            if (sv.Trim() == "") continue;
+            if (t == typeof(Guid)) p.SetValue(model, new Guid(sv), null);
+            else if (t == typeof(bool)) p.SetValue(model, sv == "1" || sv.Equals("true", StringComparison.OrdinalIgnoreCase), null);
+            else if (t.IsEnum) p.SetValue(model, Enum.Parse(t, sv), null);
+            else p.SetValue(model, Convert.ChangeType(sv, t, CultureInfo.InvariantCulture), null);
+        }
+    }
+
+    /// <summary>
+    /// 异常写入网站目录下 Log\Error_yyyy-MM-dd.log
+    /// </summary>
+    public static void LogError(Exception ex, string ReqPath)
+    {
+        string dir = Path.Combine(HttpRuntime.AppDomainAppPath ?? AppDomain.CurrentDomain.BaseDirectory, "Log");
+        Directory.CreateDirectory(dir);
+        lock (mRandom)
+        {
+            File.AppendAllText(Path.Combine(dir, "Error_" + DateTime.Now.ToString("yyyy-MM-dd") + ".log"),
+                DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + ReqPath + Environment.NewLine + ex + Environment.NewLine);
+        }
+    }
+
     /// <summary>
     /// 取行中某列的值并转换；没有该列、值为空或转换不了时为默认值
     /// </summary>

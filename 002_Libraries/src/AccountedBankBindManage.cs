@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

@@ -3,7 +3,7 @@ using System;
 using System.Data;
 using LTP.Common;
 using Common.SystemBase;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

@@ -3,11 +3,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using Common.SystemBase;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Model.SystemBase;
-using Model.BaseInfo;
 using Libraries.SystemBase;
-using Model.WorkFlowModel;
 using Libraries.WorkFlow;
 //中介APP
 namespace Libraries
@@ -112,7 +110,7 @@ namespace Libraries
         /// <param name="dr"></param>
         public string Save_YX(DataRow dr)
         {
-            var model = new Model.Renting.Tb_Renting_PotentialCustomers_FollowUp();
+            var model = new ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp();
             var er = new ExecResult();
             string sqlWhere = string.Empty, mainSqlWhere = string.Empty;
 
@@ -122,7 +120,7 @@ namespace Libraries
                 string CommID = dr["CommID"].ToString();
 
                 //对象赋值
-                model.DataRowToModel<Model.Renting.Tb_Renting_PotentialCustomers_FollowUp>(dr);
+                model.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp>(dr);
 
                 string strSql = "SELECT COUNT(1) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp WHERE ID='" + SqlSafe(model.ID) + "' AND FollowUpUserCode <>'" + SqlSafe(userCode) + "'  ";
                 if (int.Parse((new DbHelperSQLP(BaseConfig)).GetSingle(strSql).ToString()) > 0)
@@ -170,8 +168,8 @@ namespace Libraries
 
                     foreach (DataRow drFile in dtFile.Rows)
                     {
-                        var modelFile = new Model.Renting.Tb_Renting_FileAnnex();
-                        modelFile.DataRowToModel<Model.Renting.Tb_Renting_FileAnnex>(drFile);
+                        var modelFile = new ELBELIA.Model.Renting.Tb_Renting_FileAnnex();
+                        modelFile.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_FileAnnex>(drFile);
                         modelFile.ID = Guid.NewGuid().ToString();
                         modelFile.AttachedID = model.ID;
                         modelFile.AddUserId = userCode;
@@ -274,7 +272,7 @@ namespace Libraries
         /// <param name="dr"></param>
         public string Save_ZY(DataRow dr)
         {
-            var model = new Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_On();
+            var model = new ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_On();
             var er = new ExecResult();
             string sqlWhere = string.Empty, mainSqlWhere = string.Empty;
 
@@ -284,7 +282,7 @@ namespace Libraries
                 string CommID = dr["CommID"].ToString();
 
                 //对象赋值
-                model.DataRowToModel<Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_On>(dr);
+                model.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_On>(dr);
 
                 string strSql = "SELECT COUNT(1) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp_On WHERE ID='" + SqlSafe(model.ID) + "' AND FollowUpUserCode <>'" + SqlSafe(userCode) + "'  ";
                 if (int.Parse((new DbHelperSQLP(BaseConfig)).GetSingle(strSql).ToString()) > 0)
@@ -337,8 +335,8 @@ namespace Libraries
 
                     foreach (DataRow drFile in dtFile.Rows)
                     {
-                        var modelFile = new Model.Renting.Tb_Renting_FileAnnex();
-                        modelFile.DataRowToModel<Model.Renting.Tb_Renting_FileAnnex>(drFile);
+                        var modelFile = new ELBELIA.Model.Renting.Tb_Renting_FileAnnex();
+                        modelFile.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_FileAnnex>(drFile);
                         modelFile.ID = Guid.NewGuid().ToString();
                         modelFile.AttachedID = model.ID;
                         modelFile.AddUserId = userCode;
@@ -441,7 +439,7 @@ namespace Libraries
         /// <param name="dr"></param>
         public string Save_ZYA(DataRow dr)
         {
-            var model = new Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_AOn();
+            var model = new ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_AOn();
             var er = new ExecResult();
             string sqlWhere = string.Empty, mainSqlWhere = string.Empty;
 
@@ -451,7 +449,7 @@ namespace Libraries
                 string CommID = dr["CommID"].ToString();
 
                 //对象赋值
-                model.DataRowToModel<Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_AOn>(dr);
+                model.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_AOn>(dr);
                 string strSql = "SELECT COUNT(1) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp_AOn WHERE ID='" + SqlSafe(model.ID) + "' AND FollowUpUserCode <>'" + SqlSafe(userCode) + "'  ";
                 if (int.Parse((new DbHelperSQLP(BaseConfig)).GetSingle(strSql).ToString()) > 0)
                 {
@@ -499,8 +497,8 @@ namespace Libraries
 
                     foreach (DataRow drFile in dtFile.Rows)
                     {
-                        var modelFile = new Model.Renting.Tb_Renting_FileAnnex();
-                        modelFile.DataRowToModel<Model.Renting.Tb_Renting_FileAnnex>(drFile);
+                        var modelFile = new ELBELIA.Model.Renting.Tb_Renting_FileAnnex();
+                        modelFile.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_FileAnnex>(drFile);
                         modelFile.ID = Guid.NewGuid().ToString();
                         modelFile.AttachedID = model.ID;
                         modelFile.AddUserId = userCode;
@@ -604,7 +602,7 @@ namespace Libraries
         /// <param name="dr"></param>
         public string Save_ABZY(DataRow dr)
         {
-            var model = new Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_ANotOn();
+            var model = new ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_ANotOn();
             var er = new ExecResult();
             string sqlWhere = string.Empty, mainSqlWhere = string.Empty;
 
@@ -614,7 +612,7 @@ namespace Libraries
                 string CommID = dr["CommID"].ToString();
 
                 //对象赋值
-                model.DataRowToModel<Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_ANotOn>(dr);
+                model.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_ANotOn>(dr);
                 string strSql = "SELECT COUNT(1) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp_ANotOn WHERE ID='" + SqlSafe(model.ID) + "' AND FollowUpUserCode <>'" + SqlSafe(userCode) + "'  ";
                 if (int.Parse((new DbHelperSQLP(BaseConfig)).GetSingle(strSql).ToString()) > 0)
                 {
@@ -662,8 +660,8 @@ namespace Libraries
 
                     foreach (DataRow drFile in dtFile.Rows)
                     {
-                        var modelFile = new Model.Renting.Tb_Renting_FileAnnex();
-                        modelFile.DataRowToModel<Model.Renting.Tb_Renting_FileAnnex>(drFile);
+                        var modelFile = new ELBELIA.Model.Renting.Tb_Renting_FileAnnex();
+                        modelFile.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_FileAnnex>(drFile);
                         modelFile.ID = Guid.NewGuid().ToString();
                         modelFile.AttachedID = model.ID;
                         modelFile.AddUserId = userCode;
@@ -766,7 +764,7 @@ namespace Libraries
         /// <param name="dr"></param>
         public string Save_RentOut(DataRow dr)
         {
-            var model = new Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_RentOut();
+            var model = new ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_RentOut();
             var er = new ExecResult();
             string sqlWhere = string.Empty, mainSqlWhere = string.Empty;
 
@@ -776,7 +774,7 @@ namespace Libraries
                 string CommID = dr["CommID"].ToString();
 
                 //对象赋值
-                model.DataRowToModel<Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_RentOut>(dr);
+                model.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers_FollowUp_RentOut>(dr);
 
                 string strSql = "SELECT COUNT(1) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp_RentOut WHERE ID='" + SqlSafe(model.ID) + "' AND FollowUpUserCode <>'" + SqlSafe(userCode) + "'  ";
                 if (int.Parse((new DbHelperSQLP(BaseConfig)).GetSingle(strSql).ToString()) > 0)
@@ -821,8 +819,8 @@ namespace Libraries
 
                     foreach (DataRow drFile in dtFile.Rows)
                     {
-                        var modelFile = new Model.Renting.Tb_Renting_FileAnnex();
-                        modelFile.DataRowToModel<Model.Renting.Tb_Renting_FileAnnex>(drFile);
+                        var modelFile = new ELBELIA.Model.Renting.Tb_Renting_FileAnnex();
+                        modelFile.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_FileAnnex>(drFile);
                         modelFile.ID = Guid.NewGuid().ToString();
                         modelFile.AttachedID = model.ID;
                         modelFile.AddUserId = userCode;

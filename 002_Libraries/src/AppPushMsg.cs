@@ -12,9 +12,9 @@ using System.Security.Cryptography.X509Certificates;
 using Dapper;
 using DBComTables.Corp;
 using BusinessRule;
-using HM.BLL.System;
-using HM.Model.System;
-using HM.DBUtility;
+using ELBELIA.BLL.System;
+using ELBELIA.Model.System;
+using ELBELIA.DBUtility;
 using Common;
 
 namespace Libraries
@@ -100,7 +100,7 @@ namespace Libraries
             string account = "YOUR_SMS_ACCOUNT";
             string pswd = "YOUR_SMS_PASSWORD";
             //253云通讯配置的Url
-            string Url = "http://sms.253.com/msg/send";
+            string Url = ConfigurationManager.AppSettings["SmsSendUrl"];
             string mobileno = mobile;
             string sign = "【253云通讯】";
             string Contents = "un={0}&pw={1}&phone={2}&msg={3}&rd=1";

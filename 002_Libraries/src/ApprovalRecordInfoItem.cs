@@ -1,9 +1,8 @@
 using System;
 using System.Data;
 using System.Text;
-using BaseInfo;
-using HM.BLL.HSPR;
-using HM.Model.HSPR;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.Model.HSPR;
 using KernelDev;
 namespace Libraries
 {

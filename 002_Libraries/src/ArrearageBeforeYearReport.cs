@@ -2,10 +2,8 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using BLL.Util;
 using Dapper;
 using DapperExtensions;
-using ELBELIA.Model.Cache;
 using ELBELIA.Model.Task;
 using Newtonsoft.Json;
 

@@ -1,12 +1,11 @@
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
 using Dapper;
 using DapperExtensions;
-using BLL;
 
 namespace Libraries
 {
@@ -61,13 +60,13 @@ namespace Libraries
         {
             DataRow r = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task TmpModel1 = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TmpModel1 = new ELBELIA.Model.Task.Tb_Task();
             TmpModel1.Id = System.Guid.NewGuid().ToString();
             TmpModel1.UserCode = Bp.LoginUserCode.ToString();
             TmpModel1.StartDate = DateTime.Now;
             TmpModel1.TaskName = "物业服务费往年欠费回款情况表";
 
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='"
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='"
              + TmpModel1.UserCode.ToString()
              + "' AND TaskName='"
              + TmpModel1.TaskName.ToString()
@@ -98,7 +97,7 @@ namespace Libraries
             BasePage BasePageObj = new BasePage();
             DataRow r = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task TmpModel1 = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TmpModel1 = new ELBELIA.Model.Task.Tb_Task();
             TmpModel1.Id = System.Guid.NewGuid().ToString();
             TmpModel1.UserCode = BasePageObj.LoginUserCode.ToString();
             TmpModel1.StartDate = DateTime.Now;
@@ -107,7 +106,7 @@ namespace Libraries
             TmpModel1.SqlEx = ExecuteStatStr(Data);
             TmpModel1.Amount = 100;
             TmpModel1.Curr = 0;
-            new HM.DBUtility.DbHelperSQLP(BasePageObj.LoginSQLRpConnStr).ExecuteSql("delete Tb_Sys_LineUpParameter where UserCode='" + BasePageObj.LoginUserCode + "' and CommID=" + BasePageObj.LoginCommID
+            new ELBELIA.DBUtility.DbHelperSQLP(BasePageObj.LoginSQLRpConnStr).ExecuteSql("delete Tb_Sys_LineUpParameter where UserCode='" + BasePageObj.LoginUserCode + "' and CommID=" + BasePageObj.LoginCommID
                  + " and OgrinCode='" + BasePageObj.LoginOrganCode + "' and FunctionName='ArrearsPayment_Parameter' ");
             for (int c = 0; c < Data.Columns.Count; c++)
             {
@@ -142,7 +141,7 @@ namespace Libraries
             IDbConnection Cn = new SqlConnection(BasePageObj.LoginSQLRpConnStr);
             string ln_Out = "true";
 
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(BasePageObj.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='"
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(BasePageObj.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='"
              + TmpModel1.UserCode.ToString()
              + "' AND TaskName='"
              + TmpModel1.TaskName.ToString()
@@ -155,7 +154,7 @@ namespace Libraries
             else
             {
                 string Sql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                HM.Model.Task.Tb_Task Model = Cn.Query<HM.Model.Task.Tb_Task>(Sql, new { Id = Dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task Model = Cn.Query<ELBELIA.Model.Task.Tb_Task>(Sql, new { Id = Dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
                
                 
                     Model.Curr = 0;
@@ -191,7 +190,7 @@ namespace Libraries
             {
                 DynamicParameters parasp1 = new DynamicParameters();
                 
-                string ln_ExecuteRts = HM.DBUtility.PubConstant.GetDbServerName("Rts");
+                string ln_ExecuteRts = ELBELIA.DBUtility.PubConstant.GetDbServerName("Rts");
                 string ln_ExecuteSQL = "exec " + ln_ExecuteRts + ".dbo.Proc_StatisReport_ArrearsPayment_Exec @CommIDs='" + SqlText(r["CommIDs"]) + "',@UserCode='" + SqlText(Bp.LoginUserCode) + "',@SearchMethod='" + SqlText(r["SearchMethod"]) + "',@ChargeYear='" + SqlText(r["ChargeYear"]) + "',@CostIDs='" + SqlText(r["CostIDs"]) + "',@SearchType='" + SqlText(r["SearchType"]) + "',@CommNames='" + SqlText(r["CommNames"]) + "'";
 
                 parasp1 = new DynamicParameters();
@@ -209,7 +208,7 @@ namespace Libraries
 
             DataRow r = Data.Rows[0];
 
-            string ln_ExecuteRts = HM.DBUtility.PubConstant.GetDbServerName("Rts");
+            string ln_ExecuteRts = ELBELIA.DBUtility.PubConstant.GetDbServerName("Rts");
             string ln_ExecuteSQL = "exec " + ln_ExecuteRts + ".dbo.Proc_StatisReport_ArrearsPayment_Exec @CommIDs='" + SqlText(r["CommIDs"]) + "',@UserCode='" + SqlText(Bp.LoginUserCode) + "',@SearchMethod='" + SqlText(r["SearchMethod"]) + "',@ChargeYear='" + SqlText(r["ChargeYear"]) + "',@CostIDs='" + SqlText(r["CostIDs"]) + "',@SearchType='" + SqlText(r["SearchType"]) + "',@CommNames='" + SqlText(r["CommNames"]) + "'";
             ln_ExecuteSQL = ln_ExecuteSQL.Replace("'", "*9*");
             ln_OutStr = " exec Proc_Job_Begin @UserCode='" + SqlText(Bp.LoginUserCode) + "',@ReportName='物业服务费往年欠费回款情况表',@ExecuteSQL='" + ln_ExecuteSQL + "' ";
@@ -224,7 +223,7 @@ namespace Libraries
         //加载排队参数
         private string LoadLineUpParameter(DataTable Data)
         {
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(
                 "select KeyName,ValueStr from Tb_Sys_LineUpParameter where UserCode='" + Bp.LoginUserCode +
                 "' and CommID=" + Bp.LoginCommID + " and OgrinCode='" + Bp.LoginOrganCode +
                 "' and FunctionName='ArrearsPayment_Parameter' ").Tables[0];

@@ -1,5 +1,5 @@
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Linq;
 using System.Text;
@@ -57,13 +57,13 @@ namespace Libraries
         {
             DataRow r = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task TmpModel1 = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TmpModel1 = new ELBELIA.Model.Task.Tb_Task();
             TmpModel1.Id = System.Guid.NewGuid().ToString();
             TmpModel1.UserCode = Bp.LoginUserCode.ToString();
             TmpModel1.StartDate = DateTime.Now;
             TmpModel1.TaskName = "物业服务费往年欠费回款情况表";
 
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='"
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='"
              + TmpModel1.UserCode.ToString()
              + "' AND TaskName='"
              + TmpModel1.TaskName.ToString()
@@ -94,7 +94,7 @@ namespace Libraries
             BasePage BasePageObj = new BasePage();
             DataRow r = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task TmpModel1 = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TmpModel1 = new ELBELIA.Model.Task.Tb_Task();
             TmpModel1.Id = System.Guid.NewGuid().ToString();
             TmpModel1.UserCode = BasePageObj.LoginUserCode.ToString();
             TmpModel1.StartDate = DateTime.Now;
@@ -107,7 +107,7 @@ namespace Libraries
             IDbConnection Cn = new SqlConnection(BasePageObj.LoginSQLRpConnStr);
             string ln_Out = "true";
 
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(BasePageObj.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='"
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(BasePageObj.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='"
              + TmpModel1.UserCode.ToString()
              + "' AND TaskName='"
              + TmpModel1.TaskName.ToString()
@@ -120,7 +120,7 @@ namespace Libraries
             else
             {
                 string Sql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                HM.Model.Task.Tb_Task Model = Cn.Query<HM.Model.Task.Tb_Task>(Sql, new { Id = Dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task Model = Cn.Query<ELBELIA.Model.Task.Tb_Task>(Sql, new { Id = Dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
 
 
                 Model.Curr = 0;
@@ -153,7 +153,7 @@ namespace Libraries
             {
                 DynamicParameters parasp1 = new DynamicParameters();
                 
-                string ln_ExecuteRts = HM.DBUtility.PubConstant.GetDbServerName("Rts");
+                string ln_ExecuteRts = ELBELIA.DBUtility.PubConstant.GetDbServerName("Rts");
                 string ln_ExecuteSQL = "exec " + ln_ExecuteRts + ".dbo.Proc_StatisReport_ArrearsPayment_Exec @CommIDs='" + SqlText(r["CommIDs"]) + "',@UserCode='" + SqlText(Bp.LoginUserCode) + "',@SearchMethod='" + SqlText(r["SearchMethod"]) + "',@ChargeYear='" + SqlText(r["ChargeYear"]) + "',@CostIDs='" + SqlText(r["CostIDs"]) + "',@SearchType='" + SqlText(r["SearchType"]) + "',@CommNames='" + SqlText(r["CommNames"]) + "'";
 
                 parasp1 = new DynamicParameters();

@@ -1,12 +1,11 @@
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
 using Dapper;
 using DapperExtensions;
-using BLL;
 
 namespace Libraries
 {
@@ -62,13 +61,13 @@ namespace Libraries
         {
             DataRow r = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task TmpModel1 = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TmpModel1 = new ELBELIA.Model.Task.Tb_Task();
             TmpModel1.Id = System.Guid.NewGuid().ToString();
             TmpModel1.UserCode = Bp.LoginUserCode.ToString();
             TmpModel1.StartDate = DateTime.Now;
             TmpModel1.TaskName = ReportName;
 
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM  Tb_Task WHERE UserCode='"
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM  Tb_Task WHERE UserCode='"
              + TmpModel1.UserCode.ToString()
              + "' AND TaskName='"
              + TmpModel1.TaskName.ToString()
@@ -99,7 +98,7 @@ namespace Libraries
             BasePage BasePageObj = new BasePage();
             DataRow r = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task TmpModel1 = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TmpModel1 = new ELBELIA.Model.Task.Tb_Task();
             TmpModel1.Id = System.Guid.NewGuid().ToString();
             TmpModel1.UserCode = BasePageObj.LoginUserCode.ToString();
             TmpModel1.StartDate = DateTime.Now;
@@ -119,7 +118,7 @@ namespace Libraries
             IDbConnection Cn = new SqlConnection(BasePageObj.LoginSQLRpConnStr);
             string ln_Out = "true";
 
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(BasePageObj.LoginSQLRpConnStr).Query("SELECT  * FROM  Tb_Task WHERE UserCode='"
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(BasePageObj.LoginSQLRpConnStr).Query("SELECT  * FROM  Tb_Task WHERE UserCode='"
              + TmpModel1.UserCode.ToString()
              + "' AND TaskName='"
              + TmpModel1.TaskName.ToString()
@@ -132,7 +131,7 @@ namespace Libraries
             else
             {
                 string Sql = "SELECT * FROM  [Tb_Task] A WHERE Id=@Id";
-                HM.Model.Task.Tb_Task Model = Cn.Query<HM.Model.Task.Tb_Task>(Sql, new { Id = Dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task Model = Cn.Query<ELBELIA.Model.Task.Tb_Task>(Sql, new { Id = Dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
 
 
                 Model.Curr = 0;

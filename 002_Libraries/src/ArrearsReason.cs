@@ -32,7 +32,7 @@ namespace Libraries
                 case "ArrearsReasonDelete":
                     try
                     {
-                        new BusinessRule.VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsReason_Base_Delete(AppGlobal.StrToLong(Row["SendLetterID"].ToString()));
+                        new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsReason_Base_Delete(AppGlobal.StrToLong(Row["SendLetterID"].ToString()));
                         sResult = "true";
                     }
                     catch (Exception Err)
@@ -62,7 +62,7 @@ namespace Libraries
             int rowCount = 0;
             int rowTotal = 0;
             StringBuilder strWhere = new StringBuilder();
-            strWhere.Append(string.Format(" and CommID = {0}", Libraries.Bp.LoginCommID));
+            strWhere.Append(string.Format(" and CommID = {0}", Bp.LoginCommID));
             if (Data.Columns.Contains("nYear1") && Data.Columns.Contains("nMonth1"))
             {
                 int iTemp = AppGlobal.StrToInt(Row["nYear1"].ToString()) * 100 + AppGlobal.StrToInt(Row["nMonth1"].ToString());
@@ -81,8 +81,8 @@ namespace Libraries
                     strWhere.Append(string.Format("And FeesEndDate <= '{0}'", endDate));
                 }
             }
-            BusinessRule.VelneRo _busin = new BusinessRule.VelneRo(Libraries.Bp.LoginSQLRpConnStr);
-            using (DataTable DT = _busin.HSPR_ArrearsReason_CutPage(ref rowCount, ref rowTotal, strWhere.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString())))
+            BusinessRule.VelneRo _busin = new BusinessRule.VelneRo(Bp.LoginSQLRpConnStr);
+            using (DataTable DT = _busin.HSPR_ArrearsReason_CutPage(out rowCount, out rowTotal, strWhere.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString())))
             {
                 sResult = JSONHelper.DataTableToEasyUiJson(rowTotal, DT);
             }
@@ -124,8 +124,8 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
             //登录信息
-            int CommID = AppGlobal.StrToInt(Libraries.Bp.LoginCommID);
-            string UserCode = Libraries.Bp.LoginUserCode;
+            int CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            string UserCode = Bp.LoginUserCode;
             int iFeesDateType = 1;
             string startD = AppGlobal.CheckDateTime(Row["nYear1"].ToString(), Row["nMonth1"].ToString(), "1", "00", "00", "00");
             string endD = AppGlobal.CheckDateTime(Row["nYear2"].ToString(), Row["nMonth2"].ToString(), "31", "23", "59", "59");
@@ -139,14 +139,14 @@ namespace Libraries
                 drM["result"] = "true";
                 try
                 {
-                    long ReasonID = new BusinessRule.VelneRo(Libraries.Bp.LoginSQLRpConnStr).HSPR_ArrearsReason_InsertAuto(CommID, startD, endD, cutEndDate, UserCode, "");
+                    long ReasonID = new BusinessRule.VelneRo(Bp.LoginSQLRpConnStr).HSPR_ArrearsReason_InsertAuto(CommID, startD, endD, cutEndDate, UserCode, "");
                     drM["ArrearsID"] = ReasonID.ToString();
                     //老版明细
-                    new BusinessRule.VelneRo(Libraries.Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_DebtsCutCutInsert(ReasonID, CommID, startD, endD, cutEndDate, iFeesDateType);
-                    new BusinessRule.VelneRo(Libraries.Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_RoomStateUpdate(ReasonID, CommID, startD, endD, cutEndDate);
-                    new BusinessRule.VelneRo(Libraries.Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_AreaUpdate(ReasonID, CommID, startD, endD, cutEndDate);
-                    new BusinessRule.VelneRo(Libraries.Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_TelephoneUpdate(ReasonID, CommID, startD, endD, cutEndDate);
-                    new BusinessRule.VelneRo(Libraries.Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_InheritUpdate(ReasonID, CommID, startD, endD, cutEndDate);
+                    new BusinessRule.VelneRo(Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_DebtsCutCutInsert(ReasonID, CommID, startD, endD, cutEndDate, iFeesDateType);
+                    new BusinessRule.VelneRo(Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_RoomStateUpdate(ReasonID, CommID, startD, endD, cutEndDate);
+                    new BusinessRule.VelneRo(Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_AreaUpdate(ReasonID, CommID, startD, endD, cutEndDate);
+                    new BusinessRule.VelneRo(Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_TelephoneUpdate(ReasonID, CommID, startD, endD, cutEndDate);
+                    new BusinessRule.VelneRo(Bp.LoginSQLRpConnStr).HSPR_ArrearsReasonDetail_InheritUpdate(ReasonID, CommID, startD, endD, cutEndDate);
 
                     return JSONHelper.FromDataRow(drM);
                 }

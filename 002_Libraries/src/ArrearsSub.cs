@@ -33,7 +33,7 @@ namespace Libraries
                     TbHSPRArrearsSub objInsert = CreateData(Data);
                     try
                     {
-                        new VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsSub_Base_Insert(ref objInsert);
+                        new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsSub_Base_Insert(ref objInsert);
                         Result = "true";
                     }
                     catch
@@ -46,7 +46,7 @@ namespace Libraries
                     TbHSPRArrearsSub objUpdate = CreateData(Data);
                     try
                     {
-                        new VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsSub_Base_Update(ref objUpdate);
+                        new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsSub_Base_Update(ref objUpdate);
                         Result = "true";
                     }
                     catch
@@ -58,7 +58,7 @@ namespace Libraries
                 case "ArrearsSubDelete":
                     try
                     {
-                        new VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsSub_Base_Delete(AppGlobal.StrToLong(Row["ArrearsSubID"].ToString()));
+                        new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsSub_Base_Delete(AppGlobal.StrToLong(Row["ArrearsSubID"].ToString()));
                         Result = "true";
                     }
                     catch
@@ -78,7 +78,7 @@ namespace Libraries
             DataRow Row = Data.Rows[0];
             TbHSPRArrearsSub Obj = new TbHSPRArrearsSub();
             Obj.ArrearsSubID = AppGlobal.StrToLong(Row["ArrearsSubID"].ToString());
-            Obj.CommID = AppGlobal.StrToInt(Libraries.Bp.LoginCommID);
+            Obj.CommID = AppGlobal.StrToInt(Bp.LoginCommID);
             Obj.ArrearsSubSign = Row["ArrearsSubSign"].ToString();
             Obj.ArrearsSubName = Row["ArrearsSubName"].ToString();
             return Obj;
@@ -94,7 +94,7 @@ namespace Libraries
             DataRow Row = Data.Rows[0];
 
 
-            strW.Append(string.Format(" and CommID = {0} ", Libraries.Bp.LoginCommID));
+            strW.Append(string.Format(" and CommID = {0} ", Bp.LoginCommID));
             if (Data.Columns.Contains("ArrearsSubName") &&
                 !string.IsNullOrEmpty(Row["ArrearsSubName"].ToString().Trim()))
             {
@@ -103,8 +103,8 @@ namespace Libraries
             }
 
             int rowCount = 0, rowTotal = 0;
-            using (DataTable dt = new VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main)
-                .HSPR_ArrearsSub_CutPage(ref rowCount, ref rowTotal, strW.ToString(),
+            using (DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Main)
+                .HSPR_ArrearsSub_CutPage(out rowCount, out rowTotal, strW.ToString(),
                                      AppGlobal.StrToInt(Row["page"].ToString()),
                                      AppGlobal.StrToInt(Row["rows"].ToString())))
             {

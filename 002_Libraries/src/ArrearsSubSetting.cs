@@ -4,7 +4,7 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data;
 using DBComTables.House;
-using HM.Model.HSPR;
+using ELBELIA.Model.HSPR;
 using BusinessRule;
 
 namespace Libraries
@@ -35,7 +35,7 @@ namespace Libraries
                     DataRow Rows = Data.Rows[0];
                     try
                     {
-                        new VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main)
+                        new VelneRo(Bp.ContionString_Burst_Charge_Main)
                             .HSPR_Customer_UpdateArrearsAll(strSQL, AppGlobal.StrToLong(Rows["ArrearsSubID"].ToString()));
                         Result = "true";
                     }
@@ -49,7 +49,7 @@ namespace Libraries
                     string strSQL1 = GetSQL(Data);
                     try
                     {
-                        new VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main)
+                        new VelneRo(Bp.ContionString_Burst_Charge_Main)
                             .HSPR_Customer_UpdateArrearsAll(strSQL1, 0);
                         Result = "true";
                     }
@@ -65,7 +65,7 @@ namespace Libraries
                     {
                         foreach (string second in arrSetChk)
                         {
-                            new VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main)
+                            new VelneRo(Bp.ContionString_Burst_Charge_Main)
                             .HSPR_Customer_UpdateArrearsOne(AppGlobal.StrToLong(second), AppGlobal.StrToLong(Row["ArrearsSubID"].ToString()));
                         }
                         Result = "true";
@@ -82,7 +82,7 @@ namespace Libraries
                     {
                         foreach (string second in arrSetUncheck)
                         {
-                            new VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main)
+                            new VelneRo(Bp.ContionString_Burst_Charge_Main)
                             .HSPR_Customer_UpdateArrearsOne(AppGlobal.StrToLong(second), 0);
                         }
                         Result = "true";
@@ -103,7 +103,7 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
             //登录信息
-            int iCommID = AppGlobal.StrToInt(Libraries.Bp.LoginCommID);
+            int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
 
             //查询条件
             StringBuilder strW = new StringBuilder();
@@ -165,7 +165,7 @@ namespace Libraries
             DataRow Row = Data.Rows[0];
             string strW = GetSQL(Data);
             int rowCount, rowTotal;
-            using (DataTable s = new VelneRo(Libraries.Bp.ContionString_Burst_Charge_Main)
+            using (DataTable s = new VelneRo(Bp.ContionString_Burst_Charge_Main)
                 .HSPR_CustomerRoomLive_CutPage(out rowCount, out rowTotal, strW.ToString(),
                                                           AppGlobal.StrToInt(Row["page"].ToString()),
                                                           AppGlobal.StrToInt(Row["rows"].ToString())))

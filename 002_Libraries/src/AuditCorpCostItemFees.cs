@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables.Charges;
 namespace Libraries
 {

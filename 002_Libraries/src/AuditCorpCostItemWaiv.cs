@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables.Charges;
 namespace Libraries
 {

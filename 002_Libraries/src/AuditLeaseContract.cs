@@ -5,12 +5,10 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using Common;
-using DataProvider;
 using System.Web;
-using BocomSDK2;
-using HM.DBUtility;
-using HM.Model;
-using HM.Model.Lease;
+using ELBELIA.DBUtility;
+using ELBELIA.Model;
+using ELBELIA.Model.Lease;
 
 namespace Libraries
 {

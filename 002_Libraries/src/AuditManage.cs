@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
 using DapperExtensions;
 using System.Data.SqlClient;
@@ -4335,7 +4335,7 @@ namespace Libraries
                                     int _out = 0;
                                     string oResult = new VelneRo(ContionString_Burst_Charge_Main).HSPR_Fees_InputExcelCheck(AppGlobal.StrToInt(Bp.LoginCommID), iCustTypeName, iCustName, iBuildName, iParkSign, iCostSNum,
                                         iCostName, AppGlobal.StrToDate(iFeesDate), AppGlobal.StrToDate(FeesStartDate), AppGlobal.StrToDate(FeesEndDate), AppGlobal.StrToDate(FeesPaidDate),
-                                        iCheckSign, iDueAmount, Bp.LoginUserCode, ref _out);
+                                        iCheckSign, iDueAmount, Bp.LoginUserCode, out _out);
                                     if (_out == 1)
                                     {
                                         new VelneRo(ContionString_Burst_Charge_Main).HSPR_Fees_InputExcel(AppGlobal.StrToInt(Bp.LoginCommID), iCustTypeName, iCustName, iBuildName, iParkSign, iCostSNum,
@@ -4691,7 +4691,7 @@ namespace Libraries
                         {
                             int _out = 0;
                             string oResult = new VelneRo(strBurst_Charge).HSPR_PreCosts_InputExcelCheck(AppGlobal.StrToInt(iICommID.ToString()), iCustTypeName, iCustName, iBuildName, iParkSign, iCostSNum, iCostName,
-                                                         AppGlobal.StrToDate(iFeesDate), idueAmount, iHint, iCustID, ref _out, iCheckSign);
+                                                         AppGlobal.StrToDate(iFeesDate), idueAmount, iHint, iCustID, out _out, iCheckSign);
                             if (_out == 1)
                             {
                                 new VelneRo(strBurst_Charge).HSPR_PreCosts_InputExcel(AppGlobal.StrToInt(iICommID.ToString()), iCustTypeName, iCustName, iBuildName, iParkSign, iCostSNum, iCostName,

@@ -476,7 +476,7 @@ namespace Libraries
                                                   + "and audittype='7' "
                                                   + "and rolecode='" + SqlText(roleArrays[0].Substring(0, 6)) + "' ";
 
-                                new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).ExecuteSql(UpStateSql);
+                                new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).ExecuteSql(UpStateSql);
 
                                 s = s + row["RoomSign"].ToString() + " 审核成功!<br />";
 
@@ -530,7 +530,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -1056,7 +1056,7 @@ namespace Libraries
             DataRow Dr = Data.Rows[0];
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
 
             System.Data.DataTable dtrec = new System.Data.DataTable();
             foreach (DataRow rowCorp in dtCorp.Rows)
@@ -1704,7 +1704,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -1857,7 +1857,7 @@ namespace Libraries
                                          + "and audittype='3' "
                                          + "and rolecode='" + SqlText(roleArrays[0].Substring(0, 6)) + "' ";
 
-                        new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).ExecuteSql(UpStateSql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).ExecuteSql(UpStateSql);
 
                         return "true|审核成功";
                     }
@@ -2158,7 +2158,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -2297,7 +2297,7 @@ namespace Libraries
                                            + "where WaivID='" + SqlText(Dr["WaivID"].ToString()) + "' "
                                            + "and rolecode='" + SqlText(roleArrays[0].Substring(0, 6)) + "' ";
 
-                        new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).ExecuteSql(UpStateSql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).ExecuteSql(UpStateSql);
                         if (string.IsNullOrEmpty(strReturn))
                         {
                             strReturn = "true|审核成功！";
@@ -2546,7 +2546,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -2665,7 +2665,7 @@ namespace Libraries
                                       + "IsAudit='1' "
                                       + "where WaivID='" + lngWaivID.ToString() + "' "
                                       + "and rolecode='" + SqlText(roleArrays[0].Substring(0, 6)) + "' ";
-                    HM.DBUtility.DbHelperSQLP DbHelperSQLP = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+                    ELBELIA.DBUtility.DbHelperSQLP DbHelperSQLP = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
                     DbHelperSQLP.ExecuteSql(UpStateSql);
                     return "true|审核成功！";
                 }
@@ -2693,7 +2693,7 @@ namespace Libraries
                                       + "IsAudit='0' "
                                       + "where WaivID='" + lngWaivID.ToString() + "'  "
                                       + "and rolecode='" + SqlText(roleArrays[0].Substring(0, 6)) + "' ";
-                    HM.DBUtility.DbHelperSQLP DbHelperSQLP = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+                    ELBELIA.DBUtility.DbHelperSQLP DbHelperSQLP = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
                     DbHelperSQLP.ExecuteSql(UpStateSql);
 
                     return "true|审核成功！";
@@ -3282,7 +3282,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -3377,7 +3377,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -3494,7 +3494,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -3604,7 +3604,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -4044,7 +4044,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -4152,7 +4152,7 @@ namespace Libraries
 
                         string detailsql1 = "SELECT Sum(CAST(isnull(应收金额,0) as decimal(18, 2))) FROM Tb_HSPR_TempExcel WHERE 1=1 AND AuditID=" + AppGlobal.StrToLong(strAuditID).ToString() + " ";
 
-                        SumAmount = AppGlobal.StrToDec(new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.ContionString_Burst_Charge_Read).GetSingle(detailsql1).ToString());
+                        SumAmount = AppGlobal.StrToDec(new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.ContionString_Burst_Charge_Read).GetSingle(detailsql1).ToString());
 
                         DataRow drAuditSum = dtauditsum.Rows[0];
                         rtn = "{\"FeesDate\":\"" + drAuditSum["dFeesStartDate"].ToString() + "-" + drAuditSum["dFeesEndDate"].ToString() + "\""
@@ -4321,7 +4321,7 @@ namespace Libraries
                                          + "where SourceID='" + SqlText(Dr["AuditID"].ToString()) + "' "
                                          + "and audittype='12' "
                                          + "and rolecode='" + SqlText(roleArrays[0].Substring(0, 6)) + "' ";
-                        new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).ExecuteSql(UpStateSql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).ExecuteSql(UpStateSql);
                     }
                     else
                     {
@@ -4483,7 +4483,7 @@ namespace Libraries
                                 if (t_CreType == "0")
                                 {
                                     //判断房屋编号，客户名称，费用名称在系统中的描述是否一致
-                                    string isAuditStr1111 = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Read).HSPR_Fees_InputExcelCheck(AppGlobal.StrToInt(Bp.LoginCommID), t_CustType, t_CustName, t_BuildName, t_RoomSign, t_CostTypeID, t_CostName, d_Date, d_t_DfBegin, d_t_DfEnd, d_t_DfYDate, t_ParkSign, d_Amount, Bp.LoginUserCode, ref sql_isErr);
+                                    string isAuditStr1111 = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Read).HSPR_Fees_InputExcelCheck(AppGlobal.StrToInt(Bp.LoginCommID), t_CustType, t_CustName, t_BuildName, t_RoomSign, t_CostTypeID, t_CostName, d_Date, d_t_DfBegin, d_t_DfEnd, d_t_DfYDate, t_ParkSign, d_Amount, Bp.LoginUserCode, out sql_isErr);
 
                                     if (sql_isErr == 1)
                                     {
@@ -4494,7 +4494,7 @@ namespace Libraries
                                 else
                                 {
                                     //判断房屋编号，客户名称，费用名称在系统中的描述是否一致
-                                    string isAuditStr1111 = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Read).HSPR_Fees_InputExcelCheck2(AppGlobal.StrToInt(Bp.LoginCommID), t_CustID, t_CustType, t_CustName, t_BuildName, t_RoomSign, t_CostTypeID, t_CostName, d_Date, d_t_DfBegin, d_t_DfEnd, d_t_DfYDate, t_ParkSign, d_Amount, Bp.LoginUserCode, ref sql_isErr);
+                                    string isAuditStr1111 = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Read).HSPR_Fees_InputExcelCheck2(AppGlobal.StrToInt(Bp.LoginCommID), t_CustID, t_CustType, t_CustName, t_BuildName, t_RoomSign, t_CostTypeID, t_CostName, d_Date, d_t_DfBegin, d_t_DfEnd, d_t_DfYDate, t_ParkSign, d_Amount, Bp.LoginUserCode, out sql_isErr);
 
                                     if (sql_isErr == 1)
                                     {
@@ -4556,7 +4556,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
-            System.Data.DataTable dtCorp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
+            System.Data.DataTable dtCorp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(SelectSql).Tables[0];
             foreach (DataRow rowCorp in dtCorp.Rows)
             {
                 string CommID = rowCorp["CommID"].ToString();
@@ -4639,7 +4639,7 @@ namespace Libraries
             {
                 strQuery = strQuery + " and AuditID=" + AppGlobal.StrToLong(Dr["AuditID"].ToString()).ToString();
             }
-            System.Data.DataTable dtData = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
+            System.Data.DataTable dtData = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
             return Newtonsoft.Json.JsonConvert.SerializeObject(dtData);
         }
         /// <summary>
@@ -4777,7 +4777,7 @@ namespace Libraries
                                          + "where SourceID='" + SqlText(Dr["AuditID"].ToString()) + "' "
                                          + "and audittype='13' "
                                          + "and rolecode='" + SqlText(roleArrays[0].Substring(0, 6)) + "' ";
-                        new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(UpStateSql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(UpStateSql);
                     }
                     else
                     {
@@ -4894,7 +4894,7 @@ namespace Libraries
                             int sql_isErr = 0;
 
                             //判断楼宇，客户类别，客户名称，房屋编号，费用类别，费用名称，收款日期，金额是否完整，金额是否大于0
-                            string isAuditStr1111 = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Read).HSPR_PreCosts_InputExcelCheck(AppGlobal.StrToInt(Bp.LoginCommID), t_CustType, t_CustName, t_BuildName, t_RoomSign, t_CostTypeID, t_CostName, AppGlobal.StrToDate(t_DfDate), d_Amount, t_Memo, t_CustID, ref sql_isErr, t_ParkSign);
+                            string isAuditStr1111 = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Read).HSPR_PreCosts_InputExcelCheck(AppGlobal.StrToInt(Bp.LoginCommID), t_CustType, t_CustName, t_BuildName, t_RoomSign, t_CostTypeID, t_CostName, AppGlobal.StrToDate(t_DfDate), d_Amount, t_Memo, t_CustID, out sql_isErr, t_ParkSign);
 
                             if (sql_isErr == 1)
                             {
@@ -4944,7 +4944,7 @@ namespace Libraries
             }
 
             strQuery += " ORDER BY IID";
-            System.Data.DataTable dtData = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
+            System.Data.DataTable dtData = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
             return Newtonsoft.Json.JsonConvert.SerializeObject(dtData);
         }
 
@@ -4971,7 +4971,7 @@ namespace Libraries
             }
 
             strQuery += " ORDER BY IID";
-            System.Data.DataTable dtData = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
+            System.Data.DataTable dtData = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
             return Newtonsoft.Json.JsonConvert.SerializeObject(dtData);
         }
         /// <summary>
@@ -5001,7 +5001,7 @@ namespace Libraries
             }
 
             strQuery += " ORDER BY IID";
-            System.Data.DataTable dtData = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
+            System.Data.DataTable dtData = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
             return Newtonsoft.Json.JsonConvert.SerializeObject(dtData);
         }
         /// <summary>
@@ -5024,7 +5024,7 @@ namespace Libraries
 
 
             strQuery += " ORDER BY IID";
-            System.Data.DataTable dtData = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
+            System.Data.DataTable dtData = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).Query(strQuery).Tables[0];
             return Newtonsoft.Json.JsonConvert.SerializeObject(dtData);
         }
         /// <summary>

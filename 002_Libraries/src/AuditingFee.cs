@@ -4,12 +4,12 @@ using System.Web;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using HM.Model;
+using ELBELIA.Model;
 using Dapper;
 using DapperExtensions;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Common;
-using HM.Model.Task;
+using ELBELIA.Model.Task;
 namespace Libraries
 {
     public class AuditingFee : PubInfo

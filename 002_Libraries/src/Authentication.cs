@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using HM.DBUtility; 
+using ELBELIA.DBUtility; 
 using System.Data.SqlClient;
 using System.Configuration;
 using Common;
@@ -198,7 +198,7 @@ new SqlParameter("@auditName", SqlDbType.VarChar, 1000)};
                 parms[1].Value = auditOpinion;
                 parms[2].Value = Bp.LoginUserName;
 
-                HM.DBUtility.DbHelperSQLP dbHelper = new HM.DBUtility.DbHelperSQLP(GetWebSettings("SQLContionString_ELTETEC"));
+                ELBELIA.DBUtility.DbHelperSQLP dbHelper = new ELBELIA.DBUtility.DbHelperSQLP(GetWebSettings("SQLContionString_ELTETEC"));
                 dbHelper.RunProcedure("Proc_Cust_Authenticationing", parms);
 
             }
@@ -307,7 +307,7 @@ new SqlParameter("@auditName", SqlDbType.VarChar, 1000)};
                 new SqlParameter("@auditId", SqlDbType.BigInt, 36)};
                     parms1[0].Value = custIdCard;
                     parms1[1].Value = id;
-                    HM.DBUtility.DbHelperSQLP dbHelper1 = new HM.DBUtility.DbHelperSQLP(GetWebSettings("SQLContionString_ELTETEC"));
+                    ELBELIA.DBUtility.DbHelperSQLP dbHelper1 = new ELBELIA.DBUtility.DbHelperSQLP(GetWebSettings("SQLContionString_ELTETEC"));
                     DataTable table = dbHelper1.RunProcedure("Proc_Get_Cust_ID_To_IDCrad", parms1, "RetDataSet").Tables[0];
                     if (table != null && table.Rows.Count > 0)
                     {
@@ -338,7 +338,7 @@ new SqlParameter("@auditName", SqlDbType.VarChar, 1000)};
                     parms[1].Value = "2";
                     parms[2].Value = Bp.LoginUserName;
 
-                    HM.DBUtility.DbHelperSQLP dbHelper = new HM.DBUtility.DbHelperSQLP(GetWebSettings("SQLContionString_ELTETEC"));
+                    ELBELIA.DBUtility.DbHelperSQLP dbHelper = new ELBELIA.DBUtility.DbHelperSQLP(GetWebSettings("SQLContionString_ELTETEC"));
                     dbHelper.RunProcedure("Proc_Cust_Authenticationing", parms);
                 }
                 else

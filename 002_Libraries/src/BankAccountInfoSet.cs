@@ -7,7 +7,6 @@ using ELBELIA.DBUtility;
 using System.Data.Common;
 using ELBELIA.BLL.HSPR;
 using ELBELIA.Model.HSPR;
-using ELBELIA.Tools;
 
 namespace Libraries
 {

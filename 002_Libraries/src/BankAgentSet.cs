@@ -1,10 +1,10 @@
 using BaseObjProgram;
 using Common;
 using DBComTables.Charges;
-using HM.DBUtility;
-using HM.BLL.HSPR;
+using ELBELIA.DBUtility;
+using ELBELIA.BLL.HSPR;
 using DBComTables.Common;
-using HM.Model.HSPR;
+using ELBELIA.Model.HSPR;
 using BusinessRule;
 using Dapper;
 using System;
@@ -355,7 +355,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankAgentSet_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(), 
+            using (DataTable dtBankAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(), 
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankAgentSet);
@@ -381,7 +381,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankTLAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankTLAgentSet_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(),
+            using (DataTable dtBankTLAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankTLAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankTLAgentSet);
@@ -407,7 +407,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankYZFAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankYZFAgentSet_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(),
+            using (DataTable dtBankYZFAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankYZFAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankYZFAgentSet);
@@ -433,7 +433,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankZGBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankZGBAgentSet_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(),
+            using (DataTable dtBankZGBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankZGBAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankZGBAgentSet);
@@ -459,7 +459,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankGSBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankGSBAgentSet_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(),
+            using (DataTable dtBankGSBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankGSBAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankGSBAgentSet);
@@ -485,7 +485,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankJSBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankJSBAgentSet_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(),
+            using (DataTable dtBankJSBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankJSBAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankJSBAgentSet);
@@ -511,7 +511,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankNCCAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankNCCAgentSet_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(),
+            using (DataTable dtBankNCCAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankNCCAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankNCCAgentSet);
@@ -537,7 +537,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankECOAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankECOAgentSet_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(),
+            using (DataTable dtBankECOAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankECOAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankECOAgentSet);
@@ -1036,7 +1036,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankCustSurr = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankCustSurr_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(),
+            using (DataTable dtBankCustSurr = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankCustSurr_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankCustSurr);
@@ -1120,7 +1120,7 @@ namespace Libraries
 
             int totalCount = 0, returnCount = 0;
 
-            using (DataTable dtBankCustDetail = new VelneRo(Bp.LoginSQLConnStr).HSPR_FeesDetail_ZGYH_Recon_CutPage(ref totalCount, ref returnCount, sbConditon.ToString(),
+            using (DataTable dtBankCustDetail = new VelneRo(Bp.LoginSQLConnStr).HSPR_FeesDetail_ZGYH_Recon_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankCustDetail);
@@ -1270,7 +1270,7 @@ namespace Libraries
                         dr["ID"].ToString() + "</OrderId></attributes>";
                     string mac = AppGlobal.GetMd5Hash(attribute + timeStamp + strKey);
                     string strCmd = "Class=UnionPay&Command=CancelOrder&Attribute=" + attribute + "&Mac=" + mac;
-                    string strURL = "http://203.0.113.10:9999/TWInterface/Service/Service.ashx?" + strCmd;
+                    string strURL = System.Configuration.ConfigurationManager.AppSettings["TWInterfaceUrl"] + "/TWInterface/Service/Service.ashx?" + strCmd;
                     strReturnValue = AppGlobal.SendHttp(strURL, "");
                 }
                 else
@@ -1306,7 +1306,7 @@ namespace Libraries
                         dr["ID"].ToString() + "</OrderId></attributes>";
                     string mac = AppGlobal.GetMd5Hash(attribute + timeStamp + strKey);
                     string strCmd = "Class=UnionPay&Command=RefreshOrder&Attribute=" + attribute + "&Mac=" + mac;
-                    string strURL = "http://203.0.113.10:9999/TWInterface/Service/Service.ashx?" + strCmd;
+                    string strURL = System.Configuration.ConfigurationManager.AppSettings["TWInterfaceUrl"] + "/TWInterface/Service/Service.ashx?" + strCmd;
                     strReturnValue = AppGlobal.SendHttp(strURL, "");
                 }
                 else
@@ -1343,7 +1343,7 @@ namespace Libraries
                         dr["ID"].ToString() + "</OrderId></attributes>";
                     string mac = AppGlobal.GetMd5Hash(attribute + timeStamp + strKey);
                     string strCmd = "Class=UnionPay&Command=ReceProperyOrder&Attribute=" + attribute + "&Mac=" + mac;
-                    string strURL = "http://203.0.113.10:9999/TWInterface/Service/Service.ashx?" + strCmd;
+                    string strURL = System.Configuration.ConfigurationManager.AppSettings["TWInterfaceUrl"] + "/TWInterface/Service/Service.ashx?" + strCmd;
                     strReturnValue = AppGlobal.SendHttp(strURL, "");
                 }
                 else
@@ -1496,7 +1496,7 @@ namespace Libraries
                         dr["ID"].ToString() + "</OrderId></attributes>";
                     string mac = AppGlobal.GetMd5Hash(attribute + timeStamp + strKey);
                     string strCmd = "Class=Alipay&Command=CancelOrder&Attribute=" + attribute + "&Mac=" + mac;
-                    string strURL = "http://203.0.113.10:9999/TWInterface/Service/Service.ashx?" + strCmd;
+                    string strURL = System.Configuration.ConfigurationManager.AppSettings["TWInterfaceUrl"] + "/TWInterface/Service/Service.ashx?" + strCmd;
                     strReturnValue = AppGlobal.SendHttp(strURL, "");
                 }
                 else
@@ -1534,7 +1534,7 @@ namespace Libraries
                         + dr["trade_msg"].ToString() + "</respMsg></attributes>";
                     string mac = AppGlobal.GetMd5Hash(attribute + timeStamp + strKey);
                     string strCmd = "Class=Alipay&Command=UpdateProperyOrder&Attribute=" + attribute + "&Mac=" + mac;
-                    string strURL = "http://203.0.113.10:9999/TWInterface/Service/Service.ashx?" + strCmd;
+                    string strURL = System.Configuration.ConfigurationManager.AppSettings["TWInterfaceUrl"] + "/TWInterface/Service/Service.ashx?" + strCmd;
                     strReturnValue = AppGlobal.SendHttp(strURL, "");
                 }
                 else
@@ -1576,7 +1576,7 @@ namespace Libraries
                     string strCmd = "";
                     if (operationType == "receipts") { strCmd = "Class=Alipay&Command=ReceProperyOrder&Attribute=" + attribute + "&Mac=" + mac; }
                     if (operationType == "prestore") { strCmd = "Class=AlipayPrec&Command=ReceProperyOrder&Attribute=" + attribute + "&Mac=" + mac; }
-                    string strURL = "http://203.0.113.10:9999/TWInterface/Service/Service.ashx?" + strCmd;
+                    string strURL = System.Configuration.ConfigurationManager.AppSettings["TWInterfaceUrl"] + "/TWInterface/Service/Service.ashx?" + strCmd;
                     strReturnValue = AppGlobal.SendHttp(strURL, "");
                 }
                 else
@@ -1685,7 +1685,7 @@ namespace Libraries
                         dr["ID"].ToString() + "</OrderId></attributes>";
                     string mac = AppGlobal.GetMd5Hash(attribute + timeStamp + strKey);
                     string strCmd = "Class=WeiXinPay&Command=CancelOrder&Attribute=" + attribute + "&Mac=" + mac;
-                    string strURL = "http://203.0.113.10:9999/TWInterface/Service/Service.ashx?" + strCmd;
+                    string strURL = System.Configuration.ConfigurationManager.AppSettings["TWInterfaceUrl"] + "/TWInterface/Service/Service.ashx?" + strCmd;
                     strReturnValue = AppGlobal.SendHttp(strURL, "");
                 }
                 else
@@ -1723,7 +1723,7 @@ namespace Libraries
                         + "</respMsg></attributes>";
                     string mac = AppGlobal.GetMd5Hash(attribute + timeStamp + strKey);
                     string strCmd = "Class=WeiXinPay&Command=UpdateProperyOrder&Attribute=" + attribute + "&Mac=" + mac;
-                    string strURL = "http://203.0.113.10:9999/TWInterface/Service/Service.ashx?" + strCmd;
+                    string strURL = System.Configuration.ConfigurationManager.AppSettings["TWInterfaceUrl"] + "/TWInterface/Service/Service.ashx?" + strCmd;
                     strReturnValue = AppGlobal.SendHttp(strURL, "");
                 }
                 else
@@ -1757,7 +1757,7 @@ namespace Libraries
                     string orderSN = dr["ID"].ToString();
                     string commID = dr["CommID"].ToString();
 
-                    string strURL = "http://203.0.113.20:9999/TWInterface/Service/AllinPayCallBack/AllinPay_RX.ashx?CommID=" + commID + "&Query=1&OrderSN=" + orderSN + "&UserCode=" + Bp.LoginUserCode;
+                    string strURL = System.Configuration.ConfigurationManager.AppSettings["AllinPayInterfaceUrl"] + "/TWInterface/Service/AllinPayCallBack/AllinPay_RX.ashx?CommID=" + commID + "&Query=1&OrderSN=" + orderSN + "&UserCode=" + Bp.LoginUserCode;
                     strReturnValue = AppGlobal.SendHttp(strURL, "");
                 }
                 else
@@ -1829,7 +1829,7 @@ namespace Libraries
             int totalCount = 0, returnCount = 0;
             string WeChatConnStr = PubConstant.AppWebSettings("SQLContionString_WeChat");
             var dtBankJiaoTong = new BusinessRule.VelneRo(WeChatConnStr)
-                .HSPR_Bank_JiaoTongPay(ref totalCount, ref returnCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
+                .HSPR_Bank_JiaoTongPay(out totalCount, out returnCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
                 AppGlobal.StrToInt(dr["rows"].ToString()));
             json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankJiaoTong);
 

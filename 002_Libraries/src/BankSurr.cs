@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
-using HM.Model.Task;
+using ELBELIA.Model.Task;
 using System.Data;
 using System.Data.SqlClient;
 using DapperExtensions;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Dapper;
 
 namespace Libraries

@@ -18,7 +18,6 @@ using DBComTables.House;
 using System.Data.SqlClient;
 using System.IO;
 using System.Net;
-using ELBELIA.IRedis;
 
 namespace Libraries
 {
@@ -197,7 +196,7 @@ namespace Libraries
                     int RecordCount = 0;
                     int PageCount = 0;
                     BusinessRule.VelneRo rule = new VelneRo(iConnStr);
-                    DataTable dtTemp = rule.HSPR_BankSurr_CutPage(ref RecordCount, ref PageCount, strSearch.ToString(), AppGlobal.StrToInt(rowSel["page"].ToString()), AppGlobal.StrToInt(rowSel["rows"].ToString()));
+                    DataTable dtTemp = rule.HSPR_BankSurr_CutPage(out RecordCount, out PageCount, strSearch.ToString(), AppGlobal.StrToInt(rowSel["page"].ToString()), AppGlobal.StrToInt(rowSel["rows"].ToString()));
                     dtSel.Merge(dtTemp);
                     iTotalRecords += PageCount;
                 }
@@ -222,7 +221,7 @@ namespace Libraries
             sbWhere.Append(string.Format(" and CommID = {0}", AppGlobal.StrToInt(rowSel["CommID"].ToString()).ToString()));
             sbWhere.Append(string.Format(" and SurrID = {0}", AppGlobal.StrToLong(rowSel["SurrID"].ToString()).ToString()));
 
-            using (DataTable dt = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankRecordBatch_CutPage(ref recordsCount, ref PageCount, sbWhere.ToString(), AppGlobal.StrToInt(rowSel["page"].ToString()), AppGlobal.StrToInt(rowSel["rows"].ToString())))
+            using (DataTable dt = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankRecordBatch_CutPage(out recordsCount, out PageCount, sbWhere.ToString(), AppGlobal.StrToInt(rowSel["page"].ToString()), AppGlobal.StrToInt(rowSel["rows"].ToString())))
             {
                 strResult = JSONHelper.DataTableToEasyUiJson(dt);
             }
@@ -252,7 +251,7 @@ namespace Libraries
                 }
                 if (iTrxID > 0)
                 {
-                    new VelneRo((int)Bp.eConn.Pms_Trans).TL_Info_CommAudit(iTrxID);//平台提交审核
+                    new VelneRo((int)BasePage.eConn.Pms_Trans).TL_Info_CommAudit(iTrxID);//平台提交审核
                     new VelneRo(iConnCharge).HSPR_BankSurr_UpdateTrx(iCommID, iSurrID, iTrxID, 1);
                 }
                 else
@@ -263,19 +262,19 @@ namespace Libraries
                         switch (strBankName)
                         {
                             case "易极付":
-                                new VelneRo((int)Bp.eConn.Pms_YJF).YJF_Info_CommAudit(iOrderNo);//平台提交审核
+                                new VelneRo((int)BasePage.eConn.Pms_YJF).YJF_Info_CommAudit(iOrderNo);//平台提交审核
                                 new VelneRo(iConnCharge).HSPR_BankSurr_UpdateOrder(iCommID, iSurrID, iOrderNo, 1);
                                 break;
                             case "中国银行":
-                                new VelneRo((int)Bp.eConn.Pms_ZGBank).ZGB_Info_CommAudit(iOrderNo);//平台提交审核
+                                new VelneRo((int)BasePage.eConn.Pms_ZGBank).ZGB_Info_CommAudit(iOrderNo);//平台提交审核
                                 new VelneRo(iConnCharge).HSPR_BankSurr_UpdateOrder(iCommID, iSurrID, iOrderNo, 1);
                                 break;
                             case "翼支付":
-                                new VelneRo((int)Bp.eConn.Pms_Bestpay).YZF_Info_CommAudit(iOrderNo);//平台提交审核
+                                new VelneRo((int)BasePage.eConn.Pms_Bestpay).YZF_Info_CommAudit(iOrderNo);//平台提交审核
                                 new VelneRo(iConnCharge).HSPR_BankSurr_UpdateOrder(iCommID, iSurrID, iOrderNo, 1);
                                 break;
                             case "南昌银行":
-                                new VelneRo((int)Bp.eConn.Pms_ncbank).NCC_Info_CommAudit(iOrderNo);//平台提交审核
+                                new VelneRo((int)BasePage.eConn.Pms_ncbank).NCC_Info_CommAudit(iOrderNo);//平台提交审核
                                 new VelneRo(iConnCharge).HSPR_BankSurr_UpdateOrder(iCommID, iSurrID, iOrderNo, 1);
                                 break;
                             case "银结通在线支付":
@@ -488,7 +487,7 @@ namespace Libraries
                 if (iTrxID > 0)
                 {
                     new VelneRo(iConnStr).HSPR_BankSurr_UpdateTrx(iCommID, iSurrID, iTrxID, -2);
-                    new VelneRo((int)Bp.eConn.Pms_Trans).TL_Info_CommDelete(iTrxID);//平台取消审核
+                    new VelneRo((int)BasePage.eConn.Pms_Trans).TL_Info_CommDelete(iTrxID);//平台取消审核
                 }
                 else
                 {
@@ -499,19 +498,19 @@ namespace Libraries
                         {
                             case "易极付":
                                 new VelneRo(iConnStr).HSPR_BankSurr_UpdateOrder(iCommID, iSurrID, iOrderNo, -2);
-                                new VelneRo((int)Bp.eConn.Pms_YJF).YJF_Info_CommDelete(iOrderNo);//平台取消审核
+                                new VelneRo((int)BasePage.eConn.Pms_YJF).YJF_Info_CommDelete(iOrderNo);//平台取消审核
                                 break;
                             case "中国银行":
                                 new VelneRo(iConnStr).HSPR_BankSurr_UpdateOrder(iCommID, iSurrID, iOrderNo, -2);
-                                new VelneRo((int)Bp.eConn.Pms_ZGBank).ZGB_Info_CommDelete(iOrderNo);//平台取消审核
+                                new VelneRo((int)BasePage.eConn.Pms_ZGBank).ZGB_Info_CommDelete(iOrderNo);//平台取消审核
                                 break;
                             case "翼支付":
                                 new VelneRo(iConnStr).HSPR_BankSurr_UpdateOrder(iCommID, iSurrID, iOrderNo, -2);
-                                new VelneRo((int)Bp.eConn.Pms_Bestpay).YZF_Info_CommDelete(iOrderNo);//平台取消审核
+                                new VelneRo((int)BasePage.eConn.Pms_Bestpay).YZF_Info_CommDelete(iOrderNo);//平台取消审核
                                 break;
                             case "南昌银行":
                                 new VelneRo(iConnStr).HSPR_BankSurr_UpdateOrder(iCommID, iSurrID, iOrderNo, -2);
-                                new VelneRo((int)Bp.eConn.Pms_ncbank).NCC_Info_CommDelete(iOrderNo);//平台取消审核
+                                new VelneRo((int)BasePage.eConn.Pms_ncbank).NCC_Info_CommDelete(iOrderNo);//平台取消审核
                                 break;
                             default:
                                 new VelneRo(iConnStr).HSPR_BankSurr_UpdateOrder(iCommID, iSurrID, iOrderNo, -2);

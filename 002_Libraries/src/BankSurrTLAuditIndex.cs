@@ -107,7 +107,7 @@ namespace Libraries
 
                 // The same page number and size are applied to every community, so the merged
                 // result can hold up to rows × community count rows.
-                System.Data.DataTable dtAudit = new VelneRo(connstr).HSPR_BankSurr_CutPage(ref totalCount, ref Count, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()));
+                System.Data.DataTable dtAudit = new VelneRo(connstr).HSPR_BankSurr_CutPage(out totalCount, out Count, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()));
 
                 dtAll.Merge(dtAudit);
 
@@ -138,7 +138,7 @@ namespace Libraries
             strWhere.Append(string.Format(" and SurrID = {0}", AppGlobal.StrToLong(dr["SurrID"].ToString()).ToString()));
 
             VelneRo rule = new VelneRo(Bp.ContionString_Burst_Charge_Main);
-            using (DataTable dtAudit = rule.HSPR_BankRecordBatch_CutPage(ref count, ref pageCount, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
+            using (DataTable dtAudit = rule.HSPR_BankRecordBatch_CutPage(out count, out pageCount, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 strReturn = JSONHelper.DataTableToEasyUiJson(dtAudit);
             }

@@ -1,5 +1,5 @@
-using HM.BLL.Pm;
-using HM.Model.Pm;
+using ELBELIA.BLL.Pm;
+using ELBELIA.Model.Pm;
 using System;
 using System.Data;
 namespace Libraries
@@ -54,9 +54,9 @@ namespace Libraries
             Bll_BuildProgressCount.Add(BuildProgressCount);
 
             //添加静态资源生成进度表，生成过程将所有资源生成进度情况报给进度表，生成完成以后清除对应资源的进度表数据
-            MobileSoft.BLL.HSPR.Bll_Tb_Sys_StaticProgress Bll_Tb_Sys_StaticProgress = new MobileSoft.BLL.HSPR.Bll_Tb_Sys_StaticProgress();
+            ELBELIA.BLL.HSPR.Bll_Tb_Sys_StaticProgress Bll_Tb_Sys_StaticProgress = new ELBELIA.BLL.HSPR.Bll_Tb_Sys_StaticProgress();
             string strsql="";
-            MobileSoft.Model.HSPR.Tb_Sys_StaticProgress Tb_Sys_StaticProgress = new MobileSoft.Model.HSPR.Tb_Sys_StaticProgress();
+            ELBELIA.Model.HSPR.Tb_Sys_StaticProgress Tb_Sys_StaticProgress = new ELBELIA.Model.HSPR.Tb_Sys_StaticProgress();
             strsql = PersonId;
             Bll_Tb_Sys_StaticProgress.Delete(strsql);
 
@@ -94,8 +94,8 @@ namespace Libraries
             BuildProgressCount.TotalCount = TotalCount;
             Bll_BuildProgressCount.Update(BuildProgressCount);
             //设置静态资源生成进度表相关数据
-            MobileSoft.BLL.HSPR.Bll_Tb_Sys_StaticProgress Bll_Tb_Sys_StaticProgress = new MobileSoft.BLL.HSPR.Bll_Tb_Sys_StaticProgress();
-            MobileSoft.Model.HSPR.Tb_Sys_StaticProgress Tb_Sys_StaticProgress =new MobileSoft.Model.HSPR.Tb_Sys_StaticProgress();
+            ELBELIA.BLL.HSPR.Bll_Tb_Sys_StaticProgress Bll_Tb_Sys_StaticProgress = new ELBELIA.BLL.HSPR.Bll_Tb_Sys_StaticProgress();
+            ELBELIA.Model.HSPR.Tb_Sys_StaticProgress Tb_Sys_StaticProgress =new ELBELIA.Model.HSPR.Tb_Sys_StaticProgress();
             // Same precondition as above: a row with this UserCode must already exist, or indexing
             // [0] throws.
             Tb_Sys_StaticProgress = Bll_Tb_Sys_StaticProgress.GetModelList("UserCode = '" + SqlEscape(PersonId) + "' ")[0];
@@ -117,7 +117,7 @@ namespace Libraries
         public DataTable GetProcess(string UserCode)
         {
             Tb_Pm_BuildProgressCount TB= new Tb_Pm_BuildProgressCount();
-            MobileSoft.Model.HSPR.Tb_Sys_StaticProgress Tb_Sys_StaticProgress = new MobileSoft.Model.HSPR.Tb_Sys_StaticProgress();
+            ELBELIA.Model.HSPR.Tb_Sys_StaticProgress Tb_Sys_StaticProgress = new ELBELIA.Model.HSPR.Tb_Sys_StaticProgress();
              Bll_Tb_Pm_BuildProgressCount Bll_BuildProgressCount = new Bll_Tb_Pm_BuildProgressCount();
             if (Bll_BuildProgressCount.GetModelList("PersonId = '" + SqlEscape(UserCode) + "' ").Count>0)
             {
@@ -130,7 +130,7 @@ namespace Libraries
                 TB.NowCount = 1;
                 TB.TotalCount = 1;
             }
-            MobileSoft.BLL.HSPR.Bll_Tb_Sys_StaticProgress Bll_Tb_Sys_StaticProgress = new MobileSoft.BLL.HSPR.Bll_Tb_Sys_StaticProgress();
+            ELBELIA.BLL.HSPR.Bll_Tb_Sys_StaticProgress Bll_Tb_Sys_StaticProgress = new ELBELIA.BLL.HSPR.Bll_Tb_Sys_StaticProgress();
             if (Bll_Tb_Sys_StaticProgress.GetModelList("UserCode = '" + SqlEscape(UserCode) + "' ").Count >0)
             {
                 Tb_Sys_StaticProgress = Bll_Tb_Sys_StaticProgress.GetModelList("UserCode = '" + SqlEscape(UserCode) + "' ")[0];

@@ -1,6 +1,5 @@
-using Aliyun.OSS;
 using Dapper;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using ICSharpCode.SharpZipLib.Zip;
 using KernelDev;
 using Libraries;

@@ -11,18 +11,23 @@ using ELBELIA.Model.Budget;
 using ELBELIA.Model.Cost;
 using Dapper;
 using ELBELIA.Common;
-using ELBELIA.Resources;
 using Newtonsoft.Json;
 using System.Text;
 using System.Data.SqlTypes;
 using DapperExtensions;
 using System.Linq;
+using Model.SystemBase;
 
 
 namespace Libraries
 {
     public partial class Budget : PubInfo
     {
+        /// <summary>
+        /// 分页：总页数、总行数
+        /// </summary>
+        private int PageCount, Counts;
+
         #region 预算-收入预估表
 
         #region 删除预估表

@@ -1,5 +1,4 @@
 using ELBELIA.BLL.Budget;
-using PlatformService.Framework;
 using System.Data.SqlClient;
 
 namespace Libraries

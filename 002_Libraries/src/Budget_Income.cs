@@ -1,14 +1,6 @@
-using Aliyun.OSS;
 using DapperExtensions;
-using ELBELIA.Business;
-using ELBELIA.CodeCreate;
 using ELBELIA.DBUtility;
-using ELBELIA.KernelDev;
-using ELBELIA.KernelDev.BaseClass;
 using ELBELIA.Model;
-using ELBELIA.TWTools.File;
-using ELBELIA.TWTools.Utility;
-using Library;
 using Microsoft.CSharp;
 using Newtonsoft.Json;
 using System;

@@ -1,6 +1,5 @@
 namespace Libraries
 {
-    using BusinessModel.Entity.Charges;
     using BusinessRule;
     using Dapper;
     using DapperExtensions;

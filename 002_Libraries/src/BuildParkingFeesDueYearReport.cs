@@ -1,13 +1,10 @@
-using BLL;
 using BusinessRule;
 using Dapper;
 using DapperExtensions;
-using DB;
-using HM.DBUtility;
-using HM.Model.Task;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Task;
 using Model;
-using Model.Report;
-using Model.Sys;
+using ELBELIA.Model.Sys;
 using Newtonsoft.Json;
 using System;
 using System.Data;
@@ -183,7 +180,7 @@ namespace Libraries
 
             System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Bp.LoginSQLRpConnStr);
             string strRet = "true";
-            DataTable resultsTable = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + model.UserCode.ToString() + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
+            DataTable resultsTable = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + model.UserCode.ToString() + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
             // The first run inserts a new task row. Later runs reuse the existing row and reset
             // its progress to 0 so that polling starts over.
             if (resultsTable.Rows.Count <= 0)

@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using BLL;
 using Model;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

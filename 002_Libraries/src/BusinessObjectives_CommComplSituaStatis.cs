@@ -7,28 +7,19 @@ using System.Web;
 using System.Web.Script.Services;
 using System.Web.Services;
 
-using BLL;
 using System.Transactions;
 using Dapper;
 using DapperExtensions;
-using Model.Sys;
-using Model.Rent;
-using Model.Cost;
+using ELBELIA.Model.Sys;
+using ELBELIA.Model.Cost;
 using System.Data.SqlClient;
 
 
-using Model.Contract;
-using Model.Collect;
-using Model.Base;
 
-using HM.Model.Visit;
+using ELBELIA.Model.Visit;
 using System.Data.OleDb;
-using Model.Assets;
-using Models.Receive;
 using System.Net.Sockets;
-using HM.Model.Task;
-using DBComTables.Achievement;
-using Model.Report;
+using ELBELIA.Model.Task;
 namespace Libraries
 {
     public class BusinessObjectives_CommComplSituaStatis : PubInfo
@@ -67,7 +58,7 @@ namespace Libraries
             };
             // This report keeps its task row and job on the main connection string, not the report
             // connection used by the other statistics.
-            DataTable resultsTable = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT  * FROM  Tb_Task WHERE UserCode='" + model.UserCode.ToString() + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
+            DataTable resultsTable = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT  * FROM  Tb_Task WHERE UserCode='" + model.UserCode.ToString() + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
             if (resultsTable.Rows.Count > 0)
             {
                 // A finished job (Curr 100) is ended by its user-prefixed name, and the row is
@@ -107,7 +98,7 @@ namespace Libraries
             };
             System.Data.SqlClient.SqlConnection connection = new System.Data.SqlClient.SqlConnection(Bp.LoginSQLConnStr);
             string strRet = "true";
-            DataTable resultsTable = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + model.UserCode.ToString() + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
+            DataTable resultsTable = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + model.UserCode.ToString() + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
             // Only one task row exists per user and report name. A rerun resets the existing row's
             // progress instead of inserting.
             if (resultsTable.Rows.Count <= 0)

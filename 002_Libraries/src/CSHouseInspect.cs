@@ -1,8 +1,6 @@
-using BLL;
 using Common;
 using ELBELIA.DBUtility;
 using ELBELIA.Model;
-using ELBELIA.Model.EasyUi.Tree;
 using Model;
 using System;
 using System.Data;

@@ -3,7 +3,7 @@ using System.Linq;
 using KernelDev.DataAccess;
 using System.Data;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Web.Script.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -8,7 +8,6 @@ using ELBELIA.DBUtility;
 using ELBELIA.Model.Pm;
 using ELBELIA.Model.Sys;
 using ELBELIA.BLL.Pm;
-using ELBELIA.BLL.CM;
 using BusinessRule;
 using ICSharpCode.SharpZipLib.Zip;
 using Dapper;
@@ -36,7 +35,7 @@ namespace Libraries
         /// <returns></returns>
         public DataSet GetAllocationList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] PMSqlParam ={
                                             new SqlParameter("@FldName",SqlDbType.VarChar,255),
                                             new SqlParameter("@PageSize",SqlDbType.Int),
@@ -264,7 +263,7 @@ namespace Libraries
         /// <returns></returns>
         public DataSet GetDictionaryList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] PMSqlParam ={
                                             new SqlParameter("@FldName",SqlDbType.VarChar,255),
                                             new SqlParameter("@PageSize",SqlDbType.Int),
@@ -291,7 +290,7 @@ namespace Libraries
 
         public DataSet GetList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string ViewName, string SortField, int Sort)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] PMSqlParam ={
                                             new SqlParameter("@FldName",SqlDbType.VarChar,255),
                                             new SqlParameter("@PageSize",SqlDbType.Int),
@@ -330,7 +329,7 @@ namespace Libraries
         /// <returns></returns>
         public DataSet GetListSalary(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string ViewName, string SortField, int Sort)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] PMSqlParam ={
                                             new SqlParameter("@FldName",SqlDbType.VarChar,255),
                                             new SqlParameter("@PageSize",SqlDbType.Int),
@@ -358,7 +357,7 @@ namespace Libraries
 
         public DataSet GetListSalary2(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] PMSqlParam ={
                                             new SqlParameter("@FldName",SqlDbType.VarChar,255),
                                             new SqlParameter("@PageSize",SqlDbType.Int),
@@ -385,7 +384,7 @@ namespace Libraries
 
         private DataSet GetList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort, string SQLView, string strFile, string SQLParaKey)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
 
 
             SqlParameter[] PMSqlParam ={
@@ -512,7 +511,7 @@ namespace Libraries
         /// <returns></returns>
         private DataTable BuildView(string strSQL, string RoleCode)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
             SqlParameter[] PMSqlParam ={
                                             new SqlParameter("@SQLEx",SqlDbType.VarChar,3999),
                                             new SqlParameter("@RoleCode",SqlDbType.VarChar,3999)
@@ -532,7 +531,7 @@ namespace Libraries
             {
                 where = " AND (SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(Row["SortDepCode"].ToString()) + "%') ";
             }
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
             DataTable dtrole = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(" SELECT * FROM VIEW_Tb_Sys_Role WHERE 1 =1 " + where).Tables[0];
             return JSONHelper.FromDataTable(dtrole);
         }
@@ -568,7 +567,7 @@ namespace Libraries
             //如果是主动读，那么触发存储过程更新数据
             if (Row.Table.Columns.Contains("Flag") && Row["Flag"].ToString() == "1")
             {
-                DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
+                ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
                 SqlParameter[] PMSqlParam ={
                                             new SqlParameter("@DateBegin",SqlDbType.VarChar,50),
                                             new SqlParameter("@DateEnd",SqlDbType.VarChar,50),

@@ -8,9 +8,7 @@ using System.Transactions;
 
 
 
-using ELBELIA.Common.DBUtility;
 using System.Data.SqlClient;
-using Model.Enum;
 using ELBELIA.DBUtility;
 using Newtonsoft.Json.Linq;
 using ELBELIA.BLL.Pm;

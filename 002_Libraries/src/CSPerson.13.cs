@@ -7,11 +7,9 @@ namespace Libraries
     using System.Transactions;
     using System.Linq;
     using System.Data.SqlClient;
-    using HM.Common;
-    using HM.DBUtility;
-    using HM.DBUtility.DALExtend;
+    using ELBELIA.Common;
+    using ELBELIA.DBUtility;
     using DBComTables;
-    using BLL;
     /// <summary>
     /// 月度排班
     /// </summary>

@@ -1,4 +1,3 @@
-using ELBELIA.Model.Rule;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -6,26 +5,16 @@ using System.Linq;
 using System.Text;
 using System.Web.UI.WebControls;
 using System.Web;
-using ELBELIA.BLL.Rule;
-using ELBELIA.Business.WorkFolw;
 using ELBELIA.Common;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
-using ELBELIA.DBComTables.Tables;
 using System.Data.SqlClient;
-using ELBELIA.Model.Rule.Attendance;
 using Dapper;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using ELBELIA.Model;
-using DapperExtensions.Builder;
-using DapperExtensions.Predicate;
-using DapperExtensions.Mapper;
-using DapperExtensions.Sql;
 using DapperExtensions;
 using ELBELIA.BLL;
-using ELBELIA.BLL.Quartz;
-using ELBELIA.Quartz.QuartzModel;
 
 namespace Libraries
 {

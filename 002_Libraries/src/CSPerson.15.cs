@@ -1,5 +1,5 @@
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -27,7 +27,7 @@ namespace Libraries
             // Each row field is passed as a trimmed string, so an empty or DBNull column arrives
             // as "". Converting it to DateTime or Decimal is left to ADO.NET and the procedure.
             string reStr = "";
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
             SqlParameter[] parameters ={
                 new SqlParameter("@PersonID", SqlDbType.VarChar, 100),
                 new SqlParameter("@StartTime", SqlDbType.DateTime),
@@ -497,7 +497,7 @@ namespace Libraries
         /// <param name="markID">导入批次标识</param>
         public DataSet SchedulingImport(string markID)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] parameters ={
                                           new SqlParameter("@MarkID", SqlDbType.VarChar, 50)
                                       };

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Dapper;
 using DapperExtensions;
 using DataConversion=Dapper.DataConversion;

@@ -1,15 +1,13 @@
 using System;
 using System.Web.Services;
 using System.Data;
-using DBUtility;
 using System.Text;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO.Compression;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
-using HM.DBUtility;
-using Aliyun.OSS;
+using ELBELIA.DBUtility;
 using Dapper;
 using System.Data.OleDb;
 using System.Data.SqlClient;
@@ -91,7 +89,7 @@ namespace Libraries
 
             StrWhere += $" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'{Bp.LoginRoles.Replace("'", "").ToString()}')>0) )";
             StrWhere += $" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'{Bp.LoginRoles.Replace("'", "").ToString()}')>0)  )";
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] param = new SqlParameter[]
                 {
                     new SqlParameter("@SqlStrWhere", SqlDbType.VarChar,4000),
@@ -127,10 +125,10 @@ namespace Libraries
             }
             Ids = Ids.Remove(0, 1);
             string psql = string.Format("  update Tb_Pm_PersonList set\r\n                                                SalaryTemplateCode=''\r\n                                                where id in ({0})",Ids);
-            HM.DBUtility.DbHelperSQLP dbhp = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP dbhp = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             int i = dbhp.ExecuteSql(psql);
             string sql = string.Format(" DELETE dbo.Tb_Pm_PersonSalaryTemplateItem WHERE PersonId in ({0})", Ids);
-            new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
             if (i > 0)
             {
                 return "true";
@@ -144,7 +142,7 @@ namespace Libraries
         /// <param name="Row"></param>
         public void UpdatePersonSalaryTemplate(DataRow Row)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] param = new SqlParameter[]
                 {
                     new SqlParameter("@SalaryTemplateId", SqlDbType.VarChar,500)
@@ -161,7 +159,7 @@ namespace Libraries
         /// <returns></returns>
         public DataSet PersonlDocumentImport(string MarkID)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] param = new SqlParameter[]
                 {
                     new SqlParameter("@MarkID", SqlDbType.VarChar,50)
@@ -177,7 +175,7 @@ namespace Libraries
         /// <returns></returns>
         public DataSet PersonlCertificateImport(string MarkID)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] param = new SqlParameter[]
                 {
                     new SqlParameter("@MarkID", SqlDbType.VarChar,50)
@@ -203,7 +201,7 @@ namespace Libraries
             sb.Append("SELECT si.[Name] FROM Tb_Pm_PersonLevel pl LEFT JOIN Tb_Pm_PersonLevelSalaryItem psi ON pl.Id = psi.PersonLevelId ");
             sb.Append(@"LEFT JOIN Tb_Pm_SalaryItem si ON psi.SalaryId = si.Id WHERE   pl.[Name] LIKE '%" + Name + @"%' AND isnull(pl.IsDelete, 0) = 0 ");
             sb.Append(@"AND si.[Name] IS NOT NULL GROUP BY si.[Name]; ");
-            return HM.DBUtility.DbHelperSQL.Query(sb.ToString());
+            return ELBELIA.DBUtility.DbHelperSQL.Query(sb.ToString());
         }
 
         /// <summary>
@@ -376,7 +374,7 @@ namespace Libraries
         //获取供查看的职级薪级列表
         public DataSet GetZJXJChangeList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] param = new SqlParameter[]
                 {
                     new SqlParameter("@FldName", SqlDbType.VarChar,255),
@@ -618,7 +616,7 @@ namespace Libraries
 
         public DataSet GetKqmxList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] param = new SqlParameter[]
                 {
                     new SqlParameter("@FldName", SqlDbType.VarChar,255),

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using HM.DBUtility;
-using HM.BLL;
+using ELBELIA.DBUtility;
+using ELBELIA.BLL;
 using System.Web;
 using System.Data.SqlClient;
 using System.Net.Mail;
@@ -11,7 +11,7 @@ using System.Text;
 using TWTools;
 using System.Linq;
 using DapperExtensions;
-using HM.Model;
+using ELBELIA.Model;
 using System.Data.OleDb;
 using Newtonsoft.Json;
 using Dapper;
@@ -335,12 +335,12 @@ from Tb_Pm_PersonCheckWorkMonthStatistics_Temp";
         /// +------------------------------------------------------------------------------------
         public DataSet CheckPersonCheckWorkMonthStatistics(string MarkID)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] param ={ 
                                    new SqlParameter("@MarkID",SqlDbType.VarChar,50) 
                                                };
             param[0].Value = MarkID;
-            HM.DBUtility.DbHelperSQLP DB = new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP DB = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
             string ProcName = "Proc_PersonlCheckWorkMonthStatistics";
             DataSet ds = DB.RunProcedure(ProcName, param, "RetDataSet");
             return ds;
@@ -372,7 +372,7 @@ from Tb_Pm_PersonCheckWorkMonthStatistics_Temp";
             param[9].Value = Row["ConversionDuration"].ToString();
             try
             {
-                HM.DBUtility.DbHelperSQLP DB = new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
+                ELBELIA.DBUtility.DbHelperSQLP DB = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
                 string ProcName = "Proc_Tb_Pm_ShiftSettingDetails_AddTemplate";
                 DataSet ds = DB.RunProcedure(ProcName, param, "RetDataSet");
                 string EasyUiDataGridJson = JSONHelper.ToEasyUiGrid(ds);
@@ -405,16 +405,16 @@ from Tb_Pm_PersonCheckWorkMonthStatistics_Temp";
             param[2].Value = Row["Year"].ToString();
             param[3].Value = Row["Month"].ToString();
             param[4].Value = Row["isSpecial"].ToString();
-            HM.DBUtility.DbHelperSQLP DB = new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP DB = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
             string ProcName = "Proc_Tb_Pm_ShiftSettingDetails_GetTemplate";
             DataSet ds = DB.RunProcedure(ProcName, param, "RetDataSet");
             string EasyUiDataGridJson = JSONHelper.FromDataTable(ds.Tables[0]);
             return EasyUiDataGridJson;
         }
 
-        private bool CanAdd(HM.Model.Pm.Tb_Pm_ShiftSetting modelToJuge, out List<HM.Model.Pm.Tb_Pm_ShiftSetting> originalModel)
+        private bool CanAdd(ELBELIA.Model.Pm.Tb_Pm_ShiftSetting modelToJuge, out List<ELBELIA.Model.Pm.Tb_Pm_ShiftSetting> originalModel)
         {
-            List<HM.Model.Pm.Tb_Pm_ShiftSetting> allModels = Bll_Tb_Pm_ShiftSetting_Bll.GetModelList("");//所有个人班次设置
+            List<ELBELIA.Model.Pm.Tb_Pm_ShiftSetting> allModels = Bll_Tb_Pm_ShiftSetting_Bll.GetModelList("");//所有个人班次设置
             originalModel = allModels.Where(m => m.DepCode == modelToJuge.DepCode && m.PersonID == modelToJuge.PersonID && m.Year == modelToJuge.Year && m.Month == modelToJuge.Month).ToList();
             return originalModel.Count() <= 0;
         }
@@ -465,7 +465,7 @@ from Tb_Pm_PersonCheckWorkMonthStatistics_Temp";
         /// <returns></returns>
         private string DelShift(DataRow Row)
         {
-            HM.BLL.Pm.Bll_Tb_Pm_ShiftSetting Bll_Tb_Pm_ShiftSetting_Bll = new HM.BLL.Pm.Bll_Tb_Pm_ShiftSetting();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_ShiftSetting Bll_Tb_Pm_ShiftSetting_Bll = new ELBELIA.BLL.Pm.Bll_Tb_Pm_ShiftSetting();
 
             M_Pm_ShiftSetting = Bll_Tb_Pm_ShiftSetting_Bll.GetModel(Row["ShiftSettingID"].ToString());
 
@@ -482,7 +482,7 @@ from Tb_Pm_PersonCheckWorkMonthStatistics_Temp";
         /// <returns></returns>
         private string DelShifts(DataRow Row)
         {
-            HM.BLL.Pm.Bll_Tb_Pm_ShiftSetting Bll_Tb_Pm_ShiftSetting = new HM.BLL.Pm.Bll_Tb_Pm_ShiftSetting();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_ShiftSetting Bll_Tb_Pm_ShiftSetting = new ELBELIA.BLL.Pm.Bll_Tb_Pm_ShiftSetting();
             string[] ids = Row["ShiftSettingIDs"].ToString().Split(',');
             for (int i = 0; i < ids.Length; i++)
             {
@@ -548,7 +548,7 @@ from Tb_Pm_PersonCheckWorkMonthStatistics_Temp";
                 param[4].Value = list.Length;
                 try
                 {
-                    HM.DBUtility.DbHelperSQLP DB = new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
+                    ELBELIA.DBUtility.DbHelperSQLP DB = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
                     string ProcName = "Proc_Tb_Pm_ShiftPlan_AddPlanAndDetails";
                     DataSet ds = DB.RunProcedure(ProcName, param, "RetDataSet");
                 }
@@ -609,7 +609,7 @@ from Tb_Pm_PersonCheckWorkMonthStatistics_Temp";
                 param[4].Value = list.Length;
                 try
                 {
-                    HM.DBUtility.DbHelperSQLP DB = new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
+                    ELBELIA.DBUtility.DbHelperSQLP DB = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
                     string ProcName = "Proc_Tb_Pm_ShiftPlan_DeletePlanAndDetails";
                     DataSet ds = DB.RunProcedure(ProcName, param, "RetDataSet");
                 }

@@ -1,8 +1,8 @@
-using HM.BLL.Pm;
-using HM.BLL.Sys;
-using HM.DBUtility;
-using HM.Model.Pm;
-using HM.Model.Sys;
+using ELBELIA.BLL.Pm;
+using ELBELIA.BLL.Sys;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Pm;
+using ELBELIA.Model.Sys;
 using System;
 using System.Data;
 using System.Linq;
@@ -157,15 +157,15 @@ namespace Libraries
                               " ISNULL(bb.IsDelete,0) = 0  " +
                               " AND (DimissionDate >= '" + TJBeginDate + "' AND  DimissionDate <= '" + TJEndDate + "') " +
                               " AND aa.SortDepCode like '" + row1["Sort"].ToString() + "%' ";
-                    var qmzzrsnum = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr).ToString());
-                    var lzrsnum = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(lzrsstr).ToString());
+                    var qmzzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr).ToString());
+                    var lzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(lzrsstr).ToString());
                     string rzrsstr = "";
                     rzrsstr = " SELECT COUNT(bb.id) FROM dbo.Tb_Pm_PersonList bb " +
                               " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                               " ISNULL(bb.IsDelete,0) = 0  " +
                               " AND (EntryDate >= '" + TJBeginDate + "' AND  EntryDate <= '" + TJEndDate + "') " +
                               " AND aa.SortDepCode like '" + row1["Sort"].ToString() + "%' ";
-                    var rzrsnum = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(rzrsstr).ToString());
+                    var rzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(rzrsstr).ToString());
                     row1["qmzzrstotal"] = qmzzrsnum;
                     row1["lzrstotal"] = lzrsnum;
                     row1["rzrstotal"] = rzrsnum;
@@ -242,7 +242,7 @@ namespace Libraries
                                 rorw["RoleName"] = dr["RoleName"];
                                 rorw["lzrstotal"] = dr["LostNum"]   == null ? "" : dr["LostNum"].ToString();
                                 rorw["rzrstotal"] = dr["EntryNum"]  == null ? "" : dr["EntryNum"].ToString();
-                                var qmzzrsnum1 = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(string.Format(qmzzrsstr + " and bb.RoleCode='" + (dr["RoleCode"] == null ? "" : dr["RoleCode"].ToString()) + "'", TJEndDate)).ToString());
+                                var qmzzrsnum1 = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(string.Format(qmzzrsstr + " and bb.RoleCode='" + (dr["RoleCode"] == null ? "" : dr["RoleCode"].ToString()) + "'", TJEndDate)).ToString());
                                 var lzrsnum1 = AppGlobal.StrToDec(dr["EntryNum"] == null ? "" : dr["EntryNum"].ToString());
                                 rorw["qmzzrstotal"] = qmzzrsnum1;
                                 if (qmzzrsnum1 > 0 && lzrsnum1 > 0)
@@ -262,9 +262,9 @@ namespace Libraries
                                     if (Convert.ToDateTime(rows["Year"].ToString() + "-" + i.ToString() + "-01") <= DateTime.Now)
                                     {//当前日期之后的月份，则跳过执行过程,否则会浪费服务器性能的
                                         //月汇总
-                                        var qmzzrs = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(string.Format(qmzzrsstr + " and bb.RoleCode='" + (dr["RoleCode"] == null ? "" : dr["RoleCode"].ToString()) + "'", EndDate)).ToString());
-                                        var lzrs = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(string.Format(lzrsstr + " and bb.RoleCode='" + (dr["RoleCode"] == null ? "" : dr["RoleCode"].ToString()) + "'", BeginDate, EndDate)).ToString());
-                                        var rzrs = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(string.Format(rzrsstr + " and bb.RoleCode='" + (dr["RoleCode"] == null ? "" : dr["RoleCode"].ToString()) + "'", BeginDate, EndDate)).ToString());
+                                        var qmzzrs = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(string.Format(qmzzrsstr + " and bb.RoleCode='" + (dr["RoleCode"] == null ? "" : dr["RoleCode"].ToString()) + "'", EndDate)).ToString());
+                                        var lzrs = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(string.Format(lzrsstr + " and bb.RoleCode='" + (dr["RoleCode"] == null ? "" : dr["RoleCode"].ToString()) + "'", BeginDate, EndDate)).ToString());
+                                        var rzrs = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(string.Format(rzrsstr + " and bb.RoleCode='" + (dr["RoleCode"] == null ? "" : dr["RoleCode"].ToString()) + "'", BeginDate, EndDate)).ToString());
                                         decimal lzv = 0;
                                         if (qmzzrs > 0 && lzrs > 0)
                                         {
@@ -308,9 +308,9 @@ namespace Libraries
                                                 " ISNULL(bb.IsDelete,0) = 0  " +
                                                 " AND (EntryDate >= '" + BeginDate + "' AND  EntryDate <= '" + EndDate + "') " +
                                                 " AND aa.SortDepCode = '" + row1["Sort"].ToString() + "' ";
-                            qmzzrsnum = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr).ToString());
-                            lzrsnum = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(lzrsstr).ToString());
-                            rzrsnum = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(rzrsstr).ToString());
+                            qmzzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr).ToString());
+                            lzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(lzrsstr).ToString());
+                            rzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(rzrsstr).ToString());
                             if (qmzzrsnum > 0 && lzrsnum > 0)
                             {
                                 lzvnum = Math.Round(lzrsnum / qmzzrsnum * 100, 2);
@@ -365,9 +365,9 @@ namespace Libraries
                                                 " ISNULL(bb.IsDelete, 0) = 0  " +
                                                 " AND (EntryDate >= '" + BeginDate + "' AND  EntryDate <= '" + EndDate + "') " +
                                                 " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ) " + DepSqlfilter + "";
-                            qmzzrsnum = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr).ToString());
-                            lzrsnum = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(lzrsstr).ToString());
-                            rzrsnum = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(rzrsstr).ToString());
+                            qmzzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr).ToString());
+                            lzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(lzrsstr).ToString());
+                            rzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(rzrsstr).ToString());
                             if (qmzzrsnum > 0 && lzrsnum > 0)
                             {
                                 lzvnum = Math.Round(lzrsnum / qmzzrsnum * 100, 2);
@@ -397,9 +397,9 @@ namespace Libraries
                                                 " ISNULL(bb.IsDelete, 0) = 0 " +
                                                 " AND (EntryDate >= '" + TJBeginDate + "' AND  EntryDate <= '" + TJEndDate + "') " +
                                                 " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) ) " + DepSqlfilter + "";
-                    var qmzzrsnum1 = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr1).ToString());
-                    var lzrsnum1 = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(lzrsstr1).ToString());
-                    var rzrsnum1 = AppGlobal.StrToDec(HM.DBUtility.DbHelperSQL.GetSingle(rzrsstr1).ToString());
+                    var qmzzrsnum1 = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr1).ToString());
+                    var lzrsnum1 = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(lzrsstr1).ToString());
+                    var rzrsnum1 = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(rzrsstr1).ToString());
                     dtrow["qmzzrstotal"] = qmzzrsnum1;
                     dtrow["lzrstotal"] = lzrsnum1;
                     dtrow["rzrstotal"] = rzrsnum1;
@@ -408,7 +408,7 @@ namespace Libraries
                         dtrow["lzvtotal"] = Math.Round((lzrsnum1 / qmzzrsnum1) * 100, 2) + "%";
                     }
                 }
-                JsonData = HM.Common.JSONHelper.FromDataTable(dt);
+                JsonData = JSONHelper.FromDataTable(dt);
                 #endregion
             }
             return JsonData;

@@ -18,14 +18,14 @@ namespace Libraries
         {
             // This assigns a static connection string, so it changes the database target for every
             // later DbHelperSQL caller in the process, not just this call.
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] parameters = {
 					new SqlParameter("@LoginUserCode ", SqlDbType.VarChar,100),
 					new SqlParameter("@ImportCode ", SqlDbType.VarChar,100)};
             parameters[0].Value = Bp.LoginUserCode;
             parameters[1].Value = ImportCode;
 
-            HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             return helper.RunProcedure("Proc_Tb_Pm_ShiftPlanExcelTemplateVerification", parameters, "RetDataSet");
         }
         /// <summary>
@@ -36,7 +36,7 @@ namespace Libraries
         {
             try
             {
-                HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+                ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
                 SqlParameter[] parameters = {
 					new SqlParameter("@PlanType", SqlDbType.VarChar,50),
 					new SqlParameter("@Year", SqlDbType.VarChar,50),
@@ -45,7 +45,7 @@ namespace Libraries
                 parameters[1].Value = Year;
                 parameters[2].Value = Month;
 
-                HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+                ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
                 DataSet ds = helper.RunProcedure("Proc_Tb_Pm_ShiftPlan_PlanExcelTemplate", parameters, "RetDataSet");
                 // Only the first result set is used. If the procedure returns no table, this
                 // throws.
@@ -56,15 +56,6 @@ namespace Libraries
                 // A bare throw rethrows the exception and keeps its original stack trace.
                 throw;
             }
-        }
-
-        /// <summary>
-        /// Doubles each single quote so the value stays inside a quoted SQL literal. For example,
-        /// O'Neil becomes O''Neil. Null becomes an empty string.
-        /// </summary>
-        private static string EscapeSqlLiteral(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
         }
 
         /// <summary>
@@ -218,7 +209,7 @@ namespace Libraries
        /// </summary>
         public DataSet GetCertificateList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] parameters = {
 					new SqlParameter("@FldName", SqlDbType.VarChar,255),
 					new SqlParameter("@PageSize", SqlDbType.Int),
@@ -241,7 +232,7 @@ namespace Libraries
             parameters[6].Value = "Id";
 
 
-            HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             DataSet ds = helper.RunProcedure("Proc_System_TurnPage", parameters, "RetDataSet");
             // The output parameters hold values only after RunProcedure has executed the
             // procedure.
@@ -266,7 +257,7 @@ namespace Libraries
             }
 
 
-            DataTable List = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sql1).Tables[0];
+            DataTable List = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sql1).Tables[0];
             string json = JSONHelper.FromDataTable(List);
             return json;
         }
@@ -290,7 +281,7 @@ namespace Libraries
             {
                 sql1 += " AND Name = '" + EscapeSqlLiteral(Row["CertificateType"].ToString()) + "'";
             }
-            DataTable List = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sql1).Tables[0];
+            DataTable List = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sql1).Tables[0];
 
             for (int i = 0; i < List.Rows.Count; i++)
             {
@@ -307,7 +298,7 @@ namespace Libraries
                 msg += " AND (SORTDEPCODE LIKE '" + EscapeSqlLiteral(AppGlobal.CutSqlStr(Row["DepCode"].ToString().Trim())) + "%') ";
             }
             string sql = "SELECT DISTINCT dbo.fun_tb_pm_parant_depnameNew(C.SortDepCode) +'-'+ DepName AS DepName,C.DepCode,C.SortDepCode FROM Tb_Pm_Certificate A LEFT OUTER JOIN dbo.View_Tb_Pm_PersonList_Filter C ON A.Pid = C.Id " + msg;
-            DataTable ListDep = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
+            DataTable ListDep = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
 
             for (int i = 0; i < ListDep.Rows.Count; i++)
             {
@@ -356,7 +347,7 @@ namespace Libraries
             // A department can appear in several groups, one per RoleName and RoleCode, so one
             // department and type pair can match more than one row.
             string sqlSret = "SELECT dbo.fun_tb_pm_parant_depnameNew(SortDepCode) +'-'+ DepName AS DepName,RoleName,CertificateType AS zsName,COUNT(CertificateType) AS num,DepCode,RoleCode,SORTDEPCODE FROM dbo.view_pm_Certificate " + SqlWhere + "GROUP BY dbo.fun_tb_pm_parant_depnameNew(SortDepCode) +'-'+ DepName,RoleName,CertificateType,DepCode,RoleCode,SORTDEPCODE  order by sortdepcode asc ";
-            DataTable zsNum = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sqlSret).Tables[0];
+            DataTable zsNum = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sqlSret).Tables[0];
             int NumX = 0;//行统计，总数量
             foreach (DataRow dr in dt.Rows)
             {
@@ -439,87 +430,87 @@ namespace Libraries
         
 
         BasePage bp = new BasePage();
-        HM.BLL.Pm.Bll_Tb_Pm_ShiftType B_ChargeMode = new HM.BLL.Pm.Bll_Tb_Pm_ShiftType();
-        HM.Model.Pm.Tb_Pm_ShiftType M_ChargeMode = new HM.Model.Pm.Tb_Pm_ShiftType();
-        HM.BLL.Pm.Bll_Tb_Pm_Dictionary B_Dictionary = new HM.BLL.Pm.Bll_Tb_Pm_Dictionary();
-        HM.BLL.Pm.Bll_Tb_Pm_SalaryItem B_SalaryItem = new HM.BLL.Pm.Bll_Tb_Pm_SalaryItem();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonLevel B_PersonLevel = new HM.BLL.Pm.Bll_Tb_Pm_PersonLevel();
-        HM.BLL.Pm.Bll_Tb_Pm_SalaryTemplate B_SalaryTemplate = new HM.BLL.Pm.Bll_Tb_Pm_SalaryTemplate();
-        HM.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem B_SalaryTemplateItem = new HM.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonLevelSalaryItem B_PersonLevelSalaryItem = new HM.BLL.Pm.Bll_Tb_Pm_PersonLevelSalaryItem();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonRole B_PersonRole = new HM.BLL.Pm.Bll_Tb_Pm_PersonRole();
-        HM.BLL.Pm.Bll_Tb_Pm_Allocation B_Allocation = new HM.BLL.Pm.Bll_Tb_Pm_Allocation();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonList B_PersonList = new HM.BLL.Pm.Bll_Tb_Pm_PersonList();
-        HM.BLL.Pm.Bll_Tb_Pm_TrainManage B_PersonTrainManage = new HM.BLL.Pm.Bll_Tb_Pm_TrainManage();
-        HM.BLL.Pm.Bll_Tb_Pm_TrainManageSubtabulation B_TrainManageSubtabulation = new HM.BLL.Pm.Bll_Tb_Pm_TrainManageSubtabulation();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonSalaryTemplateItem B_PersonSalaryTemplateItem = new HM.BLL.Pm.Bll_Tb_Pm_PersonSalaryTemplateItem();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_ShiftType B_ChargeMode = new ELBELIA.BLL.Pm.Bll_Tb_Pm_ShiftType();
+        ELBELIA.Model.Pm.Tb_Pm_ShiftType M_ChargeMode = new ELBELIA.Model.Pm.Tb_Pm_ShiftType();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_Dictionary B_Dictionary = new ELBELIA.BLL.Pm.Bll_Tb_Pm_Dictionary();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryItem B_SalaryItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryItem();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonLevel B_PersonLevel = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonLevel();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplate B_SalaryTemplate = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplate();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem B_SalaryTemplateItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonLevelSalaryItem B_PersonLevelSalaryItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonLevelSalaryItem();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonRole B_PersonRole = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonRole();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_Allocation B_Allocation = new ELBELIA.BLL.Pm.Bll_Tb_Pm_Allocation();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonList B_PersonList = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonList();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainManage B_PersonTrainManage = new ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainManage();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainManageSubtabulation B_TrainManageSubtabulation = new ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainManageSubtabulation();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonSalaryTemplateItem B_PersonSalaryTemplateItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonSalaryTemplateItem();
 
-        HM.BLL.Pm.Bll_Tb_Pm_PersonDemand B_PersonDemand = new HM.BLL.Pm.Bll_Tb_Pm_PersonDemand();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonDemandVice B_PersonDemandVice = new HM.BLL.Pm.Bll_Tb_Pm_PersonDemandVice();
-
-
-        HM.BLL.Sys.Bll_Tb_Sys_Department B_Department = new HM.BLL.Sys.Bll_Tb_Sys_Department();
-
-        HM.Model.Sys.Tb_Sys_Department M_Department = new HM.Model.Sys.Tb_Sys_Department();
-        HM.Model.Pm.Tb_Pm_Dictionary M_Dictionary = new HM.Model.Pm.Tb_Pm_Dictionary();
-        HM.Model.Pm.Tb_Pm_PersonLevel M_PersonLevel = new HM.Model.Pm.Tb_Pm_PersonLevel();
-        HM.Model.Pm.Tb_Pm_SalaryItem M_SalaryItem = new HM.Model.Pm.Tb_Pm_SalaryItem();
-        HM.Model.Pm.Tb_Pm_SalaryTemplate M_SalaryTemplate = new HM.Model.Pm.Tb_Pm_SalaryTemplate();
-        HM.Model.Pm.Tb_Pm_SalaryTemplateItem M_SalaryTemplateItem = new HM.Model.Pm.Tb_Pm_SalaryTemplateItem();
-        HM.Model.Pm.Tb_Pm_PersonLevelSalaryItem M_PersonLevelSalaryItem = new HM.Model.Pm.Tb_Pm_PersonLevelSalaryItem();
-        HM.Model.Pm.Tb_Pm_PersonRole M_PersonRole = new HM.Model.Pm.Tb_Pm_PersonRole();
-        HM.Model.Pm.Tb_Pm_Allocation M_Allocation = new HM.Model.Pm.Tb_Pm_Allocation();
-        HM.Model.Pm.Tb_Pm_PersonList M_PersonList = new HM.Model.Pm.Tb_Pm_PersonList();
-        HM.Model.Pm.Tb_Pm_TrainManage M_PersonTrainManage = new HM.Model.Pm.Tb_Pm_TrainManage();
-        HM.Model.Pm.Tb_Pm_TrainManageSubtabulation M_TrainManageSubtabulation = new HM.Model.Pm.Tb_Pm_TrainManageSubtabulation();
-        HM.Model.Pm.Tb_Pm_PersonSalaryTemplateItem M_PersonSalaryTemplateItem = new HM.Model.Pm.Tb_Pm_PersonSalaryTemplateItem();
-
-        HM.BLL.Pm.Bll_Tb_Pm_PersonRecord bll_PersonRecord = new HM.BLL.Pm.Bll_Tb_Pm_PersonRecord();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonSalaryoperation bll_PersonSalaryoperation = new HM.BLL.Pm.Bll_Tb_Pm_PersonSalaryoperation();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonDemand B_PersonDemand = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonDemand();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonDemandVice B_PersonDemandVice = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonDemandVice();
 
 
-        HM.Model.Pm.Tb_Pm_PersonDemand M_PersonDemand = new HM.Model.Pm.Tb_Pm_PersonDemand();
-        HM.Model.Pm.Tb_Pm_PersonDemandVice M_PersonDemandVice = new HM.Model.Pm.Tb_Pm_PersonDemandVice();
+        ELBELIA.BLL.Sys.Bll_Tb_Sys_Department B_Department = new ELBELIA.BLL.Sys.Bll_Tb_Sys_Department();
 
-        HM.BLL.Pm.Bll_Tb_Pm_Contract B_Contract = new HM.BLL.Pm.Bll_Tb_Pm_Contract();
-        HM.Model.Pm.Tb_Pm_Contract Model = new HM.Model.Pm.Tb_Pm_Contract();
+        ELBELIA.Model.Sys.Tb_Sys_Department M_Department = new ELBELIA.Model.Sys.Tb_Sys_Department();
+        ELBELIA.Model.Pm.Tb_Pm_Dictionary M_Dictionary = new ELBELIA.Model.Pm.Tb_Pm_Dictionary();
+        ELBELIA.Model.Pm.Tb_Pm_PersonLevel M_PersonLevel = new ELBELIA.Model.Pm.Tb_Pm_PersonLevel();
+        ELBELIA.Model.Pm.Tb_Pm_SalaryItem M_SalaryItem = new ELBELIA.Model.Pm.Tb_Pm_SalaryItem();
+        ELBELIA.Model.Pm.Tb_Pm_SalaryTemplate M_SalaryTemplate = new ELBELIA.Model.Pm.Tb_Pm_SalaryTemplate();
+        ELBELIA.Model.Pm.Tb_Pm_SalaryTemplateItem M_SalaryTemplateItem = new ELBELIA.Model.Pm.Tb_Pm_SalaryTemplateItem();
+        ELBELIA.Model.Pm.Tb_Pm_PersonLevelSalaryItem M_PersonLevelSalaryItem = new ELBELIA.Model.Pm.Tb_Pm_PersonLevelSalaryItem();
+        ELBELIA.Model.Pm.Tb_Pm_PersonRole M_PersonRole = new ELBELIA.Model.Pm.Tb_Pm_PersonRole();
+        ELBELIA.Model.Pm.Tb_Pm_Allocation M_Allocation = new ELBELIA.Model.Pm.Tb_Pm_Allocation();
+        ELBELIA.Model.Pm.Tb_Pm_PersonList M_PersonList = new ELBELIA.Model.Pm.Tb_Pm_PersonList();
+        ELBELIA.Model.Pm.Tb_Pm_TrainManage M_PersonTrainManage = new ELBELIA.Model.Pm.Tb_Pm_TrainManage();
+        ELBELIA.Model.Pm.Tb_Pm_TrainManageSubtabulation M_TrainManageSubtabulation = new ELBELIA.Model.Pm.Tb_Pm_TrainManageSubtabulation();
+        ELBELIA.Model.Pm.Tb_Pm_PersonSalaryTemplateItem M_PersonSalaryTemplateItem = new ELBELIA.Model.Pm.Tb_Pm_PersonSalaryTemplateItem();
 
-        HM.BLL.Pm.Bll_Tb_Pm_TrainFiles B_TrainFiles = new HM.BLL.Pm.Bll_Tb_Pm_TrainFiles();
-        HM.Model.Pm.Tb_Pm_TrainFiles M_TrainFiles = new HM.Model.Pm.Tb_Pm_TrainFiles();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonRecord bll_PersonRecord = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonRecord();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonSalaryoperation bll_PersonSalaryoperation = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonSalaryoperation();
 
 
-        HM.Model.Pm.Tb_Pm_SalaryInputData M_SalaryinputData = new HM.Model.Pm.Tb_Pm_SalaryInputData();
-        HM.BLL.Pm.Bll_Tb_Pm_SalaryInputData B_SalaryinputData = new HM.BLL.Pm.Bll_Tb_Pm_SalaryInputData();
+        ELBELIA.Model.Pm.Tb_Pm_PersonDemand M_PersonDemand = new ELBELIA.Model.Pm.Tb_Pm_PersonDemand();
+        ELBELIA.Model.Pm.Tb_Pm_PersonDemandVice M_PersonDemandVice = new ELBELIA.Model.Pm.Tb_Pm_PersonDemandVice();
 
-        HM.Model.Pm.Tb_Pm_SalaryValueUpdate M_SalaryValueUpdate = new HM.Model.Pm.Tb_Pm_SalaryValueUpdate();
-        HM.BLL.Pm.Bll_Tb_Pm_SalaryValueUpdate B_SalaryValueUpdate = new HM.BLL.Pm.Bll_Tb_Pm_SalaryValueUpdate();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_Contract B_Contract = new ELBELIA.BLL.Pm.Bll_Tb_Pm_Contract();
+        ELBELIA.Model.Pm.Tb_Pm_Contract Model = new ELBELIA.Model.Pm.Tb_Pm_Contract();
 
-        HM.Model.Pm.Tb_Pm_PersonSalaryRecord M_PersonSalaryRecord = new HM.Model.Pm.Tb_Pm_PersonSalaryRecord();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonSalaryRecord B_PersonSalaryRecord = new HM.BLL.Pm.Bll_Tb_Pm_PersonSalaryRecord();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainFiles B_TrainFiles = new ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainFiles();
+        ELBELIA.Model.Pm.Tb_Pm_TrainFiles M_TrainFiles = new ELBELIA.Model.Pm.Tb_Pm_TrainFiles();
 
-        HM.Model.Pm.Tb_Pm_PersonListExtend M_PersonListExtend = new HM.Model.Pm.Tb_Pm_PersonListExtend();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonListExtend B_PersonListExtend = new HM.BLL.Pm.Bll_Tb_Pm_PersonListExtend();
 
-        HM.Model.Pm.Tb_Pm_TrainCost M_TrainCost = new HM.Model.Pm.Tb_Pm_TrainCost();
-        HM.BLL.Pm.Bll_Tb_Pm_TrainCost B_TrainCost = new HM.BLL.Pm.Bll_Tb_Pm_TrainCost();
+        ELBELIA.Model.Pm.Tb_Pm_SalaryInputData M_SalaryinputData = new ELBELIA.Model.Pm.Tb_Pm_SalaryInputData();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryInputData B_SalaryinputData = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryInputData();
 
-        HM.Model.Pm.Tb_Pm_PersonCheckWorkDetailed M_PersonCheckWorkDetailed = new HM.Model.Pm.Tb_Pm_PersonCheckWorkDetailed();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonCheckWorkDetailed B_PersonCheckWorkDetailed = new HM.BLL.Pm.Bll_Tb_Pm_PersonCheckWorkDetailed();
+        ELBELIA.Model.Pm.Tb_Pm_SalaryValueUpdate M_SalaryValueUpdate = new ELBELIA.Model.Pm.Tb_Pm_SalaryValueUpdate();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryValueUpdate B_SalaryValueUpdate = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryValueUpdate();
 
-        HM.Model.Pm.Tb_Pm_PersonCheckWorkMonthStatistics M_PersonCheckWorkMonthStatistics = new HM.Model.Pm.Tb_Pm_PersonCheckWorkMonthStatistics();
-        HM.BLL.Pm.Bll_Tb_Pm_PersonCheckWorkMonthStatistics B_PersonCheckWorkMonthStatistics = new HM.BLL.Pm.Bll_Tb_Pm_PersonCheckWorkMonthStatistics();
+        ELBELIA.Model.Pm.Tb_Pm_PersonSalaryRecord M_PersonSalaryRecord = new ELBELIA.Model.Pm.Tb_Pm_PersonSalaryRecord();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonSalaryRecord B_PersonSalaryRecord = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonSalaryRecord();
 
-        HM.Model.Pm.Tb_Pm_TrainStaff M_TrainStaff = new HM.Model.Pm.Tb_Pm_TrainStaff();
-        HM.BLL.Pm.Bll_Tb_Pm_TrainStaff B_TrainStaff = new HM.BLL.Pm.Bll_Tb_Pm_TrainStaff();
+        ELBELIA.Model.Pm.Tb_Pm_PersonListExtend M_PersonListExtend = new ELBELIA.Model.Pm.Tb_Pm_PersonListExtend();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonListExtend B_PersonListExtend = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonListExtend();
 
-        HM.Model.Pm.Tb_Pm_Blacklist M_Blacklist = new HM.Model.Pm.Tb_Pm_Blacklist();
-        HM.BLL.Pm.Bll_Tb_Pm_Blacklist B_Blacklist = new HM.BLL.Pm.Bll_Tb_Pm_Blacklist();
+        ELBELIA.Model.Pm.Tb_Pm_TrainCost M_TrainCost = new ELBELIA.Model.Pm.Tb_Pm_TrainCost();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainCost B_TrainCost = new ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainCost();
+
+        ELBELIA.Model.Pm.Tb_Pm_PersonCheckWorkDetailed M_PersonCheckWorkDetailed = new ELBELIA.Model.Pm.Tb_Pm_PersonCheckWorkDetailed();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonCheckWorkDetailed B_PersonCheckWorkDetailed = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonCheckWorkDetailed();
+
+        ELBELIA.Model.Pm.Tb_Pm_PersonCheckWorkMonthStatistics M_PersonCheckWorkMonthStatistics = new ELBELIA.Model.Pm.Tb_Pm_PersonCheckWorkMonthStatistics();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonCheckWorkMonthStatistics B_PersonCheckWorkMonthStatistics = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonCheckWorkMonthStatistics();
+
+        ELBELIA.Model.Pm.Tb_Pm_TrainStaff M_TrainStaff = new ELBELIA.Model.Pm.Tb_Pm_TrainStaff();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainStaff B_TrainStaff = new ELBELIA.BLL.Pm.Bll_Tb_Pm_TrainStaff();
+
+        ELBELIA.Model.Pm.Tb_Pm_Blacklist M_Blacklist = new ELBELIA.Model.Pm.Tb_Pm_Blacklist();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_Blacklist B_Blacklist = new ELBELIA.BLL.Pm.Bll_Tb_Pm_Blacklist();
 
         BasePage Bp = new BasePage();
 
-        HM.Model.Pm.Tb_Pm_ShiftSetting M_Pm_ShiftSetting = new HM.Model.Pm.Tb_Pm_ShiftSetting();
-        HM.Model.Pm.Tb_Pm_ShiftType M_Pm_ShiftType = new HM.Model.Pm.Tb_Pm_ShiftType();
-        HM.BLL.Pm.Bll_Tb_Pm_ShiftSetting Bll_Tb_Pm_ShiftSetting_Bll = new HM.BLL.Pm.Bll_Tb_Pm_ShiftSetting();
+        ELBELIA.Model.Pm.Tb_Pm_ShiftSetting M_Pm_ShiftSetting = new ELBELIA.Model.Pm.Tb_Pm_ShiftSetting();
+        ELBELIA.Model.Pm.Tb_Pm_ShiftType M_Pm_ShiftType = new ELBELIA.Model.Pm.Tb_Pm_ShiftType();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_ShiftSetting Bll_Tb_Pm_ShiftSetting_Bll = new ELBELIA.BLL.Pm.Bll_Tb_Pm_ShiftSetting();
 
         public class RewardPunishmentItemCode
         {
@@ -632,6 +623,6 @@ namespace Libraries
         public abstract string Cancel(string Id);
         public abstract string Reject(string Id);
         public abstract string View();
-        public abstract string DataRequest(System.Data.DataRow Row);
+        public virtual string DataRequest(System.Data.DataRow Row) { return ""; }
     }
 }

@@ -1,13 +1,11 @@
 using System;
 using System.Data;
 
-using HM.BLL.SC;
-using HM.BLL.Cm;
-using HM.BLL.Pm;
+using ELBELIA.BLL.Pm;
 using System.Web;
-using HM.Model.Sys;
-using HM.BLL.Sys;
-using HM.DBUtility;
+using ELBELIA.Model.Sys;
+using ELBELIA.BLL.Sys;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

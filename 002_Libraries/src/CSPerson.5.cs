@@ -1,4 +1,3 @@
-using BLL;
 using DapperExtensions;
 using ELBELIA.DBUtility;
 using ELBELIA.Model;

@@ -10,11 +10,9 @@ using ELBELIA.Model.Pm;
 using ELBELIA.BLL.Pm;
 using System.Transactions;
 using ELBELIA.Model.Sys;
-using ELBELIA.BLL.Syst;
 using ELBELIA.DBUtility;
 using Dapper;
 using DapperExtensions;
-using ELBELIA.BLL.Serve;
 
 namespace Libraries
 {

@@ -3,11 +3,11 @@ using System.Data;
 using System.Text;
 using System.Data.SqlClient;
 using Common;
-using HM.BLL.Pm;
-using HM.Model.Pm;
+using ELBELIA.BLL.Pm;
+using ELBELIA.Model.Pm;
 using Dapper;
 using DapperExtensions;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Linq;
 using System.Transactions;
 using System.Data.OleDb;
@@ -18,7 +18,7 @@ namespace Libraries
     /// <summary>
     /// 人力资源基础信息
     /// </summary>
-    public class CSPerson : PubInfo
+    public partial class CSPerson : PubInfo
     {
         /// <summary>
         /// 功能处理类
@@ -2270,7 +2270,7 @@ namespace Libraries
                     where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  )";
                     where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) )";
 
-                    DataSetEasyUiJson = BaseGetData.GetList(HM.DBUtility.PubConstant.PrivateConnectionString, out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "VIEW_tb_Pm_SalaryInputData_Filter", "Id", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ");
+                    DataSetEasyUiJson = BaseGetData.GetList(ELBELIA.DBUtility.PubConstant.PrivateConnectionString, out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "VIEW_tb_Pm_SalaryInputData_Filter", "Id", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ");
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "GetSalaryDataList_Statistics":
@@ -2479,7 +2479,7 @@ namespace Libraries
                         personCompanySubject.Append(" WHERE ISNULL(a.IsDelete,0)= 0 ");
                         personCompanySubject.Append(" AND a.id = @PId");
 
-                        DataTable personCompanySubjectDt = QueryWithParameters(HM.DBUtility.PubConstant.PrivateConnectionString, personCompanySubject.ToString(), new { PId = Row["PId"].ToString() }).Tables[0];
+                        DataTable personCompanySubjectDt = QueryWithParameters(ELBELIA.DBUtility.PubConstant.PrivateConnectionString, personCompanySubject.ToString(), new { PId = Row["PId"].ToString() }).Tables[0];
 
                         strRev = JSONHelper.FromDataTable(personCompanySubjectDt);
                     }
@@ -2492,7 +2492,7 @@ namespace Libraries
                         personBefore.Append(" LEFT JOIN  dbo.Tb_WorkFlow_BussList  a  ON a.BussId = b.Id");
                         personBefore.Append(" WHERE ClassName = 'PmChange'  ");
                         personBefore.Append(" AND a.id = @Id");
-                        DataTable personCompanySubjectDt = QueryWithParameters(HM.DBUtility.PubConstant.PrivateConnectionString, personBefore.ToString(), new { Id = Row["Id"].ToString() }).Tables[0];
+                        DataTable personCompanySubjectDt = QueryWithParameters(ELBELIA.DBUtility.PubConstant.PrivateConnectionString, personBefore.ToString(), new { Id = Row["Id"].ToString() }).Tables[0];
                         if(personCompanySubjectDt.Rows.Count<1)
                         {
                             personCompanySubjectDt = new Bll_Tb_Pm_PersonList().GetList(" Id='" + Row["PId"].ToString() + "'").Tables[0];
@@ -2507,7 +2507,7 @@ namespace Libraries
                         StringBuilder personChangeMemo = new StringBuilder();
                         personChangeMemo.Append(" SELECT top(1) * FROM View_Tb_Pm_Change_Filter ");
                         personChangeMemo.Append(" WHERE pid = @PId order by ChangeDate desc");
-                        DataTable personChangeTable = QueryWithParameters(HM.DBUtility.PubConstant.PrivateConnectionString, personChangeMemo.ToString(), new { PId = Row["PId"].ToString() }).Tables[0];
+                        DataTable personChangeTable = QueryWithParameters(ELBELIA.DBUtility.PubConstant.PrivateConnectionString, personChangeMemo.ToString(), new { PId = Row["PId"].ToString() }).Tables[0];
                         strRev = JSONHelper.FromDataTable(personChangeTable);
                     }
                     break;
@@ -2515,7 +2515,7 @@ namespace Libraries
                     if (Row.Table.Columns.Contains("DepCode"))
                     {
                         string personParentDepName = "SELECT dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS PrentDepName FROM dbo.Tb_Sys_Department WHERE DepCode = @DepCode";
-                        DataTable personParenDepTable = QueryWithParameters(HM.DBUtility.PubConstant.PrivateConnectionString, personParentDepName.ToString(), new { DepCode = Row["DepCode"]?.ToString() }).Tables[0];
+                        DataTable personParenDepTable = QueryWithParameters(ELBELIA.DBUtility.PubConstant.PrivateConnectionString, personParentDepName.ToString(), new { DepCode = Row["DepCode"]?.ToString() }).Tables[0];
 
                         if(personParenDepTable.Rows.Count>0)
                         {

@@ -10,18 +10,12 @@ using System.Media;
 using Newtonsoft.Json;
 using System.Net.Mail;
 using System.Data.SqlClient;
-using HM.Common.Data;
-using HM.Common;
-using HM.BLL.Sys;
-using HM.Model.Sys;
-using HM.BLL.Pm;
-using HM.Model.Pm;
-using HM.BLL.Econtract;
-using HM.Model.Econtract;
+using ELBELIA.Common;
+using ELBELIA.BLL.Sys;
+using ELBELIA.Model.Sys;
+using ELBELIA.BLL.Pm;
+using ELBELIA.Model.Pm;
 using System.Data.OleDb;
-using OPM;
-using HM.Model.Mobile;
-using HM.BLL.Mobile;
 
 namespace Libraries
 {
@@ -38,7 +32,7 @@ namespace Libraries
         /// <returns></returns>
         private void SetMinimumWage(DataRow Row)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             System.Data.SqlClient.SqlParameter[] parameters = {
                                                            new System.Data.SqlClient.SqlParameter("@DepCode", System.Data.SqlDbType.VarChar,50),
                                                            new System.Data.SqlClient.SqlParameter("@ZDGZ", System.Data.SqlDbType.VarChar,50),
@@ -48,7 +42,7 @@ namespace Libraries
             parameters[0].Value = Row["DepCode"].ToString().Trim();
             parameters[1].Value = Row["ZDGZ"].ToString().Trim();
             parameters[2].Value = Bp.LoginUserCode;
-            HM.DBUtility.DbHelperSQLP dp = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP dp = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             dp.RunProcedure("Proc_Pm_SetMinimumWage", parameters, "RetDataSet");
         }
 
@@ -173,7 +167,7 @@ namespace Libraries
 
             string strSql = "SELECT * FROM Tb_Pm_Train WHERE 1=1 AND Pid='" + AppGlobal.ChkStr(Row["Pid"].ToString()) + "' AND ISNULL(IsDelete,0)=0";
 
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql);
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql);
             DataTable table = ds.Tables[0];
 
             return JSONHelper.FromDataTable(table);
@@ -190,7 +184,7 @@ namespace Libraries
             string strSql = "SELECT PaperCode,Name FROM view_pm_Certificate WHERE 1=1 AND Pid='" + AppGlobal.ChkStr(Row["Pid"].ToString()) + "' AND ISNULL(IsDelete,0)=0";
 
 
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql);
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql);
             DataTable table = ds.Tables[0];
 
             return JSONHelper.FromDataTable(table);
@@ -206,7 +200,7 @@ namespace Libraries
 
             string strSql = "SELECT * FROM View_Tb_Pm_Education_Filter WHERE 1=1 AND Pid='" + AppGlobal.ChkStr(Row["Pid"].ToString()) + "' AND ISNULL(IsDelete,0)=0";
 
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql);
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql);
             DataTable table = ds.Tables[0];
 
             return JSONHelper.FromDataTable(table);
@@ -223,10 +217,10 @@ namespace Libraries
             // "0" comes back when no template id is given or the procedure returns no rows.
             if (Row.Table.Columns.Contains("SalaryTemplateId") && Row["SalaryTemplateId"].ToString().Trim() != "")
             {
-                HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+                ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
                 System.Data.SqlClient.SqlParameter[] parameters = {  new System.Data.SqlClient.SqlParameter("@SalaryTemplateId", System.Data.SqlDbType.VarChar,500) };
                 parameters[0].Value = Row["SalaryTemplateId"].ToString();
-                HM.DBUtility.DbHelperSQLP dp = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+                ELBELIA.DBUtility.DbHelperSQLP dp = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
                 DataTable dt;
                 dt = dp.RunProcedure("Proc_Pm_Select_SalaryTemplateCode", parameters, "RetDataSet").Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
@@ -251,7 +245,7 @@ namespace Libraries
                 // ISREMOVE=1 is the condition used here. The first matching BlacklistTime is
                 // returned, or an empty string when there is none.
                 string sql = "SELECT BlacklistTime FROM Tb_Pm_Blacklist  WHERE ISREMOVE=1 AND PERSONID = '" + SqlQuoteText(Row["Pid"].ToString().Trim()) + "'";
-                DataTable dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
+                DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     RetTag = dt.Rows[0][0].ToString();
@@ -273,13 +267,13 @@ namespace Libraries
             // an empty string.
             if (Row.Table.Columns.Contains("Pid") && Row["Pid"].ToString().Trim() != "" && Row["Code"].ToString().Trim() != "")
             {
-                HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+                ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
                 System.Data.SqlClient.SqlParameter[] parameters = {  new System.Data.SqlClient.SqlParameter("@Pid", System.Data.SqlDbType.VarChar,36),
                 new System.Data.SqlClient.SqlParameter("@Code", System.Data.SqlDbType.VarChar,36),new System.Data.SqlClient.SqlParameter("@Type", System.Data.SqlDbType.VarChar,36)};
                 parameters[0].Value = Row["Pid"].ToString().Trim();
                 parameters[1].Value = Row["Code"].ToString().Trim();
                 parameters[2].Value = Row["Type"].ToString().Trim();
-                HM.DBUtility.DbHelperSQLP dp = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+                ELBELIA.DBUtility.DbHelperSQLP dp = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
                 dp.RunProcedure("Pro_Pm_ChangePerson_Rehire", parameters, "RetDataSet");
 
             }
@@ -362,7 +356,7 @@ namespace Libraries
 
                 StringBuilder sbColomms = new StringBuilder();
 
-                DataTable dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query("SELECT ISNULL(Sort,'0') as Sort,Name FROM View_Tb_Pm_SalaryTemplateItem_Filter WHERE 1=1 AND Pid ='" + SqlQuoteText(Row["SalaryTemplateId"].ToString()) + "' AND ISNULL(IsDelete,0)=0 order by Sort").Tables[0];
+                DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query("SELECT ISNULL(Sort,'0') as Sort,Name FROM View_Tb_Pm_SalaryTemplateItem_Filter WHERE 1=1 AND Pid ='" + SqlQuoteText(Row["SalaryTemplateId"].ToString()) + "' AND ISNULL(IsDelete,0)=0 order by Sort").Tables[0];
 
                 bool IsSetNewColoum = false;//插入新列的状态
                 if (dt.Rows.Count > 0)
@@ -408,7 +402,7 @@ namespace Libraries
                             }
                         }
                     }
-                    HM.Model.Pm.Tb_Pm_SalaryMegerColoums Model = new Tb_Pm_SalaryMegerColoums();
+                    ELBELIA.Model.Pm.Tb_Pm_SalaryMegerColoums Model = new Tb_Pm_SalaryMegerColoums();
 
                     // This is true when every item was part of the merge, or when every item sorts
                     // at or before newSort. The second case also loses those names, because they
@@ -461,7 +455,7 @@ namespace Libraries
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select DType,Name FROM Tb_Pm_Dictionary ");
             strSql.Append(" where (IsDelete=0 OR ISDELETE  is null) AND (DType='学历' or DType='人员类别' or DType='用工来源') order by (case DType when '学历'  then 0 when '人员类别'  then 1 when '用工来源'  then 2 end) ");
-            System.Data.DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql.ToString());
+            System.Data.DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql.ToString());
             string jsonstr = JSONHelper.FromDataSet(ds);
             return jsonstr;
         }
@@ -941,7 +935,7 @@ namespace Libraries
         /// </summary>
         public DataSet getRyjgtjListProcedure(string strWhere, string strColumn, string strColumnValue, string strProcedure)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             System.Data.SqlClient.SqlParameter[] parameters = {
                                                  new System.Data.SqlClient.SqlParameter("@strWhere", System.Data.SqlDbType.VarChar,strWhere.Length),
                                                  new System.Data.SqlClient.SqlParameter("@strColumn", System.Data.SqlDbType.NVarChar,strColumn.Length),
@@ -951,7 +945,7 @@ namespace Libraries
             parameters[0].Value = strWhere;
             parameters[1].Value = strColumn;
             parameters[2].Value = strColumnValue;
-            HM.DBUtility.DbHelperSQLP dp = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP dp = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             DataSet ds = dp.RunProcedure(strProcedure, parameters, "RetDataSet");
             return ds;
 
@@ -996,7 +990,7 @@ namespace Libraries
             {
                 // This resets all four check flags to '否' for one person's salary month. "true"
                 // comes back only if at least one row changed.
-                if (new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(" UPDATE Tb_Pm_SalaryData "
+                if (new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(" UPDATE Tb_Pm_SalaryData "
                 +" SET IsCheckOut = '否', IsCheck = '否', IsAllowGrant = '否', IsDepartCheck = '否'"
                 +" where SalaryMonth = " + SqlNumberValue(dr["SalaryMonthSingle"].ToString()) + " AND SalaryYear = " + SqlNumberValue(dr["SalaryYearSingle"].ToString())
                 +" AND SalaryDepCode = " + SqlNumberValue(dr["DepCodeSingle"].ToString()) + " AND PersonId = '" + SqlQuoteText(dr["PersonId"].ToString().Trim()) + "' ") > 0)

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Web.Script.Serialization;
 using ELBELIA.BLL.Pm;
-using ELBELIA.BLL.Pm.TrainingPlatform;
 using ELBELIA.BLL.Sys;
 using ELBELIA.DBUtility;
 using ELBELIA.Model;

@@ -8,9 +8,7 @@ using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using Common;
 
-using ELBELIA.Model.BasePub;
 using System.Web.UI;
-using ELBELIA.Model.BasePub.Portal;
 
 
 using ELBELIA.Model.Pm;
@@ -25,6 +23,20 @@ namespace Libraries
     /// </summary>
     public partial class  CSPerson:PubInfo
     {
+        /// <summary>
+        /// 分页：总页数、总行数
+        /// </summary>
+        private int PageCount, Counts;
+
+        /// <summary>
+        /// 排序：0 升序 1 降序
+        /// </summary>
+        private enum Order
+        {
+            Asc = 0,
+            Desc = 1
+        }
+
         #region 班次类型管理
         /// <summary>
         /// Updates one shift type from a posted row and recomputes its daily working hours. It

@@ -1,14 +1,9 @@
 using Common;
 using ELBELIA.BLL;
-using ELBELIA.BLL.App;
-using ELBELIA.BLL.OA;
 using ELBELIA.BLL.Pm;
-using ELBELIA.Common.WebFileUpload;
 using ELBELIA.DBUtility;
 using ELBELIA.Model;
-using ELBELIA.Model.App;
 using ELBELIA.Model.Pm;
-using ELBELIA.Model.Rct;
 using KernelDev;
 using Model;
 using NPOI.HSSF.UserModel;

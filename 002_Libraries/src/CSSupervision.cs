@@ -7,15 +7,16 @@ using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using HM.BLL;
-using HM.Model;
-using HM.DBUtility;
+using ELBELIA.BLL;
+using ELBELIA.Model;
+using ELBELIA.DBUtility;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 
-using HM.BLL.Sys;
-using HM.Model.Sys;
+using ELBELIA.BLL.Sys;
+using ELBELIA.Model.Sys;
 
-using HM.BLL.HSPR;
-using HM.Model.HSPR;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.Model.HSPR;
 
 using BusinessRule;
 using DBComTables;

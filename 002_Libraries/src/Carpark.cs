@@ -5,7 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using DBComTables.TELTEVIA;
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Dapper;
 
 namespace Libraries
@@ -171,7 +171,7 @@ namespace Libraries
                     {
                         Sbr.Append(" And CarparkName like '%" + AppGlobal.ChkStr(CarparkName.ToString().Trim()) + "%'");
                     }
-                    dtable = new VelneRo(Bp.LoginSQLConnStr).HSPR_Carpark_CutPage(ref TotalCount, ref TotalPageCound,
+                    dtable = new VelneRo(Bp.LoginSQLConnStr).HSPR_Carpark_CutPage(out TotalCount, out TotalPageCound,
                         Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
                     result = JSONHelper.DataTableToEasyUiJson(dtable);
                     break;

@@ -10,8 +10,8 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using Dapper;
 using DapperExtensions;
-using HM.Model.Task;
-using HM.DBUtility;
+using ELBELIA.Model.Task;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

@@ -13,11 +13,11 @@ using Newtonsoft.Json;
 
 using ComLib;
 using Common;
-using Model.Sys;
+using ELBELIA.Model.Sys;
 using System.Linq;
-using HM.Model;
-using HM.Model.Task;
-using HM.DBUtility;
+using ELBELIA.Model;
+using ELBELIA.Model.Task;
+using ELBELIA.DBUtility;
 using DapperExtensions;
 
 namespace Libraries

@@ -7,7 +7,7 @@ using System.Data.SqlClient;
 using Dapper;
 using Model;
 using DapperExtensions;
-using Model.Fees;
+using ELBELIA.Model.Fees;
 namespace Libraries
 {
     public class ChargesFeeBundleSettings:PubInfo

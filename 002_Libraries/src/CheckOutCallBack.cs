@@ -7,7 +7,6 @@ using ELBELIA.BLL.Mt;
 using BusinessRule;
 using ELBELIA.DBUtility;
 
-using AppCenterDev;
 using TWTools;
 
 namespace Libraries

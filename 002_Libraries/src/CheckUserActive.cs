@@ -3,12 +3,7 @@ using ELBELIA.DBUtility;
 using System.Data;
 using System.Data.SqlClient;
 using BusinessRule;
-using DBComTables.Stl;
-using ELBELIA.Model.Stl;
 using DapperExtensions;
-using ELBELIA.BLL.Stl;
-using DBComTables.BI;
-using ELBELIA.BLL.BI;
 using Common;
 
 namespace Libraries

@@ -333,7 +333,7 @@ namespace Libraries
 
             //登录数据库地址
             string viewTbl = "[ORACLE]..[ECOLOGY99].[VIEW_HTGL]"; //视图的查询语句
-            string connStr = HM.DBUtility.PubConstant.AppWebSettings("LoginSQLConnStr_Oracle").ToString();
+            string connStr = ELBELIA.DBUtility.PubConstant.AppWebSettings("LoginSQLConnStr_Oracle").ToString();
             ds = BaseGetData.GetList(connStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "HTMC", 0, viewTbl, "HTMC");
 
             return Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -402,8 +402,8 @@ namespace Libraries
         private string SelSupplier(DataTable dt)
         {
             StringBuilder sqlWhere = new StringBuilder();
-            HM.BLL.Mt.Bll_Tb_Mt_Supplier bllMs = new HM.BLL.Mt.Bll_Tb_Mt_Supplier();
-            HM.Model.Mt.Tb_Mt_Supplier ModelMs = new HM.Model.Mt.Tb_Mt_Supplier();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier bllMs = new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier();
+            ELBELIA.Model.Mt.Tb_Mt_Supplier ModelMs = new ELBELIA.Model.Mt.Tb_Mt_Supplier();
 
             sqlWhere.Append(" and ISNULL(IsDelete,0)=0 ");
             DataRow iDr = dt.Rows[0];
@@ -487,13 +487,13 @@ namespace Libraries
         /// <param name="warehouseId">仓库id</param>
         /// <param name="materialId">物资id</param>
         /// <returns>最近日期的库存</returns>
-        public HM.Model.Mt.Tb_Mt_StorageDetail GetNearInWarehouse(string warehouseId,string materialId)
+        public ELBELIA.Model.Mt.Tb_Mt_StorageDetail GetNearInWarehouse(string warehouseId,string materialId)
         {
             string sql = "select  top (1) d.* from Tb_Mt_StorageDetail as d left join Tb_Mt_Storage as s on d.StorageId = s.Id where s.WareHouseId = '" + (warehouseId ?? "").Replace("'", "''") + "' and d.MaterialId = '" + (materialId ?? "").Replace("'", "''") + "'  and  CheckOut> 0  order by s.ReceiptDate asc";
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sql.ToString());
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sql.ToString());
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {//有值
-                return BaseModel<HM.Model.Mt.Tb_Mt_StorageDetail>.ToModel(ds.Tables[0].Rows[0]);
+                return BaseModel<ELBELIA.Model.Mt.Tb_Mt_StorageDetail>.ToModel(ds.Tables[0].Rows[0]);
             }
             else
             {
@@ -645,7 +645,7 @@ namespace Libraries
         /// <returns></returns>
         private string MaterialTypeList(DataTable Data)
         {
-            HM.BLL.Mt.Bll_Tb_Mt_MaterialType bll = new HM.BLL.Mt.Bll_Tb_Mt_MaterialType();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_MaterialType bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_MaterialType();
             DataTable dt = bll.GetList(" ISNULL(IsDelete,0)=0 ").Tables[0];
             EasyUiTree eut = new EasyUiTree();
             string strJson = eut.GetTreeJsonByTable(dt, "SortCode", "Name", "ParentSortCode", "", "Id,SortCode,Sort,Name");
@@ -658,7 +658,7 @@ namespace Libraries
         {
             DataRow iDr = Data.Rows[0];
             //获取仓库树
-            HM.BLL.Mt.Bll_Tb_Mt_WareHouse bll = new HM.BLL.Mt.Bll_Tb_Mt_WareHouse();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_WareHouse bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_WareHouse();
             string sqlWhere = " ISNULL(IsDelete,0)=0";
             sqlWhere = sqlWhere + " AND Id IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'","").ToString() + "')>0)";
             DataTable dt = SearchWareHouse(Bp.LoginSQLConnStr, Bp.LoginRoles.Replace("'","").ToString()).Tables[0];
@@ -679,7 +679,7 @@ namespace Libraries
                     new SqlParameter("@LoginRoles", SqlDbType.VarChar)
 			};
             parameters[0].Value = LoginRoles;
-            HM.DBUtility.DbHelperSQLP p = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP p = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             string sql = "Proc_Mt_SelWareHouse";
             return p.RunProcedure(sql, parameters, "RetDataSet");
         }
@@ -706,7 +706,7 @@ namespace Libraries
             {
                 strSql.Append(" where " + strWhere);
             }
-            return new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql.ToString());
+            return new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql.ToString());
         }
         // 临时汇款单位选择
         private string SearchRemitterUnit(int iCommID,DataTable Data)
@@ -755,7 +755,7 @@ namespace Libraries
             EasyUiTree eut = new EasyUiTree();
             DataRow iDr = Data.Rows[0];
 
-            HM.BLL.Sys.Bll_Tb_Sys_Department bll = new HM.BLL.Sys.Bll_Tb_Sys_Department();
+            ELBELIA.BLL.Sys.Bll_Tb_Sys_Department bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_Department();
             DataTable dt = bll.GetList("SortDepCode NOT LIKE '" + iDr["SortDepCode"].ToString().Replace("'", "''") + "%' AND ISNULL(IsDelete,0)=0 Order by SortDepCode ASC").Tables[0]; ;
 
             string strJson = eut.GetTreeJsonByTable(dt, "SortDepCode", "DepName", "ParentDepCode", "", "DepCode", "", "true");
@@ -768,7 +768,7 @@ namespace Libraries
             EasyUiTree eut = new EasyUiTree();
             DataRow iDr = Data.Rows[0];
 
-            HM.BLL.Mt.Bll_Tb_Mt_MaterialType bll = new HM.BLL.Mt.Bll_Tb_Mt_MaterialType();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_MaterialType bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_MaterialType();
             DataTable dt = bll.GetList("SortCode NOT LIKE '" + iDr["SortDepCode"].ToString().Replace("'", "''") + "%' AND ISNULL(IsDelete,0)=0 Order by SortCode ASC").Tables[0];
 
             string strJson = eut.GetTreeJsonByTable(dt, "SortCode", "Name", "ParentSortCode", "", "SortCode", "", "true");
@@ -781,7 +781,7 @@ namespace Libraries
             EasyUiTree eut = new EasyUiTree();
 
             ////供应商
-            HM.BLL.Mt.Bll_Tb_Mt_Supplier bll = new HM.BLL.Mt.Bll_Tb_Mt_Supplier();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier();
             DataRow iDr = Data.Rows[0];
             DataSet ds = null; ;
             StringBuilder where = new StringBuilder();
@@ -840,7 +840,7 @@ namespace Libraries
             ////部门树
             EasyUiTree eut = new EasyUiTree();
 
-            HM.BLL.Sys.Bll_Tb_Sys_Department bll = new HM.BLL.Sys.Bll_Tb_Sys_Department();
+            ELBELIA.BLL.Sys.Bll_Tb_Sys_Department bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_Department();
             DataTable dt = bll.GetList("ISNULL(IsDelete,0)=0 Order by SortDepCode ASC").Tables[0];
             string strJson = eut.GetTreeJsonByTable(dt, "SortDepCode", "DepName", "ParentDepCode", "", "DepCode", "", "true");
             return strJson;
@@ -852,7 +852,7 @@ namespace Libraries
             //通用费用树
             EasyUiTree eut = new EasyUiTree();
 
-            HM.BLL.Sys.Bll_Tb_Sys_Department bll = new HM.BLL.Sys.Bll_Tb_Sys_Department();
+            ELBELIA.BLL.Sys.Bll_Tb_Sys_Department bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_Department();
             DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_CorpCostItem_GetAllNodes();
             string strJson = eut.GetTreeJsonByTable(dt, "CostCode", "CostName", "PrentCostCode", "", "CorpCostID,IsTreeRoot");
             return strJson;
@@ -864,7 +864,7 @@ namespace Libraries
             ////部门树
             EasyUiTree eut = new EasyUiTree();
 
-            HM.BLL.Sys.Bll_Tb_Sys_Department bll = new HM.BLL.Sys.Bll_Tb_Sys_Department();
+            ELBELIA.BLL.Sys.Bll_Tb_Sys_Department bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_Department();
             DataTable dt = bll.GetList("ISNULL(IsDelete,0)=0 Order by SortDepCode ASC").Tables[0];
             string strJson = eut.GetTreeJsonByTable(dt, "SortDepCode", "DepName", "ParentDepCode", "", "DepCode");
             return strJson;
@@ -876,7 +876,7 @@ namespace Libraries
             ////部门树
             EasyUiTree eut = new EasyUiTree();
             string sqlWhere = " ISNULL(IsDelete,0)=0  AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') ORDER BY len(SortDepCode),Sort,SortDepCode";
-            HM.BLL.Sys.Bll_Tb_Sys_Department bll = new HM.BLL.Sys.Bll_Tb_Sys_Department();
+            ELBELIA.BLL.Sys.Bll_Tb_Sys_Department bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_Department();
             DataTable dt = bll.GetList(sqlWhere).Tables[0];
             string strJson = eut.GetTreeJsonByTable_Cost(dt, "SortDepCode", "DepName", "ParentDepCode", "", "DepCode,SortDepCode");
             return strJson;
@@ -1435,7 +1435,7 @@ namespace Libraries
             parameters[2].Value = SysCostSign;
             parameters[3].Value = CostGeneType;
             parameters[4].Value = IsHis;
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_HSPR_CostStanTree_Filter", parameters, "ds");
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_HSPR_CostStanTree_Filter", parameters, "ds");
             return ds.Tables[0];
         }
 
@@ -1946,7 +1946,7 @@ namespace Libraries
                     string sql2 = "select * from Tb_HSPR_IncidentTypeProcessPost where CorpTypeID in (" + CorpTypeIdList + ")";
 
 
-                    DataSet ds = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql2);
+                    DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql2);
                     if (ds.Tables[0].Rows.Count > 0)    //查询事件类型处理岗位
                     {
                         string sql = "select UserCode,UserName,RoleName from View_HSPR_IncidentTypeProcessPostUser";
@@ -2158,7 +2158,7 @@ namespace Libraries
 
             int totalCount = 0, pageCount = 0;
             VelneRo pVelneRo = new VelneRo(Bp.LoginSQLConnStr);
-            DataTable dt = pVelneRo.HSPR_IncidentPhrases_CutPage(ref totalCount, ref pageCount, sbWhere.ToString(),
+            DataTable dt = pVelneRo.HSPR_IncidentPhrases_CutPage(out totalCount, out pageCount, sbWhere.ToString(),
                 Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()));
 
             strJson = Libraries.JSONHelper.FromDataTable(dt);
@@ -2530,7 +2530,7 @@ namespace Libraries
 
             int totalCount = 0, pageCount = 0;
             using (DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Read)
-                .Report_PaymentConfig_CutPage(ref totalCount, ref pageCount, sqlWhere.ToString(),
+                .Report_PaymentConfig_CutPage(out totalCount, out pageCount, sqlWhere.ToString(),
                     AppGlobal.StrToInt(iDr["page"].ToString()), AppGlobal.StrToInt(iDr["rows"].ToString())))
             {
                 strJson = Libraries.JSONHelper.DataTableToEasyUiJson(pageCount, dt).Replace("\n", "").Replace(" ", "").Replace("\t", "").Replace("\r", "");
@@ -2739,7 +2739,7 @@ namespace Libraries
                     //全选为所有checkbox的值
                     strSql.Append("select ReceID,SourceType from " + viewName + " where 1=1 " + sqlWhere);
                     string SelReurn = "";
-                    DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main.ToString()).Query(strSql.ToString()).Tables[0];
+                    DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main.ToString()).Query(strSql.ToString()).Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         //插入选择单据检索临时表

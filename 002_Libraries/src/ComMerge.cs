@@ -3,7 +3,7 @@ using System.Linq;
 using System.Data;
 using Dapper;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Common;
 using System.Web;
 

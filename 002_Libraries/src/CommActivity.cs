@@ -1,6 +1,5 @@
 namespace Libraries
 {
-    using BLL;
     using DBComTables.TELTEVIA;
     using KernelDev;
     using System;

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using Model;
+using ELBELIA.Model;
 using Common;
 using Dapper;
 using DapperExtensions;

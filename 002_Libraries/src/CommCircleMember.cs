@@ -1,6 +1,5 @@
 namespace Libraries
 {
-    using BLL;
     using KernelDev;
     using System;
     using System.Data;

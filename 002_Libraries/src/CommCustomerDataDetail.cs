@@ -6,8 +6,8 @@ using System.Reflection;
 using Common;
 using Dapper;
 using DapperExtensions;
-using HM.DBUtility;
-using HM.Model.Task;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Task;
 
 namespace Libraries
 {

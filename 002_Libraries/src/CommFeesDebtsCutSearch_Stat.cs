@@ -3,7 +3,6 @@ using DapperExtensions;
 using ELBELIA.DBUtility;
 using ELBELIA.Model;
 using ELBELIA.Model.Task;
-using StatisticalSubject;
 using System;
 using System.Data;
 using System.Data.SqlClient;

@@ -234,7 +234,7 @@ namespace Libraries
                 //保存信息的同时推送微信消息
                 if (dr.Table.Columns.Contains("IsPush") && dr["IsPush"].ToString() == "1")
                 {
-                    DataTable partInfo = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT OrganName FROM dbo.Tb_Sys_Organ WHERE OrganCode='01'").Tables[0];
+                    DataTable partInfo = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT OrganName FROM dbo.Tb_Sys_Organ WHERE OrganCode='01'").Tables[0];
                     if (partInfo.Rows.Count > 0)
                     {
                         if (partInfo.Rows[0]["OrganName"].ToString().Trim() == "示例机构甲")
@@ -259,7 +259,7 @@ namespace Libraries
         private void SynchPushNews(string infoId, string infoHeader)
         {
             string appKey, masterSecret, communicationSecretKey;
-            if (Common.Push.GetAppKeyAndAppSecret(HM.DBUtility.PubConstant.PublicConnectionString, Bp.LoginCorpID, out communicationSecretKey, out appKey, out masterSecret, true))
+            if (Common.Push.GetAppKeyAndAppSecret(ELBELIA.DBUtility.PubConstant.PublicConnectionString, Bp.LoginCorpID, out communicationSecretKey, out appKey, out masterSecret, true))
             {
                 var pumodel = new TWTools.Push.PushModel(appKey, masterSecret)
                 {
@@ -281,8 +281,8 @@ namespace Libraries
 
         private void SynchPushNews_bl(TbHSPRCommunityInfo info)
         {
-            string dbConnectionString = HM.DBUtility.PubConstant.PublicConnectionString;
-            string hmWyglConnectionString = HM.DBUtility.PubConstant.PrivateConnectionString;
+            string dbConnectionString = ELBELIA.DBUtility.PubConstant.PublicConnectionString;
+            string hmWyglConnectionString = ELBELIA.DBUtility.PubConstant.PrivateConnectionString;
             string corpId = Global_Var.LoginCorpID;
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {

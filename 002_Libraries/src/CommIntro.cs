@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using DBComTables;
 using BusinessRule;
-using DBComTables.Owner;
 using Common;
 using DBComTables.Sys;
 using DBComTables.TELTEVIA;

@@ -1,9 +1,8 @@
 using System;
 using System.Data;
 using System.Web;
-using DBUtility;
+using ELBELIA.DBUtility;
 using Model;
-using BLL;
 using DapperExtensions;
 using System.Collections.Generic;
 using System.Transactions;
@@ -13,7 +12,6 @@ using DBComTables.TELTEVIA;
 using BusinessRule;
 using KernelDev;
 using Common;
-using DBUtility.WAFNet;
 
 namespace Libraries
 {

@@ -7,7 +7,6 @@ using ELBELIA.DBUtility;
 using Dapper;
 using DapperExtensions;
 using System.Data.SqlClient;
-using StatisticalSubject;
 
 namespace Libraries
 {

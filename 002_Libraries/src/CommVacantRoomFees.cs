@@ -6,8 +6,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mail;
 using Model;
-using ComLib;
-using STD.BLL;
 using DapperExtensions;
 using Common;
 using Dapper;
@@ -73,13 +71,13 @@ namespace Libraries
         string TakeProgress(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = Bp.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
             t.TaskName = "空置房物业服务费确认表";
             string sql = "SELECT  * FROM Tb_Task WHERE UserCode='" + t.UserCode.ToString() + "" + "' AND TaskName='" + t.TaskName.ToString() + "" + "'";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(sql).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(sql).Tables[0];
             return JSONHelper.FromDataTable(dt);
         }
         #endregion
@@ -91,7 +89,7 @@ namespace Libraries
             BasePage LoginGlobal = new BasePage();
             DataRow dr = Data.Rows[0];
             //1.设置开始统计条件
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = LoginGlobal.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
@@ -105,7 +103,7 @@ namespace Libraries
             IDbConnection cn = new SqlConnection(LoginGlobal.LoginSQLRpConnStr);
             string _result = "true";
             string sql = "SELECT  * FROM Tb_Task WHERE UserCode='" + t.UserCode.ToString() + "" + "' AND TaskName='" + t.TaskName.ToString() + "" + "'";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(LoginGlobal.LoginSQLRpConnStr).Query(sql).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(LoginGlobal.LoginSQLRpConnStr).Query(sql).Tables[0];
             if (dt.Rows.Count <= 0)
             {
                 DapperExtensions.DapperExtensions.Insert(cn, t);
@@ -115,7 +113,7 @@ namespace Libraries
             {
                 //注统计开始，不提示错误了
                 string sqlM = @"SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                HM.Model.Task.Tb_Task tt = cn.Query<HM.Model.Task.Tb_Task>(sqlM, new { Id = dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task tt = cn.Query<ELBELIA.Model.Task.Tb_Task>(sqlM, new { Id = dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
                 tt.Curr = 0;
                 tt.IsComplete = 0;
                 tt.MessageInfo = "初始化报表";
@@ -157,7 +155,7 @@ namespace Libraries
                 DateTime BeforeBeginDate = BeginDate.AddMonths(-1);
 
                 //从数据库连接字符串中获取数据库名称
-                string strDbName = HM.DBUtility.PubConstant.GetDbServerName("Rts");
+                string strDbName = ELBELIA.DBUtility.PubConstant.GetDbServerName("Rts");
                 // The procedure is named with the report database prefix because the job may run
                 // from another database.
                 string strSql = "exec " + strDbName + ".dbo.Proc_StatisReport_VacantRoomFees_Exec @UserCode='" + Bp.LoginUserCode + "',@BeforeChargeStartDate='"

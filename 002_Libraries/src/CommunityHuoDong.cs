@@ -4,7 +4,7 @@ using System.Web;
 
 using System.Data.SqlClient;
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

@@ -7,8 +7,7 @@ using BusinessRule;
 using TypeRule;
 using DBComTables;
 using DBComTables.Common;
-using DBUtility;
-using DBComTables.System;
+using ELBELIA.DBUtility;
 using System.Web.Services.Description;
 using System.Web.Script.Serialization;
 namespace Libraries

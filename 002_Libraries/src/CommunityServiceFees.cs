@@ -6,8 +6,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mail;
 using Model;
-using ComLib;
-using STD.BLL;
 using DapperExtensions;
 using Common;
 using Dapper;
@@ -97,7 +95,7 @@ namespace Libraries
         string TakeProgress(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = Bp.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
@@ -105,7 +103,7 @@ namespace Libraries
             // two must be kept in step for polling to see this job.
             t.TaskName = "往年欠费回收率统计按房屋";
             string sql = "SELECT  * FROM Tb_Task WHERE UserCode='" + t.UserCode.ToString() + "" + "' AND TaskName='" + t.TaskName.ToString() + "" + "'";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(sql).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(sql).Tables[0];
 
             if (dt.Rows.Count > 0)
             {
@@ -133,7 +131,7 @@ namespace Libraries
             BasePage LoginGlobal = new BasePage();
             DataRow dr = Data.Rows[0];
             //1.设置开始统计条件
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = LoginGlobal.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
@@ -147,7 +145,7 @@ namespace Libraries
 
 
             // 清理掉原来登录人的设置参数
-            HM.DBUtility.DbHelperSQLP dbhelper = new HM.DBUtility.DbHelperSQLP(LoginGlobal.LoginSQLRpConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP dbhelper = new ELBELIA.DBUtility.DbHelperSQLP(LoginGlobal.LoginSQLRpConnStr);
             // Earlier parameters for this user, community and organisation are deleted first so
             // each start keeps only the latest set.
             dbhelper.ExecuteSql("delete Tb_Sys_LineUpParameter where UserCode='" + LoginGlobal.LoginUserCode + "' and CommID=" + LoginGlobal.LoginCommID + " and OgrinCode='" + LoginGlobal.LoginOrganCode + "' and FunctionName='ArrearageReport' ");
@@ -161,7 +159,7 @@ namespace Libraries
                 string EasyAddSQL = " insert into Tb_Sys_LineUpParameter(IID,OgrinCode,CommID,FunctionName,UserCode,KeyName,ValueStr) ";
                 EasyAddSQL += " values(newid(),'" + LoginGlobal.LoginOrganCode + "'," + LoginGlobal.LoginCommID + ",'ArrearageReport'";
                 EasyAddSQL += " ,'" + LoginGlobal.LoginUserCode + "','" + Data.Columns[i].ColumnName.Replace("'", "''") + "','" + Data.Rows[0][i].ToString().Replace("'", "''") + "')";
-                HM.DBUtility.DbHelperSQLP dbhelper1 = new HM.DBUtility.DbHelperSQLP(LoginGlobal.LoginSQLRpConnStr);
+                ELBELIA.DBUtility.DbHelperSQLP dbhelper1 = new ELBELIA.DBUtility.DbHelperSQLP(LoginGlobal.LoginSQLRpConnStr);
                 dbhelper1.ExecuteSql(EasyAddSQL);
             }
 
@@ -178,7 +176,7 @@ namespace Libraries
             IDbConnection cn = new SqlConnection(LoginGlobal.LoginSQLRpConnStr);
             string _result = "true";
             string sql = "SELECT  * FROM Tb_Task WHERE UserCode='" + t.UserCode.ToString() + "" + "' AND TaskName='" + t.TaskName.ToString() + "" + "'";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(LoginGlobal.LoginSQLRpConnStr).Query(sql).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(LoginGlobal.LoginSQLRpConnStr).Query(sql).Tables[0];
             if (dt.Rows.Count <= 0)
             {
                 // Unlike the other reports, the job is not begun here; it starts from the SqlEx
@@ -189,7 +187,7 @@ namespace Libraries
             {
                 //注统计开始，不提示错误了
                 string sqlM = @"SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                HM.Model.Task.Tb_Task tt = cn.Query<HM.Model.Task.Tb_Task>(sqlM, new { Id = dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task tt = cn.Query<ELBELIA.Model.Task.Tb_Task>(sqlM, new { Id = dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
                 tt.Curr = 0;
                 tt.IsComplete = 0;
                 // A restart rebuilds SqlEx and resets start time and delete flag so the new
@@ -261,7 +259,7 @@ namespace Libraries
         {
             // Returns the name/value pairs saved by the last start, for this same user, community
             // and organisation.
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("select KeyName,ValueStr from Tb_Sys_LineUpParameter where UserCode='" + Bp.LoginUserCode + "' and CommID=" + Bp.LoginCommID + " and OgrinCode='" + Bp.LoginOrganCode + "' and FunctionName='ArrearageReport' ").Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("select KeyName,ValueStr from Tb_Sys_LineUpParameter where UserCode='" + Bp.LoginUserCode + "' and CommID=" + Bp.LoginCommID + " and OgrinCode='" + Bp.LoginOrganCode + "' and FunctionName='ArrearageReport' ").Tables[0];
             return JSONHelper.FromDataTable(dt);
 
         }

@@ -4,9 +4,9 @@ using BusinessRule;
 using DBComTables;
 using TypeRule;
 using System.Data.SqlClient;
-using HM.Common;
+using ELBELIA.Common;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 namespace Libraries
 {
     /// <summary>

@@ -1,16 +1,12 @@
 using System;
 using System.Data;
 using System.Text;
-using ELBELIA.BLL.PT;
 using ELBELIA.BLL.Cp;
 using System.Data.SqlClient;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.Data;
-using ELBELIA.Common.FX.Data;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using Newtonsoft.Json;
-using ELBELIA.BLL.CX;
-using ELBELIA.BLL.RB;
 using ELBELIA.BLL.HSPR;
 using ELBELIA.Model.HSPR;
 namespace Libraries

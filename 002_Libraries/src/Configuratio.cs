@@ -17,7 +17,6 @@ using System.Data.SqlTypes;
 using System.Web.UI;
 using System.Web;
 using Model;
-using BLL;
 using DbAssistance.Common;
 using Dapper;
 using Microsoft.SqlServer.Server;
@@ -29,7 +28,6 @@ using Newtonsoft.Json;
 using ICSharpCode.SharpZipLib.Zip;
 using ThoughtWorks.QRCode.Codec;
 using System.Configuration;
-using BLL.JsonAnalysis;
 using TW.Tool;
 namespace Libraries
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Data;
-using ELBELIA.Business;
 using System.Data.SqlClient;
 using ELBELIA.Model;
 using ELBELIA.DBUtility;

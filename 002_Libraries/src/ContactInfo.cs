@@ -5,11 +5,8 @@ using System.Text;
 using System.Data.SqlClient;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.Data;
-using ELBELIA.Common.FX.Data;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using Newtonsoft.Json;
-using ELBELIA.Model.CX;
-using ELBELIA.BLL.CX;
 using ELBELIA.Model.HSPR;
 using ELBELIA.BLL.HSPR;
 namespace Libraries

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Web.UI.WebControls;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {
@@ -120,7 +121,7 @@ namespace Libraries
                         sb.Append(" AND ContractEndDate<= '" + AppGlobal.ChkStr(ContractEndDateBeginEnd) + "' ");
                     }
 
-                    Ds = new HM.BLL.HSPR.Bll_Tb_HSPR_ContractInfo().GetList(out PageCount, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
+                    Ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_ContractInfo().GetList(out PageCount, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
                                                     Convert.ToInt32(row["rows"].ToString()), "ContractID", 1);
                     Bp.LoginExcelSQL = sb.ToString();
                     Retstr = JSONHelper.ToEasyUiGrid(Ds);
@@ -141,8 +142,8 @@ namespace Libraries
                     try
                     {
 
-                        new HM.BLL.HSPR.Bll_Tb_HSPR_ContractInfo().Delete(ContractID);
-                        new HM.BLL.HSPR.Bll_Tb_HSPR_ContractFile().DeleteByContractInfoID(ContractID);
+                        new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_ContractInfo().Delete(ContractID);
+                        new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_ContractFile().DeleteByContractInfoID(ContractID);
                         Retstr = "true";
                     }
                     catch (Exception)
@@ -168,8 +169,8 @@ namespace Libraries
         private int Insert(DataRow Row)
         {
             int Tag = 0;
-            HM.Model.HSPR.Tb_HSPR_ContractInfo Model = new HM.Model.HSPR.Tb_HSPR_ContractInfo();
-            Model = BaseModel<HM.Model.HSPR.Tb_HSPR_ContractInfo>.ToModel(Row);
+            ELBELIA.Model.HSPR.Tb_HSPR_ContractInfo Model = new ELBELIA.Model.HSPR.Tb_HSPR_ContractInfo();
+            Model = BaseModel<ELBELIA.Model.HSPR.Tb_HSPR_ContractInfo>.ToModel(Row);
             if (string.IsNullOrEmpty(Model.ContractID))
             {
                 Model.ContractID = System.Guid.NewGuid().ToString();
@@ -177,7 +178,7 @@ namespace Libraries
                 Model.CommID = AppGlobal.StrToInt(Bp.LoginCommID);
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_ContractInfo().Add(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_ContractInfo().Add(Model);
                 }
                 catch (Exception)
                 {
@@ -188,7 +189,7 @@ namespace Libraries
             {
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_ContractInfo().Update(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_ContractInfo().Update(Model);
                 }
                 catch (Exception)
                 {
@@ -252,7 +253,7 @@ namespace Libraries
                 string CostID = Row["CostID"].ToString();
                 string Memo = AppGlobal.ChkStr(Row["Memo"].ToString());
                 IDbConnection conn = new SqlConnection(connStr);
-                Model.HSPR.Tb_HSPR_ContractInfoCost Model = new Model.HSPR.Tb_HSPR_ContractInfoCost();
+                ELBELIA.Model.HSPR.Tb_HSPR_ContractInfoCost Model = new ELBELIA.Model.HSPR.Tb_HSPR_ContractInfoCost();
                 Model.ID = System.Guid.NewGuid().ToString();
                 Model.Price = Price;
                 Model.CostID = CostID;

@@ -4,7 +4,6 @@ using System.Text;
 using System.Web;
 using System.Data;
 using System.Data.SqlClient;
-using Await.Utils;
 using BusinessRule;
 
 namespace Libraries

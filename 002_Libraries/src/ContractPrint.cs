@@ -1,6 +1,6 @@
 using Common.SystemBase;
 using DapperExtensions;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries.SystemBase;
 using Model;
 using Model.SystemBase;

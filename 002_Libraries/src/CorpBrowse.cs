@@ -1,6 +1,6 @@
 using System.Text;
 using System.Data;
-using DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

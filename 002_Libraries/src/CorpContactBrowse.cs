@@ -4,7 +4,6 @@ using System.Text;
 using System.Data;
 using DBComTables;
 using BusinessRule;
-using DBComTables.Owner;
 using Common;
 using DBComTables.Corp;
 

@@ -7,7 +7,6 @@ using ELBELIA.DBUtility;
 using ELBELIA.BLL.HSPR;
 using ELBELIA.Model.HSPR;
 using System.Data.Common;
-using ELBELIA.Tools;
 using ELBELIA.BLL;
 using DBComTables.TELTEVIA;
 using ICSharpCode.SharpZipLib.Zip;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using DBUtility;
+using ELBELIA.DBUtility;
 using System.DirectoryServices;
 using System.Web.Services.Description;
 

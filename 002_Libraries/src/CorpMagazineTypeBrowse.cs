@@ -1,6 +1,5 @@
-using BLL;
 using DBComTables.Corp;
-using DBUtility;
+using ELBELIA.DBUtility;
 using Model;
 using System;
 using System.Data;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables.Charges;
 namespace Libraries
 {

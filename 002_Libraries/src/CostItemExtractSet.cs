@@ -4,7 +4,7 @@ using DBComTables.Charges;
 using Newtonsoft.Json;
 using Dapper;
 using DapperExtensions;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

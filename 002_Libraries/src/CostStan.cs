@@ -4,14 +4,12 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using DataProvider;
 using System.Web;
-using BocomSDK2;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Common;
 using System.Transactions;
 using System.Data.Common;
-using HM.Model;
+using ELBELIA.Model;
 
 namespace Libraries
 {
@@ -391,7 +389,7 @@ namespace Libraries
         }
         private void HSPR_CorpCostStandardCondition_InsDelete(String CorpStanID)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] paras =
             {
                                      new SqlParameter("@CorpStanID", SqlDbType.VarChar, 36),

@@ -1,14 +1,7 @@
 using Dapper;
 using DapperExtensions;
 using ELBELIA.Common;
-using ELBELIA.DBComTables.BaseData;
-using ELBELIA.DBComTables.Qualification;
-using ELBELIA.DBComTables.Sys;
 using ELBELIA.DBUtility;
-using ELBELIA.ICrud;
-using ELBELIA.ICrud.Sys;
-using ELBELIA.Model.BaseData;
-using ELBELIA.Model.Qualification;
 using ELBELIA.Model.Sys;
 using ELBELIA.Model.Task;
 using Libraries;
@@ -21,21 +14,14 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using Model.SystemBase;
 
 namespace Libraries
 {
     public partial class CpComPatrols : PubInfo
     {
         #region  成员变量-页面成员、公共成员、业务成员
-        /// <summary>
-        /// 获取总页数
-        /// </summary>
-        private int PageCount;
 
-        /// <summary>
-        /// 获取数据总行数
-        /// </summary>
-        private int Counts;
         #endregion
 
         /// <summary>

@@ -7,26 +7,21 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Drawing.Imaging;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Text;
-using DApperEx.SqlSugar;
 using Newtonsoft.Json;
-using HM.Model.Cp;
-using HM.BLL.Cp;
-using HM.Model.Congener;
-using HM.BLL.Congener;
+using ELBELIA.Model.Cp;
+using ELBELIA.BLL.Cp;
 using System.Data.SqlClient;
-using HM.Model;
+using ELBELIA.Model;
 using System.Security.Cryptography;
 using DapperExtensions;
-using HM.BLL;
+using ELBELIA.BLL;
 
 namespace Libraries
 {
     public partial class CpComPatrols : PubInfo
     {
-        private int PageCount;
-        private int Counts;
 
         /// <summary>
         /// 自查任务统计（按任务级别）
@@ -193,7 +188,7 @@ namespace Libraries
             {
                 //以下是为了不使MODEL字段值为NULL
 
-                HM.Model.Cp.Tb_CP_Plan_Safe BackMode = new HM.Model.Cp.Tb_CP_Plan_Safe();
+                ELBELIA.Model.Cp.Tb_CP_Plan_Safe BackMode = new ELBELIA.Model.Cp.Tb_CP_Plan_Safe();
                 BackMode = B_Plan_Safe.GetModel(M_Plan_Safe.PlanId);
                 //重置审核状态为待审核
                 M_Plan_Safe.IsAuditing = 0;

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using ELBELIA.DBUtility;
-using BusinessSystem;
 using System.Data.SqlClient;
 using System.Data;
 using Dapper;
@@ -16,8 +15,6 @@ namespace Libraries
     {
         #region 变量定义
 
-        private int PageCount = 0;
-        private int Counts = 0;
         #endregion
 
         private string StartTask_Patrol(DataRow Row)

@@ -6,18 +6,11 @@ using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using ELBELIA.BLL;
 using ELBELIA.BLL.Cp;
-using ELBELIA.BLL.Rq;
-using ELBELIA.BLL.Hr;
-using ELBELIA.BLL.Cm;
 using ELBELIA.Model.Cp;
-using ELBELIA.Model.Rq;
 using System.Linq.Expressions;
 using System.Data.Common;
-using ELBELIA.IDAL;
 using System.Data.SqlTypes;
 using System.Web;
-using ELBELIA.Model.Hr;
-using ELBELIA.Model.Cm;
 using System.Web.UI;
 using ELBELIA.Model;
 
@@ -25,8 +18,6 @@ namespace Libraries
 {
 public partial class CpComPatrols : PubInfo
 {
-    private int PageCount;
-    private int Counts;
 
     private static string EscapeSqlLiteral(string value)
     {

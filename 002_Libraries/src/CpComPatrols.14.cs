@@ -4,19 +4,13 @@ using System.Data.SqlClient;
 using Dapper;
 using DapperExtensions;
 using System.Linq;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 ///环境管理任务计划
 namespace Libraries
 {
     public partial class CpComPatrols : PubInfo
     {
-        /// <summary>
-        /// Shared out-targets for the paging counts that BaseGetData.GetList reports; several
-        /// methods below declare locals with the same names, which hide these.
-        /// </summary>
-        int PageCount;
-        int Counts;
         //整改任务板获取区域
         public string GetRoomListByTaskUser_Renovation(DataRow Row)
         {
@@ -381,7 +375,7 @@ namespace Libraries
             // This local BasePage hides the class member bp. The login user and connection for
             // this method come from this new instance.
             BasePage bp = new BasePage();
-            var model = new HM.Model.Task.Tb_Task()
+            var model = new ELBELIA.Model.Task.Tb_Task()
             {
                 Id = Guid.NewGuid().ToString(),
                 UserCode = bp.LoginUserCode.ToString(),
@@ -406,7 +400,7 @@ namespace Libraries
             else
             {
                 string sSql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                var model2 = connEdit.Query<HM.Model.Task.Tb_Task>(sSql, new { Id = dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                var model2 = connEdit.Query<ELBELIA.Model.Task.Tb_Task>(sSql, new { Id = dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
                 // Curr, IsComplete and the message are reset before the job starts, so progress
                 // polling does not see the previous run as already finished.
                 model2.Curr = 0;
@@ -506,7 +500,7 @@ namespace Libraries
         /// <returns></returns>
         private string TakeProgress_Ambient(DataRow Row)
         {
-            var model = new HM.Model.Task.Tb_Task()
+            var model = new ELBELIA.Model.Task.Tb_Task()
             {
                 Id = Guid.NewGuid().ToString(),
                 UserCode = Bp.LoginUserCode.ToString(),

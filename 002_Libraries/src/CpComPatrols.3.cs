@@ -3,15 +3,13 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using HM.DBUtility;
-using HM.IBLL.HSMC;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {
     public partial class CpComPatrols : PubInfo
     {
         #region  方法实现相关变量
-        int PageCount, Counts;
         #endregion
 
         #region 获取最大排序号
@@ -34,13 +32,13 @@ namespace Libraries
                 switch (Row["Type"].ToString().Trim())
                 {
                     case "SysPointObject":
-                        DT = HM.DBUtility.DbHelperSQL.Query(@"SELECT (isnull(max(Sort),0)+1) as Sort FROM Tb_CP_SysPointObject WHERE ISNULL(ISDELETE,0)=0 AND SysPointID='" + EscapeSql(ID) + "'").Tables[0];
+                        DT = ELBELIA.DBUtility.DbHelperSQL.Query(@"SELECT (isnull(max(Sort),0)+1) as Sort FROM Tb_CP_SysPointObject WHERE ISNULL(ISDELETE,0)=0 AND SysPointID='" + EscapeSql(ID) + "'").Tables[0];
                         break;
                     case "SysPoint":
-                        DT = HM.DBUtility.DbHelperSQL.Query(@"SELECT (isnull(max(Sort),0)+1) as Sort FROM Tb_CP_SysPoint WHERE ISNULL(ISDELETE,0)=0 ").Tables[0];
+                        DT = ELBELIA.DBUtility.DbHelperSQL.Query(@"SELECT (isnull(max(Sort),0)+1) as Sort FROM Tb_CP_SysPoint WHERE ISNULL(ISDELETE,0)=0 ").Tables[0];
                         break;
                     case "SysStandard":
-                        DT = HM.DBUtility.DbHelperSQL.Query(@"SELECT (isnull(max(Sort),0)+1) as Sort FROM Tb_CP_SysStandard WHERE ISNULL(ISDELETE,0)=0 ").Tables[0];
+                        DT = ELBELIA.DBUtility.DbHelperSQL.Query(@"SELECT (isnull(max(Sort),0)+1) as Sort FROM Tb_CP_SysStandard WHERE ISNULL(ISDELETE,0)=0 ").Tables[0];
                         break;
                     default:
                         return "";
@@ -107,7 +105,7 @@ namespace Libraries
         /// <returns></returns>
         private string DepMenuList(DataRow Row)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
 
             DataTable Table;
             SqlParameter[] sqlParam ={
@@ -181,7 +179,7 @@ namespace Libraries
             SqlWhere.Append(" AND community.CommId in ( select CommId from view_Sys_User_RoleData_Filter WHERE UserCode ='" + Bp.LoginUserCode + "' )  ");
             #endregion
 
-            RETStr = JSONHelper.DataTableToEasyUiJson(new HM.BLL.HSPR.Bll_Tb_HSPR_Community().GetListJoin(SqlWhere.ToString()).Tables[0]);
+            RETStr = JSONHelper.DataTableToEasyUiJson(new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_Community().GetListJoin(SqlWhere.ToString()).Tables[0]);
             return RETStr;
         }
         #endregion

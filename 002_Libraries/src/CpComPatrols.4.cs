@@ -5,17 +5,12 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using ELBELIA.DBUtility;
-using Maticsoft.BLL;
-using Brarerio.BLL.Engineering_Administration;
 using Newtonsoft.Json;
-using DBUtility;
 using TWTools;
-using System.DirectoryServices;
 using System.Web;
 using Dapper;
 using DapperExtensions;
 using ELBELIA.Model.Task;
-using HBIBLL;
 
 namespace Libraries
 {      
@@ -24,7 +19,6 @@ namespace Libraries
 
         #region    /* 品质核查生成任务 */
 
-        private int PageCount, Counts;
 
         #region  开启品质核查任务生成
         private string StartTask(DataRow Row)

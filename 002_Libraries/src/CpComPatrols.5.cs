@@ -4,9 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using System.Web;
-using BLL;
 using Common;
-using DAL;
 using ELBELIA.Model.Cp;
 using Libraries.逻辑.综合巡查;
 using Newtonsoft.Json.Linq;
@@ -14,8 +12,6 @@ namespace Libraries
 {
 	public partial class CpComPatrols : PubInfo
 	{
-		int PageCount;
-		int Counts;
 		public string CpProblemStatistics_TaskType(DataRow Row)
 		{
 			DateTime bt = DateTime.Now;

@@ -1,11 +1,7 @@
-using BLL;
-using BLL.Cp;
-using DBUtility;
 using ELBELIA.BLL.Cp;
 using ELBELIA.DBUtility;
 using ELBELIA.Model;
 using ELBELIA.Model.Cp;
-using Library;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Data;
@@ -20,7 +16,6 @@ namespace Libraries
 {
     public partial class CpComPatrols : PubInfo
     { 
-        int PageCount = 0; int Counts = 0;
 
         /// <summary>
         /// 转义SQL字符串中的单引号

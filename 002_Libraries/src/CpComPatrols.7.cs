@@ -2,13 +2,13 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Linq;
-using HM.Model;
-using HM.DBUtility;
+using ELBELIA.Model;
+using ELBELIA.DBUtility;
 using Common;
 using DBComTables;
 using System.Data.SqlClient;
 using System.Transactions;
-using HM.Model.Cp;
+using ELBELIA.Model.Cp;
 namespace Libraries
 {
 	/// <summary>
@@ -16,11 +16,6 @@ namespace Libraries
 	/// </summary>
 	public partial class CpComPatrols : PubInfo
 	{
-
-        private static string EscapeSqlText(object value)
-        {
-            return Convert.ToString(value).Replace("'", "''");
-        }
 
         public string GetModelProjectPoint_RenovationRoom(DataRow row) 
         {
@@ -38,8 +33,8 @@ namespace Libraries
 
         public string SaveProjectPoint_RenovationRoom(DataRow row)
         {   
-            HM.Model.Cp.Tb_CP_Point_RenovationRoom model = new HM.Model.Cp.Tb_CP_Point_RenovationRoom();
-            HM.Model.Cp.Tb_CP_PointObject_RenovationRoom modelObject=new Tb_CP_PointObject_RenovationRoom();
+            ELBELIA.Model.Cp.Tb_CP_Point_RenovationRoom model = new ELBELIA.Model.Cp.Tb_CP_Point_RenovationRoom();
+            ELBELIA.Model.Cp.Tb_CP_PointObject_RenovationRoom modelObject=new Tb_CP_PointObject_RenovationRoom();
 
             int result = 0;
             string resultMsg = "";
@@ -76,7 +71,7 @@ namespace Libraries
             return this.ResultMsg(result > 0, resultMsg);
         }
 
-        private string GetSqlUpdateProjectPoint_RenovationRoom(HM.Model.Cp.Tb_CP_Point_RenovationRoom model,HM.Model.Cp.Tb_CP_PointObject_RenovationRoom modelObject)
+        private string GetSqlUpdateProjectPoint_RenovationRoom(ELBELIA.Model.Cp.Tb_CP_Point_RenovationRoom model,ELBELIA.Model.Cp.Tb_CP_PointObject_RenovationRoom modelObject)
         {
             string strSql = "; DELETE Tb_CP_Point_RenovationRoom WHERE BuildSnum='" + EscapeSqlText(model.BuildSnum) + "' and commid='" + EscapeSqlText(model.CommID) + "';\r\n" +
                             "                                DELETE Tb_CP_PointObject_RenovationRoom WHERE BuildSnum='" + EscapeSqlText(model.BuildSnum) + "' and commid='" + EscapeSqlText(model.CommID) + "'; \r\n" +
@@ -147,7 +142,7 @@ namespace Libraries
         private string GetListQrCodeGenerateDate(System.Data.DataRow dr)
         {
             string sql = $"SELECT * FROM View_Tb_CP_Point_QrCodeGenerateDate WHERE BatchID='{EscapeSqlText(dr["BatchID"])}' ORDER BY AddTime DESC";
-            DataTable dt2 = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+            DataTable dt2 = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
             return JSONHelper.FromDataTable(dt2);
         }
 
@@ -169,7 +164,7 @@ namespace Libraries
                 if (string.IsNullOrWhiteSpace(pointIds))// 全选生成二维码
                 {
                     sql = $"INSERT INTO Tb_CP_Point_QrCodeGenerateDate(ID,AddTime,PointID,BatchID) SELECT NEWID(),'{EscapeSqlText(dateTime)}',PointId,'{batchId}' FROM Tb_CP_Point WHERE CommID = '{EscapeSqlText(commId)}' AND IsDelete = 0";
-                    isSuccess = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql) > 0;
+                    isSuccess = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql) > 0;
                    
                 }
                 else // 指定点的二维码
@@ -177,7 +172,7 @@ namespace Libraries
                     //组装二维码列表数据
                     string[] pointIdlist =pointIds.Split(',');
                     sql = "SELECT * FROM Tb_CP_Point_QrCodeGenerateDate WHERE 1<>1";
-                    DataTable dataSource = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr).Query(sql).Tables[0];
+                    DataTable dataSource = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr).Query(sql).Tables[0];
                     foreach (var item in pointIdlist)
                     {
                         DataRow dataRow = dataSource.NewRow();
@@ -211,7 +206,7 @@ namespace Libraries
            
             sql += Help.GetSqlParamSplicing(row, new string[,] {
                 { "PointId", "StringIn" },{"CommID", "StringIn" }});
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
             return JSONHelper.FromDataTable(dt);
         }
 
@@ -225,7 +220,7 @@ namespace Libraries
 			
 			string sql = @"SELECT TOP 1 * FROM  View_Tb_Cp_PointList WHERE ISNULL(IsDelete,0)=0 AND PointId = '" + EscapeSqlText(row["ID"]) + "'";
             
-			DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+			DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
 			if(dt.Rows.Count > 0){
 				return JSONHelper.ToJsonRow(dt.Rows[0]);
 			} else {
@@ -246,7 +241,7 @@ namespace Libraries
             sql += Help.GetSqlParamSplicing(row, new string[,] {
                 { "DType", "=" },{ "ID", "StringIn" },{"Name","StringIn" }});
             sql += "  AND ISNULL(IsDelete,0)=0 Order by Sort";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
             return JSONHelper.FromDataTable(dt);
         }
 
@@ -273,7 +268,7 @@ namespace Libraries
 				}
                 
                
-				DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+				DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
 				if(dt.Rows.Count>0){
 					status=false;
 					resultMsg="序号重复!";
@@ -308,7 +303,7 @@ namespace Libraries
 
 			try
 			{
-				HM.Model.Cp.Tb_CP_Point model = new HM.Model.Cp.Tb_CP_Point();
+				ELBELIA.Model.Cp.Tb_CP_Point model = new ELBELIA.Model.Cp.Tb_CP_Point();
 				AppGlobal.FillModel(row,model);
 				model.PointId = row["ID"].ToString();//项目点位主键ID
 
@@ -324,7 +319,7 @@ namespace Libraries
 						strSql +=" AND PointId != '"+EscapeSqlText(model.PointId)+"'" ;
 					}
 					
-					DataTable csArr = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
+					DataTable csArr = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
 					if(csArr.Rows.Count > 0){
 						return String.Format(_resultMsgTemplate, "false", "设备空间已被使用,请重新选择!", "");
 					}
@@ -341,9 +336,9 @@ namespace Libraries
 				
 				strSql = string.Format(@"SELECT TOP 1 SysPointId,QRCodesPath FROM Tb_CP_Point WHERE ISNULL(IsDelete,0)=0 AND PointId='{0}'",EscapeSqlText(model.PointId));
 
-                var dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
+                var dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
 
-				new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).RunProcedure(proc,Help.GetParameter(model), out result);
+				new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).RunProcedure(proc,Help.GetParameter(model), out result);
 				bool isModifySysPoint=true;
 				if(dt.Rows.Count > 0){
 					if(model.SysPointId==dt.Rows[0]["SysPointId"].ToString())
@@ -358,17 +353,17 @@ namespace Libraries
 					//获得项目所属业态类型
 					strSql = string.Format("SELECT TOP 1 ProjectType FROM Tb_CP_ProjectTypeSettings WHERE CommId='{0}'",EscapeSqlText(model.CommId));
 						
-					object objProjectType = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).GetSingle(strSql);
+					object objProjectType = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).GetSingle(strSql);
 					string strProjectType = "";
 					if(objProjectType!=null){
 						strProjectType = objProjectType.ToString();
 					}
 					
 					strSql = String.Format(@"DELETE Tb_CP_PointObject WHERE PointId='{0}';SELECT * FROM Tb_CP_PointObject WHERE  1<>1 ",EscapeSqlText(model.PointId));
-					DataTable dtPointObjectNew = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
+					DataTable dtPointObjectNew = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
 
                     strSql = "EXEC Proc_Tb_CP_SysPointObject_Filter '" + EscapeSqlText(strProjectType) + "','" + EscapeSqlText(model.SysPointId) + "','',''";
-					DataTable dtSysPointObject = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
+					DataTable dtSysPointObject = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
 						
 					foreach (DataRow row1 in dtSysPointObject.Rows)
 					{
@@ -430,7 +425,7 @@ namespace Libraries
 				//判断是否被模板引用
 				string strSqlTemp = @"SELECT PlanName FROM (SELECT cp.PlanName FROM dbo.Tb_CP_PlanPoint pp LEFT JOIN dbo.Tb_CP_Plan cp ON pp.PlanId=cp.PlanId WHERE ISNULL(cp.IsDelete,0)=0 AND pp.PointId IN('" + idList + "') UNION ALL SELECT cp.PlanName FROM dbo.Tb_CP_PlanPoint_Ambient pp LEFT JOIN dbo.Tb_CP_Plan_Ambient cp ON pp.PlanId=cp.PlanId WHERE ISNULL(cp.IsDelete,0)=0 AND pp.PointId IN('" + idList + "') UNION ALL SELECT cp.PlanName FROM dbo.Tb_CP_PlanPoint_PublicArea pp LEFT JOIN dbo.Tb_CP_Plan_Patrol cp ON pp.PlanId=cp.PlanId WHERE ISNULL(cp.IsDelete,0)=0 AND pp.PointId IN('" + idList + "') UNION ALL SELECT cp.PlanName FROM dbo.Tb_CP_PlanPoint_Safe pp LEFT JOIN dbo.Tb_CP_Plan_Safe cp ON pp.PlanId=cp.PlanId WHERE ISNULL(cp.IsDelete,0)=0 AND pp.PointId IN('" + idList + "'))_t GROUP BY PlanName";
 				
-				DataTable dtPlanName = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSqlTemp).Tables[0];
+				DataTable dtPlanName = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSqlTemp).Tables[0];
 				if(dtPlanName.Rows.Count>0){
 					string strPlanName = "";
 					for (int i = 0; i < dtPlanName.Rows.Count; i++)
@@ -440,7 +435,7 @@ namespace Libraries
 					resultMsg = "以下模板："+strPlanName+"引用了选中点位，无法删除！";
 					result=0;
 				}else{
-					result = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql);
+					result = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql);
 				}
 			
 
@@ -657,7 +652,7 @@ namespace Libraries
 					//获得项目所属业态类型
 					strSql = "SELECT TOP 1 ProjectType FROM Tb_CP_ProjectTypeSettings WHERE CommId='" + EscapeSqlText(commId) + "'";
 			
-					object objProjectType = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).GetSingle(strSql);
+					object objProjectType = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).GetSingle(strSql);
 					string strProjectType = "";
 					if(objProjectType!=null){
 						strProjectType = objProjectType.ToString();
@@ -863,7 +858,7 @@ namespace Libraries
 		public string GetModelCommType(DataRow row) {
 			string sql = @"SELECT TOP 1 * FROM  Tb_CP_ProjectTypeSettings WHERE ISNULL(IsDelete,0)=0 AND CommID = '" + EscapeSqlText(row["CommID"]) + "'";
 
-			DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+			DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
 			if(dt.Rows.Count > 0){
 				return JSONHelper.ToJsonRow(dt.Rows[0]);
 			} else return "{}";

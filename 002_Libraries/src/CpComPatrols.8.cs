@@ -5,9 +5,9 @@ using System.Linq;
 using System.Text;
 using System.Transactions;
 using Newtonsoft.Json.Linq;
-using HM.DBUtility;
-using HM.Model.Cp;
-using HM.BLL.Cp;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Cp;
+using ELBELIA.BLL.Cp;
 using KernelDev;
 using Dapper;
 namespace Libraries
@@ -16,8 +16,6 @@ namespace Libraries
     {
         #region 全局参数
 
-        private int PageCount;
-        private int Counts;
         #endregion
 
         /// <summary>

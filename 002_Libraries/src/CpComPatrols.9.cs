@@ -7,7 +7,6 @@ using System.Data.OleDb;
 using System.Text;
 using Dapper;
 using System.Data.SqlClient;
-using ELBELIA.BLL.Cp.Code;
 using ELBELIA.Model.Cp;
 
 namespace Libraries
@@ -17,14 +16,6 @@ namespace Libraries
     /// </summary>
     public partial class CpComPatrols:PubInfo
     {
-        /// <summary>
-        /// 末页
-        /// </summary>
-        private int PageCount;
-        /// <summary>
-        /// 总页数
-        /// </summary>
-        private int Counts;
 
         /// <summary>
         /// 导入通用标准设置

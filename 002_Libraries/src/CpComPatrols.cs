@@ -10,19 +10,14 @@ using Model;
 using System.Security.Cryptography.X509Certificates;
 using System.Transactions;
 using System.Linq.Expressions;
-using MessageType;
-using DBUtility;
+using ELBELIA.DBUtility;
 using System.Web.Configuration;
-using BLL;
 using Newtonsoft.Json;
-using Aliyun.OSS;
 using System.Net.Sockets;
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Tar;
 using UnionPayService;
-using System.DirectoryServices;
-using PostcodeService;
 
 namespace Libraries
 {
@@ -37,6 +32,14 @@ namespace Libraries
         /// Kept separate from the page total so the record count is not lost after paging.
         /// </summary>
         private int Counts; //数据总数
+        /// <summary>
+        /// 登录信息（分库连接）
+        /// </summary>
+        private BasePage bp = new BasePage();
+        /// <summary>
+        /// 当前项目的分库连接
+        /// </summary>
+        private string SQLConnStr;
 
     }
 }

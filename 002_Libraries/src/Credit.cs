@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using Model;
-using Model.Authority;
 using BusinessRule;
 
 namespace Libraries
@@ -76,7 +75,7 @@ namespace Libraries
 
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = SqlStr.ToString();
-            using (DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_CreditGrade_CutPage(ref TotalCount, ref TotalCountAll, SqlStr.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString())))
+            using (DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_CreditGrade_CutPage(out TotalCount, out TotalCountAll, SqlStr.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString())))
             {
                 Result = JSONHelper.DataTableToEasyUiJson(TotalCountAll, dt);
             }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using Model;
@@ -187,7 +187,7 @@ namespace Libraries
             }
 
 
-            DataTable dt11 = new VelneRo(BP.LoginSQLConnStr).HSPR_CommunityBuss_CutPage(ref TotalCount, ref TotalCountAll,
+            DataTable dt11 = new VelneRo(BP.LoginSQLConnStr).HSPR_CommunityBuss_CutPage(out TotalCount, out TotalCountAll,
                 strSqlEx.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()));
 
 
@@ -473,7 +473,7 @@ namespace Libraries
                 strSqlEx.Append(" and IsRecommendName='" + AppGlobal.ChkStr(Row["IsRecommendName"].ToString()) + "'");
             }
 
-            System.Data.DataTable result = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Buss_CutPage(ref TotalCount, ref TotalCountAll,
+            System.Data.DataTable result = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Buss_CutPage(out TotalCount, out TotalCountAll,
                 strSqlEx.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()));
 
             result.Columns.Remove("Province");

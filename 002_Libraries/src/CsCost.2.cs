@@ -1,6 +1,4 @@
 using BusinessRule;
-using DbAccess;
-using HM.Web.DataTree;
 using Libraries;
 using Model;
 using System;
@@ -98,7 +96,7 @@ namespace Libraries
             // ordering, one community would be split into several subtotal rows.
             strSql.Append(" order by  CommId ,SortDepCode ");
 
-            DataTable dtResult = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql.ToString()).Tables[0];
+            DataTable dtResult = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql.ToString()).Tables[0];
             // Clone copies only the schema, so the output table has the view's columns and starts
             // empty.
             DataTable dtResult1 = dtResult.Clone();
@@ -318,7 +316,7 @@ namespace Libraries
             parameters[0].Value = strSql.ToString();
             parameters[1].Value = orderBy;
             #endregion
-            DataTable dtAccounting = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_Tb_CM_PayDetail_Statistics_Filter", parameters, "RetDataSet").Tables[0];
+            DataTable dtAccounting = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_Tb_CM_PayDetail_Statistics_Filter", parameters, "RetDataSet").Tables[0];
 
 
 
@@ -1042,7 +1040,7 @@ namespace Libraries
         {
             // This sets a static connection string, which every user of DbHelperSQL in the process
             // shares. The query below uses PrivateConnectionString.
-            HM.DBUtility.DbHelperSQL.ConnectionString = LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = LoginSQLConnStr.ToString();
             // StrCondition is sent as varchar(8000), so the condition has to fit in 8000
             // characters.
             SqlParameter[] parameters = {
@@ -1053,7 +1051,7 @@ namespace Libraries
             parameters[0].Value = StrCondition;
             parameters[1].Value = CompanyType;
             parameters[2].Value = StatisticsType;
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure(SqlProc, parameters, "RetDataSet");
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure(SqlProc, parameters, "RetDataSet");
             return ds;
         }
 

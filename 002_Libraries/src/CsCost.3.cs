@@ -2,17 +2,12 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Web;
-using HM.BLL.Cost;
-using HM.BLL.SDPermanager;
-using HM.BLL.SystemBase;
-using HM.Model.Cost;
-using HM.BLL.Pm;
-using HM.DBUtility;
-using HM.Model.Pm;
+using ELBELIA.BLL.Cost;
+using ELBELIA.Model.Cost;
+using ELBELIA.BLL.Pm;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Pm;
 using System.Data.SqlClient;
-using HM.Model.ActualManage;
-using HM.BLL.ActualManage;
-using HM.BLL.Sale;
 
 namespace Libraries
 {
@@ -172,7 +167,7 @@ namespace Libraries
                     }
                     else
                     {
-                        new HM.BLL.Cost.Bll_Tb_CM_CostUnit().Delete(AppGlobal.ChkStr(Row["CostId"].ToString()));
+                        new ELBELIA.BLL.Cost.Bll_Tb_CM_CostUnit().Delete(AppGlobal.ChkStr(Row["CostId"].ToString()));
                     }
                     break;
                 //查询责任部门
@@ -185,10 +180,10 @@ namespace Libraries
                     break;
                 //删除责任部门
                 case "DelCompanyToDep":
-                    HM.Model.Cost.Tb_CM_CostUnitToDep M_Tb_CM_CostUnitToDep = new Tb_CM_CostUnitToDep();
+                    ELBELIA.Model.Cost.Tb_CM_CostUnitToDep M_Tb_CM_CostUnitToDep = new Tb_CM_CostUnitToDep();
                     M_Tb_CM_CostUnitToDep.IsDelete = 1;
                     M_Tb_CM_CostUnitToDep.UdId = Row["UdId"].ToString();
-                    new HM.BLL.Cost.Bll_Tb_CM_CostUnitToDep().Update(M_Tb_CM_CostUnitToDep);
+                    new ELBELIA.BLL.Cost.Bll_Tb_CM_CostUnitToDep().Update(M_Tb_CM_CostUnitToDep);
                     break;
                 //查询责任人
                 case "GetCompanyToComm":
@@ -200,10 +195,10 @@ namespace Libraries
                     break;
                 //删除责任人
                 case "DelCompanyToComm":
-                    HM.Model.Cost.Tb_CM_CostUnitToComm m_Tb_CM_CostUnitToComm = new Tb_CM_CostUnitToComm();
+                    ELBELIA.Model.Cost.Tb_CM_CostUnitToComm m_Tb_CM_CostUnitToComm = new Tb_CM_CostUnitToComm();
                     m_Tb_CM_CostUnitToComm.IsDelete = 1;
                     m_Tb_CM_CostUnitToComm.UcId = Row["UcId"].ToString();
-                    new HM.BLL.Cost.Bll_Tb_CM_CostUnitToComm().Update(m_Tb_CM_CostUnitToComm);
+                    new ELBELIA.BLL.Cost.Bll_Tb_CM_CostUnitToComm().Update(m_Tb_CM_CostUnitToComm);
                     break;
                 //根据部门编码查询成本控制单位
                 case "GetCostUnitByDepCode":

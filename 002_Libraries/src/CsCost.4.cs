@@ -4,14 +4,13 @@ using ELBELIA.DBUtility;
 using System.Web;
 using System.Web.UI;
 using System.Data;
-using ELBELIA.Model.SystemBase;
 using System.Text;
 using System.Globalization;
-using ELBELIA.Common.Json;
 using ELBELIA.BLL.Cost;
 using ELBELIA.Model.Cost;
 using ELBELIA.BLL.Mt;
 using ELBELIA.Model.Mt;
+using Model.SystemBase;
 namespace Libraries
 {
     public partial class CsCost : PubInfo

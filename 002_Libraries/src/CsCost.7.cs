@@ -3,12 +3,8 @@ using System.Data;
 using ELBELIA.BLL;
 using ELBELIA.Model;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.SystemBase;
-using ELBELIA.BLL.SystemBase;
 using System.Data.SqlClient;
 using ELBELIA.BLL.Cost;
-using ELBELIA.BLL.UserInfo;
-using ELBELIA.Model.UserInfo;
 
 
 namespace Libraries
@@ -74,7 +70,7 @@ namespace Libraries
             }
             // Returns at most 10000 rows in one page, ordered by AddTime; with no CFilesId every
             // attachment that is not deleted is returned.
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "AddTime", 1, "Tb_CM_ContractFiles", "CFilesId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "AddTime", 1, "Tb_CM_ContractFiles", "CFilesId");
 
 
             DataTable _DataTable = ds.Tables[0];
@@ -110,7 +106,7 @@ namespace Libraries
             int pages;
             // The list reuses the change filter, including the department scope built there.
             Model.SystemBase.ExportModel emodel = GetContractChangeListWhere(Row);
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractChangeList", "ChangeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractChangeList", "ChangeId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -195,7 +191,7 @@ namespace Libraries
                 if (int.TryParse(str[0] + str[1] + str[2], out dateValue))
                     SqlWhere += " AND CONVERT(VARCHAR(8),StartTime,112) <= " + dateValue;
             }
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractChangeList", "ChangeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractChangeList", "ChangeId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -231,7 +227,7 @@ namespace Libraries
                 SqlWhere += " AND ChangeId = '" + AppGlobal.StrToStr(Row["ChangeId"].ToString().Trim()) + "'";
             }
             // Reads Tb_CM_ContractFiles and uses ChangeId as its key.
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "AddTime", 1, "Tb_CM_ContractFiles", "ChangeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "AddTime", 1, "Tb_CM_ContractFiles", "ChangeId");
 
 
             DataTable _DataTable = ds.Tables[0];
@@ -255,7 +251,7 @@ namespace Libraries
             // GetContractStopListWhere, so it also applies the ContractSource search field that
             // the stop builder leaves out.
             Model.SystemBase.ExportModel emodel = GetContractChangeListWhere(Row);
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractStopList", "CStopId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractStopList", "CStopId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -327,7 +323,7 @@ namespace Libraries
                     SqlWhere += " AND CONVERT(VARCHAR(8),StartTime,112) <= " + dateValue;
             }
 
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractStopList", "CStopId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractStopList", "CStopId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -371,7 +367,7 @@ namespace Libraries
             int pages;
 
             Model.SystemBase.ExportModel emodel = GetContractPerformListWhere(Row);
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -439,7 +435,7 @@ namespace Libraries
                 SqlWhere += " AND CId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "'";
             }
 
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -455,7 +451,7 @@ namespace Libraries
                 SqlWhere += " AND CpId = '" + AppGlobal.StrToStr(Row["CpId"].ToString().Trim()) + "'";
             }
 
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
 
 
             DataTable _DataTable = ds.Tables[0];
@@ -503,7 +499,7 @@ namespace Libraries
             int recordCount;
             int pages;
             Model.SystemBase.ExportModel emodel = GetContractExecutionListWhere(Row);
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -585,7 +581,7 @@ namespace Libraries
             {
                 SqlWhere += " AND CId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "'";
             }
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -601,7 +597,7 @@ namespace Libraries
                 SqlWhere += " AND CeId = '" + AppGlobal.StrToStr(Row["CeId"].ToString().Trim()) + "'";
             }
 
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
 
 
             DataTable _DataTable = ds.Tables[0];
@@ -823,7 +819,7 @@ namespace Libraries
 
             SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
 
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, page, rows, "AddTime", 1, "View_Tb_CM_PayApproval_Filter", "PayId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, page, rows, "AddTime", 1, "View_Tb_CM_PayApproval_Filter", "PayId");
 
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
@@ -930,7 +926,7 @@ namespace Libraries
 
             // PayId uses the "string=" search type, and the detail list is returned as one page of
             // up to 10000 rows ordered by contract number.
-            DataSet ds = ELBELIA.Common.BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "ContractNo", 1, "View_Tb_CM_PayDetail_Filter", "PdId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "ContractNo", 1, "View_Tb_CM_PayDetail_Filter", "PdId");
 
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;

@@ -9,9 +9,7 @@ using System.Web.UI.HtmlControls;
 using ELBELIA.DBUtility;
 using ELBELIA.BLL.Pm;
 using ELBELIA.BLL.Budget;
-using ELBELIA.BLL.Manager;
 using System.Data.SqlClient;
-using ELBELIA.WFEngine;
 using System.Text.RegularExpressions;
 using System.Drawing.Imaging;
 
@@ -539,7 +537,7 @@ public partial class CsCost : PubInfo
                                  new SqlParameter("@PageIndex", Convert.ToInt32(Row["page"].ToString())),
                                  new SqlParameter("@PageSize", Convert.ToInt32(Row["rows"].ToString()))
                           };
-        DataSet ds = new DbHelperSQLP(LoginSQLConnStr).RunProcedure("Proc_CM_GetPlanList_Contract", Parameters, "RetDataSet");
+        DataSet ds = new DbHelperSQLP(Bp.LoginSQLConnStr).RunProcedure("Proc_CM_GetPlanList_Contract", Parameters, "RetDataSet");
 
 
         string jsonreturn = JSONHelper.ToEasyUiGrid(ds);

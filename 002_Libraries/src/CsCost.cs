@@ -4,8 +4,7 @@ using System.Text;
 using System.DirectoryServices;
 using System.Data;
 using Model;
-using BLL;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

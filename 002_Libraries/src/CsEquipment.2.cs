@@ -3,7 +3,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using System.Web;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Resources;
 using Newtonsoft.Json;
 using TWTools;
@@ -117,7 +117,7 @@ namespace Libraries
                     // Deletion is a soft delete. The row stays, and IsDelete=1 hides it from the
                     // lists, which all filter on ISNULL(IsDelete,0)=0.
                     string sql = " update Tb_Eq_Dictionary set IsDelete=1 where id ='" + EscapeSqlValue(Row["Id"]) + "' ";
-                    HM.DBUtility.DbHelperSQLP sqlp = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
+                    ELBELIA.DBUtility.DbHelperSQLP sqlp = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
                     sqlp.ExecuteSql(sql);
                 }
             }
@@ -208,7 +208,7 @@ namespace Libraries
                 strSql += " AND Name IN (" + BuildSqlIdList(Row["Name"].ToString()) + ")";
             }
             strSql += "  AND ISNULL(IsDelete,0)=0 Order by Sort";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];//基础信息
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];//基础信息
             return JSONHelper.FromDataTable(dt);
         }
 
@@ -234,7 +234,7 @@ namespace Libraries
             }
             string sqlStr = "select * from View_Tb_Eq_Rank_SystemName where ISNULL(IsDelete,0)=0 " + filter + " Order by Sort ASC";
             //查询数据库
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr).Query(sqlStr).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr).Query(sqlStr).Tables[0];
             EasyUiTree easytree = new EasyUiTree();
             // The tree is keyed by RankId and linked through ParentId. The last argument lists the
             // columns carried on each node for the page's edit form.
@@ -291,7 +291,7 @@ namespace Libraries
                 // Soft delete that also records who deleted the rank and when. Child ranks are not
                 // touched here.
                 string strSql = "UPDATE Tb_Eq_Rank set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where RankId='" + EscapeSqlValue(Row["RankId"]) + "'";
-                HM.DBUtility.DbHelperSQLP db = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
+                ELBELIA.DBUtility.DbHelperSQLP db = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
                 db.ExecuteSql(strSql);
             }
             catch (Exception ex)
@@ -371,7 +371,7 @@ namespace Libraries
                 };
             // This uses the private connection string rather than the login connection used by the
             // read methods.
-            DbHelperSQLP helper = new DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            DbHelperSQLP helper = new DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             // The procedure's answer is the first cell of its first result set. It throws if the
             // procedure returns no rows.
             string result = helper.RunProcedure("Proc_Eq_SaveParameterSetting", parameters, "ds").Tables[0].Rows[0][0].ToString();
@@ -457,7 +457,7 @@ namespace Libraries
                     new SqlParameter("@RankId",Row["RankId"].ToString()),
                     new SqlParameter("@UserCode",bp.LoginUserCode),
                 };
-            DbHelperSQLP helper = new DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            DbHelperSQLP helper = new DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             // As with saving, the result text is the first cell returned by the procedure.
             string result = helper.RunProcedure("Proc_Eq_DelParameterSetting", parameters, "ds").Tables[0].Rows[0][0].ToString();
             return result;
@@ -473,7 +473,7 @@ namespace Libraries
             string returnValue = "";
             strSql = @" SELECT COUNT(1) FROM dbo.Tb_Eq_ParameterSetting WHERE RankId='" + EscapeSqlValue(Row["RankId"]) + "' AND ISNULL(IsDelete,0)=0";
             // Returns the count as text. "0" means the rank has no live parameters.
-            returnValue = new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString).Query(strSql).Tables[0].Rows[0][0].ToString();
+            returnValue = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString).Query(strSql).Tables[0].Rows[0][0].ToString();
             return returnValue;
         }
 
@@ -574,7 +574,7 @@ namespace Libraries
                         // The ids are already quoted by BuildSqlIdList, so the list goes into IN
                         // as it is.
                         string strSql = " update Tb_EQ_InspectionStandard set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where id in(" + IdList + ") ";
-                        HM.DBUtility.DbHelperSQLP sqlp = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
+                        ELBELIA.DBUtility.DbHelperSQLP sqlp = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
                         sqlp.ExecuteSql(strSql);
                     }
                 }
@@ -673,7 +673,7 @@ namespace Libraries
                         IdList = BuildSqlIdList(IdList);
                         // Items are matched on DetailId, not Id.
                         string strSql = " update Tb_EQ_InspectionStandardDetail set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where DetailId in(" + IdList + ") ";
-                        HM.DBUtility.DbHelperSQLP sqlp = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
+                        ELBELIA.DBUtility.DbHelperSQLP sqlp = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
                         sqlp.ExecuteSql(strSql);
                     }
                 }
@@ -759,7 +759,7 @@ namespace Libraries
                 // rows that are not deleted.
                 strSql = "SELECT COUNT(1) FROM Tb_Eq_InspectionStandard_Space WHERE ISNULL(IsDelete,0)=0 AND SpaceName='"
                    + EscapeSqlValue(ModelInspectionStandard_Space.SpaceName) + "' AND InspectionTypeId='" + EscapeSqlValue(ModelInspectionStandard_Space.InspectionTypeId) + "'";
-                returnValue = (new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr)).Query(strSql).Tables[0].Rows[0][0].ToString();
+                returnValue = (new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr)).Query(strSql).Tables[0].Rows[0][0].ToString();
                 // The method returns "false" when a duplicate is found. A count other than exactly
                 // 1 lets the save continue.
                 if (returnValue == "1")
@@ -777,7 +777,7 @@ namespace Libraries
                 // On update, the record itself is excluded from the duplicate count by Id.
                 strSql = "SELECT COUNT(1) FROM Tb_Eq_InspectionStandard_Space WHERE ISNULL(IsDelete,0)=0 AND SpaceName='"
                     + EscapeSqlValue(ModelInspectionStandard_Space.SpaceName) + "' AND InspectionTypeId='" + EscapeSqlValue(ModelInspectionStandard_Space.InspectionTypeId) + "' AND Id<>'" + EscapeSqlValue(ModelInspectionStandard_Space.Id) + "'";
-                returnValue = (new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr)).Query(strSql).Tables[0].Rows[0][0].ToString();
+                returnValue = (new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr)).Query(strSql).Tables[0].Rows[0][0].ToString();
                 if (returnValue == "1")
                 {
                     return "false";
@@ -809,7 +809,7 @@ namespace Libraries
                         // A space standard counts as in use while any live Tb_Eq_Space row points
                         // to it through SysSpaceId.
                         string strSql = @"SELECT COUNT(1) FROM dbo.Tb_Eq_Space WHERE ISNULL(IsDelete,0)=0 AND SysSpaceId IN (" + IdList + ") ";
-                        string returnValue = (new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr)).Query(strSql).Tables[0].Rows[0][0].ToString();
+                        string returnValue = (new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr)).Query(strSql).Tables[0].Rows[0][0].ToString();
                         // Only a count of "0" allows the delete.
                         if (returnValue == "0")
                         {
@@ -849,7 +849,7 @@ namespace Libraries
                         // Every live standard with one of those names is deleted.
                         string strSql = " update Tb_Eq_InspectionStandard_Space set IsDelete=1,DelUserId='" + bp.LoginUserCode
                             + "',DelTime=getdate() where SpaceName in(" + IdList + ") and ISNULL(IsDelete,0)=0";
-                        HM.DBUtility.DbHelperSQLP sqlp = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
+                        ELBELIA.DBUtility.DbHelperSQLP sqlp = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
                         sqlp.ExecuteSql(strSql);
                     }
                 }
@@ -952,7 +952,7 @@ namespace Libraries
                         // user and time.
                         string strSql = " update Tb_Eq_InspectionStandardDetail_Space set IsDelete=1,DelUserId='" + bp.LoginUserCode
                             + "',DelTime=getdate() where DetailId in(" + IdList + ") ";
-                        HM.DBUtility.DbHelperSQLP sqlp = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
+                        ELBELIA.DBUtility.DbHelperSQLP sqlp = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
                         sqlp.ExecuteSql(strSql);
                     }
                 }

@@ -5,20 +5,17 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web;
-using AppBeautify;
-using System.DirectoryServices;
 using System.Security.Cryptography;
 using System.Web.Configuration;
 using ICSharpCode.SharpZipLib.Zip;
-using HM.Model.Eq;
-using HM.BLL.Eq;
-using HM.DBUtility;
+using ELBELIA.Model.Eq;
+using ELBELIA.BLL.Eq;
+using ELBELIA.DBUtility;
 using System.Net.Mail;
 using Libraries;
 using System.Net.Mime;
-using HM.DBUtility;
 using Newtonsoft.Json;
-using HM.Model;
+using ELBELIA.Model;
 using Newtonsoft.Json.Linq;
 
 
@@ -381,7 +378,7 @@ namespace Libraries
             }
             else
             {
-                HM.Model.Eq.Tb_Eq_Plan_Inspection M_Inspection_Old = new HM.Model.Eq.Tb_Eq_Plan_Inspection();
+                ELBELIA.Model.Eq.Tb_Eq_Plan_Inspection M_Inspection_Old = new ELBELIA.Model.Eq.Tb_Eq_Plan_Inspection();
                 //修改
                 M_Inspection_Old = B_Plan_Inspection.GetModel(M_Plan_Inspection.Id);
                 M_Plan_Inspection.AddUserId = M_Inspection_Old.AddUserId;

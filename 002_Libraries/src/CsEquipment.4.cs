@@ -3,8 +3,6 @@ using System.Data.SqlClient;
 using System.Data;
 using ELBELIA.DBUtility;
 using Common;
-using ELBELIA.BLL.Bas;
-using ELBELIA.Model.Bas;
 using ELBELIA.BLL;
 using Newtonsoft.Json;
 using Dapper;

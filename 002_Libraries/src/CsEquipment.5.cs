@@ -1,23 +1,13 @@
-using Aliyun.OSS;
-using Aliyun.OSS.Common;
 
-using BLL;
 
-using DBUtility;
 
-using SQLUnity;
 
-using HM.BLL.TDFC;
-using HM.DBUtility;
-using HM.Model;
-using HM.Model.Eq;
+using ELBELIA.DBUtility;
+using ELBELIA.Model;
+using ELBELIA.Model.Eq;
 
-using HM.Model.Equipment;
-using HM.Model.Equipment.Maintenance;
-using HM.Model.Inspection;
 using Model;
-using HM.Model;
-using HM.Model.Eq;
+using ELBELIA.Model;
 using DapperExtensions;
 
 using System;
@@ -43,20 +33,16 @@ using System.Data.SqlClient;
 
 using Newtonsoft.Json;
 
-using Aliyun.OSS;
 
 
 
 using NPOI.HSSF.UserModel;
 
-using HM.Model.Eq;
 
-using SQLUnity;
 
 using System.Data.SqlClient;
 
-using HM.BLL;
-using HM.DBUtility;
+using ELBELIA.BLL;
 namespace Libraries
 {
     //工程相关方法
@@ -78,7 +64,7 @@ namespace Libraries
             parameters[0].Value = Row["TaskProduceId"].ToString().Trim();
             parameters[1].Value = bp.LoginUserCode;
 
-            HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
             var ds = helper.RunProcedure("Proc_Eq_DeleteTaskProduce_Inspection", parameters, "ds");
 
             return "";
@@ -121,7 +107,7 @@ namespace Libraries
                                     new SqlParameter("@TaskUserName",Row["UserName"].ToString())
                                         
 };
-            HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(SQLConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(SQLConnStr);
             result = helper.RunProcedure("Proc_Eq_TemporaryPlanGeneration_Inspection", parameters, "ds").Tables[0].Rows[0][0].ToString();
 
             return result;
@@ -142,7 +128,7 @@ namespace Libraries
             SQLConnStr = bp.GetBurstConnection(Row["CommId"].ToString(), "EQ", "Read");
 
             string sql = "select * from View_Tb_Eq_Task_Inspection where TaskId='" + Row["TaskId"].ToString().Replace("'", "''") + "'";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(SQLConnStr).Query(sql).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(SQLConnStr).Query(sql).Tables[0];
             string result = JSONHelper.FromDataTable(dt);
             return result;
         }
@@ -169,7 +155,7 @@ namespace Libraries
                                         new SqlParameter("@NewTaskUserName",Row["NewTaskUserName"].ToString()),                                  
                                 new SqlParameter("@UserCode",bp.LoginUserCode)
 };
-            HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(SQLConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(SQLConnStr);
             helper.RunProcedure("Proc_Eq_SaveTaskMaintenanceEdit_Inspection", parameters, "ds");
 
             return "";
@@ -194,7 +180,7 @@ namespace Libraries
             string SQLConnStr = "";
 
             SQLConnStr = bp.GetBurstConnection(Row["CommId"].ToString(), "EQ", "Read");
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(SQLConnStr).Query(sql).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(SQLConnStr).Query(sql).Tables[0];
             string result = JSONHelper.FromDataTable(dt);
             return result;
 
@@ -216,7 +202,7 @@ namespace Libraries
 
             string TaskId = Row["TaskId"].ToString().Replace("'", "''");
             sql = "DELETE FROM dbo.Tb_Eq_TaskEquipmentLine_Inspection WHERE CHARINDEX(TaskId,'" + TaskId + "')>0;DELETE FROM dbo.Tb_Eq_TaskEquipment_Inspection WHERE CHARINDEX(TaskId,'" + TaskId + "')>0; DELETE FROM dbo.Tb_Eq_Task_Inspection WHERE CHARINDEX(TaskId,'" + TaskId + "')>0";
-            new HM.DBUtility.DbHelperSQLP(SQLConnStr).Query(sql);
+            new ELBELIA.DBUtility.DbHelperSQLP(SQLConnStr).Query(sql);
 
             return "";
         }
@@ -241,7 +227,7 @@ namespace Libraries
                 + "',CloseRemark='" + Row["CloseRemark"].ToString().Replace("'", "''")
                 + "',IsClose=1 where CHARINDEX(TaskId,'" + Row["TaskId"].ToString().Replace("'", "''") + "')>0";
 
-            new HM.DBUtility.DbHelperSQLP(SQLConnStr).Query(sql);
+            new ELBELIA.DBUtility.DbHelperSQLP(SQLConnStr).Query(sql);
 
             return "";
         }
@@ -473,7 +459,7 @@ namespace Libraries
         {
             string result = "";
             string sql = "SELECT ISNULL(MAX(Sort),0)+1 Sort FROM Tb_Eq_Plan_Maintenance WHERE ISNULL(IsDelete,0)=0 AND CommId='" + Row["CommId"].ToString().Replace("'", "''") + "'";
-            result = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0].Rows[0][0].ToString();
+            result = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0].Rows[0][0].ToString();
             return result;
         }
 
@@ -498,7 +484,7 @@ namespace Libraries
             }
             else
             {
-                HM.Model.Eq.Tb_Eq_Plan_Maintenance model = new HM.Model.Eq.Tb_Eq_Plan_Maintenance();
+                ELBELIA.Model.Eq.Tb_Eq_Plan_Maintenance model = new ELBELIA.Model.Eq.Tb_Eq_Plan_Maintenance();
                 model = B_Plan_Maintenance.GetModel(M_Plan_Maintenance.Id);
                 M_Plan_Maintenance.AddUserId = model.AddUserId;
                 M_Plan_Maintenance.AddTime = model.AddTime;
@@ -514,7 +500,7 @@ namespace Libraries
             if (Row["NeedClear"].ToString() == "1")
             {
                 string sql = "DELETE FROM dbo.Tb_Eq_PlanDetail_Maintenance WHERE PlanId='" + (M_Plan_Maintenance.Id ?? "").Replace("'", "''") + "'";
-                new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
+                new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
             }
             #endregion
 
@@ -533,7 +519,7 @@ namespace Libraries
             bool result = true;
             string sql = "SELECT COUNT(1) FROM dbo.Tb_Eq_Plan_Maintenance WHERE Id<>'" + (PlanId ?? "").Replace("'", "''") + "' AND Sort='" + (Sort ?? "").Replace("'", "''") + "'";
             int ID = 0;
-            ID = int.Parse(new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0].Rows[0][0].ToString());
+            ID = int.Parse(new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0].Rows[0][0].ToString());
             if (ID > 0)
                 result = false;
             return result;
@@ -601,11 +587,11 @@ namespace Libraries
         {
             string Ids = Row["Ids"].ToString().Replace("'", "''");
             string sql = "SELECT IsEnable FROM Tb_Eq_Plan_Maintenance WHERE CHARINDEX(Id,'" + Ids + "')>0 GROUP BY IsEnable ORDER BY IsEnable";
-            string IsEnable = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0].Rows[0][0].ToString();
+            string IsEnable = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0].Rows[0][0].ToString();
             if (IsEnable == "0")//要启用
             {
                 sql = "SELECT ISNULL(IsDelete,0) FROM dbo.Tb_Eq_Space WHERE SpaceId IN (SELECT SpaceId FROM Tb_Eq_Plan_Maintenance WHERE IsEnable=0 AND CHARINDEX(Id,'" + Ids + "')>0) ORDER BY IsDelete DESC";
-                string IsDelete = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0].Rows[0][0].ToString();
+                string IsDelete = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0].Rows[0][0].ToString();
                 if (IsDelete == "1")
                 {
                     return "选中停用模板对应机房已删除，无法启用";
@@ -614,7 +600,7 @@ namespace Libraries
 
             sql = "UPDATE dbo.Tb_Eq_Plan_Maintenance SET OperationTime=GETDATE(),OperationUserId='" + bp.LoginUserCode + "',IsEnable=1-ISNULL(IsEnable,0) WHERE CHARINDEX(Id,'" + Ids + "')>0";
 
-            new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
+            new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
             return "";
         }
 
@@ -626,7 +612,7 @@ namespace Libraries
         public string DelPlan_Maintenance(DataRow Row)
         {
             string sql = "UPDATE dbo.Tb_Eq_Plan_Maintenance SET DelTime=GETDATE(),DelUserId='" + bp.LoginUserCode + "',IsDelete=1 WHERE CHARINDEX(Id,'" + Row["Ids"].ToString().Replace("'", "''") + "')>0";
-            new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
+            new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
 
             return "";
         }
@@ -639,7 +625,7 @@ namespace Libraries
         public string SavePlanTaskUserEdit_Maintenance(DataRow Row)
         {
             string sql = "UPDATE dbo.Tb_Eq_Plan_Maintenance SET TaskRoleCode='" + Row["NewTaskRoleCode"].ToString().Replace("'", "''") + "',TaskRoleName='" + Row["NewTaskRoleName"].ToString().Replace("'", "''") + "',TaskUserCode='" + Row["NewTaskUserCode"].ToString().Replace("'", "''") + "',TaskUserName='" + Row["NewTaskUserName"].ToString().Replace("'", "''") + "',OperationUserId='" + bp.LoginUserCode + "',OperationTime=GETDATE() WHERE CHARINDEX(id,'" + Row["Id"].ToString().Replace("'", "''") + "')>0";
-            new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
+            new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
             return "";
         }
 
@@ -657,28 +643,28 @@ namespace Libraries
             string sql = "SELECT COUNT(1) FROM dbo.Tb_Eq_PlanDetail_Maintenance WHERE planid='" + Id + "' AND ISNULL(IsDelete,0)=0 UNION ALL SELECT COUNT(1) FROM dbo.Tb_Eq_PlanDetail_Maintenance_Space WHERE planid='" + Id + "' AND ISNULL(IsDelete,0)=0";
             int Number = 0;
             int SpaceNumber = 0;
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
             Number = int.Parse(ds.Tables[0].Rows[0][0].ToString());
             SpaceNumber = int.Parse(ds.Tables[0].Rows[1][0].ToString());
             if (Number == 0 && SpaceNumber == 0)
                 return "未添加工艺路线，无法送审";
             sql = "select count(1) from Tb_Eq_AuditingSet  Where AuditType = " + AuditType + " AND ISNULL(IsDelete,0)=0";
-            int result = (int)new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).GetSingle(sql);
+            int result = (int)new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).GetSingle(sql);
             if (result > 0)
             {
                 sql = @" insert into Tb_Eq_AuditingWorkFlow
                       ([IID],[KeyIID],[CommID],[RoleCode],[Sort],[AuditUserCode],[AuditDate],[IsAudit],[AuditType])
                       SELECT newid(),'" + Id + @"','" + bp.LoginCommID + @"',RoleCode,OrderID,'',null,0,AuditType
                       FROM Tb_Eq_AuditingSet WHERE AuditType = " + AuditType + @" AND ISNULL(IsDelete,0)=0  order by OrderID";
-                new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
+                new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
 
                 sql = "UPDATE dbo.Tb_Eq_Plan_Maintenance SET OperationTime=GETDATE(),OperationUserId='" + bp.LoginUserCode + "',IsAuditing=2 WHERE Id = '" + Id + "'";
-                new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
+                new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
             }
             else
             {
                 sql = "UPDATE dbo.Tb_Eq_Plan_Maintenance SET OperationTime=GETDATE(),OperationUserId='" + bp.LoginUserCode + "',IsAuditing=1 WHERE Id = '" + Id + "'";
-                new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
+                new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql);
             }
 
             return "";
@@ -698,7 +684,7 @@ namespace Libraries
                                         new SqlParameter("UserCode",Bp.LoginUserCode)
                                         
 };
-            HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
             result = helper.RunProcedure("Proc_Eq_CheckPassPlan_Maintenance", parameters, "ds").Tables[0].Rows[0][0].ToString();
             return result;
         }

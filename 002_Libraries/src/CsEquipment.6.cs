@@ -15,11 +15,9 @@ using Dapper;
 using DapperExtensions;
 using System.Linq;
 using System.Web.UI;
-using ELBELIA.Model.Asset;
 using System.Web.UI.WebControls;
 using ELBELIA.Model;
 using System.Runtime.InteropServices;
-using ELBELIA.BLL.Asset;
 using System.Security.AccessControl;
 
 namespace Libraries

@@ -42,11 +42,11 @@ namespace Libraries
             sql1 = "DELETE FROM dbo.Tb_Eq_Task_Maintenance WHERE CHARINDEX(TaskId,'" + taskIds + "')>0;" +
                 "DELETE FROM dbo.Tb_Eq_TaskEquipment_Maintenance WHERE CHARINDEX(TaskId,'" + taskIds + "')>0; " +
             "DELETE FROM dbo.Tb_Eq_TaskEquipmentLine_Maintenance WHERE CHARINDEX(TaskId,'" + taskIds + "')>0";
-            HM.DBUtility.DbHelperSQLP pdb = new HM.DBUtility.DbHelperSQLP(SQLMain);
+            ELBELIA.DBUtility.DbHelperSQLP pdb = new ELBELIA.DBUtility.DbHelperSQLP(SQLMain);
             pdb.Query(sql1);
             sql = string.Format("UPDATE dbo.Tb_Eq_TaskProduce_Maintenance SET TaskNum=TaskNum-{0} WHERE TaskProduceId='{1}';" +
                  "UPDATE dbo.Tb_Eq_TaskProduce_Comm_Maintenance SET TaskNum=TaskNum-{2} WHERE ID='{3}'", iLen, Row["TaskProduceId"].ToString().Replace("'", "''"), iLen, Row["TPCId"].ToString().Replace("'", "''"));
-            HM.DBUtility.DbHelperSQLP pdbC = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP pdbC = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
             pdbC.Query(sql);
             return "";
         }
@@ -56,7 +56,7 @@ namespace Libraries
             SqlParameter[] parameters = {
 					new SqlParameter("@TaskProduceId", SqlDbType.VarChar,36)			};
             parameters[0].Value = Row["TaskProduceId"].ToString().Trim();
-            HM.DBUtility.DbHelperSQLP pdb = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP pdb = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             var ds = pdb.RunProcedure("Proc_Eq_IsTaskProduceImplement_Maintenance", parameters, "ds").Tables[0];
             return ds.Rows[0][0].ToString();
         }
@@ -68,7 +68,7 @@ namespace Libraries
 					new SqlParameter("@UserCode", SqlDbType.VarChar,36)			};
             parameters[0].Value = Row["TaskProduceId"].ToString().Trim();
             parameters[1].Value = bp.LoginUserCode;
-            HM.DBUtility.DbHelperSQLP pdb = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP pdb = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             var ds = pdb.RunProcedure("Proc_Eq_DeleteTaskProduce_Maintenance", parameters, "ds");
             return "";
         }
@@ -102,7 +102,7 @@ namespace Libraries
                      new SqlParameter("@TaskUserName", Row["UserName"].ToString())
                  };
 
-            HM.DBUtility.DbHelperSQLP bhelp = new HM.DBUtility.DbHelperSQLP(SQLMain);
+            ELBELIA.DBUtility.DbHelperSQLP bhelp = new ELBELIA.DBUtility.DbHelperSQLP(SQLMain);
             var ds = bhelp.RunProcedure("Proc_Eq_TemporaryPlanGeneration_Maintenance", parameters, "ds");
             strc = ds.Tables[0].Rows[0][0].ToString();
             return strc;
@@ -113,7 +113,7 @@ namespace Libraries
             string SQLRead = "";
             SQLRead = bp.GetBurstConnection(Row["CommId"].ToString(), "EQ", "Read");
             string strSql = "select * from View_Tb_Eq_Task_Maintenance where TaskId='" + Row["TaskId"].ToString().Replace("'", "''") + "'";
-            HM.DBUtility.DbHelperSQLP pdb = new HM.DBUtility.DbHelperSQLP(SQLRead);
+            ELBELIA.DBUtility.DbHelperSQLP pdb = new ELBELIA.DBUtility.DbHelperSQLP(SQLRead);
             DataTable dt = pdb.Query(strSql).Tables[0];
             string jsonClass = JSONHelper.FromDataTable(dt);
             return jsonClass;
@@ -138,7 +138,7 @@ namespace Libraries
 					new SqlParameter("@NewTaskUserName", Row["NewTaskUserName"].ToString()),
 					new SqlParameter("@UserCode", bp.LoginUserCode)
 			};
-            HM.DBUtility.DbHelperSQLP dp = new HM.DBUtility.DbHelperSQLP(SQLMain);
+            ELBELIA.DBUtility.DbHelperSQLP dp = new ELBELIA.DBUtility.DbHelperSQLP(SQLMain);
             var ds = dp.RunProcedure("Proc_Eq_SaveTaskMaintenanceEdit_Maintenance", parameters, "ds");
             return "";
         }
@@ -153,7 +153,7 @@ namespace Libraries
             string strSql = "select * from View_Tb_Eq_TaskEditHistory_Maintenance where " + wherestr;
             string SQLRead = "";
             SQLRead = bp.GetBurstConnection(Row["CommId"].ToString(), "EQ", "Read");
-            HM.DBUtility.DbHelperSQLP pdb = new HM.DBUtility.DbHelperSQLP(SQLRead);
+            ELBELIA.DBUtility.DbHelperSQLP pdb = new ELBELIA.DBUtility.DbHelperSQLP(SQLRead);
             DataTable dt = pdb.Query(strSql).Tables[0];
             string jsonClass = JSONHelper.FromDataTable(dt);
             return jsonClass;
@@ -168,7 +168,7 @@ namespace Libraries
 					new SqlParameter("@TaskId", Row["TaskId"].ToString()),
 					new SqlParameter("@UserCode", bp.LoginUserCode)
 			};
-            HM.DBUtility.DbHelperSQLP dp = new HM.DBUtility.DbHelperSQLP(SQLMain);
+            ELBELIA.DBUtility.DbHelperSQLP dp = new ELBELIA.DBUtility.DbHelperSQLP(SQLMain);
             string strc = dp.RunProcedure("Proc_Eq_TaskMaintenanceCheck_Maintenance", parameters, "ds").Tables[0].Rows[0][0].ToString();
             return strc;
         }
@@ -182,7 +182,7 @@ namespace Libraries
             sqlstr = "DELETE FROM dbo.Tb_Eq_TaskEquipmentLine_Maintenance WHERE CHARINDEX(TaskId,'" + taskIds + "')>0;" +
                 "DELETE FROM dbo.Tb_Eq_TaskEquipment_Maintenance WHERE CHARINDEX(TaskId,'" + taskIds + "')>0; " +
               "DELETE FROM dbo.Tb_Eq_Task_Maintenance WHERE CHARINDEX(TaskId,'" + taskIds + "')>0";
-            HM.DBUtility.DbHelperSQLP dp = new HM.DBUtility.DbHelperSQLP(SQLMain); dp.Query(sqlstr);
+            ELBELIA.DBUtility.DbHelperSQLP dp = new ELBELIA.DBUtility.DbHelperSQLP(SQLMain); dp.Query(sqlstr);
             return "";
         }
 
@@ -194,7 +194,7 @@ namespace Libraries
             SQLMain = bp.GetBurstConnection(Row["CommId"].ToString(), "EQ", "Main");
             string Ids = Row["TaskId"].ToString();
             sqlstr = "update Tb_Eq_Task_Maintenance set CloseUserId='" + Row["CloseUserCode"].ToString().Replace("'", "''") + "',CloseTime='" + Row["CloseTime"].ToString().Replace("'", "''") + "',CloseReason='" + Row["CloseReason"].ToString().Replace("'", "''") + "',CloseRemark='" + Row["CloseRemark"].ToString().Replace("'", "''") + "',IsClose=1 where CHARINDEX(TaskId,'" + Ids.Replace("'", "''") + "')>0";
-            HM.DBUtility.DbHelperSQLP dp = new HM.DBUtility.DbHelperSQLP(SQLMain); dp.Query(sqlstr);
+            ELBELIA.DBUtility.DbHelperSQLP dp = new ELBELIA.DBUtility.DbHelperSQLP(SQLMain); dp.Query(sqlstr);
             return "";
         }
 
@@ -205,7 +205,7 @@ namespace Libraries
             SQLMain = bp.GetBurstConnection(Row["CommId"].ToString(), "EQ", "Main");
             string Ids = Row["TaskId"].ToString();
             sqlstr = "update Tb_Eq_Task_Maintenance set CheckUserId='" + Row["CheckUserCode"].ToString().Replace("'", "''") + "',CheckTime='" + Row["CheckTime"].ToString().Replace("'", "''") + "',CheckResult='" + Row["CheckResult"].ToString().Replace("'", "''") + "',CheckRemark='" + Row["CheckRemark"].ToString().Replace("'", "''") + "',IsCheck=1 where CHARINDEX(TaskId,'" + Ids.Replace("'", "''") + "')>0";
-            HM.DBUtility.DbHelperSQLP dp = new HM.DBUtility.DbHelperSQLP(SQLMain); dp.Query(sqlstr);
+            ELBELIA.DBUtility.DbHelperSQLP dp = new ELBELIA.DBUtility.DbHelperSQLP(SQLMain); dp.Query(sqlstr);
             return "";
         }
 
@@ -436,7 +436,7 @@ namespace Libraries
 
         public DataSet GetEquipmentList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string ViewName, string SortField, string KeyId, int Sort)
         {
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] parameters = {
 					new SqlParameter("@FldName", SqlDbType.VarChar, 255),
 					new SqlParameter("@PageSize", SqlDbType.Int),
@@ -456,7 +456,7 @@ namespace Libraries
             parameters[6].Value = KeyId;
 
             DataSet Ys;
-            HM.DBUtility.DbHelperSQLP pdb = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP pdb = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             Ys = pdb.RunProcedure("Proc_System_TurnPage", parameters, "RetDataSet");
             PageCount = Convert.ToInt32(parameters[7].Value);
 
@@ -489,12 +489,12 @@ namespace Libraries
                 {
                     string copyId = Row["CopyId"].ToString().Replace("'", "''");
                     string sql = "SELECT * FROM dbo.Tb_Eq_Equipment WHERE EquipmentId='" + copyId + "' AND RankId='" + (this.ModelEquipment.RankId + "").Replace("'", "''") + "'";
-                    DataTable dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
+                    DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                         sql = "INSERT INTO dbo.Tb_Eq_EquipmentParameter(Id,EquipmentId,ParameterId,Content,AddUserId,AddTime,IsDelete,DeleteUserId,DeleteTime)" +
                                     "SELECT NEWID(),'" + (this.ModelEquipment.EquipmentId + "").Replace("'", "''") + "',ParameterId,Content,'" + bp.LoginUserCode + "',GETDATE(),0,NULL,NULL FROM dbo.Tb_Eq_EquipmentParameter WHERE EquipmentId='" + copyId + "' AND IsDelete=0";
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sql);
                     }
                 }
             }

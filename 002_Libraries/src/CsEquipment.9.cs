@@ -6,15 +6,12 @@ using System.Web.UI.WebControls;
 using System.Web.UI;
 using NPOI.HSSF.UserModel;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Web.UI.HtmlControls;
 using Newtonsoft.Json;
 using System.Transactions;
-using HM.BLL.HSPR;
+using ELBELIA.BLL.HSPR;
 using BusinessRule;
-using HM.Model.Basic;
-using UnionPayService.Common;
-using HM.BLL.Basic;
 using DBComTables.TELTEVIA;
 
 namespace Libraries
@@ -38,7 +35,7 @@ namespace Libraries
             try
             {
 
-                HM.Model.Eq.Tb_EQ_Space model = new HM.Model.Eq.Tb_EQ_Space();
+                ELBELIA.Model.Eq.Tb_EQ_Space model = new ELBELIA.Model.Eq.Tb_EQ_Space();
                 AppGlobal.FillModel(row, model);
                 model.SpaceId = row["ID"].ToString();//ID为主键字段
                 if (!bool.Parse(GetIsSortRepeatSpace(row, 1)))
@@ -194,7 +191,7 @@ UNION ALL SELECT COUNT(1) num,'启用的维保模板' typename FROM dbo.Tb_Eq_Pl
                           new System.Data.SqlClient.SqlParameter("@PageSize", Convert.ToInt32(Row["rows"].ToString()))
                       
                       };
-            DataSet data = new DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEpquipmentReportList", parameter, "RetDataSet");
+            DataSet data = new DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEpquipmentReportList", parameter, "RetDataSet");
             string retStr = JSONHelper.ToEasyUiGrid(data);
             return retStr;
         }
@@ -225,7 +222,7 @@ UNION ALL SELECT COUNT(1) num,'启用的维保模板' typename FROM dbo.Tb_Eq_Pl
                           new System.Data.SqlClient.SqlParameter("@PageSize", Convert.ToInt32(Row["rows"].ToString()))
                       
                       };
-            DataSet data = new DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetTaskReport_Inspection", parameter, "RetDataSet");
+            DataSet data = new DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetTaskReport_Inspection", parameter, "RetDataSet");
             string retStr = JSONHelper.ToEasyUiGrid(data);
             return retStr;
         }
@@ -256,7 +253,7 @@ UNION ALL SELECT COUNT(1) num,'启用的维保模板' typename FROM dbo.Tb_Eq_Pl
                           new System.Data.SqlClient.SqlParameter("@PageSize", Convert.ToInt32(Row["rows"].ToString()))
                       
                       };
-            DataSet data = new DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetTaskReport_Maintenance", parameter, "RetDataSet");
+            DataSet data = new DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetTaskReport_Maintenance", parameter, "RetDataSet");
             string retStr = JSONHelper.ToEasyUiGrid(data);
             return retStr;
         }
@@ -288,7 +285,7 @@ UNION ALL SELECT COUNT(1) num,'启用的维保模板' typename FROM dbo.Tb_Eq_Pl
                           new System.Data.SqlClient.SqlParameter("@PageIndex", Convert.ToInt32(Row["page"].ToString())),
                           new System.Data.SqlClient.SqlParameter("@PageSize", Convert.ToInt32(Row["rows"].ToString()))
                       };
-            DataSet data = new DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEquipmentFailureRateStatisticsSysList", parameter, "RetDataSet");
+            DataSet data = new DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEquipmentFailureRateStatisticsSysList", parameter, "RetDataSet");
             string retStr = JSONHelper.ToEasyUiGrid(data);
             return retStr;
         }
@@ -319,7 +316,7 @@ UNION ALL SELECT COUNT(1) num,'启用的维保模板' typename FROM dbo.Tb_Eq_Pl
                           new System.Data.SqlClient.SqlParameter("@PageIndex", Convert.ToInt32(Row["page"].ToString())),
                           new System.Data.SqlClient.SqlParameter("@PageSize", Convert.ToInt32(Row["rows"].ToString()))
                       };
-            DataSet data = new DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEquipmentFailureRateStatisticsLevelList", parameter, "RetDataSet");
+            DataSet data = new DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEquipmentFailureRateStatisticsLevelList", parameter, "RetDataSet");
             string retStr = JSONHelper.ToEasyUiGrid(data);
             return retStr;
         }
@@ -344,7 +341,7 @@ UNION ALL SELECT COUNT(1) num,'启用的维保模板' typename FROM dbo.Tb_Eq_Pl
                           new System.Data.SqlClient.SqlParameter("@PageIndex", Convert.ToInt32(Row["page"].ToString())),
                           new System.Data.SqlClient.SqlParameter("@PageSize", Convert.ToInt32(Row["rows"].ToString()))
                       };
-            DataSet data = new DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEquipmentIntactRateStatisticsSysList", parameter, "RetDataSet");
+            DataSet data = new DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEquipmentIntactRateStatisticsSysList", parameter, "RetDataSet");
             string retStr = JSONHelper.ToEasyUiGrid(data);
             return retStr;
         }
@@ -369,7 +366,7 @@ UNION ALL SELECT COUNT(1) num,'启用的维保模板' typename FROM dbo.Tb_Eq_Pl
                           new System.Data.SqlClient.SqlParameter("@PageIndex", Convert.ToInt32(Row["page"].ToString())),
                           new System.Data.SqlClient.SqlParameter("@PageSize", Convert.ToInt32(Row["rows"].ToString()))
                       };
-            DataSet data = new DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEquipmentIntactRateStatisticsLevelList", parameter, "RetDataSet");
+            DataSet data = new DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedureEQ("Proc_Eq_GetEquipmentIntactRateStatisticsLevelList", parameter, "RetDataSet");
             string retStr = JSONHelper.ToEasyUiGrid(data);
             return retStr;
         }

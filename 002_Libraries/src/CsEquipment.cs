@@ -5,17 +5,13 @@ using System.Linq;
 using System.Text;
 using BusinessRule;
 using DBComTables.Sys;
-using DBUtility;
-using HM.BLL;
-using HM.BLL.Eq;
-using HM.BLL.HSPR;
-using HM.Common;
-using HM.Common.Util;
-using HM.CommUtil;
-using HM.DBUtility.WebAccess;
-using HM.Model;
-using HM.Model.Eq;
-using HM.Model.Sys;
+using ELBELIA.BLL;
+using ELBELIA.BLL.Eq;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.Common;
+using ELBELIA.Model;
+using ELBELIA.Model.Eq;
+using ELBELIA.Model.Sys;
 
 namespace Libraries
 {
@@ -670,7 +666,7 @@ namespace Libraries
                         {
                             string sql = " update Tb_Eq_EquipmentFile set IsDelete=1,DelUserId='" + bp.LoginUserCode +
                                          "',DelTime=getdate() where id ='" + dataRow["Id"].ToString().Replace("'", "''") + "'";
-                            HM.DBUtility.DbHelperSQLP dbHelperSQLP = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
+                            ELBELIA.DBUtility.DbHelperSQLP dbHelperSQLP = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
                             dbHelperSQLP.ExecuteSql(sql);
                         }
                     }
@@ -776,7 +772,7 @@ namespace Libraries
             paras[0].Value = bp.LoginUserCode;
             paras[1].Value = "";
             DataTable dataTable =
-                new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr).RunProcedure("Proc_Tb_Sys_RoleData_BuildRoleView_Comm", paras, "dt")
+                new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr).RunProcedure("Proc_Tb_Sys_RoleData_BuildRoleView_Comm", paras, "dt")
                     .Tables[0];
             EasyUiTree easyUiTree = new EasyUiTree();
             string fieldKeys = "OrganCode,CommID,ParentCode,CommType";
@@ -790,7 +786,7 @@ namespace Libraries
             string cmdText = "SELECT COUNT(1) FROM Tb_Sys_FunctionPope WHERE RoleCode in (" + bp.LoginRoles +
                              ") AND FunCode='" + Row["FunCode"].ToString().Replace("'", "''") + "'";
             string result = "false";
-            int num = int.Parse(new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(cmdText).Tables[0].Rows[0][0].ToString());
+            int num = int.Parse(new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(cmdText).Tables[0].Rows[0][0].ToString());
             if (num > 0)
             {
                 result = "true";

@@ -7,7 +7,6 @@ using ELBELIA.DBUtility;
 using System.Web;
 using ICSharpCode.SharpZipLib.Zip;
 using System.Security.Cryptography;
-using System.DirectoryServices;
 using System.Transactions;
 using System.Data.SqlClient;
 using Dapper;

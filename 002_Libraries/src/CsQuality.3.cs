@@ -8,8 +8,6 @@ using ELBELIA.Model.Qm;
 using ELBELIA.Model;
 
 using System.Collections;
-using System.DirectoryServices;
-using DBUtility;
 using Common;
 using Newtonsoft.Json;
 using RuleDataAchieve;

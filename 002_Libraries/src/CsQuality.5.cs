@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using ELBELIA.Model.Qm;
 using ELBELIA.BLL.Qm;
-using ELBELIA.Component;
 using ELBELIA.Model.Sys;
 using ELBELIA.BLL.Sys;
 using System.Web;
@@ -11,10 +10,7 @@ using System.Web.UI;
 using System.Web.SessionState;
 using System.Data;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.Hh;
-using ELBELIA.BLL.Hh;
 using System.Data.SqlClient;
-using BusinessRule.Wx;
 
 namespace Libraries
 {

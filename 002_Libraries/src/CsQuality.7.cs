@@ -6,18 +6,12 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Web.Services;
-using HM.BLL;
-using HM.Model;
-using HM.BLL.Pro;
-using HM.BLL.Qm;
-using HM.BLL.Cm;
-using HM.BLL.Xm;
-using HM.BLL.Sys;
-using HM.BLL.Pm;
-using HM.BLL.Rsm;
-using HM.BLL.Oam;
-using HM.Tools;
-using HM.DBUtility;
+using ELBELIA.BLL;
+using ELBELIA.Model;
+using ELBELIA.BLL.Qm;
+using ELBELIA.BLL.Sys;
+using ELBELIA.BLL.Pm;
+using ELBELIA.DBUtility;
 
 using System.Transactions;
 
@@ -39,8 +33,8 @@ namespace Libraries
             string resul = "true";
             DateTime di = DateTime.Now;
             DataTable dt = new DataTable();
-            HM.BLL.Pm.Bll_Tb_Pm_SalaryData B_Tb_Pm_SalaryData_s = new HM.BLL.Pm.Bll_Tb_Pm_SalaryData();
-            HM.Model.Pm.Tb_Pm_PersonList M_Tb_Pm_PersonList = new HM.Model.Pm.Tb_Pm_PersonList();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryData B_Tb_Pm_SalaryData_s = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryData();
+            ELBELIA.Model.Pm.Tb_Pm_PersonList M_Tb_Pm_PersonList = new ELBELIA.Model.Pm.Tb_Pm_PersonList();
             //返回数据
             #region  1打开散文件，返回数据
             //读取Excel中的数据到DataTable
@@ -60,10 +54,10 @@ namespace Libraries
             }
             #endregion
             #region 2绑定数据
-            HM.BLL.Pm.Bll_Tb_Pm_RewardPunishment B_RewardPunishment = new HM.BLL.Pm.Bll_Tb_Pm_RewardPunishment();
-            HM.BLL.Pm.Bll_Tb_Pm_PersonList B_PersonList = new HM.BLL.Pm.Bll_Tb_Pm_PersonList();
-            HM.BLL.Pm.Bll_Tb_Pm_SalaryItem B_SalaryItem = new HM.BLL.Pm.Bll_Tb_Pm_SalaryItem();
-            HM.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem B_SalaryTemplateItem = new HM.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardPunishment B_RewardPunishment = new ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardPunishment();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonList B_PersonList = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonList();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryItem B_SalaryItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryItem();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem B_SalaryTemplateItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem();
             using (TransactionScope ts = new TransactionScope())
             {
                 try
@@ -75,7 +69,7 @@ namespace Libraries
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         #region 开时数据验证
-                        HM.Model.Pm.Tb_Pm_RewardPunishment M_RewardPunishment = new HM.Model.Pm.Tb_Pm_RewardPunishment();
+                        ELBELIA.Model.Pm.Tb_Pm_RewardPunishment M_RewardPunishment = new ELBELIA.Model.Pm.Tb_Pm_RewardPunishment();
                         //1,查找人员
                         if (dt.Columns.Contains("奖惩人员") && !string.IsNullOrEmpty(dt.Rows[i]["奖惩人员"].ToString()))
                         {
@@ -120,7 +114,7 @@ namespace Libraries
                         }
                         M_Tb_Pm_PersonList = B_PersonList.GetModel(M_RewardPunishment.Pid);
                         //3结账不能考核
-                        HM.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut B_Tb_Pm_SalaryCheckOut = new HM.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();
+                        ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut B_Tb_Pm_SalaryCheckOut = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();
                         System.Data.DataTable dt_sa = B_Tb_Pm_SalaryCheckOut.GetList("DepCode='" + M_Tb_Pm_PersonList.DepCode.ToString() + "' AND IsCheckOut=1 AND SalaryYear='" + SalaryMonth.Year.ToString() + "' AND SalaryMonth='" + SalaryMonth.Month.ToString() + "'").Tables[0];
                         if (dt_sa.Rows.Count > 0)
                         {
@@ -134,7 +128,7 @@ namespace Libraries
                         {
                             throw new Exception("记入工资年月不能为空！");
                         }
-                        HM.BLL.Pm.Bll_Tb_Pm_DepartSalarySubmit B_Tb_Pm_DepartSalarySubmit = new Bll_Tb_Pm_DepartSalarySubmit();
+                        ELBELIA.BLL.Pm.Bll_Tb_Pm_DepartSalarySubmit B_Tb_Pm_DepartSalarySubmit = new Bll_Tb_Pm_DepartSalarySubmit();
                         //提交已经填报就不能修改
                         DataTable dt_Submit = B_Tb_Pm_DepartSalarySubmit.GetList(" salaryyear='" + Convert.ToDateTime(M_RewardPunishment.SalaryMonth).Year.ToString() + "' AND SALARYMONTH='" + Convert.ToDateTime(M_RewardPunishment.SalaryMonth).Month.ToString() + "' AND DepCodeList LIKE '%" + M_Tb_Pm_PersonList.DepCode.ToString() + "%' AND (ISNULL(IsCheck,'')='是' OR ISNULL(IsFinalCheck,'')='是' OR ISNULL(CheckState,'')='审核中' OR ISNULL(CheckState,'')='已审核')").Tables[0];
                         if (dt_Submit.Rows.Count > 0)
@@ -636,7 +630,7 @@ namespace Libraries
                 {
                     M_Point = B_Point.GetModel(Point[i]);
                     strWhere = "SELECT * FROM Tb_Qm_Point WHERE ISNULL(IsDelete,0)=0 AND Id != @Id AND PointName = @PointName";
-                    List<HM.Model.Qm.Tb_Qm_Point> tb_qm_point = dbCon.Query<HM.Model.Qm.Tb_Qm_Point>(strWhere, new { Id = Point[i], PointName = M_Point.PointName ?? "" }).ToList();
+                    List<ELBELIA.Model.Qm.Tb_Qm_Point> tb_qm_point = dbCon.Query<ELBELIA.Model.Qm.Tb_Qm_Point>(strWhere, new { Id = Point[i], PointName = M_Point.PointName ?? "" }).ToList();
                     for (int j = 0; j < tb_qm_point.Count(); j++)
                     {
                         strPointId = strPointId + "," + tb_qm_point[j].Id;

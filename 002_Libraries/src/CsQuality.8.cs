@@ -3,15 +3,15 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Dapper;
-using HM.Model.Qm;
+using ELBELIA.Model.Qm;
 namespace Libraries
 {
     /// <summary>
     /// 质量安全 qm
     /// </summary>
-    public class CsQuality : PubInfo
+    public partial class CsQuality : PubInfo
     {
         #region 统计页面
         /// <summary>
@@ -531,63 +531,63 @@ namespace Libraries
         #region 基础数据
         BasePage Bp = new BasePage();
         //社区
-        HM.BLL.HSPR.Bll_Tb_HSPR_Community B_Community = new HM.BLL.HSPR.Bll_Tb_HSPR_Community();
-        HM.Model.HSPR.Tb_HSPR_Community M_Community = new HM.Model.HSPR.Tb_HSPR_Community();
+        ELBELIA.BLL.HSPR.Bll_Tb_HSPR_Community B_Community = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_Community();
+        ELBELIA.Model.HSPR.Tb_HSPR_Community M_Community = new ELBELIA.Model.HSPR.Tb_HSPR_Community();
         // 数据字典
-        HM.BLL.Qm.Bll_Tb_QM_Dictionary B_Dictionary = new HM.BLL.Qm.Bll_Tb_QM_Dictionary();
-        HM.Model.Qm.Tb_QM_Dictionary M_Dictionary = new HM.Model.Qm.Tb_QM_Dictionary();
+        ELBELIA.BLL.Qm.Bll_Tb_QM_Dictionary B_Dictionary = new ELBELIA.BLL.Qm.Bll_Tb_QM_Dictionary();
+        ELBELIA.Model.Qm.Tb_QM_Dictionary M_Dictionary = new ELBELIA.Model.Qm.Tb_QM_Dictionary();
         ///* 问题类别 */
-        HM.BLL.Qm.Bll_Tb_Qm_Problem B_Problem = new HM.BLL.Qm.Bll_Tb_Qm_Problem();
-        HM.Model.Qm.Tb_Qm_Problem M_Problem = new HM.Model.Qm.Tb_Qm_Problem();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_Problem B_Problem = new ELBELIA.BLL.Qm.Bll_Tb_Qm_Problem();
+        ELBELIA.Model.Qm.Tb_Qm_Problem M_Problem = new ELBELIA.Model.Qm.Tb_Qm_Problem();
         ///* 对象类型 */
-        HM.BLL.Qm.Bll_Tb_Qm_Object B_Object = new HM.BLL.Qm.Bll_Tb_Qm_Object();
-        HM.Model.Qm.Tb_Qm_Object M_Object = new HM.Model.Qm.Tb_Qm_Object();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_Object B_Object = new ELBELIA.BLL.Qm.Bll_Tb_Qm_Object();
+        ELBELIA.Model.Qm.Tb_Qm_Object M_Object = new ELBELIA.Model.Qm.Tb_Qm_Object();
         ///* 问题类别 */
-        HM.BLL.Qm.Bll_Tb_Qm_ObjectDetail B_ObjectDetail = new HM.BLL.Qm.Bll_Tb_Qm_ObjectDetail();
-        HM.Model.Qm.Tb_Qm_ObjectDetail M_ObjectDetail = new HM.Model.Qm.Tb_Qm_ObjectDetail();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_ObjectDetail B_ObjectDetail = new ELBELIA.BLL.Qm.Bll_Tb_Qm_ObjectDetail();
+        ELBELIA.Model.Qm.Tb_Qm_ObjectDetail M_ObjectDetail = new ELBELIA.Model.Qm.Tb_Qm_ObjectDetail();
         ///* 分 */
-        HM.BLL.Qm.Bll_Tb_Qm_Point B_Point = new HM.BLL.Qm.Bll_Tb_Qm_Point();
-        HM.Model.Qm.Tb_Qm_Point M_Point = new HM.Model.Qm.Tb_Qm_Point();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_Point B_Point = new ELBELIA.BLL.Qm.Bll_Tb_Qm_Point();
+        ELBELIA.Model.Qm.Tb_Qm_Point M_Point = new ELBELIA.Model.Qm.Tb_Qm_Point();
         ///* 分对象*/
-        HM.BLL.Qm.Bll_Tb_Qm_PointObject B_PointObject = new HM.BLL.Qm.Bll_Tb_Qm_PointObject();
-        HM.Model.Qm.Tb_Qm_PointObject M_PointObject = new HM.Model.Qm.Tb_Qm_PointObject();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_PointObject B_PointObject = new ELBELIA.BLL.Qm.Bll_Tb_Qm_PointObject();
+        ELBELIA.Model.Qm.Tb_Qm_PointObject M_PointObject = new ELBELIA.Model.Qm.Tb_Qm_PointObject();
         ///* 事件类型 */
-        HM.BLL.Qm.Bll_Tb_Qm_ItemType B_ItemType = new HM.BLL.Qm.Bll_Tb_Qm_ItemType();
-        HM.Model.Qm.Tb_Qm_ItemType M_ItemType = new HM.Model.Qm.Tb_Qm_ItemType();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_ItemType B_ItemType = new ELBELIA.BLL.Qm.Bll_Tb_Qm_ItemType();
+        ELBELIA.Model.Qm.Tb_Qm_ItemType M_ItemType = new ELBELIA.Model.Qm.Tb_Qm_ItemType();
         #endregion
         #region 业务
         ///* 任务表 */
-        HM.BLL.Qm.Bll_Tb_Qm_Task B_Task = new HM.BLL.Qm.Bll_Tb_Qm_Task();
-        HM.Model.Qm.Tb_Qm_Task M_Task = new HM.Model.Qm.Tb_Qm_Task();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_Task B_Task = new ELBELIA.BLL.Qm.Bll_Tb_Qm_Task();
+        ELBELIA.Model.Qm.Tb_Qm_Task M_Task = new ELBELIA.Model.Qm.Tb_Qm_Task();
         ///* 任务测评项分配 */
-        HM.BLL.Qm.Bll_Tb_Qm_TaskPoint B_TaskPoint = new HM.BLL.Qm.Bll_Tb_Qm_TaskPoint();
-        HM.Model.Qm.Tb_Qm_TaskPoint M_TaskPoint = new HM.Model.Qm.Tb_Qm_TaskPoint();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskPoint B_TaskPoint = new ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskPoint();
+        ELBELIA.Model.Qm.Tb_Qm_TaskPoint M_TaskPoint = new ELBELIA.Model.Qm.Tb_Qm_TaskPoint();
         ///*任务完成情况*/
-        HM.BLL.Qm.Bll_Tb_Qm_TaskDone B_TaskDone = new HM.BLL.Qm.Bll_Tb_Qm_TaskDone();
-        HM.Model.Qm.Tb_Qm_TaskDone M_TaskDone = new HM.Model.Qm.Tb_Qm_TaskDone();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskDone B_TaskDone = new ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskDone();
+        ELBELIA.Model.Qm.Tb_Qm_TaskDone M_TaskDone = new ELBELIA.Model.Qm.Tb_Qm_TaskDone();
         ///* 任务完成情况 */
-        HM.BLL.Qm.Bll_Tb_Qm_TaskAbarbeitung B_TaskAbarbeitung = new HM.BLL.Qm.Bll_Tb_Qm_TaskAbarbeitung();
-        HM.Model.Qm.Tb_Qm_TaskAbarbeitung M_TaskAbarbeitung = new HM.Model.Qm.Tb_Qm_TaskAbarbeitung();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskAbarbeitung B_TaskAbarbeitung = new ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskAbarbeitung();
+        ELBELIA.Model.Qm.Tb_Qm_TaskAbarbeitung M_TaskAbarbeitung = new ELBELIA.Model.Qm.Tb_Qm_TaskAbarbeitung();
         ///* 任务分参数设置 */
-        HM.BLL.Qm.Bll_Tb_Qm_TaskParameterSetting B_TaskParameterSetting = new HM.BLL.Qm.Bll_Tb_Qm_TaskParameterSetting();
-        HM.Model.Qm.Tb_Qm_TaskParameterSetting M_TaskParameterSetting = new HM.Model.Qm.Tb_Qm_TaskParameterSetting();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskParameterSetting B_TaskParameterSetting = new ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskParameterSetting();
+        ELBELIA.Model.Qm.Tb_Qm_TaskParameterSetting M_TaskParameterSetting = new ELBELIA.Model.Qm.Tb_Qm_TaskParameterSetting();
         ///* 上传任务文件*/
-        HM.BLL.Qm.Bll_Tb_Qm_TaskFiles B_TaskFiles = new HM.BLL.Qm.Bll_Tb_Qm_TaskFiles();
-        HM.Model.Qm.Tb_Qm_TaskFiles M_TaskFiles = new HM.Model.Qm.Tb_Qm_TaskFiles();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskFiles B_TaskFiles = new ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskFiles();
+        ELBELIA.Model.Qm.Tb_Qm_TaskFiles M_TaskFiles = new ELBELIA.Model.Qm.Tb_Qm_TaskFiles();
 
         ///* 任务类别表 */
-        HM.BLL.Qm.Bll_Tb_Qm_TaskLevel B_TaskLevel = new HM.BLL.Qm.Bll_Tb_Qm_TaskLevel();
-        HM.Model.Qm.Tb_Qm_TaskLevel M_TaskLevel = new HM.Model.Qm.Tb_Qm_TaskLevel();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskLevel B_TaskLevel = new ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskLevel();
+        ELBELIA.Model.Qm.Tb_Qm_TaskLevel M_TaskLevel = new ELBELIA.Model.Qm.Tb_Qm_TaskLevel();
 
         ///* 基础标准表 */
-        HM.BLL.Qm.Bll_Tb_Qm_Standard B_Standard = new HM.BLL.Qm.Bll_Tb_Qm_Standard();
-        HM.Model.Qm.Tb_Qm_Standard M_Standard = new HM.Model.Qm.Tb_Qm_Standard();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_Standard B_Standard = new ELBELIA.BLL.Qm.Bll_Tb_Qm_Standard();
+        ELBELIA.Model.Qm.Tb_Qm_Standard M_Standard = new ELBELIA.Model.Qm.Tb_Qm_Standard();
         ///* 基础标准明细表 */
-        HM.BLL.Qm.Bll_Tb_Qm_StandardDetail B_StandardDetail = new HM.BLL.Qm.Bll_Tb_Qm_StandardDetail();
-        HM.Model.Qm.Tb_Qm_StandardDetail M_StandardDetail = new HM.Model.Qm.Tb_Qm_StandardDetail();
+        ELBELIA.BLL.Qm.Bll_Tb_Qm_StandardDetail B_StandardDetail = new ELBELIA.BLL.Qm.Bll_Tb_Qm_StandardDetail();
+        ELBELIA.Model.Qm.Tb_Qm_StandardDetail M_StandardDetail = new ELBELIA.Model.Qm.Tb_Qm_StandardDetail();
         #endregion
-        HM.BLL.Qm.Bll_Tb_QM_Dictionary Bll_Dictionary = new HM.BLL.Qm.Bll_Tb_QM_Dictionary();
-        HM.Model.Qm.Tb_QM_Dictionary Mll_Dictionary = new HM.Model.Qm.Tb_QM_Dictionary();
+        ELBELIA.BLL.Qm.Bll_Tb_QM_Dictionary Bll_Dictionary = new ELBELIA.BLL.Qm.Bll_Tb_QM_Dictionary();
+        ELBELIA.Model.Qm.Tb_QM_Dictionary Mll_Dictionary = new ELBELIA.Model.Qm.Tb_QM_Dictionary();
         #endregion
 
     }

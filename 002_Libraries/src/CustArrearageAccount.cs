@@ -72,14 +72,14 @@ namespace Libraries
         private string TakeProgress(DataTable Data)
         {
             DataRow Dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task Model = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task Model = new ELBELIA.Model.Task.Tb_Task();
             Model.Id = Guid.NewGuid().ToString();
             Model.UserCode = Bp.LoginUserCode.ToString();
             Model.StartDate = DateTime.Now;
             Model.TaskName = "客户欠费账龄查询报表";
             // A user has one task row per report name, looked up by user code and task name. The
             // new Model only supplies those two values.
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + EscapeSql(Model.UserCode.ToString()) + "' AND TaskName='" + Model.TaskName.ToString() + "'").Tables[0];
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + EscapeSql(Model.UserCode.ToString()) + "' AND TaskName='" + Model.TaskName.ToString() + "'").Tables[0];
             if (Dt.Rows.Count > 0)
             {
                 // Once Curr reaches 100, the job named user code + "_" + report name is ended.
@@ -105,7 +105,7 @@ namespace Libraries
         {
             BasePage Bp = new BasePage();
             DataRow Dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task Model = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task Model = new ELBELIA.Model.Task.Tb_Task();
             Model.Id = Guid.NewGuid().ToString();
             Model.UserCode = Bp.LoginUserCode.ToString();
             Model.StartDate = DateTime.Now;
@@ -116,7 +116,7 @@ namespace Libraries
             Model.Curr = 0;
             IDbConnection Conn = new SqlConnection(Bp.LoginSQLConnStr);
             string Result = "true";
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + EscapeSql(Model.UserCode.ToString()) + "' AND TaskName='" + Model.TaskName.ToString() + "'").Tables[0];
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + EscapeSql(Model.UserCode.ToString()) + "' AND TaskName='" + Model.TaskName.ToString() + "'").Tables[0];
             // The first run inserts a task with Amount 100 and Curr 0. Later runs keep the
             // existing row and Id and only reset Curr, IsComplete and the message.
             if (Dt.Rows.Count <= 0)
@@ -128,7 +128,7 @@ namespace Libraries
             {
                 string SqlTask = "SELECT * "
                             + "FROM [Tb_Task] A WHERE Id=@Id";
-                HM.Model.Task.Tb_Task ModelTask = Conn.Query<HM.Model.Task.Tb_Task>(SqlTask, new { Id = Dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task ModelTask = Conn.Query<ELBELIA.Model.Task.Tb_Task>(SqlTask, new { Id = Dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
                 ModelTask.Curr = 0;
                 ModelTask.IsComplete = 0;
                 ModelTask.MessageInfo = "初始化报表";

@@ -1,4 +1,4 @@
-using HM.Model;
+using ELBELIA.Model;
 using System;
 using System.Data;
 using System.Linq;
@@ -688,7 +688,7 @@ namespace Libraries
                             bank.BankCustCode = info["BankCustCode"].ToString();
                             new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_CustomerLive_Base_Update(ref bank);
                             //银行签约日期生成
-                            new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql("exec Proc_HSPR_BankLiveSignDate @LiveID=" + bank.LiveID);
+                            new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql("exec Proc_HSPR_BankLiveSignDate @LiveID=" + bank.LiveID);
                         }
                         return "true|更新成功";
                     }

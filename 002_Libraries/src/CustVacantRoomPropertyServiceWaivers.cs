@@ -4,8 +4,8 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 
-using HM.DBUtility;
-using HM.Model;
+using ELBELIA.DBUtility;
+using ELBELIA.Model;
 using System.Web;
 
 
@@ -13,10 +13,9 @@ using System.Web;
 using BusinessRule;
 using DBComTables;
 using DBComTables.Charges;
-using HM.Model.Task;
+using ELBELIA.Model.Task;
 using Dapper;
 using DapperExtensions;
-using HM.DBUtility.Factory;
 
 
 namespace Libraries
@@ -165,7 +164,7 @@ namespace Libraries
 
             // Only UserCode and TaskName from this new object are used, to look up the row. The
             // object itself is never saved.
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = Bp.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
@@ -207,7 +206,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = Bp.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
@@ -242,7 +241,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = Bp.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
@@ -283,7 +282,7 @@ namespace Libraries
         {
             BasePage page = new BasePage();
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = page.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
@@ -304,7 +303,7 @@ namespace Libraries
 
                 // Reloads the row through Dapper so that DapperExtensions Update writes back every
                 // mapped column with Curr and IsComplete cleared.
-                Tb_Task list = conn.Query<HM.Model.Task.Tb_Task>(sql, new { Id = dt.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault();
+                Tb_Task list = conn.Query<ELBELIA.Model.Task.Tb_Task>(sql, new { Id = dt.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault();
                 list.Curr = 0;
                 list.IsComplete = 0;
                 list.MessageInfo = "初始化报表";
@@ -333,7 +332,7 @@ namespace Libraries
         {
             BasePage page = new BasePage();
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = page.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
@@ -350,7 +349,7 @@ namespace Libraries
                 string sql;
                 sql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
 
-                Tb_Task list = conn.Query<HM.Model.Task.Tb_Task>(sql, new { Id = dt.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault();
+                Tb_Task list = conn.Query<ELBELIA.Model.Task.Tb_Task>(sql, new { Id = dt.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault();
                 list.Curr = 0;
                 list.IsComplete = 0;
                 list.MessageInfo = "初始化报表";
@@ -378,7 +377,7 @@ namespace Libraries
         {
             BasePage page = new BasePage();
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task t = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task t = new ELBELIA.Model.Task.Tb_Task();
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = page.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
@@ -395,7 +394,7 @@ namespace Libraries
                 string sql;
                 sql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
 
-                Tb_Task list = conn.Query<HM.Model.Task.Tb_Task>(sql, new { Id = dt.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault();
+                Tb_Task list = conn.Query<ELBELIA.Model.Task.Tb_Task>(sql, new { Id = dt.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault();
                 list.Curr = 0;
                 list.IsComplete = 0;
                 list.MessageInfo = "初始化报表";
@@ -480,7 +479,7 @@ namespace Libraries
 
 
 
-                var dbName = HM.DBUtility.PubConstant.GetDbServerName("Rts");
+                var dbName = ELBELIA.DBUtility.PubConstant.GetDbServerName("Rts");
 
                 string strSql;
                 // The statistics call is built as text and handed to Proc_Job_Begin, which
@@ -554,7 +553,7 @@ namespace Libraries
                 }
 
                 var p = new DynamicParameters();
-                var dbName = HM.DBUtility.PubConstant.GetDbServerName("Rts");
+                var dbName = ELBELIA.DBUtility.PubConstant.GetDbServerName("Rts");
 
                 string strSql;
                 strSql = "exec " + dbName + ".dbo.Proc_StatisReport_CustVacantRoomPropertyServiceWaiversSum @UserCode='" + Bp.LoginUserCode + "',@StatType=2,@FeesDueStartDate='" +
@@ -606,7 +605,7 @@ namespace Libraries
 
 
                 var p = new DynamicParameters();
-                var dbName = HM.DBUtility.PubConstant.GetDbServerName("Rts");
+                var dbName = ELBELIA.DBUtility.PubConstant.GetDbServerName("Rts");
 
                 string strSql;
                 strSql = "exec " + dbName + ".dbo.Proc_StatisReport_CustVacantRoomPropertyServiceWaiversCorpSum @UserCode='" + Bp.LoginUserCode + "',@CommIDs='" + dr["CommIDs"].ToString().Replace("'", "''") + "',@CostID='" + strItemCode.Replace("'", "''")

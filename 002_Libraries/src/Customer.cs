@@ -5,22 +5,18 @@ using System.Data.SqlClient;
 using System.Web;
 using TWBasePage;
 using System.Text;
-using HM.DBUtility;
-using HM.Model;
+using ELBELIA.DBUtility;
+using ELBELIA.Model;
 using BusinessRule;
 using System.IO;
-using HM.Models.EasyUI.Charting;
 using TypeRule = BusinessRule.TypeRuleJH;
 using System.Drawing.Imaging;
 using System.Globalization;
 
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
-using HM.Model.NP1;
 
-using HM.DBUtility.OSS;
-using HM.Common;
-using HM.Model.Result;
+using ELBELIA.Common;
 using System.Linq;
 
 using DBComTables;
@@ -1035,7 +1031,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
             string sql = "SELECT * FROM Tb_HSPR_CustCard WHERE HoldID=@HoldID AND CardType=@CardType AND CardStyle=@CardStyle AND ISNULL(IsDelete,0)=0 AND Id<>@Id ORDER BY CardDate DESC";
-            var result = conn.Query<HM.Model.HSPR.Tb_HSPR_CustCard>(sql, new { HoldID = dr["HoldID"].ToString(), CardType = dr["CardType"].ToString(), CardStyle = dr["CardStyle"].ToString(), Id = dr["Id"].ToString() }).FirstOrDefault();
+            var result = conn.Query<ELBELIA.Model.HSPR.Tb_HSPR_CustCard>(sql, new { HoldID = dr["HoldID"].ToString(), CardType = dr["CardType"].ToString(), CardStyle = dr["CardStyle"].ToString(), Id = dr["Id"].ToString() }).FirstOrDefault();
 
             if (result != null)
             {
@@ -1057,7 +1053,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
             IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
-            HM.Model.HSPR.Tb_HSPR_CustCard model1 = new HM.Model.HSPR.Tb_HSPR_CustCard();
+            ELBELIA.Model.HSPR.Tb_HSPR_CustCard model1 = new ELBELIA.Model.HSPR.Tb_HSPR_CustCard();
             model1.Id = dr["Id"].ToString();
 
             string sql = "UPDATE Tb_HSPR_CustCard SET IsDelete=1 WHERE Id=@Id";
@@ -1074,7 +1070,7 @@ namespace Libraries
         private string SaveCustCard(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.HSPR.Tb_HSPR_CustCard model1 = new HM.Model.HSPR.Tb_HSPR_CustCard();
+            ELBELIA.Model.HSPR.Tb_HSPR_CustCard model1 = new ELBELIA.Model.HSPR.Tb_HSPR_CustCard();
             AppGlobal.FillModel(dr, model1);
             int rownum = 0;
             IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
@@ -1131,7 +1127,7 @@ namespace Libraries
         private string SaveCustCardSYLABEX(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.HSPR.Tb_HSPR_CustCard model1 = new HM.Model.HSPR.Tb_HSPR_CustCard();
+            ELBELIA.Model.HSPR.Tb_HSPR_CustCard model1 = new ELBELIA.Model.HSPR.Tb_HSPR_CustCard();
             AppGlobal.FillModel(dr, model1);
             string strUpdateCust = "UPDATE Tb_HSPR_CustCard SET AuditingState=@AuditingState,Reason=@Reason,ReasonType=@ReasonType,AuditingUser=@AuditingUser,AuditingDate=GETDATE() WHERE Id=@Id ";
             string isState = model1.AuditingState == "0002" ? "审核通过" : "驳回";
@@ -1277,7 +1273,7 @@ namespace Libraries
             IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
             string sql = "SELECT * FROM Tb_HSPR_CustomerInterests WHERE CustID=@CustID";
             var result = conn.Query<DBComTables.House.TbHSPRCustomerInterests>(sql, new { CustID = CustID }).ToList();
-            return Common.JSONHelper.EntityToJson(result);
+            return JSONHelper.EntityToJson(result);
         }
         #endregion
         #region 按条件查询业主

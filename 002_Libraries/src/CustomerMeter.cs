@@ -3,8 +3,7 @@ using Dapper;
 using DapperExtensions;
 using ELBELIA.DBUtility;
 using Libraries.SystemBase;
-using Libraries.SystemModel;
-using Model;
+using ELBELIA.Model;
 using Model.SystemBase;
 using System;
 using System.Data;
@@ -72,12 +71,12 @@ namespace Libraries
 
 		public string Save(DataRow dr)
 		{
-			var Instance = new Model.Tb_HSPR_CustomerMeter();
+			var Instance = new ELBELIA.Model.Tb_HSPR_CustomerMeter();
 			var ExecResult = new ExecResult();
 			string Sql = string.Empty;
 			try
 			{
-				Utils.DataRowToModel<Model.Tb_HSPR_CustomerMeter>(Instance, dr);
+				Utils.DataRowToModel<ELBELIA.Model.Tb_HSPR_CustomerMeter>(Instance, dr);
 				Instance.CommID = Instance.RoomID.Substring(0,6);
 				Instance.MeterSign = Instance.MeterType * 1000 + Instance.MeterSign;
 				Instance.MeterNo = Instance.MeterNo.Trim();
@@ -113,7 +112,7 @@ namespace Libraries
 				}
 				if (optType == "Edit")
 				{
-					Sql = UtilsSqlHelper.GetUpdateSql<Model.Tb_HSPR_CustomerMeter>(Instance);
+					Sql = UtilsSqlHelper.GetUpdateSql<ELBELIA.Model.Tb_HSPR_CustomerMeter>(Instance);
 				}
 				else
 				{
@@ -121,7 +120,7 @@ namespace Libraries
 					Instance.MeterID = new DbHelperSQLP(BaseConfig).GetSingle(Sql).ToString();
 					Instance.GateState = "开";
 					Instance.IsDelete = 0;
-					Sql = UtilsSqlHelper.GetInsertSql<Model.Tb_HSPR_CustomerMeter>(Instance);
+					Sql = UtilsSqlHelper.GetInsertSql<ELBELIA.Model.Tb_HSPR_CustomerMeter>(Instance);
 				}
 
 				ExecResult.result = new DbHelperSQLP(BaseConfig).ExecuteSql(Sql) > 0;

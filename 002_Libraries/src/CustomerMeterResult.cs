@@ -1,8 +1,8 @@
 using Common.SystemBase;
 using DapperExtensions;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries.SystemBase;
-using Model;
+using ELBELIA.Model;
 using Model.SystemBase;
 using System;
 using System.Data;

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using Model;
-using DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
 using Common;
 using Newtonsoft.Json;

@@ -3,27 +3,19 @@ using System.Linq;
 using Dapper;
 using System.Data.SqlClient;
 using System.Data;
-using BusinessRule.LiveSql;
-using Common.AliMNS;
 using Model;
-using Com.Alipay;
-using com.alipay.test;
-using Iflytek.weather;
 using NPOI.XSSF.UserModel;
 using NPOI.SS.UserModel;
 using BusinessRule;
 using Common;
 using System.Data.Common;
 using Microsoft.Win32;
-using DBUtility;
+using ELBELIA.DBUtility;
 using System.Security.Cryptography;
 using NPOI.HSSF.UserModel;
-using BaiduAPI;
-using TyAPI;
 using System.Net.Mail;
 using System.Web;
 using NPOI.HPSF;
-using BocomSDK;
 
 namespace Libraries
 {

@@ -15,7 +15,7 @@ namespace Libraries
             string Result = "";
             // Quotes are doubled so the name stays inside the SQL literal; a null name is looked
             // up as an empty name.
-            DataTable tb = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("select DBName from Tb_Report_DBReport where ReportName='" + (ReportName ?? "").Replace("'", "''") + "'").Tables[0];
+            DataTable tb = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("select DBName from Tb_Report_DBReport where ReportName='" + (ReportName ?? "").Replace("'", "''") + "'").Tables[0];
             if (tb.Rows.Count > 0)
             {
                 Result = tb.Rows[0]["DBName"].ToString();
@@ -54,7 +54,7 @@ namespace Libraries
                 };
             MyParameter[0].Value = RoleCode;
             MyParameter[1].Value = PowerNode;
-            DataTable myTable = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_System_CheckPowerNodeRight", MyParameter, "RetDataSet").Tables[0];
+            DataTable myTable = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_System_CheckPowerNodeRight", MyParameter, "RetDataSet").Tables[0];
             if (myTable.Rows.Count > 0)
             {
                 DataRow MyRow = myTable.Rows[0];

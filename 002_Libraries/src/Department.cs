@@ -8,17 +8,10 @@ using ELBELIA.BLL;
 using ELBELIA.DBUtility;
 using System.Data;
 using System.Data.SqlClient;
-using RuleDataAchieve.Tools;
 using BusinessRule;
-using ELBELIA.DBComTables.Hsp;
 using System.Data.Common;
-using ELBELIA.DBUtility.IEntitySql;
 using Common;
-using BLL.IH5;
 using DBComTables.Sys;
-using DBComTables.BI;
-using BLL.Hsp.Interface;
-using Hosp.BLL.Hsp;
 
 namespace Libraries
 {

@@ -110,7 +110,7 @@ namespace Libraries
                 strsql = strsql + " and a.OrganName like '%" + dr["OrganName"].ToString().Replace("'", "''") + "%'";
             }
 
-            DataTable dtpmck = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
+            DataTable dtpmck = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
 
 
             DataTable dtsource = new DataTable();
@@ -155,13 +155,13 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
 
 
-            string dbname = HM.DBUtility.PubConstant.GetDbServerName("1853");
+            string dbname = ELBELIA.DBUtility.PubConstant.GetDbServerName("1853");
 
 
             string sql = "select OrganName,REPLACE((select top 1 city from  "+ dbname + ".dbo.Tb_HSPR_Community comm  where comm.OrganCode=j.OrganCode ),'市','')  as city ,sum(本年累计追缴金额) as je from Tb_DeskTop_经营主题 j\r\n" +
                         " where commid<> -1\r\n" +
                         " group by OrganCode,OrganName ";
-            DataTable dtorgan = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(sql)).Tables[0];
+            DataTable dtorgan = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(sql)).Tables[0];
 
             DataTable dtsource = new DataTable();
             dtsource.Columns.Add("name", typeof(string));
@@ -210,7 +210,7 @@ namespace Libraries
                 strsql = strsql + " and a.OrganName like '%" + dr["OrganName"].ToString().Replace("'", "''") + "%'";
             }
 
-            DataTable dtpmck = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
+            DataTable dtpmck = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
 
 
             DataTable dtsource = new DataTable();
@@ -273,7 +273,7 @@ namespace Libraries
 
 
 
-            DataTable dtpmck = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
+            DataTable dtpmck = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
 
 
             DataTable dtsource = new DataTable();
@@ -343,7 +343,7 @@ namespace Libraries
                 }
                 else
                 {
-                    string dbname = HM.DBUtility.PubConstant.GetDbServerName("1853");
+                    string dbname = ELBELIA.DBUtility.PubConstant.GetDbServerName("1853");
 
                     strsql = strsql + " and CommID in (select CommID from " + dbname + "..Tb_HSPR_Community where OrganCode = '" + Bp.LoginOrganCode + "') ";
                     strsql2 = strsql2 + " and CommID in (select CommID from " + dbname + "..Tb_HSPR_Community where OrganCode = '" + Bp.LoginOrganCode + "') ";
@@ -355,7 +355,7 @@ namespace Libraries
 
             string rs = "0,0,0";
 
-            DataTable dtpmck = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
+            DataTable dtpmck = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
 
             if (dtpmck.Rows.Count > 0)
             {
@@ -367,7 +367,7 @@ namespace Libraries
             }
 
 
-            DataTable dtpmck2 = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql2)).Tables[0];
+            DataTable dtpmck2 = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql2)).Tables[0];
 
 
             if (dtpmck.Rows.Count > 0)
@@ -379,7 +379,7 @@ namespace Libraries
                 rs = "0万元,0万元";
             }
 
-            DataTable dtpmck3 = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql3)).Tables[0];
+            DataTable dtpmck3 = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql3)).Tables[0];
 
             if (dtpmck.Rows.Count > 0)
             {
@@ -442,9 +442,9 @@ namespace Libraries
 
             }
 
-            DataTable dtpmck = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
+            DataTable dtpmck = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
 
-            DataTable ds2 = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql2)).Tables[0];
+            DataTable ds2 = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql2)).Tables[0];
 
 
             DataTable dtsource = new DataTable();
@@ -553,9 +553,9 @@ namespace Libraries
             }
 
 
-            DataTable dtpmck = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
+            DataTable dtpmck = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql)).Tables[0];
 
-            DataTable dtpmck2 = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql2)).Tables[0];
+            DataTable dtpmck2 = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(strsql2)).Tables[0];
 
 
             DataTable dtsource = new DataTable();

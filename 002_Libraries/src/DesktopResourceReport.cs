@@ -1,4 +1,4 @@
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -2,20 +2,14 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using Common;
-using BLL;
-using HM.DBUtility;
-using HM.Tools;
+using ELBELIA.DBUtility;
 using Dapper;
-using Common.OperateInter;
 using System.Security.Cryptography;
-using DBUtility;
-using Aliyun.OSS;
+using ELBELIA.DBUtility;
 using System.Net.Sockets;
 using System.Runtime.Serialization.Json;
 using DapperExtensions;
-using RuleDataAchieve.OperateInter;
 using RuleDataAchieve;
-using RuleDataAchieve.BLL;
 
 
 

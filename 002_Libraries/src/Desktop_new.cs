@@ -6,13 +6,13 @@ using System.Threading.Tasks;
 using System.Data;
 using ELBELIA.BLL.Pm;
 using ELBELIA.DBUtility;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 using System.Data.SqlClient;
 using BusinessRule;
 using Common;
 using TypeRule;
 using System.IO;
 using Dapper;
-using ELBELIA.Model.WS;
 using System.Net;
 
 namespace Libraries

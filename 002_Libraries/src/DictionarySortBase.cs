@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Model;
-using BLL;
 using BusinessRule;
 using System.Data;
 
@@ -74,7 +73,7 @@ namespace Libraries
             // The name is always prefixed. For example, TbName "Sort" reads
             // dbo.Tb_Dictionary_Sort.
             string tablename=string.Format("SELECT * FROM dbo.Tb_Dictionary_{0}", row["TbName"]);
-            DataTable dtUser = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).Query(tablename.ToString()).Tables[0];
+            DataTable dtUser = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).Query(tablename.ToString()).Tables[0];
             return JSONHelper.FromDataTable(dtUser);
 
         }
@@ -93,7 +92,7 @@ namespace Libraries
             // Unlike SplicingList, the name is used as given. The allowed dots permit a
             // schema-qualified name such as "dbo.SomeView".
             string tbname = String.Format("SELECT * FROM {0}", row["TbName"]);
-            DataTable dtUser = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).Query(tbname.ToString()).Tables[0];
+            DataTable dtUser = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).Query(tbname.ToString()).Tables[0];
             return JSONHelper.FromDataTable(dtUser);
         }
        

@@ -10,7 +10,7 @@ using ELBELIA.DBUtility;
 using ELBELIA.Model.DivfManage;
 using Newtonsoft.Json.Linq;
 using ELBELIA.Model.House;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 
 namespace Libraries
 {

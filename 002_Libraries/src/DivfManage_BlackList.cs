@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Common.SerializeObject;
 using ELBELIA.Model.Sys;
 using ELBELIA.DBUtility;
 using System.Data.SqlClient;
@@ -46,13 +45,13 @@ namespace Libraries
 
         public string GetList(DataRow dr)
         {
-            ELBELIA.Model.Sys.ExportModel entity = GetListSqlWhere(dr);
+            Model.SystemBase.ExportModel entity = GetListSqlWhere(dr);
             return GetList(dr, entity.SqlWhere, "", dr["SortField"].ToString(), dr["SortOrder"].ToString(),"","");
         }
 
-        public ELBELIA.Model.Sys.ExportModel GetListSqlWhere(DataRow dr)
+        public Model.SystemBase.ExportModel GetListSqlWhere(DataRow dr)
         {
-            ELBELIA.Model.Sys.ExportModel model = new ELBELIA.Model.Sys.ExportModel();
+            Model.SystemBase.ExportModel model = new Model.SystemBase.ExportModel();
             var sqlwhere = SqlHelper.GetSearchSql(dr
                 , new string[,] {
                     {"IsHistory","="}
@@ -79,12 +78,12 @@ namespace Libraries
         
         public string Save(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_BlackList model = new Model.DivfManage.Tb_DivfManage_BlackList();
-                Common.Helper.DataRowToModel<Model.DivfManage.Tb_DivfManage_BlackList>(model, dr);
+                ELBELIA.Model.DivfManage.Tb_DivfManage_BlackList model = new ELBELIA.Model.DivfManage.Tb_DivfManage_BlackList();
+                Common.Helper.DataRowToModel<ELBELIA.Model.DivfManage.Tb_DivfManage_BlackList>(model, dr);
                 if (dr["OpType"].ToString() == "Add")
                 {
                     model.ID = Guid.NewGuid().ToString();

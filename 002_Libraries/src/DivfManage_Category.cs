@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Common.SerializeObject;
 using ELBELIA.Model.Sys;
 using ELBELIA.DBUtility;
 using System.Data.SqlClient;
@@ -52,12 +51,12 @@ namespace Libraries
         /// </summary>
         public string Save(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_Category model = new Model.DivfManage.Tb_DivfManage_Category();
-                Common.Helper.DataRowToModel<Model.DivfManage.Tb_DivfManage_Category>(model, dr);
+                ELBELIA.Model.DivfManage.Tb_DivfManage_Category model = new ELBELIA.Model.DivfManage.Tb_DivfManage_Category();
+                Common.Helper.DataRowToModel<ELBELIA.Model.DivfManage.Tb_DivfManage_Category>(model, dr);
                 model.OrganCode = bp.LoginOrganCode;
                 model.CommID = bp.LoginCommID;
                 if (dr["OpType"].ToString() == "Add")
@@ -91,7 +90,7 @@ namespace Libraries
         /// </summary>
         public override string Del(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = "";
             try
             {

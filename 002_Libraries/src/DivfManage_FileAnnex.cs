@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Common.SerializeObject;
 using ELBELIA.Model.Sys;
 using ELBELIA.DBUtility;
 using System.Data.SqlClient;
@@ -48,12 +47,12 @@ namespace Libraries
         /// </summary>
         public string Save(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_FileAnnex model = new Model.DivfManage.Tb_DivfManage_FileAnnex();
-                Common.Helper.DataRowToModel<Model.DivfManage.Tb_DivfManage_FileAnnex>(model, dr);
+                ELBELIA.Model.DivfManage.Tb_DivfManage_FileAnnex model = new ELBELIA.Model.DivfManage.Tb_DivfManage_FileAnnex();
+                Common.Helper.DataRowToModel<ELBELIA.Model.DivfManage.Tb_DivfManage_FileAnnex>(model, dr);
                 model.ID = Guid.NewGuid().ToString();
                 model.AddUserId = bp.LoginUserCode;
                 model.AddTime = DateTime.Now;
@@ -77,7 +76,7 @@ namespace Libraries
         /// </summary>
         public override string Del(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = "";
             try
             {

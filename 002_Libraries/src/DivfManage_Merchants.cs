@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Common.SerializeObject;
 using ELBELIA.Model.Sys;
 using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
 using Common;
+using Model.SystemBase;
 
 namespace Libraries
 {
@@ -45,9 +45,9 @@ namespace Libraries
             return GetListDataTable(sqlwhere, "", "");
         }
 
-        public ELBELIA.Model.Sys.ExportModel GetListSqlWhere(DataRow dr)
+        public Model.SystemBase.ExportModel GetListSqlWhere(DataRow dr)
         {
-            ELBELIA.Model.Sys.ExportModel model = new ELBELIA.Model.Sys.ExportModel();
+            Model.SystemBase.ExportModel model = new Model.SystemBase.ExportModel();
             var sqlwhere = SqlHelper.GetSearchSql(dr
                 , new string[,] { 
                   {"OrganCode","stringin"}                  
@@ -145,12 +145,12 @@ namespace Libraries
 
         public string Save(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_Merchants model = new Model.DivfManage.Tb_DivfManage_Merchants();
-                Common.Helper.DataRowToModel<Model.DivfManage.Tb_DivfManage_Merchants>(model, dr);
+                ELBELIA.Model.DivfManage.Tb_DivfManage_Merchants model = new ELBELIA.Model.DivfManage.Tb_DivfManage_Merchants();
+                Common.Helper.DataRowToModel<ELBELIA.Model.DivfManage.Tb_DivfManage_Merchants>(model, dr);
                 model.OrganCode = bp.LoginOrganCode;
                 model.CommID = bp.LoginCommID;
                 if (dr["OpType"].ToString() == "Add")
@@ -181,7 +181,7 @@ WHERE b.MerchantsID = c.ID AND a.CustID = b.CustID AND b.MerchantsID = '" + (mod
                 sqlwhere = "SELECT * FROM Tb_DivfManage_FileAnnex WHERE 1<>1";
                 DataTable dtInto = new DbHelperSQLP(BaseConfig).Query(sqlwhere).Tables[0];
                 DataRow drInto;
-                List<Model.DivfManage.Tb_DivfManage_FileAnnex> datalist = JsonConvert.DeserializeObject<List<Model.DivfManage.Tb_DivfManage_FileAnnex>>(dr["FileData"].ToString());
+                List<ELBELIA.Model.DivfManage.Tb_DivfManage_FileAnnex> datalist = JsonConvert.DeserializeObject<List<ELBELIA.Model.DivfManage.Tb_DivfManage_FileAnnex>>(dr["FileData"].ToString());
                 foreach (var row in datalist)
                 {
                     drInto = dtInto.NewRow();
@@ -210,7 +210,7 @@ WHERE b.MerchantsID = c.ID AND a.CustID = b.CustID AND b.MerchantsID = '" + (mod
 
         public override string Del(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = "";
             try
             {
@@ -257,7 +257,7 @@ WHERE b.MerchantsID = c.ID AND a.CustID = b.CustID AND b.MerchantsID = '" + (mod
 
         public string Audit(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = "";
             try
             {

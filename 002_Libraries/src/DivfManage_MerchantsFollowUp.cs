@@ -1,11 +1,11 @@
 using System;
 using System.Data;
-using Common.SerializeObject;
 using ELBELIA.Model.Sys;
 using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
 using Common;
+using Model.SystemBase;
 
 namespace Libraries
 {
@@ -53,9 +53,9 @@ namespace Libraries
         /// 导出使用，并且参数凡是页面上要导出要打印都在dr里面获取
         /// 只生成sqlwhere条件  与TableView
         /// </summary>
-        public ELBELIA.Model.Sys.ExportModel GetListSqlWhere(DataRow dr)
+        public Model.SystemBase.ExportModel GetListSqlWhere(DataRow dr)
         {
-            ELBELIA.Model.Sys.ExportModel model = new ELBELIA.Model.Sys.ExportModel();
+            Model.SystemBase.ExportModel model = new Model.SystemBase.ExportModel();
             var sqlwhere = SqlHelper.GetSearchSql(dr
                 , new string[,] { 
                    {"OrganCode","stringin"}
@@ -88,12 +88,12 @@ namespace Libraries
         /// </summary>
         public string Save(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_MerchantsFollowUp model = new Model.DivfManage.Tb_DivfManage_MerchantsFollowUp();
-                Common.Helper.DataRowToModel<Model.DivfManage.Tb_DivfManage_MerchantsFollowUp>(model, dr);
+                ELBELIA.Model.DivfManage.Tb_DivfManage_MerchantsFollowUp model = new ELBELIA.Model.DivfManage.Tb_DivfManage_MerchantsFollowUp();
+                Common.Helper.DataRowToModel<ELBELIA.Model.DivfManage.Tb_DivfManage_MerchantsFollowUp>(model, dr);
                 if (dr["OpType"].ToString() == "Add")
                 {
                     model.ID = Guid.NewGuid().ToString();
@@ -125,7 +125,7 @@ namespace Libraries
         /// </summary>
         public override string Del(DataRow dr)
         {
-            ELBELIA.Model.PublicModel.ExecResult entity = new ELBELIA.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult entity = new Model.SystemBase.ExecResult();
             string sqlwhere = "";
             try
             {

@@ -6,11 +6,10 @@ using System.Data;
 using System.Data.SqlClient;
 using Common;
 using Model;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.Bus.DivfManage;
 using ELBELIA.Model.Sys;
-using Model.DivfManage;
+using ELBELIA.Model.DivfManage;
 
 namespace Libraries
 {

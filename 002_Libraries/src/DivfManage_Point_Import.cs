@@ -7,7 +7,7 @@ using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using NPOI.SS.Util;
 using Common;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using ELBELIA.DBUtility;
 
 namespace Libraries

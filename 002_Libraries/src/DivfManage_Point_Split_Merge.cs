@@ -1,5 +1,5 @@
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -50,12 +50,12 @@ namespace Libraries
         /// <returns></returns>
         public string SaveSplit(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult Result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult Result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             string NewID = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_Point model = new Model.DivfManage.Tb_DivfManage_Point();
+                ELBELIA.Model.DivfManage.Tb_DivfManage_Point model = new ELBELIA.Model.DivfManage.Tb_DivfManage_Point();
                 Helper.DataRowToModel(model, dr);
                 string PointData = dr["PointData"].ToString();
                 if (string.IsNullOrEmpty(PointData))
@@ -76,9 +76,9 @@ namespace Libraries
                 DataTable PointModel = oldModel.Clone();
 
                 DataRow r, fr;
-                List<Model.DivfManage.Tb_DivfManage_Point> modelList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Model.DivfManage.Tb_DivfManage_Point>>(PointData);
+                List<ELBELIA.Model.DivfManage.Tb_DivfManage_Point> modelList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<ELBELIA.Model.DivfManage.Tb_DivfManage_Point>>(PointData);
                 var Sort = 1;
-                foreach (Model.DivfManage.Tb_DivfManage_Point item in modelList)
+                foreach (ELBELIA.Model.DivfManage.Tb_DivfManage_Point item in modelList)
                 {
                     r = PointModel.NewRow();
                     NewID = Guid.NewGuid().ToString();
@@ -161,11 +161,11 @@ namespace Libraries
         /// <returns></returns>
         public string CancelSplit(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult Result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult Result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_Point model = new Model.DivfManage.Tb_DivfManage_Point();
+                ELBELIA.Model.DivfManage.Tb_DivfManage_Point model = new ELBELIA.Model.DivfManage.Tb_DivfManage_Point();
                 Helper.DataRowToModel(model, dr);
                 var NewID = Guid.NewGuid().ToString();
                 //操作处理使用的分组名称
@@ -218,11 +218,11 @@ SELECT NEWID(),'{NewID}',Domain,Path,FileName,FileSize,FullPath,FileRemark,Sort,
         /// <returns></returns>
         public string SaveMerge(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult Result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult Result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_Point model = new Model.DivfManage.Tb_DivfManage_Point();
+                ELBELIA.Model.DivfManage.Tb_DivfManage_Point model = new ELBELIA.Model.DivfManage.Tb_DivfManage_Point();
                 Helper.DataRowToModel(model, dr);
                 string IDList = dr["IDList"].ToString();
             
@@ -235,7 +235,7 @@ SELECT NEWID(),'{NewID}',Domain,Path,FileName,FileSize,FullPath,FileRemark,Sort,
                     return Result.ToJson();
                 }
 
-                Model.DivfManage.Tb_DivfManage_Point newModel = new Model.DivfManage.Tb_DivfManage_Point();
+                ELBELIA.Model.DivfManage.Tb_DivfManage_Point newModel = new ELBELIA.Model.DivfManage.Tb_DivfManage_Point();
                 Helper.DataRowToModel(newModel, dataModel.Rows[0]);
                 newModel.ID = Guid.NewGuid().ToString();
                 newModel.AddUserId = bp.LoginUserCode;
@@ -272,11 +272,11 @@ SELECT NEWID(),'{NewID}',Domain,Path,FileName,FileSize,FullPath,FileRemark,Sort,
         /// <returns></returns>
         public string CancelMerge(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult Result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult Result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_Point model = new Model.DivfManage.Tb_DivfManage_Point();
+                ELBELIA.Model.DivfManage.Tb_DivfManage_Point model = new ELBELIA.Model.DivfManage.Tb_DivfManage_Point();
                 Helper.DataRowToModel(model, dr);
                 var NewID = Guid.NewGuid().ToString();
                 //操作处理使用的分组名称

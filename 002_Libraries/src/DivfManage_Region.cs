@@ -1,5 +1,5 @@
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -64,11 +64,11 @@ namespace Libraries
 
         public string Save(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult Result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult Result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                Model.DivfManage.Tb_DivfManage_Region model = new Model.DivfManage.Tb_DivfManage_Region();
+                ELBELIA.Model.DivfManage.Tb_DivfManage_Region model = new ELBELIA.Model.DivfManage.Tb_DivfManage_Region();
                 Helper.DataRowToModel(model, dr);
                 model.OrganCode = bp.LoginOrganCode;
                 model.CommID = bp.LoginCommID;
@@ -103,7 +103,7 @@ namespace Libraries
         /// <returns></returns>
         public override string Del(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult Result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult Result = new Model.SystemBase.ExecResult();
             string sql = "";
             try
             {

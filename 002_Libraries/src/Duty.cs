@@ -5,7 +5,6 @@ using System.Linq;
 using System.Web;
 using ELBELIA.Model;
 using ELBELIA.Model.Duty;
-using ELBELIA.Model.ViewModel;
 using ELBELIA.DBUtility;
 using DapperExtensions;
 namespace Libraries

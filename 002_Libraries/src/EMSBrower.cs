@@ -3,12 +3,9 @@ using System.Data;
 using System.Linq;
 using System.Data.SqlClient;
 using DBComTables.Rights;
-using DBUtility;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.HSPR;
 using ELBELIA.BLL.HSPR;
-using ELBELIA.Model.Rihgs;
-using ELBELIA.BLL.Rights;
 using Await.Utils;
 
 namespace Libraries

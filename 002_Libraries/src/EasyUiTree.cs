@@ -3,7 +3,6 @@ using System.Text;
 using System.Data;
 using System.Collections.Generic;
 using System.Web;
-using BLL;
 using Model;
 
 namespace Libraries

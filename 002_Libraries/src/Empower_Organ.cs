@@ -5,6 +5,7 @@ using ELBELIA.Model;
 using System;
 using ELBELIA.DBUtility;
 using Common;
+using Model.SystemBase;
 
 namespace Libraries
 {

@@ -8,7 +8,6 @@ using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using Dapper;
 using System.Transactions;
-using ELBELIA.Model.Util;
 namespace Libraries
 {
     class EmptyHousePropertyServiceFeeDetail : PubInfo

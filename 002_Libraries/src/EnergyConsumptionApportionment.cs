@@ -3,13 +3,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using ELBELIA.Common.FX.Data;
-using ELBELIA.BLL.Data;
 using ELBELIA.Model.Data;
-using ELBELIA.Model.Data1;
-using ELBELIA.Framework.CMS.Admin;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using ELBELIA.Model.HSPR;
 
 namespace Libraries

@@ -1,5 +1,4 @@
 using ELBELIA.DBUtility;
-using ELBELIA.BLL.Syst;
 using Model;
 
 namespace Libraries

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using Common;
-using Model;
+using ELBELIA.Model;
 
 namespace Libraries
 {
@@ -248,7 +248,7 @@ namespace Libraries
                         Bp.LoginExcelSQL = "";
                         M_view_HSPR_ExpenseFees_Filter db = new M_view_HSPR_ExpenseFees_Filter();
                         // Converts one blank model instance into a grid data set with TotalSize 0.
-                        GetEasyUiDs<Model.M_view_HSPR_ExpenseFees_Filter>(db, ref ds);
+                        GetEasyUiDs<ELBELIA.Model.M_view_HSPR_ExpenseFees_Filter>(db, ref ds);
                     }
 
                     retStr = JSONHelper.ToEasyUiGrid(ds);

@@ -3,26 +3,13 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using HM.Model.COM.SYS;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Dapper;
 using System.Web;
-using BusinessRule.PubTools;
-using BusinessRule.TBTools;
-using BLL;
-using BLL.COM.SYS;
 using Model;
 using DapperExtensions;
-using HM.Data;
-using ExtendsEntity;
-using BLL.TBTools;
 using DBComTables.Charges;
-using DBComTables.COM;
-using HM.Model.file;
 using ICSharpCode.SharpZipLib.Zip;
-using DBComTables.COM.SYS;
-using SerialPortClient;
-using DBComTables.DataHelper;
 using BusinessRule;
 
 namespace Libraries
@@ -131,7 +118,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task task = new ELBELIA.Model.Task.Tb_Task();
             task.Id = Guid.NewGuid().ToString();//ID
             task.UserCode = Bp.LoginUserCode.ToString();//操作员
             task.StartDate = DateTime.Now;
@@ -144,7 +131,7 @@ namespace Libraries
         public string StartHouseTransferTask(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task task = new ELBELIA.Model.Task.Tb_Task();
             task.Id = Guid.NewGuid().ToString();//ID
             task.UserCode = Bp.LoginUserCode.ToString();//操作员
             task.StartDate = DateTime.Now;
@@ -189,7 +176,7 @@ namespace Libraries
         private string TakeProgress(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task TaskInfo = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TaskInfo = new ELBELIA.Model.Task.Tb_Task();
             TaskInfo.Id = Guid.NewGuid().ToString();//ID
             TaskInfo.UserCode = Bp.LoginUserCode.ToString();//操作员
             TaskInfo.StartDate = DateTime.Now;
@@ -210,7 +197,7 @@ namespace Libraries
             BasePage BasePage = new BasePage();
             DataRow dr = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task TaskInfo = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TaskInfo = new ELBELIA.Model.Task.Tb_Task();
             TaskInfo.Id = Guid.NewGuid().ToString();//ID
             TaskInfo.UserCode = BasePage.LoginUserCode.ToString();//操作员
             TaskInfo.StartDate = DateTime.Now;
@@ -231,7 +218,7 @@ namespace Libraries
             // On the first run a new row is inserted, with Curr 0 and the start message set above.
             if (TaskTable.Rows.Count <= 0)
             {
-                JobCn.Insert<HM.Model.Task.Tb_Task>(TaskInfo);
+                JobCn.Insert<ELBELIA.Model.Task.Tb_Task>(TaskInfo);
                 str = "true";
 
             }
@@ -241,7 +228,7 @@ namespace Libraries
                 string ExecuteSql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
                 // The row is read again by the Id just found, so the update below writes back a
                 // full entity.
-                HM.Model.Task.Tb_Task _TaskInfo = JobCn.Query<HM.Model.Task.Tb_Task>(ExecuteSql, new { Id = TaskTable.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task _TaskInfo = JobCn.Query<ELBELIA.Model.Task.Tb_Task>(ExecuteSql, new { Id = TaskTable.Rows[0]["Id"].ToString() }).SingleOrDefault();
                 // The progress is reset before the job is queued, so a progress poll does not see
                 // the totals of the previous run.
                 _TaskInfo.Curr = 0;
@@ -252,7 +239,7 @@ namespace Libraries
                
                
               
-                JobCn.Update<HM.Model.Task.Tb_Task>(_TaskInfo);
+                JobCn.Update<ELBELIA.Model.Task.Tb_Task>(_TaskInfo);
             }
 
             // The statistics job is queued only after the task row is ready, so progress can be
@@ -434,7 +421,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task task = new ELBELIA.Model.Task.Tb_Task();
             task.Id = Guid.NewGuid().ToString();//ID
             task.UserCode = Bp.LoginUserCode.ToString();//操作员
             task.StartDate = DateTime.Now;
@@ -447,7 +434,7 @@ namespace Libraries
         public string StartHouseTransferTask(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task task = new ELBELIA.Model.Task.Tb_Task();
             task.Id = Guid.NewGuid().ToString();//ID
             task.UserCode = Bp.LoginUserCode.ToString();//操作员
             task.StartDate = DateTime.Now;
@@ -490,7 +477,7 @@ namespace Libraries
         private string TakeProgress(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task TaskInfo = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TaskInfo = new ELBELIA.Model.Task.Tb_Task();
             TaskInfo.Id = Guid.NewGuid().ToString();//ID
             TaskInfo.UserCode = Bp.LoginUserCode.ToString();//操作员
             TaskInfo.StartDate = DateTime.Now;
@@ -509,7 +496,7 @@ namespace Libraries
             BasePage BasePage = new BasePage();
             DataRow dr = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task TaskInfo = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task TaskInfo = new ELBELIA.Model.Task.Tb_Task();
             TaskInfo.Id = Guid.NewGuid().ToString();//ID
             TaskInfo.UserCode = BasePage.LoginUserCode.ToString();//操作员
             TaskInfo.StartDate = DateTime.Now;
@@ -533,7 +520,7 @@ namespace Libraries
             if (TaskTable.Rows.Count <= 0)
             {
                 // A newly inserted row always gets PipeCode 1, whatever the organ code.
-                JobCn.Insert<HM.Model.Task.Tb_Task>(TaskInfo);
+                JobCn.Insert<ELBELIA.Model.Task.Tb_Task>(TaskInfo);
                 str = "true";
 
             }
@@ -541,7 +528,7 @@ namespace Libraries
             {
                 //存储过程方式
                 string ExecuteSql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                HM.Model.Task.Tb_Task _TaskInfo = JobCn.Query<HM.Model.Task.Tb_Task>(ExecuteSql, new { Id = TaskTable.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task _TaskInfo = JobCn.Query<ELBELIA.Model.Task.Tb_Task>(ExecuteSql, new { Id = TaskTable.Rows[0]["Id"].ToString() }).SingleOrDefault();
                 _TaskInfo.Curr = 0;
                 _TaskInfo.IsComplete =0;
 
@@ -565,7 +552,7 @@ namespace Libraries
                 _TaskInfo.MessageInfo = "请稍后,正在进入报表统计通道...";
 
               
-                JobCn.Update<HM.Model.Task.Tb_Task>(_TaskInfo);
+                JobCn.Update<ELBELIA.Model.Task.Tb_Task>(_TaskInfo);
             }
 
            

@@ -16,9 +16,9 @@ using TG.Common;
 using TG.BLL;
 using TG.Model;
 using BusinessRule;
-using HM.Model;
-using HM.BLL;
-using HM.DBUtility;
+using ELBELIA.Model;
+using ELBELIA.BLL;
+using ELBELIA.DBUtility;
 using NPOI;
 using TWTools;
 using NPOI.XSSF.UserModel;
@@ -92,7 +92,7 @@ namespace Libraries
             string WhereString = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  ";//授权用户码控制条件
             if (Bp.LoginOrganCode != "01")
             {
-                if (Common.AppGlobal.StrToInt(Bp.LoginCommID) > 0)
+                if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
                 {
                     WhereString = WhereString + " and ViewType = 'Comm'  ";
                 }
@@ -106,7 +106,7 @@ namespace Libraries
                 WhereString = WhereString + " and ViewType = '" + Dr["ViewType"].ToString().Replace("'", "''") + "'  ";//视图控制
             }
 
-            if (Common.AppGlobal.StrToInt(Bp.LoginCommID) != 0)
+            if (AppGlobal.StrToInt(Bp.LoginCommID) != 0)
             {
                 WhereString = WhereString + " and CommID  = '" + Bp.LoginCommID + "' ";
             }
@@ -138,7 +138,7 @@ namespace Libraries
         {
             //内部处理参数
             DataRow Dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task TaskObj = new HM.Model.Task.Tb_Task()
+            ELBELIA.Model.Task.Tb_Task TaskObj = new ELBELIA.Model.Task.Tb_Task()
             {
                 Id = Guid.NewGuid().ToString(),
                 UserCode = Bp.LoginUserCode.ToString(),
@@ -146,7 +146,7 @@ namespace Libraries
                 TaskName = "全部欠费回收率统计"//此为数据库中的区分参数
             };
 
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + TaskObj.UserCode.ToString() + "' AND TaskName='" + TaskObj.TaskName.ToString() + "'").Tables[0];
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + TaskObj.UserCode.ToString() + "' AND TaskName='" + TaskObj.TaskName.ToString() + "'").Tables[0];
             if (Dt.Rows.Count > 0)
             {
                 if (AppGlobal.StrToInt(Dt.Rows[0]["Curr"].ToString()) == 100)
@@ -175,7 +175,7 @@ namespace Libraries
             //内部处理参数
             BasePage Bp = new BasePage();
             DataRow Dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task TaskObj = new HM.Model.Task.Tb_Task()
+            ELBELIA.Model.Task.Tb_Task TaskObj = new ELBELIA.Model.Task.Tb_Task()
             {
                 Id = Guid.NewGuid().ToString(),
                 UserCode = Bp.LoginUserCode.ToString(),
@@ -188,7 +188,7 @@ namespace Libraries
             };
 
             //清除上次计算残留的任务参数
-            new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).ExecuteSql
+            new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).ExecuteSql
                 ("delete Tb_Sys_LineUpParameter where UserCode='" + Bp.LoginUserCode + "' and CommID=" + Bp.LoginCommID
                 + " and OgrinCode='" + Bp.LoginOrganCode + "' and FunctionName='FeesAllDebtsStaticReport_BRATAREN' ");
 
@@ -206,7 +206,7 @@ namespace Libraries
                     InsertStr += " values(newid(),'" + Bp.LoginOrganCode + "'," + Bp.LoginCommID + ",'FeesAllDebtsStaticReport_BRATAREN'";
                     InsertStr += " ,'" + Bp.LoginUserCode + "','" + Data.Columns[i].ColumnName.Replace("'", "''") + "','" + Data.Rows[0][i].ToString().Replace("'", "''") + "')";
 
-                    new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).ExecuteSql(InsertStr);
+                    new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).ExecuteSql(InsertStr);
                 }
             }
 
@@ -222,16 +222,16 @@ namespace Libraries
             using (IDbConnection conn = new SqlConnection(Bp.LoginSQLRpConnStr))
             {
                 string Result = "true";
-                DataTable TaskDt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + TaskObj.UserCode.ToString() + "' AND TaskName='" + TaskObj.TaskName.ToString() + "'").Tables[0];
+                DataTable TaskDt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + TaskObj.UserCode.ToString() + "' AND TaskName='" + TaskObj.TaskName.ToString() + "'").Tables[0];
                 if (TaskDt.Rows.Count <= 0)
                 {
-                    conn.Insert<HM.Model.Task.Tb_Task>(TaskObj);
+                    conn.Insert<ELBELIA.Model.Task.Tb_Task>(TaskObj);
                     Result = "true";
                 }
                 else
                 {
                     string Sql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                    var TaskObj2 = conn.Query<HM.Model.Task.Tb_Task>(Sql,
+                    var TaskObj2 = conn.Query<ELBELIA.Model.Task.Tb_Task>(Sql,
                         new { Id = TaskDt.Rows[0]["Id"].ToString() }).SingleOrDefault();
 
                     if (TaskObj2 != null)
@@ -250,7 +250,7 @@ namespace Libraries
                             TaskObj2.PipeCode = 1;//内网数据中心 - 通道1
                         }
                         TaskObj2.MessageInfo = "请稍后,正在进入报表统计通道...";
-                        conn.Update<HM.Model.Task.Tb_Task>(TaskObj2);
+                        conn.Update<ELBELIA.Model.Task.Tb_Task>(TaskObj2);
                         Result = "true";
                     }
                 }
@@ -267,14 +267,14 @@ namespace Libraries
         private void ExecuteStat(DataTable Data)
         {
             DataRow Dr = Data.Rows[0];
-            DateTime StartDate = Common.AppGlobal.StrToDate(Dr["StartDate"].ToString());
-            DateTime PaymentsDate = Common.AppGlobal.StrToDate(Dr["PaymentsDate"].ToString());
+            DateTime StartDate = AppGlobal.StrToDate(Dr["StartDate"].ToString());
+            DateTime PaymentsDate = AppGlobal.StrToDate(Dr["PaymentsDate"].ToString());
 
             using (IDbConnection conn = new SqlConnection(Bp.LoginSQLRpConnStr))
             {
                 var ps = new DynamicParameters();
 
-                string DbServerControl = HM.DBUtility.PubConstant.GetDbServerName("Rts");
+                string DbServerControl = ELBELIA.DBUtility.PubConstant.GetDbServerName("Rts");
                 string ProcExecuteSql = "exec " + DbServerControl + ".dbo.Proc_HSPR_FeesAllDebtsStaticReport_Brataren_Static_New " +
                                     "@CommIDs='" + Dr["CommIDs"].ToString().Replace("'", "''") + "'," +
                                     "@UserCode='" + Bp.LoginUserCode.ToString() + "'," +
@@ -297,14 +297,14 @@ namespace Libraries
         {
             string ExecuteSqlEx = "";
             DataRow Dr = Data.Rows[0];
-            DateTime StartDate = Common.AppGlobal.StrToDate(Dr["StartDate"].ToString());
-            DateTime PaymentsDate = Common.AppGlobal.StrToDate(Dr["PaymentsDate"].ToString());
+            DateTime StartDate = AppGlobal.StrToDate(Dr["StartDate"].ToString());
+            DateTime PaymentsDate = AppGlobal.StrToDate(Dr["PaymentsDate"].ToString());
 
             using (IDbConnection conn = new SqlConnection(Bp.LoginSQLRpConnStr))
             {
                 var ps = new DynamicParameters();
 
-                string DbServerControl = HM.DBUtility.PubConstant.GetDbServerName("Rts");
+                string DbServerControl = ELBELIA.DBUtility.PubConstant.GetDbServerName("Rts");
                 string ProcExecuteSql = "exec " + DbServerControl + ".dbo.Proc_HSPR_FeesAllDebtsStaticReport_Brataren_Static_New " +
                                     "@CommIDs='" + Dr["CommIDs"].ToString().Replace("'", "''") + "'," +
                                     "@UserCode='" + Bp.LoginUserCode.ToString() + "'," +
@@ -336,7 +336,7 @@ namespace Libraries
         {
             DataRow Dr = Data.Rows[0];
 
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("select KeyName,ValueStr from Tb_Sys_LineUpParameter where UserCode='" + Bp.LoginUserCode + "' and CommID=" + Bp.LoginCommID + " and OgrinCode='" + Bp.LoginOrganCode + "' and FunctionName='FeesAllDebtsStaticReport_BRATAREN' ").Tables[0];
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("select KeyName,ValueStr from Tb_Sys_LineUpParameter where UserCode='" + Bp.LoginUserCode + "' and CommID=" + Bp.LoginCommID + " and OgrinCode='" + Bp.LoginOrganCode + "' and FunctionName='FeesAllDebtsStaticReport_BRATAREN' ").Tables[0];
 
             return JSONHelper.FromDataTable(Dt);
         }

@@ -1,4 +1,3 @@
-using GDPlatform.Frame;
 using System;
 using System.Data;
 using System.Text;
@@ -6,7 +5,7 @@ using Dapper;
 using System.Linq;
 using System.Data.SqlClient;
 using DapperExtensions;
-using HM.Model.Task;
+using ELBELIA.Model.Task;
 namespace Libraries
 {
     public class FeesChargeRate : PubInfo
@@ -199,7 +198,7 @@ namespace Libraries
 
             // Tb_Task is matched by user code plus task name, so each user has at most one
             // progress row for this report and every poll reads that same row.
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + EscapeSql(m_Tb_Task.UserCode.ToString()) + "' AND TaskName='" + m_Tb_Task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + EscapeSql(m_Tb_Task.UserCode.ToString()) + "' AND TaskName='" + m_Tb_Task.TaskName.ToString() + "'").Tables[0];
 
             if (dt.Rows.Count > 0)
             {
@@ -251,7 +250,7 @@ namespace Libraries
             IDbConnection Main = new SqlConnection(Bp.ContionString_Burst_Charge_Main);
 
             string RetrunResult = "true";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + EscapeSql(m_Tb_Task.UserCode.ToString()) + "' AND TaskName='" + m_Tb_Task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + EscapeSql(m_Tb_Task.UserCode.ToString()) + "' AND TaskName='" + m_Tb_Task.TaskName.ToString() + "'").Tables[0];
 
             // The first run for a user inserts a new task row; later runs reuse the existing row
             // and reset its progress to zero, so the row count per user stays at one.

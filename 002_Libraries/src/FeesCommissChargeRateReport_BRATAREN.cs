@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using System.Web.Services;
-using ELBELIA.BOS.MIS;
 using ELBELIA.DBUtility;
 using Dapper;
 using ELBELIA.Model.Task;

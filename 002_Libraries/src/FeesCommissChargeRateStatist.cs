@@ -191,7 +191,7 @@ namespace Libraries
                     {
 
                         partWhere += " and 1<0 ";
-                        Model.M_view_HSPR_FeesCommissChargeRate_Filter rate_t1 = new Model.M_view_HSPR_FeesCommissChargeRate_Filter();
+                        ELBELIA.Model.M_view_HSPR_FeesCommissChargeRate_Filter rate_t1 = new ELBELIA.Model.M_view_HSPR_FeesCommissChargeRate_Filter();
                         
                         GetEasyUiDs(rate_t1, ref ds);
 

@@ -4,14 +4,11 @@ using System.Data;
 using System.Data.SqlClient;
 using Dapper;
 using DapperExtensions;
-using HM.Model.Task;
-using HM.Core;
+using ELBELIA.Model.Task;
 using System.Linq;
 using DBComTables.Charges;
 using BusinessRule;
-using HM.DBUtility;
-using BusinessRule.Payment;
-using PayOperation;
+using ELBELIA.DBUtility;
 namespace Libraries
 {
     public class FeesCommissCorpPropertyChargeRate_BRATAREN_New : PubInfo
@@ -471,7 +468,7 @@ namespace Libraries
 
         private string LoadLineUpParameter(System.Data.DataTable Data)
         {
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("select KeyName,ValueStr from Tb_Sys_LineUpParameter where UserCode='" + Bp.LoginUserCode + "' and CommID=" + Bp.LoginCommID + " and OgrinCode='" + Bp.LoginOrganCode + "' and FunctionName='FeesCommissCorpPropertyChargeRate_BRATAREN_New' ").Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("select KeyName,ValueStr from Tb_Sys_LineUpParameter where UserCode='" + Bp.LoginUserCode + "' and CommID=" + Bp.LoginCommID + " and OgrinCode='" + Bp.LoginOrganCode + "' and FunctionName='FeesCommissCorpPropertyChargeRate_BRATAREN_New' ").Tables[0];
             return JSONHelper.FromDataTable(dt);
         }
     }

@@ -5,9 +5,8 @@ using System.Linq;
 using System.Web;
 using System.Transactions;//增加事务支持 
 using System.Data.SqlClient;
-using Model;//调用模型 数据表结构
+using ELBELIA.Model;//调用模型 数据表结构
 using System.Reflection;//
-using BLL;
 using Newtonsoft.Json;
 
 namespace Libraries
@@ -141,7 +140,7 @@ namespace Libraries
                         // structure. The cost filter below then returns no items, and no per-item
                         // columns are added.
                         strCondition = "  and 1<0 ";//构造让查询为空的查询条件 
-                        Model.M_view_HSPR_FeesCommissMonthLedger_Filter t = new Model.M_view_HSPR_FeesCommissMonthLedger_Filter();
+                        ELBELIA.Model.M_view_HSPR_FeesCommissMonthLedger_Filter t = new ELBELIA.Model.M_view_HSPR_FeesCommissMonthLedger_Filter();
                         GetEasyUiDs(t, ref Ds);
                         #endregion
                     }
@@ -353,7 +352,7 @@ namespace Libraries
              // and".
              _Param[5].Value = "SELECT * FROM " + SQLView + " WHERE 1=1 " + StrCondition;
              _Param[6].Value = SQLParaKey;
-            HM.DBUtility.DbHelperSQLP dw = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP dw = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             DataSet ds = dw.RunProcedure("Proc_System_TurnPage", _Param, "RetDataSet");
             PageCount = Convert.ToInt32(_Param[7].Value);
             Counts = Convert.ToInt32(_Param[8].Value);

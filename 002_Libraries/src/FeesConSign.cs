@@ -4,9 +4,6 @@ using System.Data;
 using System.Text;
 
 using BusinessRule;
-using BaseModData;
-using DBComTables.Business;
-using ELBELIA.IRedis;
 using Newtonsoft.Json;
 using ELBELIA.DBUtility;
 using System.Data.Common;

@@ -20,7 +20,7 @@ namespace Libraries
             string sql = string.Format(@"   update Tb_HSPR_ContractChangeManage set
                                           AuditState = '{1}', AuditUserCode = '{2}', AuditTime = getdate()
                                           where IID = '{0}'", SqlStr(Id), "审核不通过", SqlStr(Bp.LoginUserCode));
-            int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
             if (i == 0)
             {
@@ -55,10 +55,10 @@ namespace Libraries
                                             FROM dbo.Tb_HSPR_ContractChangeManage t
                                             WHERE dbo.Tb_HSPR_Contract.ContID = t.ContID and t.IID='"+SqlStr(Id)+@"'";
 
-                new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
                 string ContID = "";
                 sql = @"select * from Tb_HSPR_ContractChangeManage t where t.IID='" +SqlStr(Id)+ "'";
-                DataTable dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
+                DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
                 if (dt.Rows.Count > 0)
                 {
                     ContID = dt.Rows[0]["ContID"].ToString();
@@ -68,7 +68,7 @@ namespace Libraries
                 {
                     sql = "select * from dbo.Tb_HSPR_ContractFeesWhereabouts t where t.ContID ='" + SqlStr(ContID) + "'" + " AND t.FeesID not in ( select FeesID FROM Tb_HSPR_ContractFeesTemp where ContID='" + SqlStr(ContID) + "' ) " ;
 
-                    DataTable dt7 = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                    DataTable dt7 = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
 
 
                     foreach (DataRow item1 in dt7.Rows)
@@ -76,7 +76,7 @@ namespace Libraries
                         string connStr = Burst.GetCommBurstConnectonStr(item1["CommID"].ToString(), Bp.LoginCorpID);
                         string sql1 = @" SELECT * FROM view_HSPR_Fees_Filter WHERE CommID='" + SqlStr(item1["CommID"].ToString()) + "' AND ContID = '" + SqlStr(ContID) + "' AND FeesID='" + SqlStr(item1["FeesID"].ToString()) + @"' AND isnull(IsCharge, 0) = 0 AND isnull(IsFreeze, 0) = 0 AND isnull(IsProperty, 0) = 0 AND isnull(IsPrec, 0) = 0 AND DueAmount = DebtsAmount AND isnull(IsBank, 0) = 0 ";
 
-                        DataTable dt1 = new HM.DBUtility.DbHelperSQLP(connStr).Query(sql1).Tables[0];
+                        DataTable dt1 = new ELBELIA.DBUtility.DbHelperSQLP(connStr).Query(sql1).Tables[0];
                         if (dt1.Rows.Count > 0)
                         {
                             SqlParameter[] param = new SqlParameter[]
@@ -95,15 +95,15 @@ namespace Libraries
                             param[4].Value = "1";//删除
                             param[5].Value = "0";
 
-                            DataSet ds = new HM.DBUtility.DbHelperSQLP(connStr).RunProcedure("Proc_HSPR_Fees_DeleteReasons", param, "RetDataSet");
+                            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(connStr).RunProcedure("Proc_HSPR_Fees_DeleteReasons", param, "RetDataSet");
 
                             //删除费用流水
                             string sql2 = @" select * from Tb_HSPR_FeesHis with(nolock) where  CommID='" + SqlStr(item1["CommID"].ToString()) + "' AND ContID = '" + SqlStr(ContID) + "' AND FeesID = '" + SqlStr(item1["FeesID"].ToString()) + @"' ";
-                            DataTable dt2 = new HM.DBUtility.DbHelperSQLP(connStr).Query(sql2).Tables[0];
+                            DataTable dt2 = new ELBELIA.DBUtility.DbHelperSQLP(connStr).Query(sql2).Tables[0];
                             if (dt2.Rows.Count > 0)
                             {
                                 string sql3 = @" Delete Tb_HSPR_ContractFeesWhereabouts where  CommID='" + SqlStr(item1["CommID"].ToString()) + "' AND ContID = '" + SqlStr(ContID) + "' AND FeesID = '" + SqlStr(item1["FeesID"].ToString()) + @"' ";
-                                new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql3);
+                                new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql3);
                             }
                         }
 
@@ -115,7 +115,7 @@ namespace Libraries
 
                     _values[0].Value = ContID;
                     _values[1].Value = Bp.LoginUserCode;
-                    DataSet ds1 = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).RunProcedure("Proc_HSPR_ContractChangeCommplete",_values,"RetDataSet");
+                    DataSet ds1 = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).RunProcedure("Proc_HSPR_ContractChangeCommplete",_values,"RetDataSet");
                    
                 }
 
@@ -156,7 +156,7 @@ namespace Libraries
                         string sql2 = string.Format("INSERT INTO [dbo].[Tb_HSPR_ContractFeesWhereabouts]([ID],[ContID],[CommID],[FeesID]) VALUES(newid(),{0},{1},{2})", AppGlobal.ChkStr(ContID),
                             DT.Rows[i]["CommID"].ToString(), iFeesID);
 
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql2);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql2);
 
                         //审核成功后, 把该费用项目置为已审核状态
                         new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_HSPR_AuditingConFeesDetail_Audit(IID, 1, Bp.LoginUserCode, DateTime.Now);
@@ -166,7 +166,7 @@ namespace Libraries
                 sql = string.Format(@"   update Tb_HSPR_ContractChangeManage set
                                           AuditState = '{1}', AuditUserCode = '{2}', AuditTime = getdate()
                                           where IID = '{0}'", SqlStr(Id), "已审核", SqlStr(Bp.LoginUserCode));
-                int i1 = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+                int i1 = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
                 if (i1 == 0)
                 {
@@ -182,7 +182,7 @@ namespace Libraries
             string sql = string.Format(@"   update Tb_HSPR_ContractChangeManage set
                                           AuditState = '{1}', AuditUserCode = '{2}', AuditTime = getdate()
                                           where IID = '{0}'", SqlStr(Id), "已驳回", SqlStr(Bp.LoginUserCode));
-            int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
             if (i == 0)
             {
@@ -197,7 +197,7 @@ namespace Libraries
             string sql = string.Format(@"   update Tb_HSPR_ContractChangeManage set
                                           AuditState = '{1}', AuditTime = getdate()
                                           where IID = '{0}'", SqlStr(Id), "审核中");
-            int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
             if (i == 0)
             {

@@ -19,7 +19,7 @@ namespace Libraries
             string sql = string.Format(@"   update Tb_HSPR_ContractImplement set
                                           AuditState = '{1}', AuditUserCode = '{2}', AuditTime = getdate()
                                           where IID = '{0}'", SqlStr(Id), "审核不通过", SqlStr(Bp.LoginUserCode));
-            int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
             if (i == 0)
             {
@@ -39,7 +39,7 @@ namespace Libraries
             try
             {
                 string sql = @"select * from View_HSPR_ContractImplementManage_Filter t where t.IID='" + SqlStr(Id) + "'";
-                DataTable dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
+                DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sql).Tables[0];
                 if (dt.Rows.Count > 0)
                 {
                     DataRow dr = dt.Rows[0];
@@ -66,13 +66,13 @@ namespace Libraries
                     long iFeesID = new BusinessRule.VelneRo(connStr).HSPR_Fees_Base_Insert(ref sTbFee);
                     string sql1 = string.Format("INSERT INTO [dbo].[Tb_HSPR_ContractFeesWhereabouts]([ID],[ContID],[CommID],[FeesID]) VALUES(newid(),{0},{1},{2})",
                         dr["ContID"].ToString(), dr["CommID"].ToString(),iFeesID);
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql1);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql1);
                 }
 
                 sql = string.Format(@"   update Tb_HSPR_ContractImplement set
                                           AuditState = '{1}', AuditUserCode = '{2}', AuditTime = getdate()
                                           where IID = '{0}'", SqlStr(Id), "已审核", SqlStr(Bp.LoginUserCode));
-                int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+                int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
                 if (i == 0)
                 {
@@ -91,7 +91,7 @@ namespace Libraries
             string sql = string.Format(@"   update Tb_HSPR_ContractImplement set
                                           AuditState = '{1}', AuditUserCode = '{2}', AuditTime = getdate()
                                           where IID = '{0}'", SqlStr(Id), "已驳回", SqlStr(Bp.LoginUserCode));
-            int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
             if (i == 0)
             {
@@ -106,7 +106,7 @@ namespace Libraries
             string sql = string.Format(@"   update Tb_HSPR_ContractImplement set
                                           AuditState = '{1}', AuditTime = getdate()
                                           where IID = '{0}'", SqlStr(Id), "审核中");
-            int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
             if (i == 0)
             {

@@ -20,7 +20,7 @@ namespace Libraries
             string sql = string.Format(@"   update Tb_HSPR_Contract set
                                           IsAuditing = '{1}', AuditUserCode = '{2}', AuditData = getdate()
                                           where ContID = '{0}'", SqlStr(Id), "审核不通过", SqlStr(Bp.LoginUserCode));
-            int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
             if (i == 0)
             {
@@ -43,7 +43,7 @@ namespace Libraries
                 DataTable DT;
                 filter = " and ContID = " + AppGlobal.ChkStr(Id) + " and IsDelete = 0 ";
 
-                DT = new BusinessRule.VelneRo(HM.DBUtility.PubConstant.PrivateConnectionString).HSPR_AuditingConFeesDetail_filter(filter);
+                DT = new BusinessRule.VelneRo(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).HSPR_AuditingConFeesDetail_filter(filter);
                 if (DT.Rows.Count > 0)
                 {
                     for (int i = 0; i < DT.Rows.Count; i++)
@@ -74,7 +74,7 @@ namespace Libraries
                         string sql2 = string.Format("INSERT INTO [dbo].[Tb_HSPR_ContractFeesWhereabouts]([ID],[ContID],[CommID],[FeesID]) VALUES(newid(),{0},{1},{2})", AppGlobal.ChkStr(Id),
                             DT.Rows[i]["CommID"].ToString(), iFeesID);
 
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql2);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql2);
 
                         //审核成功后, 把该费用项目置为已审核状态
                         new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_HSPR_AuditingConFeesDetail_Audit(IID, 1, Bp.LoginUserCode, DateTime.Now);
@@ -84,7 +84,7 @@ namespace Libraries
                 string sql = string.Format(@"   update Tb_HSPR_Contract set
                                           IsAuditing = '{1}', AuditUserCode = '{2}', AuditData = getdate()
                                           where ContID = '{0}'", SqlStr(Id), "已审核", SqlStr(Bp.LoginUserCode));
-                int i1 = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+                int i1 = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
                 if (i1 == 0)
                 {
@@ -103,7 +103,7 @@ namespace Libraries
             string sql = string.Format(@"   update Tb_HSPR_Contract set
                                           IsAuditing = '{1}', AuditUserCode = '{2}', AuditData = getdate()
                                           where ContID = '{0}'", SqlStr(Id), "已驳回", SqlStr(Bp.LoginUserCode));
-            int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
             if (i == 0)
             {
@@ -118,7 +118,7 @@ namespace Libraries
             string sql = string.Format(@"   update Tb_HSPR_Contract set
                                           IsAuditing = '{1}', AuditData = getdate()
                                           where ContID = '{0}'", SqlStr(Id), "审核中");
-            int i = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+            int i = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
 
             if (i == 0)
             {

@@ -1,20 +1,15 @@
 using System;
 using System.Linq;
 using System.Text;
-using BLL;
-using HM.Model;
+using ELBELIA.Model;
 using System.Data;
 using System.Data.SqlClient;
-using BLL.Persistence;
-using HM.Tools;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
 
 using System.Data.Sql;
-using HM.Model.RP;
-using HM.Model.Portocal;
-using HM.Model.Task;
-using HM.BLL.Task;
+using ELBELIA.Model.Task;
+using ELBELIA.BLL.Task;
 using Dapper;
 using Newtonsoft.Json;
 namespace Libraries

@@ -5,7 +5,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Dapper;
 using System.Web;
-using HM.Model.Task;
+using ELBELIA.Model.Task;
 using System.Data.SqlClient;
 using System.Data;
 using NPOI.HSSF.Util;
@@ -14,8 +14,7 @@ using DapperExtensions;
 using NPOI.XSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
-using HM.DBUtility;
-using BLL.Comm;
+using ELBELIA.DBUtility;
 namespace Libraries
 {
     /// <summary>

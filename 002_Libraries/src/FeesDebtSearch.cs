@@ -218,7 +218,7 @@ namespace Libraries
 
                         Bp.LoginExcelSQL = "";
 
-                        Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC Modelp = new Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC();
+                        ELBELIA.Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC Modelp = new ELBELIA.Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC();
                         GetEasyUiDs(Modelp, ref ds);
                     }
                     else
@@ -427,7 +427,7 @@ namespace Libraries
                         Bp.LoginExcelSQL = "";
 
 
-                        Model.M_view_HSPR_FeesDebtsCutSearchSec_Filter Modelp = new Model.M_view_HSPR_FeesDebtsCutSearchSec_Filter();
+                        ELBELIA.Model.M_view_HSPR_FeesDebtsCutSearchSec_Filter Modelp = new ELBELIA.Model.M_view_HSPR_FeesDebtsCutSearchSec_Filter();
                         GetEasyUiDs(Modelp, ref ds);
 
 
@@ -690,7 +690,7 @@ namespace Libraries
                         Bp.LoginExcelSQL = "";
 
 
-                        Model.M_view_HSPR_FeesDebtsCutSearchThd_Filter Modelp = new Model.M_view_HSPR_FeesDebtsCutSearchThd_Filter();
+                        ELBELIA.Model.M_view_HSPR_FeesDebtsCutSearchThd_Filter Modelp = new ELBELIA.Model.M_view_HSPR_FeesDebtsCutSearchThd_Filter();
                         GetEasyUiDs(Modelp, ref ds);
                     }
                     else
@@ -1325,7 +1325,7 @@ namespace Libraries
                     {
                         SQLWhere = "AND 1<0 ";
                         Bp.LoginExcelSQL = "";
-                        Model.M_view_HSPR_FeesDebtsCutSearchFst_FilterABC Modelp = new Model.M_view_HSPR_FeesDebtsCutSearchFst_FilterABC();
+                        ELBELIA.Model.M_view_HSPR_FeesDebtsCutSearchFst_FilterABC Modelp = new ELBELIA.Model.M_view_HSPR_FeesDebtsCutSearchFst_FilterABC();
                         GetEasyUiDs(Modelp, ref ds);
                     }
                     else

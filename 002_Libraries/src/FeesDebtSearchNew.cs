@@ -5,17 +5,15 @@ using System.Linq;
 using System.Data.SqlClient;
 using BusinessRule;
 using ELBELIA.DBUtility;
-using BusinessRule.DbEntityExt.Burst_Charge;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Common;
 using DBComTables.House;
 using DBComTables.Charges;
-using ELBELIA.DBHelp;
 using ELBELIA.Model.Task;
 using Dapper;
 using DapperExtensions;
-using Model;
+using ELBELIA.Model;
 using System.Transactions;
 
 namespace Libraries

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Model;
-using BLL;
 using ELBELIA.Model.Task;
 using ELBELIA.DBUtility;
 using BusinessRule;

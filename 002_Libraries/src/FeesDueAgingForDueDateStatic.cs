@@ -1,5 +1,3 @@
-using ELBELIA.DBComTables.ReportG;
-using ELBELIA.Model.ReportG;
 using System;
 using System.Linq;
 using System.Text;

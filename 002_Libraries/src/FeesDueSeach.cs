@@ -1,9 +1,8 @@
-using BaseUserIconInterface;
 using BusinessRule;
 using Common;
 using DBComTables.House;
 using Model;
-using Model.House;
+using ELBELIA.Model.House;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

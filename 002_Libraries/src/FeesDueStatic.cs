@@ -1,5 +1,5 @@
 using Common;
-using Model;
+using ELBELIA.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;

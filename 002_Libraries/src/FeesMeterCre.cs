@@ -8,25 +8,17 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.Transactions;
 using BusinessRule;
-using HM.Model;
-using HM.Model.Rooms;
-using HM.Model.Init;
-using HM.DBUtility;
-using HM.BLL.Analysis;
-using DBComTables.MapComTable;
+using ELBELIA.Model;
+using ELBELIA.DBUtility;
 using ICSharpCode.SharpZipLib.Zip; //解压缩
-using Aliyun.OSS;
-using Aliyun.OSS.Model;
-using RuleDataAchieve.Analysis;
 using Model;
-using Model.Init;
 using System.IO.Compression;
 using NPOI.HSSF.UserModel;
 using DBComTables;
 using DataTable = System.Data.DataTable;
 using Newtonsoft.Json.Linq;
-using HM.BLL.Task;
-using HM.Model.Task;
+using ELBELIA.BLL.Task;
+using ELBELIA.Model.Task;
 using NPOI.SS.Formula.Functions;
 using System.Collections.Concurrent;
 using Common;
@@ -35,7 +27,6 @@ using System.Web;
 using NPOI.HPSF;
 using NPOI.HSSF.Util;
 using DapperExtensions;
-using TelteTec.Logging;
 
 
 namespace Libraries

@@ -11,7 +11,6 @@ using System.Web.Script.Serialization;
 using System.Security.Cryptography;
 using System.Web;
 using ICSharpCode.SharpZipLib.Zip;
-using Model.Charge;
 using UnionPayService;
 using System.IO.Compression;
 using BusinessRule;

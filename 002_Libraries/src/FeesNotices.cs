@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 
 namespace Libraries
 {
-    public class FeesNotices : PubInfo
+    public partial class FeesNotices : PubInfo
     {
         public override string Operate(string OpType, System.Data.DataTable Data)
         {
@@ -1002,6 +1002,14 @@ namespace Libraries
 
             // An OpType that matches no case returns an empty string rather than an error.
             return result;
+        }
+
+        /// <summary>
+        /// 分页查询（项目收费库）
+        /// </summary>
+        private DataSet GetList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort, string SQLView, string SQLParaKey)
+        {
+            return BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out PageCount, out Counts, StrCondition, PageIndex, PageSize, SortField, Sort, SQLView, SQLParaKey);
         }
     }
 }

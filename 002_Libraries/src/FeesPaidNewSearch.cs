@@ -11,9 +11,9 @@ using System.Linq.Expressions;
 using BusinessRule;
 using DBComTables;
 using DBComTables.House;
-using HM.DBUtility;
-using HM.Model.Task;
-using Model;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Task;
+using ELBELIA.Model;
 
 namespace Libraries
 {
@@ -244,7 +244,7 @@ namespace Libraries
                 {
                     strSQL = " and  1<0 ";
                     Bp.LoginExcelSQL = "";
-                    Model.view_HSPR_FeesPaidSearch_Filter t = new view_HSPR_FeesPaidSearch_Filter();
+                    ELBELIA.Model.view_HSPR_FeesPaidSearch_Filter t = new view_HSPR_FeesPaidSearch_Filter();
                     this.GetEasyUiDs(t, ref ds);
                 }
                 else
@@ -605,7 +605,7 @@ namespace Libraries
             {
                 strSQL = "AND 1<0 ";
                 Bp.LoginExcelSQL = "";
-                Model.view_HSPR_FeesPaidSearch_Filter t = new view_HSPR_FeesPaidSearch_Filter();
+                ELBELIA.Model.view_HSPR_FeesPaidSearch_Filter t = new view_HSPR_FeesPaidSearch_Filter();
                 this.GetEasyUiDs(t, ref ds);
             }
             else

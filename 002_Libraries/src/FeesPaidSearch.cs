@@ -2,12 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data;
-using BLL;
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables.House;
 using System.Data.SqlClient;
-using Model;
+using ELBELIA.Model;
 
 namespace Libraries
 {
@@ -635,7 +634,7 @@ namespace Libraries
                          // the filter is always added.
                          if (dr.Table.Columns.Contains("IsDelete"))
                          {
-                             int iIsDelete = Libraries.AppGlobal.StrToInt(dr["IsDelete"].ToString());
+                             int iIsDelete = AppGlobal.StrToInt(dr["IsDelete"].ToString());
                              if (iIsDelete.ToString() != "")
                              {
                                  sOrder = sOrder + " and IsDelete = " + AppGlobal.ChkStr(iIsDelete.ToString()) + " ";
@@ -643,7 +642,7 @@ namespace Libraries
                          }
                          if (dr.Table.Columns.Contains("LiveType"))
                          {
-                             int iLiveType = Libraries.AppGlobal.StrToInt(dr["LiveType"].ToString());
+                             int iLiveType = AppGlobal.StrToInt(dr["LiveType"].ToString());
                              if (iLiveType != 0)
                              {
                                  // The column name is built from the value. For example, LiveType
@@ -933,7 +932,7 @@ namespace Libraries
              parameters[5].Value = "SELECT * FROM " + SQLView + " WHERE 1=1 " + StrCondition;
              parameters[6].Value = SQLParaKey;
 
-             HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main);
+             ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main);
              DataSet ds = helper.RunProcedure("Proc_System_TurnPage", parameters, "RetDataSet");
              // Output parameters are read only after RunProcedure has finished.
              PageCount = Convert.ToInt32(parameters[7].Value);
@@ -964,7 +963,7 @@ namespace Libraries
              parameters[5].Value = "SELECT * FROM " + SQLView + " WHERE 1=1 " + StrCondition;
              parameters[6].Value = SQLParaKey;
 
-             HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read);
+             ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read);
              DataSet ds = helper.RunProcedure("Proc_System_TurnPage", parameters, "RetDataSet");
              PageCount = Convert.ToInt32(parameters[7].Value);
              Counts = Convert.ToInt32(parameters[8].Value);

@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Threading.Tasks;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Dapper;
 using TWTools.Push;
 
@@ -25,7 +25,7 @@ namespace Libraries
             // 3.登录公司ID
             string corpId = Global_Var.LoginCorpID;
             // 创建线程执行推送消息操作
-            Task.Factory.StartNew(new Action(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(new Action(() =>
             {
                 // 4.查询出客户和住户的手机号码
                 using (SqlConnection conn = new SqlConnection(HmWyglDbConn))
@@ -116,7 +116,7 @@ namespace Libraries
             // 3.登录公司ID
             string corpId = Global_Var.LoginCorpID;
             // 创建线程执行推送消息操作
-            Task.Factory.StartNew(new Action(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(new Action(() =>
             {
                 #region  4.业主住户手机
                 // The whole lookup and every send run on a pool thread. corpId and the connection
@@ -227,7 +227,7 @@ namespace Libraries
             // 3.登录公司ID
             string corpId = Global_Var.LoginCorpID;
             // 创建线程执行推送消息操作
-            Task.Factory.StartNew(new Action(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(new Action(() =>
             {
                 // 4.查询出客户和住户的手机号码
                 using (SqlConnection conn = new SqlConnection(HmWyglDbConn))

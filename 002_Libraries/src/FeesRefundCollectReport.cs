@@ -5,7 +5,7 @@ using System.Data.SqlClient;
 using Common;
 using DBComTables.Charges;
 using DBComTables.TELTEVIA;
-using Model;
+using ELBELIA.Model;
 
 namespace Libraries
 {

@@ -6,7 +6,8 @@ using System.Web;
 
 using System.Data.SqlClient;
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 using Common;
 
 namespace Libraries
@@ -261,8 +262,8 @@ namespace Libraries
                         Bp.LoginExcelSQL = "";
                         // An empty grid is built from one default model instance, so the grid
                         // still gets its column names and a total of "0".
-                        Model.M_view_HSPR_FeesDueRefundSeach_filter DueFeesModel = new Model.M_view_HSPR_FeesDueRefundSeach_filter();
-                        GetEasyUiDs<Model.M_view_HSPR_FeesDueRefundSeach_filter>(DueFeesModel, ref ds);
+                        ELBELIA.Model.M_view_HSPR_FeesDueRefundSeach_filter DueFeesModel = new ELBELIA.Model.M_view_HSPR_FeesDueRefundSeach_filter();
+                        GetEasyUiDs<ELBELIA.Model.M_view_HSPR_FeesDueRefundSeach_filter>(DueFeesModel, ref ds);
                     }
                     strRetData = JSONHelper.ToEasyUiGrid(ds);
                     break;
@@ -292,8 +293,8 @@ namespace Libraries
                     {
                         strSQL = " and 1<0 ";
                         Bp.LoginExcelSQL = "";
-                        Model.M_view_HSPR_RefundFeesReceipts_Filter model = new Model.M_view_HSPR_RefundFeesReceipts_Filter();
-                        GetEasyUiDs<Model.M_view_HSPR_RefundFeesReceipts_Filter>(model, ref ds);
+                        ELBELIA.Model.M_view_HSPR_RefundFeesReceipts_Filter model = new ELBELIA.Model.M_view_HSPR_RefundFeesReceipts_Filter();
+                        GetEasyUiDs<ELBELIA.Model.M_view_HSPR_RefundFeesReceipts_Filter>(model, ref ds);
                     }
                     strRetData = JSONHelper.ToEasyUiGrid(ds);
                     break;
@@ -338,8 +339,8 @@ namespace Libraries
                     {
                         strSQL = " and 1<0 ";
                         Bp.LoginExcelSQL = "";
-                        Model.M_view_HSPR_PreCostsDetail_Filter Model = new Model.M_view_HSPR_PreCostsDetail_Filter();
-                        GetEasyUiDs<Model.M_view_HSPR_PreCostsDetail_Filter>(Model, ref ds);
+                        ELBELIA.Model.M_view_HSPR_PreCostsDetail_Filter Model = new ELBELIA.Model.M_view_HSPR_PreCostsDetail_Filter();
+                        GetEasyUiDs<ELBELIA.Model.M_view_HSPR_PreCostsDetail_Filter>(Model, ref ds);
                     }
                     strRetData = JSONHelper.ToEasyUiGrid(ds);
                     break;

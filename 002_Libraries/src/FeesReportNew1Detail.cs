@@ -5,14 +5,12 @@ using System.Linq;
 
 using Dapper;
 using DapperExtensions;
-using HM.DBUtility;
-using HM.Common;
-using HM.Model;
-using HM.Model.Task;
+using ELBELIA.DBUtility;
+using ELBELIA.Common;
+using ELBELIA.Model;
+using ELBELIA.Model.Task;
 using Newtonsoft.Json;
 using System.Data.Common;
-using BOCOM_BK.Common;
-using BOCOM_BK.Model;
 namespace Libraries
 {
     /// <summary>

@@ -5,7 +5,6 @@ using System.Linq;
 using Dapper;
 using DapperExtensions;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.CallCenter;
 using ELBELIA.Model.Task;
 
 namespace Libraries

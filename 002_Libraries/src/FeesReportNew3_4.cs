@@ -5,8 +5,8 @@ using System.Data.SqlClient;
 using Dapper;
 using DapperExtensions;
 using System.Web;
-using HM.Model.Task;
-using HM.DBUtility;
+using ELBELIA.Model.Task;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

@@ -11,7 +11,6 @@ using ELBELIA.Model.Sys;
 using ELBELIA.BLL.Sys;
 using System.Data.SqlClient;
 using DapperExtensions;
-using RuleDataAchieve.Tools;
 using Common;
 
 namespace Libraries

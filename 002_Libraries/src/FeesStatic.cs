@@ -14,13 +14,11 @@ using DBComTables.House;
 using DBComTables.Finance;
 using DBComTables.Inf;
 using DBComTables.Inf.Oa;
-using Model.Sys;
-using BLL.Sys;
-using Model;
-using BLL;
+using ELBELIA.Model.Sys;
+using ELBELIA.BLL.Sys;
+using ELBELIA.Model;
 using Common;
-using Model.House;
-using Model.Finance;
+using ELBELIA.Model.House;
 using Beltelor.JSON;
 using Newtonsoft.Json;
 using TWTools;
@@ -1451,8 +1449,8 @@ namespace Libraries
             {
                 strWhere = " and 1<0";
                 Bp.LoginExcelSQL = "";
-                Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter M = new Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter();
-                GetEasyUiDs<Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter>(M, ref ds);
+                ELBELIA.Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter M = new ELBELIA.Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter();
+                GetEasyUiDs<ELBELIA.Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter>(M, ref ds);
             }
             else
             {
@@ -1645,8 +1643,8 @@ namespace Libraries
             {
                 strWhere = " and 1<0";
                 Bp.LoginExcelSQL = "";
-                Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter M = new Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter();
-                GetEasyUiDs<Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter>(M, ref ds);
+                ELBELIA.Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter M = new ELBELIA.Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter();
+                GetEasyUiDs<ELBELIA.Model.HSPR.M_view_HSPR_FeesDebtsCutSearchSeven_Filter>(M, ref ds);
             }
             else
             {
@@ -1726,8 +1724,8 @@ namespace Libraries
             if (hiIsSQLData == "-1")        //如果是IE浏览器的提交则查询SQL语句 如果是APP提交的查询 则不查询 直接按条件查询
             {
                 strWhere = " and 1<0 ";
-                Model.M_view_HSPR_FeesCorpCommissColligateSecStatist_Filter M = new Model.M_view_HSPR_FeesCorpCommissColligateSecStatist_Filter();
-                GetEasyUiDs<Model.M_view_HSPR_FeesCorpCommissColligateSecStatist_Filter>(M, ref ds);
+                ELBELIA.Model.M_view_HSPR_FeesCorpCommissColligateSecStatist_Filter M = new ELBELIA.Model.M_view_HSPR_FeesCorpCommissColligateSecStatist_Filter();
+                GetEasyUiDs<ELBELIA.Model.M_view_HSPR_FeesCorpCommissColligateSecStatist_Filter>(M, ref ds);
             }
             else
             {

@@ -3,15 +3,11 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using BLL.Housekeeper;
-using HM.IDAL;
-using HM.Model;
-using HM.Model.Task;
-using HM.Cache;
+using ELBELIA.Model;
+using ELBELIA.Model.Task;
 using Common;
 using Dapper;
 using DapperExtensions;
-using BLL.TWMainSvrBasicInfo;
 
 namespace Libraries
 {
@@ -187,7 +183,7 @@ namespace Libraries
             task.StartDate = System.DateTime.Now;
             task.TaskName = "管家收费率报表";
 
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + task.UserCode.ToString() + "' AND TaskName='" + task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + task.UserCode.ToString() + "' AND TaskName='" + task.TaskName.ToString() + "'").Tables[0];
             if (dt.Rows.Count > 0)
             {
                 if (AppGlobal.StrToInt(dt.Rows[0]["Curr"].ToString()) == 100)
@@ -232,7 +228,7 @@ namespace Libraries
 
             string rt = "true";
 
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + task.UserCode.ToString() + "' AND TaskName='" + task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + task.UserCode.ToString() + "' AND TaskName='" + task.TaskName.ToString() + "'").Tables[0];
             if (dt.Rows.Count <= 0)
             {
                 cn_buss.Insert<Tb_Task>(task); rt = "true";

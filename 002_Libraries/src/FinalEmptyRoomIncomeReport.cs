@@ -5,7 +5,6 @@ using System.Linq;
 using DapperExtensions;
 using System.Transactions;
 using ELBELIA.Model.Task;
-using ELBELIA.DalData;
 using BusinessRule;
 using System.Text;
 using System.Dynamic;

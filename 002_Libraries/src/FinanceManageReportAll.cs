@@ -96,7 +96,7 @@ namespace Libraries
         public string TakeProgress(DataTable Data)
         {
             DataRow Dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task Model = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task Model = new ELBELIA.Model.Task.Tb_Task();
             Model.Id = Guid.NewGuid().ToString();
             Model.UserCode = Bp.LoginUserCode.ToString();
             Model.StartDate = DateTime.Now;
@@ -123,7 +123,7 @@ namespace Libraries
         {
             BasePage Bp = new BasePage();
             DataRow Dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task Model = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task Model = new ELBELIA.Model.Task.Tb_Task();
             Model.Id = Guid.NewGuid().ToString();
             Model.UserCode = Bp.LoginUserCode.ToString();
             Model.StartDate = DateTime.Now;

@@ -1,5 +1,3 @@
-using BLL;
-using DBUtility;
 using ELBELIA.BLL.HSPR;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.HSPR;
@@ -184,7 +182,7 @@ namespace Libraries
                 Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                 "OrganCode,CommID,OverAccountYear,OverAccountMonth",1);
             Bp.LoginExcelSQL = sbWhere.ToString();
-            return ELBELIA.Common.JSONHelper.ToEasyUiGrid(dataSet);
+            return JSONHelper.ToEasyUiGrid(dataSet);
         }
 
 
@@ -200,7 +198,7 @@ namespace Libraries
                 Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                 "OverAccountMonth",1);
             Bp.LoginExcelSQL = sbWhere.ToString();
-            return ELBELIA.Common.JSONHelper.ToEasyUiGrid(dataSet);
+            return JSONHelper.ToEasyUiGrid(dataSet);
         }
 
         public string CheckIsSeted(DataTable Data)

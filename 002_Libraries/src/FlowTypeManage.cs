@@ -104,7 +104,7 @@ namespace Libraries
                         }
 
                         string name = "Tb_Common_FlowType";
-                        ds = DBUtility.BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TypeCode", 0, name, "TypeCode");
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TypeCode", 0, name, "TypeCode");
 
                         strData = JSONHelper.ToEasyUiGrid(ds);
                     }

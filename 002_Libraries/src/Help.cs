@@ -307,7 +307,7 @@ namespace Libraries
         /// <param name="dr"></param>
         /// <param name="listEliminateParam"></param>
         /// <returns></returns>
-        public static string CheckParamSensitiveSqlFilter(DataRow dr, List<string> listEliminateParam)
+        public static string CheckParamSensitiveSqlFilter(DataRow dr, List<string> listEliminateParam = null)
         {
             string strRet = string.Empty;
             foreach (DataColumn dc in dr.Table.Columns)

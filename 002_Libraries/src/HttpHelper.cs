@@ -4,7 +4,7 @@ using System.Net;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Net.Security;
-using DBUtility;
+using ELBELIA.DBUtility;
 using System.Collections.Generic;
 
 namespace Libraries

@@ -10,7 +10,7 @@ using Model;
 using DBComTables;
 using DBComTables.TELTEVIA;
 using BusinessRule;
-using DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

@@ -905,7 +905,7 @@ namespace Libraries
                     return "false|工单编号[" + NIncidentID + "]信息查询失败!";
                 }
 
-                return "true|" + Model.AppGlobal.StrToLong(NIncidentID).ToString() + "|" + strAdmiMan + "|" + strIncidentNum + "|" + strCommID;
+                return "true|" + AppGlobal.StrToLong(NIncidentID).ToString() + "|" + strAdmiMan + "|" + strIncidentNum + "|" + strCommID;
 
             }
             catch

@@ -5,16 +5,11 @@ using System.Web.UI;
 using System.Data;
 using System.Web.Script.Serialization;
 
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Newtonsoft.Json;
-using BLL;
 using System.Web;
 using DapperExtensions;
-using Common.Infrastructure.util;
-using Common.Infrastructure.Entity;
 using Model;
-using Aliyun.OSS.Model;
-using Common.Infrastructure.ObjectHelper;
 using System.Data.Common;
 using System.Web.UI.WebControls;
 

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using Model;
-using DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {
@@ -17,40 +17,6 @@ namespace Libraries
         private static string EscapeSqlText(string value)
         {
             return value == null ? "" : value.Replace("'", "''");
-        }
-
-        /// <summary>
-        /// Rebuilds a comma-separated list as the body of a SQL IN (...). Each item is handled on
-        /// its own, so one odd item does not change how the others are written.
-        /// </summary>
-        private static string ToSqlInList(string value)
-        {
-            string[] items = value.Split(',');
-            for (int i = 0; i < items.Length; i++)
-            {
-                string item = items[i].Trim();
-                decimal number;
-                // An item already wrapped in single quotes is unwrapped, its doubled quotes are
-                // collapsed back to single ones, and then it is escaped and wrapped again. This
-                // way an item that arrives pre-quoted is not quoted twice. For example, 'O''Neil'
-                // goes to O'Neil and comes back as 'O''Neil'. The length check of at least 2 keeps
-                // a lone ' from being treated as a quoted empty item.
-                if (item.Length >= 2 && item.StartsWith("'") && item.EndsWith("'"))
-                {
-                    items[i] = "'" + EscapeSqlText(item.Substring(1, item.Length - 2).Replace("''", "'")) + "'";
-                }
-                else if (decimal.TryParse(item, out number))
-                {
-                    items[i] = item;
-                }
-                else
-                {
-                    items[i] = "'" + EscapeSqlText(item) + "'";
-                }
-            }
-            // Items keep their input order. Whitespace around each item is dropped, and duplicates
-            // are kept.
-            return string.Join(",", items);
         }
 
         /// <summary>
@@ -105,9 +71,9 @@ namespace Libraries
                             sq = " select OrganCode from Tb_Sys_Organ where OrganCode = '"+ EscapeSqlText(organid) +"'";
                             // GetSingle returns the matching OrganCode. If no row matches, the
                             // ToString call on its result is reached with nothing behind it.
-                            string strb = HM.DBUtility.DbHelperSQL.GetSingle(sq).ToString();
+                            string strb = ELBELIA.DBUtility.DbHelperSQL.GetSingle(sq).ToString();
                             BUILDS = " select CommID from tb_hspr_community where IsDelete =0 and OrganCode='" + EscapeSqlText(strb) + "'";
-                            DataSet ds2 = HM.DBUtility.DbHelperSQL.Query(BUILDS);
+                            DataSet ds2 = ELBELIA.DBUtility.DbHelperSQL.Query(BUILDS);
                             DataTable dt2 = ds2.Tables[0];
 
                             StringBuilder sb2 = new StringBuilder();

@@ -3,10 +3,9 @@ using System.Data;
 using System.Globalization;
 using System.Linq;
 using System.Web;
-using DBUtility;
+using ELBELIA.DBUtility;
 using DapperExtensions;
 using Newtonsoft.Json;
-using BLL;
 
 namespace Libraries
 {
@@ -781,21 +780,6 @@ namespace Libraries
                 return number.ToString(CultureInfo.InvariantCulture);
             }
             return "0";
-        }
-
-        /// <summary>
-        /// Each comma-separated item is quoted text only when it starts and ends with a single
-        /// quote; anything else goes through SqlNumber. Example: "3, 'a''b', x" gives "3,'a''b',0".
-        /// The inner "''" is first turned back into "'" so SqlText does not double it twice. An
-        /// empty input still yields one item, "0".
-        /// </summary>
-        private static string SqlInList(string value)
-        {
-            var items = (value ?? "").Split(',').Select(s => s.Trim()).Select(s =>
-                s.Length >= 2 && s.StartsWith("'") && s.EndsWith("'")
-                    ? "'" + SqlText(s.Substring(1, s.Length - 2).Replace("''", "'")) + "'"
-                    : SqlNumber(s));
-            return string.Join(",", items);
         }
 
         /// <summary>

@@ -8,17 +8,6 @@ namespace Libraries
     public partial class IncidentAcceptNew_Search : PubInfo
     {
         /// <summary>
-        /// 单引号转义
-        /// </summary>
-        private static string EscapeSqlText(string value)
-        {
-            // Doubling each single quote keeps the value inside the quoted SQL literal it is
-            // pasted into. For example, O'Brien becomes O''Brien. A null value gives an empty
-            // string, so callers never get null back.
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// 逗号分隔的编号列表，逐个转换为数字
         /// </summary>
         private static string ToSafeIdList(string value)
@@ -1088,7 +1077,7 @@ namespace Libraries
             parameters[1].Value = sqlWhere;
             parameters[2].Value = Bp.LoginUserCode;
 
-            HM.DBUtility.DbHelperSQLP DbSQLP = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP DbSQLP = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
             string sqlStr = "Proc_HSPR_IncidentFeesSeach_Details";
 #pragma warning disable CS0618 // 类型或成员已过时
             // RunProcedure is marked obsolete in its library, and the warning is suppressed only

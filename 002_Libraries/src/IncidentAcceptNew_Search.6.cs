@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Data;
-using Maticsoft.DBUtility;
 using Common;
 using BusinessRule;
 
@@ -9,14 +8,6 @@ namespace Libraries
 {
     public partial class IncidentAcceptNew_Search : PubInfo
     {
-        /// <summary>
-        /// 转义SQL字符串值中的单引号
-        /// </summary>
-        private static string SqlText(string value)
-        {
-            return value == null ? string.Empty : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// 只保留数字ID列表中的数字、逗号、负号和空格
         /// </summary>

@@ -10,30 +10,6 @@ namespace Libraries
     public partial class IncidentAcceptNew_Search : PubInfo
     {
         /// <summary>
-        /// Doubling each single quote keeps the value inside the SQL string literal it is pasted
-        /// into, so O'Neil becomes O''Neil; null becomes an empty string rather than failing.
-        /// </summary>
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
-        /// <summary>
-        /// Returns the value re-printed as an invariant-culture decimal, so " 12.50 " becomes 12.50
-        /// and "1e3" becomes 1000. Anything unparsable, including null or empty, becomes the SQL
-        /// keyword NULL, and a comparison with NULL matches no row.
-        /// </summary>
-        private static string SqlNumber(string value)
-        {
-            decimal number;
-            if (value != null && decimal.TryParse(value.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out number))
-            {
-                return number.ToString(CultureInfo.InvariantCulture);
-            }
-            return "NULL";
-        }
-
-        /// <summary>
         /// Turns a comma list such as "3,'7', x" into "3,7". Items that are not numbers are
         /// dropped. If none survive, it returns NULL so that "in ( NULL )" stays valid SQL and
         /// matches nothing.

@@ -4,10 +4,9 @@ using System.Globalization;
 using System.Transactions;
 using System.Web;
 using System.Web.Services;
-using HM.Model;
-using HM.BLL;
-using HM.Common;
-using Kernel.Utility;
+using ELBELIA.Model;
+using ELBELIA.BLL;
+using ELBELIA.Common;
 using Newtonsoft.Json;
 using System.Web.Script.Serialization;
 
@@ -29,29 +28,6 @@ namespace Libraries
             // nothing. Otherwise every single quote is doubled, so O'Brien becomes O''Brien and
             // stays inside its literal.
             return value == null ? value : value.Replace("'", "''");
-        }
-
-        /// <summary>
-        /// 将逗号分隔的值转换为SQL的IN列表
-        /// </summary>
-        /// <param name="value"></param>
-        /// <returns></returns>
-        private static string SqlInList(string value)
-        {
-            // A null value throws here. An empty string gives one empty item, which comes out as
-            // ''.
-            string[] items = value.Split(',');
-            for (int i = 0; i < items.Length; i++)
-            {
-                // Spaces and any single quotes around an item are removed before it is classified,
-                // so a list that arrives already quoted is not quoted twice.
-                string item = items[i].Trim().Trim('\'');
-                long number;
-                // Items that parse as a long are written bare in invariant form. Everything else
-                // is escaped and quoted. For example " '12', ab'c ,7" becomes 12,'ab''c',7.
-                items[i] = long.TryParse(item, out number) ? number.ToString(CultureInfo.InvariantCulture) : "'" + EscapeSql(item) + "'";
-            }
-            return string.Join(",", items);
         }
 
         /// <summary>
@@ -283,7 +259,7 @@ namespace Libraries
             // The comma-separated IncidentID list goes through SqlInList. The result is the count
             // of user-role rows whose role is assigned to the big category of those incidents,
             // returned as text.
-            return (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).GetSingle(sql)).ToString();
+            return (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).GetSingle(sql)).ToString();
         }
 
         /// <summary>

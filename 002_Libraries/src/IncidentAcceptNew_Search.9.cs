@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Text;
 using System.Data.SqlClient;
 using Model;
-using BLL;
 using Newtonsoft.Json;
 using System.Data.SqlTypes;
 
@@ -196,7 +195,7 @@ namespace Libraries
             // The text passed to Query is only the filter fragment that starts with AND, or an
             // empty string. The resulting table is never used, and the method always returns an
             // empty string.
-            DataTable dtAssist = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sbSql.ToString()).Tables[0];
+            DataTable dtAssist = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sbSql.ToString()).Tables[0];
           
             
             return returnJson;

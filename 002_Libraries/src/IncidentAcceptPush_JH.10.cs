@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using TWTools.Push;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Dapper;
 using System.Data.SqlClient;
 using DBComTables.TELTEVIA;
@@ -14,7 +14,7 @@ namespace Libraries
     /// <summary>
     /// 报事受理发Push消息
     /// </summary>
-    public class IncidentAcceptPush_JH
+    public partial class IncidentAcceptPush_JH
     {
         /// <summary>
         /// 从客户端-营运端推送

@@ -2,7 +2,7 @@ using Common;
 using Dapper;
 using DBComTables.Base;
 using DBComTables.TELTEVIA;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Data.SqlClient;
 using System.Linq;
@@ -33,7 +33,7 @@ namespace Libraries
             // look up the app credentials and as the push AppIdentifier.
             string corpId = Global_Var.LoginCorpID;
             //执行多线程异步推送
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 // The first out value of GetAppKeyAndAppSecret is discarded; only the key and
                 // secret are needed to build the push.

@@ -12,7 +12,7 @@ namespace Libraries
     /// <summary>
     /// 報事微信公眾號推送類
     /// </summary>
-    public class IncidentAcceptPush_JH
+    public partial class IncidentAcceptPush_JH
     {
         #region 改變狀態時，提醒用戶
 

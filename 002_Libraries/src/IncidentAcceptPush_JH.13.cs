@@ -234,7 +234,7 @@ namespace Libraries
         {
 
 
-            using (SqlConnection conn = new SqlConnection(HM.DBUtility.PubConstant.PrivateConnectionString))
+            using (SqlConnection conn = new SqlConnection(ELBELIA.DBUtility.PubConstant.PrivateConnectionString))
             {
                 string strSQL = "SELECT ReplyDate,ReplyContent FROM Tb_HSPR_IncidentReply WHERE IncidentID=@IncidentID";
                 // The reply query is read fully into a DataSet before the connection is disposed
@@ -416,7 +416,7 @@ namespace Libraries
         /// <returns></returns>
         private static string GetSmallProgramParamIncidentEvaluation(TbHSPRIncidentAcceptNew incidentInfo, string openId)
         {
-            using (SqlConnection conn = new SqlConnection(HM.DBUtility.PubConstant.PrivateConnectionString))
+            using (SqlConnection conn = new SqlConnection(ELBELIA.DBUtility.PubConstant.PrivateConnectionString))
             {
                 string strSQL = "SELECT ReplyDate,ReplyContent FROM Tb_HSPR_IncidentReply WHERE IncidentID=@IncidentID";
                 // The reply rows are copied into a DataSet first, because the connection is
@@ -459,7 +459,7 @@ namespace Libraries
         /// </summary>
         public static object GetOpenIdAndType(string incidentId)
         {
-            using (SqlConnection conn = new SqlConnection(HM.DBUtility.PubConstant.PrivateConnectionString))
+            using (SqlConnection conn = new SqlConnection(ELBELIA.DBUtility.PubConstant.PrivateConnectionString))
             {
                 // Only the first push row for the incident is taken. Null means no row exists, and
                 // the caller logs that case and sends nothing.

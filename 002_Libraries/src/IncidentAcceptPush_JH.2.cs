@@ -1,6 +1,6 @@
 using Dapper;
 using DBComTables.TELTEVIA;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -87,7 +87,7 @@ namespace Libraries
 
             // Pushes run on a background task. The method returns before any push is sent, and an
             // exception inside the task does not reach the caller.
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 string appKey;
                 string appSecret;

@@ -1,6 +1,6 @@
 using Dapper;
 using DBComTables.TELTEVIA;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -31,7 +31,7 @@ namespace Libraries
             // One PushModel is reused for every send below; each send first clears or overwrites
             // the audience, message and command, so a field left unset keeps the value from the
             // previous send.
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 PushModel model = new PushModel();
                 model.AppIdentifier = corpId;

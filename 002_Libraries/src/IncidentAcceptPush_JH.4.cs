@@ -21,8 +21,8 @@ namespace Libraries
         {
             TbHSPRIncidentAcceptNew incidentInfo = GetIncidentInfo(incidentId, null);
             if (incidentInfo == null) { return; }
-            string tw2bsConnectionString = HM.DBUtility.PubConstant.PublicConnectionString;
-            string hmWyglConnectionString = HM.DBUtility.PubConstant.PrivateConnectionString;
+            string tw2bsConnectionString = ELBELIA.DBUtility.PubConstant.PublicConnectionString;
+            string hmWyglConnectionString = ELBELIA.DBUtility.PubConstant.PrivateConnectionString;
             string corpId = Common.Global_Var.LoginCorpID;
             // For this company the WeChat notification is sent synchronously before the app pushes
             // are queued.
@@ -32,7 +32,7 @@ namespace Libraries
             }
             // Everything from here on runs on a background task, so the caller returns before any
             // push is sent. Exceptions inside the task are not seen by the caller.
-            Task.Factory.StartNew(() => {
+            System.Threading.Tasks.Task.Factory.StartNew(() => {
                 PushModel pushModel = new PushModel()
                 {
                     AppIdentifier = corpId,

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic; 
 using System.Data;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Linq; 
 using System.Threading.Tasks;
 using TWTools.Push;
@@ -49,7 +49,7 @@ namespace Libraries
 
             // Runs fire-and-forget. The caller returns at once and does not observe exceptions
             // thrown inside the task.
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 //   为发布报事的人员推送
                 PushModel model = new PushModel()
@@ -194,7 +194,7 @@ namespace Libraries
             string hmWyglConnectionString = PubConstant.PrivateConnectionString;
             string corpId = Global_Var.LoginCorpID;
             string userName = Global_Var.LoginUserName;
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out string appId, out string appKey, out string masterSecret, false))
                 {
@@ -275,7 +275,7 @@ namespace Libraries
             string hmWyglConnectionString = PubConstant.PrivateConnectionString;
             string corpId = Global_Var.LoginCorpID;
             string userName = Global_Var.LoginUserName;
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
 
                 if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out string appId, out string appKey, out string masterSecret, false))

@@ -27,15 +27,15 @@ namespace Libraries
             var incidentInfo = GetIncidentInfo(incidentId);
             if (incidentInfo == null)
                 return;
-            string tw2bsConnectionString = HM.DBUtility.PubConstant.PublicConnectionString;
-            string hmWyglConnectionString = HM.DBUtility.PubConstant.PrivateConnectionString;
+            string tw2bsConnectionString = ELBELIA.DBUtility.PubConstant.PublicConnectionString;
+            string hmWyglConnectionString = ELBELIA.DBUtility.PubConstant.PrivateConnectionString;
             // The corp and user are read here, before the task starts, so the task uses the values
             // current at the time of this call.
             string corpId = Common.Global_Var.LoginCorpID;
             string userName = Common.Global_Var.LoginUserName;
             // From here on the work runs on a background task. The caller returns at once, and any
             // exception stays inside the task.
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 string appKey, masterSecret, appSecret;
                 // If no app key or secret is found for this corp, nothing is sent.
@@ -105,13 +105,13 @@ namespace Libraries
             var incidentInfo = GetIncidentInfo(incidentId);
             if (incidentInfo == null)
                 return;
-            string tw2bsConnectionString = HM.DBUtility.PubConstant.PublicConnectionString;
-            string hmWyglConnectionString = HM.DBUtility.PubConstant.PrivateConnectionString;
+            string tw2bsConnectionString = ELBELIA.DBUtility.PubConstant.PublicConnectionString;
+            string hmWyglConnectionString = ELBELIA.DBUtility.PubConstant.PrivateConnectionString;
             string corpId = Common.Global_Var.LoginCorpID;
             string userName = Common.Global_Var.LoginUserName;
             // The corp and user were captured above, before this task starts, so the task uses the
             // values as of this call.
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 string appKey, masterSecret, appSecret;
                 // If no app key or secret is found for this corp, no reminder is sent to anyone.

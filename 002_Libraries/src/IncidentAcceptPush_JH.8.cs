@@ -30,7 +30,7 @@ namespace Libraries
             // The context values are read before the task starts so the background work uses the
             // sender and company captured on the calling thread. The method returns at once and
             // the push runs in the background, so callers get no result and no exception from it.
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 string appKey;
                 string appSecret;

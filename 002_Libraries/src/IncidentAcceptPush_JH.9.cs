@@ -9,7 +9,7 @@ namespace Libraries
     /// <summary>
     /// Sends mobile push notices after a request for help on an incident is reviewed.
     /// </summary>
-    public class IncidentAcceptPush_JH
+    public partial class IncidentAcceptPush_JH
     {
         /// <summary>
         /// 推送辅助处理
@@ -19,13 +19,13 @@ namespace Libraries
         {
             // Connection strings and company ID are read on the calling thread and captured, so
             // the background task never reads shared login state after the caller returns.
-            string tw2bsConnectionString = HM.DBUtility.PubConstant.PublicConnectionString;//二线整体
-            string hmWyglConnectionString = HM.DBUtility.PubConstant.PrivateConnectionString;//私有专属
+            string tw2bsConnectionString = ELBELIA.DBUtility.PubConstant.PublicConnectionString;//二线整体
+            string hmWyglConnectionString = ELBELIA.DBUtility.PubConstant.PrivateConnectionString;//私有专属
             string corpId = Common.Global_Var.LoginCorpID;//当前登录公司编号
 
             // Fire-and-forget: the caller is not blocked, and any exception in the task is not
             // seen by the caller.
-            Task.Factory.StartNew(() =>
+            System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 string appIdentifier, appKey, appSecret;
                 // Without app credentials for this company nothing is sent at all, to helpers or

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 
 namespace Libraries

@@ -4,12 +4,10 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Newtonsoft.Json;
-using Model.Request;
-using DBUtility;
+using ELBELIA.DBUtility;
 using System.Dynamic;
-using static TWTools.CommMethod;
 
 namespace Libraries
 {

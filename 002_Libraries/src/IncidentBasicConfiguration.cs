@@ -77,7 +77,7 @@ namespace Libraries
                     string str = @"UPDATE Tb_HSPR_IncidentPublicLocale SET
                                         OrderId='" + OrderId + "',DictionaryName='" + DictionaryName + "',Remarks='" + Remarks + "',LocaleType='" + LocaleType + @"'
                                         WHERE IID = '" + IID + "'";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(str);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(str);
                 }
                 else
                 {
@@ -87,7 +87,7 @@ namespace Libraries
                                     (IID,OrderId,DictionaryName,Remarks,LocaleType,IsDelete)
                                     VALUES
                                     ('" + IID + "','" + OrderId + "','" + DictionaryName + "','" + Remarks + "','" + LocaleType + "',0)";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
                 }
 
                 strResult = "true|保存成功!";
@@ -138,7 +138,7 @@ namespace Libraries
                 string str = @" UPDATE Tb_HSPR_IncidentPublicLocale SET
                                         IsDelete=1
                                         WHERE IID = '" + LocaleIID + @"' ";
-                new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(str);
+                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(str);
 
                 strResult = "true|保存成功!";
             }
@@ -164,7 +164,7 @@ namespace Libraries
        
                 sqlPara[0].Value = LocaleType;
 
-                new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_Tb_HSPR_IncidentPublicLocale_Config_Update", sqlPara, out intResultCount);
+                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_Tb_HSPR_IncidentPublicLocale_Config_Update", sqlPara, out intResultCount);
 
                 strResult = "true|修改成功!";
             }

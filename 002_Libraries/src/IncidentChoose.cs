@@ -7,10 +7,8 @@ using System.Data.SqlClient;
 
 using System.Transactions;
 using Model;
-using BLL;
 using Common;
 using Newtonsoft.Json;
-using Aliyun.OSS;
 using BOCOMSDK;
 using System.Security.Cryptography;
 using DapperExtensions;
@@ -432,7 +430,7 @@ namespace Libraries
             // The static connection string is set before the procedure helper is built. That
             // helper is constructed from PubConstant, so it presumably reads this value; keep the
             // order.
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] parameters = new SqlParameter[] {
             new SqlParameter("@CommID",SqlDbType.Int),
             new SqlParameter("@ClassID",SqlDbType.Int, 0),
@@ -450,7 +448,7 @@ namespace Libraries
             parameters[3].Value = isEdit;
             parameters[4].Value = Duty;
             parameters[5].Value = IncidentPlace;
-            HM.DBUtility.DbHelperSQLP HRSql = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP HRSql = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             string strSql = "Proc_HSPR_IncidentType_GetAllNodes_NewComm_Big";
             dt = HRSql.RunProcedure(strSql, parameters, "TT").Tables[0];
 
@@ -505,7 +503,7 @@ namespace Libraries
 
             string treeJson = string.Empty;
 
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] parameters = new SqlParameter[] {
             new SqlParameter("@CommID",SqlDbType.Int),
             new SqlParameter("@TypeCode",SqlDbType.VarChar, 50),
@@ -519,7 +517,7 @@ namespace Libraries
             // IsEnabled is always 0 for the fine-class query.
             parameters[3].Value = 0;
             parameters[4].Value = IncidentPlace;
-            HM.DBUtility.DbHelperSQLP HRSql = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP HRSql = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             string strSql = "Proc_HSPR_IncidentType_GetAllNodes_NewComm_Fine";
             dt = HRSql.RunProcedure(strSql, parameters, "TT").Tables[0];
 
@@ -725,7 +723,7 @@ namespace Libraries
             if (!string.IsNullOrEmpty(IsEdit))
                 isEdit = 1;
 
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] parameters = new SqlParameter[] {
             new SqlParameter("@CommID",SqlDbType.Int),
             new SqlParameter("@ClassID",SqlDbType.Int, 0),
@@ -744,7 +742,7 @@ namespace Libraries
             parameters[5].Value = IncidentPlace;
             parameters[6].Value = IsBigClass;
             parameters[7].Value = PrentTypeCode;
-            HM.DBUtility.DbHelperSQLP HRSql = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP HRSql = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             string strSql = "Proc_HSPR_IncidentType_GetAllNodes_NewComm_Big_Asynchronous";
             ds = HRSql.RunProcedure(strSql, parameters, "TT");
 

@@ -1,13 +1,12 @@
-using BLL.HSPR;
-using BLL.Sys;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.BLL.Sys;
 using BusinessRule;
 using Common;
 using Dapper;
 using DBComTables.TELTEVIA;
-using DBUtility;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using LMWebService;
-using Model.Sys;
+using ELBELIA.Model.Sys;
 using System;
 using System.Data;
 using System.Text;

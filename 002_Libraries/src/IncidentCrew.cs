@@ -1,12 +1,10 @@
-using BLL.HSPR;
-using BLL.Sys;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.BLL.Sys;
 using BusinessRule;
 using Common;
 using DBComTables.TELTEVIA;
-using DBUtility;
-using HM.DBUtility;
-using LMWebService;
-using Model.Sys;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Sys;
 using System;
 using System.Data;
 

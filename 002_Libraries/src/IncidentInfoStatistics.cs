@@ -1,6 +1,5 @@
 using Dapper;
 using ELBELIA.DBUtility;
-using ELBELIA.JSON;
 using ELBELIA.Model.Task;
 using System;
 using System.Data;
@@ -67,7 +66,7 @@ namespace Libraries
             {
                 filter = "AND 1<0 ";
                 Bp.LoginExcelSQL = "";
-                var vT = new Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC();
+                var vT = new ELBELIA.Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC();
                 GetEasyUiDs(vT, ref ds);
                 cols = JSONHelper.ToEasyUiGrid(ds);
             }
@@ -232,7 +231,7 @@ namespace Libraries
             M.StartDate = System.DateTime.Now;
             M.TaskName = "社区增值服务业务服务单位及服务单统计报表";
             DataTable dt = new DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + M.UserCode.ToString() + "' AND TaskName='" + M.TaskName.ToString() + "'").Tables[0];
-            string RetStr = ELBELIA.JSON.JSONHelper.FromDataTable(dt);
+            string RetStr = JSONHelper.FromDataTable(dt);
             return RetStr;
         }
     }

@@ -1,6 +1,5 @@
 using Dapper;
 using ELBELIA.DBUtility;
-using ELBELIA.JSON;
 using ELBELIA.Model.Task;
 using System;
 using System.Data;
@@ -55,7 +54,7 @@ namespace Libraries
             {
                 filter = "AND 1<0 ";
                 Bp.LoginExcelSQL = "";
-                var vT = new Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC();
+                var vT = new ELBELIA.Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC();
                 GetEasyUiDs(vT, ref ds);
                 cols = JSONHelper.ToEasyUiGrid(ds);
             }
@@ -184,7 +183,7 @@ namespace Libraries
             M.StartDate = System.DateTime.Now;
             M.TaskName = "社区增值服务明细表";
             DataTable dt = new DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + M.UserCode.ToString() + "' AND TaskName='" + M.TaskName.ToString() + "'").Tables[0];
-            string RetStr = ELBELIA.JSON.JSONHelper.FromDataTable(dt);
+            string RetStr = JSONHelper.FromDataTable(dt);
             return RetStr;
         }
     }

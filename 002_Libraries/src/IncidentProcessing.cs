@@ -17,7 +17,7 @@ namespace Libraries
         public override string Operate(string OpType, DataTable Data)
         {
             string res="";
-            Common.EasyUiTree Tree = new Common.EasyUiTree();
+            EasyUiTree Tree = new EasyUiTree();
 
             System.Data.DataSet ds = new System.Data.DataSet();
             // Data must hold at least one row, or this throws before any operation runs.
@@ -359,7 +359,7 @@ namespace Libraries
                         // CustID goes through StrToInt. Only prepaid records with a positive
                         // amount are listed. page and rows must be present and numeric.
                         sqlwhere = string.Format(" and CustID = {0} and PrecAmount >0 ", AppGlobal.StrToInt(DrPara["CustID"].ToString()));
-                        using (System.Data.DataTable dt = new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_PreCosts_CutPage(ref pageCount, ref recordCount, sqlwhere, Convert.ToInt32(DrPara["page"]), Convert.ToInt32(DrPara["rows"].ToString())))
+                        using (System.Data.DataTable dt = new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_PreCosts_CutPage(out pageCount, out recordCount, sqlwhere, Convert.ToInt32(DrPara["page"]), Convert.ToInt32(DrPara["rows"].ToString())))
                         {
                             res = JSONHelper.DataTableToEasyUiJson(dt);
                         }
@@ -695,7 +695,7 @@ namespace Libraries
                     // The page and rows columns must be present and numeric, or Convert.ToInt32
                     // throws. Results are paged from the filter view, keyed on IncidentID and
                     // ordered on IncidentDate with sort flag 1.
-                    ds = DBUtility.BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, IncidentProcessingwhere.ToString(), Convert.ToInt32(DrPara["page"]), Convert.ToInt32(DrPara["rows"].ToString()), "IncidentDate", 1, "view_HSPR_IncidentProcessing_Filter", "IncidentID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, IncidentProcessingwhere.ToString(), Convert.ToInt32(DrPara["page"]), Convert.ToInt32(DrPara["rows"].ToString()), "IncidentDate", 1, "view_HSPR_IncidentProcessing_Filter", "IncidentID");
                     res = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "searchPrecost"://查询预算                    
@@ -705,7 +705,7 @@ namespace Libraries
                     string wherePrecost = " and CustID = " + CustID1 + " and PrecAmount >0 ";
                     // Paged on PrecID in the prepaid view, with the same page and rows
                     // requirements as the search.
-                    ds = DBUtility.BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, wherePrecost.ToString(), Convert.ToInt32(DrPara["page"]), Convert.ToInt32(DrPara["rows"].ToString()), "PrecID", 1, "view_HSPR_PreCosts_Filter", "PrecID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, wherePrecost.ToString(), Convert.ToInt32(DrPara["page"]), Convert.ToInt32(DrPara["rows"].ToString()), "PrecID", 1, "view_HSPR_PreCosts_Filter", "PrecID");
 
                     res = JSONHelper.ToEasyUiGrid(ds);
                     break;

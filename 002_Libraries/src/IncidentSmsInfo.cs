@@ -5,7 +5,6 @@ using System.Data;
 using BusinessRule;
 
 using DBComTables.Sms;
-using DBComTables.Map;
 
 namespace Libraries
 {

@@ -7,7 +7,6 @@ using ELBELIA.DBUtility;
 using System.Transactions;
 using DapperExtensions;
 using Dapper;
-using ELBELIA.JSON;
 using ELBELIA.Model.Task;
 
 namespace Libraries

@@ -1,11 +1,11 @@
 using System;
 using DBComTables;
 using TypeRule;
-using HM.Common;
+using ELBELIA.Common;
 using BusinessRule;
 using System.Data.SqlClient;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

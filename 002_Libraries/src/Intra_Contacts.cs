@@ -1,5 +1,6 @@
 using System.Data;
 using System.Text;
+using System;
 
 namespace Libraries
 {
@@ -45,7 +46,7 @@ namespace Libraries
                     }
 
                     string name = "view_Common_TelList_Filter";
-                    ds = DBUtility.BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, name, "IID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, name, "IID");
                     strData = JSONHelper.ToEasyUiGrid(ds);
 
                     break;

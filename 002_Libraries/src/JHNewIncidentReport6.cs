@@ -1,5 +1,3 @@
-using ZALDETIA.DB_Common;
-using ZALDETIA.WK_Entity;
 using Dapper;
 using System;
 using System.Data;
@@ -71,7 +69,7 @@ namespace Libraries {
             BasePage bp = new BasePage();
             DataRow edr = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task tsk = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task tsk = new ELBELIA.Model.Task.Tb_Task();
             tsk.Id = Guid.NewGuid().ToString();
             tsk.UserCode = bp.LoginUserCode.ToString();
             tsk.StartDate = DateTime.Now;
@@ -85,14 +83,14 @@ namespace Libraries {
 
             string rtn = "true";
             string sql = "SELECT  * FROM Tb_Task WHERE UserCode='" + tsk.UserCode.ToString() + "' AND TaskName='" + tsk.TaskName.ToString() + "'";
-            DataTable dt_tsk = new HM.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr).Query(sql).Tables[0];
+            DataTable dt_tsk = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr).Query(sql).Tables[0];
             if (dt_tsk.Rows.Count == 0) {
                 // The first run for this user inserts the row.
                 DapperExtensions.DapperExtensions.Insert(conn, tsk);
                 rtn = "true";
             } else {
                 string selSql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                HM.Model.Task.Tb_Task oldTask = conn.Query<HM.Model.Task.Tb_Task>(selSql, new { Id = dt_tsk.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task oldTask = conn.Query<ELBELIA.Model.Task.Tb_Task>(selSql, new { Id = dt_tsk.Rows[0]["Id"].ToString() }).SingleOrDefault();
                 oldTask.Curr = 0;
                 oldTask.IsComplete = 0;
                 oldTask.MessageInfo = "初始化报表";
@@ -219,7 +217,7 @@ namespace Libraries {
 
             DataRow edr = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task tsk = new HM.Model.Task.Tb_Task {
+            ELBELIA.Model.Task.Tb_Task tsk = new ELBELIA.Model.Task.Tb_Task {
                 Id = Guid.NewGuid().ToString(),
                 UserCode = Bp.LoginUserCode.ToString(),
                 StartDate = DateTime.Now,
@@ -227,7 +225,7 @@ namespace Libraries {
             };
 
             string sql = "SELECT  * FROM Tb_Task WHERE UserCode='" + tsk.UserCode.ToString() + "' AND TaskName='" + tsk.TaskName.ToString() + "'";
-            DataTable dt_tsk = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+            DataTable dt_tsk = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
             // Only the first row for this user and task name is checked.
             if (dt_tsk.Rows.Count > 0) {
                 // At 100 the job is closed. The key must match the corp, user and report name

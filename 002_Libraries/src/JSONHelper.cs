@@ -639,5 +639,29 @@ namespace Libraries
             return jsonBuilder.ToString();
         }
         #endregion
+
+        /// <summary>
+        /// 文本放入 JSON 字符串值：转义反斜杠、双引号，去掉换行、制表符
+        /// </summary>
+        public static string FilterJsonComplete2(string Context)
+        {
+            return FilterJson((Context ?? "").Replace("\\", "\\\\").Replace("\"", "\\\""));
+        }
+
+        /// <summary>
+        /// JSON 转实体
+        /// </summary>
+        public static T JsonToObject<T>(string Json)
+        {
+            return JsonConvert.DeserializeObject<T>(Json);
+        }
+
+        /// <summary>
+        /// 实体转 JSON
+        /// </summary>
+        public static string EntityToJson(object Entity)
+        {
+            return JsonConvert.SerializeObject(Entity);
+        }
     }
 }

@@ -1,6 +1,5 @@
-using BLL;
 using DapperExtensions;
-using Model;
+using ELBELIA.Model;
 using Newtonsoft.Json;
 using System;
 using System.Data;
@@ -27,12 +26,12 @@ namespace Libraries
 
         public string Save(DataRow dr)
         {
-            var result = new ELBELIA.Model.PublicModel.ExecResult();
+            var result = new Model.SystemBase.ExecResult();
 
             string sql = string.Empty;
             try
             {
-                var model = new Model.Tb_Key_Area();
+                var model = new ELBELIA.Model.Tb_Key_Area();
                 Common.Helper.DataRowToModel(model, dr);
                 if (dr["OpType"].ToString() == "Add")
                 {

@@ -1,7 +1,6 @@
-using BLL;
 using Common;
 using DapperExtensions;
-using Model;
+using ELBELIA.Model;
 using Newtonsoft.Json;
 using System;
 using System.Data;
@@ -35,7 +34,7 @@ namespace Libraries
 
         public string Save(DataRow dr)
         {
-            var result = new ELBELIA.Model.PublicModel.ExecResult();
+            var result = new Model.SystemBase.ExecResult();
             var sql = string.Empty;
             try
             {
@@ -69,7 +68,7 @@ namespace Libraries
 
         public override string Del(DataRow dr)
         {
-            var result = new ELBELIA.Model.PublicModel.ExecResult();
+            var result = new Model.SystemBase.ExecResult();
             var sql = "";
             try
             {

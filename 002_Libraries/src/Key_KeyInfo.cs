@@ -1,10 +1,9 @@
-using BLL;
 using Common;
 using DapperExtensions;
 using DBComTables.House;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.PublicModel;
-using Model;
+using Model.SystemBase;
+using ELBELIA.Model;
 using Newtonsoft.Json;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
@@ -86,11 +85,11 @@ ORDER BY A.KeyName ";
 
         public string Save(DataRow dr)
         {
-            var result = new ELBELIA.Model.PublicModel.ExecResult();
+            var result = new Model.SystemBase.ExecResult();
             var sql = string.Empty;
             try
             {
-                var model = new Model.Tb_Key_KeyInfo();
+                var model = new ELBELIA.Model.Tb_Key_KeyInfo();
                 Common.Helper.DataRowToModel(model, dr);
                 model.CommID = bp.LoginCommID;
                 var srrchsql = Common.SqlHelper.GetSearchSql(dr, new string[,] { { "KeyCode", "=" }, { "DataType", "=" } });
@@ -143,7 +142,7 @@ ORDER BY A.KeyName ";
         public override string Del(DataRow dr)
         {
 
-            var result = new ELBELIA.Model.PublicModel.ExecResult();
+            var result = new Model.SystemBase.ExecResult();
             var sql = "";
             try
             {
@@ -181,18 +180,18 @@ ORDER BY A.KeyName ";
         public string SaveReplace(DataRow dr)
         {
 
-            var result = new ELBELIA.Model.PublicModel.ExecResult();
+            var result = new Model.SystemBase.ExecResult();
             var sql = string.Empty;
             try
             {
-                var model = new Model.Tb_Key_KeyInfo();
+                var model = new ELBELIA.Model.Tb_Key_KeyInfo();
                 Common.Helper.DataRowToModel(model, dr);
                 model.State = "已损坏";
                 model.UpdateUserId = bp.LoginUserCode;
                 model.UpdateTime = DateTime.Now;
                 sql = Common.SqlHelper.GetUpdateSql(model, new string[] { "UpdateUserId", "UpdateTime", "State" });
                 new DbHelperSQLP(bp.LoginSQLConnStr).ExecuteSql(sql);
-                var modelRecord = new Model.Tb_Key_Record();
+                var modelRecord = new ELBELIA.Model.Tb_Key_Record();
                 Helper.DataRowToModel(modelRecord, dr);
                 modelRecord.ID = Guid.NewGuid().ToString();
                 modelRecord.KeyInfoID = model.ID;

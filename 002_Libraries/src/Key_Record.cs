@@ -2,9 +2,8 @@ using System;
 using System.Data;
 using System.Web;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.PublicModel;
-using Model;
-using BLL;
+using Model.SystemBase;
+using ELBELIA.Model;
 using Libraries.Old;
 using Common;
 

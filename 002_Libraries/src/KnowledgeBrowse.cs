@@ -99,7 +99,7 @@ namespace Libraries
                         }
 
                         string name = "view_Sys_Knowledge_Filter";
-                        ds = DBUtility.BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "KnowTypeCode ASC,KnowDate ", 1, name, "KnowID");
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "KnowTypeCode ASC,KnowDate ", 1, name, "KnowID");
                         strData = JSONHelper.ToEasyUiGrid(ds);
                     }
                     break;

@@ -4,10 +4,8 @@ using System.Data.SqlClient;
 using ELBELIA.Model;
 using Newtonsoft.Json;
 using ELBELIA.DBUtility;
-using ELBELIA.ComTools;
 using ELBELIA.Model.Lease;
-using ELBELIA.LeaseMethod.LeaseApartmentComputer;
-using ELBELIA.HSPRMethod.HSPRBillCycleComputer;
+using Model.SystemBase;
 
 namespace Libraries
 {

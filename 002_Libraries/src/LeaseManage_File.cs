@@ -6,6 +6,7 @@ using Common;
 using ELBELIA.Model;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.Lease;
+using Model.SystemBase;
 
 namespace Libraries
 {

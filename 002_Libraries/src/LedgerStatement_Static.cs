@@ -4,8 +4,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Data;
 using System.Data.SqlClient;
-using HM.DBUtility;
-using BusinessModel;
+using ELBELIA.DBUtility;
 using BusinessRule;
 using NPOI.HSSF.UserModel;
 using NPOI.HSSF.Util;
@@ -13,7 +12,6 @@ using NPOI.SS.Util;
 using NPOI.SS.UserModel;
 using Dapper;
 using Common;
-using DBCom;
 namespace Libraries
 {
     /// <summary>
@@ -117,13 +115,13 @@ namespace Libraries
         private string TakeProgress(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task Tb = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task Tb = new ELBELIA.Model.Task.Tb_Task();
             Tb.Id = Guid.NewGuid().ToString(); ;
             Tb.UserCode = Bp.LoginUserCode.ToString();
             Tb.StartDate = DateTime.Now;
             Tb.TaskName = "briravik-扎帐报表";
 
-            HM.DBUtility.DbHelperSQLP dd = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP dd = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr);
             DataTable dd2 = dd.Query("SELECT  * FROM Tb_Task WHERE UserCode='" + Tb.UserCode.ToString() + "' AND TaskName='" + Tb.TaskName.ToString() + "'").Tables[0];
 
             if (dd2.Rows.Count > 0)
@@ -155,7 +153,7 @@ namespace Libraries
             BasePage LBp = new BasePage();
             DataRow dr = Data.Rows[0];
             //新建任务
-            HM.Model.Task.Tb_Task Tb = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task Tb = new ELBELIA.Model.Task.Tb_Task();
             Tb.Id = Guid.NewGuid().ToString();
             Tb.UserCode = LBp.LoginUserCode.ToString();
             Tb.StartDate = DateTime.Now;
@@ -168,7 +166,7 @@ namespace Libraries
             IDbConnection db = new SqlConnection(LBp.LoginSQLRpConnStr);
             string rtn2 = "true";
 
-            HM.DBUtility.DbHelperSQLP dd = new HM.DBUtility.DbHelperSQLP(LBp.LoginSQLRpConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP dd = new ELBELIA.DBUtility.DbHelperSQLP(LBp.LoginSQLRpConnStr);
             DataTable dd2 = dd.Query("SELECT  * FROM Tb_Task WHERE UserCode='" + Tb.UserCode.ToString() + "' AND TaskName='" + Tb.TaskName.ToString() + "'").Tables[0];
 
             if (dd2.Rows.Count < 1)
@@ -179,7 +177,7 @@ namespace Libraries
             else//已经存在任务，【原任务须为停止中或者已完成】
             {
                 string sql1 = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                HM.Model.Task.Tb_Task Task1 = db.Query<HM.Model.Task.Tb_Task>(sql1, new { @Id = dd2.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task Task1 = db.Query<ELBELIA.Model.Task.Tb_Task>(sql1, new { @Id = dd2.Rows[0]["Id"].ToString() }).SingleOrDefault();
 
                 Task1.Curr = 0;
                 Task1.IsComplete = 0;
@@ -321,7 +319,7 @@ namespace Libraries
             {
                 CorpCostIDs = r["CorpCostIDs"].ToString();
             }
-            HM.DBUtility.DbHelperSQLP dd = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP dd = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
 
             string Sqwhere = string.Format(@"SELECT STUFF((SELECT ','+CONVERT(VARCHAR,BillsSign) FROM Tb_HSPR_BillUse WHERE BillUseDate between '{0}' AND '{1}' AND ISNULL(BillUseCase,0)=-1 FOR XML PATH('')),1,1,'')
                                     as 作废票据", BeginDate, EndDate);

@@ -1,8 +1,7 @@
 using Dapper;
 using DapperExtensions;
-using HM.DBUtility;
-using HM.Model.Control;
-using HM.Model.Task;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Task;
 using System;
 using System.Data;
 using System.Linq;

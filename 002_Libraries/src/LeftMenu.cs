@@ -52,7 +52,7 @@ namespace Libraries
             {
                 // Roles is read again on every outer pass and is split on commas; a null session
                 // value throws at the Split call.
-                string roles = Common.SessionManage.Get<string>("Roles");                
+                string roles = Common.SessionManage.Get<string>("LoginRoles");                
                 foreach (string s in roles.Split(','))
                 {
                     // Blank entries from leading, trailing or doubled commas are skipped, so
@@ -180,13 +180,13 @@ namespace Libraries
             
             // When the user code equals the system login code, the full node list is filtered
             // without role checks; every other user is limited to nodes granted to their roles.
-            if (SessionManage.Get<string>("UserCode") == SessionManage.Get<string>("LoginSysCode"))
+            if (SessionManage.Get<string>("LoginUserCode") == SessionManage.Get<string>("LoginSysCode"))
             {
                 dt = (new VelneRo(SessionManage.Get<string>("LoginSQLConnStr"))).Sys_PowerNode_Extend_Filter(Filter);
             }
             else
             {
-                dt = (new VelneRo(SessionManage.Get<string>("LoginSQLConnStr"))).Sys_User_PopePowerNode(SessionManage.Get<string>("Roles"), Filter);
+                dt = (new VelneRo(SessionManage.Get<string>("LoginSQLConnStr"))).Sys_User_PopePowerNode(SessionManage.Get<string>("LoginRoles"), Filter);
             }
            
             return dt;
@@ -211,13 +211,13 @@ namespace Libraries
                 // Filter is empty at this point, so the += acts as an assignment.
                 Filter += " and (PNodeCode = '01' or PNodeCode like '0101%'  or PNodeCode like '0110%' or PNodeCode like '0111%' or PNodeCode like '0113%' or PNodeCode like '0117%' or PNodeCode like '0119%' or PNodeCode like '0122%' or PNodeCode like '0125%' or PNodeCode like '0128%' or PNodeCode like '0133%' or PNodeCode like '0136%' or PNodeCode like '0144%' or PNodeCode like '0154%' or PNodeCode like '0165%' or PNodeCode like '0166%' or PNodeCode like '0167%' or PNodeCode like '0168%' or PNodeCode like '0169%' or PNodeCode like '0112%' or PNodeCode like '0139%' or PNodeCode like '0141%'or PNodeCode like '0175%' or PNodeCode like '0140%' or PNodeCode like '0176%' or PNodeCode like '0177%' or PNodeCode like '0178%' or PNodeCode like '0150%' or PNodeCode like '0155%' or PNodeCode like '0158%' or PNodeCode like '0163%' or PNodeCode like '0180%') ";
             }
-            if (SessionManage.Get<string>("UserCode") == SessionManage.Get<string>("LoginSysCode"))
+            if (SessionManage.Get<string>("LoginUserCode") == SessionManage.Get<string>("LoginSysCode"))
             {
                 dt = (new VelneRo(SessionManage.Get<string>("LoginSQLConnStr"))).Sys_PowerNode_Extend_Filter(Filter);
             }
             else
             {
-                dt = (new VelneRo(SessionManage.Get<string>("LoginSQLConnStr"))).Sys_User_PopePowerNode(SessionManage.Get<string>("Roles"), Filter);
+                dt = (new VelneRo(SessionManage.Get<string>("LoginSQLConnStr"))).Sys_User_PopePowerNode(SessionManage.Get<string>("LoginRoles"), Filter);
             }        
 
             return dt;

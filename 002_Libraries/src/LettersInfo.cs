@@ -103,7 +103,7 @@ namespace Libraries
                     {
                         sb.Append(" And Undertaker like '%" + AppGlobal.ChkStr(Undertaker.ToString().Trim()) + "%'");
                     }
-                    Ds = new HM.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().GetList(out rowNum, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
+                    Ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().GetList(out rowNum, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
                                                     Convert.ToInt32(row["rows"].ToString()), "LettersID", 1);
                     Retstr = JSONHelper.ToEasyUiGrid(Ds);
                     Bp.LoginExcelSQL = sb.ToString(); 
@@ -122,7 +122,7 @@ namespace Libraries
                     try
                     {
                        
-                        new HM.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().Delete(LettersID);
+                        new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().Delete(LettersID);
                         Retstr = "true";
                     }
                     catch (Exception)
@@ -136,8 +136,8 @@ namespace Libraries
         private int Insert(DataRow Row)
         {
             int Tag = 0;
-            HM.Model.HSPR.Tb_HSPR_LettersInfo Model = new HM.Model.HSPR.Tb_HSPR_LettersInfo();
-            Model = BaseModel<HM.Model.HSPR.Tb_HSPR_LettersInfo>.ToModel(Row);
+            ELBELIA.Model.HSPR.Tb_HSPR_LettersInfo Model = new ELBELIA.Model.HSPR.Tb_HSPR_LettersInfo();
+            Model = BaseModel<ELBELIA.Model.HSPR.Tb_HSPR_LettersInfo>.ToModel(Row);
             Model.Operator = Bp.LoginUserName;
             Model.OperatingTime = DateTime.Now;
             if (string.IsNullOrEmpty(Model.LettersID))
@@ -147,7 +147,7 @@ namespace Libraries
                 Model.CommID = AppGlobal.StrToInt(Bp.LoginCommID);
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().Add(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().Add(Model);
                 }
                 catch
                 {
@@ -158,7 +158,7 @@ namespace Libraries
             {
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().Update(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().Update(Model);
                 }
                 catch (Exception)
                 {

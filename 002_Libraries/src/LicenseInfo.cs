@@ -38,7 +38,7 @@ namespace Libraries
                     try
                     {
 
-                        new HM.BLL.HSPR.Bll_Tb_HSPR_LicenseInfo().Delete(LicenseID);
+                        new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LicenseInfo().Delete(LicenseID);
                         Retstr = "true";
                     }
                     catch (Exception)
@@ -53,8 +53,8 @@ namespace Libraries
         private int Insert(DataRow Row)
         {
             int Tag = 0;
-            HM.Model.HSPR.Tb_HSPR_LicenseInfo Model = new HM.Model.HSPR.Tb_HSPR_LicenseInfo();
-            Model = BaseModel<HM.Model.HSPR.Tb_HSPR_LicenseInfo>.ToModel(Row);
+            ELBELIA.Model.HSPR.Tb_HSPR_LicenseInfo Model = new ELBELIA.Model.HSPR.Tb_HSPR_LicenseInfo();
+            Model = BaseModel<ELBELIA.Model.HSPR.Tb_HSPR_LicenseInfo>.ToModel(Row);
             if (string.IsNullOrEmpty(Model.LicenseID))
             {
                 Model.LicenseID = System.Guid.NewGuid().ToString();
@@ -68,7 +68,7 @@ namespace Libraries
                 }
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_LicenseInfo().Add(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LicenseInfo().Add(Model);
                 }
                 catch (Exception)
                 {
@@ -79,7 +79,7 @@ namespace Libraries
             {
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_LicenseInfo().Update(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LicenseInfo().Update(Model);
                 }
                 catch (Exception)
                 {
@@ -88,7 +88,7 @@ namespace Libraries
             }
             return Tag;
         }
-        public HM.Model.HSPR.Tb_HSPR_LicenseInfo GetModel(string LicenseID)
+        public ELBELIA.Model.HSPR.Tb_HSPR_LicenseInfo GetModel(string LicenseID)
         {
             StringBuilder sb = new StringBuilder();
             sb.Append("SELECT * FROM Tb_HSPR_LicenseInfo WHERE 1=1");
@@ -97,7 +97,7 @@ namespace Libraries
             {
                 sb.Append(" and CommID =" + Bp.LoginCommID);
             }
-            HM.Model.HSPR.Tb_HSPR_LicenseInfo Model = new HM.BLL.HSPR.Bll_Tb_HSPR_LicenseInfo().GetModel(sb.ToString());
+            ELBELIA.Model.HSPR.Tb_HSPR_LicenseInfo Model = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LicenseInfo().GetModel(sb.ToString());
             return Model;
         }
         /// <summary>

@@ -66,7 +66,7 @@ namespace Libraries
                         sb.Append(" and OrganCode = '" + Bp.LoginOrganCode + "'");
                     }
                     sb.Append(Help.QuerySplitSql(row, new string[,] { { "Defendant", "like" }, { "Plaintiff", "like" }, { "AcceptingAgency", "like" }, { "CaseProgress", "=" }, { "CaseNo", "like" }, { "RoomId", "StringIn" } }));
-                    Ds = new HM.BLL.HSPR.Bll_Tb_HSPR_LitigationInfo().GetList(out PageCount, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
+                    Ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LitigationInfo().GetList(out PageCount, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
                                                     Convert.ToInt32(row["rows"].ToString()), "LitigationID", 1);
                     Bp.LoginExcelSQL = sb.ToString(); 
                     Retstr = JSONHelper.ToEasyUiGrid(Ds);
@@ -85,7 +85,7 @@ namespace Libraries
                     try
                     {
 
-                        new HM.BLL.HSPR.Bll_Tb_HSPR_LitigationInfo().Delete(LitigationID);
+                        new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LitigationInfo().Delete(LitigationID);
                         Retstr = "true";
                     }
                     catch (Exception)
@@ -99,8 +99,8 @@ namespace Libraries
         private int Insert(DataRow Row)
         {
             int Tag = 0;
-            HM.Model.HSPR.Tb_HSPR_LitigationInfo Model = new HM.Model.HSPR.Tb_HSPR_LitigationInfo();
-            Model = BaseModel<HM.Model.HSPR.Tb_HSPR_LitigationInfo>.ToModel(Row);
+            ELBELIA.Model.HSPR.Tb_HSPR_LitigationInfo Model = new ELBELIA.Model.HSPR.Tb_HSPR_LitigationInfo();
+            Model = BaseModel<ELBELIA.Model.HSPR.Tb_HSPR_LitigationInfo>.ToModel(Row);
             Model.Operator = Bp.LoginUserName;
             Model.OperatingTime = DateTime.Now;
             if (string.IsNullOrEmpty(Model.LitigationID))
@@ -110,7 +110,7 @@ namespace Libraries
                 Model.CommID = AppGlobal.StrToInt(Bp.LoginCommID);
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_LitigationInfo().Add(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LitigationInfo().Add(Model);
                 }
                 catch (Exception)
                 {
@@ -121,7 +121,7 @@ namespace Libraries
             {
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_LitigationInfo().Update(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LitigationInfo().Update(Model);
                 }
                 catch (Exception)
                 {

@@ -6,7 +6,7 @@ using System.Data.OleDb;
 using System.Data;
 using System.Web;
 using Dapper;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {
@@ -109,14 +109,14 @@ namespace Libraries
         private string TakeProgress(System.Data.DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            HM.Model.Task.Tb_Task tb_Task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task tb_Task = new ELBELIA.Model.Task.Tb_Task();
             tb_Task.Id = System.Guid.NewGuid().ToString();
             tb_Task.UserCode = Bp.LoginUserCode.ToString();
             tb_Task.StartDate = System.DateTime.Now;
             tb_Task.TaskName = "物业服务费诉讼管理台账";
             // Finds the progress row by user and task name. The name must match the one StartTask
             // writes, or no progress is found.
-            DataTable dt = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
             return JSONHelper.FromDataTable(dt);
         }
 
@@ -129,7 +129,7 @@ namespace Libraries
         {
             BasePage page = new BasePage();
             DataRow row = Data.Rows[0];
-            HM.Model.Task.Tb_Task tb_Task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task tb_Task = new ELBELIA.Model.Task.Tb_Task();
             tb_Task.Id = System.Guid.NewGuid().ToString();
             tb_Task.UserCode = page.LoginUserCode.ToString();
             tb_Task.StartDate = System.DateTime.Now;
@@ -140,12 +140,12 @@ namespace Libraries
             tb_Task.Curr = 0;
             IDbConnection dbcon = new SqlConnection(page.LoginSQLRpConnStr);
             string ret = "true";
-            DataTable dt = (new HM.DBUtility.DbHelperSQLP(page.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = (new ELBELIA.DBUtility.DbHelperSQLP(page.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
             // Each user keeps at most one task row per report. A rerun resets the existing row
             // instead of adding another.
             if (dt.Rows.Count == 0)
             {
-                DapperExtensions.DapperExtensions.Insert<HM.Model.Task.Tb_Task>(dbcon, tb_Task);
+                DapperExtensions.DapperExtensions.Insert<ELBELIA.Model.Task.Tb_Task>(dbcon, tb_Task);
                 ret = "true";
             }
             else
@@ -156,11 +156,11 @@ namespace Libraries
                 string selectSql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
                 // Reloads the full row by Id so that Update writes back every column, not just the
                 // reset fields.
-                HM.Model.Task.Tb_Task model = dbcon.Query<HM.Model.Task.Tb_Task>(selectSql, new { Id = id }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task model = dbcon.Query<ELBELIA.Model.Task.Tb_Task>(selectSql, new { Id = id }).SingleOrDefault();
                 model.Curr = 0;
                 model.IsComplete = 0;
                 model.MessageInfo = "初始化报表";
-                DapperExtensions.DapperExtensions.Update<HM.Model.Task.Tb_Task>(dbcon, model);
+                DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Task.Tb_Task>(dbcon, model);
             }
 
             //启动SQL脚本

@@ -6,7 +6,6 @@ using ELBELIA.DBUtility;
 using System.Data;
 using ELBELIA.BLL;
 using System.Data.SqlClient;
-using RuleDataAchieve.Tools;
 using System.Transactions;
 using Common;
 

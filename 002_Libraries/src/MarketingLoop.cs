@@ -2,8 +2,6 @@ using Common;
 using Dapper;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.HSPR;
-using ELBELIA.Model.Marketing;
-using ELBELIA.Model.MarketMonitoring;
 using Newtonsoft.Json;
 using System;
 using System.Collections;

@@ -133,7 +133,7 @@ namespace Libraries
                         sb.Append(" and ContractDateSign BETWEEN '" + AppGlobal.ChkStr(SignDateOne) + "' AND '" + AppGlobal.ChkStr(SignDateTwo) + "'");
                     }
                   
-                    Ds = new HM.BLL.HSPR.Bll_Tb_HSPR_MarketingService().GetList(out rowNum, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
+                    Ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_MarketingService().GetList(out rowNum, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
                                                     Convert.ToInt32(row["rows"].ToString()), "MID", 1);
                     Bp.LoginExcelSQL = sb.ToString();
                     Retstr = JSONHelper.ToEasyUiGrid(Ds);
@@ -152,7 +152,7 @@ namespace Libraries
                     try
                     {
                        
-                        new HM.BLL.HSPR.Bll_Tb_HSPR_MarketingService().Delete(MID);
+                        new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_MarketingService().Delete(MID);
                         Retstr = "true";
                     }
                     catch (Exception)
@@ -169,8 +169,8 @@ namespace Libraries
            
            
             int Tag = 0;
-            HM.Model.HSPR.Tb_HSPR_MarketingService Model = new HM.Model.HSPR.Tb_HSPR_MarketingService();
-            Model = BaseModel<HM.Model.HSPR.Tb_HSPR_MarketingService>.ToModel(Row);
+            ELBELIA.Model.HSPR.Tb_HSPR_MarketingService Model = new ELBELIA.Model.HSPR.Tb_HSPR_MarketingService();
+            Model = BaseModel<ELBELIA.Model.HSPR.Tb_HSPR_MarketingService>.ToModel(Row);
             if (Row["ContractDetails"].ToString() == "其他")
             {
                 Model.ContractDetails = Row["Details"].ToString();
@@ -185,7 +185,7 @@ namespace Libraries
                 Model.CreateMan = Bp.LoginUserName;
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_MarketingService().Add(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_MarketingService().Add(Model);
                 }
                 catch (Exception)
                 {
@@ -196,7 +196,7 @@ namespace Libraries
             {
                 try
                 {
-                    Tag = new HM.BLL.HSPR.Bll_Tb_HSPR_MarketingService().Update(Model);
+                    Tag = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_MarketingService().Update(Model);
                 }
                 catch (Exception)
                 {

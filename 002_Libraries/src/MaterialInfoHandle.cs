@@ -6,7 +6,6 @@ using System.Web;
 using System.Transactions;
 using ELBELIA.Model.Mt;
 using ELBELIA.BLL.Mt;
-using DBUtility;
 using ELBELIA.DBUtility;
 using ELBELIA.Common;
 using Common;

@@ -4,11 +4,11 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Text;
 using System.Web;
-using HM.BLL.Mt;
-using HM.BLL.System;
-using HM.DBUtility;
-using HM.Model.Mt;
-using HM.Model.System;
+using ELBELIA.BLL.Mt;
+using ELBELIA.BLL.System;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Mt;
+using ELBELIA.Model.System;
 namespace Libraries
 {
     /// <summary>
@@ -452,7 +452,7 @@ namespace Libraries
                 newTable.Columns.Add(newCol2);
             }
 
-            DataSet ds1 = new HM.BLL.Mt.Bll_Tb_Mt_ParameterBase().GetList("");
+            DataSet ds1 = new ELBELIA.BLL.Mt.Bll_Tb_Mt_ParameterBase().GetList("");
             int MoneyNum = 0;
             if (ds1 != null && ds1.Tables.Count > 0 && ds1.Tables[0].Rows.Count > 0)
             {

@@ -5,14 +5,12 @@ using System.Text;
 using System.Data;
 using System.Globalization;
 using BusinessRule;
-using HM;
-using HM.BLL.Mt;
+using ELBELIA.BLL.Mt;
 using Newtonsoft.Json;
-using HM.Model.Mt;
+using ELBELIA.Model.Mt;
 using System.Web.UI.WebControls;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
-using HM.Common.Platform.Model;
 using System.Data.OleDb;
 using System.Web;
 
@@ -22,7 +20,7 @@ namespace Libraries
     {
         public override string Operate(string OpType, DataTable Attribute)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
             string result = "";
             switch (OpType)
             {
@@ -148,7 +146,7 @@ namespace Libraries
         private string GetRecordList(DataTable dt)
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterialUpdateRecord bll = new HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterialUpdateRecord();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterialUpdateRecord bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterialUpdateRecord();
             DataRow dr = dt.Rows[0];
 
             if (dt.Columns["SupplierMaterialId"] != null && dr["SupplierMaterialId"].ToString() != "")
@@ -182,7 +180,7 @@ namespace Libraries
         private string SelSupplierCooperationPeriodMaterial(DataTable dt)
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterial bll = new HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterial();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterial bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterial();
             Tb_Mt_SupplierMaterial model = new Tb_Mt_SupplierMaterial();
             DataRow dr = dt.Rows[0];
 
@@ -214,7 +212,7 @@ namespace Libraries
             if (dr != null)
             {
                 string result = "true";
-                HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterial bll = new HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterial();
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterial bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterial();
                 try
                 {
                     bll.Delete(dr["Id"].ToString());
@@ -240,7 +238,7 @@ namespace Libraries
             {
                 string result = "";
                 string OpType = dr["HidOpType"].ToString();
-                HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterial bll = new HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterial();
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterial bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterial();
                 Tb_Mt_SupplierMaterial model = BaseModel<Tb_Mt_SupplierMaterial>.ToModel(dr);
                 string PeriodId = dr["PeriodId"].ToString();
                 if (PeriodId == "")
@@ -288,7 +286,7 @@ namespace Libraries
                             {
                                 Tb_Mt_SupplierMaterial model1 = new Tb_Mt_SupplierMaterial();
 
-                                DataSet ds = new HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterial().GetList(" MaterialId='" + SqlValue(drm["MaterialId"]) + "' and PeriodId='" + SqlValue(PeriodId) + "'");
+                                DataSet ds = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterial().GetList(" MaterialId='" + SqlValue(drm["MaterialId"]) + "' and PeriodId='" + SqlValue(PeriodId) + "'");
 
                                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                                 {
@@ -346,7 +344,7 @@ namespace Libraries
         {
             bool result = true;
 
-            HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterial bll = new HM.BLL.Mt.Bll_Tb_Mt_SupplierMaterial();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterial bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierMaterial();
             Tb_Mt_SupplierMaterial model = new Tb_Mt_SupplierMaterial();
             DataSet ds=bll.GetList("  PeriodId = '"+SqlValue(periodId)+"'");
             if (ds != null && ds.Tables.Count > 0)
@@ -373,7 +371,7 @@ namespace Libraries
         private string SelSupplierCooperationPeriod(DataTable dt)
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            HM.BLL.Mt.Bll_Tb_Mt_CooperationPeriod bll = new HM.BLL.Mt.Bll_Tb_Mt_CooperationPeriod();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_CooperationPeriod bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_CooperationPeriod();
             Tb_Mt_CooperationPeriod model = new Tb_Mt_CooperationPeriod();
             DataRow dr = dt.Rows[0];
 
@@ -406,7 +404,7 @@ namespace Libraries
             if (dr != null)
             {
                 string result = "true";
-                HM.BLL.Mt.Bll_Tb_Mt_CooperationPeriod bll = new HM.BLL.Mt.Bll_Tb_Mt_CooperationPeriod();
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_CooperationPeriod bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_CooperationPeriod();
                 try
                 {
                     using (SqlConnection con = new SqlConnection(Bp.LoginSQLConnStr))
@@ -446,8 +444,8 @@ namespace Libraries
                 string result = "true";
                 string OpType = dr["HidOpType"].ToString();
 
-                HM.BLL.Mt.Bll_Tb_Mt_CooperationPeriod bll = new HM.BLL.Mt.Bll_Tb_Mt_CooperationPeriod();
-                HM.Model.Mt.Tb_Mt_CooperationPeriod model = BaseModel<HM.Model.Mt.Tb_Mt_CooperationPeriod>.ToModel(dr);
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_CooperationPeriod bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_CooperationPeriod();
+                ELBELIA.Model.Mt.Tb_Mt_CooperationPeriod model = BaseModel<ELBELIA.Model.Mt.Tb_Mt_CooperationPeriod>.ToModel(dr);
                 try
                 {
                     if (OpType == "add")
@@ -463,11 +461,11 @@ namespace Libraries
 
                     if (model.SupplierId != "")
                     {
-                        Tb_Mt_Supplier supplier = new HM.BLL.Mt.Bll_Tb_Mt_Supplier().GetModel(model.SupplierId);
+                        Tb_Mt_Supplier supplier = new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier().GetModel(model.SupplierId);
                         if (supplier != null)
                         {
                             string strSql = "update Tb_Mt_Supplier set State='" + model.IsDelete.ToString() + "',CooperateStartDate='"+model.StartDate.ToString()+"',CooperateEndDate='"+model.EndDate.ToString()+"' where Id='" + SqlValue(supplier.Id) + "'";
-                            HM.DBUtility.DbHelperSQLP helper = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
+                            ELBELIA.DBUtility.DbHelperSQLP helper = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
                             helper.ExecuteSql(strSql);
                         }
                     }
@@ -494,7 +492,7 @@ namespace Libraries
             if (dr != null)
             {
                 string result = "True";
-                HM.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse bll = new HM.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse();
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse();
                 try
                 {
                     result = bll.Exists(dr["WareHouseId"].ToString(), dr["SupplierId"].ToString()).ToString();
@@ -519,7 +517,7 @@ namespace Libraries
         private string SelSupplierWareHouse(DataTable dt)
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            HM.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse bll = new HM.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse();
             DataRow dr = dt.Rows[0];
 
             if (dt.Columns["SupplierId"] != null && dr["SupplierId"].ToString() != "")
@@ -552,7 +550,7 @@ namespace Libraries
             if (dr != null)
             {
                 string result = "true";
-                HM.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse bll = new HM.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse();
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse();
                 try
                 {
                     bll.Delete(dr["Id"].ToString());
@@ -580,8 +578,8 @@ namespace Libraries
             if (dr != null)
             {
                 string result = "true";
-                HM.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse bll = new HM.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse();
-                HM.Model.Mt.Tb_Mt_SupplierWareHouse model = BaseModel<HM.Model.Mt.Tb_Mt_SupplierWareHouse>.ToModel(dr);
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_SupplierWareHouse();
+                ELBELIA.Model.Mt.Tb_Mt_SupplierWareHouse model = BaseModel<ELBELIA.Model.Mt.Tb_Mt_SupplierWareHouse>.ToModel(dr);
                 try
                 {
                     model.Id = System.Guid.NewGuid().ToString();
@@ -607,7 +605,7 @@ namespace Libraries
             if (dr != null)
             {
                 string result = "true";
-                HM.BLL.Mt.Bll_Tb_Mt_Supplier bll = new HM.BLL.Mt.Bll_Tb_Mt_Supplier();
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier();
                 try
                 {
                     bll.Delete(dr["Id"].ToString());
@@ -633,10 +631,10 @@ namespace Libraries
                 string OpType = dr["HidOpType"].ToString();
                 string CorpID = dr["HidCorpID"].ToString();
 
-                HM.BLL.Mt.Bll_Tb_Mt_Supplier bll = new HM.BLL.Mt.Bll_Tb_Mt_Supplier();
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier();
                 if (CorpID == "1528")
                 {
-                    HM.Model.Mt.Tb_Mt_Supplier model_BelviBex = BaseModel<HM.Model.Mt.Tb_Mt_Supplier>.ToModel(dr);
+                    ELBELIA.Model.Mt.Tb_Mt_Supplier model_BelviBex = BaseModel<ELBELIA.Model.Mt.Tb_Mt_Supplier>.ToModel(dr);
                     model_BelviBex.IsDelete = 0;
                     try
                     {
@@ -658,7 +656,7 @@ namespace Libraries
                 }
                 else
                 {
-                    HM.Model.Mt.Tb_Mt_Supplier model = BaseModel<HM.Model.Mt.Tb_Mt_Supplier>.ToModel(dr);
+                    ELBELIA.Model.Mt.Tb_Mt_Supplier model = BaseModel<ELBELIA.Model.Mt.Tb_Mt_Supplier>.ToModel(dr);
                     model.IsDelete = 0;
                     try
                     {
@@ -704,22 +702,22 @@ namespace Libraries
 
                 if (CorpID == "1528")
                 {
-                    Tb_Mt_Supplier model_BelviBex = new HM.BLL.Mt.Bll_Tb_Mt_Supplier().GetModelNew(Id);
+                    Tb_Mt_Supplier model_BelviBex = new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier().GetModelNew(Id);
 
                     if (model_BelviBex != null)
                     {
                         model_BelviBex.ExamineState = ExamineState;
-                        new HM.BLL.Mt.Bll_Tb_Mt_Supplier().UpdateNew(model_BelviBex);
+                        new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier().UpdateNew(model_BelviBex);
                     }
 
                 }
                 else
                 {
-                    Tb_Mt_Supplier model = new HM.BLL.Mt.Bll_Tb_Mt_Supplier().GetModel(Id);
+                    Tb_Mt_Supplier model = new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier().GetModel(Id);
                     if (model != null)
                     {
                         model.ExamineState = ExamineState;
-                        new HM.BLL.Mt.Bll_Tb_Mt_Supplier().Update(model);
+                        new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier().Update(model);
                     }
                 }  
             }
@@ -730,7 +728,7 @@ namespace Libraries
         {
             string result = "true";
             string sql = "update Tb_Mt_Supplier set ExamineState=0";
-            DbHelperSQL.ExecuteSql(sql);
+            ELBELIA.DBUtility.DbHelperSQL.ExecuteSql(sql);
             return result;
         }
 
@@ -742,7 +740,7 @@ namespace Libraries
         private string GetList(DataTable dt)
         {
             System.Text.StringBuilder strSql = new System.Text.StringBuilder();
-            HM.BLL.Mt.Bll_Tb_Mt_Supplier bll = new HM.BLL.Mt.Bll_Tb_Mt_Supplier();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_Supplier();
             Tb_Mt_Supplier model = new Tb_Mt_Supplier();
             strSql.Append(" and IsDelete=0 ");
             DataRow dr = dt.Rows[0];
@@ -914,7 +912,7 @@ namespace Libraries
 
             DataTable materialTable = new DataTable();
 
-            j = new HM.BLL.Mt.Bll_Tb_Mt_Material().GetAllList();
+            j = new ELBELIA.BLL.Mt.Bll_Tb_Mt_Material().GetAllList();
             if (j != null && j.Tables.Count > 0)
             {
                 materialTable = j.Tables[0];
@@ -938,7 +936,7 @@ namespace Libraries
                                 DataRow[] materialresult = material.Tables[0].Select("Name='" + thisRow["物资名称"]?.ToString() + "' and Num='" + thisRow["物资编号"]?.ToString() + "'");
                                 if (materialresult.Length > 0)
                                 {
-                                    HM.Model.Mt.Tb_Mt_SupplierMaterial model_new = new HM.Model.Mt.Tb_Mt_SupplierMaterial();
+                                    ELBELIA.Model.Mt.Tb_Mt_SupplierMaterial model_new = new ELBELIA.Model.Mt.Tb_Mt_SupplierMaterial();
                                     StringBuilder strSql = new StringBuilder();
                                     strSql.Append("UPDATE [Tb_Mt_SupplierMaterial]");
                                     strSql.AppendFormat(" SET [Price]={0},[Taxes]={1},[NoTaxPrice]={2}", SqlNumber(thisRow["含税价"]), SqlNumber(thisRow["税率"]), SqlNumber(thisRow["不含税价"]));
@@ -979,7 +977,7 @@ namespace Libraries
 
                 }
 
-                DbHelperSQL.ExecuteSqlTran(lists);
+                ELBELIA.DBUtility.DbHelperSQL.ExecuteSqlTran(lists);
             }
             catch (Exception ex)
             {

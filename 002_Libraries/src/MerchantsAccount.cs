@@ -1,7 +1,6 @@
 using ELBELIA.DBUtility;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using ELBELIA.Model.Sys;
-using ELBELIA.Model.View;
 using Libraries.DivfManage;
 
 using System;

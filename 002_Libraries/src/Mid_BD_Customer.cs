@@ -20,7 +20,7 @@ using Newtonsoft.Json.Converters;
 using System.Security.Cryptography; 
 using BusinessRule;
 using ThoughtWorks.QRCode.Codec; 
-using DBUtility; 
+using ELBELIA.DBUtility; 
 using DBComTables.House;
 
 namespace Libraries

@@ -1,9 +1,7 @@
 using ELBELIA.BLL.Mt;
-using ELBELIA.BLL.WF;
 using ELBELIA.Common;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.Mt;
-using ELBELIA.Model.WF;
 using Dapper;
 using Newtonsoft.Json.Linq;
 using System;

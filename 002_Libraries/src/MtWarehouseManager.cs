@@ -9,10 +9,6 @@ using System.Data.SqlClient;
 
 using ELBELIA.Model;
 using ELBELIA.DBUtility;
-using ELBELIA.DBComTables;
-using ELBELIA.DAL.Frame_User;
-using ELBELIA.BLL.Frame_User;
-using ELBELIA.Model.Frame_User;
 
 using ELBELIA.Model.Mt;
 using ELBELIA.BLL.Mt;

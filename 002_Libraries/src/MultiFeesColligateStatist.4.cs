@@ -6,7 +6,6 @@ using System.Web.SessionState;
 using BLL;
 using System.Collections;
 
-using Model.FeesColligateStatist;
 namespace Libraries
 {
     public partial class MultiFeesColligateStatist : PubInfo

@@ -6,10 +6,10 @@ using System.Data.SqlClient;
 using Common;
 using ICSharpCode.SharpZipLib;
 using NPOI.HSSF.UserModel;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Web;
 using System.Web.UI;
-using Model;
+using ELBELIA.Model;
 
 namespace Libraries
 {
@@ -448,7 +448,7 @@ namespace Libraries
             prams[5].Value = "SELECT * FROM " + SQLView + " WHERE 1=1 " + StrCondition;
             prams[6].Value = SQLParaKey;
 
-            HM.DBUtility.DbHelperSQLP c = new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP c = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString);
 
             string PorcName = "Proc_System_TurnPage";
             DataSet ds = c.RunProcedure(PorcName, prams, "RetDataSet");

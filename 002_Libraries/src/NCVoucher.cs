@@ -73,7 +73,7 @@ namespace Libraries
             }
             // A VID that is not numeric becomes 0 through StrToLong and is placed in the filter as
             // 0.
-            long Where_VID_long = Libraries.AppGlobal.StrToLong(Where_VID);
+            long Where_VID_long = AppGlobal.StrToLong(Where_VID);
 
             string filter = " ";
             filter += " and VID = " + Where_VID_long.ToString() + " ";
@@ -168,7 +168,7 @@ namespace Libraries
             int Where_VouVersionSec_int = 0;
             // A community whose kind comes back empty is treated as House. House selects the 4 and
             // 10 entry types in the prepayment passes below.
-            string Where_CommKind = Libraries.AppGlobal.GetCommKind(Where_CommID_int, strTWSystemDBString);
+            string Where_CommKind = AppGlobal.GetCommKind(Where_CommID_int, strTWSystemDBString);
             if (Where_CommKind == "")
             {
                 Where_CommKind = Libraries.TypeRule.TWCommKind.House;

@@ -220,7 +220,7 @@ namespace Libraries
                 wherestr = "AND 1<0 ";
                 Bp.LoginExcelSQL = "";
 
-                Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC t = new Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC();
+                ELBELIA.Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC t = new ELBELIA.Model.M_view_HSPR_FeesDebtsCutMultiSearch_FilterABC();
                 GetEasyUiDs(t, ref ds);
                 RetStr = JSONHelper.ToEasyUiGrid(ds);
 

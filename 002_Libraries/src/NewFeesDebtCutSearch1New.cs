@@ -6,7 +6,7 @@ using System.Linq;
 using System.Text;
 using Dapper;
 using DapperExtensions;
-using Model;
+using ELBELIA.Model;
 
 namespace Libraries
 {
@@ -590,7 +590,7 @@ namespace Libraries
         private string TakeProgress(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task model = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task model = new ELBELIA.Model.Task.Tb_Task();
             model.Id = System.Guid.NewGuid().ToString();
             model.UserCode = Bp.LoginUserCode.ToString();
             model.StartDate = DateTime.Now;
@@ -598,7 +598,7 @@ namespace Libraries
 
             // Only the user code is escaped here. The task name is a constant, so it needs no
             // escaping.
-            DataTable tbResult = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + model.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
+            DataTable tbResult = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + model.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
             if (tbResult.Rows.Count > 0)
             {
                 // Once the job reports 100 percent, the polling call also ends the per-user job,
@@ -631,7 +631,7 @@ namespace Libraries
             BasePage bp = new BasePage();
             DataRow dr = Data.Rows[0];
 
-            HM.Model.Task.Tb_Task model = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task model = new ELBELIA.Model.Task.Tb_Task();
             model.Id = System.Guid.NewGuid().ToString();
             model.UserCode = bp.LoginUserCode.ToString();
             model.StartDate = DateTime.Now;
@@ -644,7 +644,7 @@ namespace Libraries
             IDbConnection conn = new SqlConnection(bp.ContionString_Burst_Charge_Main);
             string Msg = "true";
 
-            DataTable tbResult = new HM.DBUtility.DbHelperSQLP(bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + model.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
+            DataTable tbResult = new ELBELIA.DBUtility.DbHelperSQLP(bp.ContionString_Burst_Charge_Main).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + model.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + model.TaskName.ToString() + "'").Tables[0];
 
             // Each user keeps a single task row for this report. The first run inserts it, and
             // later runs reset its progress and completion so polling restarts from 0.
@@ -659,7 +659,7 @@ namespace Libraries
                 // The row is read again by Id so that DapperExtensions can update the full mapped
                 // entity. SingleOrDefault returns null if the row is deleted between the two
                 // reads, and the assignments below would then throw.
-                var model1 = conn.Query<HM.Model.Task.Tb_Task>(sql, new { Id = tbResult.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                var model1 = conn.Query<ELBELIA.Model.Task.Tb_Task>(sql, new { Id = tbResult.Rows[0]["Id"].ToString() }).SingleOrDefault();
                 model1.Curr = 0;
                 model1.IsComplete = 0;
                 model1.MessageInfo = "初始化报表";

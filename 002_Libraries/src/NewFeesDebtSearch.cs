@@ -6,7 +6,7 @@ namespace Libraries
     using System.Data;
     using System.Collections.Generic;
     using System;
-    using Model;
+    using ELBELIA.Model;
     using System.Linq;
     using Dapper;
 
@@ -162,7 +162,7 @@ namespace Libraries
             // connection.
             if (Data.Columns.Contains("CommIDs") && !string.IsNullOrEmpty(dataRow["CommIDs"].ToString()))
             {
-                CommID = Libraries.AppGlobal.StrToInt(dataRow["CommIDs"].ToString());
+                CommID = AppGlobal.StrToInt(dataRow["CommIDs"].ToString());
             }
             // When CommIDs is missing, empty, or not a positive number, connectstring stays empty.
             // The "result" step below then passes that empty string to GetList.
@@ -350,7 +350,7 @@ namespace Libraries
                         // nothing.
                         if (Data.Columns.Contains("SearchRange"))
                         {
-                            int iSearchRange = Common.AppGlobal.StrToInt(dataRow["SearchRange"].ToString());
+                            int iSearchRange = AppGlobal.StrToInt(dataRow["SearchRange"].ToString());
                             if (iSearchRange == 1)
                             {
                                 strWhere = strWhere + " And BankIDs <> '' and BankAccount <> '' ";
@@ -507,7 +507,7 @@ namespace Libraries
             {
                 if (Data.Columns.Contains("CommIDs") && !string.IsNullOrEmpty(dataRow["CommIDs"].ToString()))
                 {
-                    CommID = Libraries.AppGlobal.StrToInt(dataRow["CommIDs"].ToString());
+                    CommID = AppGlobal.StrToInt(dataRow["CommIDs"].ToString());
                 }
                 if (CommID > 0)
                 {
@@ -602,7 +602,7 @@ namespace Libraries
 
             if (Data.Columns.Contains("SearchRange"))
             {
-                int iSearchRange = Common.AppGlobal.StrToInt(dataRow["SearchRange"].ToString());
+                int iSearchRange = AppGlobal.StrToInt(dataRow["SearchRange"].ToString());
                 if (iSearchRange == 1)
                 {
                     strWhere = strWhere + " And BankIDs <> '' and BankAccount <> '' ";
@@ -860,7 +860,7 @@ namespace Libraries
 
                         if (Data.Columns.Contains("SearchRange"))
                         {
-                            int iSearchRange = Common.AppGlobal.StrToInt(dataRow["SearchRange"].ToString());
+                            int iSearchRange = AppGlobal.StrToInt(dataRow["SearchRange"].ToString());
                             if (iSearchRange == 1)
                             {
                                 strWhere = strWhere + " And BankIDs <> '' and BankAccount <> '' ";
@@ -916,7 +916,7 @@ namespace Libraries
                         // count.
                         FeesDebtSearch2Result(strCostIDs, ref EasyGridTable, ds);
 
-                        retStr = JSONHelper.DataTableToEasyUiJson(Common.AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
+                        retStr = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
                         #endregion
                         break;
                 }
@@ -934,7 +934,7 @@ namespace Libraries
                     // table as table 1.
                     FeesDebtSearch2Result(strCostIDs, ref EasyGridTable, ds);
 
-                    retStr = JSONHelper.DataTableToEasyUiJson(Common.AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
+                    retStr = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
                     return retStr;
                 }
             }
@@ -946,7 +946,7 @@ namespace Libraries
                 GetEasyUiDs<M_view_TELTEVIA_FeesDebtsCutSearchSec_Filter>(m, ref ds);
                 FeesDebtSearch2Result(strCostIDs, ref EasyGridTable, ds);
 
-                retStr = JSONHelper.DataTableToEasyUiJson(Common.AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
+                retStr = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
                 return retStr;
             }
             #endregion
@@ -1300,7 +1300,7 @@ namespace Libraries
 
                         if (Data.Columns.Contains("SearchRange"))
                         {
-                            int iSearchRange = Common.AppGlobal.StrToInt(dataRow["SearchRange"].ToString());
+                            int iSearchRange = AppGlobal.StrToInt(dataRow["SearchRange"].ToString());
                             if (iSearchRange == 1)
                             {
                                 strWhere = strWhere + " And BankIDs <> '' and BankAccount <> '' ";
@@ -1337,7 +1337,7 @@ namespace Libraries
                         GetMaxMinMonth(CommID, strUserCode, Bp.ContionString_Burst_Charge_Main, ref MaxYear, ref MinYear);
                         FeesDebtSearch7Result(ref EasyGridTable, ds, MaxYear, MinYear);
 
-                        retStr = JSONHelper.DataTableToEasyUiJson(Common.AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
+                        retStr = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
                         #endregion
                         break;
                 }
@@ -1354,7 +1354,7 @@ namespace Libraries
                     GetEasyUiDs<M_view_TELTEVIA_FeesDebtsCutSearchSeven_Filter>(m, ref ds);
                     FeesDebtSearch7Result(ref EasyGridTable, ds, MaxYear, MinYear);
 
-                    retStr = JSONHelper.DataTableToEasyUiJson(Common.AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
+                    retStr = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
                     return retStr;
                 }
             }
@@ -1367,7 +1367,7 @@ namespace Libraries
                 GetEasyUiDs<M_view_TELTEVIA_FeesDebtsCutSearchSeven_Filter>(m, ref ds);
                 FeesDebtSearch7Result(ref EasyGridTable, ds, MaxYear, MinYear);
 
-                retStr = JSONHelper.DataTableToEasyUiJson(Common.AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
+                retStr = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
                 return retStr;
             }
             #endregion
@@ -1395,7 +1395,7 @@ namespace Libraries
         /// </summary>
         private void FeesDebtSearch7Result(ref DataTable EasyGridTable, DataSet Ds, int MaxYear, int MinYear)
         {
-            int iCommID = Common.AppGlobal.StrToInt(Bp.LoginCommID);
+            int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
             string strUserCode = Bp.LoginUserCode;
             EasyGridTable = new DataTable();
 
@@ -1588,7 +1588,7 @@ namespace Libraries
 
                             MultiFeesDebtSearch7Result(ref EasyGridTable, ds);
 
-                            retStr = JSONHelper.DataTableToEasyUiJson(Common.AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
+                            retStr = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
                             #endregion
                             break;
                     }
@@ -1604,7 +1604,7 @@ namespace Libraries
                     GetEasyUiDs<M_view_TELTEVIA_FeesDebtsCutSearchSeven_Filter>(m, ref ds);
                     MultiFeesDebtSearch7Result(ref EasyGridTable, ds);
 
-                    retStr = JSONHelper.DataTableToEasyUiJson(Common.AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
+                    retStr = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
                     return retStr;
                 }
             }
@@ -1617,7 +1617,7 @@ namespace Libraries
                 GetEasyUiDs<M_view_TELTEVIA_FeesDebtsCutSearchSeven_Filter>(m, ref ds);
                 MultiFeesDebtSearch7Result(ref EasyGridTable, ds);
 
-                retStr = JSONHelper.DataTableToEasyUiJson(Common.AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
+                retStr = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
                 return retStr;
             }
             #endregion
@@ -1630,7 +1630,7 @@ namespace Libraries
         /// </summary>
         private void MultiFeesDebtSearch7Result(ref DataTable EasyGridTable, DataSet Ds)
         {
-            int iCommID = Common.AppGlobal.StrToInt(Bp.LoginCommID);
+            int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
             string strUserCode = Bp.LoginUserCode;
             EasyGridTable = new DataTable();
 

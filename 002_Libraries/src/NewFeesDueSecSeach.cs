@@ -4,16 +4,14 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web.Services;
 using System.Xml.Serialization;
-using Model;
+using ELBELIA.Model;
 using BusinessRule;
-using DBComTables.Security;
 using DBComTables.House;
-using DBComTables.Parking;
 using DBComTables;
 using DapperExtensions;
 using Common;
 using System.Linq;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

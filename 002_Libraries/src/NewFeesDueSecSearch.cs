@@ -4,14 +4,13 @@ using System.Data;
 using System.Linq;
 using System.Web;
 using Common;
-using DBUtility;
-using HM.DBUtility;
-using Model;
+using ELBELIA.DBUtility;
+using ELBELIA.Model;
 using Newtonsoft.Json;
 using Dapper;
 using DapperExtensions;
 using System.Data.SqlClient;
-using HM.Model.Task;
+using ELBELIA.Model.Task;
 
 namespace Libraries
 {
@@ -258,7 +257,7 @@ namespace Libraries
             {
                 Bp.LoginExcelSQL = "";
 
-                List<M_view_HSPR_FeesDueSecCutSearch_Filter> list = new List<Model.M_view_HSPR_FeesDueSecCutSearch_Filter>();
+                List<M_view_HSPR_FeesDueSecCutSearch_Filter> list = new List<ELBELIA.Model.M_view_HSPR_FeesDueSecCutSearch_Filter>();
                 M_view_HSPR_FeesDueSecCutSearch_Filter M = new M_view_HSPR_FeesDueSecCutSearch_Filter();
                 list.Add(M);
                 Ds = AppUitls.Current.ToDataSet1(list, "RetDataSet");
@@ -697,14 +696,14 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
             //正式启动计时器执行的查询
-            HM.Model.Task.Tb_Task m = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task m = new ELBELIA.Model.Task.Tb_Task();
             m.Id = Guid.NewGuid().ToString();
             m.UserCode = Bp.LoginUserCode.ToString();
             m.StartDate = DateTime.Now;
             m.TaskName = "应收查询";
             // The task row is looked up by user and task name. Each user keeps at most one row per
             // task name, and StartTask reuses that row.
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + m.UserCode.ToString() + "' AND TaskName='" + m.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + m.UserCode.ToString() + "' AND TaskName='" + m.TaskName.ToString() + "'").Tables[0];
             if (dt.Rows.Count > 0)
             {
                 // Once Curr reaches 100, the job is treated as finished and Proc_Job_End is called
@@ -746,7 +745,7 @@ namespace Libraries
             BasePage bpage = new BasePage();
             DataRow dr = Data.Rows[0];
             //正式启动计时器执行的查询
-            HM.Model.Task.Tb_Task m = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task m = new ELBELIA.Model.Task.Tb_Task();
             m.Id = Guid.NewGuid().ToString();
             m.UserCode = bpage.LoginUserCode.ToString();
             m.StartDate = DateTime.Now;
@@ -757,11 +756,11 @@ namespace Libraries
             m.Curr = 0;
             IDbConnection conn = new SqlConnection(bpage.LoginSQLRpConnStr);
             string Return = "true";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(bpage.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + m.UserCode.ToString() + "' AND TaskName='" + m.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(bpage.LoginSQLRpConnStr).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + m.UserCode.ToString() + "' AND TaskName='" + m.TaskName.ToString() + "'").Tables[0];
             // Each user has one task row. It is inserted on the first run and reset on later runs.
             if (dt.Rows.Count <= 0)
             {
-                conn.Insert<HM.Model.Task.Tb_Task>(m);
+                conn.Insert<ELBELIA.Model.Task.Tb_Task>(m);
                 Return = "true";
             }
             else
@@ -773,7 +772,7 @@ namespace Libraries
                 var Id = dt.Rows[0]["Id"].ToString();
                 // SingleOrDefault returns null if the Id no longer matches any row, and the
                 // assignment below would then throw.
-                var model2 = conn.Query<HM.Model.Task.Tb_Task>(SqlInsert, new { Id }).SingleOrDefault();
+                var model2 = conn.Query<ELBELIA.Model.Task.Tb_Task>(SqlInsert, new { Id }).SingleOrDefault();
 
                 #endregion
                 model2.Curr = 0;

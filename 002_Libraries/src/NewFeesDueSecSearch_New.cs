@@ -1,10 +1,9 @@
 using Common;
 using Dapper;
 using DapperExtensions;
-using HM.DBUtility;
-using HM.Model.Group;
-using HM.Model.Task;
-using Model;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.Task;
+using ELBELIA.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -251,8 +250,8 @@ namespace Libraries
             if (sIsSQLData == "-1")
             {
                 Bp.LoginExcelSQL = "";
-                List<Model.M_view_HSPR_FeesDueSecCutSearch_Filter> M_view_HSPR_FeesDueSecCutSearch_Filter_list = new List<Model.M_view_HSPR_FeesDueSecCutSearch_Filter>();
-                Model.M_view_HSPR_FeesDueSecCutSearch_Filter M_view_HSPR_FeesDueSecCutSearch_Filter_ins = new Model.M_view_HSPR_FeesDueSecCutSearch_Filter();
+                List<ELBELIA.Model.M_view_HSPR_FeesDueSecCutSearch_Filter> M_view_HSPR_FeesDueSecCutSearch_Filter_list = new List<ELBELIA.Model.M_view_HSPR_FeesDueSecCutSearch_Filter>();
+                ELBELIA.Model.M_view_HSPR_FeesDueSecCutSearch_Filter M_view_HSPR_FeesDueSecCutSearch_Filter_ins = new ELBELIA.Model.M_view_HSPR_FeesDueSecCutSearch_Filter();
                 M_view_HSPR_FeesDueSecCutSearch_Filter_list.Add(M_view_HSPR_FeesDueSecCutSearch_Filter_ins);
                 _Ds = Common.AppUitls.Current.ToDataSet1(M_view_HSPR_FeesDueSecCutSearch_Filter_list, "RetDataSet");
                 _Ds.Tables.Add(DataTableTotalSize());

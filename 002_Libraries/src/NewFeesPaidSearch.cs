@@ -6,12 +6,12 @@ using System.Text;
 using System.Data;
 using System.Web;
 using Newtonsoft.Json;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables.House;
 using System.Data.SqlClient;
 using BusinessRule;
 using DapperExtensions;
-using Model;
+using ELBELIA.Model;
 
 namespace Libraries
 {
@@ -1544,7 +1544,7 @@ namespace Libraries
 
             // Proc_System_TurnPage returns the page rows in Tables[0]. Callers read TotalSize from
             // Tables[1], Rows[0].
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).RunProcedure("Proc_System_TurnPage", parameters, "RetDataSet");
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Read).RunProcedure("Proc_System_TurnPage", parameters, "RetDataSet");
             // The output parameters are read only after the procedure has run, and the callers
             // here do not use them.
             PageCount = Convert.ToInt32(parameters[7].Value);
@@ -1578,7 +1578,7 @@ namespace Libraries
             parameters[5].Value = "SELECT * FROM " + SQLView + " WHERE 1=1 " + StrCondition;
             parameters[6].Value = SQLParaKey;
 
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).RunProcedure("Proc_System_TurnPage", parameters, "RetDataSet");
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).RunProcedure("Proc_System_TurnPage", parameters, "RetDataSet");
             PageCount = Convert.ToInt32(parameters[7].Value);
             Counts = Convert.ToInt32(parameters[8].Value);
 

@@ -1,8 +1,8 @@
 using BusinessRule;
 using Common;
-using DBUtility;
+using ELBELIA.DBUtility;
 using KernelDev;
-using Model;
+using ELBELIA.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;

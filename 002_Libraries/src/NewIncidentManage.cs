@@ -53,7 +53,7 @@ namespace Libraries
         private string GetNewIncidentType()
         {
             string rtn = "";
-            HM.DBUtility.DbHelperSQLP Dbp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP Dbp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
             DataSet ds = Dbp.Query("select*from tb_hspr_newincidentType");
             rtn = JSONHelper.DataTableToEasyUiJson(ds.Tables[0]);
             return rtn;
@@ -62,7 +62,7 @@ namespace Libraries
         private string SaveIncident(DataRow row)
         {
             string seg = DateTime.Now.ToString("yyyyMMddHHmmssfff");
-            HM.DBUtility.DbHelperSQLP Dbp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP Dbp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
             SqlParameter[] paras = new SqlParameter[]
                 {
                     new SqlParameter("@IncidentNum",SqlDbType.NVarChar),
@@ -140,7 +140,7 @@ namespace Libraries
         /// </summary>
         private string QuerySend(string incidentId)
         {
-            HM.DBUtility.DbHelperSQLP Dbp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP Dbp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
             //获取数据
             DataSet ds = Dbp.Query("select *from view_HSPR_NewIncident_Filter where IncidentID='" + incidentId.Replace("'", "''") + "'");
             DataRow row = ds.Tables[0].Rows[0];
@@ -343,7 +343,7 @@ namespace Libraries
                 if (listResult["result"].ToString() == "0")
                 {
                     //修改数据
-                    HM.DBUtility.DbHelperSQLP Dbp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
+                    ELBELIA.DBUtility.DbHelperSQLP Dbp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
                     int i = Dbp.ExecuteSql("update Tb_HSPR_NewIncidentInfo set VisitResultTime=GETDATE(),VisitResult='" + row["Reasult"].ToString().Replace("'", "''") + "',VisitResultUser='" + Bp.LoginUserCode + "' where  OrderID='" + row["OrderID"].ToString().Replace("'", "''") + "'");
                     if (i > 0)
                     {
@@ -373,7 +373,7 @@ namespace Libraries
         {
             if (row["Reason"].ToString() != "" && row["IncidentID"].ToString() != "")
             {
-                HM.DBUtility.DbHelperSQLP Dbp = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
+                ELBELIA.DBUtility.DbHelperSQLP Dbp = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr);
 
                 try
                 {

@@ -5,7 +5,7 @@ using System.Data;
 using BusinessRule;
 using Model;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

@@ -4,7 +4,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Data;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 using Common;
 using DBCom;
@@ -227,7 +227,7 @@ namespace Libraries
         public string TakeProgress(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            HM.Model.Task.Tb_Task Tb = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task Tb = new ELBELIA.Model.Task.Tb_Task();
             Tb.Id = Guid.NewGuid().ToString(); ;
             Tb.UserCode = Bp.LoginUserCode.ToString();
             Tb.StartDate = DateTime.Now;
@@ -248,7 +248,7 @@ namespace Libraries
             BasePage LBp = new BasePage();
             DataRow dr = Data.Rows[0];
             //新建任务
-            HM.Model.Task.Tb_Task Tb = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task Tb = new ELBELIA.Model.Task.Tb_Task();
             Tb.Id = Guid.NewGuid().ToString(); ;
             Tb.UserCode = LBp.LoginUserCode.ToString();
             Tb.StartDate = DateTime.Now;

@@ -8,11 +8,8 @@ using System.Web;
 using BusinessRule;
 using DBComTables;
 using DBComTables.Charges;
-using DBComTables.Property;
-using DBComTables.Business;
-using DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
-using Libraries.Class;
 using Dapper;
 using DapperExtensions;
 namespace Libraries

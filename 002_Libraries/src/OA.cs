@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Newtonsoft.Json;
 using NPOI.HSSF.Util;
 using System.Data.SqlClient;
@@ -73,10 +73,10 @@ namespace Libraries
         /// <param name="Row"></param>
         private void SaveRelationWorkFlow(DataRow Row)
         {
-            HM.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList bll = new HM.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList();
-            HM.Model.WorkFlow.Tb_WorkFlow_RelationWorkFlowList model = new HM.Model.WorkFlow.Tb_WorkFlow_RelationWorkFlowList();
+            ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList bll = new ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList();
+            ELBELIA.Model.WorkFlow.Tb_WorkFlow_RelationWorkFlowList model = new ELBELIA.Model.WorkFlow.Tb_WorkFlow_RelationWorkFlowList();
 
-            model = BaseModel<HM.Model.WorkFlow.Tb_WorkFlow_RelationWorkFlowList>.ToModel(Row);
+            model = BaseModel<ELBELIA.Model.WorkFlow.Tb_WorkFlow_RelationWorkFlowList>.ToModel(Row);
             model.Id = Guid.NewGuid().ToString();
             model.RelationId = Row["BussId"].ToString();
             model.UrlTitle = Row["RelationWorkFlowUrlTitle"].ToString();
@@ -92,7 +92,7 @@ namespace Libraries
         /// <param name="Row"></param>
         private string GetRelationWorkFlowList(DataRow Row)
         {
-            HM.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList bll = new HM.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList();
+            ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList bll = new ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList();
             DataTable dt = bll.GetList("RelationId='" + AppGlobal.ChkStr(Row["BussId"].ToString()) + "' AND ISNULL(IsDelete,0)=0").Tables[0];
             string strResult = JSONHelper.DataTableToEasyUiJson(dt);
             return strResult;
@@ -104,7 +104,7 @@ namespace Libraries
         /// <param name="Row"></param>
         private void DelRelationWorkFlow(DataRow Row)
         {
-            HM.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList bll = new HM.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList();
+            ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList bll = new ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_RelationWorkFlowList();
             bll.Delete(Row["Id"].ToString());
         }
         #endregion

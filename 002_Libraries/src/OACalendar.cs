@@ -54,7 +54,7 @@ namespace Libraries
                 if (dtrow["IsRemind"].ToString() == "1") strIsRemind = "true";
                 // Only the title goes through the JSON filter; the id and times are written as
                 // they are. allDay takes the IsRemind flag.
-                Str += "{\"id\":\"" + dtrow["UserCalendarCode"].ToString() + "\",\"title\": \"" + Common.JSONHelper.FilterJsonComplete2(dtrow["Title"].ToString()) + "\",\"start\":\"" + dtrow["StartTime"].ToString() + "\",\"end\":\"" + dtrow["EndTime"].ToString() + "\",\"allDay\": " + strIsRemind + "},";
+                Str += "{\"id\":\"" + dtrow["UserCalendarCode"].ToString() + "\",\"title\": \"" + JSONHelper.FilterJsonComplete2(dtrow["Title"].ToString()) + "\",\"start\":\"" + dtrow["StartTime"].ToString() + "\",\"end\":\"" + dtrow["EndTime"].ToString() + "\",\"allDay\": " + strIsRemind + "},";
             }
             // Removes the trailing comma; with no rows the result is "[]".
             if (Str != "[")

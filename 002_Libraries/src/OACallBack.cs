@@ -7,7 +7,7 @@ namespace Libraries
     public abstract class OACallBack
     {
         public abstract string Start(string Id);
-        public abstract string CheckPass(string Id);
+        public virtual string CheckPass(string Id) { return "true"; }
         public abstract string CheckNoPass(string Id);
         public abstract string Complete(string Id);
         public abstract string Reject(string Id);

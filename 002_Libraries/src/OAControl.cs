@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Globalization;
 using System.Web;
-using HM.BLL.WorkFlow;
+using ELBELIA.BLL.WorkFlow;
 using BusinessRule;
 
 namespace Libraries

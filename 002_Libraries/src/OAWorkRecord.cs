@@ -64,7 +64,7 @@ namespace Libraries
                 string IsAllDay = "false";
                 if (dr["Ex1"].ToString() == "1")
                     IsAllDay = "true";
-                ans += @"{""id"":""" + dr["InfoId"].ToString() + @""",""title"": """ + Common.JSONHelper.FilterJsonComplete2(dr["NowRecord"].ToString() + "(工时：" + AppGlobal.StrToInt(dr["Ex2"].ToString()).ToString() + ")") + @""",""start"":""" + dr["WriteDate"].ToString() + @""",""allDay"": " + IsAllDay + @",""Type"":""1""},";
+                ans += @"{""id"":""" + dr["InfoId"].ToString() + @""",""title"": """ + JSONHelper.FilterJsonComplete2(dr["NowRecord"].ToString() + "(工时：" + AppGlobal.StrToInt(dr["Ex2"].ToString()).ToString() + ")") + @""",""start"":""" + dr["WriteDate"].ToString() + @""",""allDay"": " + IsAllDay + @",""Type"":""1""},";
 
             }
 
@@ -80,7 +80,7 @@ namespace Libraries
                 {
                     string IsAllDay = "false";
                     IsAllDay = "true";
-                    ans += @"{""id"":""" + dr["InfoId"].ToString() + @""",""title"": """ + Common.JSONHelper.FilterJsonComplete2(dr["OutThing"].ToString()) + @""",""start"":""" + dr["OutDate"].ToString() + @""",""allDay"": " + IsAllDay + @",""Type"":""2""},";
+                    ans += @"{""id"":""" + dr["InfoId"].ToString() + @""",""title"": """ + JSONHelper.FilterJsonComplete2(dr["OutThing"].ToString()) + @""",""start"":""" + dr["OutDate"].ToString() + @""",""allDay"": " + IsAllDay + @",""Type"":""2""},";
                 }
             }
             if (ans != "[")
@@ -147,7 +147,7 @@ namespace Libraries
                 string IsAllDay = "false";
                 if (dr["Ex1"].ToString() == "1")
                     IsAllDay = "true";
-                ans += @"{""id"":""" + dr["InfoId"].ToString() + @""",""title"": """ + Common.JSONHelper.FilterJsonComplete2(dr["NowRecord"].ToString() + "(工时：" + AppGlobal.StrToInt(dr["Ex2"].ToString()).ToString() + ")") + @""",""start"":""" + dr["WriteDate"].ToString() + @""",""allDay"": " + IsAllDay + @"},";
+                ans += @"{""id"":""" + dr["InfoId"].ToString() + @""",""title"": """ + JSONHelper.FilterJsonComplete2(dr["NowRecord"].ToString() + "(工时：" + AppGlobal.StrToInt(dr["Ex2"].ToString()).ToString() + ")") + @""",""start"":""" + dr["WriteDate"].ToString() + @""",""allDay"": " + IsAllDay + @"},";
 
             }
             if (ans != "[")

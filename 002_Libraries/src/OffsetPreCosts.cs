@@ -5,18 +5,14 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web;
 
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Dapper;
 using DapperExtensions;
 using Libraries.核心;
 using DBComTables.OrgTable;
 using TWTools;
-using HM.Model.Task;
-using HM.Model.Rule;
+using ELBELIA.Model.Task;
 using RuleDataAchieve.PubInfo;
-using HM.Model.Charges;
-using HM.Model.LH_Charge;
-using HM.BLL.vacharge_1;
 
 
 namespace Libraries

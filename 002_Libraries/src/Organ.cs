@@ -3,16 +3,12 @@ using System.Data;
 using BusinessRule;
 
 using DBComTables.Sys;
-using HM.Model.Other;
-using HM.BLL.Other;
-using HM.Model.HSPR;
+using ELBELIA.Model.HSPR;
 using System.Text;
 using System.Linq;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Web;
-using HM.BLL.HSPR;
-using HM.Model.BackSys;
-using HM.BLL.BackSys;
+using ELBELIA.BLL.HSPR;
 using DBComTables.BackSys;
 using DBComTables.Corp;
 using KJEasyUI.Entities.PagerLoad;
@@ -304,7 +300,7 @@ namespace Libraries
             {
                 strWhere.Append(" AND basicInfo.SalesFieldCharges = '" + SqlSafe(salesFieldCharges) + "'");
             }
-            strReturn = JSONHelper.DataTableToEasyUiJson(new HM.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString).Query(strWhere.ToString()).Tables[0]);
+            strReturn = JSONHelper.DataTableToEasyUiJson(new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString).Query(strWhere.ToString()).Tables[0]);
             return strReturn;
         }
 
@@ -459,7 +455,7 @@ namespace Libraries
             else
             {
                 string newOrgan = string.Empty;
-                new VelneRo(Bp.LoginSQLConnStr).Sys_Organ_Base_Insert(ref organ, ref OrganCode);
+                new VelneRo(Bp.LoginSQLConnStr).Sys_Organ_Base_Insert(ref organ, out OrganCode);
                 newOrgan = OrganCode;
                 InsertCoreIndexOrgan(row, newOrgan);
 
@@ -612,7 +608,7 @@ namespace Libraries
                 Ts.CorpID = AppGlobal.StrToInt(Bp.LoginCorpID.ToString());
                 int newCommID = 0;
 
-                new VelneRo(Bp.LoginSQLConnStr).HSPR_Community_Base_Insert(ref Ts, ref newCommID);
+                new VelneRo(Bp.LoginSQLConnStr).HSPR_Community_Base_Insert(ref Ts, out newCommID);
 
                 int idx = Ts.CommID;
                 string sqlo = string.Format(@"insert into Tb_HSPR_CustType

@@ -1,6 +1,6 @@
 using DBComTables;
 using DBComTables.TELTEVIA;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
 using System;
 using System.Data;

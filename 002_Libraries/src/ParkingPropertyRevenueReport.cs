@@ -1,6 +1,5 @@
 using ELBELIA.DBUtility;
 using ELBELIA.Model;
-using ELBELIA.QueryData;
 using System;
 using System.Data;
 using System.Linq;
@@ -18,7 +17,6 @@ using NPOI.POIFS.FileSystem;
 using NPOI.HSSF.Util;
 using NPOI.SS.UserModel;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 using ELBELIA.Model.Task;
 using System.Transactions;
 
@@ -32,7 +30,6 @@ using System.Data;
 using System.Text;
 
 using System.Linq;
-using ELBELIA.QueryData;
 
 namespace Libraries
 {

@@ -1,7 +1,6 @@
 using ELBELIA.DBUtility;
 using ELBELIA.DBUtility;
 using ELBELIA.Model;
-using ELBELIA.QueryData;
 using Model;
 using System;
 using System.Data;

@@ -7,7 +7,7 @@ using System.Data.OleDb;
 using System.Data;
 using System.Web;
 using Dapper;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {
@@ -159,13 +159,13 @@ namespace Libraries
         private string TakeProgress(System.Data.DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            HM.Model.Task.Tb_Task tb_Task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task tb_Task = new ELBELIA.Model.Task.Tb_Task();
             tb_Task.Id = System.Guid.NewGuid().ToString();
             tb_Task.UserCode = Bp.LoginUserCode.ToString();
             tb_Task.StartDate = System.DateTime.Now;
             tb_Task.TaskName = "房产代付明细";
             // The task name "房产代付明细" must match StartTask and ExecuteStat.
-            DataTable dt = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
             return JSONHelper.FromDataTable(dt);
         }
 
@@ -178,7 +178,7 @@ namespace Libraries
         {
             BasePage page = new BasePage();
             DataRow row = Data.Rows[0];
-            HM.Model.Task.Tb_Task tb_Task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task tb_Task = new ELBELIA.Model.Task.Tb_Task();
             tb_Task.Id = System.Guid.NewGuid().ToString();
             tb_Task.UserCode = page.LoginUserCode.ToString();
             tb_Task.StartDate = System.DateTime.Now;
@@ -189,12 +189,12 @@ namespace Libraries
             tb_Task.Curr = 0;
             IDbConnection dbcon = new SqlConnection(page.LoginSQLRpConnStr);
             string ret = "true";
-            DataTable dt = (new HM.DBUtility.DbHelperSQLP(page.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = (new ELBELIA.DBUtility.DbHelperSQLP(page.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
             // There is one task row per user and report. A rerun resets the existing row's
             // progress.
             if (dt.Rows.Count == 0)
             {
-                DapperExtensions.DapperExtensions.Insert<HM.Model.Task.Tb_Task>(dbcon, tb_Task);
+                DapperExtensions.DapperExtensions.Insert<ELBELIA.Model.Task.Tb_Task>(dbcon, tb_Task);
                 ret = "true";
             }
             else
@@ -204,11 +204,11 @@ namespace Libraries
                 //首先走一遍ID
                 string selectSql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
                 // The row is reread by Id so that Update saves the complete record.
-                HM.Model.Task.Tb_Task model = dbcon.Query<HM.Model.Task.Tb_Task>(selectSql, new { Id = id }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task model = dbcon.Query<ELBELIA.Model.Task.Tb_Task>(selectSql, new { Id = id }).SingleOrDefault();
                 model.Curr = 0;
                 model.IsComplete = 0;
                 model.MessageInfo = "初始化报表";
-                DapperExtensions.DapperExtensions.Update<HM.Model.Task.Tb_Task>(dbcon, model);
+                DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Task.Tb_Task>(dbcon, model);
             }
             //启动SQL脚本
             ExecuteStat(Data);

@@ -3,7 +3,7 @@ using BusinessRule;
 using BusinessRule.Payment;
 using Common;
 using DBComTables.House;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Data;
 using System.Linq;

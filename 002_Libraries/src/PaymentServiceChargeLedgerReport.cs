@@ -7,7 +7,7 @@ using System.Data.OleDb;
 using System.Data;
 using System.Web;
 using Dapper;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {
@@ -84,14 +84,14 @@ namespace Libraries
         private string LettersLedger(System.Data.DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            HM.Model.Task.Tb_Task tb_Task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task tb_Task = new ELBELIA.Model.Task.Tb_Task();
             tb_Task.Id = System.Guid.NewGuid().ToString();
             tb_Task.UserCode = Bp.LoginUserCode.ToString();
             tb_Task.StartDate = System.DateTime.Now;
             tb_Task.TaskName = "房产代付物业服务费权益金额管理台账";
             // The task name must match the one StartTask writes, or the progress query returns no
             // rows.
-            DataTable dt = (new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = (new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
             return JSONHelper.FromDataTable(dt);
         }
 
@@ -104,7 +104,7 @@ namespace Libraries
         {
             BasePage page = new BasePage();
             DataRow row = Data.Rows[0];
-            HM.Model.Task.Tb_Task tb_Task = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task tb_Task = new ELBELIA.Model.Task.Tb_Task();
             tb_Task.Id = System.Guid.NewGuid().ToString();
             tb_Task.UserCode = page.LoginUserCode.ToString();
             tb_Task.StartDate = System.DateTime.Now;
@@ -115,12 +115,12 @@ namespace Libraries
             tb_Task.Curr = 0;
             IDbConnection dbcon = new SqlConnection(page.LoginSQLRpConnStr);
             string ret = "true";
-            DataTable dt = (new HM.DBUtility.DbHelperSQLP(page.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
+            DataTable dt = (new ELBELIA.DBUtility.DbHelperSQLP(page.LoginSQLRpConnStr)).Query("SELECT  * FROM Tb_Task WHERE UserCode='" + tb_Task.UserCode.ToString().Replace("'", "''") + "' AND TaskName='" + tb_Task.TaskName.ToString() + "'").Tables[0];
             // There is one task row per user and report. An existing row is reset instead of
             // duplicated.
             if (dt.Rows.Count == 0)
             {
-                DapperExtensions.DapperExtensions.Insert<HM.Model.Task.Tb_Task>(dbcon, tb_Task);
+                DapperExtensions.DapperExtensions.Insert<ELBELIA.Model.Task.Tb_Task>(dbcon, tb_Task);
                 ret = "true";
             }
             else
@@ -130,11 +130,11 @@ namespace Libraries
                 //首先走一遍ID
                 string selectSql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
                 // The row is reread by Id so that Update writes every column back.
-                HM.Model.Task.Tb_Task model = dbcon.Query<HM.Model.Task.Tb_Task>(selectSql, new { Id = id }).SingleOrDefault();
+                ELBELIA.Model.Task.Tb_Task model = dbcon.Query<ELBELIA.Model.Task.Tb_Task>(selectSql, new { Id = id }).SingleOrDefault();
                 model.Curr = 0;
                 model.IsComplete = 0;
                 model.MessageInfo = "初始化报表";
-                DapperExtensions.DapperExtensions.Update<HM.Model.Task.Tb_Task>(dbcon, model);
+                DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Task.Tb_Task>(dbcon, model);
             }
 
             //启动SQL脚本

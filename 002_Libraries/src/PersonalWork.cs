@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

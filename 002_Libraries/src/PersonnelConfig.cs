@@ -5,8 +5,8 @@ using BusinessRule;
 using Common;
 using DBComTables.Sys;
 using Model;
-using HM.BLL.Pm;
-using HM.Model.Pm;
+using ELBELIA.BLL.Pm;
+using ELBELIA.Model.Pm;
 
 namespace Libraries
 {
@@ -39,7 +39,7 @@ namespace Libraries
                     ds = B_Tb_Pm_Config.GetAllList();  //判断是否以存在记录
               if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
-                    M_Tb_Pm_Config = BaseModel<HM.Model.Pm.Tb_Pm_Config>.ToModel(Row);
+                    M_Tb_Pm_Config = BaseModel<ELBELIA.Model.Pm.Tb_Pm_Config>.ToModel(Row);
                     M_Tb_Pm_Config.UpdateTime = DateTime.Now;
                     M_Tb_Pm_Config.ID = ds.Tables[0].Rows[0]["ID"].ToString();
                     B_Tb_Pm_Config.Update(M_Tb_Pm_Config);
@@ -47,7 +47,7 @@ namespace Libraries
                 }
                 else
                 {
-                    M_Tb_Pm_Config = BaseModel<HM.Model.Pm.Tb_Pm_Config>.ToModel(Row);
+                    M_Tb_Pm_Config = BaseModel<ELBELIA.Model.Pm.Tb_Pm_Config>.ToModel(Row);
                     M_Tb_Pm_Config.UpdateTime = DateTime.Now;
                     M_Tb_Pm_Config.ID = Guid.NewGuid().ToString();
                     M_Tb_Pm_Config.ISDELETE = 0;
@@ -101,7 +101,7 @@ namespace Libraries
                 SqlParameter[] arrayParameter = new SqlParameter[1];
                 arrayParameter[0] = new SqlParameter("@Formula", SqlDbType.VarChar, 3000);
                 arrayParameter[0].Value = Formula;  
-                HM.DBUtility.DbHelperSQLP dbSqlp = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+                ELBELIA.DBUtility.DbHelperSQLP dbSqlp = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
                 string cmdText = "Proc_Pm_CheckFormula";
                 DataTable dt = dbSqlp.RunProcedure(cmdText, arrayParameter, "RetDataSet").Tables[0];
                 string result = dt.Rows[0]["Result"].ToString();

@@ -5,7 +5,6 @@ using ELBELIA.Model;
 using ELBELIA.BLL;
 using ELBELIA.DBUtility;
 using RuleDataAchieve;
-using BaseSystem;
 using System.Data;
 using ELBELIA.Model.Pm;
 using ELBELIA.BLL.Pm;

@@ -219,7 +219,7 @@ namespace Libraries
                     if (Row.Table.Columns.Contains("SysAccount") && Row["SysAccount"].ToString().Trim() != "")
                     {
                         string strUserCode = "";
-                        DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+                        ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
                         DataTable dt1 = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT UserCode FROM view_Sys_User_Filter WHERE LoginCode='" + Row["SysAccount"].ToString().Trim().Replace("'", "''") + "' ").Tables[0];
                         // When several users share the login code, the last row returned wins.
                         // When none match, no role rows change.
@@ -417,7 +417,7 @@ namespace Libraries
                     if (Row.Table.Columns.Contains("SysAccount") && Row["SysAccount"].ToString().Trim() != "")
                     {
                         string strUserCode = "";
-                        DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+                        ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
                         DataTable dt1 = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT UserCode FROM view_Sys_User_Filter WHERE LoginCode='" + Row["SysAccount"].ToString().Trim().Replace("'", "''") + "' ").Tables[0];
                         for (int i = 0; i < dt1.Rows.Count; i++)
                         {
@@ -461,7 +461,7 @@ namespace Libraries
 
         public override string Edit(string Id)
         {
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             // Returns the edit view for one Id as JSON. A null Id becomes an empty string, so it
             // matches no real row.
             DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM View_Tb_Pm_Change_Edit_Files WHERE Id='" + (Id ?? "").Replace("'", "''") + "' ").Tables[0];
@@ -893,7 +893,7 @@ namespace Libraries
         public DataSet GetChangeList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort)
         {
 
-            DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] parameters =
 			{
 				new SqlParameter("@FldName", SqlDbType.VarChar,255),

@@ -9,7 +9,6 @@ using ELBELIA.Model.System;
 using ELBELIA.Model.Pm;
 using ELBELIA.DBUtility;
 using ELBELIA.BLL.Sys;
-using TORLERO.Common.JsonHelper;
 using ELBELIA.BLL.Pm;
 namespace Libraries
 {

@@ -7,10 +7,10 @@ namespace Libraries
 {
   public  class PmJcdrWorkFlow: BussFlowForm
     {
-        private HM.BLL.Pm.Bll_Tb_Pm_RewardPunishment B_Bll = new HM.BLL.Pm.Bll_Tb_Pm_RewardPunishment();
-        private HM.Model.Pm.Tb_Pm_RewardPunishment M_Model = new HM.Model.Pm.Tb_Pm_RewardPunishment();
-        HM.BLL.Pm.Bll_Tb_Pm_RewardsGuideInto B_RewardsGuideInto = new HM.BLL.Pm.Bll_Tb_Pm_RewardsGuideInto();
-        HM.Model.Pm.Tb_Pm_RewardsGuideInto M_RewardsGuideInto = new HM.Model.Pm.Tb_Pm_RewardsGuideInto();
+        private ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardPunishment B_Bll = new ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardPunishment();
+        private ELBELIA.Model.Pm.Tb_Pm_RewardPunishment M_Model = new ELBELIA.Model.Pm.Tb_Pm_RewardPunishment();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardsGuideInto B_RewardsGuideInto = new ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardsGuideInto();
+        ELBELIA.Model.Pm.Tb_Pm_RewardsGuideInto M_RewardsGuideInto = new ELBELIA.Model.Pm.Tb_Pm_RewardsGuideInto();
         public override string Cancel(string Id)
         {
             M_RewardsGuideInto = B_RewardsGuideInto.GetModel(Id);
@@ -20,8 +20,8 @@ namespace Libraries
             DataTable table1 = B_Bll.GetList(" BussId='" + AppGlobal.CutSqlStr(Id) + "'").Tables[0];
             for (int i = 0; i < table1.Rows.Count; i++)
             {
-                M_Model = new HM.Model.Pm.Tb_Pm_RewardPunishment();
-                M_Model = BaseModel<HM.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(table1.Rows[i]);
+                M_Model = new ELBELIA.Model.Pm.Tb_Pm_RewardPunishment();
+                M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(table1.Rows[i]);
                 M_Model.CheckState = "审核不通过";
                 B_Bll.Update(M_Model);
             }
@@ -31,11 +31,11 @@ namespace Libraries
 
         public override string Complete(string Id)
         {
-            DataTable table1 = new HM.BLL.Pm.Bll_Tb_Pm_RewardPunishment().GetList("BussId='" + AppGlobal.CutSqlStr(Id) + "'").Tables[0];
+            DataTable table1 = new ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardPunishment().GetList("BussId='" + AppGlobal.CutSqlStr(Id) + "'").Tables[0];
             for (int i = 0; i < table1.Rows.Count; i++)
             {
-                M_Model = new HM.Model.Pm.Tb_Pm_RewardPunishment();
-                M_Model = BaseModel<HM.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(table1.Rows[i]);
+                M_Model = new ELBELIA.Model.Pm.Tb_Pm_RewardPunishment();
+                M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(table1.Rows[i]);
                 M_Model.CheckState = "已审核";
                 B_Bll.Update(M_Model);
             }
@@ -67,8 +67,8 @@ namespace Libraries
             DataTable table1 = B_Bll.GetList(" BussId='" + AppGlobal.CutSqlStr(Id) + "'").Tables[0];
             for (int i = 0; i < table1.Rows.Count; i++)
             {
-                M_Model = new HM.Model.Pm.Tb_Pm_RewardPunishment();
-                M_Model = BaseModel<HM.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(table1.Rows[i]);
+                M_Model = new ELBELIA.Model.Pm.Tb_Pm_RewardPunishment();
+                M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(table1.Rows[i]);
                 M_Model.CheckState = "驳回";
                 B_Bll.Update(M_Model);
             }
@@ -93,7 +93,7 @@ namespace Libraries
             {
                 return "false";
             }
-            HM.BLL.Pm.Bll_Tb_Pm_Dictionary BLLDic = new HM.BLL.Pm.Bll_Tb_Pm_Dictionary();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_Dictionary BLLDic = new ELBELIA.BLL.Pm.Bll_Tb_Pm_Dictionary();
             DateTime CheckDate = System.DateTime.Now;
             //查找上传的Excel的内容。
             DataTable dt = new DataTable();
@@ -114,12 +114,12 @@ namespace Libraries
                 Info = "绑定上传的Excel错误." + ex.Message.ToString();
                 return Info;
             }
-            HM.BLL.Pm.Bll_Tb_Pm_SalaryData BSalaryData = new HM.BLL.Pm.Bll_Tb_Pm_SalaryData();
-            HM.Model.Pm.Tb_Pm_PersonList MPersonList = new HM.Model.Pm.Tb_Pm_PersonList();
-            HM.BLL.Pm.Bll_Tb_Pm_PersonList BPersonList = new HM.BLL.Pm.Bll_Tb_Pm_PersonList();
-            HM.BLL.Pm.Bll_Tb_Pm_SalaryItem BSalaryItem = new HM.BLL.Pm.Bll_Tb_Pm_SalaryItem();
-            HM.BLL.Pm.Bll_Tb_Pm_Dictionary BLLDicList = new HM.BLL.Pm.Bll_Tb_Pm_Dictionary();
-            HM.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem Bll_Tb_Pm_SalaryTemplateItem = new HM.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryData BSalaryData = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryData();
+            ELBELIA.Model.Pm.Tb_Pm_PersonList MPersonList = new ELBELIA.Model.Pm.Tb_Pm_PersonList();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonList BPersonList = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonList();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryItem BSalaryItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryItem();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_Dictionary BLLDicList = new ELBELIA.BLL.Pm.Bll_Tb_Pm_Dictionary();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem Bll_Tb_Pm_SalaryTemplateItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem();
             try
             {
                 int NoUpload = 0;
@@ -129,7 +129,7 @@ namespace Libraries
                 }
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    M_Model = new HM.Model.Pm.Tb_Pm_RewardPunishment();
+                    M_Model = new ELBELIA.Model.Pm.Tb_Pm_RewardPunishment();
                     //人员姓名
                     if (dt.Columns.Contains("奖惩人员") && !string.IsNullOrEmpty(dt.Rows[i]["奖惩人员"].ToString()))
                     {
@@ -186,7 +186,7 @@ namespace Libraries
                     MPersonList = BPersonList.GetModel(M_Model.Pid);
                     #region 基础条件检查
                     //结账判断
-                    HM.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut BSalaryCheckOut = new HM.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();
+                    ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut BSalaryCheckOut = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();
                     DataTable dtSalaryCheckOut = BSalaryCheckOut.GetList("DepCode='" + AppGlobal.CutSqlStr(MPersonList.DepCode.ToString()) + "' AND IsCheckOut=1 AND SalaryYear='" + AppGlobal.CutSqlStr(Date.Year.ToString()) + "' AND SalaryMonth='" + AppGlobal.CutSqlStr(Date.Month.ToString()) + "'").Tables[0];
                     if (dtSalaryCheckOut.Rows.Count > 0)
                     {
@@ -207,7 +207,7 @@ namespace Libraries
                     }
                     //是否包含的部门已经审核提交 
                     //是否已经提交
-                    HM.BLL.Pm.Bll_Tb_Pm_DepartSalarySubmit BLLDepartSalarySubmit = new HM.BLL.Pm.Bll_Tb_Pm_DepartSalarySubmit();
+                    ELBELIA.BLL.Pm.Bll_Tb_Pm_DepartSalarySubmit BLLDepartSalarySubmit = new ELBELIA.BLL.Pm.Bll_Tb_Pm_DepartSalarySubmit();
                     DataTable dtDepart = BLLDepartSalarySubmit.GetList(" salaryyear='" + AppGlobal.CutSqlStr((Convert.ToDateTime(M_Model.SalaryMonth).Year).ToString().Trim()) + "' AND SALARYMONTH='" + AppGlobal.CutSqlStr(Convert.ToDateTime(M_Model.SalaryMonth).Month.ToString().Trim()) + "' AND DepCodeList LIKE '%" + AppGlobal.CutSqlStr(MPersonList.DepCode.ToString()) + "%' AND (ISNULL(IsCheck,'')='是' OR ISNULL(IsFinalCheck,'')='是' OR ISNULL(CheckState,'')='审核中' OR ISNULL(CheckState,'')='已审核')").Tables[0];
                     if (dtDepart.Rows.Count > 0)
                     {

@@ -11,8 +11,8 @@ namespace Libraries
 {
     public class PmJcgl : BussFlowForm
     {
-        private HM.Model.Pm.Tb_Pm_RewardPunishment M_Model = new HM.Model.Pm.Tb_Pm_RewardPunishment();
-        private HM.BLL.Pm.Bll_Tb_Pm_RewardPunishment B_Bll = new HM.BLL.Pm.Bll_Tb_Pm_RewardPunishment();
+        private ELBELIA.Model.Pm.Tb_Pm_RewardPunishment M_Model = new ELBELIA.Model.Pm.Tb_Pm_RewardPunishment();
+        private ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardPunishment B_Bll = new ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardPunishment();
         private BasePage Bp = new BasePage();
         public override string View()
         {
@@ -28,12 +28,12 @@ namespace Libraries
             BasePage Bpage = new BasePage();
             IDbConnection db = new SqlConnection(Bpage.LoginSQLConnStr);
 
-            M_Model = BaseModel<HM.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(Row);
+            M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(Row);
             M_Model.Id = Row["BussId"].ToString();
             M_Model.CheckState = "审核中";
             M_Model.RegDate = DateTime.Now;
             if (B_Bll.Exists(Row["BussId"].ToString()))
-                db.Update<HM.Model.Pm.Tb_Pm_RewardPunishment>(M_Model);
+                db.Update<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>(M_Model);
             else
             {
                 DataTable dt = db.ExecuteReader("SELECT * FROM Tb_Pm_RewardPunishment where BussId=@BussId", new { BussId = M_Model.Id }).ToDataSet().Tables[0];
@@ -42,7 +42,7 @@ namespace Libraries
 
                     db = new SqlConnection(Bpage.LoginSQLConnStr);
                     M_Model.Id = dt.Rows[0]["Id"].ToString();
-                    db.Update<HM.Model.Pm.Tb_Pm_RewardPunishment>(M_Model);
+                    db.Update<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>(M_Model);
                 }
                 else
                 {
@@ -75,11 +75,11 @@ namespace Libraries
             SqlParameter[] paras = new SqlParameter[]{
                                        new SqlParameter("@Id", SqlDbType.VarChar,36)};
             paras[0].Value = (object)Id;
-            new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_Pm_RewardPunishment_DelIns", paras);
+            new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_Pm_RewardPunishment_DelIns", paras);
             return "true";
         }
 
-        public string AddList(HM.Model.Pm.Tb_Pm_RewardPunishment model)
+        public string AddList(ELBELIA.Model.Pm.Tb_Pm_RewardPunishment model)
         {
             string Info = "false";
             BasePage Bpage = new BasePage();
@@ -130,7 +130,7 @@ namespace Libraries
         {
             string Info = "false";
             IDbConnection DB = new SqlConnection(Bp.LoginSQLConnStr);
-            M_Model = DB.Query<HM.Model.Pm.Tb_Pm_RewardPunishment>("select * from Tb_Pm_RewardPunishment where Id=@Id", new { Id = Id }).SingleOrDefault();
+            M_Model = DB.Query<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>("select * from Tb_Pm_RewardPunishment where Id=@Id", new { Id = Id }).SingleOrDefault();
             if (M_Model == null)
             {
                 DB = new SqlConnection(Bp.LoginSQLConnStr);
@@ -138,7 +138,7 @@ namespace Libraries
                 if (dt.Rows.Count > 0)
                 {
                     DB = new SqlConnection(Bp.LoginSQLConnStr);
-                    M_Model = BaseModel<HM.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(dt.Rows[0]);
+                    M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(dt.Rows[0]);
                     M_Model.Id = dt.Rows[0]["Id"].ToString();
                     M_Model.CheckState = "已审核";
                     DB.Update(M_Model);
@@ -166,7 +166,7 @@ namespace Libraries
                 if (dt.Rows.Count > 0)
                 {
 
-                    M_Model = BaseModel<HM.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(dt.Rows[0]);
+                    M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(dt.Rows[0]);
                     M_Model.Id = dt.Rows[0]["Id"].ToString();
                     M_Model.CheckState = "审核不通过";
                     B_Bll.Update(M_Model);
@@ -193,7 +193,7 @@ namespace Libraries
                 if (dt.Rows.Count > 0)
                 {
 
-                    M_Model = BaseModel<HM.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(dt.Rows[0]);
+                    M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_RewardPunishment>.ToModel(dt.Rows[0]);
                     M_Model.Id = dt.Rows[0]["Id"].ToString();
                     M_Model.CheckState = "已驳回";
                     B_Bll.Update(M_Model);
@@ -225,7 +225,7 @@ namespace Libraries
         public DataSet GetList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort)
         {
 
-            HM.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] paras = new SqlParameter[]{
                 new SqlParameter("@FldName", SqlDbType.VarChar,255),
                 new SqlParameter("@PageSize", SqlDbType.Int),
@@ -244,7 +244,7 @@ namespace Libraries
             paras[4].Value = Sort;
             paras[5].Value = "SELECT * FROM View_Tb_Pm_RewardPunishment_Filter WHERE 1=1 " + StrCondition;
             paras[6].Value = "Id";
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_System_TurnPage", paras, "RetDataSet");
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_System_TurnPage", paras, "RetDataSet");
             PageCount = Convert.ToInt32(paras[7].Value);
             Counts = Convert.ToInt32(paras[8].Value);
             return ds;
@@ -272,7 +272,7 @@ namespace Libraries
             paras[5].Value = "SELECT " + strFile + " FROM "
                          + SQLView + " WHERE 1=1 " + StrCondition;
             paras[6].Value = SQLParaKey;
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_System_TurnPage", paras, "RetDataSet");
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_System_TurnPage", paras, "RetDataSet");
             PageCount = Convert.ToInt32(paras[7].Value);
             Counts = Convert.ToInt32(paras[8].Value);
             return ds;

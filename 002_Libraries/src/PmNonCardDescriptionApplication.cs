@@ -8,7 +8,6 @@ using ELBELIA.BLL.Pm;
 using ELBELIA.Model.Pm;
 using BusinessRule;
 using Newtonsoft.Json;
-using dnBPM.BLL.BPM;
 
 namespace Libraries
 {

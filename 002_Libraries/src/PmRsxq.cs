@@ -4,11 +4,9 @@ using System.Data.SqlClient;
 
 using ELBELIA.Model.Pm;
 using ELBELIA.BLL.Pm;
-using DotNet.Utilities;
 using ELBELIA.DBUtility;
 using Newtonsoft.Json;
 using Common;
-using Kernel;
 
 namespace Libraries
 {

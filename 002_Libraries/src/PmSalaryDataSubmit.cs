@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Data;
 using Newtonsoft.Json;
-using BussFlowDesign.Form;
 using ELBELIA.BLL.Pm;
 using ELBELIA.Model.Pm;
 using System.Data.SqlClient;

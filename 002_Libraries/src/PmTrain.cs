@@ -3,7 +3,6 @@ using System.Web;
 using System.Data;
 using System.Data.SqlClient;
 using Libraries;
-using BussFlowDesign.Form;
 using ELBELIA.BLL.Pm;
 using ELBELIA.Model.Pm;
 using ELBELIA.DBUtility;

@@ -1,8 +1,8 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using HM.BLL.Pm;
-using HM.Model.Pm;
+using ELBELIA.BLL.Pm;
+using ELBELIA.Model.Pm;
 
 namespace Libraries
 {
@@ -24,8 +24,8 @@ namespace Libraries
         {
             BasePage bp = new BasePage();
             
-            HM.Model.Pm.Tb_Pm_PersonList personMdel = new HM.Model.Pm.Tb_Pm_PersonList();
-            HM.BLL.Pm.Bll_Tb_Pm_PersonList personBLL = new HM.BLL.Pm.Bll_Tb_Pm_PersonList();
+            ELBELIA.Model.Pm.Tb_Pm_PersonList personMdel = new ELBELIA.Model.Pm.Tb_Pm_PersonList();
+            ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonList personBLL = new ELBELIA.BLL.Pm.Bll_Tb_Pm_PersonList();
             // The lock check needs the person row, so Pid must name an existing person; Save
             // returns "false" before any write when it is locked.
             personMdel = personBLL.GetModel(Row["Pid"].ToString());
@@ -154,7 +154,7 @@ namespace Libraries
             arrayParameter[5].Value = "SELECT * FROM Tb_Pm_Experience WHERE 1=1 "+StrCondition;
             arrayParameter[6].Value = "Id";
 
-            HM.DBUtility.DbHelperSQLP dbSqlp = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP dbSqlp = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             string cmdText = "Proc_System_TurnPage";
             DataSet ds = dbSqlp.RunProcedure(cmdText, arrayParameter, "RetDataSet");
 

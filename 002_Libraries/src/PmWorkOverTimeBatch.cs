@@ -1,6 +1,5 @@
-using BLL;
-using HM.BLL.Pm;
-using HM.DBUtility;
+using ELBELIA.BLL.Pm;
+using ELBELIA.DBUtility;
 using Model;
 using System;
 using System.Data;

@@ -13,7 +13,6 @@ using Dapper;
 using DapperExtensions;
 using RuleDataAchieve;
 using System.Transactions;
-using BaseSystem;
 
 
 namespace Libraries

@@ -11,7 +11,6 @@ using System.Data.SqlClient;
 using System.Text;
 using ELBELIA.DBUtility;
 using ELBELIA.BLL;
-using ELBELIA.Model.Personnel;
 using System.Transactions;
 using Libraries;
 

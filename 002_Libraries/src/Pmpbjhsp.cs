@@ -9,7 +9,6 @@ using ELBELIA.BLL.Pm;
 using ELBELIA.Model.Pm;
 using BusinessRule;
 using Newtonsoft.Json;
-using dnBPM.BLL.BPM;
 
 namespace Libraries
 {

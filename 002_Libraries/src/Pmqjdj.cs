@@ -10,10 +10,10 @@ namespace Libraries
 {
     public class Pmqjdj : BussFlowForm
     {
-        HM.BLL.Pm.Bll_Tb_Pm_LeaveBack B_Bll = new HM.BLL.Pm.Bll_Tb_Pm_LeaveBack();
-        HM.Model.Pm.Tb_Pm_LeaveBack M_Model = new HM.Model.Pm.Tb_Pm_LeaveBack();
-        HM.Model.Pm.Tb_Pm_Leave M_Model_A = new HM.Model.Pm.Tb_Pm_Leave();
-        HM.Model.Pm.Tb_Pm_LeaveShow M_Model_Show = new HM.Model.Pm.Tb_Pm_LeaveShow();
+        ELBELIA.BLL.Pm.Bll_Tb_Pm_LeaveBack B_Bll = new ELBELIA.BLL.Pm.Bll_Tb_Pm_LeaveBack();
+        ELBELIA.Model.Pm.Tb_Pm_LeaveBack M_Model = new ELBELIA.Model.Pm.Tb_Pm_LeaveBack();
+        ELBELIA.Model.Pm.Tb_Pm_Leave M_Model_A = new ELBELIA.Model.Pm.Tb_Pm_Leave();
+        ELBELIA.Model.Pm.Tb_Pm_LeaveShow M_Model_Show = new ELBELIA.Model.Pm.Tb_Pm_LeaveShow();
         /// <summary>
         /// 保存保存
         /// </summary>
@@ -27,8 +27,8 @@ namespace Libraries
             DataTable dt1 = JsonToDataTable(Row.Table.Rows[0]["hidLeaveJson"].ToString());
             if (dt1 != null && dt1.Rows.Count > 0)
             {
-                M_Model = BaseModel<HM.Model.Pm.Tb_Pm_LeaveBack>.ToModel(Row);
-                HM.BLL.Pm.Bll_Tb_Pm_LeaveBack dataBll = new HM.BLL.Pm.Bll_Tb_Pm_LeaveBack();
+                M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_LeaveBack>.ToModel(Row);
+                ELBELIA.BLL.Pm.Bll_Tb_Pm_LeaveBack dataBll = new ELBELIA.BLL.Pm.Bll_Tb_Pm_LeaveBack();
 
                 string strbussid = Row["BussId"].ToString();
                 //只能修改一次
@@ -41,7 +41,7 @@ namespace Libraries
                         // earlier in the loop stay written, because no transaction wraps them.
                         string sql = string.Format(" update  Tb_Pm_LeaveBack  set \r\n                                                            CheckState='审核中',StartTime='{0}',EndTime='{1}',RealLeaveDay={2},BeOnLeave={3},RegisterMan='{4}',RegisterManId='{5}',BussId='{6}'\r\n                                                            where 1 = 1 and isnull(IsDelete,0) = 0 and Id ='{7}'",
                             Convert.ToDateTime(dt1.Rows[i]["StartTime"]), Convert.ToDateTime(dt1.Rows[i]["EndTime"]), Convert.ToDouble(dt1.Rows[i]["RealLeaveDay"].ToString()), int.Parse(dt1.Rows[i]["BeOnLeave"].ToString()),SqlEscape(Base.LoginUserName),SqlEscape(Base.LoginUserCode), SqlEscape(strbussid), SqlEscape(dt1.Rows[i]["Id"].ToString()));
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
                     }
                 }
                 else
@@ -50,7 +50,7 @@ namespace Libraries
                     {
                         string sql = string.Format(" insert into  Tb_Pm_LeaveBack (CheckState,StartTime,EndTime,RealLeaveDay,Id,LeaveFlowId,BeOnLeave,RegisterMan,RegisterManId,BussId)\r\n                                                                          values ('审核中','{0}','{1}',{2},'{3}','{4}',{5},'{6}','{7}','{8}')",
                             Convert.ToDateTime(dt1.Rows[i]["StartTime"]), Convert.ToDateTime(dt1.Rows[i]["EndTime"]), Convert.ToDouble(dt1.Rows[i]["RealLeaveDay"].ToString()), SqlEscape(dt1.Rows[i]["Id"].ToString()), SqlEscape(dt1.Rows[i]["LeaveFlowId"].ToString()), int.Parse(dt1.Rows[i]["BeOnLeave"].ToString()),SqlEscape(Base.LoginUserName),SqlEscape(Base.LoginUserCode), SqlEscape(strbussid));
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sql);
                     }
                 }
             }
@@ -84,13 +84,13 @@ namespace Libraries
         public override string Del(string Id)
         {
             string Result = "false";
-            HM.DBUtility.DbHelperSQL.ConnectionString = HM.DBUtility.PubConstant.PrivateConnectionString;
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = ELBELIA.DBUtility.PubConstant.PrivateConnectionString;
             DataTable dt = B_Bll.GetList(" LeaveFlowId='" + SqlEscape(Id) + "' ").Tables[0];
             if (dt.Rows.Count > 0)
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    M_Model = BaseModel<HM.Model.Pm.Tb_Pm_LeaveBack>.ToModel(dt.Rows[i]);
+                    M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_LeaveBack>.ToModel(dt.Rows[i]);
                     // Deletion stops at the first approved row. Rows seen before it have already
                     // triggered a delete and returned "true", so the result reflects only the last
                     // row examined.
@@ -174,7 +174,7 @@ namespace Libraries
             parameters[5].Value = "SELECT " + strFile + " FROM " + SQLView + " WHERE 1=1 " + StrCondition;
             parameters[6].Value = SQLParaKey;
             string procedureName = "Proc_System_TurnPage";
-            DataSet ds = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure(procedureName, parameters, "RetDataSet");
+            DataSet ds = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure(procedureName, parameters, "RetDataSet");
             // The output parameters are read only after RunProcedure has run.
             PageCount = Convert.ToInt32(parameters[7].Value);
             Counts = Convert.ToInt32(parameters[8].Value);
@@ -195,7 +195,7 @@ namespace Libraries
         {
             BasePage Base = new BasePage();
             string Result = "";
-            IDbConnection conn = new SqlConnection(HM.DBUtility.PubConstant.PrivateConnectionString);
+            IDbConnection conn = new SqlConnection(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             DataTable dt = new DataTable();
             // The return rows are read for this business Id, ordered by Id, and index i is paired
             // with the leave row at the same index from the next query. Both sets must have
@@ -217,7 +217,7 @@ namespace Libraries
             redb.Dispose(); redb.Close();
             // The display record is updated once up front with the first row's BeOnLeave. It is
             // then loaded again, from the same pre-update data, inside the loop.
-            HM.Model.Pm.Tb_Pm_LeaveShow m_ShowBack = BaseModel<HM.Model.Pm.Tb_Pm_LeaveShow>.ToModel(dtShow.Rows[0]);
+            ELBELIA.Model.Pm.Tb_Pm_LeaveShow m_ShowBack = BaseModel<ELBELIA.Model.Pm.Tb_Pm_LeaveShow>.ToModel(dtShow.Rows[0]);
             m_ShowBack.BeOnLeave = int.Parse(dt.Rows[0]["BeOnLeave"].ToString());
             conn.Update(m_ShowBack);
 
@@ -227,9 +227,9 @@ namespace Libraries
                 {
                     
                     // dtdb must have at least as many rows as dt, or indexing throws.
-                    M_Model_A = BaseModel<HM.Model.Pm.Tb_Pm_Leave>.ToModel(dtdb.Rows[i]);
-                    M_Model_Show = BaseModel<HM.Model.Pm.Tb_Pm_LeaveShow>.ToModel(dtShow.Rows[0]);
-                    M_Model = BaseModel<HM.Model.Pm.Tb_Pm_LeaveBack>.ToModel(dt.Rows[i]);
+                    M_Model_A = BaseModel<ELBELIA.Model.Pm.Tb_Pm_Leave>.ToModel(dtdb.Rows[i]);
+                    M_Model_Show = BaseModel<ELBELIA.Model.Pm.Tb_Pm_LeaveShow>.ToModel(dtShow.Rows[0]);
+                    M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_LeaveBack>.ToModel(dt.Rows[i]);
                     M_Model.CheckState = "已审核";
                     M_Model_A.BeOnLeave = M_Model.BeOnLeave;
                     M_Model_A.StartTime = M_Model.StartTime;
@@ -248,12 +248,12 @@ namespace Libraries
                     // A new connection is opened for each row. Nothing here wraps the three
                     // updates and the procedure call in a transaction, so a failure partway leaves
                     // some tables updated and others not.
-                    conn = new SqlConnection(HM.DBUtility.PubConstant.PrivateConnectionString);
+                    conn = new SqlConnection(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
                     conn.Update(M_Model_Show);
                     conn.Update(M_Model);
                     conn.Update(M_Model_A);
                     //更新销假明细信息
-                    HM.DBUtility.DbHelperSQL.ConnectionString = Base.LoginSQLConnStr;
+                    ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Base.LoginSQLConnStr;
                     SqlParameter[] pram ={
 										  new SqlParameter("@PersonID",SqlDbType.VarChar,100),
                                           new SqlParameter("@StartTime",SqlDbType.DateTime),
@@ -276,7 +276,7 @@ namespace Libraries
                     pram[7].Value = M_Model_A.LeaveTypeName;
                     pram[8].Value = M_Model.RealLeaveDay;
                     string procedureName = "Proc_Tb_Pm_LeaveDetailsGetOrAdd";
-                    DataTable dts = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure(procedureName, pram, "RetDataSet").Tables[0];
+                    DataTable dts = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure(procedureName, pram, "RetDataSet").Tables[0];
                    
 
                     // The result is "" when no rows matched. Callers treat anything other than
@@ -294,7 +294,7 @@ namespace Libraries
         public override string Cancel(string Id)
         {
             string Result = "";
-            HM.DBUtility.DbHelperSQL.ConnectionString = HM.DBUtility.PubConstant.PrivateConnectionString;
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = ELBELIA.DBUtility.PubConstant.PrivateConnectionString;
             // Only non-deleted rows still under review are marked. Approved or already rejected
             // rows are left as they are.
             DataTable dt = B_Bll.GetList(" isnull(IsDelete,0)=0 and CheckState='审核中' and LeaveFlowId='" + SqlEscape(Id) + "' ").Tables[0];
@@ -302,7 +302,7 @@ namespace Libraries
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    M_Model = BaseModel<HM.Model.Pm.Tb_Pm_LeaveBack>.ToModel(dt.Rows[i]);
+                    M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_LeaveBack>.ToModel(dt.Rows[i]);
                     M_Model.CheckState = "审核不通过";
                     B_Bll.Update(M_Model);
                     Result = "true";
@@ -319,7 +319,7 @@ namespace Libraries
         public override string Reject(string Id)
         {
             string Result = "";
-            HM.DBUtility.DbHelperSQL.ConnectionString = HM.DBUtility.PubConstant.PrivateConnectionString;
+            ELBELIA.DBUtility.DbHelperSQL.ConnectionString = ELBELIA.DBUtility.PubConstant.PrivateConnectionString;
             // This uses the same filter as Cancel, but the rows are marked '已驳回' instead of
             // '审核不通过'.
             DataTable dt = B_Bll.GetList(" isnull(IsDelete,0)=0 and CheckState='审核中' and LeaveFlowId='" + SqlEscape(Id) + "' ").Tables[0];
@@ -327,7 +327,7 @@ namespace Libraries
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
-                    M_Model = BaseModel<HM.Model.Pm.Tb_Pm_LeaveBack>.ToModel(dt.Rows[i]);
+                    M_Model = BaseModel<ELBELIA.Model.Pm.Tb_Pm_LeaveBack>.ToModel(dt.Rows[i]);
                     M_Model.CheckState = "已驳回";
                     B_Bll.Update(M_Model);
                     Result = "true";

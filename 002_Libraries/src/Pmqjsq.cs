@@ -7,14 +7,12 @@ using System.Web;
 using System.Text;
 using Newtonsoft.Json;
 using System.Web.Security;
-using DotNet.Utilities;
 using ELBELIA.DBUtility;
 using System.Text.RegularExpressions;
 using Dapper;
 using DapperExtensions;
 using ELBELIA.Model.Pm;
 using ELBELIA.BLL.Pm;
-using Kernel;
 
 namespace Libraries
 {

@@ -1,5 +1,5 @@
-using HM.BLL.Pm;
-using HM.Model.Pm;
+using ELBELIA.BLL.Pm;
+using ELBELIA.Model.Pm;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -76,15 +76,15 @@ namespace Libraries
         {
             BasePage Bp = new BasePage();
             string result = "false";
-            modelAnualLeave = BaseModel<HM.Model.Pm.Tb_Pm_AnnualLeave>.ToModel(Row);
+            modelAnualLeave = BaseModel<ELBELIA.Model.Pm.Tb_Pm_AnnualLeave>.ToModel(Row);
             // Without ParmId no leave record is chosen, and the result stays "false".
             if (Row["ParmId"].ToString() != "")
             {
 
                 //年假主表
-                HM.Model.Pm.Tb_Pm_AnnualLeave modelAnualLeavePara = b_AnualLeave.GetModel(Row["ParmId"].ToString());
+                ELBELIA.Model.Pm.Tb_Pm_AnnualLeave modelAnualLeavePara = b_AnualLeave.GetModel(Row["ParmId"].ToString());
                 //获取配置文件中的年假延期天数
-                DataTable dt = new HM.BLL.Pm.Bll_Tb_Pm_Config().GetAllList().Tables[0];
+                DataTable dt = new ELBELIA.BLL.Pm.Bll_Tb_Pm_Config().GetAllList().Tables[0];
                 int AnnualLeaveDelayDay = 0;
                 if (dt != null && dt.Rows.Count > 0)
                 {
@@ -183,7 +183,7 @@ namespace Libraries
             // and view names supplied by the code.
             arrayParameter[5].Value = "SELECT " + strFile + " FROM " + SQLView + " WHERE 1=1 " + StrCondition;
             arrayParameter[6].Value = SQLParaKey;
-            HM.DBUtility.DbHelperSQLP dbSqlp = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString);
+            ELBELIA.DBUtility.DbHelperSQLP dbSqlp = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
             string cmdText = "Proc_System_TurnPage";
             DataSet ds = dbSqlp.RunProcedure(cmdText, arrayParameter, "RetDataSet");
 

@@ -2,11 +2,11 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
-using HM.Model.HSPR;
-using HM.BLL.HSPR;
-using HM.DBUtility;
+using ELBELIA.Model.HSPR;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.DBUtility;
 using System.Transactions;
-using HM.Model;
+using ELBELIA.Model;
 
 namespace Libraries
 {

@@ -6,7 +6,6 @@ using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BLL;
 using System.Data.SqlClient;
 using Common;
 

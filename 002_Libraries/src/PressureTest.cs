@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Model;
-using BLL;
 using System.Data;
 using System.Configuration;
 using Dapper;

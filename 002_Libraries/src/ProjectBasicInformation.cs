@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Text;
 using Dapper;
 using Newtonsoft.Json;
-using HM.BLL.HSPR;
+using ELBELIA.BLL.HSPR;
 
 namespace Libraries
 {
@@ -382,7 +382,7 @@ namespace Libraries
             try
             {
                 var planInfoID = row["PlanID"].ToString();
-                new HM.BLL.HSPR.Bll_Tb_HSPR_PlanInfo().Delete(planInfoID);
+                new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_PlanInfo().Delete(planInfoID);
                 //删除作业计划过程中上传的附件
                 new Bll_Tb_HSPR_PlanFile().DeleteByPlanInfoID(planInfoID);
 

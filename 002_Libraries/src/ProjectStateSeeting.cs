@@ -3,11 +3,11 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 using Newtonsoft.Json;
-using HM.Model;
-using HM.Model.PublicModel;
+using ELBELIA.Model;
+using Model.SystemBase;
 
 namespace Libraries
 {
@@ -73,7 +73,7 @@ namespace Libraries
             string sql = string.Empty;
             try
             {
-                HM.Model.HSPR.Tb_HSPR_ProjectStateSeeting model = new HM.Model.HSPR.Tb_HSPR_ProjectStateSeeting();
+                ELBELIA.Model.HSPR.Tb_HSPR_ProjectStateSeeting model = new ELBELIA.Model.HSPR.Tb_HSPR_ProjectStateSeeting();
                 AppGlobal.FillModel(dr, model);
                 if (model.ID == "")
                 {

@@ -15,11 +15,9 @@ using System.Data.SqlClient;
 using System.Transactions;
 
 using Newtonsoft.Json;
-using BLL;
-using DBUtility;
+using ELBELIA.DBUtility;
 using Common;
 using Model;
-using KingTop.TWFrame.DBUtility;
 using BusinessRule;
 
 namespace Libraries

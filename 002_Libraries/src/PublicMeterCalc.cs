@@ -2,16 +2,15 @@ using System;
 using System.Web;
 using System.Data;
 using System.Web.SessionState;
-using HM.Model;
+using ELBELIA.Model;
 using BusinessRule;
 using System.Web.UI;
-using HM.Helper;
 using Dapper;
 using DapperExtensions;
 using System.Data.SqlClient;
 using System.Linq;
-using HM.Model.Task;
-using HM.DBUtility;
+using ELBELIA.Model.Task;
+using ELBELIA.DBUtility;
 using System.Text;
 
 namespace Libraries

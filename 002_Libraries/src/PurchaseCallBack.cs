@@ -1,7 +1,5 @@
-using ELBELIA.BLL.WF;
 using ELBELIA.Common;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.WF;
 using ELBELIA.Model.Mt;
 using ELBELIA.BLL.Mt;
 

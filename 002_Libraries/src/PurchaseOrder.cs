@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 namespace Libraries
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 namespace Libraries
 {
@@ -177,7 +177,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             decimal PurchaseMoney = AppGlobal.StrToDec(dr["PurchaseMoney"].ToString());
             //1查询对应的采购流程
-            var bll = new HM.BLL.Mt.Bll_Tb_Mt_PurchaseWorkFlow();
+            var bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_PurchaseWorkFlow();
             DataTable dt1 = bll.GetList(1, "TypeCode='采购计划' AND StartMoney<=" + PurchaseMoney.ToString(System.Globalization.CultureInfo.InvariantCulture) + " AND EndMoney>=" + PurchaseMoney.ToString(System.Globalization.CultureInfo.InvariantCulture), "WorkFlowId ASC").Tables[0];
             if (dt1.Rows.Count > 0)
             {

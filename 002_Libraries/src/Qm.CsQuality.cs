@@ -17,11 +17,6 @@ namespace Libraries
     {
         #region 52 回查整改单据
 
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         public string getHcjlList(DataRow Row)
         {
             int resCount, pageCount;

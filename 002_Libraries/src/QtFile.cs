@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using ELBELIA.BLL.PM;
 using System.Data;
 using Newtonsoft.Json;
 using Common;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using Libraries.Old;
 
 namespace Libraries

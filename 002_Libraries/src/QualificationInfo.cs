@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
 
 namespace Libraries
@@ -51,7 +51,7 @@ namespace Libraries
                 case "Delete":
                     try
                     {
-                        new HM.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().Delete(QualificationID);
+                        new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().Delete(QualificationID);
                         result = "true";
                     }
                     catch (Exception)
@@ -74,8 +74,8 @@ namespace Libraries
         private int Insert(DataRow Row)
         {
             int result = 0;
-            HM.Model.HSPR.Tb_HSPR_QualificationInfo reModel = new HM.Model.HSPR.Tb_HSPR_QualificationInfo();
-           reModel = BaseModel<HM.Model.HSPR.Tb_HSPR_QualificationInfo>.ToModel(Row);
+            ELBELIA.Model.HSPR.Tb_HSPR_QualificationInfo reModel = new ELBELIA.Model.HSPR.Tb_HSPR_QualificationInfo();
+           reModel = BaseModel<ELBELIA.Model.HSPR.Tb_HSPR_QualificationInfo>.ToModel(Row);
             if (string.IsNullOrEmpty(reModel.QualificationID))
             {
                 reModel.QualificationID = Guid.NewGuid().ToString();//存在记录ID
@@ -90,7 +90,7 @@ namespace Libraries
                 //添加
                 try
                 {
-                    result = new HM.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().Add(reModel);
+                    result = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().Add(reModel);
                 }
                 catch (Exception)
                 {
@@ -101,7 +101,7 @@ namespace Libraries
             {
                 try
                 {
-                    result = new HM.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().Update(reModel);
+                    result = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().Update(reModel);
                 }
                 catch (Exception)
                 {
@@ -117,7 +117,7 @@ namespace Libraries
         /// </summary>
         /// <param name="OrganCode"></param>
         /// <returns></returns>
-        public HM.Model.HSPR.Tb_HSPR_QualificationInfo GetModel(string OrganCode)
+        public ELBELIA.Model.HSPR.Tb_HSPR_QualificationInfo GetModel(string OrganCode)
         {
             StringBuilder StrSql = new StringBuilder();
             StrSql.Append("SELECT * FROM Tb_HSPR_QualificationInfo WHERE 1=1");
@@ -129,7 +129,7 @@ namespace Libraries
             {
                 StrSql.Append(" and OrganCode = '"+ Bp.LoginOrganCode+ "'");
             }
-            HM.Model.HSPR.Tb_HSPR_QualificationInfo Model = new HM.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().GetModel(StrSql.ToString());
+            ELBELIA.Model.HSPR.Tb_HSPR_QualificationInfo Model = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().GetModel(StrSql.ToString());
             return Model;
         }
         /// <summary>
@@ -137,12 +137,12 @@ namespace Libraries
         /// </summary>
         /// <param name="QualificationId">前台传来的QualificationId</param>
         /// <returns></returns>
-        public HM.Model.HSPR.Tb_HSPR_QualificationInfo GetModelByQualificationId(string QualificationId)
+        public ELBELIA.Model.HSPR.Tb_HSPR_QualificationInfo GetModelByQualificationId(string QualificationId)
         {
             StringBuilder StrSql = new StringBuilder();
             StrSql.Append("SELECT * FROM Tb_HSPR_QualificationInfo WHERE 1=1");
             StrSql.Append( "and QualificationId = '"+ (QualificationId ?? string.Empty).Replace("'", "''") + "'");      
-            HM.Model.HSPR.Tb_HSPR_QualificationInfo Model = new HM.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().GetModel(StrSql.ToString());
+            ELBELIA.Model.HSPR.Tb_HSPR_QualificationInfo Model = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().GetModel(StrSql.ToString());
             return Model;
         }
 
@@ -151,7 +151,7 @@ namespace Libraries
         /// </summary>
         public DataSet GetList(out int PageCount,out int Counts, string strWhere, int PageIndex, int PageSize, string SortField, int sort)
         {
-            return new HM.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().GetList(out PageCount,out Counts, strWhere, PageIndex, PageSize, SortField, sort);
+            return new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_QualificationInfo().GetList(out PageCount,out Counts, strWhere, PageIndex, PageSize, SortField, sort);
         }
 
     }

@@ -7,13 +7,12 @@ namespace Libraries
     using System.Data.SqlClient;
     using System.Linq;
 
-    using BLL;
     using BusinessRule;
     using Common;
     using Dapper;
     using DBComTables.TELTEVIA;
     using ExpertOne.MSG;
-    using HM.DBUtility;
+    using ELBELIA.DBUtility;
     using Newtonsoft.Json.Linq;
 
     using VelneRo = BusinessRule.VelneRo;

@@ -13,7 +13,7 @@ using System.Transactions;
 using System.Net.Configuration;
 using TWTools;
 using BusinessRule;
-using DBUtility;
+using ELBELIA.DBUtility;
 using Model;
 using Libraries.核心;
 

@@ -142,11 +142,11 @@ namespace Libraries
             }
             if (CustCode.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And CustCode like '%" + Libraries.AppGlobal.ToWildcard(CustCode.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And CustCode like '%" + AppGlobal.ToWildcard(CustCode.ToString().Trim()).Replace("'", "''") + "%'";
             }
             if (CustName.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And CustName like '%" + Libraries.AppGlobal.ToWildcard(CustName.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And CustName like '%" + AppGlobal.ToWildcard(CustName.ToString().Trim()).Replace("'", "''") + "%'";
             }
             DataSet ds = Libraries.BaseGetData.GetList(ContionString, out Ftotal, out FpageCount, Sqlstr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Cust_Filter", "IID");
             string json = Libraries.JSONHelper.ToEasyUiGrid(ds);

@@ -141,11 +141,11 @@ namespace Libraries
             }
             if (CustTypeCode.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And CustTypeCode like '%" + Libraries.AppGlobal.ToWildcard(CustTypeCode.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And CustTypeCode like '%" + AppGlobal.ToWildcard(CustTypeCode.ToString().Trim()).Replace("'", "''") + "%'";
             }
             if (CustTypeName.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And CustTypeName like '%" + Libraries.AppGlobal.ToWildcard(CustTypeName.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And CustTypeName like '%" + AppGlobal.ToWildcard(CustTypeName.ToString().Trim()).Replace("'", "''") + "%'";
             }
             DataSet ds = Libraries.BaseGetData.GetList(ContionString, out Ftotal, out FpageCount, Sqlstr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_CustType_Filter", "IID");
             string json = Libraries.JSONHelper.ToEasyUiGrid(ds);

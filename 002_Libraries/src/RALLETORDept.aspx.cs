@@ -137,11 +137,11 @@ namespace Libraries
             }
             if (DepCode.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And DepCode like '%" + Libraries.AppGlobal.ToWildcard(DepCode.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And DepCode like '%" + AppGlobal.ToWildcard(DepCode.ToString().Trim()).Replace("'", "''") + "%'";
             }
             if (DepName.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And DepName like '%" + Libraries.AppGlobal.ToWildcard(DepName.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And DepName like '%" + AppGlobal.ToWildcard(DepName.ToString().Trim()).Replace("'", "''") + "%'";
             }
             DataSet ds = Libraries.BaseGetData.GetList(ContionString, out Ftotal, out FpageCount, Sqlstr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Dept_Filter", "IID");
             string json = Libraries.JSONHelper.ToEasyUiGrid(ds);

@@ -137,11 +137,11 @@ namespace Libraries
             }
             if (DsignCode.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And DsignCode like '%" + Libraries.AppGlobal.ToWildcard(DsignCode.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And DsignCode like '%" + AppGlobal.ToWildcard(DsignCode.ToString().Trim()).Replace("'", "''") + "%'";
             }
             if (DsignName.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And DsignName like '%" + Libraries.AppGlobal.ToWildcard(DsignName.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And DsignName like '%" + AppGlobal.ToWildcard(DsignName.ToString().Trim()).Replace("'", "''") + "%'";
             }
             DataSet ds = Libraries.BaseGetData.GetList(ContionString, out Ftotal, out FpageCount, Sqlstr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Dsign_Filter", "IID");
             string json = Libraries.JSONHelper.ToEasyUiGrid(ds);

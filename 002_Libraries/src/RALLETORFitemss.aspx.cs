@@ -142,11 +142,11 @@ namespace Libraries
             }
             if (FitemssCode.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And FitemssCode like '%" + Libraries.AppGlobal.ToWildcard(FitemssCode.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And FitemssCode like '%" + AppGlobal.ToWildcard(FitemssCode.ToString().Trim()).Replace("'", "''") + "%'";
             }
             if (FitemssName.ToString().Trim() != "")
             {
-                Sqlstr = Sqlstr + " And FitemssName like '%" + Libraries.AppGlobal.ToWildcard(FitemssName.ToString().Trim()).Replace("'", "''") + "%'";
+                Sqlstr = Sqlstr + " And FitemssName like '%" + AppGlobal.ToWildcard(FitemssName.ToString().Trim()).Replace("'", "''") + "%'";
             }
             DataSet ds = Libraries.BaseGetData.GetList(ContionString, out Ftotal, out FpageCount, Sqlstr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Fitemss_Filter", "IID");
             string json = Libraries.JSONHelper.ToEasyUiGrid(ds);

@@ -5,7 +5,7 @@ using System.Data;
 using System.Dynamic;
 using Model;
 using BLL;
-using DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables;
 using Common;
 

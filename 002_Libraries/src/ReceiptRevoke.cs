@@ -127,9 +127,9 @@ namespace Libraries
         {
             string strResult = "true"; 
             SqlConnection Connection = new SqlConnection(Bp.LoginSQLConnStr);
-            HM.Model.Mt.Tb_Mt_Storage model = new HM.Model.Mt.Tb_Mt_Storage();
-            HM.Model.Mt.Tb_Mt_StorageDetail dtlModel = new HM.Model.Mt.Tb_Mt_StorageDetail();
-            model = Connection.Query<HM.Model.Mt.Tb_Mt_Storage>("select * from Tb_Mt_Storage where Id=@Id", new { Id = Id }).SingleOrDefault();
+            ELBELIA.Model.Mt.Tb_Mt_Storage model = new ELBELIA.Model.Mt.Tb_Mt_Storage();
+            ELBELIA.Model.Mt.Tb_Mt_StorageDetail dtlModel = new ELBELIA.Model.Mt.Tb_Mt_StorageDetail();
+            model = Connection.Query<ELBELIA.Model.Mt.Tb_Mt_Storage>("select * from Tb_Mt_Storage where Id=@Id", new { Id = Id }).SingleOrDefault();
             DataTable dtDtl = Connection.ExecuteReader("select * from View_Tb_Mt_StorageDetail_Filter where StorageId=@StorageId", new { StorageId = Id }).ToDataSet().Tables[0];
             Connection.Dispose();
             using (Connection = new SqlConnection(Bp.LoginSQLConnStr))//以下数据出现异常,返回false
@@ -162,7 +162,7 @@ namespace Libraries
                     if (model.StorageType == "调拨入库") model.State = "审核不通过";
                     if (model.StorageType == "盘盈入库") model.State = "审核不通过";
                     #endregion
-                    DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_Storage>(Connection,model,transaction);
+                    DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_Storage>(Connection,model,transaction);
                     DeleteBussCheck(Connection, Id, transaction);
                     #region 删除已有数据()
                     foreach (DataRow Row in dtDtl.Rows)
@@ -198,7 +198,7 @@ namespace Libraries
         /// <param name="transaction"></param>
         private static void SetPurchaseDetail(SqlConnection con, DataRow Row, IDbTransaction transaction)
         {
-            HM.Model.Mt.Tb_Mt_PurchaseDetail model = con.Query<HM.Model.Mt.Tb_Mt_PurchaseDetail>(
+            ELBELIA.Model.Mt.Tb_Mt_PurchaseDetail model = con.Query<ELBELIA.Model.Mt.Tb_Mt_PurchaseDetail>(
                 " select * from Tb_Mt_PurchaseDetail where Id=@Id", new
                 {
                     Id = Row["PurchaseDetailId"]
@@ -206,7 +206,7 @@ namespace Libraries
             if (model != null && model.InCount > 0)
             {
                 model.InCount = model.InCount - AppGlobal.StrToDec(Row["Quantity"].ToString());
-                DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_PurchaseDetail>(con,model,transaction);
+                DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_PurchaseDetail>(con,model,transaction);
                 model = null;
             }
         }
@@ -218,7 +218,7 @@ namespace Libraries
         /// <param name="transaction"></param>
         private static void SetPurchasePlanDetail(SqlConnection con, DataRow Row, IDbTransaction transaction)
         {
-            HM.Model.Mt.Tb_Mt_PurchasePlanDetail model = con.Query<HM.Model.Mt.Tb_Mt_PurchasePlanDetail>(
+            ELBELIA.Model.Mt.Tb_Mt_PurchasePlanDetail model = con.Query<ELBELIA.Model.Mt.Tb_Mt_PurchasePlanDetail>(
                 " select * from Tb_Mt_PurchasePlanDetail where Id=@Id", new
                 {
                     Id = Row["PurchasePlanDetailid"]
@@ -226,7 +226,7 @@ namespace Libraries
             if (model != null && model.InCount > 0)
             {
                 model.InCount = model.InCount - AppGlobal.StrToDec(Row["Quantity"].ToString());
-                DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_PurchasePlanDetail>(con,model,transaction);
+                DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_PurchasePlanDetail>(con,model,transaction);
                 model = null;
             }
         }
@@ -239,9 +239,9 @@ namespace Libraries
         {
             string strResult = "true"; 
             SqlConnection Connection = new SqlConnection(Bp.LoginSQLConnStr);
-            HM.Model.Mt.Tb_Mt_Storage model = new HM.Model.Mt.Tb_Mt_Storage();
-            HM.Model.Mt.Tb_Mt_StorageDetail dtlModel = new HM.Model.Mt.Tb_Mt_StorageDetail();
-            model = Connection.Query<HM.Model.Mt.Tb_Mt_Storage>("select * from Tb_Mt_Storage where Id=@Id", new { Id = Id }).SingleOrDefault();
+            ELBELIA.Model.Mt.Tb_Mt_Storage model = new ELBELIA.Model.Mt.Tb_Mt_Storage();
+            ELBELIA.Model.Mt.Tb_Mt_StorageDetail dtlModel = new ELBELIA.Model.Mt.Tb_Mt_StorageDetail();
+            model = Connection.Query<ELBELIA.Model.Mt.Tb_Mt_Storage>("select * from Tb_Mt_Storage where Id=@Id", new { Id = Id }).SingleOrDefault();
             DataTable dtDtl = Connection.ExecuteReader("select * from View_Tb_Mt_StorageDetail_Filter where StorageId=@StorageId", new { StorageId = Id }).ToDataSet().Tables[0];
             Connection.Dispose();
             using (Connection = new SqlConnection(Bp.LoginSQLConnStr))//以下数据出现异常,返回false
@@ -274,7 +274,7 @@ namespace Libraries
                     if (model.StorageType == "调拨入库") model.State = "审核不通过";
                     if (model.StorageType == "盘盈入库") model.State = "审核不通过";
                     #endregion
-                    DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_Storage>(Connection, model, transaction);
+                    DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_Storage>(Connection, model, transaction);
                     DeleteBussCheck(Connection, Id, transaction);
                     #region 删除已有数据()
                     foreach (DataRow Row in dtDtl.Rows)
@@ -311,8 +311,8 @@ namespace Libraries
         {
             string strResult = "true";
             SqlConnection Connection = new SqlConnection(Bp.LoginSQLConnStr);
-            HM.Model.Mt.Tb_Mt_Storage model = new HM.Model.Mt.Tb_Mt_Storage();
-            HM.Model.Mt.Tb_Mt_StorageDetail dtlModel = new HM.Model.Mt.Tb_Mt_StorageDetail();
+            ELBELIA.Model.Mt.Tb_Mt_Storage model = new ELBELIA.Model.Mt.Tb_Mt_Storage();
+            ELBELIA.Model.Mt.Tb_Mt_StorageDetail dtlModel = new ELBELIA.Model.Mt.Tb_Mt_StorageDetail();
             DataTable dtDtl = Connection.ExecuteReader("select * from View_Tb_Mt_StorageDetail_Filter where StorageId = @StorageId", new { StorageId = Id }).ToDataSet().Tables[0];
             Connection.Dispose();
             foreach (DataRow row in dtDtl.Rows)
@@ -339,7 +339,7 @@ namespace Libraries
                         return "false:无法撤销，该入库单已付款";
                     }
                     #endregion
-                    model = Connection.Query<HM.Model.Mt.Tb_Mt_Storage>("select * from Tb_Mt_Storage where Id=@Id", new { Id = Id },transaction).SingleOrDefault();
+                    model = Connection.Query<ELBELIA.Model.Mt.Tb_Mt_Storage>("select * from Tb_Mt_Storage where Id=@Id", new { Id = Id },transaction).SingleOrDefault();
                     #region 检查状态进行修改
                     if (model.StorageType == "计划采购") model.State = "未启动";
                     if (model.StorageType == "非计划采购") model.State = "未启动";
@@ -347,7 +347,7 @@ namespace Libraries
                     if (model.StorageType == "调拨入库") model.State = "审核不通过";
                     if (model.StorageType == "盘盈入库") model.State = "审核不通过";
                     #endregion
-                    DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_Storage>(Connection,model,transaction);
+                    DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_Storage>(Connection,model,transaction);
                     DeleteBussCheck(Connection, Id, transaction);
                     #region 删除已有数据()
                     foreach (DataRow Row in dtDtl.Rows)
@@ -426,9 +426,9 @@ namespace Libraries
         {
             string strResult = "true";
             SqlConnection Connection = new SqlConnection(Bp.LoginSQLConnStr);
-            HM.Model.Mt.Tb_Mt_CheckOut model = new HM.Model.Mt.Tb_Mt_CheckOut();
-            HM.Model.Mt.Tb_Mt_StorageDetail dtlModel = new HM.Model.Mt.Tb_Mt_StorageDetail();
-            model = Connection.Query<HM.Model.Mt.Tb_Mt_CheckOut>("select * from Tb_Mt_CheckOut where Id=@Id", new { Id = Id }).SingleOrDefault();
+            ELBELIA.Model.Mt.Tb_Mt_CheckOut model = new ELBELIA.Model.Mt.Tb_Mt_CheckOut();
+            ELBELIA.Model.Mt.Tb_Mt_StorageDetail dtlModel = new ELBELIA.Model.Mt.Tb_Mt_StorageDetail();
+            model = Connection.Query<ELBELIA.Model.Mt.Tb_Mt_CheckOut>("select * from Tb_Mt_CheckOut where Id=@Id", new { Id = Id }).SingleOrDefault();
             DataTable dtDtl = Connection.ExecuteReader("select * from View_Tb_Mt_CheckOutDetail_Filter where CheckOutId=@CheckOutId", new { CheckOutId = Id }).ToDataSet().Tables[0];
             Connection.Dispose();
 
@@ -457,7 +457,7 @@ namespace Libraries
                     if (model.CheckOutType == "盘亏出库") model.State = "审核不通过";
                     if (model.CheckOutType == "调拨出库") model.State = "审核不通过";
                     #endregion
-                    DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_CheckOut>(Connection,model, transaction);
+                    DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_CheckOut>(Connection,model, transaction);
                     DeleteBussCheck(Connection, Id, transaction);
                     #region 删除已有数据()
                     foreach (DataRow Row in dtDtl.Rows)
@@ -487,10 +487,10 @@ namespace Libraries
         private string RevokeCheckOut1001(string Id)
         {
             string strResult = "true";
-            HM.Model.Mt.Tb_Mt_CheckOut model = new HM.Model.Mt.Tb_Mt_CheckOut();
-            HM.Model.Mt.Tb_Mt_StorageDetail dtlModel = new HM.Model.Mt.Tb_Mt_StorageDetail();
+            ELBELIA.Model.Mt.Tb_Mt_CheckOut model = new ELBELIA.Model.Mt.Tb_Mt_CheckOut();
+            ELBELIA.Model.Mt.Tb_Mt_StorageDetail dtlModel = new ELBELIA.Model.Mt.Tb_Mt_StorageDetail();
             SqlConnection Connection = new SqlConnection(Bp.LoginSQLConnStr);
-            model = Connection.Query<HM.Model.Mt.Tb_Mt_CheckOut>("select * from Tb_Mt_CheckOut where Id=@Id", new { Id = Id }).SingleOrDefault();
+            model = Connection.Query<ELBELIA.Model.Mt.Tb_Mt_CheckOut>("select * from Tb_Mt_CheckOut where Id=@Id", new { Id = Id }).SingleOrDefault();
             DataTable dtDtl = Connection.ExecuteReader("select * from View_Tb_Mt_CheckOutDetail_Filter where CheckOutId=@CheckOutId", new { CheckOutId = Id }).ToDataSet().Tables[0];
             Connection.Dispose();
             using (Connection = new SqlConnection(Bp.LoginSQLConnStr))//以下数据出现异常,返回false
@@ -504,9 +504,9 @@ namespace Libraries
                     #region 入库记录状态修改
                     foreach (DataRow Row in dtDtl.Rows)
                     {
-                        dtlModel = Connection.Query<HM.Model.Mt.Tb_Mt_StorageDetail>("select * from Tb_Mt_StorageDetail where Id=@Id", new { Id = Row["StorageDetailId"] }, transaction).SingleOrDefault();
+                        dtlModel = Connection.Query<ELBELIA.Model.Mt.Tb_Mt_StorageDetail>("select * from Tb_Mt_StorageDetail where Id=@Id", new { Id = Row["StorageDetailId"] }, transaction).SingleOrDefault();
                         dtlModel.CheckOut = dtlModel.CheckOut - AppGlobal.StrToDec(Row["Quantity"].ToString());
-                        DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_StorageDetail>(Connection,dtlModel, transaction);
+                        DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_StorageDetail>(Connection,dtlModel, transaction);
                     }
                     #endregion
                     #region 检查状态进行修改
@@ -514,7 +514,7 @@ namespace Libraries
                     if (model.CheckOutType == "盘亏出库") model.State = "审核不通过";
                     if (model.CheckOutType == "调拨出库") model.State = "审核不通过";
                     #endregion
-                    DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_CheckOut>(Connection, model, transaction);
+                    DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_CheckOut>(Connection, model, transaction);
                     DeleteBussCheck(Connection, Id, transaction);
                     #region 删除已有数据()
                     foreach (DataRow Row in dtDtl.Rows)
@@ -544,12 +544,12 @@ namespace Libraries
         private string RevokeCheckOut1000(string Id)
         {
             string strResult = "true";
-            HM.Model.Mt.Tb_Mt_CheckOut model = new HM.Model.Mt.Tb_Mt_CheckOut();
-            HM.Model.Mt.Tb_Mt_StorageDetail dtlModel = new HM.Model.Mt.Tb_Mt_StorageDetail();
+            ELBELIA.Model.Mt.Tb_Mt_CheckOut model = new ELBELIA.Model.Mt.Tb_Mt_CheckOut();
+            ELBELIA.Model.Mt.Tb_Mt_StorageDetail dtlModel = new ELBELIA.Model.Mt.Tb_Mt_StorageDetail();
 
             SqlConnection Connection = new SqlConnection(Bp.LoginSQLConnStr);
-            model = Connection.Query<HM.Model.Mt.Tb_Mt_CheckOut>("select * from Tb_Mt_CheckOut where Id=@Id", new { Id = Id }).SingleOrDefault();
-            HM.BLL.Mt.Bll_Tb_Mt_CheckOutDetail dtlBll = new HM.BLL.Mt.Bll_Tb_Mt_CheckOutDetail();
+            model = Connection.Query<ELBELIA.Model.Mt.Tb_Mt_CheckOut>("select * from Tb_Mt_CheckOut where Id=@Id", new { Id = Id }).SingleOrDefault();
+            ELBELIA.BLL.Mt.Bll_Tb_Mt_CheckOutDetail dtlBll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_CheckOutDetail();
             DataTable dtDtl = Connection.ExecuteReader("select * from View_Tb_Mt_CheckOutDetail_Filter where CheckOutId=@CheckOutId", new { CheckOutId = Id }).ToDataSet().Tables[0];
             Connection.Dispose();
             using (Connection = new SqlConnection(Bp.LoginSQLConnStr))//以下数据出现异常,返回false
@@ -563,9 +563,9 @@ namespace Libraries
                     #region 入库记录状态修改
                     foreach (DataRow Row in dtDtl.Rows)
                     {
-                        dtlModel = Connection.Query<HM.Model.Mt.Tb_Mt_StorageDetail>("select * from Tb_Mt_StorageDetail where Id=@Id", new { Id = Row["StorageDetailId"] }, transaction).SingleOrDefault();
+                        dtlModel = Connection.Query<ELBELIA.Model.Mt.Tb_Mt_StorageDetail>("select * from Tb_Mt_StorageDetail where Id=@Id", new { Id = Row["StorageDetailId"] }, transaction).SingleOrDefault();
                         dtlModel.CheckOut = dtlModel.CheckOut - AppGlobal.StrToDec(Row["Quantity"].ToString());
-                        DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_StorageDetail>(Connection,dtlModel, transaction);
+                        DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_StorageDetail>(Connection,dtlModel, transaction);
                     }
                     #endregion
                     #region 检查状态进行修改
@@ -573,7 +573,7 @@ namespace Libraries
                     if (model.CheckOutType == "盘亏出库") model.State = "审核不通过";
                     if (model.CheckOutType == "调拨出库") model.State = "审核不通过";
                     #endregion
-                    DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_CheckOut>(Connection,model, transaction);
+                    DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_CheckOut>(Connection,model, transaction);
                     DeleteBussCheck(Connection, Id, transaction);
                     #region 删除已有数据()
                     foreach (DataRow Row in dtDtl.Rows)
@@ -665,7 +665,7 @@ namespace Libraries
         private bool CheckStor(SqlConnection con, string Id, IDbTransaction transaction)
         {
             string sql = "select * from Tb_Mt_BillInfo where StorageId like '%' + @StorageId + '%' and IsDelete=0";
-            var model = con.Query<HM.Model.Mt.Tb_Mt_BillInfo>(sql, new { StorageId = Id }, transaction).ToList();
+            var model = con.Query<ELBELIA.Model.Mt.Tb_Mt_BillInfo>(sql, new { StorageId = Id }, transaction).ToList();
             if (model.Count > 0 && model[0].IsPayment == 0)
             {
                 return true;
@@ -728,7 +728,7 @@ namespace Libraries
                     {
                         if (temp != "")
                         {
-                            var model = con.Query<HM.Model.Mt.Tb_Mt_Storage>("select * from Tb_Mt_Storage where Id=@Id", new { Id = temp }).SingleOrDefault();
+                            var model = con.Query<ELBELIA.Model.Mt.Tb_Mt_Storage>("select * from Tb_Mt_Storage where Id=@Id", new { Id = temp }).SingleOrDefault();
                             if (model != null)
                             {
                                 ReceiptSign += model.ReceiptSign + ",";
@@ -753,8 +753,8 @@ namespace Libraries
             {
                 string str = "true";
                 string strHidOpType = row["HidOpType"].ToString();//判断状态
-                HM.BLL.Mt.Bll_Tb_Mt_BillInfo bll = new HM.BLL.Mt.Bll_Tb_Mt_BillInfo();
-                HM.Model.Mt.Tb_Mt_BillInfo model = BaseModel<HM.Model.Mt.Tb_Mt_BillInfo>.ToModel(row);
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_BillInfo bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_BillInfo();
+                ELBELIA.Model.Mt.Tb_Mt_BillInfo model = BaseModel<ELBELIA.Model.Mt.Tb_Mt_BillInfo>.ToModel(row);
                 model.IsDelete = 0;
                 try
                 {
@@ -764,12 +764,12 @@ namespace Libraries
                         if (CheckStorage(model.StorageId))
                         {
                             model.Id = Guid.NewGuid().ToString();
-                            DapperExtensions.DapperExtensions.Insert<HM.Model.Mt.Tb_Mt_BillInfo>(con, model);
+                            DapperExtensions.DapperExtensions.Insert<ELBELIA.Model.Mt.Tb_Mt_BillInfo>(con, model);
                         }
                     }
                     if (strHidOpType == "edit")
                     {
-                        DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_BillInfo>(con, model);
+                        DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_BillInfo>(con, model);
                     }
                 }
                 catch (Exception e)
@@ -792,7 +792,7 @@ namespace Libraries
         {
             IDbConnection con = new SqlConnection(Bp.LoginSQLConnStr);
             string sql = "select * from Tb_Mt_BillInfo where StorageId like '%' + @StorageId + '%' and IsDelete=0";
-            var model = con.Query<HM.Model.Mt.Tb_Mt_BillInfo>(sql, new { StorageId = storageId }).ToList();
+            var model = con.Query<ELBELIA.Model.Mt.Tb_Mt_BillInfo>(sql, new { StorageId = storageId }).ToList();
             if (model.Count > 0)
             {
                 return false;
@@ -813,7 +813,7 @@ namespace Libraries
             if (row != null)
             {
                 string str = "true";
-                HM.BLL.Mt.Bll_Tb_Mt_BillInfo bll = new HM.BLL.Mt.Bll_Tb_Mt_BillInfo();
+                ELBELIA.BLL.Mt.Bll_Tb_Mt_BillInfo bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_BillInfo();
                 try
                 {
                     bll.Delete(row["Id"].ToString());
@@ -1026,7 +1026,7 @@ namespace Libraries
             string strResult = "true";
             #region 根据采购计划查询数据仓库是否存在
             SqlConnection Connection = new SqlConnection(Bp.LoginSQLConnStr);
-            HM.Model.Mt.Tb_Mt_PurchasePlan model = Connection.Query<HM.Model.Mt.Tb_Mt_PurchasePlan>("select * from Tb_Mt_PurchasePlan where Id=@Id", new { Id = PlanId }).SingleOrDefault();
+            ELBELIA.Model.Mt.Tb_Mt_PurchasePlan model = Connection.Query<ELBELIA.Model.Mt.Tb_Mt_PurchasePlan>("select * from Tb_Mt_PurchasePlan where Id=@Id", new { Id = PlanId }).SingleOrDefault();
             if (model == null || model.Id == "")
             {
                 return "false:无法撤销,未找到此计划采购";
@@ -1065,7 +1065,7 @@ namespace Libraries
                     }
                     DeleteBussCheck(Connection, model.Id, transaction);
                     model.State = "未启动";
-                    DapperExtensions.DapperExtensions.Update<HM.Model.Mt.Tb_Mt_PurchasePlan>(Connection,model, transaction);
+                    DapperExtensions.DapperExtensions.Update<ELBELIA.Model.Mt.Tb_Mt_PurchasePlan>(Connection,model, transaction);
                     transaction.Commit();
                 }
                 catch (Exception exp)

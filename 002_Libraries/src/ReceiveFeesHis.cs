@@ -10,7 +10,7 @@ using Model;
 using KernelDev;
 using BLL;
 using BusinessRule;
-using DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables;
 using Libraries.BaseSQL;
 using Libraries.Charges;

@@ -15,7 +15,7 @@ using System.Security.Cryptography;
 using System.IO.Compression;
 using System.Transactions;
 using System.Runtime.InteropServices;
-using DBUtility;
+using ELBELIA.DBUtility;
 using BLL;
 using Model;
 using KernelDev.DataAchieve;

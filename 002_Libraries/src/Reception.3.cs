@@ -33,7 +33,6 @@ namespace Libraries
     /// </summary>
     public partial class Reception : PubInfo
     {
-        private KernelDev.DataAccess.DataAccess DAccess;
 
      
 

@@ -1,6 +1,4 @@
 using KernelDev;
-using KernelDev.BussinessInterface;
-using KernelDev.BaseLog;
 using BusinessRule;
 
 namespace Libraries

@@ -10,9 +10,9 @@ using DBComTables.Charges;
 using System.Transactions;
 using BusinessRule;
 using System.Data.SqlClient;
-using HM.DBUtility;
-using HM.BLL.HSPR;
-using HM.Model.HSPR;
+using ELBELIA.DBUtility;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.Model.HSPR;
 
 
 //退款业务
@@ -398,9 +398,9 @@ namespace Libraries
             }
             else
             {
-                Model.M_view_HSPR_RefundFees_Filter Mm = new Model.M_view_HSPR_RefundFees_Filter();
+                ELBELIA.Model.M_view_HSPR_RefundFees_Filter Mm = new ELBELIA.Model.M_view_HSPR_RefundFees_Filter();
                 DataSet Ds = new DataSet();
-                BaseFun.GetEasyUiDs<Model.M_view_HSPR_RefundFees_Filter>(Mm, ref Ds);
+                BaseFun.GetEasyUiDs<ELBELIA.Model.M_view_HSPR_RefundFees_Filter>(Mm, ref Ds);
                 return JSONHelper.ToEasyUiGrid(Ds);
             }
 
@@ -443,9 +443,9 @@ namespace Libraries
             }
             else
             {
-                Model.M_view_HSPR_PrecRefundAudit_Filter Mm = new Model.M_view_HSPR_PrecRefundAudit_Filter();
+                ELBELIA.Model.M_view_HSPR_PrecRefundAudit_Filter Mm = new ELBELIA.Model.M_view_HSPR_PrecRefundAudit_Filter();
                 DataSet Ds = new DataSet();
-                BaseFun.GetEasyUiDs<Model.M_view_HSPR_PrecRefundAudit_Filter>(Mm, ref Ds);
+                BaseFun.GetEasyUiDs<ELBELIA.Model.M_view_HSPR_PrecRefundAudit_Filter>(Mm, ref Ds);
                 return JSONHelper.ToEasyUiGrid(Ds);
             }
 
@@ -644,8 +644,8 @@ namespace Libraries
                 }
                 DataTable dt = Newtonsoft.Json.JsonConvert.DeserializeObject<DataTable>(dData);
 
-                HM.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail model = new HM.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail();
-                HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
+                ELBELIA.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail model = new ELBELIA.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail();
+                ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
 
                 foreach (DataRow item in dt.Rows)
                 {
@@ -694,7 +694,7 @@ namespace Libraries
                         {
                             strPrecSQL = strPrecSQL + " and FeesID = " + AppGlobal.StrToLong(item["FeesID"].ToString());
                         }
-                        DataTable dtPrec = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_PreCostsFees_CutPage(ref totalCount, ref pageCount, strPrecSQL, 1, 1);
+                        DataTable dtPrec = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_PreCostsFees_CutPage(out totalCount, out pageCount, strPrecSQL, 1, 1);
                         if (dtPrec.Rows.Count > 0)
                         {
                             iPrecID = AppGlobal.StrToLong(dtPrec.Rows[0]["PrecID"].ToString());
@@ -1056,9 +1056,9 @@ namespace Libraries
                     }
 
                     //更新明细
-                    HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll1 = new HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
+                    ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll1 = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
 
-                    HM.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail model1 = new HM.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail();
+                    ELBELIA.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail model1 = new ELBELIA.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail();
 
                     model1.ID = GetFeesID;
                     model1.RefundID = iRefundID;
@@ -1104,7 +1104,7 @@ namespace Libraries
             string strSQLEx = "";
             try
             {
-                HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
+                ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
                 string id = "";
                 if (Data.Columns.Contains("ID") && !string.IsNullOrWhiteSpace(dr["ID"].ToString()))
                 {
@@ -1161,8 +1161,8 @@ namespace Libraries
             string strJson = "false|删除失败";
             try
             {
-                HM.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail model = new HM.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail();
-                HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
+                ELBELIA.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail model = new ELBELIA.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail();
+                ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
 
                 string id = "";
                 if (Data.Columns.Contains("ID") && !string.IsNullOrWhiteSpace(dr["ID"].ToString()))
@@ -1203,7 +1203,7 @@ namespace Libraries
             string rtn = "true";
             try
             {
-                HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll1 = new HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
+                ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll1 = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
                 DataRow dr = Data.Rows[0];
                 string adjunctCode = "";
                 if (Data.Columns.Contains("AdjunctCode") && !string.IsNullOrWhiteSpace(dr["AdjunctCode"].ToString()))
@@ -1227,8 +1227,8 @@ namespace Libraries
             string strJson = "false|删除失败";
             try
             {
-                HM.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail model = new HM.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail();
-                HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
+                ELBELIA.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail model = new ELBELIA.Model.HSPR.Tb_HSPR_RefundFeesApplyDetail();
+                ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
 
                 string ApplyID = "";
                 if (Data.Columns.Contains("ApplyID") && !string.IsNullOrWhiteSpace(dr["ApplyID"].ToString()))
@@ -1290,7 +1290,7 @@ namespace Libraries
                 {
                     strWhere = dr["ID"].ToString();
                 }
-                HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new HM.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
+                ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply bll = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RefundFeesApply();
                 //依次删除(流水)业主退款管理
                 DataTable dt1 = new DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).Query("select * from View_HSPR_RefundFeesApply_Detail_Filter where Id='" + strWhere.Replace("'", "''") + "'").Tables[0];
                 DataRow dr1;

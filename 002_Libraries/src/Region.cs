@@ -2,9 +2,8 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using BLL;
 using Model;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {
@@ -82,13 +81,13 @@ namespace Libraries
                             strSQLTemp = "DELETE FROM Tb_HSPR_RegionHousekeeper WHERE  CommID=" + model.CommID + " AND RegionID=" + model.RegionID;
                             new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSQLTemp);
 
-                            HM.Model.HSPR.Tb_HSPR_RegionHousekeeper regron = new HM.Model.HSPR.Tb_HSPR_RegionHousekeeper();
+                            ELBELIA.Model.HSPR.Tb_HSPR_RegionHousekeeper regron = new ELBELIA.Model.HSPR.Tb_HSPR_RegionHousekeeper();
                             regron.IID = System.Guid.NewGuid();
                             regron.CommID = model.CommID;
                             regron.RoleCode = roleCode;
                             regron.UserCode = userCode;
                             regron.RegionID = model.RegionID;
-                            HM.BLL.HSPR.Bll_Tb_HSPR_RegionHousekeeper bllbuildhskeep = new HM.BLL.HSPR.Bll_Tb_HSPR_RegionHousekeeper();
+                            ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RegionHousekeeper bllbuildhskeep = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RegionHousekeeper();
                             bllbuildhskeep.Add(regron);
 
                             #region
@@ -128,13 +127,13 @@ namespace Libraries
                             strSQLTemp = "DELETE FROM Tb_HSPR_RegionHousekeeper WHERE  CommID=" + model.CommID + " AND RegionID=" + model.RegionID;
                             new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSQLTemp);
 
-                            HM.Model.HSPR.Tb_HSPR_RegionHousekeeper regron = new HM.Model.HSPR.Tb_HSPR_RegionHousekeeper();
+                            ELBELIA.Model.HSPR.Tb_HSPR_RegionHousekeeper regron = new ELBELIA.Model.HSPR.Tb_HSPR_RegionHousekeeper();
                             regron.IID = System.Guid.NewGuid();
                             regron.CommID = model.CommID;
                             regron.RoleCode = roleCode;
                             regron.UserCode = userCode;
                             regron.RegionID = model.RegionID;
-                            HM.BLL.HSPR.Bll_Tb_HSPR_RegionHousekeeper bllbuildhskeep = new HM.BLL.HSPR.Bll_Tb_HSPR_RegionHousekeeper();
+                            ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RegionHousekeeper bllbuildhskeep = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_RegionHousekeeper();
                             bllbuildhskeep.Add(regron);
 
                             #region

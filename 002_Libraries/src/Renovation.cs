@@ -4,10 +4,10 @@ using System.Linq;
 using Common;
 using Newtonsoft.Json;
 using System.Text;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
-using HM.Model;
-using HM.Model.Reno;
+using ELBELIA.Model;
+using ELBELIA.Model.Reno;
 using Newtonsoft.Json.Converters;
 using System.Drawing;
 
@@ -178,7 +178,7 @@ namespace Libraries
         private string GetListRenoAuditAllHTML5(DataRow dr)
         {
             // 返回结果集
-            HM.Model.ExecResult execResult = new HM.Model.ExecResult();
+            Model.SystemBase.ExecResult execResult = new Model.SystemBase.ExecResult();
             // 查询sql
             string sqlText = string.Empty;
             try
@@ -223,7 +223,7 @@ namespace Libraries
         private string GetListRenoAuditAllHTML5Index(DataRow dr)
         {
             // 返回结果集
-            HM.Model.ExecResult execResult = new HM.Model.ExecResult();
+            Model.SystemBase.ExecResult execResult = new Model.SystemBase.ExecResult();
             // 查询sql
             string sqlText = string.Empty;
             try

@@ -3,7 +3,7 @@ using System.Data;
 using Common;
 using Newtonsoft.Json;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using ELBELIA.Model.Reno;
 
 namespace Libraries

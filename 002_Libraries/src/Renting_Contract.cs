@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Data;
 using Model.SystemBase;
-using Model.Renting;
+using ELBELIA.Model.Renting;
 using Common.SystemBase;
 using Libraries.SystemBase;
 using System.Data.SqlClient;

@@ -2,7 +2,7 @@ using System;
 using Model.SystemBase;
 using System.Data;
 using System.Data.SqlClient;
-using Model.Renting;
+using ELBELIA.Model.Renting;
 using Common.SystemBase;
 using ELBELIA.DBUtility;
 using Newtonsoft.Json.Linq;

@@ -21,7 +21,7 @@ namespace Libraries
             string sql = string.Format(@"UPDATE Tb_Renting_ContractRoyalty SET
                                           AuditStatus = '{1}', UpdateUserId = '{2}', UpdateTime = GETDATE()
                                           WHERE ID = '{0}'",
-                                          (Id ?? "").Replace("'", "''"), Model.Renting.ContractAuditStatus.审核不通过, Bp.LoginUserCode);
+                                          (Id ?? "").Replace("'", "''"), ELBELIA.Model.Renting.ContractAuditStatus.审核不通过, Bp.LoginUserCode);
             int ex = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
             if (ex == 0)
             {
@@ -62,7 +62,7 @@ namespace Libraries
                 string sql = string.Format(@"UPDATE Tb_Renting_ContractRoyalty SET
                                           AuditStatus = '{1}', UpdateUserId = '{2}', UpdateTime = GETDATE()
                                           WHERE ID = '{0}'",
-                                          (Id ?? "").Replace("'", "''"), Model.Renting.ContractAuditStatus.已审核, Bp.LoginUserCode);
+                                          (Id ?? "").Replace("'", "''"), ELBELIA.Model.Renting.ContractAuditStatus.已审核, Bp.LoginUserCode);
                  new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
             }
             
@@ -80,7 +80,7 @@ namespace Libraries
             string sql = string.Format(@"UPDATE Tb_Renting_ContractRoyalty SET
                                           AuditStatus = '{1}', UpdateUserId = '{2}', UpdateTime = GETDATE()
                                           WHERE ID = '{0}'",
-                                          (Id ?? "").Replace("'", "''"), Model.Renting.ContractAuditStatus.已驳回, Bp.LoginUserCode);
+                                          (Id ?? "").Replace("'", "''"), ELBELIA.Model.Renting.ContractAuditStatus.已驳回, Bp.LoginUserCode);
             int ex = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
             if (ex == 0)
             {
@@ -99,7 +99,7 @@ namespace Libraries
             string sql = string.Format(@"UPDATE Tb_Renting_ContractRoyalty SET
                                           AuditStatus = '{1}', UpdateTime = getdate()
                                           WHERE ID = '{0}'",
-                                          (Id ?? "").Replace("'", "''"), Model.Renting.ContractAuditStatus.审核中);
+                                          (Id ?? "").Replace("'", "''"), ELBELIA.Model.Renting.ContractAuditStatus.审核中);
             int ex = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
             if (ex == 0)
             {

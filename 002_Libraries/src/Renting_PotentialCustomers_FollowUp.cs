@@ -2,9 +2,8 @@ using System;
 using Dapper;
 using System.Data;
 using System.Data.SqlClient;
-using Model.Renting;
+using ELBELIA.Model.Renting;
 using Model.SystemBase;
-using BusinessRule.Renting;
 using Common.SystemBase;
 using ELBELIA.DBUtility;
 namespace Libraries

@@ -5,12 +5,9 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Model.SystemBase;
-using Model.Renting;
-using Dal.Renting;
+using ELBELIA.Model.Renting;
 using Common.SystemBase;
-using BusinessRule.SystemBase;
 using Common;
-using DalD;
 
 
 namespace Libraries

@@ -5,7 +5,7 @@ using System.Linq;
 using ELBELIA.DBUtility;
 using Model;
 using Model.SystemBase;
-using Model.Renting;
+using ELBELIA.Model.Renting;
 
 using Common.SystemBase;
 

@@ -5,7 +5,7 @@ using Common;
 using System.Data;
 using System.Data.SqlClient;
 using Model.SystemBase;
-using Model.Renting;
+using ELBELIA.Model.Renting;
 using ELBELIA.DBUtility;
 
 //代码生成器 V3.2017.3.3
@@ -97,12 +97,12 @@ namespace Libraries
         /// <returns></returns>
         public string Save(System.Data.DataRow dr)
         {
-            Model.Renting.Tb_Renting_PotentialCustomers m = new Model.Renting.Tb_Renting_PotentialCustomers();
+            ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers m = new ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers();
             Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                Utils.DataRowToModel<Model.Renting.Tb_Renting_PotentialCustomers>(m, dr);
+                Utils.DataRowToModel<ELBELIA.Model.Renting.Tb_Renting_PotentialCustomers>(m, dr);
                 //判断选择的正式客户，是否在潜在客户中存在
                 string checkSql = string.Format(@"SELECT COUNT(1) FROM dbo.Tb_Renting_PotentialCustomersConnect WHERE CommID='{0}' AND  CustID='{1}' AND PotentialCustomersID <>'{2}'  ", LoginCommID, m.CustID, EscapeSql(m.ID));
                 if (m.CustID > 0)

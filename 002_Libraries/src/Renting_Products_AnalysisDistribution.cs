@@ -4,7 +4,7 @@ using System.Data;
 using ELBELIA.DBUtility;
 using Common.SystemBase;
 using Model.SystemBase;
-using Model.Renting;
+using ELBELIA.Model.Renting;
 using System.Data.SqlClient;
 
 namespace Libraries

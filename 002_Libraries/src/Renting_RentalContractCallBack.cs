@@ -1,5 +1,5 @@
 using Common.SystemBase;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries.SystemBase;
 using System.Data;
 using System.Data.SqlClient;

@@ -1,9 +1,8 @@
 using Common.SystemBase;
 using DapperExtensions;
 using Libraries.SystemBase;
-using Model.Renting;
+using ELBELIA.Model.Renting;
 using Model.SystemBase;
-using Model.SystemManage;
 using Newtonsoft.Json;
 using System;
 using System.Data;

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using Model.Task;
+using ELBELIA.Model.Task;
 using DapperExtensions;
 using Dapper;
 using System.Linq;

@@ -4,12 +4,11 @@ using DBComTables;
 using DBComTables.Incident;
 using ELBELIA.DBUtility;
 using Common;
-using SafeCloudSystem.Condition;
 using DBComTables.Sys;
 using System.Web.UI.WebControls;
 using System.Text;
 using BusinessRule;
-using DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

@@ -3,11 +3,11 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using HM.Model.HSPR;
-using HM.BLL.HSPR;
-using HM.DBUtility;
+using ELBELIA.Model.HSPR;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.DBUtility;
 using System.Transactions;
-using HM.Model;
+using ELBELIA.Model;
 
 namespace Libraries
 {
@@ -96,9 +96,9 @@ namespace Libraries
             Model = BaseModel<Tb_HSPR_ReverseOverAccountApply>.ToModel(Row);
             if (string.IsNullOrEmpty(Model.ID.ToString()))
             {
-                Model.OrganCode = Libraries.Bp.LoginOrganCode;
-                Model.CommID = AppGlobal.StrToInt(Libraries.Bp.LoginCommID);
-                Model.ApplyOverAccountPerson = Libraries.Bp.LoginUserName;
+                Model.OrganCode = Bp.LoginOrganCode;
+                Model.CommID = AppGlobal.StrToInt(Bp.LoginCommID);
+                Model.ApplyOverAccountPerson = Bp.LoginUserName;
                 try
                 {
                     _result = new Bll_Tb_HSPR_ReverseOverAccountApply().Add(Model);
@@ -112,7 +112,7 @@ namespace Libraries
             {
                 try
                 {
-                    Model.UpdatePerson = Libraries.Bp.LoginUserName;
+                    Model.UpdatePerson = Bp.LoginUserName;
                     _result = new Bll_Tb_HSPR_ReverseOverAccountApply().Update(Model);
                 }
                 catch
@@ -137,9 +137,9 @@ namespace Libraries
                                               new SqlParameter("@AuditReason", SqlDbType.NVarChar, 200),
                                           };
             parameters[0].Value = Row["ID"].ToString();
-            parameters[1].Value = Libraries.Bp.LoginUserName.ToString();
+            parameters[1].Value = Bp.LoginUserName.ToString();
             parameters[2].Value = Row["AuditReason"].ToString();
-            HM.Model.Cost.Tb_CM_SupplierReview _Tb_CM_SupplierReview = new HM.Model.Cost.Tb_CM_SupplierReview();
+            ELBELIA.Model.Cost.Tb_CM_SupplierReview _Tb_CM_SupplierReview = new ELBELIA.Model.Cost.Tb_CM_SupplierReview();
             DbHelperSQLP _DbHelperSQgL = new DbHelperSQLP(PubConstant.PrivateConnectionString);
             _DbHelperSQgL.RunProcedure("Proc_ReverseOverAccountApply_Audit", parameters, out _Result);
             return _Result;
@@ -159,9 +159,9 @@ namespace Libraries
                                               new SqlParameter("@AuditReason", SqlDbType.NVarChar, 200),
                                           };
             parameters[0].Value = Row["ID"].ToString();
-            parameters[1].Value = Libraries.Bp.LoginUserName.ToString();
+            parameters[1].Value = Bp.LoginUserName.ToString();
             parameters[2].Value = Row["AuditReason"].ToString();
-            HM.Model.Cost.Tb_CM_SupplierReview _Tb_CM_SupplierReview = new HM.Model.Cost.Tb_CM_SupplierReview();
+            ELBELIA.Model.Cost.Tb_CM_SupplierReview _Tb_CM_SupplierReview = new ELBELIA.Model.Cost.Tb_CM_SupplierReview();
             DbHelperSQLP _DbHelperSQgL = new DbHelperSQLP(PubConstant.PrivateConnectionString);
             _DbHelperSQgL.RunProcedure("Proc_ReverseOverAccountApply_UnAudit", parameters, out _Result);
             return _Result;
@@ -175,7 +175,7 @@ namespace Libraries
         {
             StringBuilder StrWhere = new StringBuilder();
             int _result = 0;
-            StrWhere.Append(" CommID ='" + Libraries.Bp.LoginCommID + "' and IsAudit = 0 ");
+            StrWhere.Append(" CommID ='" + Bp.LoginCommID + "' and IsAudit = 0 ");
             _result = new Bll_Tb_HSPR_ReverseOverAccountApply().GetList(StrWhere.ToString()).Tables[0].Rows.Count;
             return _result;
         }
@@ -188,7 +188,7 @@ namespace Libraries
         {
             StringBuilder StrWhere = new StringBuilder();
             string _result = "false,null,null,null";
-            StrWhere.Append(" CommID =" + Libraries.Bp.LoginCommID + " and IsAudit = 1 " + "and OverAccountYear=" + DateTime.Now.Year.ToString() + " and  ApplyOverAccountSetDate>'" + DateTime.Now.ToString() + "'");
+            StrWhere.Append(" CommID =" + Bp.LoginCommID + " and IsAudit = 1 " + "and OverAccountYear=" + DateTime.Now.Year.ToString() + " and  ApplyOverAccountSetDate>'" + DateTime.Now.ToString() + "'");
             DataTable dt = new Bll_Tb_HSPR_ReverseOverAccountApply().GetList(StrWhere.ToString()).Tables[0];
             if (dt != null && dt.Rows.Count > 0)
             {
@@ -219,7 +219,7 @@ namespace Libraries
                 _CommIDs = Rows["CommIDs"].ToString();
                 if (string.IsNullOrEmpty(Rows["CommIDs"].ToString()))
                 {
-                    _CommIDs = Libraries.Bp.LoginCommID;
+                    _CommIDs = Bp.LoginCommID;
                 }
             }
             if (Data.Columns.Contains("ReverseOverAccountPerson"))
@@ -262,7 +262,7 @@ namespace Libraries
                 StrWhere.Append(" AND IsAudit = " + AppGlobal.StrToInt(_IsAudit).ToString());
             }
             _resultDataSet = new Bll_Tb_HSPR_ReverseOverAccountApply().GetList(ref rowCount, ref rowTotal, StrWhere.ToString(), Convert.ToInt32(Rows["page"]), Convert.ToInt32(Rows["rows"].ToString()), "CommID,OverAccountMonth", 1);
-            Libraries.Bp.LoginExcelSQL = StrWhere.ToString();
+            Bp.LoginExcelSQL = StrWhere.ToString();
             return JSONHelper.ToEasyUiGrid(_resultDataSet);
         }
 

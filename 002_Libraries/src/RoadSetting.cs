@@ -5,14 +5,11 @@ using System.Web;
 using System.Data;
 using System.Data.SqlClient;
 using ELBELIA.DBUtility;
-using ELBELIA.BLL.User;
 using ELBELIA.Model.Sys;
 using ELBELIA.BLL.Sys;
 using ELBELIA.BLL.Task;
 using DBComTables.Sys;
-using DBComTables.Task;
 using BusinessRule;
-using ELBELIA.IBLL.KernelDev;
 
 namespace Libraries
 {

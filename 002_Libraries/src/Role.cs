@@ -2,13 +2,10 @@ using System;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Model;
 using DBComTables.Sys;
 using System.Web;
-using Lordelia.Common;
-using BLL;
-using BusinessInstance.SqlCacheProvider;
 using BusinessRule;
 using DBComTables;
 namespace Libraries

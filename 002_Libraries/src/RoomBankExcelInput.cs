@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace Libraries
 {

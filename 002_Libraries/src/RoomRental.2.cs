@@ -1,6 +1,6 @@
 using BusinessRule;
 using DBComTables.TELTEVIA;
-using DBUtility;
+using ELBELIA.DBUtility;
 using Libraries.BaseReport.NPOIExcel;
 using Libraries.BLL;
 using Libraries.Common;
@@ -292,14 +292,14 @@ namespace Libraries
 
             string msg = "";
 
-            HM.HSPR.Tb_HSPR_RenoCust_File model = new HM.HSPR.Tb_HSPR_RenoCust_File();
+            ELBELIA.HSPR.Tb_HSPR_RenoCust_File model = new ELBELIA.HSPR.Tb_HSPR_RenoCust_File();
             AppGlobal.FillModel(row, model);
             model.ID = Guid.NewGuid().ToString();
 
 
             string sql = "SELECT count(1) FROM Tb_HSPR_RenoCust_File WHERE RenoID = '" + SqlEscape(model.RenoID) + "' AND FileType='" + TypeRule.RenoFileType.RenoConstractPic + "'";
             //如果是装修合同照片，数量最多10个
-            if (model.FileType == TypeRule.RenoFileType.RenoConstractPic && int.Parse(new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).GetSingle(sql).ToString()) == 10)
+            if (model.FileType == TypeRule.RenoFileType.RenoConstractPic && int.Parse(new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).GetSingle(sql).ToString()) == 10)
             {
                 msg = "最多上传10个类型为[" + TypeRule.RenoFileType.RenoConstractPic + "]的文件!";
             }
@@ -308,11 +308,11 @@ namespace Libraries
             if (string.IsNullOrWhiteSpace(msg))
             {
                 string sqlfilecount = "SELECT COUNT(1) FROM Tb_HSPR_RenoCust_File WHERE RenoID = '" + SqlEscape(model.RenoID) + "'";
-                int fileCount = int.Parse(new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).GetSingle(sqlfilecount).ToString());
+                int fileCount = int.Parse(new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).GetSingle(sqlfilecount).ToString());
                 model.FileCode = (fileCount + 1).ToString();
 
                 string sqlname = "Proc_Tb_HSPR_RenoCust_File_Insert";
-                new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).RunProcedure(sqlname, Help.GetParameter<HM.HSPR.Tb_HSPR_RenoCust_File>(model), out Result);
+                new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).RunProcedure(sqlname, Help.GetParameter<ELBELIA.HSPR.Tb_HSPR_RenoCust_File>(model), out Result);
             }
 
             return string.Format(_resultMsgTemplate, Result > 0 ? "true" : "false", msg == "" ? "保存成功!" : msg, "");
@@ -321,7 +321,7 @@ namespace Libraries
         private string DelRenoCustFile(DataRow row)
         {
             string delSql = "DELETE  [Tb_HSPR_RenoCust_File] WHERE  ID='" + SqlEscape(row["ID"].ToString()) + "'";
-            int index = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).ExecuteSql(delSql);
+            int index = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).ExecuteSql(delSql);
             string msg = "";
             return string.Format(_resultMsgTemplate, index > 0 ? "true" : "false", msg == "" ? (index > 0 ? "删除成功!" : "删除失败!") : msg, "");
         }

@@ -9,7 +9,7 @@ using Aliyun.OSS;
 using Aliyun.OSS.Common;
 using TWTools;
 using TypeRule;
-using DBUtility;
+using ELBELIA.DBUtility;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using BOCOMSDK;

@@ -8,7 +8,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
 using Common;

@@ -5,7 +5,7 @@ using System.Data;
 using System.Web;
 using System.Security.Cryptography;
 using ICSharpCode.SharpZipLib.Zip;
-using DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using BusinessRule;
 using DBComTables.BackSys;
@@ -247,7 +247,7 @@ namespace Libraries
             int totalRecords = 0, pageCount = 0;
             VelneRo bLinkman = new VelneRo(ContionString);
 
-            DataTable tbUser = bLinkman.Sms_Accept_CutPage(ref totalRecords, ref pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()));
+            DataTable tbUser = bLinkman.Sms_Accept_CutPage(out totalRecords, out pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()));
             strRet = JSONHelper.FromDataTable(tbUser);
 
             return strRet;
@@ -286,7 +286,7 @@ namespace Libraries
             int totalRecords = 0, pageCount = 0;
             VelneRo bLinkman = new VelneRo(ContionString);
 
-            using (DataTable tbUser = bLinkman.Sms_Send_CutPage(ref totalRecords, ref pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
+            using (DataTable tbUser = bLinkman.Sms_Send_CutPage(out totalRecords, out pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 strRet = JSONHelper.FromDataTable(tbUser);
             }
@@ -349,7 +349,7 @@ namespace Libraries
             int totalRecords = 0, pageCount = 0;
             VelneRo bLinkman = new VelneRo(ContionString);
 
-            using (DataTable tbUser = bLinkman.Sms_CustCan_CutPage(ref totalRecords, ref pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
+            using (DataTable tbUser = bLinkman.Sms_CustCan_CutPage(out totalRecords, out pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
 
                 strRet = JSONHelper.FromDataTable(tbUser);
@@ -383,7 +383,7 @@ namespace Libraries
             int totalRecords = 0, pageCount = 0;
             VelneRo bLinkman = new VelneRo(ContionString);
 
-            using (DataTable tbUser = bLinkman.Sms_Info_CutPage(ref totalRecords, ref pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
+            using (DataTable tbUser = bLinkman.Sms_Info_CutPage(out totalRecords, out pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
 
                 strRet = JSONHelper.FromDataTable(tbUser);
@@ -493,7 +493,7 @@ namespace Libraries
             }
 
             VelneRo bRule = new VelneRo(ContionString);
-            using (DataTable tbUser = bRule.Sms_Limit_CutPage(ref totalRecords, ref pageCount, strCon.ToString()
+            using (DataTable tbUser = bRule.Sms_Limit_CutPage(out totalRecords, out pageCount, strCon.ToString()
               , AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 strRet = JSONHelper.FromDataTable(tbUser);

@@ -2,8 +2,8 @@ namespace Libraries
 {
     using BusinessRule;
 	using Dapper;
-    using DBUtility;
-    using HM.DBUtility;
+    using ELBELIA.DBUtility;
+    using ELBELIA.DBUtility;
     using Model;
     using System;
     using System.Data;
@@ -80,7 +80,7 @@ namespace Libraries
                     strReturn = JSONHelper.ToEasyUiGrid(ds1);
                     break;
                 case "DelArrearsReasonFile":
-                    using (IDbConnection conn = new SqlConnection(HM.DBUtility.PubConstant.PrivateConnectionString))
+                    using (IDbConnection conn = new SqlConnection(ELBELIA.DBUtility.PubConstant.PrivateConnectionString))
                     {
                         conn.Execute("delete Tb_ArrearsReason_Files where Id=@Id", new { Id = row["FilesId"].ToString() });
                     }
@@ -625,7 +625,7 @@ namespace Libraries
 
 
             sbWhere.Append(" and commid in(select CommID from Tb_Sys_RoleData where CHARINDEX(RoleCode,'"+Bp.LoginRoles.Replace("'","").ToString()+"')>0)  ");
-            using (DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsReason_CutPage(ref iOutRecordCount, ref iOutPageCount, sbWhere.ToString(), AppGlobal.StrToInt(drw["page"].ToString()), AppGlobal.StrToInt(drw["rows"].ToString())))
+            using (DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsReason_CutPage(out iOutRecordCount, out iOutPageCount, sbWhere.ToString(), AppGlobal.StrToInt(drw["page"].ToString()), AppGlobal.StrToInt(drw["rows"].ToString())))
             {
                 strReturn = JSONHelper.DataTableToEasyUiJson(iOutPageCount, dt);
             }

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
 
 namespace Libraries
@@ -38,7 +38,7 @@ namespace Libraries
                         }
                     }
                     int count, TableCount = 0;
-                    ds = new HM.BLL.HSPR.Bll_Tb_HSPR_StaffCanteen().GetList(out count, out TableCount, Str.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StaffCanteenID", 1);
+                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_StaffCanteen().GetList(out count, out TableCount, Str.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StaffCanteenID", 1);
                     result = JSONHelper.ToEasyUiGrid(ds);
 
                     break;
@@ -47,7 +47,7 @@ namespace Libraries
                     {
                         if (Data.Columns.Contains("StaffCanteenID") && !string.IsNullOrEmpty(Row["StaffCanteenID"].ToString().Trim()))
                         {
-                            new HM.BLL.HSPR.Bll_Tb_HSPR_StaffCanteen().Delete(Row["StaffCanteenID"].ToString().Trim());
+                            new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_StaffCanteen().Delete(Row["StaffCanteenID"].ToString().Trim());
                             result = "true";
                         }
 

@@ -1,4 +1,4 @@
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System;
 using System.Data;
 using System.Data.SqlClient;

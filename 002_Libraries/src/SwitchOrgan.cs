@@ -19,7 +19,7 @@ namespace Libraries
         /// <returns>String</returns>
         public static string OrganList()
         {
-            DataTable dt = (new VelneRo(SessionManage.Get<string>("LoginSQLConnStr").ToString())).Sys_Organ_GetEntryNodes(SessionManage.Get<string>("UserCode"));
+            DataTable dt = (new VelneRo(SessionManage.Get<string>("LoginSQLConnStr").ToString())).Sys_Organ_GetEntryNodes(SessionManage.Get<string>("LoginUserCode"));
             FrameTree frameTree = new FrameTree();
             // An empty string is passed as the root parent code, so top-level organisations are
             // expected to have an empty PrentOrganCode.

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using ELBELIA.DBUtility;
 using ELBELIA.BLL.Sys;
 using System.Web.UI.WebControls;
-using ELBELIA.BLL.Tb_Code;
 using Common.SystemBase;
 using Model.SystemBase;
 using Libraries.SystemBase;

@@ -1,15 +1,11 @@
-using DBUtility;
-using ELBELIA.BLL.Common;
-using ELBELIA.BLL.WechatAppSet;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.Emergency;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using Newtonsoft.Json;
 using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using static ELBELIA.BLL.PublicArr.PublicHelp;
 
 namespace Libraries
 {

@@ -1,6 +1,5 @@
-using ELBELIA.BLL.PublicArr;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using Libraries.Old;
 using Newtonsoft.Json;
 using System;
@@ -57,7 +56,7 @@ namespace Libraries
             string strSql = string.Empty;
             try
             {
-                Model.Target.Tb_Target_Dictionary model = new Model.Target.Tb_Target_Dictionary();
+                ELBELIA.Model.Target.Tb_Target_Dictionary model = new ELBELIA.Model.Target.Tb_Target_Dictionary();
                 Common.Helper.DataRowToModel(model, dr);
                 if (dr["OpType"].ToString() == "Add")
                 {

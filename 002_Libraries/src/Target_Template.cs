@@ -1,6 +1,5 @@
-using ELBELIA.BLL.PublicArr;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using Libraries.Old;
 using Newtonsoft.Json;
 using System;
@@ -61,7 +60,7 @@ namespace Libraries
             string strSql = string.Empty;
             try
             {
-                Model.Target.Tb_Target_Template model = new Model.Target.Tb_Target_Template();
+                ELBELIA.Model.Target.Tb_Target_Template model = new ELBELIA.Model.Target.Tb_Target_Template();
                 Common.Helper.DataRowToModel(model, dr);
                 if (dr["OpType"].ToString() == "Add")
                 {

@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 
 using KernelDev;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries.Old;
 using LTP.Common;
 

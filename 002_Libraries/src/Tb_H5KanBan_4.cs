@@ -1,4 +1,4 @@
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries.Old;
 using LTP.Common;
 using System.Data;

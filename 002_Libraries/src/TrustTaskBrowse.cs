@@ -1,6 +1,5 @@
 namespace Libraries
 {
-    using BLL;
     using BusinessRule;
     using DBComTables.Common;
     using KernelDev;

@@ -8,9 +8,9 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using DBComTables.Corp;
-using HM.BLL.HSPR;
-using HM.DBUtility;
-using HM.Model.HSPR;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.HSPR;
 using System.Net;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
@@ -82,7 +82,7 @@ namespace Libraries
              parameters[8].Value = Bp.LoginUserCode.ToString();         //创建人
              parameters[9].Value = Convert.ToInt32(Bp.LoginCorpID);     //管理机构ID
 
-             HM.Model.Cost.Tb_CM_SupplierReview model = new HM.Model.Cost.Tb_CM_SupplierReview();
+             ELBELIA.Model.Cost.Tb_CM_SupplierReview model = new ELBELIA.Model.Cost.Tb_CM_SupplierReview();
 
              DbHelperSQLP db = new DbHelperSQLP(PubConstant.PrivateConnectionString);
 
@@ -445,7 +445,7 @@ namespace Libraries
         }
 
         //服务器地址
-        static string SERVER_URL = "http://203.0.113.10:333/gzdsf/ProcessServlet";
+        static string SERVER_URL = System.Configuration.ConfigurationManager.AppSettings["UnionPayProcessServletUrl"];
 
 
 

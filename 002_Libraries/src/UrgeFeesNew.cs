@@ -8,7 +8,6 @@ using ELBELIA.BLL.HSPR;
 using ELBELIA.Model.HSPR;
 using System.Data.Common;
 using ELBELIA.BLL;
-using ELBELIA.Tools;
 using ICSharpCode.SharpZipLib.Zip;
 using NPOI.HSSF.UserModel;
 using DapperExtensions;

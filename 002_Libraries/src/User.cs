@@ -3,8 +3,8 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using Common;
-using HM.BLL;
-using HM.DBUtility;
+using ELBELIA.BLL;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using System.DirectoryServices;
 
@@ -72,8 +72,8 @@ public class User:PubInfo
             case "GetUserCode":
                 if (dr["UserCode"].ToString() != "")
                 {
-                    HM.Model.Sys.Tb_Sys_User model = new HM.Model.Sys.Tb_Sys_User();
-                    HM.BLL.Sys.Bll_Tb_Sys_User bllU = new HM.BLL.Sys.Bll_Tb_Sys_User();
+                    ELBELIA.Model.Sys.Tb_Sys_User model = new ELBELIA.Model.Sys.Tb_Sys_User();
+                    ELBELIA.BLL.Sys.Bll_Tb_Sys_User bllU = new ELBELIA.BLL.Sys.Bll_Tb_Sys_User();
                     DataTable dt = bllU.GetList("UserCode='" + SqlStr(dr["UserCode"].ToString()) + "'").Tables[0];
                     if (dt.Rows.Count > 0)
                     {
@@ -187,23 +187,23 @@ public class User:PubInfo
            if (dt.Rows.Count > 0)
            {
                string strLogUser = "insert into Tb_Sys_UserEditHistory values('" + Bp.LoginUserCode + "','" + SqlStr(OldPWD) + "','" + DateTime.Now.ToString() + "','" + Bp.LoginUserCode + "')";
-               new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
+               new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
 
                new BusinessRule.VelneRo().System_Corp_ChanagePWD(strLoginSysCode, NewPWD);
                string strSelect = "select * from Tb_Sys_UserSubsidiary where UserCode='" + Bp.LoginUserCode + "'";
-               DataTable dts = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
+               DataTable dts = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
                if (dts.Rows.Count > 0)
                {
                    string strTerTime = System.DateTime.Now.ToString("yyyy-MM-dd");
 
                    string strupdataUserSub = "update Tb_Sys_UserSubsidiary set TermTime='" + strTerTime + "',IsDisable=0 where UserCode='" + Bp.LoginUserCode + "'";
-                   new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
+                   new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
                }
                else
                {
                    string strtime = System.DateTime.Now.ToString("yyyy-MM-dd");
                    string strinsertUserSub = "insert into Tb_Sys_UserSubsidiary values('" + Bp.LoginUserCode + "','" + strtime + "','','')";
-                   new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
+                   new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
                }
            }
            else
@@ -222,27 +222,27 @@ public class User:PubInfo
                if (Bp.LoginCorpID.ToString() == "1906")
                {
                    string strSelectstr = @" SELECT * FROM Tb_Sys_UserEditHistory WHERE UserCode = '" + Bp.LoginUserCode + "' and EditMan='" + Bp.LoginUserCode + "' and EditTime>='" + System.DateTime.Now.ToString("yyyy-MM-dd") + "'";
-                   DataTable dttd = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelectstr).Tables[0];
+                   DataTable dttd = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelectstr).Tables[0];
                    if (dttd.Rows.Count == 0)
                    {
                        string strLogUser = "insert into Tb_Sys_UserEditHistory values('" + Bp.LoginUserCode + "','" + SqlStr(OldPWD) + "','" + DateTime.Now.ToString() + "','" + Bp.LoginUserCode + "')";
-                       new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
+                       new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
                        string strPassWordMd5 = AppGlobal.GetWebMailPwd(NewPWD);
                        new BusinessRule.VelneRo(Bp.LoginSQLConnStr).Sys_User_ChanagePWD(Bp.LoginUserCode, "", NewPWD, 0, strPassWordMd5.ToString());
                        string strSelect = "select * from Tb_Sys_UserSubsidiary where UserCode='" + Bp.LoginUserCode + "'";
-                       DataTable dts = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
+                       DataTable dts = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
                        if (dts.Rows.Count > 0)
                        {
                            string strTerTime = System.DateTime.Now.ToString("yyyy-MM-dd");
 
                            string strupdataUserSub = "update Tb_Sys_UserSubsidiary set TermTime='" + strTerTime + "',IsDisable=0 where UserCode='" + Bp.LoginUserCode + "'";
-                           new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
+                           new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
                        }
                        else
                        {
                            string strtime = System.DateTime.Now.ToString("yyyy-MM-dd");
                            string strinsertUserSub = "insert into Tb_Sys_UserSubsidiary values('" + Bp.LoginUserCode + "','" + strtime + "','','')";
-                           new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
+                           new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
                        }
                    }
                    else
@@ -251,35 +251,35 @@ public class User:PubInfo
                else
                {
                    string strLogUser = "insert into Tb_Sys_UserEditHistory values('" + Bp.LoginUserCode + "','" + SqlStr(OldPWD) + "','" + DateTime.Now.ToString() + "','" + Bp.LoginUserCode + "')";
-                   new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
+                   new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
                    string strPassWordMd5 = AppGlobal.GetWebMailPwd(NewPWD);
                    new BusinessRule.VelneRo(Bp.LoginSQLConnStr).Sys_User_ChanagePWD(Bp.LoginUserCode, "", NewPWD, 0, strPassWordMd5.ToString());
 
                    string strSelect = "select * from Tb_Sys_UserSubsidiary where UserCode='" + Bp.LoginUserCode + "'";
-                   DataTable dts = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
+                   DataTable dts = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
                    if (dts.Rows.Count > 0)
                    {
                        string strTerTime = System.DateTime.Now.ToString("yyyy-MM-dd");
 
                        string strupdataUserSub = "update Tb_Sys_UserSubsidiary set TermTime='" + strTerTime + "',IsDisable=0 where UserCode='" + Bp.LoginUserCode + "'";
-                       new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
+                       new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
                    }
                    else
                    {
                        string strtime = System.DateTime.Now.ToString("yyyy-MM-dd");
                        string strinsertUserSub = "insert into Tb_Sys_UserSubsidiary values('" + Bp.LoginUserCode + "','" + strtime + "','','')";
-                       new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
+                       new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
                    }
                }
                if (Bp.LoginCorpID.ToString() == "1906")
                {
                    string strSelectsql = "select * from Tb_Sys_User where UserCode='" + Bp.LoginUserCode + "' and Isnull(isdelete,0)=0";
-                   DataTable dt1 = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelectsql).Tables[0];
+                   DataTable dt1 = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelectsql).Tables[0];
                    if (dt1.Rows.Count > 0)
                    {
                        string strPwdpassWardStr = AppGlobal.GetMd5Hash(Bp.LoginCorpID.ToString() + "_" + dt1.Rows[0]["PassWord"].ToString() + "_MD5");
                        string strpaddwordMd5 = "UPDATE Tb_Sys_User set EncryptPassWord='" + strPwdpassWardStr + "' WHERE UserCode='" + Bp.LoginUserCode.ToString() + "' and Isnull(isdelete,0)=0";
-                       new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strpaddwordMd5);
+                       new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strpaddwordMd5);
                    }
                }
            }
@@ -313,30 +313,30 @@ public class User:PubInfo
             if (dt.Rows.Count > 0)
             {
                 string strLogUser = "insert into Tb_Sys_UserEditHistory values('" + Bp.LoginUserCode + "','" + SqlStr(OldPWD) + "','" + DateTime.Now.ToString() + "','" + Bp.LoginUserCode + "')";
-                new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
+                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
 
                 new BusinessRule.VelneRo().System_Corp_ChanagePWD(strLoginSysCode, NewPWD);
                 string strSelect = "select * from Tb_Sys_UserSubsidiary where UserCode='" + Bp.LoginUserCode + "'";
-                DataTable dts = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
+                DataTable dts = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
                 if (dts.Rows.Count > 0)
                 {
                     string strTerTime = System.DateTime.Now.ToString("yyyy-MM-dd");
 
                     string strupdataUserSub = "update Tb_Sys_UserSubsidiary set TermTime='" + strTerTime + "',IsDisable=0 where UserCode='" + Bp.LoginUserCode + "'";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
 
                     strupdataUserSub = "DELETE Tb_Sys_UserLogPswError WHERE LoginUserCode='" + Bp.LoginSignCode + "'";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
 
                 }
                 else
                 {
                     string strtime = System.DateTime.Now.ToString("yyyy-MM-dd");
                     string strinsertUserSub = "insert into Tb_Sys_UserSubsidiary values('" + Bp.LoginUserCode + "','" + strtime + "','','')";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
                 }
                 string strSql = string.Format("update  Tb_Sys_User set IsFirstLogin=1 where UserCode='{0}'", strLoginSysCode);
-                bool bol = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql) > 0;
+                bool bol = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql) > 0;
             }
             else
             {
@@ -354,36 +354,36 @@ public class User:PubInfo
             if (dt.Rows.Count > 0)
             {
                 string strLogUser = "insert into Tb_Sys_UserEditHistory values('" + Bp.LoginUserCode + "','" + SqlStr(OldPWD) + "','" + DateTime.Now.ToString() + "','" + Bp.LoginUserCode + "')";
-                new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
+                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
                 string strPassWordMd5 = AppGlobal.GetWebMailPwd(NewPWD);
                 new BusinessRule.VelneRo(Bp.LoginSQLConnStr).Sys_User_ChanagePWD(Bp.LoginUserCode, "", NewPWD, 0, strPassWordMd5.ToString());
 
                 string strSelect = "select * from Tb_Sys_UserSubsidiary where UserCode='" + Bp.LoginUserCode + "'";
-                DataTable dts = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
+                DataTable dts = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
                 if (dts.Rows.Count > 0)
                 {
                     string strTerTime = System.DateTime.Now.ToString("yyyy-MM-dd");
 
                     string strupdataUserSub = "update Tb_Sys_UserSubsidiary set TermTime='" + strTerTime + "',IsDisable=0 where UserCode='" + Bp.LoginUserCode + "'";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
 
                     strupdataUserSub = "DELETE Tb_Sys_UserLogPswError WHERE LoginUserCode='" + Bp.LoginSignCode + "'";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
                 }
                 else
                 {
                     string strtime = System.DateTime.Now.ToString("yyyy-MM-dd");
                     string strinsertUserSub = "insert into Tb_Sys_UserSubsidiary values('" + Bp.LoginUserCode + "','" + strtime + "','','')";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
                 }
                 string strSql = string.Format("update  Tb_Sys_User set IsFirstLogin=1 where UserCode='{0}'", Bp.LoginUserCode);
-                bool bol = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql) > 0;
+                bool bol = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql) > 0;
 
                 #region 修改用户密码加密密码
                 if (Bp.LoginCorpID.ToString() == "1906")
                 {
                     string strSelectsql = "select * from Tb_Sys_User where UserCode='" + Bp.LoginUserCode + "' and Isnull(isdelete,0)=0";
-                    DataTable dt1 = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSelectsql).Tables[0];
+                    DataTable dt1 = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSelectsql).Tables[0];
                     if (dt1.Rows.Count > 0)
                     {
                         string strPwdpassWardStr = AppGlobal.GetMd5Hash(Bp.LoginCorpID.ToString() + "_" + dt1.Rows[0]["PassWord"].ToString() + "_MD5");
@@ -396,7 +396,7 @@ public class User:PubInfo
                             strpaddwordMd5 = "UPDATE Tb_Sys_User set EncryptPassWord='" + strPwdpassWardStr + "',PassWord='" + SqlStr(NewPWD) + "' WHERE UserCode='" + Bp.LoginUserCode.ToString() + "' and Isnull(isdelete,0)=0";
 
                         }
-                        new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strpaddwordMd5);
+                        new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strpaddwordMd5);
                     }
                 }
                 #endregion
@@ -422,10 +422,10 @@ public class User:PubInfo
     {
         DataRow dr = Data.Rows[0];
 
-        HM.Model.Sys.Tb_Sys_UserRole model = new HM.Model.Sys.Tb_Sys_UserRole();
-        HM.BLL.Sys.Bll_Tb_Sys_UserRole bll = new HM.BLL.Sys.Bll_Tb_Sys_UserRole();
+        ELBELIA.Model.Sys.Tb_Sys_UserRole model = new ELBELIA.Model.Sys.Tb_Sys_UserRole();
+        ELBELIA.BLL.Sys.Bll_Tb_Sys_UserRole bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_UserRole();
         model = bll.GetModel((Guid)dr["UserRoleCode"]);
-        model = BaseModel<HM.Model.Sys.Tb_Sys_UserRole>.ToModel(dr);
+        model = BaseModel<ELBELIA.Model.Sys.Tb_Sys_UserRole>.ToModel(dr);
         if (dr["UserRoleCode"].ToString() == "")
             bll.Add(model);
         else
@@ -436,7 +436,7 @@ public class User:PubInfo
     {
         DataRow dr = Data.Rows[0];
 
-        HM.BLL.Sys.Bll_Tb_Sys_UserRole bll = new HM.BLL.Sys.Bll_Tb_Sys_UserRole();
+        ELBELIA.BLL.Sys.Bll_Tb_Sys_UserRole bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_UserRole();
         bll.Delete((Guid)dr["UserRoleCode"]);
         return "true";
     }
@@ -456,7 +456,7 @@ public class User:PubInfo
         if (Bp.LoginCorpID.ToString() == "1906")
         {
             string strSelecttd = @" SELECT * FROM Tb_Sys_UserEditHistory WHERE UserCode = '" + SqlStr(UserCode) + "' and EditMan='" + SqlStr(UserCode) + "' and EditTime>='" + System.DateTime.Now.ToString("yyyy-MM-dd") + "'";
-            DataTable dttd = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelecttd).Tables[0];
+            DataTable dttd = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelecttd).Tables[0];
             if (dttd.Rows.Count == 0 )
             {
                 Return = "true";
@@ -500,11 +500,11 @@ public class User:PubInfo
            Return = "false:" + IsAd;
            return Return;
        }
-       HM.Model.Sys.Tb_Sys_User model = new HM.Model.Sys.Tb_Sys_User();
-       HM.BLL.Sys.Bll_Tb_Sys_User bll = new HM.BLL.Sys.Bll_Tb_Sys_User();
+       ELBELIA.Model.Sys.Tb_Sys_User model = new ELBELIA.Model.Sys.Tb_Sys_User();
+       ELBELIA.BLL.Sys.Bll_Tb_Sys_User bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_User();
        //获取原来的用户
        model = bll.GetModel(dr["UserCode"].ToString());
-       model = BaseModel<HM.Model.Sys.Tb_Sys_User>.ToModel(dr);
+       model = BaseModel<ELBELIA.Model.Sys.Tb_Sys_User>.ToModel(dr);
        string oldPassword = model.PassWord;
        if (dr["LoginPwd"].ToString() != "")
        {
@@ -520,32 +520,32 @@ public class User:PubInfo
            if (oldPassword != dr["LoginPwd"].ToString())
            {
                string strLogUser = "insert into Tb_Sys_UserEditHistory values('" + SqlStr(model.UserCode) + "','" + SqlStr(oldPassword) + "','" + nowTime.ToString() + "','" + Bp.LoginUserCode + "')";
-               new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
+               new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
 
                bll.Update(model, Bp.LoginCorpID);
                //用户管管辖小区
                String deleteSql = "delete from Tb_Sys_UserCommunity where UserCode='" + SqlStr(model.UserCode) + "'";
                String insertSql = "insert into Tb_Sys_UserCommunity select '" + SqlStr(model.UserCode) + "',[value] from F_Split('" + SqlStr(dr["CommIDs"].ToString()) + "',',')";
-               new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(deleteSql);
-               new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(insertSql);
+               new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(deleteSql);
+               new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(insertSql);
 
                string strSelect = "select * from Tb_Sys_UserSubsidiary where UserCode='" + SqlStr(model.UserCode) + "'";
-               DataTable dts = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
+               DataTable dts = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
                if (dts.Rows.Count > 0)
                {
                    string strTerTime = System.DateTime.Now.ToString("yyyy-MM-dd");
 
                    string strupdataUserSub = "update Tb_Sys_UserSubsidiary set TermTime='" + strTerTime + "',IsDisable=0,InvalidTime='' where UserCode='" + SqlStr(model.UserCode) + "'";
-                   new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
+                   new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
 
                    strupdataUserSub = "DELETE Tb_Sys_UserLogPswError WHERE LoginUserCode='" + SqlStr(model.LoginCode.ToString()) + "'";
-                   new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
+                   new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdataUserSub);
                }
                else
                {
                    string strtime = System.DateTime.Now.ToString("yyyy-MM-dd");
                    string strinsertUserSub = "insert into Tb_Sys_UserSubsidiary values('" + SqlStr(model.UserCode) + "','" + strtime + "','','')";
-                   new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
+                   new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
                }
            }
 
@@ -558,12 +558,12 @@ public class User:PubInfo
            //添加管辖小区
            String deleteSql = "delete from Tb_Sys_UserCommunity where UserCode='" + model.UserCode + "'";
            String insertSql = "insert into Tb_Sys_UserCommunity select '" + model.UserCode + "',[value] from F_Split('" + SqlStr(dr["CommIDs"].ToString()) + "',',')";
-           new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(deleteSql);
-           new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(insertSql);
+           new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(deleteSql);
+           new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(insertSql);
 
            string strtime = System.DateTime.Now.ToString("yyyy-MM-dd");
            string strinsertUserSub = "insert into Tb_Sys_UserSubsidiary values('" + model.UserCode + "','" + strtime + "','','')";
-           new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
+           new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strinsertUserSub);
 
        }
 
@@ -585,13 +585,13 @@ public class User:PubInfo
        if (Bp.LoginCorpID.ToString() == "1906")
        {
            string strSelectsql = "select * from Tb_Sys_User where UserCode='" + SqlStr(model.UserCode) + "' and Isnull(isdelete,0)=0";
-           DataTable dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelectsql).Tables[0];
+           DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelectsql).Tables[0];
            if (dt.Rows.Count > 0)
            {
                string strPwdpassWardStr = AppGlobal.GetMd5Hash(Bp.LoginCorpID.ToString() + "_" + dt.Rows[0]["PassWord"].ToString() + "_MD5");
 
                string strpaddwordMd5 = "UPDATE Tb_Sys_User set EncryptPassWord='" + strPwdpassWardStr + "' WHERE UserCode='" + SqlStr(model.UserCode.ToString()) + "' and Isnull(isdelete,0)=0";
-               new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strpaddwordMd5);
+               new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strpaddwordMd5);
            }
        }
 
@@ -607,12 +607,12 @@ public class User:PubInfo
    {
        String Return = "true";
        try {
-           Return = HM.DBUtility.PubConstant.AppWebSettings("IsAd"); }
+           Return = ELBELIA.DBUtility.PubConstant.AppWebSettings("IsAd"); }
        catch (Exception ex)
        {
            return "true";
        }
-       String strDomain = HM.DBUtility.PubConstant.AppWebSettings("ADDomain");
+       String strDomain = ELBELIA.DBUtility.PubConstant.AppWebSettings("ADDomain");
        if (Return == "true")
        {
            try
@@ -647,19 +647,19 @@ public class User:PubInfo
        String Return = "true";
        try
        {
-           Return = HM.DBUtility.PubConstant.AppWebSettings("IsAd");
+           Return = ELBELIA.DBUtility.PubConstant.AppWebSettings("IsAd");
        }
        catch (Exception ex)
        {
            return "true";
        }
-       String strDomain = HM.DBUtility.PubConstant.AppWebSettings("ADDomain");
+       String strDomain = ELBELIA.DBUtility.PubConstant.AppWebSettings("ADDomain");
        if (Return == "true")
        {
            try
            {
-               String strAdmin = HM.DBUtility.PubConstant.AppWebSettings("ADAdmin");
-               String strPwd = HM.DBUtility.PubConstant.AppWebSettings("ADPwd");
+               String strAdmin = ELBELIA.DBUtility.PubConstant.AppWebSettings("ADAdmin");
+               String strPwd = ELBELIA.DBUtility.PubConstant.AppWebSettings("ADPwd");
                string domain = strDomain;
                string domainAndUsername = domain + @"\" + strAdmin;
                DirectoryEntry entry = new DirectoryEntry("LDAP://" + domain, strAdmin, strPwd);
@@ -690,7 +690,7 @@ public class User:PubInfo
         SqlParameter[] parameters = {                          
                 new SqlParameter("@SQLEx", SqlDbType.VarChar,3999)};
         string ReturnValue;
-        DataTable pdt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_Sys_User_GetMaxNum", parameters, "RetDataSet").Tables[0];
+        DataTable pdt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_Sys_User_GetMaxNum", parameters, "RetDataSet").Tables[0];
         ReturnValue = pdt.Rows[0][0].ToString();
         return ReturnValue;
     }
@@ -936,7 +936,7 @@ public class User:PubInfo
     {
         string Return = "";
         string strSelect = "select * from Tb_Sys_UserSubsidiary where UserCode='" + Bp.LoginUserCode + "'";
-        DataTable dts = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
+        DataTable dts = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
         if (dts.Rows.Count > 0)
         {
             #region 增加符合转正修改提示日期查询
@@ -950,7 +950,7 @@ public class User:PubInfo
             {
                 string strTime = System.DateTime.Now.ToString("yyyy-MM-dd");
                 string strupdata = "update Tb_Sys_UserSubsidiary set InvalidTime='" + strTime + "',IsDisable=1 where UserCode='" + Bp.LoginUserCode + "'";
-                new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdata);
+                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strupdata);
 
             }
             else

@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Text;
-using HM.Model.HSPR;
-using HM.DBUtility;
+using ELBELIA.Model.HSPR;
+using ELBELIA.DBUtility;
 using Libraries;
 
 namespace Libraries
@@ -48,15 +48,15 @@ namespace Libraries
                         Str.Append(" And V.VacantDiscountStandard like '%" + AppGlobal.ChkStr(VacantDiscountStandard.ToString().Trim()) + "%'");
                     }
                     int count, TableCount = 0;
-                    ds = new HM.BLL.HSPR.Bll_Tb_HSPR_VacantDiscountInfo().GetList(out count, out TableCount, Str.ToString(),  Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DiscountEffectDate", 1);
+                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_VacantDiscountInfo().GetList(out count, out TableCount, Str.ToString(),  Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DiscountEffectDate", 1);
                     Bp.LoginExcelSQL = Str.ToString();
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "deletes":
                     try
                     {
-                        new HM.BLL.HSPR.Bll_Tb_HSPR_VacantDiscountInfo().Delete(VacantDiscountID);
-                        new HM.BLL.HSPR.Bll_Tb_HSPR_VacantDiscountFile().DeleteByVacantDiscountInfoID(VacantDiscountID);
+                        new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_VacantDiscountInfo().Delete(VacantDiscountID);
+                        new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_VacantDiscountFile().DeleteByVacantDiscountInfoID(VacantDiscountID);
                         result = "true";
                     }
                     catch

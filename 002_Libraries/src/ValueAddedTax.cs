@@ -1,13 +1,10 @@
 using BusinessRule;
 using Common;
 using DBComTables.Charges;
-using DBComTables.CommUnion;
-using HM.BLL.Bill;
-using HM.BLL.CommUnion;
-using HM.BLL.HSPR;
-using HM.Model.Bill;
-using HM.Model.CommUnion;
-using HM.Model.HSPR;
+using ELBELIA.BLL.Bill;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.Model.Bill;
+using ELBELIA.Model.HSPR;
 using KernelDev;
 using Model;
 using System;
@@ -645,7 +642,7 @@ namespace Libraries
                         DataTable taxDetailData = JSONHelper.JsonToDataTable(taxDetail);
                         foreach (DataRow item in taxDetailData.Rows)
                         {
-                            Model.Bill.Tb_Bill_ValueAddedTaxDetail modelDetail = new Model.Bill.Tb_Bill_ValueAddedTaxDetail();
+                            ELBELIA.Model.Bill.Tb_Bill_ValueAddedTaxDetail modelDetail = new ELBELIA.Model.Bill.Tb_Bill_ValueAddedTaxDetail();
                             modelDetail.Id = Guid.NewGuid().ToString();
                             modelDetail.Pid = id;
                             modelDetail.CommID = AppGlobal.StrToInt(Bp.LoginCommID);

@@ -1,8 +1,8 @@
 using BusinessRule;
 using DBComTables.Sys;
-using HM.BLL.Cp;
-using HM.BLL.HSPR;
-using HM.DBUtility;
+using ELBELIA.BLL.Cp;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.DBUtility;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -246,7 +246,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -279,7 +279,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -304,7 +304,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -313,11 +313,11 @@ namespace Libraries
 
         public string SaveDictionary(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                var viewModel = new HM.Model.Visit.Tb_Visit_Dictionary();
+                var viewModel = new ELBELIA.Model.Visit.Tb_Visit_Dictionary();
                 AppGlobal.FillModel(dr, viewModel);
                 if (dr["OpType"].ToString() == "Add")
                 {
@@ -349,7 +349,7 @@ namespace Libraries
 
         public string DelDictionary(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = "";
 
             try
@@ -439,7 +439,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -478,7 +478,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -492,11 +492,11 @@ namespace Libraries
         /// <returns></returns>
         public string SaveVisitCategory(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                var viewModel = new HM.Model.Visit.Tb_Visit_VisitCategory();
+                var viewModel = new ELBELIA.Model.Visit.Tb_Visit_VisitCategory();
                 AppGlobal.FillModel(dr, viewModel);
                 if (dr["OpType"].ToString() == "Add")
                 {
@@ -533,7 +533,7 @@ namespace Libraries
         /// <returns></returns>
         public string DelVisitCategory(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = "";
 
             try
@@ -593,7 +593,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -634,7 +634,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -648,11 +648,11 @@ namespace Libraries
         /// <returns></returns>
         public string SaveQuestionnaireCategory(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                var viewModel = new HM.Model.Visit.Tb_Visit_QuestionnaireCategory();
+                var viewModel = new ELBELIA.Model.Visit.Tb_Visit_QuestionnaireCategory();
                 AppGlobal.FillModel(dr, viewModel);
                 if (dr["OpType"].ToString() == "Add")
                 {
@@ -689,7 +689,7 @@ namespace Libraries
         /// <returns></returns>
         public string DelQuestionnaireCategory(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = "";
 
             try
@@ -747,7 +747,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -787,7 +787,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -816,7 +816,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -830,11 +830,11 @@ namespace Libraries
         /// <returns></returns>
         public string SaveVisitWay(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                var viewModel = new HM.Model.Visit.Tb_Visit_VisitWay();
+                var viewModel = new ELBELIA.Model.Visit.Tb_Visit_VisitWay();
                 AppGlobal.FillModel(dr, viewModel);
                 if (dr["OpType"].ToString() == "Add")
                 {
@@ -871,7 +871,7 @@ namespace Libraries
         /// <returns></returns>
         public string DelVisitWay(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = "";
 
             try
@@ -932,7 +932,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -980,7 +980,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -1024,7 +1024,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult();
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult();
                 res.msg = "程序异常!";
                 res.data = ex.ToString();
                 return Newtonsoft.Json.JsonConvert.SerializeObject(res);
@@ -1038,11 +1038,11 @@ namespace Libraries
         /// <returns></returns>
         public string SaveVisitIssueSet(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                var viewModel = new HM.Model.Visit.Tb_Visit_VisitIssueSet();
+                var viewModel = new ELBELIA.Model.Visit.Tb_Visit_VisitIssueSet();
                 AppGlobal.FillModel(dr, viewModel);
                 if (dr["OpType"].ToString() == "Add")
                 {
@@ -1106,7 +1106,7 @@ namespace Libraries
         /// <returns></returns>
         public string DelVisitIssueSet(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = "";
 
             try
@@ -1224,7 +1224,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult
                 {
                     msg = "程序异常!",
                     data = ex.ToString()
@@ -1242,11 +1242,11 @@ namespace Libraries
         /// <returns></returns>
         public string SaveVisitingCustomersDetail(DataRow dr)
         {
-            HM.Model.PublicModel.ExecResult result = new HM.Model.PublicModel.ExecResult();
+            Model.SystemBase.ExecResult result = new Model.SystemBase.ExecResult();
             string sql = string.Empty;
             try
             {
-                var viewModel = new HM.Model.Visit.Tb_Visit_VisitingCustomersDetail();
+                var viewModel = new ELBELIA.Model.Visit.Tb_Visit_VisitingCustomersDetail();
                 AppGlobal.FillModel(dr, viewModel);
 
                 viewModel.UpdateUserId = Bp.LoginUserCode;
@@ -1397,7 +1397,7 @@ namespace Libraries
 
             catch (Exception ex)
             {
-                HM.Model.PublicModel.ExecResult res = new HM.Model.PublicModel.ExecResult
+                Model.SystemBase.ExecResult res = new Model.SystemBase.ExecResult
                 {
                     msg = "程序异常!",
                     data = ex.ToString()
@@ -1622,7 +1622,7 @@ namespace Libraries
             try
             {
                 #region 模型转换与添加
-                HM.Model.Visit.Tb_Visit_Plan viewModel = new HM.Model.Visit.Tb_Visit_Plan();
+                ELBELIA.Model.Visit.Tb_Visit_Plan viewModel = new ELBELIA.Model.Visit.Tb_Visit_Plan();
                 AppGlobal.FillModel(Row, viewModel);
                 if (Row["OpType"].ToString().ToLower() == "insert")
                 {
@@ -1768,7 +1768,7 @@ namespace Libraries
             try
             {
                 #region 模型转换与添加
-                HM.Model.Visit.Tb_Visit_PlanQuestionnaire viewModel = new HM.Model.Visit.Tb_Visit_PlanQuestionnaire();
+                ELBELIA.Model.Visit.Tb_Visit_PlanQuestionnaire viewModel = new ELBELIA.Model.Visit.Tb_Visit_PlanQuestionnaire();
                 AppGlobal.FillModel(Row, viewModel);
                 if (Row["OpType"].ToString() == "insert")
                 {

@@ -8,7 +8,6 @@ using ELBELIA.DBUtility;
 using Dapper;
 using DapperExtensions;
 using ELBELIA.Model.Task;
-using ELBELIA.DBUtility.SqlBuilder;
 
 namespace Libraries
 {

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using BllBusinessProcess;
 using System.Data;
 using System.Data.SqlClient;
 using Dapper;

@@ -4,10 +4,10 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using HM.DBUtility;
-using HM.BLL.HSPR;
+using ELBELIA.DBUtility;
+using ELBELIA.BLL.HSPR;
 using TWTools;
-using Model;
+using ELBELIA.Model;
 using System.Linq;
 using Newtonsoft.Json;
 using Common;
@@ -1812,8 +1812,8 @@ namespace Libraries
         private string SettlementIns(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            HM.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement bll = new HM.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement();
-            HM.Model.HSPR.Tb_HSPR_WaivSettlement model = new HM.Model.HSPR.Tb_HSPR_WaivSettlement();
+            ELBELIA.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement bll = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement();
+            ELBELIA.Model.HSPR.Tb_HSPR_WaivSettlement model = new ELBELIA.Model.HSPR.Tb_HSPR_WaivSettlement();
             try
             {
                 model.SettlementID = Guid.NewGuid();
@@ -1841,8 +1841,8 @@ namespace Libraries
         private string SettlementDel(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            HM.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement bll = new HM.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement();
-            HM.Model.HSPR.Tb_HSPR_WaivSettlement model = new HM.Model.HSPR.Tb_HSPR_WaivSettlement();
+            ELBELIA.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement bll = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement();
+            ELBELIA.Model.HSPR.Tb_HSPR_WaivSettlement model = new ELBELIA.Model.HSPR.Tb_HSPR_WaivSettlement();
 
             try
             {
@@ -1870,7 +1870,7 @@ namespace Libraries
             DataRow row = Data.Rows[0];
 
 
-            HM.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement bll = new HM.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement();
+            ELBELIA.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement bll = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_WaivSettlement();
             DataSet ds = bll.GetList(1, " WaivID = " + AppGlobal.StrToLong(row["WaivID"].ToString()).ToString(), "SettlementDate desc");
 
             if (ds.Tables[0].Rows.Count > 0)
@@ -2053,7 +2053,7 @@ namespace Libraries
         public string TakeProgress(DataTable Data)
         {
             DataRow r = Data.Rows[0];
-            HM.Model.Task.Tb_Task model = new HM.Model.Task.Tb_Task();
+            ELBELIA.Model.Task.Tb_Task model = new ELBELIA.Model.Task.Tb_Task();
             model.Id = Guid.NewGuid().ToString();
             model.UserCode = Bp.LoginUserCode.ToString();
             model.StartDate = DateTime.Now;

@@ -2,16 +2,12 @@ using System;
 using System.Linq;
 using System.Text;
 using Model;
-using BLL;
 using System.Data;
 using Common;
-using DBComTable.SqlHelpers;
 using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using Dapper;
 using Newtonsoft.Json.Linq;
-using Dapper.DapperExtensions;
-using Libraries.WaiversApply;
 
 
 namespace Libraries

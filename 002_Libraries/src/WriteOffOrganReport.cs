@@ -1,6 +1,6 @@
 using BusinessRule;
 using DapperExtensions;
-using DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables.Charges;
 using ELBELIA.Model;
 using System.Data.SqlClient;
@@ -8,7 +8,6 @@ using System.Data.SqlClient;
 
 using System.Data;
 using Dapper;
-using DapperDBHelper;
 using System;
 using System.Linq;
 using System.Text;

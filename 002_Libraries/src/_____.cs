@@ -583,7 +583,7 @@ namespace Libraries
             }
             // FlagFeesGridQryType picks how HSPR_Fees_MultiSearch_CutPage queries the data,
             // according to whether park IDs were staged.
-            DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_Fees_MultiSearch_CutPage(ref DataTotal, ref PageTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), FlagFeesGridQryType);
+            DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_Fees_MultiSearch_CutPage(out DataTotal, out PageTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), FlagFeesGridQryType);
             ret = JSONHelper.DataTableToEasyUiJson(dt);
             return ret;
         }

@@ -205,7 +205,7 @@ namespace Libraries
                                 while (iCycleMonth > 0)
                                 {
                                     int iHSPRAuditingFeesResult = 0;
-                                    strReson = new BusinessRule.VelneRo(SQLConnStr).HSPR_AuditingFeesDetail_InsUpdate(lAuditID, iCommID, lCustID, lRoomID, lCostID, lStanID, lHandID, strMeterSign, iCreYear, iCreMonth, iCycleMonth, iBeginMonth, ref iHSPRAuditingFeesResult);
+                                    strReson = new BusinessRule.VelneRo(SQLConnStr).HSPR_AuditingFeesDetail_InsUpdate(lAuditID, iCommID, lCustID, lRoomID, lCostID, lStanID, lHandID, strMeterSign, iCreYear, iCreMonth, iCycleMonth, iBeginMonth, out iHSPRAuditingFeesResult);
                                     if (iHSPRAuditingFeesResult == 1)
                                     {
                                         iResultSuccNum++;
@@ -252,7 +252,7 @@ namespace Libraries
                                 {
                                     //insert or update
                                     int iHSPRAuditingFeesResult = 0;
-                                    strReson = new BusinessRule.VelneRo(SQLConnStr).HSPR_AuditingFeesDetail_InsUpdate(lAuditID, iCommID, lCustID, lRoomID, lCostID, lStanID, lHandID, strMeterSign, iCreYear, iCreMonth, iCycleMonth, iBeginMonth, ref iHSPRAuditingFeesResult);
+                                    strReson = new BusinessRule.VelneRo(SQLConnStr).HSPR_AuditingFeesDetail_InsUpdate(lAuditID, iCommID, lCustID, lRoomID, lCostID, lStanID, lHandID, strMeterSign, iCreYear, iCreMonth, iCycleMonth, iBeginMonth, out iHSPRAuditingFeesResult);
 
                                     if (iHSPRAuditingFeesResult == 1)
                                     {

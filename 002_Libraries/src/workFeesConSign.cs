@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Web;
 using System.Web.UI;
-using HM.Helper;
 using BusinessRule;
 
 namespace Libraries

@@ -7,8 +7,8 @@ using DBComTables.TELTEVIA;
 using BusinessRule;
 using Model;
 using Common;
-using DBUtility;
-using Model.EnumType;
+using ELBELIA.DBUtility;
+using ELBELIA.Model.EnumType;
 using Libraries;
 
 namespace Libraries

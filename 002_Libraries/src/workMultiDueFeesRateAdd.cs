@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Data.SqlClient;
-using DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
 
     

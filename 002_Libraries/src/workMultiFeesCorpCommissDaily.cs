@@ -10,7 +10,7 @@ using DBComTables.ShopFitment;
 using DBComTables.Property;
 using DBComTables.Business;
 
-using DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
 using Libraries.Class;
 using Dapper;

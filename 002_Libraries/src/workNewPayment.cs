@@ -7,9 +7,8 @@ using BusinessRule;
 using DBComTables;
 using DBComTables.Charges;
 
-using DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
-using Libraries.Class;
 using Dapper;
 using DapperExtensions;
 

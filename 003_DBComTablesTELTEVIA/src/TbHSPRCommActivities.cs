@@ -5,7 +5,6 @@ using KernelDev.DataAccess;
 
 namespace DBComTables.TELTEVIA
 {
-    // generated-entity (kd)
     [Serializable]
     public class TbHSPRCommActivities : ExtensibleObjectBase
     {

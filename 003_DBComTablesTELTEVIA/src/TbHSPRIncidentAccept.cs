@@ -1,11 +1,9 @@
 using System;
-using System.Data;
 using System.Runtime.Serialization;
 using KernelDev.DataAccess;
 
 namespace DBComTables.TELTEVIA
 {
-    // generated-entity (kd)
     [Serializable]
     public class TbHSPRIncidentAccept : ExtensibleObjectBase
     {
@@ -490,12 +488,6 @@ namespace DBComTables.TELTEVIA
         {
             get { if (GetValue("Duty") != null && GetValue("Duty") != "") return GetValue("Duty"); else return null; }
             set { SetValue("Duty", value); }
-        }
-
-        public string Sys
-        {
-            get { if (GetValue("Sys") != null && GetValue("Sys") != "") return GetValue("Sys"); else return null; }
-            set { SetValue("Sys", value); }
         }
 
         public string CloseUserCode

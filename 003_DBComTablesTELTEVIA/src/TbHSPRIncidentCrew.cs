@@ -1,11 +1,9 @@
 using System;
-using System.Data;
 using System.Runtime.Serialization;
 using KernelDev.DataAccess;
 
 namespace DBComTables.TELTEVIA
 {
-    // generated-entity (kd)
     [Serializable]
     public class TbHSPRIncidentCrew : ExtensibleObjectBase
     {
@@ -34,12 +32,6 @@ namespace DBComTables.TELTEVIA
         {
             get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }
             set { SetValue("SQLEx", value); }
-        }
-
-        public string Sys
-        {
-            get { if (GetValue("Sys") != null && GetValue("Sys") != "") return GetValue("Sys"); else return null; }
-            set { SetValue("Sys", value); }
         }
 
         public string CrewSNum

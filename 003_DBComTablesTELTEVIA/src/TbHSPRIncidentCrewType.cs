@@ -1,11 +1,9 @@
 using System;
-using System.Data;
 using System.Runtime.Serialization;
 using KernelDev.DataAccess;
 
 namespace DBComTables.TELTEVIA
 {
-    // generated-entity (kd)
     [Serializable]
     public class TbHSPRIncidentCrewType : ExtensibleObjectBase
     {
@@ -22,12 +20,6 @@ namespace DBComTables.TELTEVIA
         {
             get { if (GetValue("TypeID") != null && GetValue("TypeID") != "") return Convert.ToInt64(GetValue("TypeID")); else return 0; }
             set { SetValue("TypeID", value.ToString()); }
-        }
-
-        public string Sys
-        {
-            get { if (GetValue("Sys") != null && GetValue("Sys") != "") return GetValue("Sys"); else return null; }
-            set { SetValue("Sys", value); }
         }
 
         public int CommID

@@ -1,11 +1,9 @@
 using System;
-using System.Data;
 using System.Runtime.Serialization;
 using KernelDev.DataAccess;
 
 namespace DBComTables.TELTEVIA
 {
-    // generated-entity (kd)
     [Serializable]
     public class TbHSPRIncidentObject : ExtensibleObjectBase
     {
@@ -52,12 +50,6 @@ namespace DBComTables.TELTEVIA
         {
             get { if (GetValue("RegionalID") != null && GetValue("RegionalID") != "") return Convert.ToInt64(GetValue("RegionalID")); else return 0; }
             set { SetValue("RegionalID", value.ToString()); }
-        }
-
-        public string Sys
-        {
-            get { if (GetValue("Sys") != null && GetValue("Sys") != "") return GetValue("Sys"); else return null; }
-            set { SetValue("Sys", value); }
         }
 
         public int IsDelete

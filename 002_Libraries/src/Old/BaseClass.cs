@@ -1,6 +1,6 @@
 using Common;
 using ELBELIA.DBUtility;
-using ELBELIA.Model.PublicModel;
+using Model.SystemBase;
 using System;
 using System.Data;
 using System.Linq;

@@ -6,21 +6,18 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using Microsoft.Web.UI.WebControls;
 
 using Libraries;
 
 
 using System.Security.Cryptography;
 
-using M_Main.RepService;
 
 using System.Data.SqlTypes;
 using System.Drawing.Imaging;
 using System.Web.Configuration;
 
 using System.Transactions;
-using DBUtility;
 using Aspose.Cells;
 using BusinessRule;
 

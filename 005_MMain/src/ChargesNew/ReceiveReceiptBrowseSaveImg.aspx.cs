@@ -7,19 +7,14 @@ using System.IO;
 using System.Drawing.Imaging;
 using System.Xml.Schema;
 
-using DBUtility;
 using DBComTables.Charges;
-using DBComTables.ReportMan;
 using DBComTables.Sys;
 using Libraries;
 
-using BLL.TWReport;
 using System.Web.Services;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.SessionState;
-using M_Main.AppCode;
-using M_Main.RepService;
 
 namespace M_Main.ChargesNew
 {
@@ -170,7 +165,7 @@ namespace M_Main.ChargesNew
                     tmpModel1.SQLEx = SqlWhere_Temp;
                     DataTable ReceTable = new BusinessRule.VelneRo(iBsPage.ContionString_Burst_Charge_Main).Report_Receipt_Base_Filter(ref tmpModel1);
 
-                    AppPrint appPrint = new AppPrint();
+                    ReportSuper.AppPrint appPrint = new ReportSuper.AppPrint();
                     appPrint.UserName = UserName_S;
                     appPrint.UserCode = UserID_S;
                     appPrint.Rnd = AppGlobal.ReportRnd();

@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 namespace M_Main.DialogNew
 {
-    public class IncidentDealManChecked : BasePage
+    public class IncidentDealManChecked : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden BigCorpTypeID;

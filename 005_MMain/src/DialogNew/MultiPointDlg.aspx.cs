@@ -3,7 +3,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 namespace M_Main.DialogNew
 {
-    public class MultiPointDlg : BasePage
+    public class MultiPointDlg : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden CommID;

@@ -16,7 +16,7 @@ namespace M_Main.House
     /// <summary>
     /// RoomSeach2 的摘要说明。
     /// </summary>
-    public class RoomSeach2 : BasePage
+    public class RoomSeach2 : Libraries.BasePage
     {
         protected Wuqi.Webdiyer.AspNetPager ANPCut;
         protected System.Web.UI.HtmlControls.HtmlInputButton btnFilter;

@@ -1,4 +1,3 @@
-using Model.Extended.HSPR;
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;

@@ -21,7 +21,7 @@ namespace M_Main.IncidentNew
         /// <summary>
         /// 对象Bp
         /// </summary>
-        private BasePage Bp = new BasePage();
+        private Libraries.BasePage Bp = new Libraries.BasePage();
 
         /// <summary>
         /// 页面加载事件
@@ -67,7 +67,7 @@ namespace M_Main.IncidentNew
             MemoryStream ms = new MemoryStream();
 
             string strSQL = " select UserName as 人员姓名, PostInfo as 岗位,HappenNum as 报事接单量,GrabNum as 抢单量, case when charindex('.00',cast(GrabPercentage as varchar(100)))>0 then  SUBSTRING(cast(GrabPercentage as varchar(100)),0,charindex('.',cast(GrabPercentage as varchar(100))))+'%' else cast(GrabPercentage as varchar(100))+'%' end  as 抢单率, FinishNum as 报事完成量,RegularFinishNum as 按期完成量,  case when charindex('.00',cast(RegularFinishPercentage as varchar(100)))>0 then  SUBSTRING(cast(RegularFinishPercentage as varchar(100)),0,charindex('.',cast(RegularFinishPercentage as varchar(100))))+'%'  else cast(RegularFinishPercentage as varchar(100))+'%'  end  as 按期完成率, WorkHour as [额定工时（分钟）],KPIPercent as 绩效分数  from view_HSPR_UserKPI_Filter where 1>0   " + strWhere.ToString();
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSQL).Tables[0]; ;
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSQL).Tables[0]; ;
 
             using (dt)
             {

@@ -8,7 +8,7 @@ namespace M_Main.IncidentNew
     /// <summary>
     /// IncidentReworkRecord 的摘要说明。
     /// </summary>
-    public class IncidentReworkRecord : BasePage
+    public class IncidentReworkRecord : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden IncidentID;

@@ -17,7 +17,7 @@ namespace M_Main.InformationManage
             {
                 string DateTimeOn = System.DateTime.Now.ToString("yyyyMMdd");
                 string FileName = "rkdjmx" + DateTimeOn + ".xlsx";
-                HM.DBUtility.DbHelperSQL.ConnectionString = LoginSQLConnStr;
+                ELBELIA.DBUtility.DbHelperSQL.ConnectionString = LoginSQLConnStr;
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("SELECT ");
                 strSql.Append(" CompanyName as 公司名称,");
@@ -39,7 +39,7 @@ namespace M_Main.InformationManage
                 strSql.Append("  FROM  Tb_Configuratio_Info  ");
                 strSql.Append(" where 1>0 ");
                 strSql.Append(new Libraries.BasePage().LoginExcelSQL);
-                DataTable dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql.ToString()).Tables[0];
+                DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql.ToString()).Tables[0];
                 global::Common.NPOIHelper.ExportByWeb(dt, "人口登记明细", FileName, this.LoginUserCode, false);
             }
         }

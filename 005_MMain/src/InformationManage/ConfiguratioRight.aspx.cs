@@ -1,7 +1,6 @@
 using System;
 
 using Libraries;
-using Svc_WebService;
 
 namespace M_Main.InformationManage
 {

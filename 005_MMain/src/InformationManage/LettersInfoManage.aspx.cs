@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
 
 

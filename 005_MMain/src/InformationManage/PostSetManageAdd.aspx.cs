@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Web.UI;
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
 
 namespace M_Main.InformationManage

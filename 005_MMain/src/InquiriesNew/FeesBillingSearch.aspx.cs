@@ -11,7 +11,7 @@ namespace M_Main.InquiriesNew
     /// <summary>
     /// FeesBillingSearch 的摘要说明。
     /// </summary>
-    public class FeesBillingSearch : BasePage
+    public class FeesBillingSearch : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiLoginUserCode;

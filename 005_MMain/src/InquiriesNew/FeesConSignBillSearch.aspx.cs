@@ -9,7 +9,7 @@ namespace M_Main.InquiriesNew
     /// <summary>
     /// FeesConSignBillSearch 的摘要说明。
     /// </summary>
-    public class FeesConSignBillSearch : BasePage
+    public class FeesConSignBillSearch : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiIsSQLData;

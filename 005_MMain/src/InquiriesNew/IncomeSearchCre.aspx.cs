@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
 
 namespace M_Main.InquiriesNew
@@ -28,7 +28,7 @@ namespace M_Main.InquiriesNew
             }
             else
             {
-                HM.DBUtility.DbHelperSQL.ConnectionString = ContionString_Burst_Charge_Main;
+                ELBELIA.DBUtility.DbHelperSQL.ConnectionString = ContionString_Burst_Charge_Main;
                 System.Text.StringBuilder strSql = new System.Text.StringBuilder();
                 strSql = new System.Text.StringBuilder();
                 strSql.Append("select ");

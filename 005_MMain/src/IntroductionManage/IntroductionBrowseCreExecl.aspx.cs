@@ -8,12 +8,12 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using HM.Common;
-using HM.DBUtility;
+using ELBELIA.Common;
+using ELBELIA.DBUtility;
 
 namespace M_Main.IntroductionManage
 {
-    public class IntroductionBrowseCreExecl : BasePage
+    public class IntroductionBrowseCreExecl : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm form1;
 

@@ -1,13 +1,13 @@
 using System;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
-using HM.Common;
+using ELBELIA.Common;
 using Dapper;
 
 
 namespace M_Main.IntroductionManage
 {
-    public class IntroductionFilePathManage : BasePage
+    public class IntroductionFilePathManage : Libraries.BasePage
     {
         #region 控件申明
         //文件信息

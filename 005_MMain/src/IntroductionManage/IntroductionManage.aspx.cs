@@ -1,13 +1,13 @@
 using System;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
-using HM.Common;
+using ELBELIA.Common;
 using Dapper;
 
 namespace M_Main.IntroductionManage
 {
-    public class IntroductionManage : BasePage
+    public class IntroductionManage : Libraries.BasePage
     {
         #region 控件申明
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;

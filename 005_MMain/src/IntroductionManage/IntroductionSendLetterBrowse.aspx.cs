@@ -4,18 +4,18 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using HM.DBUtility;
-using HM.BLL;
-using HM.Model;
+using ELBELIA.DBUtility;
+using ELBELIA.BLL;
+using ELBELIA.Model;
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
-using HM.Common;
+using ELBELIA.Common;
 using Dapper;
 
 
 namespace M_Main.IntroductionManage
 {
-    public class IntroductionSendLetterBrowse : BasePage
+    public class IntroductionSendLetterBrowse : Libraries.BasePage
     {
         #region 控件申明
         protected System.Web.UI.HtmlControls.HtmlInputButton btnDel;

@@ -1,13 +1,13 @@
 using System.Data;
 using System;
 using System.Text;
-using HM.DBUtility;
-using HM.Common;
+using ELBELIA.DBUtility;
+using ELBELIA.Common;
 
 
 namespace M_Main.IntroductionManage
 {
-    public class IntroductionSendLetterBrowseCreExcel : BasePage
+    public class IntroductionSendLetterBrowseCreExcel : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm form1;
 

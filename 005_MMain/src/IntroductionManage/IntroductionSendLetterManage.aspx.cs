@@ -1,14 +1,14 @@
 using System;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
-using HM.Common;
+using ELBELIA.Common;
 using Dapper;
 
 
 namespace M_Main.IntroductionManage
 {
-    public class IntroductionSendLetterManage : BasePage
+    public class IntroductionSendLetterManage : Libraries.BasePage
     {
         #region 控件申明
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace M_Main.IntroductionManage
 {

@@ -5,7 +5,7 @@ namespace M_Main.Mt
     /// <summary>
     /// 采购计划附件
     /// </summary>
-    public class PurchasePlanFile : BasePage
+    public class PurchasePlanFile : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmFrom;
         protected System.Web.UI.HtmlControls.HtmlInputHidden PurchasePlanId;

@@ -4,12 +4,12 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web;
-using HM.Model;
-using HM.BLL;
-using HM.DBUtility;
+using ELBELIA.Model;
+using ELBELIA.BLL;
+using ELBELIA.DBUtility;
 namespace M_Main.MyOa
 {
-    public class OrganContractChanges : BasePage
+    public class OrganContractChanges : Libraries.BasePage
     {
         protected new void Page_Load(object sender, EventArgs e)
         {

@@ -5,14 +5,14 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using BusinessRule;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace M_Main.NoticesNew
 {
     /// <summary>
     /// FeesPaymentAuditCreExcel 的摘要说明。
     /// </summary>
-    public class FeesPaymentAuditCreExcel : BasePage
+    public class FeesPaymentAuditCreExcel : Libraries.BasePage
     {
         protected System.Web.UI.WebControls.DataGrid DGrid;
 

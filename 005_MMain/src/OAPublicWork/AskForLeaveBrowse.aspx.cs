@@ -14,7 +14,7 @@ namespace M_Main.OAPublicWork
     /// own binder, and paging, filtering and the radio buttons all send work to the binder of the
     /// checked view.
     /// </summary>
-    public class AskForLeaveBrowse : BasePage
+    public class AskForLeaveBrowse : Libraries.BasePage
     {
         protected HtmlInputButton btnAdd;
         protected HtmlInputButton btnFilter;

@@ -12,7 +12,7 @@ namespace M_Main.OAPublicWork
     using BusinessRule;
     using DBComTables.OAPublicWork;
 
-    public class BorrowerMoneyManage : BasePage
+    public class BorrowerMoneyManage : Libraries.BasePage
     {
         protected HtmlInputButton BtnReadOver;
         protected HtmlInputButton BtnReturnPrevious;
@@ -466,7 +466,7 @@ namespace M_Main.OAPublicWork
 			LoadInfo();
 
 			DataTable ProcessTable = new TWOAWorkFlow(LoginSQLConnStr).OAWorkFlow_GetWorkFlowNodeRecord_Filter(AppGlobal.StrToInt(this.WorkFlowManage.InstanceId), this.WorkFlowManage.InstanceTypeCode);
-			AppPrint ap = new AppPrint();
+			ReportSuper.AppPrint ap = new ReportSuper.AppPrint();
 			ap.UserName = this.LoginUserName;
 			ap.UserCode = this.LoginUserCode;
 			ap.ApplicationPath = Server.MapPath(Request.ApplicationPath);

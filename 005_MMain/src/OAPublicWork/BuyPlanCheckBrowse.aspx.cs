@@ -10,7 +10,7 @@ using System.Web.SessionState;
 
 namespace M_Main.OAPublicWork
 {
-public class BuyPlanCheckBrowse : BasePage
+public class BuyPlanCheckBrowse : Libraries.BasePage
 {
     protected System.Web.UI.WebControls.RadioButton rbSel1;
     protected System.Web.UI.WebControls.RadioButton rbSel2;

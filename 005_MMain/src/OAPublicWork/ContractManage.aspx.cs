@@ -16,7 +16,7 @@ namespace M_Main.OAPublicWork
     /// <summary>
     /// ContractManage 的摘要说明。
     /// </summary>
-    public class ContractManage : BasePage
+    public class ContractManage : Libraries.BasePage
     {
         protected System.Web.UI.WebControls.RadioButton rbSel1;
         protected System.Web.UI.WebControls.RadioButton rbSel2;
@@ -463,7 +463,7 @@ namespace M_Main.OAPublicWork
             LoadInfo();
             TWOAWorkFlow Bll = new TWOAWorkFlow(LoginSQLConnStr);
             DataTable dt = Bll.OAWorkFlow_GetWorkFlowNodeRecord_Filter(AppGlobal.StrToInt(WorkFlowManage.InstanceId), WorkFlowManage.InstanceTypeCode);
-            AppPrint Ap = new AppPrint();
+            ReportSuper.AppPrint Ap = new ReportSuper.AppPrint();
             Ap.UserName = LoginUserName;
             Ap.UserCode = LoginUserCode;
             Ap.ApplicationPath = Server.MapPath(Request.ApplicationPath);

@@ -13,7 +13,7 @@ namespace M_Main.OAPublicWork
 	/// <summary>
 	/// 功能：固定资产报损台帐浏览
 	/// </summary>
-	public class FixedAssetsLossTableBrowse : BasePage
+	public class FixedAssetsLossTableBrowse : Libraries.BasePage
 	{
 		#region 控件定义
 		protected System.Web.UI.WebControls.RadioButton rbSel1;

@@ -14,7 +14,7 @@ using Common;
 
 namespace M_Main.OAPublicWork
 {
-    public class FixedAssetsLossTableBrowseDetail : BasePage
+    public class FixedAssetsLossTableBrowseDetail : Libraries.BasePage
     {
         protected Repeater WorkFlowRecord;
         protected Label TempMsg;
@@ -452,7 +452,7 @@ namespace M_Main.OAPublicWork
             LoadInfo();
 
             DataTable dt = new TWOAWorkFlow(LoginSQLConnStr).OAWorkFlow_GetWorkFlowNodeRecord_Filter(AppGlobal.StrToInt(WorkFlowManage.InstanceId), WorkFlowManage.InstanceTypeCode);
-            AppPrint objPrint = new AppPrint();
+            ReportSuper.AppPrint objPrint = new ReportSuper.AppPrint();
             objPrint.UserName = LoginUserName;
             objPrint.UserCode = LoginUserCode;
             objPrint.ApplicationPath = Server.MapPath(Request.ApplicationPath);

@@ -10,7 +10,7 @@ using Model;
 
 namespace M_Main.OAPublicWork
 {
-    public class InsuranceCheckBrowse : BasePage
+    public class InsuranceCheckBrowse : Libraries.BasePage
     {
         protected System.Web.UI.WebControls.RadioButton rbSel1;
         protected System.Web.UI.WebControls.RadioButton rbSel2;

@@ -11,7 +11,6 @@ using System.Transactions;
 using System.Data.SqlClient;
 
 using BusinessRule;
-using M_PersonalOffice.Common;
 
 using DBComTables.OAPublicWork;
 using System.Collections.Generic;
@@ -20,12 +19,11 @@ using System.Web.Services;
 using Newtonsoft.Json;
 using System.Data.SqlTypes;
 using Common;
-using Libraries.Tools;
 using KernelDev;
 
 namespace M_Main.OAPublicWork
 {
-    public class InsuranceCheckManage : BasePage
+    public class InsuranceCheckManage : Libraries.BasePage
     {
         protected Repeater WorkFlowRecord;
         protected Label TempMsg;
@@ -556,7 +554,7 @@ namespace M_Main.OAPublicWork
             DataTable RecordSource = new TWOAWorkFlow(LoginSQLConnStr).OAWorkFlow_GetWorkFlowNodeRecord_Filter(AppGlobal.StrToInt(WorkFlowManage.InstanceId), WorkFlowManage.InstanceTypeCode);
 
 
-            AppPrint AppPrinter = new AppPrint();//声明打印控件
+            ReportSuper.AppPrint AppPrinter = new ReportSuper.AppPrint();//声明打印控件
             AppPrinter.UserName = this.LoginUserName;
             AppPrinter.UserCode = this.LoginUserCode;
 

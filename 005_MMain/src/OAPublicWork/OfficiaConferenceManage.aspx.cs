@@ -10,14 +10,13 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using ICSharpCode.SharpZipLib.Zip;
 using BusinessRule;
-using BLL;
 using System.Collections.Generic;
 using Model;
 
 
 namespace M_Main.OAPublicWork
 {
-    public class OfficiaConferenceManage : BasePage
+    public class OfficiaConferenceManage : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputButton BtnReadOver;
         protected System.Web.UI.HtmlControls.HtmlInputButton BtnReturnPrevious;
@@ -500,7 +499,7 @@ namespace M_Main.OAPublicWork
             LoadInfo();
             BusinessRule.TWOAWorkFlow tb = new BusinessRule.TWOAWorkFlow(LoginSQLConnStr);
             DataTable dtTemp = tb.OAWorkFlow_GetWorkFlowNodeRecord_Filter(AppGlobal.StrToInt(WorkFlowManage.InstanceId), WorkFlowManage.InstanceTypeCode);
-            AppPrint ap = new AppPrint();
+            ReportSuper.AppPrint ap = new ReportSuper.AppPrint();
             ap.UserName = LoginUserName;
             ap.UserCode = LoginUserCode;
             ap.ApplicationPath = Server.MapPath(Request.ApplicationPath);

@@ -9,7 +9,7 @@ using System.Web.Security;
 using BusinessRule;
 namespace M_Main.OAPublicWork
 {
-    public class OfficialconferenceBrowse : BasePage
+    public class OfficialconferenceBrowse : Libraries.BasePage
     {
         protected System.Web.UI.WebControls.DataGrid DGrid;
         protected Wuqi.Webdiyer.AspNetPager ANPCut;

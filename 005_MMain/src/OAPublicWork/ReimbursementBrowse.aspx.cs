@@ -11,7 +11,7 @@ namespace M_Main.OAPublicWork
     /// <summary>
     /// ReimbursementBrowse にあるコードビハインド。
     /// </summary>
-    public class ReimbursementBrowse : BasePage
+    public class ReimbursementBrowse : Libraries.BasePage
     {
         protected System.Web.UI.WebControls.RadioButton rbSel1;
         protected System.Web.UI.WebControls.RadioButton rbSel2;

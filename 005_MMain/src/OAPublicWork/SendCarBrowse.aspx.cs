@@ -7,7 +7,7 @@ using BusinessRule;
 
 namespace M_Main.OAPublicWork
 {
-	public class SendCarBrowse : BasePage
+	public class SendCarBrowse : Libraries.BasePage
 	{
 		protected System.Web.UI.WebControls.RadioButton rbSel1;
 		protected System.Web.UI.WebControls.RadioButton rbSel2;

@@ -6,7 +6,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using DBUtility;
 using Common;
 using BusinessRule;
 using Libraries;
@@ -541,7 +540,7 @@ namespace M_Main.OAPublicWork
 			LoadInfo();
 			DataTable dt = new TWOAWorkFlow(LoginSQLConnStr).OAWorkFlow_GetWorkFlowNodeRecord_Filter(AppGlobal.StrToInt(WorkFlowManage.InstanceId), WorkFlowManage.InstanceTypeCode); 
 
-			AppPrint PrintObj = new AppPrint();
+			ReportSuper.AppPrint PrintObj = new ReportSuper.AppPrint();
 			PrintObj.UserName = LoginUserName;
 			PrintObj.UserCode = LoginUserCode;
 			PrintObj.ApplicationPath = Server.MapPath(Request.ApplicationPath);//将配置的应用程息变兄实际的物理路

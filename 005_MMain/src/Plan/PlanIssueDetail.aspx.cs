@@ -85,7 +85,7 @@ namespace M_Main.Plan
         /// </summary>
         private void EditInit()
         {
-            HM.BLL.Plan.Bll_Tb_Plan_IssueList bll = new HM.BLL.Plan.Bll_Tb_Plan_IssueList();
+            ELBELIA.BLL.Plan.Bll_Tb_Plan_IssueList bll = new ELBELIA.BLL.Plan.Bll_Tb_Plan_IssueList();
             int records;
             int p_totalNumber;
             System.Data.DataTable dt_cond = new System.Data.DataTable();
@@ -125,8 +125,8 @@ namespace M_Main.Plan
             {
                 sql = sql + " and IssueId = '" + Row["IssueId"].ToString().Replace("'", "''") + "'";
             }
-            System.Data.DataSet ds = HM.DBUtility.DbHelperSQL.Query(sql);
-            string Search = Common.JSONHelper.FromDataTable(ds.Tables[0]);
+            System.Data.DataSet ds = ELBELIA.DBUtility.DbHelperSQL.Query(sql);
+            string Search = JSONHelper.FromDataTable(ds.Tables[0]);
             return Search;
         }
         #endregion
@@ -137,8 +137,8 @@ namespace M_Main.Plan
         /// </summary>
         private void SaveData()
         {
-            HM.BLL.Plan.Bll_Tb_Plan_IssueList bll = new HM.BLL.Plan.Bll_Tb_Plan_IssueList();
-            HM.Model.Plan.Tb_Plan_IssueList model = new HM.Model.Plan.Tb_Plan_IssueList();
+            ELBELIA.BLL.Plan.Bll_Tb_Plan_IssueList bll = new ELBELIA.BLL.Plan.Bll_Tb_Plan_IssueList();
+            ELBELIA.Model.Plan.Tb_Plan_IssueList model = new ELBELIA.Model.Plan.Tb_Plan_IssueList();
             model.IssueId = this.IssueId.Value;
             model.PlanCycle = PlanCycleID.Value;
             model.Remark = Memo.Value;
@@ -170,7 +170,7 @@ namespace M_Main.Plan
             SavePlanDetail();
 
             //保存表单数据
-            HM.Model.WorkFlow.Tb_WorkFlow_BussList bussListModel = SaveForm();
+            ELBELIA.Model.WorkFlow.Tb_WorkFlow_BussList bussListModel = SaveForm();
             this.WorkFlowManage.InstanceId = bussListModel.Id.ToString();
             this.WorkFlowManage.BussId = bussListModel.BussId.ToString();
         }
@@ -179,17 +179,17 @@ namespace M_Main.Plan
         /// </summary>
         private void SavePlanDetail()
         {
-            DataTable dt_add = Common.JSONHelper.JsonToDataTable(this.AddResult.Value.ToString());
-            DataTable dt_update = Common.JSONHelper.JsonToDataTable(this.UpdateResult.Value.ToString());
-            DataTable dt_del = Common.JSONHelper.JsonToDataTable(this.DelResult.Value.ToString());
+            DataTable dt_add = JSONHelper.JsonToDataTable(this.AddResult.Value.ToString());
+            DataTable dt_update = JSONHelper.JsonToDataTable(this.UpdateResult.Value.ToString());
+            DataTable dt_del = JSONHelper.JsonToDataTable(this.DelResult.Value.ToString());
             string strDetailId = "";
-            HM.BLL.Plan.Bll_Tb_Plan_IssueDetail bll = new HM.BLL.Plan.Bll_Tb_Plan_IssueDetail();
+            ELBELIA.BLL.Plan.Bll_Tb_Plan_IssueDetail bll = new ELBELIA.BLL.Plan.Bll_Tb_Plan_IssueDetail();
             //逻辑更新属性
             if (dt_add.Rows.Count > 0)
             {
                 foreach (DataRow dr in dt_add.Rows)
                 {
-                    HM.Model.Plan.Tb_Plan_IssueDetail model = new HM.Model.Plan.Tb_Plan_IssueDetail();
+                    ELBELIA.Model.Plan.Tb_Plan_IssueDetail model = new ELBELIA.Model.Plan.Tb_Plan_IssueDetail();
                     model.IssueId = this.IssueId.Value;
                     model.DetailId = dr["DetailId"].ToString();
                     model.Sort = int.Parse(dr["Sort"].ToString());
@@ -235,7 +235,7 @@ namespace M_Main.Plan
                 {
                     if (dr["UpdateState"].ToString() == "100" && !strDetailId.Contains(dr["DetailId"].ToString()))
                     { 
-                    HM.Model.Plan.Tb_Plan_IssueDetail model = new HM.Model.Plan.Tb_Plan_IssueDetail();
+                    ELBELIA.Model.Plan.Tb_Plan_IssueDetail model = new ELBELIA.Model.Plan.Tb_Plan_IssueDetail();
                     model.DetailId = dr["DetailId"].ToString();
                     model.IssueId = this.IssueId.Value;
                     model.Sort = int.Parse(dr["Sort"].ToString());
@@ -281,7 +281,7 @@ namespace M_Main.Plan
             SqlParameter[] parameters = {
 					new SqlParameter("@IssueId", this.IssueId.Value)					
 					};
-            HM.DBUtility.DbHelperSQL.RunProcedure("Proc_Plan_UpdateIssueData", parameters);
+            ELBELIA.DBUtility.DbHelperSQL.RunProcedure("Proc_Plan_UpdateIssueData", parameters);
         }
         #endregion
 
@@ -289,10 +289,10 @@ namespace M_Main.Plan
         /// <summary>
         /// 保存表單
         /// </summary>
-        private HM.Model.WorkFlow.Tb_WorkFlow_BussList SaveForm()
+        private ELBELIA.Model.WorkFlow.Tb_WorkFlow_BussList SaveForm()
         {
-            HM.Model.WorkFlow.Tb_WorkFlow_BussList modelBuss = new HM.Model.WorkFlow.Tb_WorkFlow_BussList();
-            HM.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList bllBuss = new HM.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList();
+            ELBELIA.Model.WorkFlow.Tb_WorkFlow_BussList modelBuss = new ELBELIA.Model.WorkFlow.Tb_WorkFlow_BussList();
+            ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList bllBuss = new ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList();
             modelBuss.UserCode = Bp.LoginUserCode.ToString();
             modelBuss.Tb_WorkFlow_FlowSort_InfoId = AppGlobal.StrToInt(this.WorkFlowManage.WorkFlowTypeId.ToString());
             modelBuss.Memo = "";
@@ -320,7 +320,7 @@ namespace M_Main.Plan
         /// </summary>
         private void LoadBussForm()
         {
-            HM.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList bllBuss = new HM.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList();
+            ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList bllBuss = new ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList();
             System.Data.DataTable dt = bllBuss.GetList("BussId='" + AppGlobal.ChkStr(this.IssueId.Value.ToString()) + "'").Tables[0];
             if (dt.Rows.Count > 0)
             {

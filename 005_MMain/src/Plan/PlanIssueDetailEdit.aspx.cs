@@ -3,7 +3,7 @@ using System.Data;
 
 namespace M_Main.Plan
 {
-    public class PlanIssueDetailEdit : BasePage
+    public class PlanIssueDetailEdit : Libraries.BasePage
     {
         #region 全局变量
         public DataTable dt;

@@ -6,8 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using ELBELIA.BLL.Qm;
-using ELBELIA.BLL.Project;
-using ELBELIA.Model.Project;
 using ELBELIA.Model;
 using ELBELIA.Model.Qm;
 using ELBELIA.DBUtility;

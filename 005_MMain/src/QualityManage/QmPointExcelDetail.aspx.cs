@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using ELBELIA.BLL.Qm;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using ELBELIA.Model.Project;
 using ELBELIA.Model;
 using ELBELIA.DBUtility;
 

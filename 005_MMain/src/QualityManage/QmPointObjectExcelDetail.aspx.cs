@@ -8,10 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.IO;
 using ELBELIA.BLL.Qm;
-using ELBELIA.BLL.Project;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using ELBELIA.Model.Project;
 using ELBELIA.Model;
 using ELBELIA.DBUtility;
 

@@ -8,10 +8,8 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.IO;
 using ELBELIA.BLL.Qm;
-using ELBELIA.BLL.Project;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using ELBELIA.Model.Project;
 using ELBELIA.Model;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.Qm;
@@ -73,7 +71,7 @@ namespace M_Main.QualityManage
         /// <param name="sheet">工作表</param>
         private void setCellDropdownlist(ISheet sheet)
         {
-            BasePage bp = new BasePage();
+            Libraries.BasePage bp = new Libraries.BasePage();
 
             //内容选择 开始
             CellRangeAddressList CProblemcontent = new CellRangeAddressList(0, 65535, 6, 6);

@@ -8,18 +8,11 @@ using System.Web.UI.HtmlControls;
 
 using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
-using ELBELIA.BLL.qm;
 using System.Data.OleDb;
 using ELBELIA.Model;
 using ELBELIA.Model.Qm;
 using ELBELIA.DBUtility;
 using System.Data.SqlClient;
-using ELBELIA.BLL.ZH.Query.ViewS;
-using ELBELIA.BLL.ZH.Query;
-using ELBELIA.Model.ZH.Query.ViewS;
-using ELBELIA.Model.ZH.Query;
-using ELBELIA.Model.ZH.filtrate;
-using ELBELIA.Model.ZH.difine;
 
 namespace M_Main.QualityManage
 {

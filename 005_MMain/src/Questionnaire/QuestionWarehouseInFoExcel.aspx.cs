@@ -1,21 +1,17 @@
 using Aspose.Cells;
-using BLL;
 using Common;
-using M_Model;
-using M_Model.VModel;
 using System;
 using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using WebBLL.Core;
 using System.Data;
 using System.Collections.Generic;
 using Dapper;
 
 namespace M_Main.Questionnaire
 {
-    public partial class QuestionWarehouseInFoExcel : BasePage
+    public partial class QuestionWarehouseInFoExcel : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

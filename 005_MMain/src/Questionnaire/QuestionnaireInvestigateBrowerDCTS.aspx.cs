@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 
 namespace M_Main.Questionnaire
 {
-    public partial class QuestionnaireInvestigateBrowerDCTS : BasePage
+    public partial class QuestionnaireInvestigateBrowerDCTS : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 
 namespace M_Main.Questionnaire
 {
-    public partial class QuestionnaireInvestigateBrowerDCWX : BasePage
+    public partial class QuestionnaireInvestigateBrowerDCWX : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -1,10 +1,9 @@
-using WebBLL.Core;
 using System;
 using Common;
 
 namespace M_Main.Questionnaire
 {
-    public partial class QuestionnaireInvestigateStatic : BasePage
+    public partial class QuestionnaireInvestigateStatic : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

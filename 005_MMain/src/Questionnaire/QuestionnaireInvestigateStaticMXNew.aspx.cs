@@ -3,17 +3,13 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using WebBLL.Core;
 using Aspose.Cells;
 using Common;
-using M_Model.VModel;
-using M_Model;
-using BLL;
 using System.Web.UI.HtmlControls;
 
 namespace M_Main.Questionnaire
 {
-    public partial class QuestionnaireInvestigateStaticMXNew : BasePage
+    public partial class QuestionnaireInvestigateStaticMXNew : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -4,19 +4,15 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using WebBLL.Core;
 using Aspose.Cells;
 using System.Data;
 using Common;
-using M_Model.VModel;
-using M_Model;
-using BLL;
 using System.Web.UI.HtmlControls;
 using Dapper;
 
 namespace M_Main.Questionnaire
 {
-    public partial class QuestionnaireType : BasePage
+    public partial class QuestionnaireType : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

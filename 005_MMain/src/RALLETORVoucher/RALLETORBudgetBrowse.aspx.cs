@@ -9,7 +9,7 @@ using BusinessRule;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORBudgetBrowse : BasePage
+    public class RALLETORBudgetBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
 

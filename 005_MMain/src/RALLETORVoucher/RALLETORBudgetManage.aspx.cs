@@ -14,7 +14,7 @@ using BusinessRule;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORBudgetManage : BasePage
+    public class RALLETORBudgetManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

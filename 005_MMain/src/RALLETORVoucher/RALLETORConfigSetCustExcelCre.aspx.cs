@@ -1,8 +1,7 @@
 using DBComTables;
 using DBComTables.House;
 using DBComTables.Sys;
-using HM.DBUtility;
-using HM.WF.WFBusinLogic;
+using ELBELIA.DBUtility;
 using System;
 using System.Data;
 using System.Linq;
@@ -17,7 +16,7 @@ using Comm;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORConfigSetCustExcelCre : BasePage
+    public class RALLETORConfigSetCustExcelCre : Libraries.BasePage
     {
         protected HtmlForm form1;
 

@@ -8,15 +8,12 @@ using System.Web.UI.WebControls.WebParts;
 using BusinessRule;
 using DBComTables;
 using DBComTables.House;
-using DBComTables.Utility;
-using HM.DBUtility;
-using HM.WF.WFBusinLogic;
+using ELBELIA.DBUtility;
 using Comm;
-using Comm.GridStyle;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORConfigSetRegionBrowse : BasePage
+    public class RALLETORConfigSetRegionBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
 

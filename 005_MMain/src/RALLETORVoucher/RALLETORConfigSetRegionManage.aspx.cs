@@ -9,14 +9,12 @@ using System.Web.UI.WebControls.WebParts;
 using BusinessRule;
 using DBComTables;
 using DBComTables.House;
-using DBComTables.Utility;
-using HM.DBUtility;
-using HM.WF.WFBusinLogic;
+using ELBELIA.DBUtility;
 using Comm;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORConfigSetRegionManage : BasePage
+    public class RALLETORConfigSetRegionManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

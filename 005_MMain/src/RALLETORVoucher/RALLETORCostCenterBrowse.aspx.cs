@@ -9,7 +9,7 @@ using BusinessRule;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORCostCenterBrowse : BasePage
+    public class RALLETORCostCenterBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
 

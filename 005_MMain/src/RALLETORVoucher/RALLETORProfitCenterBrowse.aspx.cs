@@ -9,7 +9,7 @@ using BusinessRule;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORProfitCenterBrowse : BasePage
+    public class RALLETORProfitCenterBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
 

@@ -15,7 +15,7 @@ using BusinessRule;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORProfitCenterExcelInput : BasePage
+    public class RALLETORProfitCenterExcelInput : Libraries.BasePage
     {
         protected HtmlInputButton btnImport;
         protected HtmlInputFile file;

@@ -13,7 +13,7 @@ namespace M_Main.RALLETORVoucher
     /// <summary>
     /// Edit page for a single profit center, chosen by the IID and OPType query values.
     /// </summary>
-    public class RALLETORProfitCenterManage : BasePage
+    public class RALLETORProfitCenterManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

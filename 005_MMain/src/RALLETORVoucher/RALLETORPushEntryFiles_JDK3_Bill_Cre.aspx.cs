@@ -17,7 +17,7 @@ namespace M_Main.RALLETORVoucher
     /// Turns one voucher, chosen by the VID query value, into an .xls import workbook and streams
     /// it as a download on the first request.
     /// </summary>
-    public class RALLETORPushEntryFiles_JDK3_Bill_Cre : BasePage
+    public class RALLETORPushEntryFiles_JDK3_Bill_Cre : Libraries.BasePage
     {
         private void Page_Load(object sender, EventArgs e)
         {

@@ -11,7 +11,7 @@ using Aspose.Cells;
 using System.IO;
 namespace M_Main.RALLETORVoucher
 {
-    public partial class RALLETORPushEntryFiles_JDK3_Cre : BasePage
+    public partial class RALLETORPushEntryFiles_JDK3_Cre : Libraries.BasePage
     {
         private void Page_Load(object sender, EventArgs e)
         {

@@ -9,7 +9,7 @@ using BusinessRule;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORRegionBrowse : BasePage
+    public class RALLETORRegionBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
 

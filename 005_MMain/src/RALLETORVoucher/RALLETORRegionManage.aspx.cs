@@ -14,7 +14,7 @@ using BusinessRule;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class RALLETORRegionManage : BasePage
+    public class RALLETORRegionManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

@@ -9,7 +9,7 @@ using BusinessRule;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class UFJDGPeriodBrowse : BasePage
+    public class UFJDGPeriodBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
 

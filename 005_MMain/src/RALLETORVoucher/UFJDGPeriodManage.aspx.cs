@@ -14,7 +14,7 @@ using BusinessRule;
 
 namespace M_Main.RALLETORVoucher
 {
-    public class UFJDGPeriodManage : BasePage
+    public class UFJDGPeriodManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using BusinessRule;
-using BusinessRule.Auth;
-using BusinessRule.MMaindefine;
 using Common;
 
 namespace M_Main.RentalNew
@@ -11,7 +9,7 @@ namespace M_Main.RentalNew
     /// <summary>
     /// 租赁合同审核 运费
     /// </summary>
-    public class ContractAuditFreightBasis : BasePage
+    public class ContractAuditFreightBasis : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputHidden ContID;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiDGridDeduct;
@@ -28,7 +26,7 @@ namespace M_Main.RentalNew
                 deductSetting.SQLEx = "  and ContID = " + AppGlobal.StrToLong(Request["ContID"].ToString()).ToString() + " and  DeductType = 1 and  IsDelete = 0 ";
                 BusinessRule.VelneRo twBusi = new VelneRo(LoginSQLConnStr);
                 DataTable dt = twBusi.HSPR_LeaseDeductSetting_Base_Filter(ref deductSetting);
-                hiDGridDeduct.Value = JSONHelper.DataTableToEasyUiJson(dt).Replace(" 0:00:00", "");
+                hiDGridDeduct.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dt).Replace(" 0:00:00", "");
 
                 DBComTables.TELTEVIA.TbHSPRLeaseDeductSetting deductSetting2 = new DBComTables.TELTEVIA.TbHSPRLeaseDeductSetting();
                 deductSetting2.SQLEx = "  and ContID = " + AppGlobal.StrToLong(Request["ContID"].ToString()).ToString() + " and  DeductType = 2 and  IsDelete = 0 ";
@@ -38,9 +36,9 @@ namespace M_Main.RentalNew
                 deductSetting3.SQLEx = "  and ContID = " + AppGlobal.StrToLong(Request["ContID"].ToString()).ToString() + " and  DeductType = 3 and  IsDelete = 0 ";
                 DataTable dt3 = twBusi.HSPR_LeaseDeductSetting_Base_Filter(ref deductSetting3);
                 
-                hiDGridDeduct.Value = JSONHelper.DataTableToEasyUiJson(dt).Replace(" 0:00:00", "");
-                hiDGridDeduct2.Value = JSONHelper.DataTableToEasyUiJson(dt2).Replace(" 0:00:00", "");
-                hiDGridDeduct3.Value = JSONHelper.DataTableToEasyUiJson(dt3).Replace(" 0:00:00", "");
+                hiDGridDeduct.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dt).Replace(" 0:00:00", "");
+                hiDGridDeduct2.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dt2).Replace(" 0:00:00", "");
+                hiDGridDeduct3.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dt3).Replace(" 0:00:00", "");
             }
         }
     }

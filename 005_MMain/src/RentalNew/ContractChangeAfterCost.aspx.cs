@@ -2,17 +2,15 @@ using System;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using GENCINTF;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
-using BusinessRule.Auth;
 
 namespace M_Main.RentalNew
 {
     /// <summary>
     /// 租赁合同变更 变更后收费基准
     /// </summary>
-    public class ContractChangeAfterCost : BasePage
+    public class ContractChangeAfterCost : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm form1;
         protected System.Web.UI.HtmlControls.HtmlInputHidden ContID;

@@ -5,10 +5,8 @@ using System.Web.UI;
 using System.Web.SessionState;
 using System.Web.Security;
 using Wuqi.Webdiyer;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
-using BusinessRule.MMaindefine;
-using BusinessRule.Auth;
 using System.Resources;
 
 namespace M_Main.RentalNew
@@ -16,7 +14,7 @@ namespace M_Main.RentalNew
     /// <summary>
     /// 租赁合同管理 变更租赁合同
     /// </summary>
-    public class ContractChangeAudit : BasePage
+    public class ContractChangeAudit : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm LeaseRoomThdContractAuditBrowse;
         protected System.Web.UI.HtmlControls.HtmlInputHidden NoEdit;

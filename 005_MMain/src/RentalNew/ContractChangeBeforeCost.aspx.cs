@@ -3,17 +3,15 @@ using System.Web;
 using System.Web.SessionState;
 using System.Web.Security;
 using Wuqi.Webdiyer;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
-using BusinessRule.MMaindefine;
-using BusinessRule.Auth;
 using System.Resources;
 namespace M_Main.RentalNew
 {
     /// <summary>
     /// 租赁合同变更 变更前收费基准
     /// </summary>
-    public class ContractChangeBeforeCost : BasePage
+    public class ContractChangeBeforeCost : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm LeaseRoomThdManage;
         protected System.Web.UI.HtmlControls.HtmlInputHidden ContID;

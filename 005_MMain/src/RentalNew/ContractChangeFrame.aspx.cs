@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.SessionState;
 using System.Web.Security;
 
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 using System.Resources;
 

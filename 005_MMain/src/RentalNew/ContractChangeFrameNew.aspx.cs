@@ -2,7 +2,7 @@ using System;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.Security;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Resources;
 using BusinessRule;
 

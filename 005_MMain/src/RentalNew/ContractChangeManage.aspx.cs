@@ -10,7 +10,7 @@ using BusinessRule;
 using ELBELIA.DBUtility;
 namespace M_Main.RentalNew
 {
-    public partial class ContractChangeManage : BasePage
+    public partial class ContractChangeManage : Libraries.BasePage
     {
         protected HtmlInputHidden hiID;
         protected HtmlInputHidden RoomSign;
@@ -230,7 +230,7 @@ namespace M_Main.RentalNew
             DataView dView = new DataView(dTable);
             dView.RowFilter = " (IsDelete = 0 or  IsDelete = 2) ";
             dView.Sort = "SetID";
-            hiDGridCont.Value = JSONHelper.DataTableToEasyUiJson(dView.ToTable()).Replace(" 0:00:00", "");
+            hiDGridCont.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dView.ToTable()).Replace(" 0:00:00", "");
             Session["TbHSPRLeaseContractSetting"] = dTable;
         }
         //设置序号
@@ -354,8 +354,8 @@ namespace M_Main.RentalNew
                 else
                 {
                     IsWaiv.Value = "0"; ;
-                    WaivBeginDate.Value = "";
-                    WaivEndDate.Value = "";
+                    this.WaivBeginDate.Value = "";
+                    this.WaivEndDate.Value = "";
                 }
                 Row["IsWaiv"] = AppGlobal.StrToInt(this.IsWaiv.Value.ToString());
                 string WaivBeginDate = AppGlobal.StrDateToDate(this.WaivBeginDate.Value.ToString());
@@ -387,7 +387,7 @@ namespace M_Main.RentalNew
                 DataView dView = new DataView(dTable);
                 dView.RowFilter = " (IsDelete = 0 or IsDelete = 2) ";
                 dView.Sort = "SetID";
-                hiDGridCont.Value = JSONHelper.DataTableToEasyUiJson(dView.ToTable()).Replace(" 0:00:00", "");
+                hiDGridCont.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dView.ToTable()).Replace(" 0:00:00", "");
                 this.ClientScript.RegisterStartupScript(this.ClientScript.GetType(), "BindDataGrid", "<script>" + "LoadDGridCont();" + "</script>");
                 Session["TbHSPRLeaseContractSetting"] = dTable;
             }
@@ -403,7 +403,7 @@ namespace M_Main.RentalNew
         {
             if (this.hiDGridCont.Value != "")
             {
-                System.Data.DataTable dTable = JSONHelper.JsonToDataTable(hiDGridCont.Value);
+                System.Data.DataTable dTable = Libraries.JSONHelper.JsonToDataTable(hiDGridCont.Value);
                 if (dTable != null)
                 {
                     if (dTable.Rows.Count > 0)
@@ -411,7 +411,7 @@ namespace M_Main.RentalNew
                         DataView dView = new DataView(dTable);                      
                         dView.RowFilter = " (IsDelete = 0 or  IsDelete = 2) ";
                         dView.Sort = "SetID";
-                        hiDGridCont.Value = JSONHelper.DataTableToEasyUiJson(dView.ToTable()).Replace("0:00:00", "");
+                        hiDGridCont.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dView.ToTable()).Replace("0:00:00", "");
                         Session["TbHSPRLeaseContractSetting"] = dTable;
                         this.ClientScript.RegisterStartupScript(this.ClientScript.GetType(), "BindDataGrid2", "<script>" + "" + "</script>");
                     }
@@ -446,7 +446,7 @@ namespace M_Main.RentalNew
                 DataView dView = new DataView(dTable);           
                 dView.RowFilter = " (IsDelete = 0 or  IsDelete = 2) ";
                 dView.Sort = "SetID";
-                hiDGridCont.Value = JSONHelper.DataTableToEasyUiJson(dView.ToTable()).Replace("0:00:00", "");
+                hiDGridCont.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dView.ToTable()).Replace("0:00:00", "");
 
                 Session["TbHSPRLeaseContractSetting"] = dTable;
 
@@ -470,6 +470,33 @@ namespace M_Main.RentalNew
             this.btnSaveManage.ServerClick += new System.EventHandler(this.btnSaveManage_ServerClick);
             this.btnSubmiteManage.ServerClick += new System.EventHandler(this.btnSubmiteManage_ServerClick);
             this.btnUpdateManage.ServerClick += new System.EventHandler(this.btnUpdateManage_ServerClick);
+        }
+        #endregion
+
+        #region 保存、修改、提交
+        private void SaveChange(int IsAudit)
+        {
+            ContractChangeSave.Save(this, LoginSQLConnStr, LoginCommID, hiID, hiOriginalContID, OriginalCustID, NewCustID,
+                ChangeDate, ChangeManCode, hiDGridCont, IsAudit);
+        }
+
+        //保存
+        protected void btnSaveManage_ServerClick(object sender, EventArgs e)
+        {
+            hiID.Value = "";
+            SaveChange(0);
+        }
+
+        //修改
+        protected void btnUpdateManage_ServerClick(object sender, EventArgs e)
+        {
+            SaveChange(0);
+        }
+
+        //提交审核
+        protected void btnSubmiteManage_ServerClick(object sender, EventArgs e)
+        {
+            SaveChange(1);
         }
         #endregion
     }

@@ -14,7 +14,7 @@ using System.Web.UI.WebControls;
 
 namespace M_Main.RentalNew
 {
-    public partial class ContractChangeManageNew : BasePage
+    public partial class ContractChangeManageNew : Libraries.BasePage
     {
         protected HtmlForm ContractChangeManage;
         protected HtmlInputHidden hiID;
@@ -245,7 +245,7 @@ namespace M_Main.RentalNew
             DataView dv = new DataView(TempTable);
             dv.RowFilter = " (IsDelete = 0 or  IsDelete = 2) ";
             dv.Sort = "SetID";
-            this.hiDGridCont.Value = JSONHelper.DataTableToEasyUiJson(dv.ToTable()).Replace(" 0:00:00", "");
+            this.hiDGridCont.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dv.ToTable()).Replace(" 0:00:00", "");
             System.Web.HttpContext.Current.Session["TbHSPRLeaseContractSetting"] = TempTable;
         }
         /// <summary>
@@ -398,7 +398,7 @@ namespace M_Main.RentalNew
                 dv.RowFilter = " (IsDelete = 0 or IsDelete = 2) ";
                 dv.Sort = "SetID";
 
-                this.hiDGridCont.Value = JSONHelper.DataTableToEasyUiJson(dv.ToTable()).Replace(" 0:00:00", "");
+                this.hiDGridCont.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dv.ToTable()).Replace(" 0:00:00", "");
 
                 ClientScript.RegisterStartupScript(ClientScript.GetType(), "BindDataGrid", "<script>LoadDGridCont();</script>");
                 System.Web.HttpContext.Current.Session["TbHSPRLeaseContractSetting"] = dTable;
@@ -418,7 +418,7 @@ namespace M_Main.RentalNew
             //将前端GRID费用数据传入后台
             if (hiDGridCont.Value != "")
             {
-                DataTable dTable = JSONHelper.JsonToDataTable(hiDGridCont.Value);
+                DataTable dTable = Libraries.JSONHelper.JsonToDataTable(hiDGridCont.Value);
                 if (dTable != null)
                 {
                     if (dTable.Rows.Count > 0)
@@ -426,7 +426,7 @@ namespace M_Main.RentalNew
                         DataView dv = new DataView(dTable);
                         dv.RowFilter = " (IsDelete = 0 or  IsDelete = 2) ";
                         dv.Sort = "SetID";
-                        this.hiDGridCont.Value = JSONHelper.DataTableToEasyUiJson(dv.ToTable()).Replace("0:00:00", "");
+                        this.hiDGridCont.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dv.ToTable()).Replace("0:00:00", "");
                         System.Web.HttpContext.Current.Session["TbHSPRLeaseContractSetting"] = dTable;
                         ClientScript.RegisterStartupScript(ClientScript.GetType(), "BindDataGrid2", "<script></script>");
                     }
@@ -465,10 +465,37 @@ namespace M_Main.RentalNew
                 DataView dv = new DataView(dTable);
                 dv.RowFilter = " (IsDelete = 0 or  IsDelete = 2) ";
                 dv.Sort = "SetID";
-                this.hiDGridCont.Value = JSONHelper.DataTableToEasyUiJson(dv.ToTable()).Replace("0:00:00", "");
+                this.hiDGridCont.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dv.ToTable()).Replace("0:00:00", "");
                 System.Web.HttpContext.Current.Session["TbHSPRLeaseContractSetting"] = dTable;
                 ClientScript.RegisterStartupScript(ClientScript.GetType(), "BindDataGrid2", "<script></script>");
             }
+        }
+        #endregion
+
+        #region 保存、修改、提交
+        private void SaveChange(int IsAudit)
+        {
+            ContractChangeSave.Save(this, LoginSQLConnStr, LoginCommID, hiID, hiOriginalContID, OriginalCustID, NewCustID,
+                ChangeDate, ChangeManCode, hiDGridCont, IsAudit);
+        }
+
+        //保存
+        protected void btnSaveManage_ServerClick(object sender, EventArgs e)
+        {
+            hiID.Value = "";
+            SaveChange(0);
+        }
+
+        //修改
+        protected void btnUpdateManage_ServerClick(object sender, EventArgs e)
+        {
+            SaveChange(0);
+        }
+
+        //提交审核
+        protected void btnSubmiteManage_ServerClick(object sender, EventArgs e)
+        {
+            SaveChange(1);
         }
         #endregion
     }

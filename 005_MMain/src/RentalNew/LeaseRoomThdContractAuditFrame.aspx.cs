@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 
 namespace M_Main.RentalNew
 {
-    public class LeaseRoomThdContractAuditFrame : BasePage
+    public class LeaseRoomThdContractAuditFrame : Libraries.BasePage
     {
         protected HtmlForm form1;
 

@@ -6,21 +6,19 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables;
-using DBComTables.Basic;
 using BusinessRule;
 using DBComTables.TELTEVIA;
 using System.IO;
 using M_Main;
 using DBComTables.House;
-using HM.BLL.HSPR;
-using HM.Model.HSPR;
-using DBComTables.GTRC;
+using ELBELIA.BLL.HSPR;
+using ELBELIA.Model.HSPR;
 
 namespace M_Main.RentalNew
 {
-    public partial class NewLeaseRoomThdCreManage : BasePage
+    public partial class NewLeaseRoomThdCreManage : Libraries.BasePage
     {
         private void Page_Load(object sender, System.EventArgs e)
         {

@@ -4,14 +4,12 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.Security;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
-using BusinessRule.MMaindefine;
-using BusinessRule.Auth;
 using System.Resources;
 namespace M_Main.RentalNew
 {
-	public class MassifDlg : BasePage
+	public class MassifDlg : Libraries.BasePage
 	{
         protected System.Web.UI.HtmlControls.HtmlForm frmFrom;
         protected System.Web.UI.HtmlControls.HtmlInputHidden OrganCode;

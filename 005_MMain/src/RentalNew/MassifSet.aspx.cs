@@ -3,15 +3,13 @@ using System.IO;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.Security;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
-using BusinessRule.MMaindefine;
-using BusinessRule.Auth;
 using System.Resources;
 
 namespace M_Main.RentalNew
 {
-    public class MassifSet : BasePage
+    public class MassifSet : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlImage imageFullScreen;
         protected System.Web.UI.HtmlControls.HtmlInputHidden Num;

@@ -4,15 +4,14 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using BusinessRule;
-using BusinessRule.Auth;
 
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 namespace M_Main.RentalNew
 {
 	/// <summary>
 	/// NewLeaseContractSearchDeskTop
 	/// </summary>
-	public class NewLeaseContractSearchDeskTop : BasePage
+	public class NewLeaseContractSearchDeskTop : Libraries.BasePage
 	{
 		protected System.Web.UI.HtmlControls.HtmlForm frmForm;
 		protected System.Web.UI.HtmlControls.HtmlInputHidden AdvanceDay;

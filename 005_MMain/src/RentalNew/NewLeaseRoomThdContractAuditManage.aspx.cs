@@ -5,7 +5,7 @@ namespace M_Main.RentalNew
     using DBComTables.Charges;
     using DBComTables.TELTEVIA;
     using DBComTables.House;
-    using HM.DBUtility;
+    using ELBELIA.DBUtility;
     using Libraries;
     using Newtonsoft.Json;
     using System;
@@ -14,8 +14,6 @@ namespace M_Main.RentalNew
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
-    using TWBusinessPageBase;
-    using TWTools;
     using TypeRule;
     using Wuqi.Webdiyer;
 
@@ -130,7 +128,7 @@ namespace M_Main.RentalNew
 
         private void btnChargeNo_ServerClick(object sender, EventArgs e)
         {
-            long curID = StrToLong(ContID.Value);
+            long curID = AppGlobal.StrToLong(ContID.Value);
             new VelneRo(LoginSQLConnStr).HSPR_LeaseContract_UpdateIsCAudit(curID, 2, LoginUserCode, "", LoginRoles);
             this.LoadAuditData();
             string script = "<script language=\"javascript\" >HDialog.Info(\"操作成功！\");HDialog.Close(1);</script>";
@@ -139,8 +137,8 @@ namespace M_Main.RentalNew
 
         private void btnChargeOk_ServerClick(object sender, EventArgs e)
         {
-            long curID = StrToLong(ContID.Value);
-            long CustID = StrToLong(this.CustID.Value);
+            long curID = AppGlobal.StrToLong(ContID.Value);
+            long CustID = AppGlobal.StrToLong(this.CustID.Value);
             new VelneRo(LoginSQLConnStr).HSPR_LeaseContract_UpdateIsCAudit(curID, 1, LoginUserCode, "", LoginRoles);
             this.LoadAuditData();
             string script = "<script language=\"javascript\" >HDialog.Info(\"操作成功！\");HDialog.Close(1);</script>";
@@ -149,7 +147,7 @@ namespace M_Main.RentalNew
 
         private void btnNo_ServerClick(object sender, EventArgs e)
         {
-            long curID = StrToLong(ContID.Value);
+            long curID = AppGlobal.StrToLong(ContID.Value);
             string strAuditReasons = AuditReasons.Value.ToString();
             new VelneRo(LoginSQLConnStr).HSPR_LeaseContract_UpdateIsMAudit(curID, 2, LoginUserCode, strAuditReasons, LoginRoles);
             string strWhere = " and ContID = " + curID.ToString() + " and (isnull(IsAuditing,0) = 0 or IsAuditing = 3) and isnull(IsDelete,0) = 0 ";
@@ -161,7 +159,7 @@ namespace M_Main.RentalNew
             {
 
                 TbHSPRFees tbHSPRFeesInfo = new TbHSPRFees();
-                string tbHSPRFeesInfo_strWhere = " and CommID = " + StrToInt(LoginCommID).ToString() + " and LeaseContID = " + curID.ToString()
+                string tbHSPRFeesInfo_strWhere = " and CommID = " + AppGlobal.StrToInt(LoginCommID).ToString() + " and LeaseContID = " + curID.ToString()
                     + " and isnull(IsCharge,0) = 0 and isnull(IsFreeze,0) = 0 and isnull(IsProperty,0) = 0 and isnull(IsPrec,0) = 0 and DueAmount = DebtsAmount and isnull(IsBank,0) = 0 ";
                 tbHSPRFeesInfo.SQLEx = tbHSPRFeesInfo_strWhere;
                 DataTable dtTbHSPRFees = new VelneRo(LoginSQLConnStr).HSPR_Fees_Base_Filter(ref tbHSPRFeesInfo);
@@ -173,20 +171,20 @@ namespace M_Main.RentalNew
                         //第一步.将费用状态设置=1
                         //第二步.审核日志 状态不通过，重新设置费用。删除费用数据
                         DataRow row = dtTbHSPRFees.Rows[i];
-                        long IID = StrToLong(row["FeesID"].ToString());
-                        long CostID = StrToLong(row["CostID"].ToString());
-                        long CustID = StrToLong(row["CustID"].ToString());
-                        long RoomID = StrToLong(row["RoomID"].ToString());
+                        long IID = AppGlobal.StrToLong(row["FeesID"].ToString());
+                        long CostID = AppGlobal.StrToLong(row["CostID"].ToString());
+                        long CustID = AppGlobal.StrToLong(row["CustID"].ToString());
+                        long RoomID = AppGlobal.StrToLong(row["RoomID"].ToString());
                         string FeesDueDate = row["FeesDueDate"].ToString();
                         string FeesStateDate = row["FeesStateDate"].ToString();
                         string FeesEndDate = row["FeesEndDate"].ToString();
-                        decimal DueAmount = StrToDec(row["DueAmount"].ToString());
+                        decimal DueAmount = AppGlobal.StrToDec(row["DueAmount"].ToString());
                         string AccountsDueDate = row["AccountsDueDate"].ToString();
                         string FeesMemo = row["FeesMemo"].ToString();
                         string StanMemo = row["StanMemo"].ToString();
-                        long ContSetID = StrToLong(row["ContSetID"].ToString());
-                        new VelneRo(LoginSQLConnStr).HSPR_AuditingLeaseConFees_Insert(StrToInt(LoginCommID), curID, CostID, CustID, RoomID, StrToDate(FeesDueDate), StrToDate(FeesStateDate), StrToDate(FeesEndDate), DueAmount, StrToDate(AccountsDueDate), FeesMemo, LoginUserCode, 0, LoginUserCode, System.DateTime.Now, StanMemo, ContSetID);
-                        new VelneRo(LoginSQLConnStr).HSPR_Fees_DeleteReasons(IID, StrToDate(System.DateTime.Now.ToString()), LoginUserCode, "撤销合同审核", 1);
+                        long ContSetID = AppGlobal.StrToLong(row["ContSetID"].ToString());
+                        new VelneRo(LoginSQLConnStr).HSPR_AuditingLeaseConFees_Insert(AppGlobal.StrToInt(LoginCommID), curID, CostID, CustID, RoomID, AppGlobal.StrToDate(FeesDueDate), AppGlobal.StrToDate(FeesStateDate), AppGlobal.StrToDate(FeesEndDate), DueAmount, AppGlobal.StrToDate(AccountsDueDate), FeesMemo, LoginUserCode, 0, LoginUserCode, System.DateTime.Now, StanMemo, ContSetID);
+                        new VelneRo(LoginSQLConnStr).HSPR_Fees_DeleteReasons(IID, AppGlobal.StrToDate(System.DateTime.Now.ToString()), LoginUserCode, "撤销合同审核", 1);
                     }
 
                 }
@@ -206,7 +204,7 @@ namespace M_Main.RentalNew
 
         private void btnCancel_ServerClick(object sender, EventArgs e)
         {
-            long curID = StrToLong(ContID.Value);
+            long curID = AppGlobal.StrToLong(ContID.Value);
             string strAuditReasons = AuditReasons.Value.ToString();
             new VelneRo(LoginSQLConnStr).HSPR_LeaseContract_UpdateIsMAudit(curID, -1, LoginUserCode, strAuditReasons, LoginRoles);
             string strWhere = " and ContID = " + curID.ToString() + " and (isnull(IsAuditing,0) = 0 or IsAuditing = 3) and isnull(IsDelete,0) = 0 ";
@@ -216,7 +214,7 @@ namespace M_Main.RentalNew
             if (dtTbHSPRLeaseContract.Rows.Count > 0) //合同
             {
                 TbHSPRFees tbHSPRFeesInfo = new TbHSPRFees();
-                string tbHSPRFeesInfo_strWhere = " and CommID = " + StrToInt(LoginCommID).ToString() + " and LeaseContID = " + curID.ToString()
+                string tbHSPRFeesInfo_strWhere = " and CommID = " + AppGlobal.StrToInt(LoginCommID).ToString() + " and LeaseContID = " + curID.ToString()
                     + " and isnull(IsCharge,0) = 0 and isnull(IsFreeze,0) = 0 and isnull(IsProperty,0) = 0 and isnull(IsPrec,0) = 0 and DueAmount = DebtsAmount and isnull(IsBank,0) = 0 ";
                 tbHSPRFeesInfo.SQLEx = tbHSPRFeesInfo_strWhere;
                 DataTable dtTbHSPRFees = new VelneRo(LoginSQLConnStr).HSPR_Fees_Base_Filter(ref tbHSPRFeesInfo);
@@ -227,20 +225,20 @@ namespace M_Main.RentalNew
                         //第一步.将费用状态设置=1
                         //第二步.审核日志 状态不通过，重新设置费用。删除费用数据
                         DataRow row = dtTbHSPRFees.Rows[i];
-                        long IID = StrToLong(row["FeesID"].ToString());
-                        long CostID = StrToLong(row["CostID"].ToString());
-                        long CustID = StrToLong(row["CustID"].ToString());
-                        long RoomID = StrToLong(row["RoomID"].ToString());
+                        long IID = AppGlobal.StrToLong(row["FeesID"].ToString());
+                        long CostID = AppGlobal.StrToLong(row["CostID"].ToString());
+                        long CustID = AppGlobal.StrToLong(row["CustID"].ToString());
+                        long RoomID = AppGlobal.StrToLong(row["RoomID"].ToString());
                         string FeesDueDate = row["FeesDueDate"].ToString();
                         string FeesStateDate = row["FeesStateDate"].ToString();
                         string FeesEndDate = row["FeesEndDate"].ToString();
-                        decimal DueAmount = StrToDec(row["DueAmount"].ToString());
+                        decimal DueAmount = AppGlobal.StrToDec(row["DueAmount"].ToString());
                         string AccountsDueDate = row["AccountsDueDate"].ToString();
                         string FeesMemo = row["FeesMemo"].ToString();
                         string StanMemo = row["StanMemo"].ToString();
-                        long ContSetID = StrToLong(row["ContSetID"].ToString());
-                        new VelneRo(LoginSQLConnStr).HSPR_AuditingLeaseConFees_Insert(StrToInt(LoginCommID), curID, CostID, CustID, RoomID, StrToDate(FeesDueDate), StrToDate(FeesStateDate), StrToDate(FeesEndDate), DueAmount, StrToDate(AccountsDueDate), FeesMemo, LoginUserCode, 0, LoginUserCode, System.DateTime.Now, StanMemo, ContSetID);
-                        new VelneRo(LoginSQLConnStr).HSPR_Fees_DeleteReasons(IID, StrToDate(System.DateTime.Now.ToString()), LoginUserCode, "撤销合同审核", 1);
+                        long ContSetID = AppGlobal.StrToLong(row["ContSetID"].ToString());
+                        new VelneRo(LoginSQLConnStr).HSPR_AuditingLeaseConFees_Insert(AppGlobal.StrToInt(LoginCommID), curID, CostID, CustID, RoomID, AppGlobal.StrToDate(FeesDueDate), AppGlobal.StrToDate(FeesStateDate), AppGlobal.StrToDate(FeesEndDate), DueAmount, AppGlobal.StrToDate(AccountsDueDate), FeesMemo, LoginUserCode, 0, LoginUserCode, System.DateTime.Now, StanMemo, ContSetID);
+                        new VelneRo(LoginSQLConnStr).HSPR_Fees_DeleteReasons(IID, AppGlobal.StrToDate(System.DateTime.Now.ToString()), LoginUserCode, "撤销合同审核", 1);
                     }
 
                 }
@@ -255,7 +253,7 @@ namespace M_Main.RentalNew
 
         private void btnOk_ServerClick(object sender, EventArgs e)
         {
-            long curID = StrToLong(ContID.Value);
+            long curID = AppGlobal.StrToLong(ContID.Value);
             string strAuditReasons = AuditReasons.Value.ToString();
             new VelneRo(LoginSQLConnStr).HSPR_LeaseContract_UpdateIsMAudit(curID, 1, LoginUserCode, strAuditReasons, LoginRoles);
             //保存同意数据到费用表
@@ -266,7 +264,7 @@ namespace M_Main.RentalNew
 
             if (dtTbHSPRLeaseContract.Rows.Count > 0) //合同
             {
-                int CommID = StrToInt(LoginCommID);
+                int CommID = AppGlobal.StrToInt(LoginCommID);
                 string tbHSPRLeaseAuditingConFeesDetailInfo_strWhere = " and CommID = " + CommID.ToString() + " and ContID = " + curID.ToString() + " and IsDelete = 0 ";
                 DataTable dttbHSPRLeaseAuditingConFeesDetail = new VelneRo(LoginSQLConnStr).HSPR_LeaseAuditingConFeesDetail_Filter(tbHSPRLeaseAuditingConFeesDetailInfo_strWhere);
 
@@ -274,27 +272,27 @@ namespace M_Main.RentalNew
                 {
                     for (int i = 0; i < dttbHSPRLeaseAuditingConFeesDetail.Rows.Count; i++)
                     {
-                        long IID = StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["IID"].ToString());
+                        long IID = AppGlobal.StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["IID"].ToString());
                         TbHSPRFees tbHSPRFeesInfo = new TbHSPRFees();
-                        tbHSPRFeesInfo.CommID = StrToInt(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["CommID"].ToString());
-                        tbHSPRFeesInfo.CostID = StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["CostID"].ToString());
-                        tbHSPRFeesInfo.CustID = StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["CustID"].ToString());
-                        tbHSPRFeesInfo.RoomID = StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["RoomID"].ToString());
+                        tbHSPRFeesInfo.CommID = AppGlobal.StrToInt(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["CommID"].ToString());
+                        tbHSPRFeesInfo.CostID = AppGlobal.StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["CostID"].ToString());
+                        tbHSPRFeesInfo.CustID = AppGlobal.StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["CustID"].ToString());
+                        tbHSPRFeesInfo.RoomID = AppGlobal.StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["RoomID"].ToString());
                         tbHSPRFeesInfo.FeesDueDate = dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["FeesDueDate"].ToString();
                         tbHSPRFeesInfo.FeesStateDate = dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["FeesStateDate"].ToString();
                         tbHSPRFeesInfo.FeesEndDate = dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["FeesEndDate"].ToString();
-                        tbHSPRFeesInfo.DueAmount = StrToDec(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["DueAmount"].ToString());
+                        tbHSPRFeesInfo.DueAmount = AppGlobal.StrToDec(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["DueAmount"].ToString());
 
                         tbHSPRFeesInfo.AccountFlag = TWAccountType.Sporadic;
-                        tbHSPRFeesInfo.FeesMemo = StrToStr(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["FeesMemo"].ToString());
+                        tbHSPRFeesInfo.FeesMemo = AppGlobal.StrToStr(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["FeesMemo"].ToString());
 
                         tbHSPRFeesInfo.AccountsDueDate = dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["AccountsDueDate"].ToString();
                         tbHSPRFeesInfo.StanMemo = dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["StanMemo"].ToString();
 
-                        tbHSPRFeesInfo.LeaseContID = StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["ContID"].ToString());
+                        tbHSPRFeesInfo.LeaseContID = AppGlobal.StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["ContID"].ToString());
                         tbHSPRFeesInfo.UserCode = LoginUserCode;
 
-                        tbHSPRFeesInfo.ContSetID = StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["ContSetID"].ToString());
+                        tbHSPRFeesInfo.ContSetID = AppGlobal.StrToLong(dttbHSPRLeaseAuditingConFeesDetail.Rows[i]["ContSetID"].ToString());
 
                         new VelneRo(LoginSQLConnStr).HSPR_Fees_Base_Insert(ref tbHSPRFeesInfo);
 
@@ -311,7 +309,7 @@ namespace M_Main.RentalNew
                 {
                     for (int i = 0; i < dtHSPRLeaseContractRenewal.Rows.Count; i++)
                     {
-                        new VelneRo(LoginSQLConnStr).HSPR_LeaseContract_UpdateReletDate(curID, StrToDate(dtHSPRLeaseContractRenewal.Rows[i]["ReletDate"].ToString()).ToString());
+                        new VelneRo(LoginSQLConnStr).HSPR_LeaseContract_UpdateReletDate(curID, AppGlobal.StrToDate(dtHSPRLeaseContractRenewal.Rows[i]["ReletDate"].ToString()).ToString());
                         //更新房源的 续租日期
                     }
                 }
@@ -325,7 +323,7 @@ namespace M_Main.RentalNew
                     for (int i = 0; i < dtHSPRLeaseContractEnd.Rows.Count; i++)
                     {
 
-                        new VelneRo(LoginSQLConnStr).HSPR_LeaseContract_UpdateStopDate(curID, StrToDate(dtHSPRLeaseContractEnd.Rows[i]["EndData"].ToString()).ToString());
+                        new VelneRo(LoginSQLConnStr).HSPR_LeaseContract_UpdateStopDate(curID, AppGlobal.StrToDate(dtHSPRLeaseContractEnd.Rows[i]["EndData"].ToString()).ToString());
                         //更新房源的 停租日期
                     }
                 }
@@ -366,7 +364,7 @@ namespace M_Main.RentalNew
 
         private void InitRecord()
         {
-            string strWhere = " and CustID = " + StrToLong(this.CustID.Value).ToString() + " ";
+            string strWhere = " and CustID = " + AppGlobal.StrToLong(this.CustID.Value).ToString() + " ";
             TbHSPRCustomer tbHSPRCustomerInfo = new TbHSPRCustomer();
             tbHSPRCustomerInfo.SQLEx = strWhere;
             DataTable dt = new VelneRo(LoginSQLConnStr).HSPR_Customer_Base_Filter(ref tbHSPRCustomerInfo);
@@ -390,7 +388,7 @@ namespace M_Main.RentalNew
         private void LoadAdjunctData(string strContID)
         {
             TbHSPRLeaseContractAdjunct tbHSPRLeaseContractAdjunctInfo = new TbHSPRLeaseContractAdjunct();
-            tbHSPRLeaseContractAdjunctInfo.SQLEx = " and ContID = " + StrToLong(strContID).ToString() + " ";
+            tbHSPRLeaseContractAdjunctInfo.SQLEx = " and ContID = " + AppGlobal.StrToLong(strContID).ToString() + " ";
             DataTable dt = new VelneRo(LoginSQLConnStr).HSPR_LeaseContractAdjunct_Base_Filter(ref tbHSPRLeaseContractAdjunctInfo);
             this.DGrid.DataSource = dt;
             this.DGrid.DataBind();
@@ -399,8 +397,8 @@ namespace M_Main.RentalNew
 
         private void LoadAuditing()
         {
-            long strContID = StrToLong(ContID.Value.ToString());
-            int strCommID = StrToInt(LoginCommID);
+            long strContID = AppGlobal.StrToLong(ContID.Value.ToString());
+            int strCommID = AppGlobal.StrToInt(LoginCommID);
             string strWhere = " and CommID = " + strCommID.ToString() + " ";
             strWhere += " and SourceID = " + strContID.ToString() + " ";
             strWhere += " and AuditUserCode = '" + (LoginUserCode ?? "").Replace("'", "''") + "' ";
@@ -408,7 +406,7 @@ namespace M_Main.RentalNew
             if (dtAudit.Rows.Count > 0)
             {
                 DataRow row = dtAudit.Rows[0];
-                int iAuditType = StrToInt(row["IsAudit"].ToString());
+                int iAuditType = AppGlobal.StrToInt(row["IsAudit"].ToString());
                 if (iAuditType == 1 || iAuditType == 2)
                 {
                     if (iAuditType == 1)
@@ -416,7 +414,7 @@ namespace M_Main.RentalNew
                         btnOk.Visible = false;
                         btnNo.Visible = false;
                     }
-                    AuditContent.Text = "审核：" + row["IsAuditName"].ToString() + " 时间：" + StrToDate(row["AuditDate"].ToString()).ToString("yyyy-MM-dd hh:mm:ss");
+                    AuditContent.Text = "审核：" + row["IsAuditName"].ToString() + " 时间：" + AppGlobal.StrToDate(row["AuditDate"].ToString()).ToString("yyyy-MM-dd hh:mm:ss");
                 }
                 AuditReasons.Value = row["AuditReasons"].ToString();
             }
@@ -425,8 +423,8 @@ namespace M_Main.RentalNew
 
         private void LoadAuditData()
         {
-            long strContID = StrToLong(ContID.Value.ToString());
-            int strCommID = StrToInt(LoginCommID);
+            long strContID = AppGlobal.StrToLong(ContID.Value.ToString());
+            int strCommID = AppGlobal.StrToInt(LoginCommID);
             string strWhere = " and CommID = " + strCommID.ToString() + " ";
             strWhere += " and SourceID = " + strContID.ToString() + " ";
             DataTable dtAudit = new VelneRo(LoginSQLConnStr).HSPR_AuditCorpCostItemLeaseContAuditing_Filter(strWhere);
@@ -436,7 +434,7 @@ namespace M_Main.RentalNew
 
         private void LoadContID()
         {
-            long id = StrToLong(ContID.Value.ToString());
+            long id = AppGlobal.StrToLong(ContID.Value.ToString());
             DataTable dt;
 
             if (IsCharge.Value == "0")//合同
@@ -456,7 +454,7 @@ namespace M_Main.RentalNew
                 this.CustID.Value = row["CustID"].ToString();
                 this.RoomID.Value = row["RoomID"].ToString();
                 this.ContSign.Value = row["ContSign"].ToString();
-                this.SignDate.Value = StrDateToDate(row["SignDate"].ToString());
+                this.SignDate.Value = AppGlobal.StrDateToDate(row["SignDate"].ToString());
                 this.Leaser.Value = row["Leaser"].ToString();
                 this.LeaseRegAddr.Value = row["LeaseRegAddr"].ToString();
                 this.Renter.Value = row["Renter"].ToString();
@@ -474,19 +472,19 @@ namespace M_Main.RentalNew
                 this.DealBrand.Value = row["DealBrand"].ToString();
                 this.DealLevel.Value = row["DealLevel"].ToString();
                 this.YearHold.Value = row["YearHold"].ToString();
-                this.LeaseBeginDate.Value = StrDateToDate(row["LeaseBeginDate"].ToString());
-                this.LeaseEndDate.Value = StrDateToDate(row["LeaseEndDate"].ToString());
-                this.FavBeginDate.Value = StrDateToDate(row["FavBeginDate"].ToString());
-                this.FavEndDate.Value = StrDateToDate(row["FavEndDate"].ToString());
-                this.PostponeDate.Value = StrDateToDate(row["PostponeDate"].ToString());
+                this.LeaseBeginDate.Value = AppGlobal.StrDateToDate(row["LeaseBeginDate"].ToString());
+                this.LeaseEndDate.Value = AppGlobal.StrDateToDate(row["LeaseEndDate"].ToString());
+                this.FavBeginDate.Value = AppGlobal.StrDateToDate(row["FavBeginDate"].ToString());
+                this.FavEndDate.Value = AppGlobal.StrDateToDate(row["FavEndDate"].ToString());
+                this.PostponeDate.Value = AppGlobal.StrDateToDate(row["PostponeDate"].ToString());
                 this.PostponeReason.Value = row["PostponeReason"].ToString();
-                this.StayTime.Value = StrDateToDate(row["StayTime"].ToString());
+                this.StayTime.Value = AppGlobal.StrDateToDate(row["StayTime"].ToString());
                 this.ContBail.Value = row["ContBail"].ToString();
                 this.ContBuildArea.Value = row["ContBuildArea"].ToString();
                 this.LeasePrice.Value = row["LeasePrice"].ToString();
                 //合同金额
-                this.ContTotalAmount.Value = StrToDec(row["ContTotalAmount"].ToString()).ToString();
-                this.ContDepositAmount.Value = StrToDec(row["ContDepositAmount"].ToString()).ToString();
+                this.ContTotalAmount.Value = AppGlobal.StrToDec(row["ContTotalAmount"].ToString()).ToString();
+                this.ContDepositAmount.Value = AppGlobal.StrToDec(row["ContDepositAmount"].ToString()).ToString();
                 this.OtherPromise.Value = row["OtherPromise"].ToString();
                 this.ContMemo.Value = row["ContMemo"].ToString();
                 this.IsEffect.Text = row["IsEffect"].ToString();
@@ -545,14 +543,14 @@ namespace M_Main.RentalNew
                     this.ContTypeCode.SelectedValue = tempStr; 
                 }
                 this.ContSource.Value = row["ContSource"].ToString();
-                this.ApprovalStartDate.Value = StrDateToDate(row["ApprovalStartDate"].ToString());
-                this.ApprovalEndDate.Value = StrDateToDate(row["ApprovalEndDate"].ToString());
+                this.ApprovalStartDate.Value = AppGlobal.StrDateToDate(row["ApprovalStartDate"].ToString());
+                this.ApprovalEndDate.Value = AppGlobal.StrDateToDate(row["ApprovalEndDate"].ToString());
                 if (SignStatus.Items.FindByText(row["SignStatus"].ToString()) != null)
                 {
                     this.SignStatus.SelectedValue = SignStatus.Items.FindByText(row["SignStatus"].ToString()).Value;
                 }
                 this.SignSchedule.Value = row["SignSchedule"].ToString();
-                this.EnterDate.Value = StrDateToDate(row["EnterDate"].ToString());
+                this.EnterDate.Value = AppGlobal.StrDateToDate(row["EnterDate"].ToString());
                 this.EnterMan.Value = row["EnterMan"].ToString();
                 this.ContRoomObject.Value = row["ContRoomObject"].ToString();
                 this.ContRoomUnit.Value = row["ContRoomUnit"].ToString();
@@ -645,16 +643,16 @@ namespace M_Main.RentalNew
 
             #region  //合同扣缴数据
             TbHSPRLeaseDeductSetting tbHSPRLeaseDeductSettingInfo = new TbHSPRLeaseDeductSetting();
-            tbHSPRLeaseDeductSettingInfo.SQLEx = "  and ContID = " + StrToLong(ContID.Value).ToString() + " and  DeductType = 1 and  IsDelete = 0 ";
+            tbHSPRLeaseDeductSettingInfo.SQLEx = "  and ContID = " + AppGlobal.StrToLong(ContID.Value).ToString() + " and  DeductType = 1 and  IsDelete = 0 ";
             DataTable dtTbHSPRLeaseDeductSetting = new VelneRo(LoginSQLConnStr).HSPR_LeaseDeductSetting_Base_Filter(ref tbHSPRLeaseDeductSettingInfo);
             this.hiDGridDeduct.Value = JSONHelper.DataTableToEasyUiJson(dtTbHSPRLeaseDeductSetting).Replace(" 0:00:00", "");
 
             TbHSPRLeaseDeductSetting tbHSPRLeaseDeductSettingInfo2 = new TbHSPRLeaseDeductSetting();
-            tbHSPRLeaseDeductSettingInfo2.SQLEx = "  and ContID = " + StrToLong(ContID.Value).ToString() + " and  DeductType = 2 and  IsDelete = 0 ";
+            tbHSPRLeaseDeductSettingInfo2.SQLEx = "  and ContID = " + AppGlobal.StrToLong(ContID.Value).ToString() + " and  DeductType = 2 and  IsDelete = 0 ";
             DataTable dtTbHSPRLeaseDeductSetting2 = new VelneRo(LoginSQLConnStr).HSPR_LeaseDeductSetting_Base_Filter(ref tbHSPRLeaseDeductSettingInfo2);
 
             TbHSPRLeaseDeductSetting tbHSPRLeaseDeductSettingInfo3 = new TbHSPRLeaseDeductSetting();
-            tbHSPRLeaseDeductSettingInfo3.SQLEx = "  and ContID = " + StrToLong(ContID.Value).ToString() + " and  DeductType = 3 and  IsDelete = 0 ";
+            tbHSPRLeaseDeductSettingInfo3.SQLEx = "  and ContID = " + AppGlobal.StrToLong(ContID.Value).ToString() + " and  DeductType = 3 and  IsDelete = 0 ";
             DataTable dtTbHSPRLeaseDeductSetting3 = new VelneRo(LoginSQLConnStr).HSPR_LeaseDeductSetting_Base_Filter(ref tbHSPRLeaseDeductSettingInfo3);
 
             this.hiDGridDeduct.Value = JSONHelper.DataTableToEasyUiJson(dtTbHSPRLeaseDeductSetting).Replace(" 0:00:00", "");
@@ -681,8 +679,8 @@ namespace M_Main.RentalNew
 
         private void LoadDataContChange()
         {
-            int strCommID = StrToInt(LoginCommID);
-            long curID = StrToLong(ContID.Value);
+            int strCommID = AppGlobal.StrToInt(LoginCommID);
+            long curID = AppGlobal.StrToLong(ContID.Value);
             if (curID == 0)
             {
                 return;
@@ -705,8 +703,8 @@ namespace M_Main.RentalNew
 
         private void LoadDataContRenewal()
         {
-            int strCommID = StrToInt(LoginCommID);
-            long curID = StrToLong(ContID.Value);
+            int strCommID = AppGlobal.StrToInt(LoginCommID);
+            long curID = AppGlobal.StrToLong(ContID.Value);
             if (curID == 0)
             {
                 return;
@@ -719,8 +717,8 @@ namespace M_Main.RentalNew
 
         private void LoadSetting()
         {
-            int strCommID = StrToInt(LoginCommID);
-            long curID = StrToLong(ContID.Value);
+            int strCommID = AppGlobal.StrToInt(LoginCommID);
+            long curID = AppGlobal.StrToLong(ContID.Value);
             if (curID == 0)
             {
                 return;
@@ -842,8 +840,8 @@ namespace M_Main.RentalNew
 
         private void LoadDeductSetting()
         {
-            int strCommID = StrToInt(LoginCommID);
-            long curID = StrToLong(ContID.Value);
+            int strCommID = AppGlobal.StrToInt(LoginCommID);
+            long curID = AppGlobal.StrToLong(ContID.Value);
             if (curID == 0)
             {
                 return;

@@ -4,11 +4,8 @@ using System.Web.Security;
 using System.Web.SessionState;
 using System.Data.SqlClient;
 
-using GENCINTF;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
-using BusinessRule.Auth;
-using BusinessRule.MMaindefine;
 
 namespace M_Main.RentalNew
 {

@@ -6,17 +6,15 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using DBComTables.TELTEVIA;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
-using BusinessRule.Auth;
-using BusinessRule.MMaindefine;
 
 namespace M_Main.RentalNew
 {
 	/// <summary>
 	/// 租用情况查看左侧搜索框架
 	/// </summary>
-	public class RentingControlLeft : BasePage
+	public class RentingControlLeft : Libraries.BasePage
 	{
 		protected System.Web.UI.HtmlControls.HtmlForm form1;
 		protected System.Web.UI.HtmlControls.HtmlInputHidden CommId;

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 
 namespace M_Main.RentalNew
 {
-    public partial class SetMap : BasePage
+    public partial class SetMap : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

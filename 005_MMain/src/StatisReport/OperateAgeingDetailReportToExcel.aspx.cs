@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
 using Libraries;
 
@@ -52,7 +52,7 @@ namespace M_Main.StatisReport
             // strWhere is appended as raw SQL after "where 1>0", so it has to begin with " and ".
             strSql.Append(strWhere + " order by CommID");
 
-            HM.DBUtility.DbHelperSQLP pageMyCommunityWaterList = new HM.DBUtility.DbHelperSQLP(LoginSQLRpConnStr);
+            ELBELIA.DBUtility.DbHelperSQLP pageMyCommunityWaterList = new ELBELIA.DBUtility.DbHelperSQLP(LoginSQLRpConnStr);
 
             DataTable oDataTable = pageMyCommunityWaterList.Query(strSql.ToString()).Tables[0];
             NPOIHelper.ExportByWeb(oDataTable, "运营账龄报表明细", fileName);

@@ -4,10 +4,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using Libraries;
 using BusinessRule;
-using HM.Model;
-using HM.BLL;
+using ELBELIA.Model;
+using ELBELIA.BLL;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace M_Main.StatisReport
 {

@@ -7,7 +7,7 @@ using Libraries;
 using System.Text;  
 using System.Data;
 using Common;
-using HM.DBUtility;  
+using ELBELIA.DBUtility;  
 
 namespace M_Main.StatisReport
 {

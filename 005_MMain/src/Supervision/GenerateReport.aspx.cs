@@ -12,13 +12,12 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Xml.Linq;
 using Aspose.Words;
-using Aspose.Words.Drawing;
-using Aspose.Words.Properties;
 using Aspose.Words.Tables;
-using HM.DBUtility;
+using Table = Aspose.Words.Tables.Table;
+using ELBELIA.DBUtility;
 namespace M_Main.Supervision
 {
-    public partial class GenerateReport : BasePage
+    public partial class GenerateReport : Libraries.BasePage
     {
         /// <summary>
         /// Builds the inspection Word report from Template.docx, filling bookmarks and tables from

@@ -11,7 +11,7 @@ using Libraries;
 using Model;
 
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using Newtonsoft.Json;
 

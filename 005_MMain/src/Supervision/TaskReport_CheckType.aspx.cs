@@ -17,7 +17,7 @@ using NPOI.SS.UserModel;
 
 
 using BusinessRule;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 namespace M_Main.Supervision
 {
     public partial class TaskReport_CheckType : System.Web.UI.Page

@@ -17,8 +17,7 @@ using NPOI.SS.UserModel;
 
 
 using BusinessRule;
-using HM.DBUtility;
-using HM.BLL.TaskManagement;
+using ELBELIA.DBUtility;
 
 namespace M_Main.Supervision
 {

@@ -5,13 +5,13 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace M_Main.SysNew
 {
     public partial class DictionaryParkingList : System.Web.UI.Page
     {
-        BasePage Bp = new BasePage();
+        Libraries.BasePage Bp = new Libraries.BasePage();
         /// <summary>
         /// The dropdown is refilled on every load, postbacks included, and only after that can the
         /// requested sort be selected in it.

@@ -8,9 +8,9 @@ using System.Web.UI.HtmlControls;
 using BusinessRule;
 using Libraries;
 using Model;
-using HM.BLL;
+using ELBELIA.BLL;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Newtonsoft.Json.Linq;
 
 

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Common;
 using Libraries;
 using NPOI.HSSF.UserModel;
@@ -15,7 +15,7 @@ using NPOI.SS.UserModel;
 using BusinessRule;
 
 using Model;
-using HM.BLL;
+using ELBELIA.BLL;
 
 namespace M_Main.SysNew
 {

@@ -7,7 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Common;
 using Libraries;
 

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace M_Main.SysNew
 {

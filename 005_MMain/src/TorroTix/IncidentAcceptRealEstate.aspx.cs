@@ -5,12 +5,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using DBComTables.TELTEVIA;
 using BusinessRule;
-using DBComTables.CTS;
-using DBComTables.BIZC;
 
 using System.Data.OleDb;
 using System.Data.OracleClient;
@@ -18,12 +16,10 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using DBComTables;
 using System.Security.Cryptography;
-using DBComTables.EQ;
-using Client.Report;
 using Newtonsoft.Json;
 namespace M_Main.TorroTix
 {
-    public class IncidentAcceptRealEstate : BasePage
+    public class IncidentAcceptRealEstate : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlHead Head1;
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;

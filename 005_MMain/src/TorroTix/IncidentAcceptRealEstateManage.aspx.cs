@@ -11,9 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using DBComTables.TELTEVIA;
 using BusinessRule;
-using DBComTables.BIZC;
-using DBComTables.CTS;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.IO;
 using Aspose.Cells;
 using System.Data.OleDb;
@@ -22,20 +20,16 @@ using System.Data.SqlClient;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Web.Services;
-using Client.Report;
-using DBComTables.KX;
 using DBComTables;
 using System.Net.Mail;
 using System.Security.Cryptography;
-using KernelDev.API;
 using Newtonsoft.Json;
-using DBComTables.EQ;
 
 using System.Web.Script.Serialization;
 
 namespace M_Main.TorroTix
 {
-    public class IncidentAcceptRealEstateManage : BasePage
+    public class IncidentAcceptRealEstateManage : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputHidden RequestURLName;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

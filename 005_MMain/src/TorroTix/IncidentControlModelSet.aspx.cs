@@ -1,5 +1,3 @@
-using COM;
-using Engine;
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -11,7 +9,7 @@ using System.Web.UI.WebControls;
 
 namespace M_Main.TorroTix
 {
-    public partial class IncidentControlModelSet : BasePage
+    public partial class IncidentControlModelSet : Libraries.BasePage
     {
         /// <summary>
         /// Controls are filled only on the first load. On postback they keep the values the user
@@ -34,7 +32,7 @@ namespace M_Main.TorroTix
         {
             // Only the first row of the view is used. If the view is empty, every control keeps
             // its markup default.
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(LoginSQLConnStr).Query("select * from View_HSPR_IncidentControlModelSet_Filter").Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(LoginSQLConnStr).Query("select * from View_HSPR_IncidentControlModelSet_Filter").Tables[0];
             
             if (dt.Rows.Count > 0)
             {
@@ -142,7 +140,7 @@ namespace M_Main.TorroTix
                 new SqlParameter("@Position_Reply", Position_Reply__),
                 new SqlParameter("@InfoSource_Reply", InfoSource_Reply__)
             };
-            new HM.DBUtility.DbHelperSQLP(LoginSQLConnStr).ExecuteSql(sql, parameters);
+            new ELBELIA.DBUtility.DbHelperSQLP(LoginSQLConnStr).ExecuteSql(sql, parameters);
             // A client-side confirmation is shown after ExecuteSql returns. The registration key
             // "strJS" keeps it to one script per response.
             string state0 = "<script> HDialog.Info('保存成功！');</script>";

@@ -11,7 +11,7 @@ using System.Web.UI.WebControls;
 
 namespace M_Main.TorroTix
 {
-    public partial class IncidentCorpRepair : BasePage
+    public partial class IncidentCorpRepair : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

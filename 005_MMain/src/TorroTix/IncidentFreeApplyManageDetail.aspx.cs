@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 
 namespace M_Main.TorroTix
 {
-    public class IncidentFreeApplyManageDetail : BasePage
+    public class IncidentFreeApplyManageDetail : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden UserCode;
@@ -72,13 +72,13 @@ namespace M_Main.TorroTix
 
                     #region  报事的公用件
                     string strSql = "select top 1 * from dbo.view_HSPR_TorroTix_Search_Filter t where t.IncidentID='" + SqlText(this.IncidentID.Value.ToString()) + "'";
-                    DataTable Dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
+                    DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
                     if (Dt.Rows.Count > 0)
                     {
                         DataRow Dr = Dt.Rows[0];
 
                         CommID.Value = Dr["CommID"].ToString();
-                        CommName.Value = AppGlobal.GetCommName(int.Parse(Dr["CommID"].ToString()), HM.DBUtility.PubConstant.PrivateConnectionString);
+                        CommName.Value = AppGlobal.GetCommName(int.Parse(Dr["CommID"].ToString()), ELBELIA.DBUtility.PubConstant.PrivateConnectionString);
                         IncidentNum.Value = Dr["IncidentNum"].ToString();
                         RoomSign.Value = Dr["RoomSign"].ToString();
 
@@ -113,7 +113,7 @@ namespace M_Main.TorroTix
         private void InitRecord(string strIID)
         {
             string strSql = "select top 1 * from dbo.View_HSPR_IncidentFreeApplyList t where t.IID='" + SqlText(strIID) + "' order by WorkStartDate desc";
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
             if (Dt.Rows.Count > 0)
             {
                 DataRow Dr = Dt.Rows[0];
@@ -196,18 +196,18 @@ namespace M_Main.TorroTix
                                                                  ",'" + SqlText(UserCode.Value.ToString()) + "'" +
                                                                  ",'" + SqlText(LoginUserName) + "'" +
                                                                  ",'','审核中')";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
 
 
 
 
                     strSql = " select BigCorpTypeCode from Tb_HSPR_IncidentAccept  where IncidentID = '" + SqlText(IncidentID.Value.ToString()) + "' ";
-                    string CorpTypeIDLast = (string)new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).GetSingle(strSql);
+                    string CorpTypeIDLast = (string)new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).GetSingle(strSql);
 
 
                     //添加工作流
                     strSql = " select   count(1) from  Tb_HSPR_IncidentAuditingSet  Where AuditType = 3  and TypeCode = '" + SqlText(CorpTypeIDLast) + "'";
-                    int cnt= (int)new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).GetSingle(strSql);
+                    int cnt= (int)new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).GetSingle(strSql);
                     
                     if (cnt>0)
                     {
@@ -217,13 +217,13 @@ namespace M_Main.TorroTix
                       from Tb_HSPR_IncidentAuditingSet
                             Where AuditType = 3   and TypeCode = '" + SqlText(CorpTypeIDLast) + @"'
                             order by OrderId";
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
 
                         strSql = "update Tb_HSPR_IncidentFreeApply set AuditState='审核中' where IID='" + AppGlobal.CutSqlStr(IID.Value) + "'";
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
 
                         strSql = "select  * from  [dbo].[View_HSPR_IncidentAuditingWorkFlow_Filter]  Where AuditType = 3 and KeyIID='" + SqlText(IID.Value.ToString()) + "'  order by OrderId";
-                        DataTable Dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
+                        DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
 
                         int MaxOrder = 0;
                         foreach (DataRow Dr in Dt.Rows)
@@ -234,7 +234,7 @@ namespace M_Main.TorroTix
 
                                 int curorderid = AppGlobal.StrToInt(Dr["OrderId"].ToString());
                                 strSql = " update Tb_HSPR_IncidentAuditingWorkFlow set AuditUserCode='" + LoginUserCode + "',AuditDate= GETDATE(),IsAudit= 1  Where  AuditType = 3 and KeyIID='" + SqlText(IID.Value.ToString()) + "' and OrderId=" + curorderid.ToString();
-                                new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
                                 continue;
                             }
                             else
@@ -251,25 +251,25 @@ namespace M_Main.TorroTix
 
 
                         strSql = "update Tb_HSPR_IncidentFreeApply set AuditState='" + ccState + "' where IID='" + AppGlobal.CutSqlStr(IID.Value) + "'";
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
 
 
                         if (ccState == "已审核")
                         {
                             string cnString1 = @"delete from tb_hspr_fees where IncidentID='" + SqlText(IncidentID.Value.ToString()) + @"' and DebtsAmount>0 and ISNULL(IsCharge,0)=0 and ISNULL(IsBank,0)=0 and ISNULL(IsProperty,0)=0 and ISNULL(IsPrec,0)=0;
                                                                     update [PMS_Base]..tb_hspr_IncidentAccept set isfee=0,DueAmount=NULL where IncidentID='" + SqlText(IncidentID.Value.ToString()) + "'";
-                            new HM.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
+                            new ELBELIA.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
                         }
 
                     }
                     else
                     {
                         strSql = " update Tb_HSPR_IncidentFreeApply set  AuditState='已审核' where IID='" + SqlText(IID.Value.ToString()) + "'";
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
 
                         string cnString1 = @"delete from tb_hspr_fees where IncidentID='" + SqlText(IncidentID.Value.ToString()) + @"' and DebtsAmount>0 and ISNULL(IsCharge,0)=0 and ISNULL(IsBank,0)=0 and ISNULL(IsProperty,0)=0 and ISNULL(IsPrec,0)=0;
                                                                 update [PMS_Base]..tb_hspr_IncidentAccept set isfee=0,DueAmount=NULL where IncidentID='" + SqlText(IncidentID.Value.ToString()) + "'";
-                        new HM.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
                     }
                     #endregion
                     break;
@@ -330,12 +330,12 @@ namespace M_Main.TorroTix
 
             //审核步骤与报事以库中申请记录为准
             strSql = "select top 1 * from dbo.View_HSPR_IncidentFreeApplyList t where t.IID='" + SqlText(IID.Value.ToString()) + "' order by WorkStartDate desc";
-            DataTable RecDt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
+            DataTable RecDt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
             FeesRoleCodes_Order.Value = RecDt.Rows.Count > 0 ? RecDt.Rows[0]["FeesRoleCodes_Order"].ToString() : string.Empty;
             RecDt.Dispose();
 
             strSql = "select top 1 IncidentID from Tb_HSPR_IncidentFreeApply where IID='" + SqlText(IID.Value.ToString()) + "'";
-            IncidentID.Value = Convert.ToString(new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).GetSingle(strSql));
+            IncidentID.Value = Convert.ToString(new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).GetSingle(strSql));
             strSql = "";
 
             if (!string.IsNullOrEmpty(FeesRoleCodes_Order.Value.ToString()))
@@ -399,11 +399,11 @@ namespace M_Main.TorroTix
                         if (isMaxStep)
                         {
                             strSql = "update Tb_HSPR_IncidentFreeApply set AuditState='已审核',AuditUser='" + LoginUserCode + "' where IID='" + SqlText(IID.Value.ToString()) + "'";
-                            new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                            new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
 
                             cnString1 = @"delete from tb_hspr_fees where IncidentID='" + SqlText(IncidentID.Value.ToString()) + @"' and DebtsAmount>0 and ISNULL(IsCharge,0)=0 and ISNULL(IsBank,0)=0 and ISNULL(IsProperty,0)=0 and ISNULL(IsPrec,0)=0;
                                                                     update [PMS_Base]..tb_hspr_IncidentAccept set isfee=0,DueAmount=NULL where IncidentID='" + SqlText(IncidentID.Value.ToString()) + "'";
-                            new HM.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
+                            new ELBELIA.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
                         }
                     }
                     else
@@ -411,7 +411,7 @@ namespace M_Main.TorroTix
                         if (isMaxStep)
                         {
                             strSql = "update Tb_HSPR_IncidentFreeApply set AuditState='审核不通过',AuditUser='" + LoginUserCode + "' where IID='" + SqlText(IID.Value.ToString()) + "'";
-                            new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                            new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
                         }
                     }
 
@@ -419,14 +419,14 @@ namespace M_Main.TorroTix
                     string curorderwhere = !string.IsNullOrEmpty(curOrderID) ? " and orderid='" + SqlText(curOrderID) + "'" : " and rolecode='" + SqlText(Jobtask[0]) + "' ";
 
                     strSql = "update Tb_HSPR_IncidentAuditingWorkFlow set AuditUserCode='" + LoginUserCode + "',AuditDate='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',IsAudit='1' where KeyIID='" + SqlText(IID.Value.ToString()) + "' and audittype='3' " + curorderwhere + "  ";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
 
 
                     if (!isMaxStep && type == "审批通过")
                     {
                         #region 查找下一个
                         strSql = "select  * from  [dbo].[View_HSPR_IncidentAuditingWorkFlow_Filter]  Where AuditType = 3 and KeyIID='" + SqlText(IID.Value.ToString()) + "' and OrderId >=" + (AppGlobal.StrToInt(curOrderID) + 1).ToString() + "  order by OrderId";
-                        DataTable Dt = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
+                        DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSql).Tables[0];
 
                         int MaxOrder = 0;
                         foreach (DataRow Dr in Dt.Rows)
@@ -437,7 +437,7 @@ namespace M_Main.TorroTix
 
                                 int curorderid = AppGlobal.StrToInt(Dr["OrderId"].ToString());
                                 strSql = " update Tb_HSPR_IncidentAuditingWorkFlow set AuditUserCode='" + LoginUserCode + "',AuditDate= GETDATE(),IsAudit= 1  Where  AuditType = 3 and KeyIID='" + SqlText(IID.Value.ToString()) + "' and OrderId=" + curorderid.ToString();
-                                new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
                                 continue;
                             }
                             else
@@ -453,13 +453,13 @@ namespace M_Main.TorroTix
                         }
 
                         strSql = "update Tb_HSPR_IncidentFreeApply set AuditState='" + ccState + "' where IID='" + AppGlobal.CutSqlStr(IID.Value) + "'";
-                        new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
 
                         if (ccState == "已审核")
                         {
                             cnString1 = @"delete from tb_hspr_fees where IncidentID='" + SqlText(IncidentID.Value.ToString()) + @"' and DebtsAmount>0 and ISNULL(IsCharge,0)=0 and ISNULL(IsBank,0)=0 and ISNULL(IsProperty,0)=0 and ISNULL(IsPrec,0)=0;
                                                                     update [PMS_Base]..tb_hspr_IncidentAccept set isfee=0,DueAmount=NULL where IncidentID='" + SqlText(IncidentID.Value.ToString()) + "'";
-                            new HM.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
+                            new ELBELIA.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
                         }
                         #endregion
 
@@ -488,16 +488,16 @@ namespace M_Main.TorroTix
                 if (type == "审批通过")
                 {
                     strSql = "update Tb_HSPR_IncidentFreeApply set AuditState='已审核',AuditUser='" + LoginUserCode + "' where IID='" + SqlText(IID.Value.ToString()) + "'";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
 
                     cnString1 = @"delete from tb_hspr_fees where IncidentID='" + SqlText(IncidentID.Value.ToString()) + @"' and DebtsAmount>0 and ISNULL(IsCharge,0)=0 and ISNULL(IsBank,0)=0 and ISNULL(IsProperty,0)=0 and ISNULL(IsPrec,0)=0;
                                                                     update [PMS_Base]..tb_hspr_IncidentAccept set isfee=0,DueAmount=NULL where IncidentID='" + SqlText(IncidentID.Value.ToString()) + "'";
-                    new HM.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ContionString_Burst_Charge_Main).ExecuteSql(cnString1);
                 }
                 else
                 {
                     strSql = "update Tb_HSPR_IncidentFreeApply set AuditState='审核不通过',AuditUser='" + LoginUserCode + "' where IID='" + SqlText(IID.Value.ToString()) + "'";
-                    new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
+                    new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
                 }
             }
 

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 
 namespace M_Main.TorroTix
 {
-    public class IncidentNewCorpStatistics_FenLei : BasePage
+    public class IncidentNewCorpStatistics_FenLei : Libraries.BasePage
     {
         protected HtmlInputHidden CommIDs;
         protected HtmlInputHidden OrganCode;

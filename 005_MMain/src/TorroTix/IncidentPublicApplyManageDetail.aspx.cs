@@ -8,11 +8,11 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace M_Main.TorroTix
 {
-    public partial class IncidentPublicApplyManageDetail : BasePage
+    public partial class IncidentPublicApplyManageDetail : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -6,10 +6,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 namespace M_Main.TorroTix
 {
-    public partial class IncidentPushSettingFrame : BasePage
+    public partial class IncidentPushSettingFrame : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -8,10 +8,10 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 namespace M_Main.TorroTix
 {
-    public partial class IncidentPushSetting_DetailUpdate : BasePage
+    public partial class IncidentPushSetting_DetailUpdate : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -4,14 +4,13 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using BusinessRule;
 using System.IO;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Model;
-using AuthorizeBLL;
 using System.Transactions;
 
 namespace M_Main.TorroTix
 {
-    public class IncidentStandardUploadFileDialog : BasePage
+    public class IncidentStandardUploadFileDialog : Libraries.BasePage
     {
         protected HtmlInputHidden hiFileDescr;
         protected HtmlInputFile btnFile;

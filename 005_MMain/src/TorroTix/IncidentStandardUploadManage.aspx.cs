@@ -3,14 +3,13 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using BusinessRule;
-using HM.DBUtility;
-using AuthorizeBLL;
+using ELBELIA.DBUtility;
 using Model;
 using System.Transactions;
 
 namespace M_Main.TorroTix
 {
-    public class IncidentStandardUploadManage : BasePage
+    public class IncidentStandardUploadManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

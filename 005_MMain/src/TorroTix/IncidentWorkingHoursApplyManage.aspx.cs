@@ -4,8 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using BusinessRule;
 using System.Web.UI.WebControls;
-using HM.DBUtility;
-using AuthorizeBLL;
+using ELBELIA.DBUtility;
 using Model;
 using System.Data.SqlClient;
 using System.Data.Sql;
@@ -14,7 +13,7 @@ using System.Transactions;
 
 namespace M_Main.TorroTix
 {
-    public class IncidentWorkingHoursApplyManage : BasePage
+    public class IncidentWorkingHoursApplyManage : Libraries.BasePage
     {
         protected HtmlHead Head1;
         protected HtmlForm frmForm;

@@ -6,14 +6,13 @@ using System.Web.UI.HtmlControls;
 using BusinessRule;
 using System.Data.SqlClient;
 using Model;
-using AuthorizeBLL;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Common;
 
 namespace M_Main.TorroTix
 {
-    public class IncidentWorkingHoursAudit : BasePage
+    public class IncidentWorkingHoursAudit : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden IncidentID;
@@ -78,7 +77,7 @@ namespace M_Main.TorroTix
                  dt = new DbHelperSQLP(LoginSQLConnStr).Query(strWhere).Tables[0];
                  // The details go to the grid as EasyUI JSON in a hidden field, so the client
                  // builds the table without another request.
-                 SearchResult.Value = JSONHelper.DataTableToEasyUiJson(dt);
+                 SearchResult.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dt);
             }
 
         }

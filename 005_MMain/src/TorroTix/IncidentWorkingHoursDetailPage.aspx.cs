@@ -2,15 +2,14 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
 using DBComTables.TELTEVIA;
 using System.Data;
-using Model.Extended.HSPR;
 
 namespace M_Main.TorroTix
 {
-    public partial class IncidentWorkingHoursDetailPage : BasePage
+    public partial class IncidentWorkingHoursDetailPage : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

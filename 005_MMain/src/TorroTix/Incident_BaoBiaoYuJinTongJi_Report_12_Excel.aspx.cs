@@ -10,13 +10,13 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.IO;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace M_Main.TorroTix
 {
     public partial class Incident_BaoBiaoYuJinTongJi_Report_12_Excel : System.Web.UI.Page
     {
-        BasePage Bp = new BasePage();
+        Libraries.BasePage Bp = new Libraries.BasePage();
         protected void Page_Load(object sender, EventArgs e)
         {
             DataTable dt = new DataTable();

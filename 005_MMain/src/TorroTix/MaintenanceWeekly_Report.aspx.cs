@@ -8,7 +8,7 @@ namespace M_Main.TorroTix
     /// <summary>
     /// 报事维修周报
     /// </summary>
-    public class MaintenanceWeekly_Report : BasePage
+    public class MaintenanceWeekly_Report : Libraries.BasePage
     {
         protected HtmlInputHidden CommIDs;
         protected HtmlInputHidden hCommID;

@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using System.Text;
 using Model;
 using Common;
@@ -14,7 +14,7 @@ namespace M_Main.TorroTix
     /// <summary>
     /// 报事维修周报导出
     /// </summary>
-    public class MaintenanceWeekly_ReportExcel : BasePage
+    public class MaintenanceWeekly_ReportExcel : Libraries.BasePage
     {
         /// <summary>
         /// Streams one of three Excel exports, chosen by the ExcelType request value. Each reads

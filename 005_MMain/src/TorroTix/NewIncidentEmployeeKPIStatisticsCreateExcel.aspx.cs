@@ -4,7 +4,7 @@ using System.Web;
 using System.Web.UI;
 using System.Text;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
 using System.Web.UI.HtmlControls;
 using DBComTables.Sys;
@@ -12,7 +12,7 @@ using Common;
 
 namespace M_Main.TorroTix
 {
-    public partial class NewIncidentEmployeeKPIStatisticsCreateExcel : BasePage
+    public partial class NewIncidentEmployeeKPIStatisticsCreateExcel : Libraries.BasePage
     {
         private void Page_Load(object sender, EventArgs e)
         {

@@ -131,7 +131,6 @@ namespace M_Main.TorroTix
                 if (strOPType.ToLower() == "insert")
                 {
                     iMsg = new BusinessRule.VelneRo(SQLConnStr).HSPR_IncidentAccept_Insert(ref model);
-                    new BusinessRule.VelneRo(SQLConnStr).HSPR_IncidentAccept_Insert(ref model);
                     // The ID returned by the insert is written back into the model before
                     // EqUpdate, so the device update uses the returned ID.
                     model.IncidentID = iMsg;

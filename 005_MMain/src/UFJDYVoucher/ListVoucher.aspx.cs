@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using BusinessRule;
 using Comm;
-using BLL;
 using Newtonsoft.Json;
 using System.Data.SqlClient;
 
@@ -16,7 +15,7 @@ namespace M_Main.UFJDYVoucher
     /// <summary>
     /// Passes the login company id to the page through the hidden hicorpID field on every request.
     /// </summary>
-    public class ListVoucher : BasePage
+    public class ListVoucher : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hicorpID;

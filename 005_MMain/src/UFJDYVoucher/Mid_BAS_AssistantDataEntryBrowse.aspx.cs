@@ -11,7 +11,7 @@ namespace M_Main.UFJDYVoucher
     /// <summary>
     /// Page_Load does nothing; the class adds only the form and FType fields to BasePage.
     /// </summary>
-    public class Mid_BAS_AssistantDataEntryBrowse : BasePage
+    public class Mid_BAS_AssistantDataEntryBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlSelect FType;

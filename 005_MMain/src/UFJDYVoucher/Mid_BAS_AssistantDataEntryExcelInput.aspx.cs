@@ -13,7 +13,6 @@ using System.IO;
 using System.Text;
 using System.Data.OleDb;
 using Model;
-using BLL;
 using System.Data.SqlClient;
 using Comm;
 
@@ -23,7 +22,7 @@ namespace M_Main.UFJDYVoucher
     /// Imports auxiliary items from an uploaded Excel file: Column1 is a type caption, Column2 the
     /// code, Column3 the name.
     /// </summary>
-    public class Mid_BAS_AssistantDataEntryExcelInput : BasePage
+    public class Mid_BAS_AssistantDataEntryExcelInput : Libraries.BasePage
     {
         protected HtmlInputButton btnImport;
         protected HtmlInputFile file;

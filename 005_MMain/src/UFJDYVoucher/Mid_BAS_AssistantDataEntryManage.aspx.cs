@@ -15,7 +15,7 @@ namespace M_Main.UFJDYVoucher
     /// <summary>
     /// Edit form for one auxiliary item, identified by FNumber together with FType.
     /// </summary>
-    public class Mid_BAS_AssistantDataEntryManage : BasePage
+    public class Mid_BAS_AssistantDataEntryManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

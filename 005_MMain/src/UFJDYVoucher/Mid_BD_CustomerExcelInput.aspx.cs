@@ -13,7 +13,6 @@ using System.IO;
 using System.Text;
 using System.Data.OleDb;
 using Model;
-using BLL;
 using System.Data.SqlClient;
 using Comm;
 
@@ -23,7 +22,7 @@ namespace M_Main.UFJDYVoucher
     /// Imports customers from an uploaded Excel file into the mid database: Column1 is the code,
     /// Column2 the name.
     /// </summary>
-    public class Mid_BD_CustomerExcelInput : BasePage
+    public class Mid_BD_CustomerExcelInput : Libraries.BasePage
     {
         protected HtmlInputButton btnImport;
         protected HtmlInputFile file;

@@ -16,7 +16,7 @@ namespace M_Main.UFJDYVoucher
     /// Edit form for one customer. OPType defaults to "Insert", and only "update" (any case) loads
     /// an existing record.
     /// </summary>
-    public class Mid_BD_CustomerManage : BasePage
+    public class Mid_BD_CustomerManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

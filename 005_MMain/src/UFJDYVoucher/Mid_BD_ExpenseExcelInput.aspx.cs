@@ -7,7 +7,6 @@ using System.Data;
 using System.IO;
 using System.Configuration;
 using System.Text;
-using ELBELIA.Comm;
 using Comm;
 using BusinessRule;
 
@@ -17,7 +16,7 @@ namespace M_Main.UFJDYVoucher
     /// Imports code/name pairs into the expense table. Column 1 is the code and column 2 the name,
     /// with one insert per row.
     /// </summary>
-    public class Mid_BD_ExpenseExcelInput : BasePage
+    public class Mid_BD_ExpenseExcelInput : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;
         protected System.Web.UI.HtmlControls.HtmlInputFile file;

@@ -11,7 +11,7 @@ namespace M_Main.UFJDYVoucher
     /// <summary>
     /// Page_Load does nothing; the class adds only the form field to BasePage.
     /// </summary>
-    public class Mid_CN_BankAcntBrowse : BasePage
+    public class Mid_CN_BankAcntBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
 

@@ -13,7 +13,6 @@ using System.IO;
 using System.Text;
 using System.Data.OleDb;
 using Model;
-using BLL;
 using System.Data.SqlClient;
 using Comm;
 
@@ -23,7 +22,7 @@ namespace M_Main.UFJDYVoucher
     /// Imports bank accounts from an uploaded Excel file. The columns are code, name, bank number,
     /// bank name and currency number, in that order.
     /// </summary>
-    public class Mid_CN_BankAcntExcelInput : BasePage
+    public class Mid_CN_BankAcntExcelInput : Libraries.BasePage
     {
         protected HtmlInputButton btnImport;
         protected HtmlInputFile file;

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Data;
 
-using ELBELIA.Comm;
 using BusinessRule;
 
 namespace M_Main.UFJDYVoucher
@@ -10,7 +9,7 @@ namespace M_Main.UFJDYVoucher
     /// <summary>
     /// Mid_CN_BankAcntManage 的摘要说明
     /// </summary>
-    public class Mid_CN_BankAcntManage : BasePage
+    public class Mid_CN_BankAcntManage : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 
-using ELBELIA.Comm;
 using BusinessRule;
 
 namespace M_Main.UFJDYVoucher
@@ -11,7 +10,7 @@ namespace M_Main.UFJDYVoucher
     /// <summary>
     /// Mid_ORG_OrganizationsBrowse 的摘要说明
     /// </summary>
-    public class Mid_ORG_OrganizationsBrowse : BasePage
+    public class Mid_ORG_OrganizationsBrowse : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
 

@@ -4,7 +4,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 
-using ELBELIA.Comm;
 using BusinessRule;
 
 namespace M_Main.UFJDYVoucher
@@ -12,7 +11,7 @@ namespace M_Main.UFJDYVoucher
     /// <summary>
     /// Mid_ORG_OrganizationsManage 的摘要说明
     /// </summary>
-    public class Mid_ORG_OrganizationsManage : BasePage
+    public class Mid_ORG_OrganizationsManage : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

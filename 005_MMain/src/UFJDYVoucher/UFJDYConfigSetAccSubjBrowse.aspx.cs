@@ -13,9 +13,7 @@ using DBComTables.Sys;
 using DBComTables.House;
 using Newtonsoft.Json;
 using DBComTables.Charges;
-using DBComTables.Agent;
 using ReportSuper;
-using TWTools.Xml;
 
 
 namespace M_Main.UFJDYVoucher
@@ -23,7 +21,7 @@ namespace M_Main.UFJDYVoucher
 	/// <summary>
 	/// 主页
 	/// </summary>
-    public class UFJDYConfigSetAccSubjBrowse : BasePage
+    public class UFJDYConfigSetAccSubjBrowse : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
 

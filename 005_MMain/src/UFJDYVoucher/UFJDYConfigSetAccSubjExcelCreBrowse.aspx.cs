@@ -14,9 +14,7 @@ using DBComTables.Sys;
 using DBComTables.House;
 using Newtonsoft.Json;
 using DBComTables.Charges;
-using DBComTables.Agent;
 using ReportSuper;
-using TWTools.Xml;
 
 
 namespace M_Main.UFJDYVoucher
@@ -25,7 +23,7 @@ namespace M_Main.UFJDYVoucher
     /// Sends an Excel sheet of accounting-subject mapping data for one project, named Sheet1.xls.
     /// It is built on first load from the initial filter data.
     /// </summary>
-    public class UFJDYConfigSetAccSubjExcelCreBrowse : BasePage
+    public class UFJDYConfigSetAccSubjExcelCreBrowse : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm Form1;
 
@@ -55,7 +53,7 @@ namespace M_Main.UFJDYVoucher
                 // order, because dimNum is taken from m_FieldStr alone. FieldSign names the data
                 // column that each header reads.
                 int dimNum = m_FieldStr.Length;
-                structField[] bookmark = new structField[dimNum];
+                Libraries.structField[] bookmark = new Libraries.structField[dimNum];
                 for (int i = 0; i < dimNum; i++)
                 {
                     bookmark[i].FieldSign = m_FieldSign[i]; //标记符与数据表头字段对应

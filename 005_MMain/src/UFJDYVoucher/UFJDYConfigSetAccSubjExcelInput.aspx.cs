@@ -17,9 +17,7 @@ using DBComTables.House;
 using System.Text;
 using Newtonsoft.Json;
 using DBComTables.Charges;
-using DBComTables.Agent;
 using ReportSuper;
-using TWTools.Xml;
 using Comm;
 
 namespace M_Main.UFJDYVoucher
@@ -29,7 +27,7 @@ namespace M_Main.UFJDYVoucher
     /// fee item, a tax rate, and by name the business type, pay item, department and team area.
     /// Names are resolved to codes, and a mapping is inserted only for rows whose fee item exists.
     /// </summary>
-    public class UFJDYConfigSetAccSubjExcelInput : BasePage
+    public class UFJDYConfigSetAccSubjExcelInput : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;
         protected System.Web.UI.HtmlControls.HtmlInputFile file;

@@ -17,7 +17,7 @@ namespace M_Main.UFJDYVoucher
     /// Add and edit form for one accounting-subject mapping. OPType picks the mode and ConfigID
     /// picks the record.
     /// </summary>
-    public class UFJDYConfigSetAccSubjManage : BasePage
+    public class UFJDYConfigSetAccSubjManage : Libraries.BasePage
 	{
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

@@ -17,9 +17,7 @@ using DBComTables.House;
 using System.Text;
 using Newtonsoft.Json;
 using DBComTables.Charges;
-using DBComTables.Agent;
 using ReportSuper;
-using TWTools.Xml;
 using Comm;
 
 namespace M_Main.UFJDYVoucher
@@ -29,7 +27,7 @@ namespace M_Main.UFJDYVoucher
     /// project name, an account set name and code, and an organ corp code. One mapping is inserted
     /// for each row whose project is found.
     /// </summary>
-    public class UFJDYConfigSetAccountExcelInput : BasePage
+    public class UFJDYConfigSetAccountExcelInput : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;
         protected System.Web.UI.HtmlControls.HtmlInputFile file;

@@ -17,7 +17,7 @@ namespace M_Main.UFJDYVoucher
     /// Add and edit form mapping a project to an account set. It defaults to the logged-in project
     /// and organ code.
     /// </summary>
-    public class UFJDYConfigSetAccountManage : BasePage
+    public class UFJDYConfigSetAccountManage : Libraries.BasePage
 	{
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

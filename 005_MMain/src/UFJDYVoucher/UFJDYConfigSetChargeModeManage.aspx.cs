@@ -17,7 +17,7 @@ namespace M_Main.UFJDYVoucher
     /// Add and edit form mapping a payment mode to a bank account. OPType picks the mode and
     /// ConfigID picks the record.
     /// </summary>
-    public class UFJDYConfigSetChargeModeManage : BasePage
+    public class UFJDYConfigSetChargeModeManage : Libraries.BasePage
 	{
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

@@ -13,18 +13,14 @@ using System.Data.OleDb;
 using BusinessRule;
 using DBComTables;
 using DBComTables.House;
-using DBComTables.Utility;
-using HM.DBUtility;
-using HM.WF.WFBusinLogic;
+using ELBELIA.DBUtility;
 using Comm;
-using Comm.GridStyle;
-using DBUtility;
 using System.Text;
 using Aspose.Cells;
 
 namespace M_Main.UFJDYVoucher
 {
-    public class UFJDYConfigSetCustExcelInput : BasePage
+    public class UFJDYConfigSetCustExcelInput : Libraries.BasePage
     {
         protected HtmlInputButton btnImport;
         protected HtmlInputFile file;

@@ -9,7 +9,7 @@ using BusinessRule;
 
 namespace M_Main.UFJDYVoucher
 {
-    public class UFJDYConfigSetCustManage : BasePage
+    public class UFJDYConfigSetCustManage : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Text;
 
-using ELBELIA.Comm;
 using ELBELIA.DBUtility;
 
 namespace M_Main.UFJDYVoucher
@@ -14,7 +13,7 @@ namespace M_Main.UFJDYVoucher
     /// <summary>
     /// Sends the entry lines of one VID to the browser as an Excel file filled from a template.
     /// </summary>
-    public class UFJDYPushEntryCre : BasePage
+    public class UFJDYPushEntryCre : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm form1;
 

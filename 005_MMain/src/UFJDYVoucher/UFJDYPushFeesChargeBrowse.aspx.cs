@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.Configuration;
 
-using ELBELIA.Comm;
 using BusinessRule;
 
 namespace M_Main.UFJDYVoucher
@@ -10,7 +9,7 @@ namespace M_Main.UFJDYVoucher
     /// <summary>
     /// UFJDYPushFeesChargeBrowse 的摘要说明
     /// </summary>
-    public class UFJDYPushFeesChargeBrowse : BasePage
+    public class UFJDYPushFeesChargeBrowse : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hCommID;

@@ -13,7 +13,6 @@ using DBComTables.Sys;
 using DBComTables.House;
 using Newtonsoft.Json;
 using DBComTables.Charges;
-using DBComTables.Agent;
 using ReportSuper;
 
 namespace M_Main.UFJDYVoucher
@@ -22,7 +21,7 @@ namespace M_Main.UFJDYVoucher
     /// Read-only detail page for one pushed fee batch. It is filled once, on first load, from the
     /// batch row whose VID comes in the query string.
     /// </summary>
-    public class UFJDYPushFeesEntryDetail : BasePage
+    public class UFJDYPushFeesEntryDetail : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden BeginDate;

@@ -13,16 +13,14 @@ using DBComTables.Sys;
 using DBComTables.House;
 using Newtonsoft.Json;
 using DBComTables.Charges;
-using DBComTables.Agent;
 using ReportSuper;
-using TWTools.Xml;
 
 namespace M_Main.UFJDYVoucher
 {
 	/// <summary>
 	/// 搜索页
 	/// </summary>
-    public class UFJDYPushFeesSearch : BasePage
+    public class UFJDYPushFeesSearch : Libraries.BasePage
 	{
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputText EditBeginDate;

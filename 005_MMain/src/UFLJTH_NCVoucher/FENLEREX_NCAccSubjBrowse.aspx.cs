@@ -9,7 +9,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCVoucherAccSubj 数据项内容
     /// </summary>
-    public partial class FENLEREX_NCAccSubjBrowse : BasePage
+    public partial class FENLEREX_NCAccSubjBrowse : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
 

@@ -12,7 +12,7 @@ using BusinessRule;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
-    public partial class FENLEREX_NCAccSubjExcelInput : BasePage
+    public partial class FENLEREX_NCAccSubjExcelInput : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;
         protected System.Web.UI.HtmlControls.HtmlInputFile file;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using BusinessRule;
-using DBUtility;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
@@ -12,7 +11,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCAccSubj 的摘要说明。
     /// </summary>
-    public partial class FENLEREX_NCAccSubjManage : BasePage
+    public partial class FENLEREX_NCAccSubjManage : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

@@ -9,7 +9,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCVoucherAccountBody 数据项内容
     /// </summary>
-    public partial class FENLEREX_NCAccountBodyBrowse : BasePage
+    public partial class FENLEREX_NCAccountBodyBrowse : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
 

@@ -9,7 +9,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCVoucherAccountItem 数据项内容
     /// </summary>
-    public partial class FENLEREX_NCAccountItemBrowse : BasePage
+    public partial class FENLEREX_NCAccountItemBrowse : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
 

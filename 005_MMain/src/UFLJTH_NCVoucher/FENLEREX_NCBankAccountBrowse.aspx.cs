@@ -9,7 +9,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCVoucherBankAccount 数据项内容
     /// </summary>
-    public partial class FENLEREX_NCBankAccountBrowse : BasePage
+    public partial class FENLEREX_NCBankAccountBrowse : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
 

@@ -1,7 +1,6 @@
 using System;
 using BusinessRule;
 using Comm;
-using Comm.DB;
 using System.IO;
 using System.Text;
 using System.Timers;
@@ -16,7 +15,7 @@ namespace M_Main.UFLJTH_NCVoucher
 /// Imports bank accounts from an uploaded workbook. Each row with an ID, code and name is inserted,
 /// and other non-blank rows are listed as errors.
 /// </summary>
-public class FENLEREX_NCBankAccountExcelInput : BasePage
+public class FENLEREX_NCBankAccountExcelInput : Libraries.BasePage
 {
     protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;
 

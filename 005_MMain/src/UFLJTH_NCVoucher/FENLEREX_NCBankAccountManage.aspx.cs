@@ -1,7 +1,6 @@
 using System;
 using BusinessRule;
 using Comm;
-using Comm.DB;
 using System.Data;
 
 namespace M_Main.UFLJTH_NCVoucher
@@ -10,7 +9,7 @@ namespace M_Main.UFLJTH_NCVoucher
 /// Form for one bank account. In update mode the fields are filled from the stored record;
 /// otherwise they start blank for a new entry.
 /// </summary>
-public class FENLEREX_NCBankAccountManage : BasePage
+public class FENLEREX_NCBankAccountManage : Libraries.BasePage
 {
     protected System.Web.UI.HtmlControls.HtmlForm frmForm;
     protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

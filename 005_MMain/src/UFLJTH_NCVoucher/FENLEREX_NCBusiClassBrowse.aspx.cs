@@ -1,14 +1,13 @@
 using System;
 using BusinessRule;
 using Comm;
-using Comm.DB;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
 /// <summary>
 /// List page for business classes. It does nothing on the server when it loads.
 /// </summary>
-public class FENLEREX_NCBusiClassBrowse : BasePage
+public class FENLEREX_NCBusiClassBrowse : Libraries.BasePage
 {
     protected System.Web.UI.HtmlControls.HtmlForm frmForm;
     protected void Page_Load(object sender, EventArgs e)

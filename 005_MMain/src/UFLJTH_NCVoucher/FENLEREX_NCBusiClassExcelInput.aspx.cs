@@ -1,7 +1,6 @@
 using System;
 using BusinessRule;
 using Comm;
-using Comm.DB;
 using System.IO;
 using System.Text;
 using System.Timers;
@@ -16,7 +15,7 @@ namespace M_Main.UFLJTH_NCVoucher
 /// Imports business classes from an uploaded workbook. A row is inserted only when it has an ID,
 /// code and name.
 /// </summary>
-public class FENLEREX_NCBusiClassExcelInput : BasePage
+public class FENLEREX_NCBusiClassExcelInput : Libraries.BasePage
 {
     protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;
 

@@ -1,7 +1,6 @@
 using System;
 using BusinessRule;
 using Comm;
-using Comm.DB;
 using System.Data;
 
 namespace M_Main.UFLJTH_NCVoucher
@@ -9,7 +8,7 @@ namespace M_Main.UFLJTH_NCVoucher
 /// <summary>
 /// Form for one business class. In update mode it is filled from the stored record.
 /// </summary>
-public class FENLEREX_NCBusiClassManage : BasePage
+public class FENLEREX_NCBusiClassManage : Libraries.BasePage
 {
     protected System.Web.UI.HtmlControls.HtmlForm frmForm;
     protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;

@@ -1,7 +1,6 @@
 using System;
 using BusinessRule;
 using Comm;
-using Comm.DB;
 using System.IO;
 using System.Text;
 using System.Timers;
@@ -16,7 +15,7 @@ namespace M_Main.UFLJTH_NCVoucher
 /// Imports charge modes from an uploaded workbook. Only rows with an ID, code and name are
 /// inserted.
 /// </summary>
-public class FENLEREX_NCChargeModeExcelInput : BasePage
+public class FENLEREX_NCChargeModeExcelInput : Libraries.BasePage
 {
     protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;
 

@@ -1,7 +1,6 @@
 using System;
 using BusinessRule;
 using Comm;
-using Comm.DB;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
@@ -13,7 +12,7 @@ namespace M_Main.UFLJTH_NCVoucher
 /// List page for the mappings from fee items to income/expense items. The server does nothing when
 /// it loads, on first load or on postback.
 /// </summary>
-public class FENLEREX_NCConfigSetAccountItemBrowse : BasePage
+public class FENLEREX_NCConfigSetAccountItemBrowse : Libraries.BasePage
 {
     protected System.Web.UI.HtmlControls.HtmlForm frmForm;
 

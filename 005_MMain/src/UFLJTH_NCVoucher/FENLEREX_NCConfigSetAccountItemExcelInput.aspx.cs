@@ -1,7 +1,6 @@
 using System;
 using BusinessRule;
 using Comm;
-using Comm.DB;
 using System.IO;
 using System.Text;
 using System.Timers;
@@ -17,7 +16,7 @@ namespace M_Main.UFLJTH_NCVoucher
 /// Imports mappings from fee items to income/expense items. Each fee is found by its name, and the
 /// matching cost ID is stored with the row's other values.
 /// </summary>
-public class FENLEREX_NCConfigSetAccountItemExcelInput : BasePage
+public class FENLEREX_NCConfigSetAccountItemExcelInput : Libraries.BasePage
 {
     protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;
 

@@ -1,9 +1,7 @@
 using Aspose.Cells;
 using BusinessRule;
 using Comm;
-using DBUtility;
 using M_Main;
-using Model.ViewCountSearch;
 using System;
 using System.Data;
 using System.Web.UI;
@@ -17,7 +15,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// Edit page for one fee-item to accounting-item mapping. The text inputs are paired with
     /// hidden "hi" copies holding the same value.
     /// </summary>
-    public class FENLEREX_NCConfigSetAccountItemManage : BasePage
+    public class FENLEREX_NCConfigSetAccountItemManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

@@ -1,9 +1,7 @@
 using Aspose.Cells;
 using BusinessRule;
 using Comm;
-using DBUtility;
 using M_Main;
-using Model.ViewCountSearch;
 using System;
 using System.Data;
 using System.Web.UI;
@@ -17,7 +15,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// Edit page for one charge-mode mapping, covering fee item, business class, tax rate, bank and
     /// cash accounts, and period.
     /// </summary>
-    public class FENLEREX_NCConfigSetChargeModeManage : BasePage
+    public class FENLEREX_NCConfigSetChargeModeManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

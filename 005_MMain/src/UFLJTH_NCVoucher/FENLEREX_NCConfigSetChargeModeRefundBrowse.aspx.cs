@@ -1,9 +1,7 @@
 using Aspose.Cells;
 using BusinessRule;
 using Comm;
-using DBUtility;
 using M_Main;
-using Model.ViewCountSearch;
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -15,7 +13,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// List page for charge-mode refund mappings; the code-behind does no work on load.
     /// </summary>
-    public class FENLEREX_NCConfigSetChargeModeRefundBrowse : BasePage
+    public class FENLEREX_NCConfigSetChargeModeRefundBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
 

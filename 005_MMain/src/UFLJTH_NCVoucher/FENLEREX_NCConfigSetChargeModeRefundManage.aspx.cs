@@ -1,9 +1,7 @@
 using Aspose.Cells;
 using BusinessRule;
 using Comm;
-using DBUtility;
 using M_Main;
-using Model.ViewCountSearch;
 using System;
 using System.Data;
 using System.Web.UI;
@@ -17,7 +15,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// Edit page for one charge-mode refund mapping. It uses the same charge-mode list as the
     /// charge-mode page.
     /// </summary>
-    public class FENLEREX_NCConfigSetChargeModeRefundManage : BasePage
+    public class FENLEREX_NCConfigSetChargeModeRefundManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

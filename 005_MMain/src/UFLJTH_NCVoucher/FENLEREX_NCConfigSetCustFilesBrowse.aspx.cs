@@ -1,10 +1,8 @@
 using Aspose.Cells;
 using BusinessRule;
 using Comm;
-using DBUtility;
 using DBComTables.Sys;
 using M_Main;
-using Model.ViewCountSearch;
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
@@ -16,7 +14,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// List page for customer-file mappings; nothing is loaded in the code-behind.
     /// </summary>
-    public class FENLEREX_NCConfigSetCustFilesBrowse : BasePage
+    public class FENLEREX_NCConfigSetCustFilesBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
 

@@ -1,10 +1,8 @@
 using Aspose.Cells;
 using BusinessRule;
 using Comm;
-using DBUtility;
 using DBComTables.Sys;
 using M_Main;
-using Model.ViewCountSearch;
 using System;
 using System.Data;
 using System.Web.UI;
@@ -17,7 +15,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// Edit page for one customer-file mapping, scoped to the logged-in project.
     /// </summary>
-    public class FENLEREX_NCConfigSetCustFilesManage : BasePage
+    public class FENLEREX_NCConfigSetCustFilesManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

@@ -1,9 +1,7 @@
 using Aspose.Cells;
 using BusinessRule;
 using Comm;
-using DBUtility;
 using M_Main;
-using Model.ViewCountSearch;
 using System;
 using System.Data;
 using System.Text;
@@ -22,7 +20,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// Imports organization refund mappings from Excel. It works like the organization import but
     /// also reads a sixth column, TrusteePort.
     /// </summary>
-    public class FENLEREX_NCConfigSetOrganRefundExcelInput : BasePage
+    public class FENLEREX_NCConfigSetOrganRefundExcelInput : Libraries.BasePage
     {
         protected HtmlInputButton btnImport;
         protected HtmlInputFile file;

@@ -7,8 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 
-using DBComTables.Pub;
-using TWBaseClass;
 using BusinessRule;
 
 namespace M_Main.UFLJTH_NCVoucher
@@ -18,7 +16,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// actual body, payer and project item. Each picker has a visible text box, a hidden copy of
     /// the shown name and hidden keys.
     /// </summary>
-    public class FENLEREX_NCConfigSetOrganRefundManage : BasePage
+    public class FENLEREX_NCConfigSetOrganRefundManage : Libraries.BasePage
     {
         #region 控件变量声明
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;

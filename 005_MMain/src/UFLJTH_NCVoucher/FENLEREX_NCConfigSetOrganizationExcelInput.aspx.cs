@@ -1,9 +1,7 @@
 using Aspose.Cells;
 using BusinessRule;
 using Comm;
-using DBUtility;
 using M_Main;
-using Model.ViewCountSearch;
 using System;
 using System.Data;
 using System.Text;
@@ -22,7 +20,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// Imports organization mappings from an uploaded Excel sheet: one insert per row whose
     /// community name is found.
     /// </summary>
-    public class FENLEREX_NCConfigSetOrganizationExcelInput : BasePage
+    public class FENLEREX_NCConfigSetOrganizationExcelInput : Libraries.BasePage
     {
         protected HtmlInputButton btnImport;
         protected HtmlInputFile file;

@@ -1,10 +1,8 @@
 using Aspose.Cells;
 using BusinessRule;
 using Comm;
-using DBUtility;
 using DBComTables.Sys;
 using M_Main;
-using Model.ViewCountSearch;
 using System;
 using System.Data;
 using System.Web.UI;
@@ -18,7 +16,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// Edit page for one organization mapping, restricted to organizations under the user's login
     /// organization code.
     /// </summary>
-    public class FENLEREX_NCConfigSetOrganizationManage : BasePage
+    public class FENLEREX_NCConfigSetOrganizationManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

@@ -11,7 +11,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// List page for customer records. All behaviour is client-side.
     /// </summary>
-    public class FENLEREX_NCCustFilesBrowse : BasePage
+    public class FENLEREX_NCCustFilesBrowse : Libraries.BasePage
     {
 
         #region 控件变量声明

@@ -7,8 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 
-using DBComTables.Pub;
-using TWBaseClass;
 using BusinessRule;
 
 namespace M_Main.UFLJTH_NCVoucher
@@ -16,7 +14,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// Edit page for one customer record, keyed by IID.
     /// </summary>
-    public class FENLEREX_NCCustFilesManage : BasePage
+    public class FENLEREX_NCCustFilesManage : Libraries.BasePage
     {
         #region 控件变量声明
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;

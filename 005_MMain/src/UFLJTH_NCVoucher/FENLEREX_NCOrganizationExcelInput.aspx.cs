@@ -15,7 +15,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// Imports organisation rows from an uploaded spreadsheet into the login organisation and
     /// community.
     /// </summary>
-    public class FENLEREX_NCOrganizationExcelInput : BasePage
+    public class FENLEREX_NCOrganizationExcelInput : Libraries.BasePage
     {
         #region 控件变量声明
         protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;//导入按钮

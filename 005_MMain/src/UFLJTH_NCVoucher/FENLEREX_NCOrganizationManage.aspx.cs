@@ -7,8 +7,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 
-using DBComTables.Pub;
-using TWBaseClass;
 using BusinessRule;
 
 namespace M_Main.UFLJTH_NCVoucher
@@ -16,7 +14,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// Edit page for one organisation record, keyed by IID.
     /// </summary>
-    public class FENLEREX_NCOrganizationManage : BasePage
+    public class FENLEREX_NCOrganizationManage : Libraries.BasePage
     {
         #region 控件变量声明
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;

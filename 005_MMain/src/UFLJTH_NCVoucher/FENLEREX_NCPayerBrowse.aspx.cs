@@ -11,7 +11,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// List page for payer records. All behaviour is client-side.
     /// </summary>
-    public class FENLEREX_NCPayerBrowse : BasePage
+    public class FENLEREX_NCPayerBrowse : Libraries.BasePage
     {
 
         #region 控件变量声明

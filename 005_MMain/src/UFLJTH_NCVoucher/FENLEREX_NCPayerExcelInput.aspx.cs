@@ -14,7 +14,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// Imports payer rows from an uploaded spreadsheet into the login organisation and community.
     /// </summary>
-    public class FENLEREX_NCPayerExcelInput : BasePage
+    public class FENLEREX_NCPayerExcelInput : Libraries.BasePage
     {
         #region 控件变量声明
         protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;//导入按钮

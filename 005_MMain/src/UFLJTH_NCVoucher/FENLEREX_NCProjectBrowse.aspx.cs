@@ -8,7 +8,7 @@ using Comm;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
-    public class FENLEREX_NCProjectBrowse : BasePage
+    public class FENLEREX_NCProjectBrowse : Libraries.BasePage
     {
 
         #region 控件变量声明

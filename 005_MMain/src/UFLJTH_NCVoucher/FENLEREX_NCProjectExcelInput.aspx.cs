@@ -14,7 +14,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// Imports project rows from an uploaded spreadsheet into the login organisation and community.
     /// </summary>
-    public class FENLEREX_NCProjectExcelInput : BasePage
+    public class FENLEREX_NCProjectExcelInput : Libraries.BasePage
     {
         #region 控件变量声明
         protected System.Web.UI.HtmlControls.HtmlInputButton btnImport;//导入按钮

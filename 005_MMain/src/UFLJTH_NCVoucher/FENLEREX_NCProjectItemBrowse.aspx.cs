@@ -11,7 +11,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// List page for project items. All behaviour is client-side.
     /// </summary>
-    public class FENLEREX_NCProjectItemBrowse : BasePage
+    public class FENLEREX_NCProjectItemBrowse : Libraries.BasePage
     {
 
         #region 控件变量声明

@@ -12,7 +12,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCProjectItemExcelInput 的摘要说明
     /// </summary>
-    public class FENLEREX_NCProjectItemExcelInput : BasePage
+    public class FENLEREX_NCProjectItemExcelInput : Libraries.BasePage
     {
         protected HtmlInputFile file;
         protected HtmlInputButton btnImport;

@@ -11,7 +11,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCProjectItemManage 的摘要说明
     /// </summary>
-    public class FENLEREX_NCProjectItemManage : BasePage
+    public class FENLEREX_NCProjectItemManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

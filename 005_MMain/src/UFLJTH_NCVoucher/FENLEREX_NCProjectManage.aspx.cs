@@ -11,7 +11,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCProjectManage 的摘要说明
     /// </summary>
-    public class FENLEREX_NCProjectManage : BasePage
+    public class FENLEREX_NCProjectManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

@@ -12,7 +12,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCPushEntryCre 的摘要说明
     /// </summary>
-    public class FENLEREX_NCPushEntryCre : BasePage
+    public class FENLEREX_NCPushEntryCre : Libraries.BasePage
     {
         protected HtmlForm form1;
         protected void Page_Load(object sender, EventArgs e)
@@ -30,7 +30,7 @@ namespace M_Main.UFLJTH_NCVoucher
                 long iSerID = AppGlobal.StrToLong(SerID);
                 #region 获取数据
                 string strWhere = " and PushID = " + iSerID.ToString() + " ";
-                HM.DBUtility.DbHelperSQL.ConnectionString = LoginSQLConnStr;
+                ELBELIA.DBUtility.DbHelperSQL.ConnectionString = LoginSQLConnStr;
 
                 StringBuilder strSql = new StringBuilder();
                 // The column order must match the column layout of the PushEntry.xlsx template.
@@ -45,7 +45,7 @@ namespace M_Main.UFLJTH_NCVoucher
                 strSql.Append(" FROM view_FENLEREX_NCVoucher_PushEntry_Filter where 1>0 ");
                 strSql.Append(" and PushID = " + iSerID.ToString() + " ");
                 strSql.Append(" Order by Entry_ID ");
-                DataTable dt = new HM.DBUtility.DbHelperSQLP(LoginSQLConnStr).Query(strSql.ToString()).Tables[0];
+                DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(LoginSQLConnStr).Query(strSql.ToString()).Tables[0];
                 #endregion
                 
                 //通过模版导出

@@ -7,7 +7,7 @@ using BusinessRule;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
-    public class FENLEREX_NCPushFeesChargeBrowse : BasePage
+    public class FENLEREX_NCPushFeesChargeBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden BatchCode;

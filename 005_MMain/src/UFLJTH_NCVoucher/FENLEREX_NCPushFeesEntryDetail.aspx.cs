@@ -8,7 +8,7 @@ using BusinessRule;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
-    public class FENLEREX_NCPushFeesEntryDetail : BasePage
+    public class FENLEREX_NCPushFeesEntryDetail : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden BeginDate;

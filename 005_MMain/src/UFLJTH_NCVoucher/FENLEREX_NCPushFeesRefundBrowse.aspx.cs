@@ -7,7 +7,7 @@ using BusinessRule;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
-    public class FENLEREX_NCPushFeesRefundBrowse : BasePage
+    public class FENLEREX_NCPushFeesRefundBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden BatchCode;

@@ -8,7 +8,7 @@ using BusinessRule;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
-    public class FENLEREX_NCPushFeesRefundEntryDetail : BasePage
+    public class FENLEREX_NCPushFeesRefundEntryDetail : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden BeginDate;

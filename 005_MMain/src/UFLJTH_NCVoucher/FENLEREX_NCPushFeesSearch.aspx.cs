@@ -6,7 +6,7 @@ using System.Web.UI.HtmlControls;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
-    public class FENLEREX_NCPushFeesSearch : BasePage
+    public class FENLEREX_NCPushFeesSearch : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden IsRefer;

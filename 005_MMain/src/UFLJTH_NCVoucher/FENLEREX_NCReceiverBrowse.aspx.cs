@@ -6,7 +6,7 @@ using System.Web.UI.HtmlControls;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
-    public class FENLEREX_NCReceiverBrowse : BasePage
+    public class FENLEREX_NCReceiverBrowse : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         /// <summary>

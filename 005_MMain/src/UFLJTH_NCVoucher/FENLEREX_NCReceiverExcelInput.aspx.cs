@@ -12,7 +12,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCReceiverExcelInput 的摘要说明
     /// </summary>
-    public class FENLEREX_NCReceiverExcelInput : BasePage
+    public class FENLEREX_NCReceiverExcelInput : Libraries.BasePage
     {
         protected HtmlInputFile file;
         protected HtmlInputButton btnImport;

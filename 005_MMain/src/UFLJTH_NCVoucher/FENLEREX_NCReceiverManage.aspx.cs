@@ -11,7 +11,7 @@ namespace M_Main.UFLJTH_NCVoucher
     /// <summary>
     /// FENLEREX_NCReceiverManage 的摘要说明
     /// </summary>
-    public class FENLEREX_NCReceiverManage : BasePage
+    public class FENLEREX_NCReceiverManage : Libraries.BasePage
     {
         protected HtmlForm frmForm;
         protected HtmlInputHidden hiOPType;

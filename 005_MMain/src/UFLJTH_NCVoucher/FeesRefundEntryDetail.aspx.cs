@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using BusinessRule;
-using DBUtility;
 
 namespace M_Main.UFLJTH_NCVoucher
 {

@@ -2,7 +2,7 @@ using System;
 
 namespace M_Main.UFLJTH_NCVoucher
 {
-    public partial class ListVoucher : BasePage
+    public partial class ListVoucher : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlForm frmForm;
         protected System.Web.UI.HtmlControls.HtmlInputHidden hicorpID;

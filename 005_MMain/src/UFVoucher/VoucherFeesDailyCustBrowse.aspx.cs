@@ -10,7 +10,7 @@ namespace M_Main.UFVoucher
 	/// <summary>
 	/// 收费明细查询
 	/// </summary>
-	public class VoucherFeesDailyCustBrowse : BasePage
+	public class VoucherFeesDailyCustBrowse : Libraries.BasePage
 	{
 		//****页面功能需要2个变量配合使用(VID pageindex)
 		/*

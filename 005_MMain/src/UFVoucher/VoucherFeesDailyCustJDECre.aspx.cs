@@ -5,19 +5,16 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Model;
-using BLL;
 using Common;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using Microsoft.Web.UI.WebControls;
 using Aspose.Cells;
-using DBUtility;
 
 namespace M_Main.UFVoucher
 {
-    public class VoucherFeesDailyCustJDECre : BasePage
+    public class VoucherFeesDailyCustJDECre : Libraries.BasePage
     {
         #region PageLoad
         /// <summary>

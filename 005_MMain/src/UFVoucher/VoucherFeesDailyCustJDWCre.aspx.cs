@@ -14,7 +14,7 @@ using Newtonsoft.Json;
 
 namespace M_Main.UFVoucher
 {
-    public class VoucherFeesDailyCustJDWCre : BasePage
+    public class VoucherFeesDailyCustJDWCre : Libraries.BasePage
     {
         private void Page_Load(object sender, System.EventArgs e)
         {

@@ -15,7 +15,7 @@ using Newtonsoft.Json;
 
 namespace M_Main.UFVoucher
 {
-    public class VoucherFeesDailyCustNCCre : BasePage
+    public class VoucherFeesDailyCustNCCre : Libraries.BasePage
     {
         private void Page_Load(object sender, System.EventArgs e)
         {

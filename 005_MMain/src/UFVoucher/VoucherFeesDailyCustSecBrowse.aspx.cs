@@ -13,7 +13,7 @@ using BusinessRule;
 using Model;
 namespace M_Main.UFVoucher
 {
-    public class VoucherFeesDailyCustSecBrowse : BasePage
+    public class VoucherFeesDailyCustSecBrowse : Libraries.BasePage
     {
         protected M_Main.UserControl.OperatTitle mOperatTitle;
         protected M_Main.UserControl.OperatMenu mOperatMenu;

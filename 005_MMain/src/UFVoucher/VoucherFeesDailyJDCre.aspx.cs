@@ -9,8 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using StudentWebBLL;
-using M_Main.com;
 using BusinessRule;
 
 namespace M_Main.UFVoucher
@@ -18,7 +16,7 @@ namespace M_Main.UFVoucher
     /// <summary>
     /// 用友U8生成收费收款日报核对记录明细用友总账凭证
     /// </summary>
-    public partial class VoucherFeesDailyJDCre : BasePage
+    public partial class VoucherFeesDailyJDCre : Libraries.BasePage
     {
         #region 页面加载时
         /// <summary>

@@ -14,7 +14,7 @@ namespace M_Main.UFVoucher
     /// <summary>
     /// VoucherFeesDailyJDKCre 的摘要说明。
     /// </summary>
-    public class VoucherFeesDailyJDKCre : BasePage
+    public class VoucherFeesDailyJDKCre : Libraries.BasePage
     {
         
         private void Page_Load(object sender, System.EventArgs e)

@@ -14,7 +14,7 @@ namespace M_Main.UFVoucherComm
     /// Page that builds the fixed 89-entry field layout for one voucher and passes it, with the
     /// voucher's entry rows, to AppGlobal.CreateUFTxt, which produces the text file for the user.
     /// </summary>
-    public class VoucherFeesDailyCre : BasePage
+    public class VoucherFeesDailyCre : Libraries.BasePage
     {
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace M_Main.UFVoucherComm
                 // index n, so F1/F2 is at 5. Because F23 is at 22, F34 at 33 and F89 at 88, all 89
                 // slots are filled. Adding a field without enlarging the array throws
                 // IndexOutOfRangeException, and removing one leaves a default struct at the end.
-                structField[] field = new structField[89];
+                Libraries.structField[] field = new Libraries.structField[89];
 
                 // The first four entries carry header values in FieldName and FieldValue rather
                 // than an F-numbered title. Their order is part of the layout and must not change.

@@ -16,7 +16,7 @@ namespace M_Main.UFVoucherComm
     /// <summary>
     /// VoucherFeesDailyCustBrowse 的摘要说明。
     /// </summary>
-    public class VoucherFeesDailyCustBrowse : BasePage
+    public class VoucherFeesDailyCustBrowse : Libraries.BasePage
     {
         protected M_Main.UserControl.OperatTitle mOperatTitle;
         protected M_Main.UserControl.OperatMenu mOperatMenu;

@@ -15,7 +15,7 @@ namespace M_Main.UFVoucherComm
     /// <summary>
     /// VoucherFeesDailyCustJDECre 的摘要说明。
     /// </summary>
-    public partial class VoucherFeesDailyCustJDECre : BasePage
+    public partial class VoucherFeesDailyCustJDECre : Libraries.BasePage
     {
         private void Page_Load(object sender, System.EventArgs e)
         {

@@ -10,7 +10,7 @@ namespace M_Main.UFVoucherComm
 	/// Exports one voucher, chosen by the VID query value, as a SpreadsheetML workbook streamed
 	/// straight to the browser. A GET builds the file; postbacks do nothing.
 	/// </summary>
-	public class VoucherFeesDailyCustJDWCre : BasePage
+	public class VoucherFeesDailyCustJDWCre : Libraries.BasePage
 	{
 
 		private void Page_Load(object sender, System.EventArgs e)

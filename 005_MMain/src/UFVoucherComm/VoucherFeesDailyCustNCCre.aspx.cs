@@ -11,7 +11,7 @@ namespace M_Main.UFVoucherComm
 	/// Writes one voucher as an XML interchange file under reports\tmp on the server, then
 	/// redirects the user to download it.
 	/// </summary>
-	public class VoucherFeesDailyCustNCCre : BasePage
+	public class VoucherFeesDailyCustNCCre : Libraries.BasePage
 	{
 
 		private void Page_Load(object sender, System.EventArgs e)

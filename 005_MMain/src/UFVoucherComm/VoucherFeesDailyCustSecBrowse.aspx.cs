@@ -1,7 +1,6 @@
 namespace M_Main.UFVoucherComm
 {
     using BusinessRule;
-    using DBUtility;
     using M_Main;
     using System;
     using System.Data;
@@ -12,7 +11,7 @@ namespace M_Main.UFVoucherComm
     using System.Web.UI.WebControls.WebParts;
     using System.Web.UI.HtmlControls;
 
-    public class VoucherFeesDailyCustSecBrowse : BasePage
+    public class VoucherFeesDailyCustSecBrowse : Libraries.BasePage
     {
         #region 声明网页控件
         protected M_Main.UserControl.OperatTitle mOperatTitle;

@@ -10,7 +10,7 @@ using BusinessRule;
 
 namespace M_Main.UFVoucherComm
 {
-    public class VoucherFeesPaymentManage : BasePage
+    public class VoucherFeesPaymentManage : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlSelect nYear1;
         protected System.Web.UI.HtmlControls.HtmlSelect nMonth1;

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace M_Main.UFVoucherCommNew
 {
-    public partial class VoucherFeesDailyCustJDECre : BasePage
+    public partial class VoucherFeesDailyCustJDECre : Libraries.BasePage
     {
         /// <summary>
         /// 载入网页

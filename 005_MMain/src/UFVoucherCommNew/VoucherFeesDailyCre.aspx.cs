@@ -10,7 +10,7 @@ using System.Web.UI.WebControls.WebParts;
 namespace M_Main.UFVoucherCommNew {
     /// <summary>日结售保售后模块--用友凭证导出 2024-08-05
     /// </summary>
-    public class VoucherFeesDailyCre : BasePage {
+    public class VoucherFeesDailyCre : Libraries.BasePage {
         private void Page_Load(object sender, EventArgs e) {
             // The export runs only on the first request for the page, not on postbacks.
             if (!Page.IsPostBack) {
@@ -74,7 +74,7 @@ namespace M_Main.UFVoucherCommNew {
                 // 50 fixed columns, then 6 from the second loop, so i ends at 88. If a column is
                 // added without enlarging the array, the next assignment past the end throws
                 // IndexOutOfRangeException.
-                structField[] myMaster = new structField[89];
+                Libraries.structField[] myMaster = new Libraries.structField[89];
                 myMaster[i].FieldSign = "";
                 myMaster[i].FieldName = "凭证输出";
                 myMaster[i].FieldDateType = "string";

@@ -9,7 +9,7 @@ namespace M_Main.UFVoucherCommNew
     using System.Web.UI.WebControls;
     using Wuqi.Webdiyer;
 
-    public class VoucherFeesDailyCustBrowse : BasePage
+    public class VoucherFeesDailyCustBrowse : Libraries.BasePage
     {
         protected Label lab_state;
         protected Label lab_jg;

@@ -9,7 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using BusinessRule;
 using ICSharpCode.SharpZipLib.Zip;
-using BLL;
 
 
 namespace M_Main.UFVoucherCommNew
@@ -18,7 +17,7 @@ namespace M_Main.UFVoucherCommNew
     /// Web Forms page that streams the voucher chosen by the VID query value as a two-sheet
     /// SpreadsheetML download and then ends the response.
     /// </summary>
-    public class VoucherFeesDailyCustJDCre : BasePage
+    public class VoucherFeesDailyCustJDCre : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -7,9 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.IO;
 using BusinessRule;
-using BLL;
 using Model;
-using DBUtility;
 using Aspose.Cells;
 
 namespace M_Main.UFVoucherCommNew
@@ -19,7 +17,7 @@ namespace M_Main.UFVoucherCommNew
     /// and result. The worker lives in Session, so a run survives the page reloads that poll it.
     /// Its State is 0 when ready, 1 while running, 2 when finished and 3 when failed.
     /// </summary>
-    public class VoucherFeesDailyCustSecBrowse : BasePage
+    public class VoucherFeesDailyCustSecBrowse : Libraries.BasePage
     {
         protected M_Main.UserControl.OperatMenu mOperatMenu;
         protected M_Main.UserControl.OperatTitle mOperatTitle;
@@ -278,7 +276,7 @@ namespace M_Main.UFVoucherCommNew
                     Voucher_ID.Value = "1";
                     Enter.Value = AppGlobal.GetUserWorkerSign(LoginUserCode, LoginSQLConnStr);
 
-                    CommID.Value = AppGlobal.StrToInt(LoginCommID).ToString();
+                    this.CommID.Value = AppGlobal.StrToInt(LoginCommID).ToString();
                     CommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(LoginCommID), LoginSQLConnStr);
                     hiCommName.Value = CommName.Value;
                 }

@@ -19,7 +19,7 @@ using NPOI.SS.UserModel;
 
 namespace M_Main.UFVoucherCommNew
 {
-    public partial class VoucherFeesDailyJDKCre : BasePage
+    public partial class VoucherFeesDailyJDKCre : Libraries.BasePage
     {
         #region 页面加载事件
         /// <summary>

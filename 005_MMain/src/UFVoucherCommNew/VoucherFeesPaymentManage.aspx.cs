@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using BusinessRule;
-using BLL;
 
 namespace M_Main.UFVoucherCommNew
 {
@@ -15,7 +14,7 @@ namespace M_Main.UFVoucherCommNew
     /// Builds an accounting voucher from one fees hand-in record (PayID) and lists that voucher's
     /// entries for the selected voucher version.
     /// </summary>
-    public class VoucherFeesPaymentManage : BasePage
+    public class VoucherFeesPaymentManage : Libraries.BasePage
     {
         protected HtmlSelect nYear1;
         protected HtmlSelect nMonth1;

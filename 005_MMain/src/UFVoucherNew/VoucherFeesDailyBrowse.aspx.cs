@@ -13,7 +13,7 @@ namespace M_Main.UFVoucherNew
 	/// <summary>
 	/// VoucherFeesDailyBrowse 的摘要说明。
 	/// </summary>
-	public class VoucherFeesDailyBrowse : BasePage
+	public class VoucherFeesDailyBrowse : Libraries.BasePage
 	{
 		#region Web 窗体设计器生成的代码
 		protected System.Web.UI.HtmlControls.HtmlSelect nYear1;

@@ -7,14 +7,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using  M_Main.UserControl;
-using  StrTableMag;
 
 namespace M_Main.UFVoucherNew
 {
 	/// <summary>
 	/// VoucherFeesDailyCre 的摘要说明。
 	/// </summary>
-	public class VoucherFeesDailyCre : BasePage
+	public class VoucherFeesDailyCre : Libraries.BasePage
 	{   
 		#region Web 窗体设计器生成的代码
 
@@ -83,7 +82,7 @@ namespace M_Main.UFVoucherNew
                 int nseq = 1;
                 int fn = 0;
                 int funn = 0;
-                structField[] Source = new structField[89];
+                Libraries.structField[] Source = new Libraries.structField[89];
                 Source[funn].FieldSign = "";
                 Source[funn].FieldName = "凭证输出";
                 Source[funn].FieldDateType = "string";

@@ -12,7 +12,7 @@ namespace M_Main.UFVoucherNew
     /// <summary>
     /// 收款明细输出
     /// </summary>
-    public class VoucherFeesDailyCustBrowse : M_Main.BasePage
+    public class VoucherFeesDailyCustBrowse : Libraries.BasePage
     {
         protected M_Main.UserControl.OperatTitle mOperatTitle;
         protected M_Main.UserControl.OperatMenu mOperatMenu;

@@ -15,7 +15,7 @@ namespace M_Main.UFVoucherNew
     /// Exports one voucher, selected by the VID query value, as a SpreadsheetML workbook. The
     /// t_Schema sheet describes the 36 fields and the Page1 sheet holds one row per voucher entry.
     /// </summary>
-    public class VoucherFeesDailyCustJDCre : BasePage
+    public class VoucherFeesDailyCustJDCre : Libraries.BasePage
     { 
         #region Client_Save_Xls
 

@@ -1,7 +1,6 @@
 namespace M_Main.UFVoucherNew
 {
     using BusinessRule;
-    using M_Common;
     using System;
     using System.Data;
     using System.Text;
@@ -11,7 +10,7 @@ namespace M_Main.UFVoucherNew
     /// Exports one voucher's entries as an XML Spreadsheet 2003 workbook saved under an .xls name.
     /// Page1 holds the rows and t_Schema describes each field for the importing package.
     /// </summary>
-    public class VoucherFeesDailyCustJDECre : BasePage
+    public class VoucherFeesDailyCustJDECre : Libraries.BasePage
     {
         private void Page_Load(object sender, EventArgs e)
         {

@@ -6,12 +6,11 @@ using System.Web.UI.HtmlControls;
 
 using TypeRule;
 using BusinessRule;
-using AccountRule;
 using Wuqi.Webdiyer;
 
 namespace M_Main.UFVoucherNew
 {
-    public class VoucherFeesDailyCustSecBrowse : BasePage
+    public class VoucherFeesDailyCustSecBrowse : Libraries.BasePage
     {
         protected M_Main.UserControl.OperatTitle mOperatTitle;
         protected M_Main.UserControl.OperatMenu mOperatMenu;

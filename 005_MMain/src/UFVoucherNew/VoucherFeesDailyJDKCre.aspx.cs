@@ -10,7 +10,7 @@ using System.Text;
 
 namespace M_Main.UFVoucherNew
 {
-    public partial class VoucherFeesDailyJDKCre : BasePage
+    public partial class VoucherFeesDailyJDKCre : Libraries.BasePage
     {
         /// <summary>
         /// 初始化Page中用到的变量

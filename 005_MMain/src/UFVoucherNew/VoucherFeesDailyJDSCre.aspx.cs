@@ -16,7 +16,7 @@ namespace M_Main.UFVoucherNew
     /// <summary>
     /// Page that exports the voucher named by the VID request value as an .xls download.
     /// </summary>
-    public class VoucherFeesDailyJDSCre : BasePage
+    public class VoucherFeesDailyJDSCre : Libraries.BasePage
     {
         #region 【页面控件事件加载】
         /// <summary>

@@ -9,12 +9,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using AppInc;
 using BusinessRule;
 
 namespace M_Main.UFVoucherNew
 {
-	public class VoucherFeesPaymentManage : BasePage
+	public class VoucherFeesPaymentManage : Libraries.BasePage
 	{
 		protected System.Web.UI.HtmlControls.HtmlInputButton btnCreFees;
 		protected System.Web.UI.HtmlControls.HtmlInputButton btnDown;

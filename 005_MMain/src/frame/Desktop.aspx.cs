@@ -3,25 +3,19 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using TWBLLReport;
 using System.Text;
 using System.Security.Cryptography;
 using System.Data.SqlClient;
 using System.Data;
-using TWBLL.Utility;
 using System.Web.Security;
-using TWBLLMoudle;
-using TWBLL;
-using TWBLLModel;
 
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
 using BusinessRule;
 using TypeRule;
 using DBComTables;
 using DBComTables.House;
 using DBComTables.Sys;
-using TWSystemCommunication;
 
 namespace M_Main.frame
 {

@@ -3,14 +3,10 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using BusinessRule;
-using DBComTables.Holiday;
-using DBComTables.Pict;
 using DBComTables.Sys;
-using DBComTables.SysConfig.Query;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables.TELTEVIA;
 using System.Data;
-using DBComTables.BasicFeesSetting;
 
 namespace M_Main.frame
 {
@@ -133,7 +129,7 @@ namespace M_Main.frame
             string ssss = Convert.ToString(app2.GetValue(Key, ret.GetType()));
             return ssss;
         }
-        private BasePage bp = new BasePage();
+        private Libraries.BasePage bp = new Libraries.BasePage();
         
         protected HtmlForm form1;
     }

@@ -8,7 +8,7 @@ using DBComTables.Holiday;
 using DBComTables.Pict;
 using DBComTables.Sys;
 using DBComTables.SysConfig.Query;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables.TELTEVIA;
 using DBComTables.BasicFeesSetting;
 using System.Data.Sql;

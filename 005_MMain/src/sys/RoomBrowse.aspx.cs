@@ -5,14 +5,12 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using DBComTables.Rtu;
-using DBComTables.System;
 using BusinessRule;
 using System.Drawing;
 
 namespace M_Main.sys
 {
-    public partial class RoomBrowse : M_Main.BasePage
+    public partial class RoomBrowse : Libraries.BasePage
     {
         #region 自动产生的代码
         protected System.Web.UI.HtmlControls.HtmlInputButton btnFilter;
@@ -335,7 +333,7 @@ namespace M_Main.sys
             }
 
       
-            AppPrint appPrint = new AppPrint();
+            ReportSuper.AppPrint appPrint = new ReportSuper.AppPrint();
             appPrint.IsFormatDate = true;//两个时间格式需要这样设置
             appPrint.UserName = LoginUserName;
             appPrint.UserCode = LoginUserCode;

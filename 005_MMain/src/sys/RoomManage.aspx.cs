@@ -5,14 +5,13 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using BusinessRule;
 using DBComTables.House;
-using DBUtility;
 
 namespace M_Main.sys
 {
     /// <summary>
     /// 房屋管理类
     /// </summary>
-    public class RoomManage : BasePage
+    public class RoomManage : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputHidden hiOPType;
         protected System.Web.UI.HtmlControls.HtmlInputHidden GroupSort;

@@ -4,7 +4,7 @@ using System.Web.UI.WebControls;
 
 namespace M_Main.sys
 {
-	public class RoomNewFrame : BasePage
+	public class RoomNewFrame : Libraries.BasePage
 	{
 
 		private void Page_Load(object sender, System.EventArgs e)

@@ -5,7 +5,6 @@ using KernelDev.DataAccess;
 
 namespace DBComTables.Club
 {
-    // generated-entity (kd)
     [Serializable]
     public class TbClubReceipt : ExtensibleObjectBase
     {

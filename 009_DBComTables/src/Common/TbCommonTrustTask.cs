@@ -5,7 +5,6 @@ using KernelDev.DataAccess;
 
 namespace DBComTables.Common
 {
-    // generated-entity (kd)
     [Serializable]
     public class TbCommonTrustTask : ExtensibleObjectBase
     {

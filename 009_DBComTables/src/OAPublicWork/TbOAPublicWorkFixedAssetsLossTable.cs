@@ -5,7 +5,6 @@ using KernelDev.DataAccess;
 
 namespace DBComTables.OAPublicWork
 {
-    // generated-entity (kd)
     [Serializable]
     public class TbOAPublicWorkFixedAssetsLossTable : ExtensibleObjectBase
     {

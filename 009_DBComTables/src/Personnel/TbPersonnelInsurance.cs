@@ -1,11 +1,9 @@
 using System;
-using System.Data;
 using System.Runtime.Serialization;
 using KernelDev.DataAccess;
 
 namespace DBComTables.Personnel
 {
-    // generated-entity (kd)
     [Serializable]
     public class TbPersonnelInsurance : ExtensibleObjectBase
     {

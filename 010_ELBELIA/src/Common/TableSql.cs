@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using ELBELIA.DBUtility;
 
 namespace ELBELIA.Common

@@ -62,7 +62,7 @@ namespace Libraries.逻辑.综合巡查
                 // The push runs on a background task so the save is not held up by key lookup or
                 // sending. Everything the lambda uses is captured beforehand, so it does not read
                 // the login context again on the worker thread.
-                Task.Factory.StartNew(() =>
+                System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     string myAppKey; string myAppSecret; string myMasterSecret;
 
@@ -117,7 +117,7 @@ namespace Libraries.逻辑.综合巡查
             // An author with no phone number on record gets no notice.
             if (!string.IsNullOrEmpty(planAuthorMobileTel))
             {
-                Task.Factory.StartNew(() =>
+                System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {                    
                     string myAppKey; string myAppSecret; string myMasterSecret;
 
@@ -182,7 +182,7 @@ namespace Libraries.逻辑.综合巡查
 
                 // Duplicates are removed for the same reason as in the template save push.
                 canExamineObjects = canExamineObjects.Distinct().ToList();
-                Task.Factory.StartNew(() =>
+                System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     string myAppKey; string myAppSecret; string myMasterSecret;
 
@@ -244,7 +244,7 @@ namespace Libraries.逻辑.综合巡查
                 // does not block the other.
                 if (rectificationPersonMobileTel != null)
                 {
-                    Task.Factory.StartNew(() =>
+                    System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
                         string myAppKey; string myAppSecret; string myMasterSecret;
 
@@ -271,7 +271,7 @@ namespace Libraries.逻辑.综合巡查
                 }
                 if (acceptanceResponsiblePersonMobileTel != null)
                 {
-                    Task.Factory.StartNew(() =>
+                    System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
                         string myAppKey; string myAppSecret; string myMasterSecret;
 
@@ -323,7 +323,7 @@ namespace Libraries.逻辑.综合巡查
             // audience.
             if (acceptanceResponsiblePersonMobileTel != null)
             {
-                Task.Factory.StartNew(() =>
+                System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     string myAppKey; string myAppSecret; string myMasterSecret;
 
@@ -375,7 +375,7 @@ namespace Libraries.逻辑.综合巡查
             // started.
             if (rectificationPersonMobileTel != null)
             {
-                Task.Factory.StartNew(() =>
+                System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     string myAppKey; string myAppSecret; string myMasterSecret;
 

@@ -34,7 +34,7 @@ namespace M_Main.DiversifiedManage.ContractManage
             }
             GetList(dr);
         }
-        BasePage Bp = new BasePage();
+        Libraries.BasePage Bp = new Libraries.BasePage();
 
         public void GetList(DataRow dr)
         {
@@ -132,7 +132,7 @@ namespace M_Main.DiversifiedManage.ContractManage
                      from View_Tb_DivfManage_ContractFilter where 1>0 " + strWhe;
 
             //查询
-            DataTable DT = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sqlstr).Tables[0];
+            DataTable DT = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sqlstr).Tables[0];
 
             #endregion
             #region 导出excel

@@ -3,19 +3,16 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using DBComTables.BasicFeesSetting;
 using System.Data;
-using DBComTables.Property;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using BusinessRule;
 using System.Data.SqlClient;
 using DBComTables.Sys;
-using DBComTables.HR;
 using Common;
 
 namespace M_Main.DiversifiedManage.Report
 {
-    public partial class TradeFeesReport : BasePage
+    public partial class TradeFeesReport : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -37,7 +37,7 @@ namespace M_Main.DiversifiedManage.Report
             GetTradeFeesList(dr);
         }
 
-        BasePage Bp = new BasePage();
+        Libraries.BasePage Bp = new Libraries.BasePage();
 
         #region 导出excel
         public void GetTradeFeesList(DataRow dr)
@@ -66,7 +66,7 @@ namespace M_Main.DiversifiedManage.Report
                      from Tb_DivfManage_TradeFeesReport where 1>0 " + strWhe;
 
             //查询
-            DataTable DT = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sqlstr).Tables[0];
+            DataTable DT = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sqlstr).Tables[0];
 
             using (DT)
             {

@@ -5,7 +5,6 @@ namespace M_Main.Renting.Dialog
     using System.Web.UI;
     using System.Web.UI.WebControls;
     using Common;
-    using DBUtility;
 
     /// <summary>
     /// Dialog list page; load does no server-side work, so everything comes from the markup.

@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using Common;
 using Libraries;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 namespace M_Main.DiversifiedManage.ContractManage.BonusCalculation
 {
     public class DistributionSetDetail : System.Web.UI.Page

@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 using Common;
 using Libraries;
 using System.Data;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 
 namespace M_Main.DiversifiedManage.ContractManage.TradeFees
 {

@@ -35,7 +35,7 @@ namespace M_Main.DiversifiedManage.ContractManage.TradeFees
             GetTradeFeesList(dr);
         }
 
-        BasePage Bp = new BasePage();
+        Libraries.BasePage Bp = new Libraries.BasePage();
 
         #region 导出excel
         public void GetTradeFeesList(DataRow dr)
@@ -67,7 +67,7 @@ namespace M_Main.DiversifiedManage.ContractManage.TradeFees
                      from View_Tb_DivfManage_TradeFeesSearchFilter where 1>0 " + strWhe;
 
             //查询
-            DataTable DT = new HM.DBUtility.DbHelperSQLP(HM.DBUtility.PubConstant.PrivateConnectionString).Query(sqlstr).Tables[0];
+            DataTable DT = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(sqlstr).Tables[0];
 
             #endregion
             #region 导出excel

@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 
 namespace M_Main.DiversifiedManage.PointManage.Split
 {
-    public class AddToSplit : BasePage
+    public class AddToSplit : Libraries.BasePage
     {
         protected HtmlInputHidden CommID;
         protected HtmlInputHidden ID;

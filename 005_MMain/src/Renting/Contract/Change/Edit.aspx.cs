@@ -8,14 +8,10 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Libraries;
 using ELBELIA.Model.Renting;
-using ELBELIA.BLL.Renting;
-using M_MainRenting;
 using DBComTables.OAWorkFlow;
 using BusinessRule;
 using ELBELIA.Model.WorkFlow;
 using ELBELIA.BLL.WorkFlow;
-using ELBELIA.Model.Contremind;
-using ELBELIA.BLL.Contremind;
 
 
 namespace M_Main.Renting.Contract.Change
@@ -139,6 +135,68 @@ namespace M_Main.Renting.Contract.Change
             }
 
 
+        }
+
+        /// <summary>
+        /// 新增初始化：变更单的 ID(保存时作为报备表的 BussId)与审核状态，表单先取所变更合同的内容
+        /// </summary>
+        private void AddInit()
+        {
+            if (ContractID.Value != "")
+            {
+                string sql = " select * from View_Tb_Renting_ContractFilter t where t.ID='" +
+                            ContractID.Value.ToString().Replace("'", "''") + "' AND ISNULL(IsDelete,0)=0";
+                DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                if (dt.Rows.Count > 0)
+                {
+                    BaseControl.BindControl(frmForm, dt.Rows[0]);
+                    ContractID.Value = dt.Rows[0]["ID"].ToString();
+                }
+            }
+            AuditStatus.Value = "未启动";
+            ID.Value = System.Guid.NewGuid().ToString();
+        }
+
+        /// <summary>
+        /// 保存表单：表单各控件按名称填入变更单，编辑时按 ID 更新，新增时插入；再写报备表并交给流程控件
+        /// </summary>
+        private void SaveData()
+        {
+            try
+            {
+                string strSql = "";
+                Tb_Renting_ContractChange model = new Tb_Renting_ContractChange();
+                DataTable dt = BaseControl.GetControlRow(frmForm);
+                AppGlobal.FillModel(dt.Rows[0], model);
+                if (OpType.Value.ToString().ToLower() == "edit")
+                {
+                    model.UpdateUserId = Bp.LoginUserCode;
+                    model.UpdateTime = DateTime.Now;
+                    strSql = SqlBuilderHelper.GetUpdateSql<Tb_Renting_ContractChange>(model, "",
+                        "ID", "ContID,ContractID,OrganCode,AuditStatus,WorkStartDate,WorkStartUserCode,IsDelete,AddUserId,AddTime,DelUserId,DelTime", "");
+                }
+                else if (OpType.Value.ToString().ToLower() == "add")
+                {
+                    model.WorkStartUserCode = Bp.LoginUserCode;
+                    model.WorkStartDate = DateTime.Now;
+                    model.AddUserId = Bp.LoginUserCode;
+                    model.AddTime = DateTime.Now;
+                    model.OrganCode = Bp.LoginOrganCode;
+                    model.AuditStatus = "未启动";
+                    model.IsDelete = 0;
+                    strSql = SqlBuilderHelper.GetInsertSql<Tb_Renting_ContractChange>(model, "");
+                }
+                new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql);
+
+                Tb_WorkFlow_BussList vBussList = SaveForm();
+                WorkFlowManage.InstanceId = vBussList.Id.ToString();
+                WorkFlowManage.BussId = vBussList.BussId.ToString();
+            }
+            catch (Exception ex)
+            {
+                string script = "<script language=\"javascript\" >HDialog.Info('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');</script>";
+                Page.ClientScript.RegisterStartupScript(GetType(), "onError", script);
+            }
         }
 
         /// <summary>

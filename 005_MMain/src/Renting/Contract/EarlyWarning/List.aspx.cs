@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 
 namespace M_Main.Renting.Contract.EarlyWarning
 {
-    public partial class List : BasePage
+    public partial class List : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

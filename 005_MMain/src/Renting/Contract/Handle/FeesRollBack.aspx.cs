@@ -4,17 +4,15 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DBComTables;
-using BLL;
 using System.Data;
 using Common;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables.Charges;
 using BusinessRule;
-using HM.DBComponent;
 
 namespace M_Main.Renting.Contract.Handle
 {
-    public partial class FeesRollBack : BasePage
+    public partial class FeesRollBack : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -83,7 +81,7 @@ namespace M_Main.Renting.Contract.Handle
             string TransFeesIDs = FeesIDs.Value.ToString();
             //租赁押金
 
-            DataTable PrecTable =JSONHelper.JsonToDataTable( AllData.Value);
+            DataTable PrecTable =Libraries.JSONHelper.JsonToDataTable( AllData.Value);
 
             long CustID = AppGlobal.StrToLong(MasterID.Value.ToString());
             string OperID = LoginUserCode;
@@ -202,7 +200,7 @@ namespace M_Main.Renting.Contract.Handle
             DataView dv = dt.DefaultView;
             dv.Sort = " RoomID asc,FeesDueDate asc,CostSNum asc ";
 
-            SearchResult.Value = JSONHelper.DataTableToEasyUiJson(dv.ToTable());
+            SearchResult.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dv.ToTable());
 
             LoadFeesYearMonth(ref FeesYearMonth);
         }
@@ -271,7 +269,7 @@ namespace M_Main.Renting.Contract.Handle
             DataView dv = dt.DefaultView;
             dv.Sort = " CostSNum asc  ";
 
-            SearchResult2.Value = JSONHelper.DataTableToEasyUiJson(dv.ToTable());
+            SearchResult2.Value = Libraries.JSONHelper.DataTableToEasyUiJson(dv.ToTable());
 
         }
 

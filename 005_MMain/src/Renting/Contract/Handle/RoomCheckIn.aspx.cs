@@ -5,7 +5,7 @@ using System.Web.UI.WebControls;
 
 namespace M_Main.Renting.Contract.Handle
 {
-    public partial class RoomCheckIn : BasePage
+    public partial class RoomCheckIn : Libraries.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 
 namespace M_Main.Renting.Contract.Register
 {
-    public partial class CalcDaysDiscount : BasePage
+    public partial class CalcDaysDiscount : Libraries.BasePage
     {
         /// <summary>
         /// Runs only on first load so the cost item list is not added to again on postback.
@@ -43,7 +43,7 @@ namespace M_Main.Renting.Contract.Register
                                 GROUP BY A.CostID,
                                          b.CostName;";
 
-                var dtData = new HM.DBUtility.DbHelperSQLP(LoginSQLConnStr).Query(sql).Tables[0];
+                var dtData = new ELBELIA.DBUtility.DbHelperSQLP(LoginSQLConnStr).Query(sql).Tables[0];
                 foreach (DataRow row in dtData.Rows)
                 {
                     // Option text is the cost name and value the cost ID.

@@ -102,6 +102,61 @@ namespace M_Main.Renting.Contract.Register
             }
         }
 
+        /// <summary>
+        /// 新增初始化：新合同的 ID(保存时作为报备表的 BussId)与审核状态
+        /// </summary>
+        private void AddInit()
+        {
+            AuditStatus.Value = "未启动";
+            ID.Value = System.Guid.NewGuid().ToString();
+            if (Request["CommID"] != null)
+            {
+                CommID.Value = Request["CommID"].ToString();
+            }
+        }
+
+        /// <summary>
+        /// 保存表单：表单各控件按名称填入合同，编辑时按 ID 更新，新增时插入；再写报备表并交给流程控件
+        /// </summary>
+        private void SaveData()
+        {
+            try
+            {
+                string strSql = "";
+                ELBELIA.Model.Renting.Tb_Renting_Contract model = new ELBELIA.Model.Renting.Tb_Renting_Contract();
+                DataTable dt = BaseControl.GetControlRow(frmForm);
+                AppGlobal.FillModel(dt.Rows[0], model);
+                if (OpType.Value.ToString().ToLower() == "edit")
+                {
+                    model.UpdateUserId = Bp.LoginUserCode;
+                    model.UpdateTime = DateTime.Now;
+                    strSql = SqlBuilderHelper.GetUpdateSql<ELBELIA.Model.Renting.Tb_Renting_Contract>(model, "",
+                        "ID", "OrganCode,AuditStatus,WorkStartDate,WorkStartUserCode,IsDelete,AddUserId,AddTime,DelUserId,DelTime", "");
+                }
+                else if (OpType.Value.ToString().ToLower() == "add")
+                {
+                    model.WorkStartUserCode = Bp.LoginUserCode;
+                    model.WorkStartDate = DateTime.Now;
+                    model.AddUserId = Bp.LoginUserCode;
+                    model.AddTime = DateTime.Now;
+                    model.OrganCode = Bp.LoginOrganCode;
+                    model.AuditStatus = "未启动";
+                    model.IsDelete = 0;
+                    strSql = SqlBuilderHelper.GetInsertSql<ELBELIA.Model.Renting.Tb_Renting_Contract>(model, "");
+                }
+                new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql);
+
+                Tb_WorkFlow_BussList vBussList = SaveForm();
+                WorkFlowManage.InstanceId = vBussList.Id.ToString();
+                WorkFlowManage.BussId = vBussList.BussId.ToString();
+            }
+            catch (Exception ex)
+            {
+                string script = "<script language=\"javascript\" >HDialog.Info('" + HttpUtility.JavaScriptStringEncode(ex.Message) + "');</script>";
+                Page.ClientScript.RegisterStartupScript(GetType(), "onError", script);
+            }
+        }
+
         private void EditInit()
         {
             // Single quotes are doubled so the id can sit inside the SQL string literals below.

@@ -7,7 +7,7 @@ namespace M_Main.Renting.Contract.Royalty
     using System.Web.UI.HtmlControls;
     using System.Web.UI.WebControls;
     using Libraries;
-    using Model.Renting;
+    using ELBELIA.Model.Renting;
 
     /// <summary>
     /// Add/edit page for one royalty charge and its approval workflow. It derives from Page, not
@@ -141,7 +141,7 @@ namespace M_Main.Renting.Contract.Royalty
                 // Single quotes are doubled so the id stays inside the literal; deleted contracts
                 // are filtered out. With no matching row, the contract fields stay empty.
                 string strSql = " select * from View_Tb_Renting_ContractFilter t where t.ID='" + this.ContractID.Value.ToString().Replace("'", "''") + "' " + " AND ISNULL(IsDelete,0)=0";
-                DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0]  ;
+                DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0]  ;
                 if (Dt.Rows.Count > 0)
                 {
                     DataRow dr = Dt.Rows[0];
@@ -166,7 +166,7 @@ namespace M_Main.Renting.Contract.Royalty
         private void EditInit()
         {
             string strSql = " select * from View_Tb_Renting_ContractRoyaltyFilter t where t.ID='" + ID.Value.ToString().Replace("'", "''") + "' "+ " AND ISNULL(IsDelete,0)=0";           
-            DataTable Dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
+            DataTable Dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
             if (Dt.Rows.Count > 0)
             {
                 DataRow dr = Dt.Rows[0];
@@ -212,11 +212,11 @@ namespace M_Main.Renting.Contract.Royalty
                     strSql = SqlBuilderHelper.GetInsertSql<Tb_Renting_ContractRoyalty>(model, "");
                 }
                
-                new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql);
+                new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql);
                 
                 // The workflow entry is written after the row; the control's InstanceId and BussId
                 // are updated so the later SaveWorkFlow and StartWorkFlow calls target it.
-                HM.Model.WorkFlow.Tb_WorkFlow_BussList vBussList = this.SaveForm();
+                ELBELIA.Model.WorkFlow.Tb_WorkFlow_BussList vBussList = this.SaveForm();
                 this.WorkFlowManage.InstanceId = vBussList.Id.ToString();
                 this.WorkFlowManage.BussId = vBussList.BussId.ToString();
             }
@@ -252,7 +252,7 @@ namespace M_Main.Renting.Contract.Royalty
         private void LoadBussForm()
         {            
              
-            HM.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList objWh = new HM.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList();
+            ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList objWh = new ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList();
             // The workflow entry is found by BussId equal to this record's ID.
             DataTable vDataB = objWh.GetList("BussId='" + AppGlobal.ChkStr(this.ID.Value.ToString()) + "'").Tables[0];
             if (vDataB.Rows.Count > 0)
@@ -293,10 +293,10 @@ namespace M_Main.Renting.Contract.Royalty
         }
 
         //保存表单
-        private HM.Model.WorkFlow.Tb_WorkFlow_BussList SaveForm()
+        private ELBELIA.Model.WorkFlow.Tb_WorkFlow_BussList SaveForm()
         {
-            HM.Model.WorkFlow.Tb_WorkFlow_BussList model = new HM.Model.WorkFlow.Tb_WorkFlow_BussList();
-            HM.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList objWh = new HM.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList();
+            ELBELIA.Model.WorkFlow.Tb_WorkFlow_BussList model = new ELBELIA.Model.WorkFlow.Tb_WorkFlow_BussList();
+            ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList objWh = new ELBELIA.BLL.WorkFlow.Bll_Tb_WorkFlow_BussList();
             model.UserCode = Bp.LoginUserCode.ToString();
             model.Tb_WorkFlow_FlowSort_InfoId = AppGlobal.StrToInt(this.WorkFlowManage.WorkFlowTypeId.ToString());
             model.Memo = "";
@@ -305,7 +305,7 @@ namespace M_Main.Renting.Contract.Royalty
             // Uses ContractID as posted; the title gets the contract name only when the contract
             // row is found.
             string strSql = " select * from View_Tb_Renting_ContractFilter t where t.ID='" + this.ContractID.Value.ToString().Replace("'", "''") + "' " + " AND ISNULL(IsDelete,0)=0";
-            DataTable Dt1 = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
+            DataTable Dt1 = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
             if (Dt1.Rows.Count > 0)
             {
                 DataRow dr = Dt1.Rows[0];

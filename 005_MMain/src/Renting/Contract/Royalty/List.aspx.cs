@@ -6,8 +6,7 @@ using Libraries;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using HM.DBUtility;
-using Models;
+using ELBELIA.DBUtility;
 
 namespace M_Main.Renting.Contract.Royalty
 {

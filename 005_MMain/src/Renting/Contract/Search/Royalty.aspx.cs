@@ -5,7 +5,7 @@ namespace M_Main.Renting.Contract.Search
     using System.Web.UI.HtmlControls;
 
 
-    public class Royalty : BasePage
+    public class Royalty : Libraries.BasePage
     {
         protected HtmlInputText CommName;
         protected HtmlInputHidden CommID;

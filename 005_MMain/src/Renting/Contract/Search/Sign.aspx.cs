@@ -4,7 +4,7 @@ namespace M_Main.Renting.Contract.Search
     using System.Web.UI;
     using System.Web.UI.HtmlControls;
 
-    public class Sign : BasePage
+    public class Sign : Libraries.BasePage
     {
         protected HtmlInputText CommName;
         protected HtmlInputHidden CommID;

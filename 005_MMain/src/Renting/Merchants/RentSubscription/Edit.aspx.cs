@@ -13,7 +13,7 @@ using System.Net.Sockets;
 using Libraries;
 using DBComTables.OAWorkFlow;
 using ELBELIA.Model.WorkFlow;
-using Model.Renting;
+using ELBELIA.Model.Renting;
 using ELBELIA.BLL.WorkFlow;
 using Model.SystemBase;
 using ELBELIA.DBUtility;
@@ -192,6 +192,19 @@ namespace M_Main.Renting.Merchants.RentSubscription
                 btnJump.Visible = false;
             }
         }
+        /// <summary>
+        /// 新增初始化：新租约的 ID(保存时作为报备表的 BussId)与审核状态
+        /// </summary>
+        private void AddInit()
+        {
+            AuditStatus.Value = "未启动";
+            ID.Value = System.Guid.NewGuid().ToString();
+            if (Request["CommID"] != null)
+            {
+                CommID.Value = Request["CommID"].ToString();
+            }
+        }
+
         /// <summary>
         /// 编辑初始化
         /// </summary>

@@ -7,9 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using Libraries;
-using Model.Customer;
-using Model.Renting;
-using BLL.Renting;
+using ELBELIA.Model.Renting;
 
 namespace M_Main.Renting.Merchants.RentSubscription
 {

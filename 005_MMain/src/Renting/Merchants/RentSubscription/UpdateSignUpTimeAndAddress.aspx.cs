@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using Libraries;
-using Model.Renting;
+using ELBELIA.Model.Renting;
 using ELBELIA.DBUtility;
 namespace M_Main.Renting.Merchants.RentSubscription
 {

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
-using HM.BLL;
+using ELBELIA.BLL;
 using DBComTables;
 using BusinessRule;
-using HM.Model.Accounting;
 namespace M_Main.Renting.Products.AnalysisDistribution
 {
     public partial class List : System.Web.UI.Page

@@ -3,7 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
 namespace M_Main.Renting.Products.Register
 {

@@ -5,12 +5,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using Libraries;
-using HM.BLL;
+using ELBELIA.BLL;
 using DBComTables;
 using BusinessRule;
-using HM.Model.Accounting;
 namespace M_Main.Renting.Programming.BusinessPlaning
 {
     public partial class List : System.Web.UI.Page

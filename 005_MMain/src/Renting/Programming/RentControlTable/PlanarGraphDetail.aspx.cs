@@ -4,13 +4,12 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using Libraries;
-using HM.Model.Renting;
-using HM.BLL;
+using ELBELIA.Model.Renting;
+using ELBELIA.BLL;
 using System.Data.SqlClient;
-using HM.DBUtility;
+using ELBELIA.DBUtility;
 using DBComTables;
 using BusinessRule;
-using HM.Model.Accounting;
 
 namespace M_Main.Renting.Programming.RentControlTable
 {

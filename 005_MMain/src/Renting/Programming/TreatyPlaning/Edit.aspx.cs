@@ -12,19 +12,14 @@ using DBComTables.OAWorkFlow;
 
 using BusinessRule;
 
-using TW.Core.XingeApp;
-using TW.Core.XingeApp.Lib.Common;
-using HM.BLL;
-using HM.BLL.WorkFlow;
+using ELBELIA.BLL;
+using ELBELIA.BLL.WorkFlow;
 
 using Common.SystemBase;
 
-using Model.Renting;
-using HM.Model.Accounting;
-using Svc_WebService;
-using HM.Model.WorkFlow;
-using SocialExplorer.IO.FastDBF;
-using HM.DBUtility;
+using ELBELIA.Model.Renting;
+using ELBELIA.Model.WorkFlow;
+using ELBELIA.DBUtility;
 using Libraries;
 
 using Newtonsoft.Json;
@@ -106,14 +101,14 @@ namespace M_Main.Renting.Programming.TreatyPlaning
         private void EditInit()
         {
             string strSql = @"select * from View_Tb_Renting_TreatyPlaningExamine where ID='" + ID.Value.Replace("'", "''") + "' and ISNULL(IsDelete,0)=0 ";
-            DataTable dt = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 DataRow row = dt.Rows[0];
                 Libraries.BaseControl.BindControl(mainForm, row);
             }
             strSql = @"select * from View_Tb_Renting_TreatyPlaning_RoomFilterExamine where TreatyPlaningID='" + ID.Value.Replace("'", "''") + "'  ";
-            DataTable dt2 = new HM.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
+            DataTable dt2 = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
             if (dt2.Rows.Count > 0)
                 SearchResult.Value = JsonConvert.SerializeObject(dt2);
             else

@@ -10,18 +10,13 @@ using DBComTables;
 
 using BusinessRule;
 
-using TW.Core.XingeApp;
-using TW.Core.XingeApp.Lib.Common;
-using HM.BLL;
+using ELBELIA.BLL;
 
 using Common.SystemBase;
 
-using Model.Renting;
-using HM.Model.Accounting;
-using Svc_WebService;
-using HM.Model.WorkFlow;
-using SocialExplorer.IO.FastDBF;
-using HM.DBUtility;
+using ELBELIA.Model.Renting;
+using ELBELIA.Model.WorkFlow;
+using ELBELIA.DBUtility;
 using Libraries;
 namespace M_Main.Renting.Programming.TreatyPlaning
 {

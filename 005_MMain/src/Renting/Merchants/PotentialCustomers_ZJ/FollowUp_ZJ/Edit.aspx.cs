@@ -8,7 +8,7 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.FollowUp_ZJ
     using System.Web.UI.WebControls.WebParts;
     using System.Web.UI.HtmlControls;
 
-    public class Edit : BasePage
+    public class Edit : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputHidden PotentialCustomersID;
         protected System.Web.UI.HtmlControls.HtmlInputHidden FollowUpStageID;

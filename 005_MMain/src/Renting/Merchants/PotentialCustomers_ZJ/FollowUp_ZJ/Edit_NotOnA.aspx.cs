@@ -12,7 +12,7 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.FollowUp_ZJ
     /// Follow-up form with a reporting Year and Month. When adding, both default to the previous
     /// month.
     /// </summary>
-    public class Edit_NotOnA : BasePage
+    public class Edit_NotOnA : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputHidden PotentialCustomersID;
         protected System.Web.UI.HtmlControls.HtmlInputText Year;

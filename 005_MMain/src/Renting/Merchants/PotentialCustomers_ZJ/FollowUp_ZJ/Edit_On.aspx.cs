@@ -11,7 +11,7 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.FollowUp_ZJ
     /// <summary>
     /// Monthly sales follow-up. MonthSalesNumber and YearTotalSalesNumber are never prefilled here.
     /// </summary>
-    public class Edit_On : BasePage
+    public class Edit_On : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputHidden PotentialCustomersID;
         protected System.Web.UI.HtmlControls.HtmlInputText Year;

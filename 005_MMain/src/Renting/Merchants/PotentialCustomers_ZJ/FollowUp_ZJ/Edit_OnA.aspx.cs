@@ -12,7 +12,7 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.FollowUp_ZJ
     /// Occupancy follow-up. OpeningRate, InCarsNumber, OutCarsNumber and ChargeAmount are left for
     /// the user to fill.
     /// </summary>
-    public class Edit_OnA : BasePage
+    public class Edit_OnA : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputHidden PotentialCustomersID;
         protected System.Web.UI.HtmlControls.HtmlInputText Year;

@@ -12,7 +12,7 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.FollowUp_ZJ
     /// Move-out follow-up. RentOutTime and RentOutReason are not prefilled, only the follower and
     /// the follow-up time.
     /// </summary>
-    public class Edit_RentOut : BasePage
+    public class Edit_RentOut : Libraries.BasePage
     {
         protected HtmlInputHidden PotentialCustomersID;
         protected HtmlInputText RentOutTime;

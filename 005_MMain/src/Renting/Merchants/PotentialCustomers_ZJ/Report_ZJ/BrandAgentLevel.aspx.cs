@@ -11,7 +11,7 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.Report_ZJ
     /// <summary>
     /// Brand agent level report. It derives from BasePage for LoginCommID and LoginSQLConnStr.
     /// </summary>
-    public class BrandAgentLevel : BasePage
+    public class BrandAgentLevel : Libraries.BasePage
     {
         protected HtmlInputText CommName;
         protected HtmlInputHidden CommID;

@@ -11,7 +11,7 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.Report_ZJ
     /// <summary>
     /// Customer level report. It derives from BasePage for LoginCommID and LoginSQLConnStr.
     /// </summary>
-    public class CustomerLevel : BasePage
+    public class CustomerLevel : Libraries.BasePage
     {
         protected HtmlInputText CommName;
         protected HtmlInputHidden CommID;

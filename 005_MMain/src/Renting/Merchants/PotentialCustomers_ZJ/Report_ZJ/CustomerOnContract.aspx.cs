@@ -12,7 +12,7 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.Report_ZJ
     /// Contract status report. It derives from BasePage for the login community and connection
     /// string.
     /// </summary>
-    public class CustomerOnContract : BasePage
+    public class CustomerOnContract : Libraries.BasePage
     {
         protected HtmlInputText CommName;
         protected HtmlInputHidden CommID;

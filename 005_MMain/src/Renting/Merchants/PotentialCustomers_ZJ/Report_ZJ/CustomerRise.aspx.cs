@@ -11,7 +11,7 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.Report_ZJ
     /// <summary>
     /// Growth report page. It opens with the community of the logged-in user.
     /// </summary>
-    public class CustomerRise : BasePage
+    public class CustomerRise : Libraries.BasePage
     {
         protected System.Web.UI.HtmlControls.HtmlInputText CommName;
         protected System.Web.UI.HtmlControls.HtmlInputHidden CommID;

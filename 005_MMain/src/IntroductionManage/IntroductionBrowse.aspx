@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="M_Main.IntroductionManage.IntroductionBrowse" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="FrmForm" runat="server">
+<input type="button" id="btnDel" runat="server" value="btnDel" />
+<input type="hidden" id="Id" runat="server" />
+<input type="hidden" id="OrganCode" runat="server" />
+<input type="text" id="RegionName" runat="server" />
+<input type="hidden" id="RegionCode" runat="server" />
+<input type="text" id="CommName" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="M_Main.IntroductionManage.SendLetterStatement" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="FrmForm" runat="server">
+<input type="hidden" id="OrganCode" runat="server" />
+<input type="text" id="RegionName" runat="server" />
+<input type="hidden" id="RegionCode" runat="server" />
+<input type="text" id="CommName" runat="server" />
+<input type="hidden" id="IntroductionId" runat="server" />
+<input type="text" id="StageName" runat="server" />
+<input type="hidden" id="StageId" runat="server" />
+<input type="text" id="S_Date" runat="server" />
+</form>
+</body>
+</html>

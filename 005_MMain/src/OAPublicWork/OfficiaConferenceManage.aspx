@@ -1,0 +1,51 @@
+<%@ Page Language="C#" AutoEventWireup="false" Inherits="M_Main.OAPublicWork.OfficiaConferenceManage" %>
+<%@ Register TagPrefix="uc" TagName="WebOffice" Src="~/UserControl/WebOffice.ascx" %>
+<%@ Register TagPrefix="uc" TagName="WorkFlow" Src="~/UserControl/WorkFlow.ascx" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<input type="button" id="BtnReadOver" runat="server" value="BtnReadOver" />
+<input type="button" id="BtnReturnPrevious" runat="server" value="BtnReturnPrevious" />
+<input type="button" id="BtnCheckNoPass" runat="server" value="BtnCheckNoPass" />
+<input type="button" id="BtnCheckPass" runat="server" value="BtnCheckPass" />
+<input type="button" id="BtnIsPrint" runat="server" value="BtnIsPrint" />
+<input type="button" id="BtnSaveStartWorkFlow" runat="server" value="BtnSaveStartWorkFlow" />
+<input type="text" id="WorkFlowType" runat="server" />
+<input type="button" id="FileTypeSel" runat="server" value="FileTypeSel" />
+<input type="hidden" id="WorkFlowTypeId" runat="server" />
+<input type="text" id="UserName" runat="server" />
+<textarea id="ConferenceTitle" runat="server"></textarea>
+<textarea id="DraftingUser" runat="server"></textarea>
+<input type="text" id="Moderator" runat="server" />
+<textarea id="ConferenceList" runat="server"></textarea>
+<uc:WorkFlow ID="WorkFlowManage" runat="server" />
+<input type="button" id="btnFilter" runat="server" value="btnFilter" />
+<input type="button" id="Button1" runat="server" value="Button1" />
+<input type="button" id="btnReturn" runat="server" value="btnReturn" />
+<input type="button" id="btnJump" runat="server" value="btnJump" />
+<input type="button" id="btnRemind" runat="server" value="btnRemind" />
+<input type="text" id="StartDate" runat="server" />
+<input type="text" id="EndDate" runat="server" />
+<asp:Repeater ID="WorkFlowRecord" runat="server"></asp:Repeater>
+<asp:Label ID="TempMsg" runat="server"></asp:Label>
+<table><tr id="Tr1" runat="server"><td></td></tr></table>
+<div id="FileList" runat="server"></div>
+<input type="button" id="BtUpFileAdjunct" runat="server" value="BtUpFileAdjunct" />
+<input type="text" id="TxtDealResult" runat="server" />
+<input type="text" id="ConferencePlace" runat="server" />
+<input type="text" id="StartTime_Time" runat="server" />
+<input type="text" id="EndTime_Time" runat="server" />
+<uc:WebOffice ID="WebOfficeManage" runat="server" />
+<input type="button" id="BtnCompleteCheckLevel" runat="server" value="BtnCompleteCheckLevel" />
+<input type="text" id="ConferenceResource" runat="server" />
+<input type="button" id="BtnDealInfo" runat="server" value="BtnDealInfo" />
+<input type="hidden" id="PrintParms" runat="server" />
+<textarea id="ConferenceContent" runat="server"></textarea>
+<textarea id="ConferenceAsk" runat="server"></textarea>
+<input type="text" id="ConferenceDepart" runat="server" />
+<input type="text" id="WorkStartDate" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,13 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="M_Main.Questionnaire.QuestionnaireCommunityBrower" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<input type="hidden" id="CommIDs" runat="server" />
+<input type="hidden" id="hCommID" runat="server" />
+<input type="hidden" id="hiCommNames" runat="server" />
+<textarea id="CommNames" runat="server"></textarea>
+</form>
+</body>
+</html>

@@ -1,0 +1,11 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="M_Main.Questionnaire.QuestionnaireInvestigateInfo" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<input type="hidden" id="QPID" runat="server" />
+<input type="hidden" id="MobilePhone" runat="server" />
+</form>
+</body>
+</html>

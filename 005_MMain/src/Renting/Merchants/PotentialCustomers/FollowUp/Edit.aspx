@@ -1,0 +1,18 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="M_Main.Renting.Merchants.PotentialCustomers.FollowUp.Edit" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<input type="hidden" id="PotentialCustomersID" runat="server" />
+<input type="hidden" id="FollowUpStageID" runat="server" />
+<input type="text" id="FollowUpTime" runat="server" />
+<input type="text" id="CustMeetPeople" runat="server" />
+<input type="text" id="CustMeetPeoplePosition" runat="server" />
+<input type="text" id="CustMeetPeopleTel" runat="server" />
+<input type="text" id="FollowUpUserName" runat="server" />
+<input type="hidden" id="FollowUpUserCode" runat="server" />
+<input type="text" id="Remark" runat="server" />
+</form>
+</body>
+</html>

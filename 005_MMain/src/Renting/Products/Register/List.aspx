@@ -1,0 +1,18 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="M_Main.Renting.Products.Register.List" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="form1" runat="server">
+<input type="text" id="PropertyCategory" runat="server" />
+<input type="text" id="PropertyFinelinesName" runat="server" />
+<input type="hidden" id="PropertyFinelinesID" runat="server" />
+<input type="text" id="RentAndSellType" runat="server" />
+<input type="text" id="BusinessFormName" runat="server" />
+<input type="hidden" id="BusinessFormID" runat="server" />
+<input type="text" id="RentQuote" runat="server" />
+<input type="text" id="Distance" runat="server" />
+<input type="text" id="CustomerOverlapDegree" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="M_Main.UFJDYVoucher.Mid_CN_BankAcntManage" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="frmForm" runat="server">
+<input type="hidden" id="hiOPType" runat="server" />
+<input type="text" id="FNumber" runat="server" />
+<input type="text" id="FName" runat="server" />
+<input type="text" id="FCreateOrgId" runat="server" />
+<input type="text" id="FUseOrgId" runat="server" />
+<input type="text" id="FBankID" runat="server" />
+</form>
+</body>
+</html>

@@ -1,0 +1,13 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="M_Main.UFLJTH_NCVoucher.FENLEREX_NCAccountBodyManage" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title></title></head>
+<body>
+<form id="frmForm" runat="server">
+<input type="hidden" id="hiOPType" runat="server" />
+<input type="hidden" id="IID" runat="server" />
+<input type="text" id="accountBodyMID" runat="server" />
+<input type="text" id="AccountBodyName" runat="server" />
+</form>
+</body>
+</html>

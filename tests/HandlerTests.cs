@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Part 002's handlers reached through 005's Service.ashx after the sign-in stand-in, against the SQL Server stand-in.</summary>
+    [Collection("web")]
+    public class HandlerTests
+    {
+        static Dictionary<string, string> CarFields() => new Dictionary<string, string>
+        {
+            ["CarNum"] = "沪A-12345", ["Owner"] = "王小明", ["Brand"] = "Volvo", ["Category"] = "轿车", ["Color"] = "黑",
+            ["Displacement"] = "2.0", ["CustID"] = "5501", ["RoomID"] = "6601", ["Remark"] = "地库",
+        };
+
+        [Fact]
+        public async Task CarAddSavesThePostedValuesUnlessTheNumberIsTaken()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                Assert.Equal("1", await web.Handler("Car", "add", CarFields()));
+                var insert = web.SqlLog().Single(l => l.Contains("INSERT INTO [Tb_HSPR_Car]"));
+                foreach (var value in new[] { "沪A-12345", "王小明", "Volvo", "@CommID=1001001", "5501", "6601" })
+                    Assert.Contains(value, insert);
+
+                web.SetRules(new { match = "SELECT COUNT(1) FROM Tb_HSPR_Car", columns = new[] { "n:int" }, rows = new[] { new object[] { 1 } } });
+                Assert.Equal("-2", await web.Handler("Car", "add", CarFields()));
+                Assert.Single(web.SqlLog().Where(l => l.Contains("INSERT INTO [Tb_HSPR_Car]")));
+            }
+        }
+
+        [Fact]
+        public async Task CarSearchPagesTheSignedInCommunitysCars()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "CarID:nvarchar", "CarNum:nvarchar", "Owner:nvarchar" },
+                    rows = new[] { new object[] { "c-1", "沪A-12345", "王小明" }, new object[] { "c-2", "沪B-54321", "李四" } }, outputs = new { PageCount = 1, Counts = 2 } });
+                var json = await web.Handler("Car", "search", new Dictionary<string, string> { ["Owner"] = "王", ["page"] = "1", ["rows"] = "10" });
+
+                Assert.Contains("沪A-12345", json);
+                Assert.Contains("沪B-54321", json);
+                var call = web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("CommID = 1001001", call);
+                Assert.Contains("Owner like '%王%'", call);
+            }
+        }
+    }
+}

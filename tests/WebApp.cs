@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using System.Web.Script.Serialization;
+using Xunit;
+
+namespace Tests
+{
+    [CollectionDefinition("web")]
+    public class WebCollection { }
+
+    /// <summary>
+    /// Test-side helper for the web application that start.sh serves (WEB_URL, default http://127.0.0.1:8080): a client
+    /// with its own session, the seed rules of the SQL Server stand-in that start.sh runs (run/rules.json) and its log (run/sql.log).
+    /// </summary>
+    public sealed class WebApp : IDisposable
+    {
+        public static readonly string Root = Environment.GetEnvironmentVariable("WEB_URL") ?? "http://127.0.0.1:8080";
+        static readonly string RulesPath = Environment.GetEnvironmentVariable("SQL_RULES") ?? Repo.Path_("run", "rules.json");
+        static readonly string LogPath = Repo.Path_("run", "sql.log");
+
+        public readonly HttpClient Http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = false });
+        readonly long _logStart = File.Exists(LogPath) ? new FileInfo(LogPath).Length : 0;
+
+        /// <summary>The sign-in stand-in: puts the Login* values into this client's session.</summary>
+        public async Task SignIn(string corpId = "1001", string commId = "1001001", string userCode = "admin")
+        {
+            var r = await Http.GetAsync($"{Root}/SignIn.aspx?CorpID={corpId}&CommID={commId}&UserCode={userCode}&UserName={userCode}");
+            Assert.True(r.IsSuccessStatusCode, "SignIn.aspx: " + r.StatusCode);
+        }
+
+        public void SetRules(params object[] rules)
+        {
+            File.WriteAllText(RulesPath + ".tmp", new JavaScriptSerializer().Serialize(rules));
+            File.Copy(RulesPath + ".tmp", RulesPath, true);
+        }
+
+        /// <summary>Service.ashx?Class=..&amp;Command=.. with the fields posted as a form.</summary>
+        public async Task<string> Handler(string className, string command, IDictionary<string, string> fields)
+        {
+            var r = await Http.PostAsync($"{Root}/Service.ashx?Class={className}&Command={command}", new FormUrlEncodedContent(fields));
+            return await r.Content.ReadAsStringAsync();
+        }
+
+        /// <summary>The lines that the SQL Server stand-in logged since this client was made.</summary>
+        public string[] SqlLog()
+        {
+            using (var s = new FileStream(LogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                s.Seek(_logStart, SeekOrigin.Begin);
+                return new StreamReader(s).ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            }
+        }
+
+        public void Dispose()
+        {
+            SetRules();
+            Http.Dispose();
+        }
+    }
+}
