@@ -49,5 +49,40 @@ namespace Tests
                 Assert.Contains("Owner like '%王%'", call);
             }
         }
+
+        [Fact]
+        public async Task MaterialSaveAddsANewNumberAndRefusesATakenOne()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var fields = new Dictionary<string, string> { ["HidOpType"] = "add", ["Num"] = "WZ-0042", ["Specification"] = "DN25 \"铜\"" };
+                Assert.Equal("true", await web.Handler("MaterialInfoHandle", "Save", fields));
+                var insert = web.SqlLog().Single(l => l.Contains("INSERT INTO [Tb_Mt_Material]"));
+                Assert.Contains("WZ-0042", insert);
+                Assert.Contains("DN25 ”铜”", insert);
+
+                web.SetRules(new { match = "FROM [Tb_Mt_Material]", columns = new[] { "Id:nvarchar", "Num:nvarchar" }, rows = new[] { new object[] { "m-1", "WZ-0042" } } });
+                Assert.Equal("该编号已存在", await web.Handler("MaterialInfoHandle", "Save", fields));
+                Assert.Single(web.SqlLog().Where(l => l.Contains("INSERT INTO [Tb_Mt_Material]")));
+            }
+        }
+
+        [Fact]
+        public async Task QualityTaskDoneKeepsTheTaskAndMarksItCompleted()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "FROM [Tb_Qm_Task]", columns = new[] { "Id:nvarchar", "TaskNO:nvarchar", "TaskStatus:nvarchar", "Point:decimal" },
+                    rows = new[] { new object[] { "t-7", "QM-2026-007", "未完成", 5 } } });
+                await web.Handler("CsQuality", "OkTask", new Dictionary<string, string> { ["Id"] = "t-7" });
+
+                var update = web.SqlLog().Single(l => l.Contains("UPDATE [Tb_Qm_Task]"));
+                Assert.Contains("已完成", update);
+                Assert.Contains("QM-2026-007", update);
+                Assert.Contains("t-7", update);
+            }
+        }
     }
 }
