@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # The web application's start: ./start.sh [start|stop]
 # Builds M_Main, starts the SQL Server stand-in (stubs/SqlServer), Mono's fastcgi-mono-server4 serving
-# 005_MMain/src and nginx in front of it, all on 127.0.0.1. WEB_PORT (8080), FCGI_PORT (9000),
+# 005_MMain/src (and the report web service's stand-in stubs/RepService under /RepService) and nginx in front of it,
+# all on 127.0.0.1. WEB_PORT (8080), FCGI_PORT (9000),
 # SQL_PORT (14330, the port Web.config names), SQL_RULES (seed rules file) may be set.
 set -e
 cd "$(dirname "$0")"
@@ -31,7 +32,7 @@ if [ -f stubs/SqlServer/SqlServer.csproj ]; then
   echo $! > "$run/sql.pid"
   wait_port "$SQL_PORT"
 fi
-nohup fastcgi-mono-server4 /applications=/:"$top/005_MMain/src" /socket=tcp:127.0.0.1:$FCGI_PORT > "$run/fastcgi.log" 2>&1 &
+nohup fastcgi-mono-server4 /applications=/:"$top/005_MMain/src",/RepService:"$top/stubs/RepService" /socket=tcp:127.0.0.1:$FCGI_PORT > "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Web.Script.Serialization;
 using Xunit;
@@ -44,6 +45,32 @@ namespace Tests
         {
             var r = await Http.PostAsync($"{Root}/Service.ashx?Class={className}&Command={command}", new FormUrlEncodedContent(fields));
             return await r.Content.ReadAsStringAsync();
+        }
+
+        public async Task<string> Page(string path)
+        {
+            var r = await Http.GetAsync(Root + path);
+            var html = await r.Content.ReadAsStringAsync();
+            Assert.True(r.IsSuccessStatusCode, path + ": " + r.StatusCode + "\n" + html);
+            return html;
+        }
+
+        /// <summary>The postback that a control of the page raises (__doPostBack(target, argument)), with the page's hidden state and the given fields.</summary>
+        public async Task<string> PostBack(string path, string html, string target, string argument, IDictionary<string, string> fields)
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(html, "<input[^>]*type=\"hidden\"[^>]*>"))
+            {
+                var name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+                if (name != "") form[name] = WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
+            }
+            form["__EVENTTARGET"] = target;
+            form["__EVENTARGUMENT"] = argument;
+            foreach (var f in fields) form[f.Key] = f.Value;
+            var r = await Http.PostAsync(Root + path, new FormUrlEncodedContent(form));
+            var answer = await r.Content.ReadAsStringAsync();
+            Assert.True(r.IsSuccessStatusCode, path + ": " + r.StatusCode + "\n" + answer);
+            return answer;
         }
 
         /// <summary>The lines that the SQL Server stand-in logged since this client was made.</summary>

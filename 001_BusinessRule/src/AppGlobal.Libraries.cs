@@ -535,4 +535,60 @@ public static partial class AppGlobal
         return new VelneRo(ConnStr).HSPR_RecknoFees_Check(StrToInt(CommID), begin.ToString("yyyy-MM-dd"), begin.AddMonths(1).AddDays(-1).ToString("yyyy-MM-dd"));
     }
     #endregion
+
+    #region 客户房号、项目类型
+    /// <summary>
+    /// 重写客户的房号汇总（各房号带建筑面积、房屋状态，同 RoomRental.Customer_UpdateRoomSigns）
+    /// </summary>
+    public static void UpdateCust_RoomSign(int CommID, long CustID, string ConnStr)
+    {
+        if (CustID == 0)
+            return;
+        string StrRoomSigns = "";
+        DataTable RoomSignsData = new VelneRo(ConnStr).HSPR_CustomerRoomSigns_Seach(CustID, 0);
+        if (RoomSignsData.Rows.Count > 0)
+        {
+            foreach (DataRow DR in RoomSignsData.Rows)
+            {
+                string RoomSign = DR["RoomSign"].ToString() + "<font color=red>[" + DR["BuildArea"].ToString() + "]</font>";
+                if (DR["RoomStateName"].ToString() != "")
+                    RoomSign = RoomSign + "<font color=green>[" + DR["RoomStateName"].ToString() + "]</font>";
+                StrRoomSigns = StrRoomSigns != "" ? StrRoomSigns + "<br>" + RoomSign : RoomSign;
+            }
+            new VelneRo(ConnStr).HSPR_Customer_UpdateRoomSigns(CommID, CustID, StrRoomSigns, RoomSignsData.Rows.Count);
+        }
+        RoomSignsData.Dispose();
+    }
+
+    /// <summary>
+    /// 项目的类型（Tb_HSPR_Community.CommKind）；没有时为空串
+    /// </summary>
+    public static string GetCommKind(int CommID, string ConnStr)
+    {
+        using (SqlConnection conn = new SqlConnection(ConnStr))
+        using (SqlCommand cmd = new SqlCommand("SELECT CommKind FROM Tb_HSPR_Community WHERE CommID = @CommID", conn))
+        {
+            cmd.Parameters.Add("@CommID", SqlDbType.Int).Value = CommID;
+            conn.Open();
+            object v = cmd.ExecuteScalar();
+            return v == null || v == DBNull.Value ? "" : v.ToString();
+        }
+    }
+    #endregion
+
+    #region 蓝凌OA待办
+    /// <summary>
+    /// 向蓝凌OA发送待办（标题、时间、接收人、内容）。蓝凌OA服务不在本机：这里是其替身，
+    /// 每条待办记一行到 appSettings 的 LanlingOAStandInLog 所指文件（默认：临时目录 lanling-oa-standin.log）
+    /// </summary>
+    public static void SendLanlingOAToDone(string Title, string SendTime, string Receiver, string Content)
+    {
+        string log = ConfigurationManager.AppSettings["LanlingOAStandInLog"];
+        if (string.IsNullOrEmpty(log)) log = Path.Combine(Path.GetTempPath(), "lanling-oa-standin.log");
+        string line = string.Join("\t", DateTime.Now.ToString("s"), Title, SendTime, Receiver, Content);
+        lock (LanlingLogGate) File.AppendAllText(log, line.Replace("\r", " ").Replace("\n", " ") + Environment.NewLine);
+    }
+
+    private static readonly object LanlingLogGate = new object();
+    #endregion
 }

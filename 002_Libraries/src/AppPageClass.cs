@@ -6,7 +6,6 @@ using Common.SystemBase;
 using ELBELIA.DBUtility;
 using Model.SystemBase;
 using Libraries.SystemBase;
-using Libraries.WorkFlow;
 //中介APP
 namespace Libraries
 {

@@ -1,4 +1,3 @@
-using DBComTables.TELTEVIA.WorkBook;
 using System;
 using System.Data;
 using System.Text;

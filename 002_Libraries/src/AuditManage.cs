@@ -9,13 +9,9 @@ using DapperExtensions;
 using System.Data.SqlClient;
 using Dapper;
 using Newtonsoft.Json;
-using Enumerable_IEnumerable;
-using Define;
 using NPOI.HSSF.UserModel;
 using System.Text.RegularExpressions;
-using Libraries.ExcelSetting;
 using TWTools;
-using Kernels;
 using DBComTables.Charges;
 using DBComTables.TELTEVIA;
 

@@ -1,4 +1,3 @@
-using BaseObjProgram;
 using Common;
 using DBComTables.Charges;
 using ELBELIA.DBUtility;

@@ -7,13 +7,10 @@ using System.Text;
 using System.Web;
 using System.Web.Services;
 
-using Bocom.SmartVillage.SDK;
 
 using ELBELIA.DBUtility;
 using BusinessRule;
-using BaseModData;
 using Newtonsoft.Json;
-using Bocom.SmartVillage.SDK;
 using DBComTables.House;
 using System.Data.SqlClient;
 using System.IO;

@@ -12,7 +12,6 @@ using BusinessRule;
 using System.IO;
 using ICSharpCode.SharpZipLib.Core;
 using ICSharpCode.SharpZipLib.Zip;
-using Aliyun.OSS;
 
 namespace Libraries
 {

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Data;
 using  ELBELIA.DBUtility;
 using BusinessRule;
-using PlatformService.Framework;
 
 namespace Libraries
 {

@@ -1,7 +1,4 @@
 using BusinessRule;
-using BusinessRule.ActivityTrackExtend;
-using BusinessRule.COAMenu;
-using BusinessRule.RuleFrameExtend;
 using Dapper;
 using ELBELIA.DBUtility;
 using System;
@@ -11,6 +8,7 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using TWTools;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 
 namespace Libraries
 {

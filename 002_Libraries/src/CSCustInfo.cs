@@ -1,4 +1,3 @@
-using BLL.Common;
 using ELBELIA.Common;
 using ELBELIA.DBUtility;
 using System;
@@ -11,19 +10,16 @@ using System.Text;
 using System.Web;
 using System.Web.Security;
 using System.Web.SessionState;
-using DBComTables.CP;
 using DBComTables.TELTEVIA;
 using BusinessRule;
-using Cache;
-using DBComTables.HR;
 using DBComTables.Sys;
 using Dapper;
 using DapperExtensions;
 using ELBELIA.Model.Task;
-using Aliyun.OSS;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using System.Web.UI;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 
 namespace Libraries
 {

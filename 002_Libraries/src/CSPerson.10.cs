@@ -44,8 +44,8 @@ namespace Libraries
                                             new SqlParameter("@Sort",SqlDbType.Int),
                                             new SqlParameter("@StrCondition",SqlDbType.VarChar,8000),
                                             new SqlParameter("@Id",SqlDbType.VarChar,50),
-                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null),
-                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null)
+                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null),
+                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null)
                                         };
             PMSqlParam[0].Value = "*";
             PMSqlParam[1].Value = PageSize;
@@ -272,8 +272,8 @@ namespace Libraries
                                             new SqlParameter("@Sort",SqlDbType.Int),
                                             new SqlParameter("@StrCondition",SqlDbType.VarChar,8000),
                                             new SqlParameter("@Id",SqlDbType.VarChar,50),
-                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null),
-                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null)
+                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null),
+                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null)
                                         };
             PMSqlParam[0].Value = "*";
             PMSqlParam[1].Value = PageSize;
@@ -299,8 +299,8 @@ namespace Libraries
                                             new SqlParameter("@Sort",SqlDbType.Int),
                                             new SqlParameter("@StrCondition",SqlDbType.VarChar,8000),
                                             new SqlParameter("@Id",SqlDbType.VarChar,50),
-                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null),
-                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null)
+                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null),
+                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null)
                                         };
             PMSqlParam[0].Value = "*";
             PMSqlParam[1].Value = PageSize;
@@ -338,8 +338,8 @@ namespace Libraries
                                             new SqlParameter("@Sort",SqlDbType.Int),
                                             new SqlParameter("@StrCondition",SqlDbType.VarChar,8000),
                                             new SqlParameter("@Id",SqlDbType.VarChar,50),
-                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null),
-                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null)
+                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null),
+                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null)
                                         };
             PMSqlParam[0].Value = " PersonId,Name ";
             PMSqlParam[1].Value = PageSize;
@@ -366,8 +366,8 @@ namespace Libraries
                                             new SqlParameter("@Sort",SqlDbType.Int),
                                             new SqlParameter("@StrCondition",SqlDbType.VarChar,8000),
                                             new SqlParameter("@Id",SqlDbType.VarChar,50),
-                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null),
-                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null)
+                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null),
+                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null)
                                         };
             PMSqlParam[0].Value = "*";
             PMSqlParam[1].Value = PageSize;
@@ -395,8 +395,8 @@ namespace Libraries
                                             new SqlParameter("@Sort",SqlDbType.Int),
                                             new SqlParameter("@StrCondition",SqlDbType.VarChar,8000),
                                             new SqlParameter("@Id",SqlDbType.VarChar,50),
-                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null),
-                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,0,DataRowVersion.Default,null)
+                                            new SqlParameter("@PageCount",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null),
+                                            new SqlParameter("@Counts",SqlDbType.Int,4,ParameterDirection.Output,false,0,0,string.Empty,DataRowVersion.Default,null)
                                         };
             PMSqlParam[0].Value = strFile;
             PMSqlParam[1].Value = PageSize;

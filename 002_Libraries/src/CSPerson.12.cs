@@ -37,10 +37,11 @@ namespace Libraries
             TaskModel.Amount = 100;
             TaskModel.Curr = 0;
             //--------------检测任务是否存在-------
+            string flase = "true";
             using (IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr))
             {
                 DbHelperSQLP helper = new DbHelperSQLP(Bp.LoginSQLConnStr);//数据库访问组件
-                string flase = "true";
+                flase = "true";
                 DataTable dt = helper.Query("SELECT  * FROM Tb_Task WHERE UserCode='"+TaskModel.UserCode.ToString()+"' AND TaskName='"+TaskModel.TaskName.ToString()+"'").Tables[0];
                 if (dt.Rows.Count > 0)
                 {

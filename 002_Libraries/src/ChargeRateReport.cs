@@ -6,12 +6,10 @@ using System.Web;
 using System.Web.Mail;
 using System.Data.SqlTypes;
 
-using ICSharpCode.SharpZipLib.Checksums;
 using ICSharpCode.SharpZipLib.Zip;
 using Dapper;
 using Newtonsoft.Json;
 
-using ComLib;
 using Common;
 using ELBELIA.Model.Sys;
 using System.Linq;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Data;
 using DBComTables;
 using BusinessRule;
-using DBComTables.Owner;
 using Common;
 using DBComTables.Sys;
 using DBComTables.TELTEVIA;

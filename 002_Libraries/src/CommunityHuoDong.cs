@@ -5,6 +5,7 @@ using System.Web;
 using System.Data.SqlClient;
 using BusinessRule;
 using ELBELIA.DBUtility;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 
 namespace Libraries
 {

@@ -9,7 +9,6 @@ using ELBELIA;
 using System.Web.Script.Serialization;
 using System.Data.OleDb;
 using ELBELIA.DBUtility;
-using KernelDev.DataService;
 using System.Drawing;
 using System.IO;
 using System.DirectoryServices;
@@ -17,7 +16,6 @@ using System.Data.SqlTypes;
 using System.Web.UI;
 using System.Web;
 using Model;
-using DbAssistance.Common;
 using Dapper;
 using Microsoft.SqlServer.Server;
 using System.Security.Cryptography;
@@ -28,7 +26,6 @@ using Newtonsoft.Json;
 using ICSharpCode.SharpZipLib.Zip;
 using ThoughtWorks.QRCode.Codec;
 using System.Configuration;
-using TW.Tool;
 namespace Libraries
 {
     public class Configuratio : PubInfo

@@ -86,7 +86,7 @@ namespace Libraries
                     Model.SQLEx = sb.ToString();
                     int count, i;
                     string name = "Tb_Corp_RelationConnect";
-                    ds = BaseGetData.GetList(BLL.KernelDev.AppKDev.AppWebSettings("SQLContionString").ToString(), out count, out i, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, name, "IID");
+                    ds = BaseGetData.GetList(KernelDev.AppKDev.AppWebSettings("SQLContionString").ToString(), out count, out i, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, name, "IID");
                     strData = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 #endregion

@@ -1,11 +1,9 @@
-using DBComTables.TELTEVIA.WorkBook;
 using System;
 using System.Data;
 using System.Text;
 using BusinessRule;
 using DBComTables;
 using DBComTables.House;
-using DBComTables.Station;
 using DBComTables.Sys;
 using ELBELIA.Model;
 using ELBELIA.Model.HSPR;

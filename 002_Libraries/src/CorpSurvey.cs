@@ -85,7 +85,7 @@ namespace Libraries
                     Model.SQLEx = sb.ToString();
                     int count, i;
                     string name = "Tb_Corp_Survey";
-                    ds = BaseGetData.GetList(BLL.KernelDev.AppKDev.AppWebSettings("SQLContionString").ToString(), out count, out i, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SurveyID", 1, name, "SurveyID");
+                    ds = BaseGetData.GetList(KernelDev.AppKDev.AppWebSettings("SQLContionString").ToString(), out count, out i, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SurveyID", 1, name, "SurveyID");
                     strData = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 #endregion

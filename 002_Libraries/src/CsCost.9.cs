@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using ELBELIA.BLL.Cost;
 using ELBELIA.Model.Cost;
 using System.Web;
-using Architect.Business.EasyUI;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Dapper;

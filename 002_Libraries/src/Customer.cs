@@ -3,7 +3,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Web;
-using TWBasePage;
 using System.Text;
 using ELBELIA.DBUtility;
 using ELBELIA.Model;

@@ -3,10 +3,8 @@ using System.Linq;
 using System.Data;
 using System.Web;
 using System.Text;
-using KernelDev.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Libraries.Model;
 using TWTools;
 
 namespace Libraries

@@ -2,11 +2,9 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Data.SqlClient;
-using DBComTables.Rights;
 using ELBELIA.DBUtility;
 using ELBELIA.Model.HSPR;
 using ELBELIA.BLL.HSPR;
-using Await.Utils;
 
 namespace Libraries
 {

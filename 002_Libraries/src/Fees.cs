@@ -1,6 +1,6 @@
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 namespace Libraries
 {
-    using BLL;
     using BusinessRule;
     using DBComTables.Charges;
     using DBComTables.House;
@@ -23,7 +23,6 @@ namespace Libraries
     using System.Text;
     using TWTools;
     using TypeRule;
-    using Web.Down;
 
     public class Fees : PubInfo
     {

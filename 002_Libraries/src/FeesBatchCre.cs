@@ -11,11 +11,7 @@ using BusinessRule;
 using ELBELIA.Model;
 using ELBELIA.DBUtility;
 using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
-using DBComTables.MapComTable;
 using ICSharpCode.SharpZipLib.Zip; //解压缩
-using Aliyun.OSS;
-using Aliyun.OSS.Model;
-using RuleDataAchieve.Analysis;
 using Model;
 using System.IO.Compression;
 using NPOI.HSSF.UserModel;
@@ -32,7 +28,6 @@ using System.Web;
 using NPOI.HPSF;
 using NPOI.HSSF.Util;
 using DapperExtensions;
-using TelteTec.Logging;
 
 
 namespace Libraries

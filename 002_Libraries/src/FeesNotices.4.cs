@@ -1,12 +1,10 @@
 using System.Data;
 using System.Data.Common;
 using System.Transactions;
-using BLL;
 using Model;
 using System.Data.SqlClient;
 using System.Web.UI;
 using System;
-using RuleDataAchieve.CustomerService;
 using System.Web.Script.Serialization;
 using System.Security.Cryptography;
 using System.Web;

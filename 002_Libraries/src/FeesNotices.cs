@@ -3,6 +3,7 @@ using DBComTables.Charges;
 using System;
 using System.Data;
 using System.Web.UI.WebControls;
+using ReportSuper;
 
 namespace Libraries
 {

@@ -11,8 +11,6 @@ using ELBELIA.Model;
 using ELBELIA.Model.Task;
 using Newtonsoft.Json;
 using System.Data.Common;
-using BOCOM_BK.Common;
-using BOCOM_BK.Model;
 namespace Libraries
 {
     /// <summary>

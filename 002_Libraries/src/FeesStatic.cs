@@ -11,15 +11,11 @@ using System.Web.Configuration;
 using BusinessRule;
 using DBComTables.Sys;
 using DBComTables.House;
-using DBComTables.Finance;
-using DBComTables.Inf;
-using DBComTables.Inf.Oa;
 using ELBELIA.Model.Sys;
 using ELBELIA.BLL.Sys;
 using ELBELIA.Model;
 using Common;
 using ELBELIA.Model.House;
-using Beltelor.JSON;
 using Newtonsoft.Json;
 using TWTools;
 

@@ -162,7 +162,7 @@ namespace Libraries
                 Tb_Task tmp = conn.Query<Tb_Task>(sqltemp, new
                 {
                     Id = dt.Rows[0]["Id"].ToString()
-                }, true).SingleOrDefault();
+                }, buffered: true).SingleOrDefault();
                 tmp.Curr = 0;
                 tmp.IsComplete = 0;
                 tmp.SqlEx = ExecuteStatStr(Data);

@@ -1,6 +1,5 @@
 using Common;
 using Dapper;
-using DBComTables.Base;
 using DBComTables.TELTEVIA;
 using ELBELIA.DBUtility;
 using System;

@@ -2,7 +2,6 @@ using DBComTables.TELTEVIA;
 using System;
 using System.Data.SqlClient;
 using Dapper;
-using Aliyun.OSS;
 using DBComTables;
 using DapperExtensions;
 using Common;

@@ -5,7 +5,6 @@ using Common;
 using Dapper;
 using DBComTables.TELTEVIA;
 using ELBELIA.DBUtility;
-using LMWebService;
 using ELBELIA.Model.Sys;
 using System;
 using System.Data;

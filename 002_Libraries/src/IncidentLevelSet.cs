@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using System.Text;
 using Model;
-using BLL;
 
 namespace Libraries
 {

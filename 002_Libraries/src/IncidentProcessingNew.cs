@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using ELBELIA.DBUtility;
-using BLL.Premises;
 using Common;
 using Dapper;
 using DapperExtensions;
 using System.Data.SqlClient;
-using CommonClass;
-using BLL.BLLCommClass;
-using CommLib;
 
 namespace Libraries
 {

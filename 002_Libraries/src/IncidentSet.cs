@@ -10,6 +10,7 @@ using DBComTables.TELTEVIA;
 using Model;
 using TWTools;
 using ELBELIA.DBUtility;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 
 ///<summary>
 ///报事（事件录入）业务功能类

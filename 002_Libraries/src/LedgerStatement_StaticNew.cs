@@ -165,7 +165,7 @@ namespace Libraries
                 Tb_Task tmp = conn.Query<Tb_Task>(sqltemp, new
                 {
                     Id = dt.Rows[0]["Id"].ToString()
-                }, true).SingleOrDefault();
+                }, buffered: true).SingleOrDefault();
                 tmp.Curr = 0;
                 tmp.IsComplete = 0;
                 tmp.MessageInfo = "初始化报表";

@@ -6,7 +6,6 @@ using System.Web.Security;
 using KernelDev;
 using TypeRule;
 using Model;
-using BLL;
 using TWTools;
 using Helper = TWTools.Helper;
 using VelneRo = BusinessRule.VelneRo;

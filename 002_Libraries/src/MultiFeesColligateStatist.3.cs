@@ -6,7 +6,6 @@ using ELBELIA.Model.Sys;
 using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using System.Data.Common;
-using BLL;
 using Model;
 using Common;
 using BusinessRule;

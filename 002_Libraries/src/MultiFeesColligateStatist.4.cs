@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Web;
 using System.Web.SessionState;
-using BLL;
 using System.Collections;
 
 namespace Libraries

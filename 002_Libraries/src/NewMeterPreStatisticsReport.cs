@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using ELBELIA.DBUtility;
 
 using Common;
-using DBCom;
 namespace Libraries
 {
     /// <summary>

@@ -11,6 +11,7 @@ using ELBELIA.DBUtility;
 using BusinessRule;
 using ELBELIA.Model;
 using ELBELIA.Model.Task;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 
 #endregion
 

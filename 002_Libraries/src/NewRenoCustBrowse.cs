@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using ELBELIA.DBUtility;
 using BusinessRule;
 using Newtonsoft.Json.Linq;
+using ReportSuper;
 
 namespace Libraries
 {

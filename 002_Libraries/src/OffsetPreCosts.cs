@@ -9,10 +9,8 @@ using ELBELIA.DBUtility;
 using Dapper;
 using DapperExtensions;
 using Libraries.核心;
-using DBComTables.OrgTable;
 using TWTools;
 using ELBELIA.Model.Task;
-using RuleDataAchieve.PubInfo;
 
 
 namespace Libraries

@@ -11,10 +11,6 @@ using System.Web;
 using ELBELIA.BLL.HSPR;
 using DBComTables.BackSys;
 using DBComTables.Corp;
-using KJEasyUI.Entities.PagerLoad;
-using KJEasyUI.Entities.PagerParam;
-using DBComTables.RES;
-using MILAREN.Web.App.Code;
 
 namespace Libraries
 {

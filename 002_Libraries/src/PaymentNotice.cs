@@ -1,6 +1,4 @@
-using BLL;
 using BusinessRule;
-using BusinessRule.Payment;
 using Common;
 using DBComTables.House;
 using ELBELIA.DBUtility;

@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using BussFlowDesign;
-using BussFlowDesign.Form;
 using ELBELIA.DBUtility;
 using System.Web;
 using Dapper;

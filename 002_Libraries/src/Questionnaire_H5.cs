@@ -11,7 +11,6 @@ namespace Libraries
     using Common;
     using Dapper;
     using DBComTables.TELTEVIA;
-    using ExpertOne.MSG;
     using ELBELIA.DBUtility;
     using Newtonsoft.Json.Linq;
 

@@ -4,7 +4,6 @@ using System.Text;
 using System.Data;
 using System.Dynamic;
 using Model;
-using BLL;
 using ELBELIA.DBUtility;
 using DBComTables;
 using Common;

@@ -8,15 +8,10 @@ using System.Web.Security;
 using System.Web.SessionState;
 using Model;
 using KernelDev;
-using BLL;
 using BusinessRule;
 using ELBELIA.DBUtility;
 using DBComTables;
-using Libraries.BaseSQL;
-using Libraries.Charges;
-using Libraries.Common;
 using TWTools;
-using Libraries.BaseData;
 
 namespace Libraries
 {

@@ -16,9 +16,7 @@ using System.IO.Compression;
 using System.Transactions;
 using System.Runtime.InteropServices;
 using ELBELIA.DBUtility;
-using BLL;
 using Model;
-using KernelDev.DataAchieve;
 using DBComTables.Incident;
 
 namespace Libraries

@@ -7,24 +7,18 @@ using BusinessRule;
 using DBComTables.Incident;
 using DBComTables;
 using Common;
-using DBComTables.SMS;
 using System.Data.OleDb;
 using NPOI.HSSF.UserModel;
-using DBComTables.Servey;
 using DBComTables.Sys;
 using ELBELIA.DBUtility;
-using SafeCloudSystem.StatusOpt;
-using SafeCloudSystem.BLL.Flow;
-using SafeCloudSystem.BLL.Proc.Condition;
 using System.Web.UI.HtmlControls;
 using static System.DateTime;
-using SafeCloudSystem.Model;
 using DateTime = System.DateTime;
 using System.Web.UI;
 using System.Dynamic;
 using NPOI.XSSF.UserModel;
-using BLL;
 using Newtonsoft.Json;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 
 namespace Libraries
 {

@@ -1,15 +1,6 @@
 using BusinessRule;
 using DBComTables.TELTEVIA;
 using ELBELIA.DBUtility;
-using Libraries.BaseReport.NPOIExcel;
-using Libraries.BLL;
-using Libraries.Common;
-using Libraries.Common.Extensions;
-using Libraries.DBComTables.Contract;
-using Libraries.Model;
-using Libraries.Model.CustomizedView;
-using Libraries.Model.HSPR;
-using Libraries.核心.Constant;
 using System;
 using System.Data;
 using System.Data.SqlClient;

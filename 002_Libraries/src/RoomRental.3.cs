@@ -5,8 +5,6 @@ using System.Web;
 using System.Data.SqlClient;
 using System.Transactions;
 using BusinessRule;
-using Aliyun.OSS;
-using Aliyun.OSS.Common;
 using TWTools;
 using TypeRule;
 using ELBELIA.DBUtility;

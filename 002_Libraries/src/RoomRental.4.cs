@@ -3,7 +3,6 @@ using System.Data;
 using Common;
 using BusinessRule;
 using DBComTables.TELTEVIA;
-using DBComTables.TB;
 using System.Data.SqlClient;
 
 namespace Libraries

@@ -5,6 +5,7 @@ using System.Data;
 using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using BusinessRule;
+using DbHelperSQL = ELBELIA.DBUtility.DbHelperSQL;
 namespace Libraries
 {
     /// <summary>1.9.11.根菜单对应权限</summary>

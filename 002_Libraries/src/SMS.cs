@@ -9,17 +9,7 @@ using ELBELIA.DBUtility;
 using System.Data.SqlClient;
 using BusinessRule;
 using DBComTables.BackSys;
-using DBComTables.Lease;
-using DBComTables.HRSalary;
-using DBComTables.Worker;
-using DBComTables.Customer;
-using DBComTables.HouSys;
 using DBComTables.Charges;
-using DBComTables.DevInfo;
-using DBComTables.Base;
-using DBComTables.Assets;
-using DBComTables.ToOA;
-using DBComTables.ToOA_Item;
 using DBComTables.Sms;
 
 namespace Libraries

@@ -1,7 +1,6 @@
 using DBComTables.TELTEVIA;
 using System;
 using System.Web;
-using KernelDev.Packaging;
 
 namespace Libraries
 {

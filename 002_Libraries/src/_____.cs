@@ -1,6 +1,5 @@
 using System;
 using BusinessRule;
-using DBComTables.TW;
 using DBComTables.TELTEVIA;
 using DBComTables;
 using System.Text;

@@ -8,15 +8,9 @@ using System.Web;
 using DBComTables;
 using BusinessRule;
 using DBComTables.Charges;
-using DBComTables.PublicTable;
-using DBComTables.Contract;
-using DBComTables.Customer;
 using TWTools;
 using System.Web.SessionState;
-using DBComTables.TWApp;
-using DBComTables.Room;
 using TypeRule;
-using DBComTables.CorpClass;
 
 namespace Libraries
 {

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TWControl;
-using KernelRule;
 using BusinessRule;
 using System.Data;
 using TypeRule;
-using IXDENIA;
 using DBComTables.Sys;
 using System.Data.SqlClient;
 

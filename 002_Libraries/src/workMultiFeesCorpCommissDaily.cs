@@ -6,13 +6,9 @@ using System.Web;
 using BusinessRule;
 using DBComTables;
 using DBComTables.Charges;
-using DBComTables.ShopFitment;
-using DBComTables.Property;
-using DBComTables.Business;
 
 using ELBELIA.DBUtility;
 using Libraries;
-using Libraries.Class;
 using Dapper;
 using DapperExtensions;
 namespace Libraries

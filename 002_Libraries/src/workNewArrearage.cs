@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using BLL;
 using System.Transactions;
 using Common;
-using BusinessRule.Arrearage;
 using DapperExtensions;
 
 namespace Libraries

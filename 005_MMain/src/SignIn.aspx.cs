@@ -30,6 +30,7 @@ namespace M_Main
             LoginOrganCode = Field("OrganCode");
             LoginRoles = Field("Roles");
             LoginDepCode = Field("DepCode");
+            LoginReportWebServiceUrl = Setting("ReportWebServiceUrl", "");
             foreach (string key in Request.Params.AllKeys)
             {
                 if (key != null && key.StartsWith("Login")) SetSessionValue(key, Request.Params[key]);

@@ -20,6 +20,10 @@ namespace ReportSuper
         public string UserName = "";
         public string UserCode = "";
         public string Rnd = "";
+        /// <summary>最近一次 Print 生成的文件名（Report 目录下）</summary>
+        public string PrintEtFileName = "";
+        /// <summary>最近一次 Print 的下载文件名</summary>
+        public string PrintFileName = "";
 
         private readonly List<KeyValuePair<int[], string>> Cells = new List<KeyValuePair<int[], string>>();
         private readonly List<KeyValuePair<string, bool>> Commands = new List<KeyValuePair<string, bool>>();
@@ -35,6 +39,22 @@ namespace ReportSuper
         public void SetCommand(string Command, bool AfterRows)
         {
             Commands.Add(new KeyValuePair<string, bool>(Command, AfterRows));
+        }
+
+        /// <summary>
+        /// SetColWidth 列,宽(字符) ／ InsertRow 行：在写数据行之前执行
+        /// </summary>
+        public void SetCommand(string Command)
+        {
+            SetCommand(Command, false);
+        }
+
+        /// <summary>
+        /// 写完数据行之后设置行高（磅），0 为隐藏该行
+        /// </summary>
+        public void SetRowHeight(int Row, int Height)
+        {
+            SetCommand("SetRowHeight " + Row.ToString() + "," + Height.ToString(), true);
         }
 
         /// <summary>
@@ -107,6 +127,8 @@ namespace ReportSuper
                 book.Write(fs);
             }
             book.Close();
+            PrintEtFileName = fileName;
+            PrintFileName = TemplateName + ".xls";
             return fileName;
         }
 
@@ -193,7 +215,27 @@ namespace ReportSuper
                 string name = space < 0 ? c.Key : c.Key.Substring(0, space);
                 string[] args = space < 0 ? new string[0] : c.Key.Substring(space + 1).Split(',');
 
-                if (name == "MergeCells")
+                if (name == "SetColWidth")
+                {
+                    sheet.SetColumnWidth(int.Parse(args[0]) - 1, int.Parse(args[1]) * 256);
+                }
+                else if (name == "InsertRow")
+                {
+                    int row = int.Parse(args[0]) - 1;
+                    if (row <= sheet.LastRowNum) sheet.ShiftRows(row, sheet.LastRowNum, 1);
+                    sheet.CreateRow(row);
+                }
+                else if (name == "SetRowHeight")
+                {
+                    IRow row = sheet.GetRow(int.Parse(args[0]) - 1) ?? sheet.CreateRow(int.Parse(args[0]) - 1);
+                    if (int.Parse(args[1]) == 0) row.ZeroHeight = true;
+                    else row.HeightInPoints = int.Parse(args[1]);
+                }
+                else if (name == "NotScrollRows")
+                {
+                    sheet.CreateFreezePane(0, int.Parse(c.Key.Substring(c.Key.IndexOf('=') + 1).Trim()));
+                }
+                else if (name == "MergeCells")
                 {
                     sheet.AddMergedRegion(new CellRangeAddress(int.Parse(args[0]) - 1, int.Parse(args[2]) - 1, int.Parse(args[1]) - 1, int.Parse(args[3]) - 1));
                 }

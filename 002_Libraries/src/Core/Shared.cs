@@ -52,6 +52,15 @@ namespace Libraries
     }
 
     /// <summary>
+    /// 排序参数取值：0 升序 1 降序
+    /// </summary>
+    public static class SortStyle
+    {
+        public const int Ascending = 0;
+        public const int Descending = 1;
+    }
+
+    /// <summary>
     /// 上传的附件（附件名、保存路径、编号）
     /// </summary>
     public class UpLoadFileInfo
@@ -425,6 +434,19 @@ namespace Common
         public static string ToJsonModel(this DataTable dt)
         {
             return Common.SystemBase.UtilsExtension.ToJsonModel(dt);
+        }
+
+        /// <summary>
+        /// 表转 EasyUI 表格 JSON（同 JSONHelper.DataTableToEasyUiJson）
+        /// </summary>
+        public static string DataTableToEasyUiJson(this DataTable dt)
+        {
+            return Libraries.JSONHelper.DataTableToEasyUiJson(dt);
+        }
+
+        public static string ToEasyUIDataGrid(this DataTable dt)
+        {
+            return Libraries.JSONHelper.DataTableToEasyUiJson(dt);
         }
     }
 }

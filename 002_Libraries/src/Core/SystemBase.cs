@@ -135,6 +135,14 @@ namespace Common.SystemBase
         }
 
         /// <summary>
+        /// 表转 JSON（同 JSONHelper.FromDataTable）
+        /// </summary>
+        public static string FromDataTable(this DataTable dt)
+        {
+            return Libraries.JSONHelper.FromDataTable(dt);
+        }
+
+        /// <summary>
         /// 分页数据集（表 0 行、表 1 TotalSize）转表格 JSON {"total":…,"rows":[…]}
         /// </summary>
         public static string ToDataGrid(this DataSet ds)

@@ -7,5 +7,6 @@ namespace ELBELIA.BLL.Pm
     public class Bll_Tb_Pm_ShiftType
     {
         public bool Update(Tb_Pm_ShiftType model) { return TableSql.Update(model, "ShiftTypeID") > 0; }
+        public bool Add(Tb_Pm_ShiftType model) { return TableSql.Insert(model) > 0; }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Data.SqlClient;
-using Await.Utils;
 using ELBELIA.DBUtility;
 
 namespace Libraries.逻辑.基础管理.车位管理

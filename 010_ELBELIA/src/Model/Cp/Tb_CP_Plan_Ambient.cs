@@ -1,0 +1,22 @@
+using System;
+
+namespace ELBELIA.Model.Cp
+{
+    /// <summary>A row of table Tb_CP_Plan_Ambient.</summary>
+    [Serializable]
+    public class Tb_CP_Plan_Ambient
+    {
+        public string PlanId { get; set; }
+        public DateTime? AddTime { get; set; }
+        public string AddUserCode { get; set; }
+        public string AuditingRemark { get; set; }
+        public DateTime? DelTime { get; set; }
+        public string DelUserCode { get; set; }
+        public int? IsAuditing { get; set; }
+        public int? IsDelete { get; set; }
+        public int? IsEnable { get; set; }
+        public string MustCheckPointNum { get; set; }
+        public decimal? OtherPointPercentage { get; set; }
+        public int? PointNum { get; set; }
+    }
+}
