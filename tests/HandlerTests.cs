@@ -84,5 +84,32 @@ namespace Tests
                 Assert.Contains("t-7", update);
             }
         }
+
+        [Fact]
+        public async Task PersonSaveWritesThePersonAndTheListFiltersByNameAndDepartment()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(corpId: "1001");
+                web.SetRules(new { match = "Tb_Sys_FunctionPope", columns = new[] { "n:int" }, rows = new[] { new object[] { 1 } } });
+                var saved = await web.Handler("CSPerson", "SavePersonList", new Dictionary<string, string>
+                {
+                    ["OpType"] = "insert", ["Id"] = "p-0001", ["Name"] = "张测试", ["PaperCode"] = "110101199001011234",
+                    ["Sex"] = "男", ["MobilePhone"] = "13800000001", ["DepCode"] = "0101",
+                });
+                Assert.Equal("true", saved);
+                var insert = web.SqlLog().Single(l => l.Contains("INSERT INTO [Tb_Pm_PersonList]"));
+                foreach (var value in new[] { "p-0001", "张测试", "110101199001011234", "13800000001" })
+                    Assert.Contains(value, insert);
+
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "Id:nvarchar", "Name:nvarchar" },
+                    rows = new[] { new object[] { "p-0001", "张测试" }, new object[] { "p-0002", "张二" } }, outputs = new { PageCount = 1, Counts = 2 } });
+                var list = await web.Handler("CSPerson", "SelectPersonList", new Dictionary<string, string> { ["Name"] = "张", ["DepCode"] = "0101", ["page"] = "1", ["rows"] = "10" });
+                Assert.Contains("张二", list);
+                var call = web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("Name LIKE '%张%'", call);
+                Assert.Contains("0101%", call);
+            }
+        }
     }
 }
