@@ -49,5 +49,28 @@ namespace Tests
                 Assert.Contains("2026-12-01", insert);
             }
         }
+
+        [Fact]
+        public async Task IncidentFreeApplySaveSendsTheEnteredReasonAndIsApprovedWithoutAuditSteps()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "view_HSPR_TorroTix_Search_Filter", columns = new[] { "CommID:int", "IncidentNum:nvarchar", "RoomSign:nvarchar",
+                    "CoordinateNum:nvarchar", "BigCorpTypeID:nvarchar", "BigTypeName:nvarchar", "FineCorpTypeID:nvarchar", "FineTypeName:nvarchar" },
+                    rows = new[] { new object[] { 1001001, "BS-0055", "1-2-301", "XT-0055", "01", "维修", "0101", "水电" } } },
+                    new { match = "Tb_HSPR_IncidentAuditingSet", columns = new[] { "n:int" }, rows = new[] { new object[] { 0 } } });
+                const string path = "/TorroTix/IncidentFreeApplyManageDetail.aspx?OPType=insert&IncidentID=55";
+                var html = await web.Page(path);
+                Assert.Contains("BS-0055", html);
+
+                await web.PostBack(path, html, "BtnSaveStartWorkFlow", "", new Dictionary<string, string> { ["Title"] = "免费维修申请", ["DelayReason"] = "保修期内" });
+                var log = web.SqlLog();
+                var insert = log.Single(l => l.Contains("insert into Tb_HSPR_IncidentFreeApply"));
+                foreach (var value in new[] { "'免费维修申请'", "'保修期内'", "'BS-0055'", "'55'" })
+                    Assert.Contains(value, insert);
+                Assert.Contains(log, l => l.Contains("AuditState='已审核'"));
+            }
+        }
     }
 }

@@ -55,12 +55,13 @@ namespace Tests
             return html;
         }
 
-        /// <summary>The postback that a control of the page raises (__doPostBack(target, argument)), with the page's hidden state and the given fields.</summary>
+        /// <summary>The postback that a control of the page raises (__doPostBack(target, argument)), with the page's inputs as served and the given fields.</summary>
         public async Task<string> PostBack(string path, string html, string target, string argument, IDictionary<string, string> fields)
         {
             var form = new Dictionary<string, string>();
-            foreach (Match m in Regex.Matches(html, "<input[^>]*type=\"hidden\"[^>]*>"))
+            foreach (Match m in Regex.Matches(html, "<input[^>]*>"))
             {
+                if (Regex.IsMatch(m.Value, "type=\"(button|submit|checkbox|radio|image|file)\"")) continue;
                 var name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
                 if (name != "") form[name] = WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value);
             }
