@@ -74,6 +74,25 @@ namespace Tests
             return answer;
         }
 
+        /// <summary>The same postback sent as multipart/form-data with one file in the named input.</summary>
+        public async Task<string> PostBackFile(string path, string html, string target, string fileInput, string fileName, byte[] file)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (Match m in Regex.Matches(html, "<input[^>]*type=\"hidden\"[^>]*>"))
+            {
+                var name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
+                if (name != "__EVENTTARGET" && name != "__EVENTARGUMENT")
+                    form.Add(new StringContent(WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value)), name);
+            }
+            form.Add(new StringContent(target), "__EVENTTARGET");
+            form.Add(new StringContent(""), "__EVENTARGUMENT");
+            form.Add(new ByteArrayContent(file), fileInput, fileName);
+            var r = await Http.PostAsync(Root + path, form);
+            var answer = await r.Content.ReadAsStringAsync();
+            Assert.True(r.IsSuccessStatusCode, path + ": " + r.StatusCode + "\n" + answer);
+            return answer;
+        }
+
         /// <summary>The lines that the SQL Server stand-in logged since this client was made.</summary>
         public string[] SqlLog()
         {
