@@ -91,6 +91,14 @@ public static partial class AppGlobal
     }
 
     /// <summary>
+    /// 年、月、日、时、分、秒、毫秒组成时间；日超过当月天数时取月末
+    /// </summary>
+    public static DateTime CheckDateTime(int Year, int Month, int Day, int Hour, int Minute, int Second, int Millisecond)
+    {
+        return CheckDateValue(Year, Month, Day, Hour, Minute, Second).AddMilliseconds(Millisecond);
+    }
+
+    /// <summary>
     /// 年、月、日、时、分、秒组成时间文本 yyyy-MM-dd HH:mm:ss；日超过当月天数时取月末
     /// </summary>
     public static string CheckDateTime(string Year, string Month, string Day, string Hour, string Minute, string Second)
@@ -590,5 +598,19 @@ public static partial class AppGlobal
     }
 
     private static readonly object LanlingLogGate = new object();
+    #endregion
+
+    #region 微信推送
+    /// <summary>
+    /// 登记一条微信推送（信息编号、类别、发送机构）。微信推送服务不在本机：这里是其替身，
+    /// 每条推送记一行到 appSettings 的 WXPushStandInLog 所指文件（默认：临时目录 wx-push-standin.log）
+    /// </summary>
+    public static void InsertWXPush(string InfoID, DataTable Data, string PushType, string ConnStr, string OrganName)
+    {
+        string log = ConfigurationManager.AppSettings["WXPushStandInLog"];
+        if (string.IsNullOrEmpty(log)) log = Path.Combine(Path.GetTempPath(), "wx-push-standin.log");
+        string line = string.Join("\t", DateTime.Now.ToString("s"), InfoID, PushType, OrganName);
+        lock (LanlingLogGate) File.AppendAllText(log, line.Replace("\r", " ").Replace("\n", " ") + Environment.NewLine);
+    }
     #endregion
 }

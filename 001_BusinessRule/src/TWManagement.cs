@@ -83,6 +83,7 @@ namespace BusinessRule
         public void SupplierDelete(string SupplierCode)
         {
             RDAManagementSupplier rda = new RDAManagementSupplier();
+            rda.Item = new TbManagementSupplier();
             rda.Item.SupplierCode = SupplierCode;
             DAccess.Excute(rda.SQLParamters(DbParamtersEnum.Delete));
             this.Dispose();
@@ -116,6 +117,7 @@ namespace BusinessRule
         public void ServiceDelete(string ServiceCode)
         {
             RDAManagementService rda = new RDAManagementService();
+            rda.Item = new TbManagementService();
             rda.Item.ServiceCode = ServiceCode;
             DAccess.Excute(rda.SQLParamters(DbParamtersEnum.Delete));
             this.Dispose();
@@ -149,6 +151,7 @@ namespace BusinessRule
         public void OrderDelete(string OrderCode)
         {
             RDAManagementOrder rda = new RDAManagementOrder();
+            rda.Item = new TbManagementOrder();
             rda.Item.OrderCode = OrderCode;
             DAccess.Excute(rda.SQLParamters(DbParamtersEnum.Delete));
             this.Dispose();

@@ -20,7 +20,7 @@ namespace BusinessRule
             this.Dispose();
         }
 
-        public void Mid_BD_Expense_Insert(string FNumber, string FName)
+        public int Mid_BD_Expense_Insert(string FNumber, string FName)
         {
             DbParamters P = new DbParamters();
             P.CommandText = "Proc_Mid_BD_Expense_Insert";
@@ -28,8 +28,9 @@ namespace BusinessRule
             P.ProcParamters = "@FNumber,@FName";
             P.Add("FNumber", FNumber, 50);
             P.Add("FName", FName, 255);
-            DAccess.Excute(P);
+            int n = DAccess.Excute(P);
             this.Dispose();
+            return n;
         }
 
         public DataTable Mid_BD_Expense_Filter(string SQLEx)
@@ -57,7 +58,7 @@ namespace BusinessRule
             this.Dispose();
         }
 
-        public void Mid_BD_Customer_Insert(string FNumber, string FName)
+        public int Mid_BD_Customer_Insert(string FNumber, string FName)
         {
             DbParamters P = new DbParamters();
             P.CommandText = "Proc_Mid_BD_Customer_Insert";
@@ -65,8 +66,9 @@ namespace BusinessRule
             P.ProcParamters = "@FNumber,@FName";
             P.Add("FNumber", FNumber, 50);
             P.Add("FName", FName, 255);
-            DAccess.Excute(P);
+            int n = DAccess.Excute(P);
             this.Dispose();
+            return n;
         }
 
         public DataTable Mid_BD_Customer_Filter(string SQLEx)
@@ -94,7 +96,7 @@ namespace BusinessRule
             this.Dispose();
         }
 
-        public void Mid_BD_Department_Insert(string FNumber, string FName)
+        public int Mid_BD_Department_Insert(string FNumber, string FName)
         {
             DbParamters P = new DbParamters();
             P.CommandText = "Proc_Mid_BD_Department_Insert";
@@ -102,8 +104,9 @@ namespace BusinessRule
             P.ProcParamters = "@FNumber,@FName";
             P.Add("FNumber", FNumber, 50);
             P.Add("FName", FName, 255);
-            DAccess.Excute(P);
+            int n = DAccess.Excute(P);
             this.Dispose();
+            return n;
         }
 
         public DataTable Mid_BD_Department_Filter(string SQLEx)
@@ -131,7 +134,7 @@ namespace BusinessRule
             this.Dispose();
         }
 
-        public void Mid_ORG_Organizations_Insert(string FNumber, string FName)
+        public int Mid_ORG_Organizations_Insert(string FNumber, string FName)
         {
             DbParamters P = new DbParamters();
             P.CommandText = "Proc_Mid_ORG_Organizations_Insert";
@@ -139,8 +142,9 @@ namespace BusinessRule
             P.ProcParamters = "@FNumber,@FName";
             P.Add("FNumber", FNumber, 50);
             P.Add("FName", FName, 255);
-            DAccess.Excute(P);
+            int n = DAccess.Excute(P);
             this.Dispose();
+            return n;
         }
 
         public DataTable Mid_ORG_Organizations_Filter(string SQLEx)
@@ -168,7 +172,7 @@ namespace BusinessRule
             this.Dispose();
         }
 
-        public void Mid_BAS_AssistantDataEntry_Insert(string FNumber, string FName, string FType)
+        public int Mid_BAS_AssistantDataEntry_Insert(string FNumber, string FName, string FType)
         {
             DbParamters P = new DbParamters();
             P.CommandText = "Proc_Mid_BAS_AssistantDataEntry_Insert";
@@ -177,8 +181,9 @@ namespace BusinessRule
             P.Add("FNumber", FNumber, 50);
             P.Add("FName", FName, 255);
             P.Add("FType", FType, 50);
-            DAccess.Excute(P);
+            int n = DAccess.Excute(P);
             this.Dispose();
+            return n;
         }
 
         public DataTable Mid_BAS_AssistantDataEntry_Filter(string SQLEx)
@@ -206,7 +211,7 @@ namespace BusinessRule
             this.Dispose();
         }
 
-        public void Mid_CN_BankAcnt_Insert(string FNumber, string FName, string FCreateOrgId, string FUseOrgId, string FBankID)
+        public int Mid_CN_BankAcnt_Insert(string FNumber, string FName, string FCreateOrgId, string FUseOrgId, string FBankID)
         {
             DbParamters P = new DbParamters();
             P.CommandText = "Proc_Mid_CN_BankAcnt_Insert";
@@ -217,8 +222,9 @@ namespace BusinessRule
             P.Add("FCreateOrgId", FCreateOrgId, 50);
             P.Add("FUseOrgId", FUseOrgId, 50);
             P.Add("FBankID", FBankID, 50);
-            DAccess.Excute(P);
+            int n = DAccess.Excute(P);
             this.Dispose();
+            return n;
         }
 
         public DataTable Mid_CN_BankAcnt_Filter(string SQLEx)

@@ -88,7 +88,7 @@ namespace Libraries
             string strWhere = string.Empty;
             try
             {
-                strWhere += " AND IsDelete = 0  And CommID = '" + PubInfo.Bp.LoginCommID + "' ";
+                strWhere += " AND IsDelete = 0  And CommID = '" + Bp.LoginCommID + "' ";
                 if (dr.Table.Columns.Contains("ParkName") && !string.IsNullOrEmpty(dr["ParkName"].ToString()))
                 {
                     strWhere += string.Format(" AND ParkName like '{0}%' ", ToSqlText(dr["ParkName"]));
@@ -100,7 +100,7 @@ namespace Libraries
 
                 string strView = "View_Tb_Carpark_BangDao_ChargeMeal";
 
-                System.Data.DataSet ds = BaseGetData.GetList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "ParkCode", 1, strView, "ParkCode");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -131,7 +131,7 @@ namespace Libraries
                 System.Data.DataTable dt = new System.Data.DataTable();
                 System.Data.DataSet ds = new System.Data.DataSet();
                 StringBuilder sb = new StringBuilder();
-                string commid = PubInfo.Bp.LoginCommID, userCode = PubInfo.Bp.LoginUserCode;
+                string commid = Bp.LoginCommID, userCode = Bp.LoginUserCode;
 
                 string parkId = "";//车场ID
                 string reqId = "";//请求ID
@@ -158,7 +158,7 @@ namespace Libraries
 
                 string strView = "Tb_KeTuo_TemporaryStop";
 
-                ds = BaseGetData.GetList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, sb.ToString(), Convert.ToInt32(para["page"]), Convert.ToInt32(para["rows"].ToString()),
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, sb.ToString(), Convert.ToInt32(para["page"]), Convert.ToInt32(para["rows"].ToString()),
                     "payTime", 1, strView, "ID");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -186,7 +186,7 @@ namespace Libraries
             string strWhere = string.Empty;
             try
             {
-                strWhere += " AND IsDelete = 0  And CommID = '" + PubInfo.Bp.LoginCommID + "' ";
+                strWhere += " AND IsDelete = 0  And CommID = '" + Bp.LoginCommID + "' ";
                 if (dr.Table.Columns.Contains("ParkName") && !string.IsNullOrEmpty(dr["ParkName"].ToString()))
                 {
                     strWhere += string.Format(" AND ParkName like '{0}%' ", ToSqlText(dr["ParkName"]));
@@ -194,7 +194,7 @@ namespace Libraries
 
                 string strView = "View_Carpark_BangDao_ParkZoneConfig";
 
-                System.Data.DataSet ds = BaseGetData.GetList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "ParkCode", 1, strView, "ParkCode");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -256,7 +256,7 @@ namespace Libraries
                             return Common.JsonExtensions.ToJson(resultMessage);
                         }
                         ParkCode = ToSqlText(dr["ParkCode"]);
-                        sql = " EXEC [Proc_Tb_Carpark_BangDao_TaskCarryOut] @CommID = '" + CommId + "',@Service='" + Service + "',@ParkID=NULL,@FeesID=NULL,@UserCode = '" + PubInfo.Bp.LoginUserCode + "',@SourceType=1,@ParkCode='" + ParkCode + "' ";
+                        sql = " EXEC [Proc_Tb_Carpark_BangDao_TaskCarryOut] @CommID = '" + CommId + "',@Service='" + Service + "',@ParkID=NULL,@FeesID=NULL,@UserCode = '" + Bp.LoginUserCode + "',@SourceType=1,@ParkCode='" + ParkCode + "' ";
                         break;
                     case "车位同步":
                     case "车位强制退费删除":
@@ -268,7 +268,7 @@ namespace Libraries
                             return Common.JsonExtensions.ToJson(resultMessage);
                         }
                         ParkID = ToSqlText(dr["ParkID"]);
-                        sql = " EXEC [Proc_Tb_Carpark_BangDao_TaskCarryOut] @CommID = '" + CommId + "',@Service='" + Service + "',@ParkID='" + ParkID + "',@FeesID=NULL,@UserCode = '" + PubInfo.Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
+                        sql = " EXEC [Proc_Tb_Carpark_BangDao_TaskCarryOut] @CommID = '" + CommId + "',@Service='" + Service + "',@ParkID='" + ParkID + "',@FeesID=NULL,@UserCode = '" + Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
                         break;
                     case "车位退费":
                         if (!dr.Table.Columns.Contains("ParkID") || string.IsNullOrEmpty(dr["ParkID"].ToString()))
@@ -285,7 +285,7 @@ namespace Libraries
                             return Common.JsonExtensions.ToJson(resultMessage);
                         }
                         FeesID = ToSqlText(dr["FeesID"]);
-                        sql = " EXEC [Proc_Tb_Carpark_BangDao_TaskCarryOut] @CommID = '" + CommId + "',@Service='车位退费',@ParkID='" + ParkID + "',@FeesID='" + FeesID + "',@UserCode = '" + PubInfo.Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
+                        sql = " EXEC [Proc_Tb_Carpark_BangDao_TaskCarryOut] @CommID = '" + CommId + "',@Service='车位退费',@ParkID='" + ParkID + "',@FeesID='" + FeesID + "',@UserCode = '" + Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
                         break;
                     case "车位充值":
                         if (!dr.Table.Columns.Contains("ParkID") || string.IsNullOrEmpty(dr["ParkID"].ToString()))
@@ -302,7 +302,7 @@ namespace Libraries
                             return Common.JsonExtensions.ToJson(resultMessage);
                         }
                         FeesID = ToSqlText(dr["FeesID"]);
-                        sql = " EXEC [Proc_Tb_Carpark_BangDao_TaskCarryOut] @CommID = '" + CommId + "',@Service='收费',@ParkID='" + ParkID + "',@FeesID='" + FeesID + "',@UserCode = '" + PubInfo.Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
+                        sql = " EXEC [Proc_Tb_Carpark_BangDao_TaskCarryOut] @CommID = '" + CommId + "',@Service='收费',@ParkID='" + ParkID + "',@FeesID='" + FeesID + "',@UserCode = '" + Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
                         break;
                     default:
                         resultMessage.result = false;
@@ -310,7 +310,7 @@ namespace Libraries
                         return Common.JsonExtensions.ToJson(resultMessage);
                 }
 
-                resultMessage.result = new ELBELIA.DBUtility.DbHelperSQLP(PubInfo.Bp.LoginSQLConnStr).ExecuteSql(sql) > 0;
+                resultMessage.result = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql) > 0;
             }
             catch (Exception e)
             {
@@ -368,7 +368,7 @@ namespace Libraries
                             return Common.JsonExtensions.ToJson(resultMessage);
                         }
                         ParkCode = ToSqlText(dr["ParkCode"]);
-                        sql = " EXEC [Proc_Tb_Carpark_KeTuo_TaskCarryOut] @CommID = '" + CommId + "',@Service='" + Service + "',@ParkID=NULL,@FeesID=NULL,@UserCode = '" + PubInfo.Bp.LoginUserCode + "',@SourceType=1,@ParkCode='" + ParkCode + "' ";
+                        sql = " EXEC [Proc_Tb_Carpark_KeTuo_TaskCarryOut] @CommID = '" + CommId + "',@Service='" + Service + "',@ParkID=NULL,@FeesID=NULL,@UserCode = '" + Bp.LoginUserCode + "',@SourceType=1,@ParkCode='" + ParkCode + "' ";
                         break;
                     case "车位同步":
                     case "车位强制退费删除":
@@ -380,7 +380,7 @@ namespace Libraries
                             return Common.JsonExtensions.ToJson(resultMessage);
                         }
                         ParkID = ToSqlText(dr["ParkID"]);
-                        sql = " EXEC [Proc_Tb_Carpark_KeTuo_TaskCarryOut] @CommID = '" + CommId + "',@Service='" + Service + "',@ParkID='" + ParkID + "',@FeesID=NULL,@UserCode = '" + PubInfo.Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
+                        sql = " EXEC [Proc_Tb_Carpark_KeTuo_TaskCarryOut] @CommID = '" + CommId + "',@Service='" + Service + "',@ParkID='" + ParkID + "',@FeesID=NULL,@UserCode = '" + Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
                         break;
                     case "车位退费":
                         if (!dr.Table.Columns.Contains("ParkID") || string.IsNullOrEmpty(dr["ParkID"].ToString()))
@@ -397,7 +397,7 @@ namespace Libraries
                             return Common.JsonExtensions.ToJson(resultMessage);
                         }
                         FeesID = ToSqlText(dr["FeesID"]);
-                        sql = " EXEC [Proc_Tb_Carpark_KeTuo_TaskCarryOut] @CommID = '" + CommId + "',@Service='车位退费',@ParkID='" + ParkID + "',@FeesID='" + FeesID + "',@UserCode = '" + PubInfo.Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
+                        sql = " EXEC [Proc_Tb_Carpark_KeTuo_TaskCarryOut] @CommID = '" + CommId + "',@Service='车位退费',@ParkID='" + ParkID + "',@FeesID='" + FeesID + "',@UserCode = '" + Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
                         break;
                     case "车位充值":
                         if (!dr.Table.Columns.Contains("ParkID") || string.IsNullOrEmpty(dr["ParkID"].ToString()))
@@ -414,7 +414,7 @@ namespace Libraries
                             return Common.JsonExtensions.ToJson(resultMessage);
                         }
                         FeesID = ToSqlText(dr["FeesID"]);
-                        sql = " EXEC [Proc_Tb_Carpark_KeTuo_TaskCarryOut] @CommID = '" + CommId + "',@Service='收费',@ParkID='" + ParkID + "',@FeesID='" + FeesID + "',@UserCode = '" + PubInfo.Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
+                        sql = " EXEC [Proc_Tb_Carpark_KeTuo_TaskCarryOut] @CommID = '" + CommId + "',@Service='收费',@ParkID='" + ParkID + "',@FeesID='" + FeesID + "',@UserCode = '" + Bp.LoginUserCode + "',@SourceType=1,@ParkCode=NULL ";
                         break;
                     default:
                         resultMessage.result = false;
@@ -422,7 +422,7 @@ namespace Libraries
                         return Common.JsonExtensions.ToJson(resultMessage);
                 }
 
-                resultMessage.result = new ELBELIA.DBUtility.DbHelperSQLP(PubInfo.Bp.LoginSQLConnStr).ExecuteSql(sql) > 0;
+                resultMessage.result = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql) > 0;
             }
             catch (Exception e)
             {
@@ -481,7 +481,7 @@ namespace Libraries
                                    AND t.FeesID NOT IN (SELECT task.FeesID FROM PMS_Base..Tb_Carpark_KeTuo_ParkingSpace_PayRecord AS task WHERE task.ParkID = '" + ParkID + @"' 
 			                                AND task.FeesID IS NOT NULL AND task.IsDelete = 0 AND task.ReturnsTime IS NULL)
                                 ";
-                string ConnStr = 核心.Burst.GetCommBurstConnectonStr(CommId.ToString(), PubInfo.Bp.LoginCorpID);
+                string ConnStr = 核心.Burst.GetCommBurstConnectonStr(CommId.ToString(), Bp.LoginCorpID);
 
                 System.Data.DataSet ds = BaseGetData.GetDataList(ConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesID", 0, sqlQuery, "FeesID");
 
@@ -644,10 +644,10 @@ namespace Libraries
             try
             {
                 string resultSql = @" SELECT * FROM Tb_Carpark_KeTuo_ParkConfig as t
-                                        WHERE t.IsDelete = 0 And CommID = '" + PubInfo.Bp.LoginCommID + "' ";
+                                        WHERE t.IsDelete = 0 And CommID = '" + Bp.LoginCommID + "' ";
 
 
-                System.Data.DataSet ds = PubInfo.BaseGetData.GetDataList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetDataList(Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "ParkName", 0, resultSql, "ParkCode");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -681,7 +681,7 @@ namespace Libraries
                                 t.*
                                 FROM view_HSPR_ParkingSel_Filter AS t WITH(NOLOCK)
                                 LEFT JOIN Tb_HSPR_Carpark b ON b.CommID = t.CommID  AND b.CarparkID = t.CarparkID  
-                                WHERE t.IsDelete = 0 And t.CommID = '" + PubInfo.Bp.LoginCommID + "' ";
+                                WHERE t.IsDelete = 0 And t.CommID = '" + Bp.LoginCommID + "' ";
 
 
                 if (dr.Table.Columns.Contains("ParkName") && !string.IsNullOrEmpty(dr["ParkName"].ToString()))
@@ -698,7 +698,7 @@ namespace Libraries
                 }
 
 
-                System.Data.DataSet ds = PubInfo.BaseGetData.GetDataList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetDataList(Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "ParkName", 0, resultSql, "ParkCode");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -732,7 +732,7 @@ namespace Libraries
                                 t.*
                                 FROM view_HSPR_ParkingSel_Filter AS t WITH(NOLOCK)
                                 LEFT JOIN Tb_HSPR_Carpark b ON b.CommID = t.CommID  AND b.CarparkID = t.CarparkID  
-                                WHERE t.IsDelete = 0 And t.CommID = '" + PubInfo.Bp.LoginCommID + "' ";
+                                WHERE t.IsDelete = 0 And t.CommID = '" + Bp.LoginCommID + "' ";
 
 
                 if (dr.Table.Columns.Contains("ParkName") && !string.IsNullOrEmpty(dr["ParkName"].ToString()))
@@ -749,7 +749,7 @@ namespace Libraries
                 }
 
 
-                System.Data.DataSet ds = PubInfo.BaseGetData.GetDataList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetDataList(Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "ParkName", 0, resultSql, "ParkCode");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -792,7 +792,7 @@ namespace Libraries
                 string resultSql = @"SELECT 
                                         t.* 
                                         FROM dbo.Tb_Carpark_BangDao_Task AS t WITH(NOLOCK)
-                                        WHERE  t.IsDelete = 0 And CommID = '" + PubInfo.Bp.LoginCommID + "' ";
+                                        WHERE  t.IsDelete = 0 And CommID = '" + Bp.LoginCommID + "' ";
 
 
                 if (dr.Table.Columns.Contains("SelParkID") && !string.IsNullOrEmpty(dr["SelParkID"].ToString()))
@@ -800,7 +800,7 @@ namespace Libraries
                     resultSql += string.Format(" AND t.ParkID = '{0}' ", ToSqlText(dr["SelParkID"]));
                 }
 
-                System.Data.DataSet ds = PubInfo.BaseGetData.GetDataList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetDataList(Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "AddTime", 1, resultSql, "TaskID");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -859,7 +859,7 @@ ResultDescribe,ResultExample
                     resultSql += string.Format(" AND t.TaskID = '{0}' ", ToSqlText(dr["SelTaskCode"]));
                 }
 
-                System.Data.DataSet ds = PubInfo.BaseGetData.GetDataList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetDataList(Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "ResultTime", 1, resultSql, "LogID");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -902,7 +902,7 @@ ResultDescribe,ResultExample
                 string resultSql = @"SELECT 
                                         t.* 
                                         FROM dbo.Tb_Carpark_KeTuo_Task AS t WITH(NOLOCK)
-                                        WHERE  t.IsDelete = 0 And CommID = '" + PubInfo.Bp.LoginCommID + "' ";
+                                        WHERE  t.IsDelete = 0 And CommID = '" + Bp.LoginCommID + "' ";
 
 
                 if (dr.Table.Columns.Contains("SelParkID") && !string.IsNullOrEmpty(dr["SelParkID"].ToString()))
@@ -910,7 +910,7 @@ ResultDescribe,ResultExample
                     resultSql += string.Format(" AND t.ParkID = '{0}' ", ToSqlText(dr["SelParkID"]));
                 }
 
-                System.Data.DataSet ds = PubInfo.BaseGetData.GetDataList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetDataList(Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "AddTime", 1, resultSql, "TaskID");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -969,7 +969,7 @@ ResultDescribe,ResultExample
                     resultSql += string.Format(" AND t.TaskID = '{0}' ", ToSqlText(dr["SelTaskCode"]));
                 }
 
-                System.Data.DataSet ds = PubInfo.BaseGetData.GetDataList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetDataList(Bp.LoginSQLConnStr, out PageCount, out Counts, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "ResultTime", 1, resultSql, "LogID");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -997,7 +997,7 @@ ResultDescribe,ResultExample
             string strWhere = string.Empty;
             try
             {
-                strWhere += " AND IsDelete = 0  And CommID = '" + PubInfo.Bp.LoginCommID + "' ";
+                strWhere += " AND IsDelete = 0  And CommID = '" + Bp.LoginCommID + "' ";
                 if (dr.Table.Columns.Contains("ParkName") && !string.IsNullOrEmpty(dr["ParkName"].ToString()))
                 {
                     strWhere += string.Format(" AND ParkName like '{0}%' ", ToSqlText(dr["ParkName"]));
@@ -1005,7 +1005,7 @@ ResultDescribe,ResultExample
 
                 string strView = "View_Carpark_KeTuo_ParkZoneConfig";
 
-                System.Data.DataSet ds = BaseGetData.GetList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "ParkCode", 1, strView, "ParkCode");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -1028,7 +1028,7 @@ ResultDescribe,ResultExample
             string strWhere = string.Empty;
             try
             {
-                strWhere += " AND IsDelete = 0  And CommID = '" + PubInfo.Bp.LoginCommID + "' ";
+                strWhere += " AND IsDelete = 0  And CommID = '" + Bp.LoginCommID + "' ";
                 if (dr.Table.Columns.Contains("ParkName") && !string.IsNullOrEmpty(dr["ParkName"].ToString()))
                 {
                     strWhere += string.Format(" AND ParkName like '{0}%' ", ToSqlText(dr["ParkName"]));
@@ -1040,7 +1040,7 @@ ResultDescribe,ResultExample
 
                 string strView = "View_Tb_Carpark_KeTuo_ChargeMeal";
 
-                System.Data.DataSet ds = BaseGetData.GetList(PubInfo.Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                     "ParkCode", 1, strView, "ParkCode");
 
                 string retValue = JSONHelper.ToEasyUiGrid(ds);
@@ -1153,7 +1153,7 @@ ResultDescribe,ResultExample
             }
 
 
-            System.Data.DataTable AgreeCostTable = CostStanTree(Convert.ToInt32(PubInfo.Bp.LoginCommID), CostName, SysCostSign, CostGeneType, IsHis);
+            System.Data.DataTable AgreeCostTable = CostStanTree(Convert.ToInt32(Bp.LoginCommID), CostName, SysCostSign, CostGeneType, IsHis);
             EasyUiTree tree = new EasyUiTree();
             string strJsonData = tree.GetTreeJsonByTable(
                 AgreeCostTable,
@@ -1232,7 +1232,7 @@ ResultDescribe,ResultExample
                     return Common.JsonExtensions.ToJson(resultMessage);
                 }
 
-                string CommID = PubInfo.Bp.LoginCommID;
+                string CommID = Bp.LoginCommID;
                 string packageId = ToSqlText(dr["packageId"]);
                 string StanID = ToSqlText(dr["StanID"]);
                 string CostID = ToSqlText(dr["CostID"]);
@@ -1252,7 +1252,7 @@ ResultDescribe,ResultExample
                             END 
                              ";
 
-                resultMessage.result = new ELBELIA.DBUtility.DbHelperSQLP(PubInfo.Bp.LoginSQLConnStr).ExecuteSql(strWhere) > 0;
+                resultMessage.result = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strWhere) > 0;
                 resultMessage.data = "保存成功！";
             }
             catch (Exception e)

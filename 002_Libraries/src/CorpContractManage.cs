@@ -18,6 +18,7 @@ namespace Libraries
     /// </summary>
     public class CorpContractManage : PubInfo
     {
+        private BusinessRule.VelneRo BusinRule;
         //添加页面使用变量
         BasePage Bp = new BasePage();
 

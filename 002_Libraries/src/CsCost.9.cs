@@ -536,7 +536,7 @@ namespace Libraries
             }
         
 
-            Architect.Business.EasyUI.EasyUiTree et = new EasyUiTree();
+            EasyUiTree et = new EasyUiTree();
             // Builds the tree from CsId/ParentId links, with SubjectName as the node text and
             // CsId, ParentId and Rate as extra attributes.
             string str = et.GetTreeJsonByTable(dt, "CsId", "SubjectName", "ParentId", "", "CsId,ParentId,Rate");
@@ -630,7 +630,7 @@ namespace Libraries
         {
             System.Data.DataTable dt = B_ContractType.GetList("ISNULL(IsDelete,0)=0 Order by Sort ASC").Tables[0];
 
-            Architect.Business.EasyUI.EasyUiTree et = new EasyUiTree();
+            EasyUiTree et = new EasyUiTree();
             string str = et.GetTreeJsonByTable(dt, "CtId", "TypeName", "ParentId", "", "CtId,ParentId");
             return str;
         }

@@ -185,7 +185,7 @@ namespace Libraries
                                 newNoPay.CommID = AppGlobal.StrToInt(Bp.LoginCommID);
                                 newNoPay.CostID = AppGlobal.StrToLong(costID);
                                 newNoPay.CustID = AppGlobal.StrToLong(custID);
-                                long NowID = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankNoPay_Base_Insert(ref newNoPay);
+                                new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankNoPay_Base_Insert(ref newNoPay);
                             }
                         }
                     }

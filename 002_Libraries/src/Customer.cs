@@ -8,7 +8,6 @@ using ELBELIA.DBUtility;
 using ELBELIA.Model;
 using BusinessRule;
 using System.IO;
-using TypeRule = BusinessRule.TypeRuleJH;
 using System.Drawing.Imaging;
 using System.Globalization;
 

@@ -7,6 +7,11 @@ namespace Libraries
 {
     public class DBReport : PubInfo
     {
+        public override string Operate(string OpType, DataTable Data)
+        {
+            return "";
+        }
+
         /// <summary>
         /// 根据报表名获取数据连接
         /// </summary>

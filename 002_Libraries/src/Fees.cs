@@ -315,7 +315,7 @@ namespace Libraries
             parameters[2].Value = (string.IsNullOrEmpty(row["UpdateBeforeArea"].ToString())) ? Convert.ToDecimal(0.0) : Convert.ToDecimal(row["UpdateBeforeArea"].ToString());
             parameters[3].Value = Bp.LoginUserName.ToString();
             parameters[4].Value = row["UpdateReason"].ToString();
-            DbHelperSQL.RunProcedure("[Proc_Tb_HSPR_UpdateChargeArea]", parameters, out result);
+            ELBELIA.DBUtility.DbHelperSQL.RunProcedure("[Proc_Tb_HSPR_UpdateChargeArea]", parameters, out result);
             if (result <= 0)
             {
                 Result = "false";

@@ -22,6 +22,7 @@ using NPOI.XSSF.UserModel;
 using KernelDev;
 using System.Data.SqlClient;
 using Dapper;
+using DapperExtensions;
 
 namespace Libraries
 {

@@ -99,7 +99,7 @@ namespace Libraries
                                 #endregion
                                 // Sent with SendAsync and not awaited, so any failure stays inside
                                 // the background task and the caller never sees it.
-                                Push.SendAsync(info);
+                                TWTools.Push.Push.SendAsync(info);
                             }
                         }
                     }
@@ -201,7 +201,7 @@ namespace Libraries
                                             info.Extras.Add("url", string.Format("{0}/payment/Index?CustID={1}&RoomID={2}", custAppH5Url, row.CustID, row.RoomID));
                                             // The same info object is changed on the next pass
                                             // while this send may still be in progress.
-                                            Push.SendAsync(info);
+                                            TWTools.Push.Push.SendAsync(info);
                                         }
                                         #endregion
                                         #endregion
@@ -299,7 +299,7 @@ namespace Libraries
                               
                                 // Fire-and-forget, so the caller returns before the push is
                                 // delivered.
-                                Push.SendAsync(info);
+                                TWTools.Push.Push.SendAsync(info);
                             }
                         }
                     }

@@ -1253,12 +1253,12 @@ namespace Libraries
             {
                 if (strCommIDs == "") //如果没有选择项目 则搜索有管辖范围内的楼宇信息
                 {
-                    DataTable dt = new VelneRo(Bp.LoginSQLConnStr).Sys_Organ_GetEntryNodes(Bp.LoginUserCode, Bp.LoginOrganCode);
-                    if (dt.Rows.Count > 0)
+                    DataTable dtOrgan = new VelneRo(Bp.LoginSQLConnStr).Sys_Organ_GetEntryNodes(Bp.LoginUserCode, Bp.LoginOrganCode);
+                    if (dtOrgan.Rows.Count > 0)
                     {
                         string CommIDs = "";
                         string CommNames = "";
-                        foreach (DataRow Dr in dt.Rows)
+                        foreach (DataRow Dr in dtOrgan.Rows)
                         {
                             if (Dr["InPopedom"].ToString() != "0")
                             {
@@ -1454,12 +1454,12 @@ namespace Libraries
                 {
                     if (strCommIDs == "") //如果没有选择项目 则搜索有管辖范围内的楼宇信息
                     {
-                        DataTable dt1 = new VelneRo(Bp.LoginSQLConnStr).Sys_Organ_GetEntryNodes(Bp.LoginUserCode, Bp.LoginOrganCode);
-                        if (dt1.Rows.Count > 0)
+                        DataTable dtOrgan = new VelneRo(Bp.LoginSQLConnStr).Sys_Organ_GetEntryNodes(Bp.LoginUserCode, Bp.LoginOrganCode);
+                        if (dtOrgan.Rows.Count > 0)
                         {
                             string CommIDs = "";
                             string CommNames = "";
-                            foreach (DataRow Dr in dt1.Rows)
+                            foreach (DataRow Dr in dtOrgan.Rows)
                             {
                                 if (Dr["InPopedom"].ToString() != "0")
                                 {

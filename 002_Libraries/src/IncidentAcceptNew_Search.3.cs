@@ -535,7 +535,7 @@ namespace Libraries
 
             // page and rows must be present and convert to int, or this throws. The fragment is
             // passed with its leading " and ".
-            return base.GetPrimaryDBList(Convert.ToInt32(P["page"]),Convert.ToInt32(P["rows"].ToString()),SqlStr.ToString());
+            return GetPrimaryDBList(Convert.ToInt32(P["page"]),Convert.ToInt32(P["rows"].ToString()),SqlStr.ToString());
         }
 
 
@@ -1061,7 +1061,7 @@ namespace Libraries
             }
 
 
-            return base.GetPrimaryDBList(Convert.ToInt32(P["page"]),Convert.ToInt32(P["rows"].ToString()),SqlStr.ToString());
+            return GetPrimaryDBList(Convert.ToInt32(P["page"]),Convert.ToInt32(P["rows"].ToString()),SqlStr.ToString());
         }
     }
 }

@@ -457,7 +457,7 @@ namespace Libraries
         /// Returns the OpenId and Type pair recorded for the incident in Tb_TwApi_Incident_Push, as
         /// a dynamic Dapper row, or null.
         /// </summary>
-        public static object GetOpenIdAndType(string incidentId)
+        public static dynamic GetOpenIdAndType(string incidentId)
         {
             using (SqlConnection conn = new SqlConnection(ELBELIA.DBUtility.PubConstant.PrivateConnectionString))
             {

@@ -7,7 +7,6 @@ using KernelDev;
 using TypeRule;
 using Model;
 using TWTools;
-using Helper = TWTools.Helper;
 using VelneRo = BusinessRule.VelneRo;
 
 using System.Transactions;

@@ -44,7 +44,7 @@ namespace Libraries
                 string[] arrCom = strCommIDs.Split(',');
                 foreach (var Commstr in arrCom)
                 {
-                    iCommID = libCommon.AppGlobal.StrToInt(Commstr);
+                    iCommID = AppGlobal.StrToInt(Commstr);
                     // Entries that convert to 0 are skipped, so an empty piece such as the middle
                     // of "1,,2" adds nothing.
                     if (iCommID != 0)
@@ -56,7 +56,7 @@ namespace Libraries
                             // cost items insert 6 rows.
                             foreach (var str in arrList)
                             {
-                                long iCorpCostID = libCommon.AppGlobal.StrToLong(str);
+                                long iCorpCostID = AppGlobal.StrToLong(str);
                                 if (iCorpCostID != 0)
                                 {
                                     new BusinessRule.VelneRo(SQLConnStr).HSPR_CostItemOpt_CorpInsert(iCommID, iCorpCostID, strOptUserCode, strOptCode);
@@ -75,7 +75,7 @@ namespace Libraries
                     string[] arrList = strCorpCostIDs.Split(',');
                     foreach (var str in arrList)
                     {
-                        long iCorpCostID = libCommon.AppGlobal.StrToLong(str);
+                        long iCorpCostID = AppGlobal.StrToLong(str);
                         if (iCorpCostID != 0)
                         {
                             new BusinessRule.VelneRo(SQLConnStr).HSPR_CostItemOpt_CorpInsert(iCommID, iCorpCostID, strOptUserCode, strOptCode);
@@ -94,7 +94,7 @@ namespace Libraries
                 string[] arrList = strRoomIDs.Split(',');
                 foreach (var str in arrList)
                 {
-                    iRoomID = libCommon.AppGlobal.StrToLong(str);
+                    iRoomID = AppGlobal.StrToLong(str);
                     if (iRoomID != 0)
                     {
                         new BusinessRule.VelneRo(ConnStr).HSPR_RoomOpt_Insert(iRoomID, strOptUserCode, strOptCode);

@@ -171,7 +171,7 @@ namespace Libraries
             string Where_CommKind = AppGlobal.GetCommKind(Where_CommID_int, strTWSystemDBString);
             if (Where_CommKind == "")
             {
-                Where_CommKind = Libraries.TypeRule.TWCommKind.House;
+                Where_CommKind = TypeRule.TWCommKind.House;
             }
             // Voucher_ID is parsed as an int and then widened to long. A value outside the int
             // range goes through StrToInt before it is widened.
@@ -317,7 +317,7 @@ namespace Libraries
                 RoomID = AppGlobal.StrToLong(drow["RoomID"].ToString());
                 FeesStartDate = "";
                 FeesEndDate = "";
-                if (AccountWay == Libraries.TypeRule.TWAccountWay.PreCosts)
+                if (AccountWay == TypeRule.TWAccountWay.PreCosts)
                 {
                     // The sign from the source is dropped. For example, a SumPrecAmount of -150
                     // with AccountWay PreCosts gives PrecGeneral 150. Other account ways leave
@@ -328,7 +328,7 @@ namespace Libraries
                 {
                     PrecGeneral = 0;
                 }
-                if (AccountWay == Libraries.TypeRule.TWAccountWay.PreRefund)
+                if (AccountWay == TypeRule.TWAccountWay.PreRefund)
                 {
                     PrecRefund = Math.Abs(AppGlobal.StrToDec(drow["SumPrecAmount"].ToString()));
                 }
@@ -372,7 +372,7 @@ namespace Libraries
                     {
                         // In a House community, prepayment receipts are written as type 4; in any
                         // other community they are written as type 0.
-                        if (Where_CommKind == Libraries.TypeRule.TWCommKind.House)
+                        if (Where_CommKind == TypeRule.TWCommKind.House)
                         {
                             IsCollectiveAgreement = 4;
                         }
@@ -436,7 +436,7 @@ namespace Libraries
                     {
                         // In a House community, prepayment refunds are written as type 10; in any
                         // other community they are written as type 9.
-                        if (Where_CommKind == Libraries.TypeRule.TWCommKind.House)
+                        if (Where_CommKind == TypeRule.TWCommKind.House)
                         {
                             IsCollectiveAgreement = 10;
                         }

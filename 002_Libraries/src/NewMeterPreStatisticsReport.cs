@@ -118,13 +118,13 @@ namespace Libraries
                 }
             }
             //楼宇范围
-            if (BuildSNum.ToString() != DBCom.AppGlobal.KeyAll && BuildSNum.ToString() != "")
+            if (BuildSNum.ToString() != AppGlobal.KeyAll && BuildSNum.ToString() != "")
             {
                 WhereSql1 = WhereSql1 + " and BuildSNum = " + AppGlobal.StrToLong(BuildSNum.ToString()).ToString() + " ";
 
             }
             //如果是所有就不加条件检索
-            if (ChargeType.ToString() != DBCom.AppGlobal.KeyAll && ChargeType.ToString() != "")
+            if (ChargeType.ToString() != AppGlobal.KeyAll && ChargeType.ToString() != "")
             {
                 WhereSql1 = WhereSql1 + " and ChargeTypeID = " + AppGlobal.StrToLong(ChargeType.ToString()).ToString() + " ";
 

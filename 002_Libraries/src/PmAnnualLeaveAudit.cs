@@ -158,6 +158,18 @@ namespace Libraries
             }
             return Str;
         }
+        public override string Del(string Id)
+        {
+            return "";
+        }
+        public override string Cancel(string Id)
+        {
+            return "";
+        }
+        public override string Reject(string Id)
+        {
+            return "";
+        }
         /// <summary>
         /// 获取页面路径
         /// </summary>

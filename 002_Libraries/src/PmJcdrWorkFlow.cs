@@ -11,6 +11,14 @@ namespace Libraries
         private ELBELIA.Model.Pm.Tb_Pm_RewardPunishment M_Model = new ELBELIA.Model.Pm.Tb_Pm_RewardPunishment();
         ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardsGuideInto B_RewardsGuideInto = new ELBELIA.BLL.Pm.Bll_Tb_Pm_RewardsGuideInto();
         ELBELIA.Model.Pm.Tb_Pm_RewardsGuideInto M_RewardsGuideInto = new ELBELIA.Model.Pm.Tb_Pm_RewardsGuideInto();
+        public override string Del(string Id)
+        {
+            return "";
+        }
+        public override string Select(DataRow Row)
+        {
+            return "";
+        }
         public override string Cancel(string Id)
         {
             M_RewardsGuideInto = B_RewardsGuideInto.GetModel(Id);

@@ -1249,7 +1249,7 @@ namespace Libraries
 
                 VelneRo rule = new VelneRo(ContionString);
 
-                bool bRes = rule.RALLETORVoucher_SendCust_ReferAll(strOrganCode, iCommID, strUserCode);
+                rule.RALLETORVoucher_SendCust_ReferAll(strOrganCode, iCommID, strUserCode);
 
                 return "true|提交成功";
             }

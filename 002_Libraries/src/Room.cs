@@ -26,6 +26,36 @@ namespace Libraries
     /// </summary>
     public class Room : PubInfo
     {
+        public override string Operate(string OpType, DataTable Data)
+        {
+            string strResult = "";
+            DataRow Row = Data.Rows[0];
+            switch (OpType)
+            {
+                case "SaveRoomSupplementInfoPayer":
+                    strResult = SaveRoomSupplementInfoPayer(Row);
+                    break;
+                case "RoomSupplementInfo_Payer":
+                    strResult = RoomSupplementInfo_Payer(Row);
+                    break;
+                case "SaveRoomSupplementInfo":
+                    strResult = SaveRoomSupplementInfo(Row);
+                    break;
+                case "RoomSupplementInfo_Park":
+                    strResult = RoomSupplementInfo_Park(Row);
+                    break;
+                case "RoomSupplementInfo_Car":
+                    strResult = RoomSupplementInfo_Car(Row);
+                    break;
+                case "RoomStateTakeProgress":
+                    strResult = RoomStateTakeProgress(Data);
+                    break;
+                case "GetUnitOrFloorList":
+                    strResult = GetUnitOrFloorList(Row);
+                    break;
+            }
+            return strResult;
+        }
 
         #region 保存代缴费人
         private string SaveRoomSupplementInfoPayer(DataRow Row)

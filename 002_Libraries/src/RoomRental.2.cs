@@ -1019,7 +1019,7 @@ namespace Libraries
         /// <param name="SQLConnStr"></param>
         private void Customer_UpdateRoomSigns(int CommID, long CustID, string SQLConnStr)
         {
-            string Back = Customer_UpdateRoomSigns(CommID, CustID,0, SQLConnStr);
+            Customer_UpdateRoomSigns(CommID, CustID,0, SQLConnStr);
         }
         #endregion
 

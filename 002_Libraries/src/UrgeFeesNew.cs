@@ -19,6 +19,7 @@ namespace Libraries
     /// </summary>
     public class UrgeFeesNew : PubInfo
     {
+        private BusinessRule.VelneRo BusinRule;
         /// <summary>
         /// 业务处理操作统一入口
         /// </summary>
@@ -306,7 +307,7 @@ namespace Libraries
             }
 
             BusinRule = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main);
-            using (DataTable dt = BusinRule.HSPR_ArrearsReason_CutPage(ref PageSize, ref PageIndex,
+            using (DataTable dt = BusinRule.HSPR_ArrearsReason_CutPage(out PageSize, out PageIndex,
                     strSql.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
                     AppGlobal.StrToInt(dr["rows"].ToString())))
             {
@@ -335,7 +336,7 @@ namespace Libraries
             { strSql.Append(" and FeesEndYearMonth like '%" + dr["FeesEndYearMonth"].ToString().Replace("'", "''") + "%' "); }
             strSql.Append(" and commid in(select CommID from Tb_Sys_RoleData where CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
             BusinRule = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main);
-            using (DataTable dt = BusinRule.HSPR_ArrearsReason_CutPage(ref PageSize, ref PageIndex,
+            using (DataTable dt = BusinRule.HSPR_ArrearsReason_CutPage(out PageSize, out PageIndex,
             strSql.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
             AppGlobal.StrToInt(dr["rows"].ToString())))
             {

@@ -1067,7 +1067,7 @@ namespace Libraries
                 {
                     if(viewModel.IssueProperty == "多选题" || viewModel.IssueProperty == "单选题")
                     {
-                        DataTable optiondt= Rand.JsonToDataTable(dr["OptionJson"].ToString()).Copy();
+                        DataTable optiondt= JSONHelper.JsonToDataTable(dr["OptionJson"].ToString()).Copy();
 
                         sql = "SELECT * FROM Tb_Visit_VisitIssueSetOption WHERE 1<>1";
 
@@ -1785,7 +1785,7 @@ namespace Libraries
                 {
                     if (viewModel.IssueProperty == "多选题" || viewModel.IssueProperty == "单选题")
                     {
-                        DataTable optiondt = Rand.JsonToDataTable(Row["OptionJson"].ToString()).Copy();
+                        DataTable optiondt = JSONHelper.JsonToDataTable(Row["OptionJson"].ToString()).Copy();
 
                         sql = "SELECT * FROM Tb_Visit_PlanQuestionnaireOption WHERE 1<>1";
 

@@ -145,7 +145,7 @@ namespace Libraries
                     iStartNum++;
                     //生成催款函
                     var url = LoginReportWebServiceUrl;
-                    ReceiveService.ReceiveService client = new ReceiveService.ReceiveService();
+                    ReceiveService client = new ReceiveService();
                     client.Url = url;
                     client.ALLSetArrearageRepName(iCreat, SQLConnStr_Main, CustID.ToString(), RoomID.ToString(), iCommID.ToString(), iCorpID.ToString()
                         , dFeesStateDate, PrintContent, iIsProperty.ToString(), strCostIDs, CorpName, CommName, UserCode, strImage, InscribeName);

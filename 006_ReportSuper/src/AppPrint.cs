@@ -26,11 +26,20 @@ namespace ReportSuper
         public string PrintFileName = "";
 
         private readonly List<KeyValuePair<int[], string>> Cells = new List<KeyValuePair<int[], string>>();
+        private readonly List<KeyValuePair<int[], string>> AfterCells = new List<KeyValuePair<int[], string>>();
         private readonly List<KeyValuePair<string, bool>> Commands = new List<KeyValuePair<string, bool>>();
 
         public void SetCell(int Row, int Col, string Value)
         {
             Cells.Add(new KeyValuePair<int[], string>(new int[] { Row, Col }, Value));
+        }
+
+        /// <summary>
+        /// AfterRows 为 true 时在写完数据行之后再写该单元格
+        /// </summary>
+        public void SetCell(int Row, int Col, string Value, bool AfterRows)
+        {
+            (AfterRows ? AfterCells : Cells).Add(new KeyValuePair<int[], string>(new int[] { Row, Col }, Value));
         }
 
         /// <summary>
@@ -117,6 +126,10 @@ namespace ReportSuper
             }
             RunCommands(book, sheet, false);
             WriteRows(sheet, Rows);
+            foreach (KeyValuePair<int[], string> ac in AfterCells)
+            {
+                GetCell(sheet, ac.Key[0], ac.Key[1]).SetCellValue(ac.Value);
+            }
             RunCommands(book, sheet, true);
 
             string dir = Path.Combine(ApplicationPath, "Report");

@@ -78,7 +78,7 @@ namespace Common.SystemBase
         /// <summary>
         /// 行中与属性同名的列（不分大小写）的值写入实体；空值跳过
         /// </summary>
-        public static T DataRowToModel<T>(T model, DataRow dr)
+        public static T DataRowToModel<T>(this T model, DataRow dr)
         {
             foreach (PropertyInfo p in model.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {

@@ -120,6 +120,12 @@ namespace ELBELIA.DBUtility
             }
         }
 
+        /// <summary>在给定连接串上执行存储过程，结果集放入DataSet的表tableName</summary>
+        public static DataSet RunProcedure(string connectionString, string storedProcName, IDataParameter[] parameters, string tableName)
+        {
+            return new DbHelperSQLP(connectionString).RunProcedure(storedProcName, parameters, tableName);
+        }
+
         /// <summary>执行存储过程(设备巡检库等返回数据集的过程)，同RunProcedure</summary>
         public DataSet RunProcedureEQ(string storedProcName, IDataParameter[] parameters, string tableName)
         {

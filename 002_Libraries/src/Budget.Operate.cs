@@ -1,0 +1,143 @@
+using System.Data;
+
+namespace Libraries
+{
+    /// <summary>
+    /// 预算：命令（OpType）即处理方法名
+    /// </summary>
+    public partial class Budget : PubInfo
+    {
+        public override string Operate(string OpType, DataTable Data)
+        {
+            DataRow Row = Data.Rows[0];
+            switch (OpType)
+            {
+                case "GetBudgetImplementMainData":
+                    return GetBudgetImplementMainData(Row);
+                case "GetIntroducinBusinessData":
+                    return GetIntroducinBusinessData(Row);
+                case "BudgetSummaryReport":
+                    return BudgetSummaryReport(Row);
+                case "BudgetImplementSummaryReport":
+                    return BudgetImplementSummaryReport(Row);
+                case "BudgetPlanDetailReport":
+                    return BudgetPlanDetailReport(Row);
+                case "BudgetImplementDetailReport":
+                    return BudgetImplementDetailReport(Row);
+                case "BudgetCrossYearCompareReport":
+                    return BudgetCrossYearCompareReport(Row);
+                case "Budget_DifferenceReport":
+                    return Budget_DifferenceReport(Row);
+                case "Budget_BudgetPlan_MainReport":
+                    return Budget_BudgetPlan_MainReport(Row);
+                case "Budget_BudgetPlan_DetailReport":
+                    return Budget_BudgetPlan_DetailReport(Row);
+                case "Budget_BudgetPlan_IncomeReport":
+                    return Budget_BudgetPlan_IncomeReport(Row);
+                case "Budget_BudgetPlan_CostReport":
+                    return Budget_BudgetPlan_CostReport(Row);
+                case "DelRoomIncome":
+                    return DelRoomIncome(Row);
+                case "GetListRoomIncomeRule":
+                    return GetListRoomIncomeRule(Row);
+                case "GetListRoomIncomeDetailed":
+                    return GetListRoomIncomeDetailed(Row);
+                case "SaveBudgetControlModelSet":
+                    return SaveBudgetControlModelSet(Row);
+                case "Voucher_AccSubjDlg":
+                    return Voucher_AccSubjDlg(Row);
+                case "SelBudgetControlModelSet":
+                    return SelBudgetControlModelSet(Row);
+                case "SaveBudgetAuthority":
+                    return SaveBudgetAuthority(Row);
+                case "BindBudgetAuthority":
+                    return BindBudgetAuthority(Row);
+                case "GetCompanyTreeBottom":
+                    return GetCompanyTreeBottom(Row);
+                case "GetUserUnitbyDep":
+                    return GetUserUnitbyDep(Row);
+                case "GetTemplateDetailList":
+                    return GetTemplateDetailList(Row);
+                case "GetEditTemplateDetail":
+                    return GetEditTemplateDetail(Row);
+                case "GetBudgetImplementList":
+                    return GetBudgetImplementList(Row);
+                case "GetBudgetImplementDetailList":
+                    return GetBudgetImplementDetailList(Row);
+                case "ValidateIsImplementYet":
+                    return ValidateIsImplementYet(Row);
+                case "Budget_BudgetPlan_FeesReport":
+                    return Budget_BudgetPlan_FeesReport(Row);
+                case "Budget_BudgetPlan_TaxesReport":
+                    return Budget_BudgetPlan_TaxesReport(Row);
+                case "Budget_BudgetPlan_PublicRevenueReport":
+                    return Budget_BudgetPlan_PublicRevenueReport(Row);
+                case "Budget_BudgetPlan_LabourUnionReport":
+                    return Budget_BudgetPlan_LabourUnionReport(Row);
+                case "Budget_BudgetPlan_EscrowFundsReport":
+                    return Budget_BudgetPlan_EscrowFundsReport(Row);
+                case "Budget_BudgetPlan_ProjectSummaryReport":
+                    return Budget_BudgetPlan_ProjectSummaryReport(Row);
+                case "Budget_BudgetPlan_IncomeSummaryReport":
+                    return Budget_BudgetPlan_IncomeSummaryReport(Row);
+                case "Budget_BudgetPlan_CostBudgetSummaryReport":
+                    return Budget_BudgetPlan_CostBudgetSummaryReport(Row);
+                case "Budget_BudgetPlan_ProjectSummaryContrastLastYearReport":
+                    return Budget_BudgetPlan_ProjectSummaryContrastLastYearReport(Row);
+                case "Budget_BudgetPlan_ProjectSummaryContrastThisYearReport":
+                    return Budget_BudgetPlan_ProjectSummaryContrastThisYearReport(Row);
+                case "Budget_BudgetImplement_MainReport":
+                    return Budget_BudgetImplement_MainReport(Row);
+                case "BudgetPlan_ProjectSummaryContrastThisYearReport_TotalCostDataMining":
+                    return BudgetPlan_ProjectSummaryContrastThisYearReport_TotalCostDataMining(Row);
+                case "GetBudgetPlanList":
+                    return GetBudgetPlanList(Row);
+                case "GetBudgetPlanDetailList":
+                    return GetBudgetPlanDetailList(Row);
+                case "ValidateIsBudgetYet":
+                    return ValidateIsBudgetYet(Row);
+                case "IsSubordinateUnit":
+                    return IsSubordinateUnit(Row);
+                case "GetBudgetPlanMainData":
+                    return GetBudgetPlanMainData(Row);
+                case "CitingLastYear":
+                    return CitingLastYear(Row);
+                case "BudgetDetailCitingExpenditurePlan":
+                    return BudgetDetailCitingExpenditurePlan(Row);
+                case "BudgetDetailCitingIncomePlan":
+                    return BudgetDetailCitingIncomePlan(Row);
+                case "GetBudgetPlanDetailData":
+                    return GetBudgetPlanDetailData(Row);
+                case "IncomeManage_GetArrearsList":
+                    return IncomeManage_GetArrearsList(Row);
+                case "IncomeManage_DelArrears":
+                    return IncomeManage_DelArrears(Row);
+                case "IncomeManage_CreateArrears":
+                    return IncomeManage_CreateArrears(Row);
+                case "IncomeManage_GetArrearsDetailList":
+                    return IncomeManage_GetArrearsDetailList(Row);
+                case "IncomeManage_UpdateArrearsDetailIsSel":
+                    return IncomeManage_UpdateArrearsDetailIsSel(Row);
+                case "GetBudgetChangeList":
+                    return GetBudgetChangeList(Row);
+                case "GetBudgetChangeByPlanList":
+                    return GetBudgetChangeByPlanList(Row);
+                case "GetBudgetChangeDetailByPlanList":
+                    return GetBudgetChangeDetailByPlanList(Row);
+                case "GetBudgetChangeDetailsList":
+                    return GetBudgetChangeDetailsList(Row);
+                case "GetBudgetChangeDetailsList1":
+                    return GetBudgetChangeDetailsList1(Row);
+                case "GetBudgetChangeSearchList":
+                    return GetBudgetChangeSearchList(Row);
+                case "GetBudgetChangeDetailsSearchList":
+                    return GetBudgetChangeDetailsSearchList(Row);
+                case "GetSubjectEasyUiTree":
+                    return GetSubjectEasyUiTree(Row);
+                case "CostAndBudgetValidate":
+                    return CostAndBudgetValidate(Row);
+            }
+            return "";
+        }
+    }
+}
