@@ -52,7 +52,7 @@ namespace M_Main
         //生成的凭证
         public long VID = 0;
         //小区凭证(1)或公司凭证(0)
-        private const int IsComm = 0;
+        protected int IsComm = 0;
         #endregion
 
         #region runwork() 与 dowork()
