@@ -1,4 +1,5 @@
 using Common;
+using ReportSuper;
 using System;
 using System.Collections.Generic;
 using System.Linq;

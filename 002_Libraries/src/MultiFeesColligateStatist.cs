@@ -4,6 +4,7 @@ using System.Data;
 using BusinessRule;
 using System.Data.SqlClient;
 using Common;
+using ReportSuper;
 using ICSharpCode.SharpZipLib;
 using NPOI.HSSF.UserModel;
 using ELBELIA.DBUtility;
