@@ -8,6 +8,8 @@ namespace ELBELIA.Model
     [Serializable]
     public class Tb_HSPR_CommActivitiesPerson_New
     {
-
+        public string ActivitiesPersonId { get; set; }
+        public int CommId { get; set; }
+        public DateTime? LastModifyTime { get; set; }
     }
 }

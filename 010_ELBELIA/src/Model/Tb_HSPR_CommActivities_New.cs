@@ -8,6 +8,10 @@ namespace ELBELIA.Model
     [Serializable]
     public class Tb_HSPR_CommActivities_New
     {
-
+        public string ActivitiesId { get; set; }
+        public int CommId { get; set; }
+        public DateTime ActivitiesEndDate { get; set; }
+        public DateTime? OnlineRegistrEndDate { get; set; }
+        public DateTime? LastModifyTime { get; set; }
     }
 }

@@ -8,8 +8,8 @@ namespace ELBELIA.Model.HSPR
     [Serializable]
     public class Tb_HSPR_BuildHousekeeper
     {
-        public string BuildSNum { get; set; }
-        public string CommID { get; set; }
+        public int BuildSNum { get; set; }
+        public int CommID { get; set; }
         public Guid IID { get; set; }
         public string RoleCode { get; set; }
         public string Tel { get; set; }
