@@ -163,5 +163,26 @@ namespace Libraries
             int i;
             return int.TryParse(s, out i) ? i : 0;
         }
+    
+        /// <summary>
+        /// 绑定下拉框：table 的 textField / valueField 列，首项为 (firstText, firstValue)
+        /// </summary>
+        public void BindDrpList(System.Web.UI.WebControls.DropDownList list, System.Data.DataTable table, string textField, string valueField, string firstText, string firstValue)
+        {
+            list.DataSource = table;
+            list.DataTextField = textField;
+            list.DataValueField = valueField;
+            list.DataBind();
+            list.Items.Insert(0, new System.Web.UI.WebControls.ListItem(firstText, firstValue));
+        }
+
+        public void BindDrpList(System.Web.UI.HtmlControls.HtmlSelect list, System.Data.DataTable table, string textField, string valueField, string firstText, string firstValue)
+        {
+            list.DataSource = table;
+            list.DataTextField = textField;
+            list.DataValueField = valueField;
+            list.DataBind();
+            list.Items.Insert(0, new System.Web.UI.WebControls.ListItem(firstText, firstValue));
+        }
     }
 }
