@@ -7,6 +7,7 @@ using DBComTables.Sys;
 using ELBELIA.DBUtility;
 using DBComTables.TELTEVIA;
 using System.Data;
+using Libraries;
 
 namespace M_Main.frame
 {
