@@ -56,7 +56,23 @@ namespace Tests
         }
 
         /// <summary>The postback that a control of the page raises (__doPostBack(target, argument)), with the page's inputs as served and the given fields.</summary>
-        public async Task<string> PostBack(string path, string html, string target, string argument, IDictionary<string, string> fields)
+        public Task<string> PostBack(string path, string html, string target, string argument, IDictionary<string, string> fields)
+        {
+            var form = PageInputs(html, target, argument);
+            foreach (var f in fields) form[f.Key] = f.Value;
+            return Send(path, new FormUrlEncodedContent(form));
+        }
+
+        /// <summary>The same postback sent as multipart/form-data with one file in the named input.</summary>
+        public Task<string> PostBackFile(string path, string html, string target, string fileInput, string fileName, byte[] file)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (var f in PageInputs(html, target, "")) form.Add(new StringContent(f.Value), f.Key);
+            form.Add(new ByteArrayContent(file), fileInput, fileName);
+            return Send(path, form);
+        }
+
+        static Dictionary<string, string> PageInputs(string html, string target, string argument)
         {
             var form = new Dictionary<string, string>();
             foreach (Match m in Regex.Matches(html, "<input[^>]*>"))
@@ -67,27 +83,12 @@ namespace Tests
             }
             form["__EVENTTARGET"] = target;
             form["__EVENTARGUMENT"] = argument;
-            foreach (var f in fields) form[f.Key] = f.Value;
-            var r = await Http.PostAsync(Root + path, new FormUrlEncodedContent(form));
-            var answer = await r.Content.ReadAsStringAsync();
-            Assert.True(r.IsSuccessStatusCode, path + ": " + r.StatusCode + "\n" + answer);
-            return answer;
+            return form;
         }
 
-        /// <summary>The same postback sent as multipart/form-data with one file in the named input.</summary>
-        public async Task<string> PostBackFile(string path, string html, string target, string fileInput, string fileName, byte[] file)
+        async Task<string> Send(string path, HttpContent content)
         {
-            var form = new MultipartFormDataContent();
-            foreach (Match m in Regex.Matches(html, "<input[^>]*type=\"hidden\"[^>]*>"))
-            {
-                var name = Regex.Match(m.Value, "name=\"([^\"]*)\"").Groups[1].Value;
-                if (name != "__EVENTTARGET" && name != "__EVENTARGUMENT")
-                    form.Add(new StringContent(WebUtility.HtmlDecode(Regex.Match(m.Value, "value=\"([^\"]*)\"").Groups[1].Value)), name);
-            }
-            form.Add(new StringContent(target), "__EVENTTARGET");
-            form.Add(new StringContent(""), "__EVENTARGUMENT");
-            form.Add(new ByteArrayContent(file), fileInput, fileName);
-            var r = await Http.PostAsync(Root + path, form);
+            var r = await Http.PostAsync(Root + path, content);
             var answer = await r.Content.ReadAsStringAsync();
             Assert.True(r.IsSuccessStatusCode, path + ": " + r.StatusCode + "\n" + answer);
             return answer;
