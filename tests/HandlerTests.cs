@@ -111,5 +111,53 @@ namespace Tests
                 Assert.Contains("0101%", call);
             }
         }
+    
+        [Fact]
+        public async Task FeesFreezeFreezesEachPostedFeeAndTheFeesListShowsTheCustomersUnpaidFees()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var fees = new Dictionary<string, string> { ["unFreeze"] = "0", ["FrzReason"] = "待核实", ["AllFees"] = "[{\"FeesID\":\"7001\",\"FreezeID\":\"0\"}]" };
+                Assert.Equal("true|冻结成功", await web.Handler("Fees", "FeesFreeze", fees));
+                var freeze = web.SqlLog().Single(l => l.Contains("HSPR_FeesFreeze_InFreeze"));
+                foreach (var value in new[] { "7001", "待核实", "1001001" })
+                    Assert.Contains(value, freeze);
+
+                fees["unFreeze"] = "1";
+                Assert.Equal("true|解除冻结成功", await web.Handler("Fees", "FeesFreeze", fees));
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("HSPR_FeesFreeze_UnFreeze"));
+
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "FeesID:bigint", "CostName:nvarchar", "DueAmount:decimal" },
+                    rows = new[] { new object[] { 7001, "物业费", 320.5 } }, outputs = new { PageCount = 1, Counts = 1 } });
+                var list = await web.Handler("Fees", "feessearch", new Dictionary<string, string> { ["CustID"] = "5501", ["page"] = "1", ["rows"] = "10" });
+                Assert.Contains("物业费", list);
+                var call = web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("CustID = 5501", call);
+                Assert.Contains("IsCharge = 0", call);
+            }
+        }
+
+        [Fact]
+        public async Task CustomerTypeSaveChangesEachPostedCustomerAndTheOwnerListFiltersByName()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var saved = await web.Handler("Customer", "SaveCustType", new Dictionary<string, string>
+                    { ["CustTypeID2"] = "302", ["AllData"] = "[{\"CustID\":\"5501\",\"CustTypeID\":\"301\"}]" });
+                Assert.Equal("true", saved);
+                Assert.Contains("302", web.SqlLog().Single(l => l.Contains("HSPR_Customer_UpdateCustType") && l.Contains("5501")));
+                Assert.Contains("301", web.SqlLog().Single(l => l.Contains("HSPR_CustTypeChange_Ins") && l.Contains("5501")));
+
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "CustID:bigint", "CustName:nvarchar" },
+                    rows = new[] { new object[] { 5501, "王小明" } }, outputs = new { PageCount = 1, Counts = 1 } });
+                var list = await web.Handler("Customer", "searchcustomer", new Dictionary<string, string> { ["CustName"] = "王", ["page"] = "1", ["rows"] = "10" });
+                Assert.Contains("王小明", list);
+                var call = web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("CustName  like '%王%'", call);
+                Assert.Contains("view_HSPR_Customer_LiveFilter", call);
+            }
+        }
     }
 }
