@@ -56,5 +56,5 @@ http {
 }
 CONF
 nginx -c "$run/nginx.conf" -p "$run" -e "$run/nginx-error.log"
-wait_port "$WEB_PORT"
+wait_port "$FCGI_PORT"; wait_port "$WEB_PORT"
 echo "serving http://127.0.0.1:$WEB_PORT/ (stop: ./start.sh stop)"
