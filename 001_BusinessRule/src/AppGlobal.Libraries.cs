@@ -53,14 +53,14 @@ public static partial class AppGlobal
     }
 
     /// <summary>
-    /// 房屋附件的保存目录（appSettings RoomFilePath，默认网站目录下 UploadFiles/Room/）
+    /// 房屋附件的保存目录，相对于网站目录（appSettings RoomFilePath，默认 UploadFiles\Room\）
     /// </summary>
     public static string RoomFilePath
     {
         get
         {
             string v = ConfigurationManager.AppSettings["RoomFilePath"];
-            return string.IsNullOrEmpty(v) ? Path.Combine(HttpRuntime.AppDomainAppPath ?? AppDomain.CurrentDomain.BaseDirectory, "UploadFiles", "Room") + Path.DirectorySeparatorChar : v;
+            return string.IsNullOrEmpty(v) ? "UploadFiles\\Room\\" : v;
         }
     }
     #endregion

@@ -9,7 +9,7 @@ namespace BusinessRule
     /// <summary>
     /// 报事：外包合同(Contract)、三方公司、常用语、任务
     /// </summary>
-    public class TWIncident
+    public partial class TWIncident
     {
         private DataAccess DAccess = new DataAccess(Properties.Settings.Default.CooperPublicSQLString);
 

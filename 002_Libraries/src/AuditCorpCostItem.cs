@@ -81,7 +81,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
             TbHSPRAuditCorpCostItem model = new TbHSPRAuditCorpCostItem();
-            model = DBComTables.BaseModel<TbHSPRAuditCorpCostItem>.ToModel(dr);
+            model = BaseModel<TbHSPRAuditCorpCostItem>.ToModel(dr);
 
             if (dr["OpType"].ToString() == "edit")
             {

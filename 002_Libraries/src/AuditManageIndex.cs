@@ -2773,7 +2773,7 @@ namespace Libraries
                 DataTable dtHSPRFeesReceipts = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_FeesReceipts_Base_Filter(ref tbHSPRFeesReceipts);
 
                 string strSign = GetNewBillsSign(lngReceID, "1");//票据记录字符串
-                bn<DataTable, string> o = new bn<DataTable, string>(dtHSPRFeesReceipts, strSign);
+                BulkDatas o = new BulkDatas(dtHSPRFeesReceipts, strSign);
                 return Newtonsoft.Json.JsonConvert.SerializeObject(o); 
                 #endregion
             }
@@ -2784,7 +2784,7 @@ namespace Libraries
                 tbHSPRPreCostsReceipts.SQLEx = " and ReceID = " + lngReceID;
                 DataTable dtHSPRPreCostsReceipts = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Read).HSPR_PreCostsReceipts_Filter(ref tbHSPRPreCostsReceipts);
                 string strSign = GetNewBillsSign(lngReceID, "2");//票据记录字符串
-                bn<DataTable, string> o= new bn<DataTable,string>(dtHSPRPreCostsReceipts,strSign);
+                BulkDatas o= new BulkDatas(dtHSPRPreCostsReceipts,strSign);
                 return Newtonsoft.Json.JsonConvert.SerializeObject(o); 
                 #endregion
             }

@@ -2056,7 +2056,7 @@ namespace Libraries
                                     {
                                         DataRow dr1 = dtBillsSign.Rows[0];
                                         billsSign = dr1["BillsSign"].ToString();
-                                        workRefundReceipts _WorkRefundReceipts = new workRefundReceipts();
+                                        NewworkRefundReceipts _WorkRefundReceipts = new NewworkRefundReceipts();
                                         _WorkRefundReceipts.SQLConnStr = Bp.LoginSQLConnStr;
                                         _WorkRefundReceipts.iCommID = AppGlobal.StrToInt(CommID);
                                         _WorkRefundReceipts.strRefundIDS = RefundID.ToString();
@@ -2135,7 +2135,7 @@ namespace Libraries
                                 {
                                     DataRow dr1 = dtBillsSign.Rows[0];
                                     billsSign = dr1["BillsSign"].ToString();
-                                    workRefundReceipts _WorkRefundReceipts = new workRefundReceipts();
+                                    NewworkRefundReceipts _WorkRefundReceipts = new NewworkRefundReceipts();
                                     _WorkRefundReceipts.SQLConnStr = Bp.LoginSQLConnStr;
                                     _WorkRefundReceipts.iCommID = AppGlobal.StrToInt(CommID);
                                     _WorkRefundReceipts.strRefundIDS = RefundID.ToString();

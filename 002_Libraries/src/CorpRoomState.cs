@@ -106,7 +106,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
             TbHSPRRoomState model = new TbHSPRRoomState();
-            model = DBComTables.BaseModel<TbHSPRRoomState>.ToModel(dr);
+            model = BaseModel<TbHSPRRoomState>.ToModel(dr);
 
             TbHSPRCommunity sw = new TbHSPRCommunity();
             sw.SQLEx = " and Isdelete = 0";

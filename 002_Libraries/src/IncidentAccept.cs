@@ -10,6 +10,7 @@ using Model;
 using DBComTables;
 using DBComTables.TELTEVIA;
 using BusinessRule;
+using TypeRule;
 using ELBELIA.DBUtility;
 
 namespace Libraries

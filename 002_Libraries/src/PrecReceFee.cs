@@ -293,7 +293,7 @@ namespace Libraries
                 strInvoiceBills1 = "";
                 strInvoiceUnit1 = "";
             }
-            workReceivePrec work = new workReceivePrec();
+            workReceivePrecNew work = new workReceivePrecNew();
             DataTable dTableDetail = new DataTable();
             work.SQLConnStr = Bp.LoginSQLConnStr;
             work.dTableDetail = dTableDetail;

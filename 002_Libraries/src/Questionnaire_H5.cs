@@ -253,7 +253,7 @@ namespace Libraries
                         // 报事推送给集团系统
                         if (ajSearch != null)
                         {
-                            IncidentAcceptPush_JH.SynchPushWhenReplyButReturn(ajSearch);
+                            IncidentAcceptPush_JH.SynchPushWhenReplyButReturn(ajSearch.IncidentID.ToString(), closeUser);
                         }
 
                         return DResult.Success("提交成功");
@@ -385,7 +385,7 @@ namespace Libraries
                         }
                         // 修改工单的状态
                         var id = encryptParams.IncidentId;
-                        new BLL.VelneRo().HSPR_ReplaYConfirm_UpDate(ref id);
+                        new VelneRo(_connStr).HSPR_ReplaYConfirm_UpDate(ref id);
 
                         return DResult.Success("提交成功");
                     }

@@ -80,7 +80,7 @@ namespace Libraries
                     }
                     else
                     {
-                        itemDetails.CompensateCode = dr["CompensateCode"].ToString();
+                        itemDetails.CompensateCode = strCompensateCode = dr["CompensateCode"].ToString();
                         this.PubCaller.TWIncident.CompensateUpdate(ref itemDetails);                       
                     }
                     if(dr["SelTaskCode"].ToString()!="")

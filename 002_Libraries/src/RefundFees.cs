@@ -455,7 +455,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
             //退款
-            workRefundReceipts work = new workRefundReceipts();
+            NewworkRefundReceipts work = new NewworkRefundReceipts();
             string hiSelReturn = "";
             if (Data.Columns.Contains("SelReturn"))
             {

@@ -2297,5 +2297,80 @@ namespace Libraries
             myHSPRLeaseContractSettingTable.Dispose();
         }
         #endregion
+
+        #region 费用计算辅助
+        //合同中需连续计费的客户、房屋、费项
+        private DataTable GetComputeCust(long ContID)
+        {
+            return new VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseContractSetting_FilterCust(ContID);
+        }
+
+        //客户、房屋、费项在合同中的连续计费期间（无设置时为空串）
+        private void GetPeriod(long ContID, long CustID, long RoomID, long CostID, ref string BeginDate, ref string EndDate, ref string DueDate)
+        {
+            BeginDate = "";
+            EndDate = "";
+            DueDate = "";
+            new VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseContractSetting_FilterContinue(ContID, CustID, RoomID, CostID, ref BeginDate, ref EndDate, ref DueDate);
+        }
+
+        //bFirst：取 PriceDay 当日执行的设置价格；否则查 PriceDay 起一个月内是否有新价格开始，有则由 PriceDate 返回其开始日期并返回其价格，无则 PriceDate 为空、价格不变
+        private void GetPrice(long ContID, long CustID, long RoomID, long CostID, string PriceDay, bool bFirst, ref string PriceDate, ref int IncreType, ref decimal ContNum, ref decimal ContPrice, ref decimal IncreRate)
+        {
+            string sql = "SELECT * FROM Tb_HSPR_LeaseContractSetting WHERE ContID = @ContID AND CustID = @CustID AND RoomID = @RoomID AND CostID = @CostID ORDER BY BeginDate";
+            DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql,
+                new SqlParameter("@ContID", ContID), new SqlParameter("@CustID", CustID),
+                new SqlParameter("@RoomID", RoomID), new SqlParameter("@CostID", CostID)).Tables[0];
+            DateTime Day = AppGlobal.StrToDate(PriceDay);
+            DataRow Found = null;
+            foreach (DataRow r in dt.Rows)
+            {
+                DateTime Begin = AppGlobal.StrToDate(r["BeginDate"].ToString());
+                if (bFirst)
+                {
+                    if (Found == null || AppGlobal.CompDateDay(Begin, Day) >= 0)
+                    {
+                        Found = r;
+                    }
+                }
+                else if (AppGlobal.CompDateDay(Day, Begin) >= 0 && AppGlobal.CompDateDay(Begin, Day.AddMonths(1)) > 0)
+                {
+                    Found = r;
+                    break;
+                }
+            }
+            PriceDate = "";
+            if (Found != null)
+            {
+                PriceDate = AppGlobal.StrToDate(Found["BeginDate"].ToString()).ToString("yyyy-MM-dd HH:mm:ss");
+                IncreType = AppGlobal.StrToInt(Found["IncreType"].ToString());
+                ContNum = AppGlobal.StrToDec(Found["ContNum"].ToString());
+                ContPrice = AppGlobal.StrToDec(Found["ContPrice"].ToString());
+                IncreRate = AppGlobal.StrToDec(Found["IncreRate"].ToString());
+            }
+            dt.Dispose();
+        }
+
+        //递增后的价格（IncreRate 为百分数；IncreType 0 按总额、1 按单价递增，价格均按同一比例递增）
+        private decimal GetIncrePrice(int IncreType, decimal ContPrice, decimal IncreRate)
+        {
+            return ContPrice * (1 + IncreRate / 100);
+        }
+
+        //Date 所在月（再推 Months 个月）的月末
+        private DateTime GetDivDate(DateTime Date, int Months)
+        {
+            DateTime d = Date.Date.AddMonths(Months);
+            return new DateTime(d.Year, d.Month, AppGlobal.GetMaxDay(d));
+        }
+
+        //写入待审核的合同费用
+        private void InsertFee(bool bIsAuditing, long ContID, int CommID, long CostID, long CustID, long RoomID, string DueDate, string BeginDate, string EndDate, decimal DueAmount, string ReceNo, string UserCode, string StanMemo, long SetID)
+        {
+            new VelneRo(Bp.LoginSQLConnStr).HSPR_AuditingLeaseConFees_Insert(CommID, ContID, CostID, CustID, RoomID,
+                AppGlobal.StrToDate(DueDate), AppGlobal.StrToDate(BeginDate), AppGlobal.StrToDate(EndDate), DueAmount, AppGlobal.StrToDate(DueDate),
+                ReceNo, UserCode, bIsAuditing ? 0 : 1, UserCode, DateTime.Now, StanMemo, SetID);
+        }
+        #endregion
     }
 }

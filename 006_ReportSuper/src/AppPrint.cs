@@ -13,7 +13,7 @@ namespace ReportSuper
     /// 保存到 ApplicationPath\Report\，返回文件名。行、列从 1 数起。
     /// 模板里写成 {列名} 的单元格所在的行是数据行区域，每条数据复制一份该区域并填入对应的值。
     /// </summary>
-    public class AppPrint
+    public partial class AppPrint
     {
         public string ApplicationPath = "";
         public bool IsFormatDate = false;

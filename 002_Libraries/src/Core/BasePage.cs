@@ -10,7 +10,7 @@ namespace Libraries
     /// 页面基类：登录信息（Login*）与分库连接串保存在 Session 中，各用其名，可读可写。
     /// 处理类（PubInfo.Bp）与页面都从这里取登录用户、公司、项目与数据库连接。
     /// </summary>
-    public class BasePage : System.Web.UI.Page
+    public partial class BasePage : System.Web.UI.Page
     {
         /// <summary>
         /// 没有 HttpContext（服务、测试）时，登录值保存在这里

@@ -11,7 +11,6 @@ using DBComTables.TELTEVIA;
 using BusinessRule;
 
 using System.Data.OleDb;
-using System.Data.OracleClient;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using DBComTables;

@@ -11,6 +11,7 @@ using System.Runtime.InteropServices;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using Aspose.Cells;
+using TypeRule;
 
 namespace M_Main.UFVoucher
 {

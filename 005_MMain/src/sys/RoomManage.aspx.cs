@@ -222,10 +222,10 @@ namespace M_Main.sys
             int iFloorSNum = 0;
             int iRoomSNum = 0;
             //获取房屋楼层编号
-            iFloorSNum = new VelneRo(this.LoginSQLConnStr).HSPR_Room_GetFloorSNum(AppGlobal.StrToInt(this.LoginCommID), iBuildSNum , iUnitSNum);
+            iFloorSNum = AppGlobal.StrToInt(new VelneRo(this.LoginSQLConnStr).HSPR_Room_GetFloorSNum(AppGlobal.StrToInt(this.LoginCommID), iBuildSNum , iUnitSNum.ToString()));
             //获取房屋编号
-            iRoomSNum = new VelneRo(this.LoginSQLConnStr).HSPR_Room_GetSNum(AppGlobal.StrToInt(this.LoginCommID), iBuildSNum , iUnitSNum , iFloorSNum , iRoomSNum);
-            string strRoomSign = new VelneRo(this.LoginSQLConnStr).HSPR_Building_GetPattern(AppGlobal.StrToInt(this.LoginCommID), iBuildSNum, iUnitSNum , iFloorSNum , iRoomSNum);
+            iRoomSNum = AppGlobal.StrToInt(new VelneRo(this.LoginSQLConnStr).HSPR_Room_GetSNum(AppGlobal.StrToInt(this.LoginCommID), iBuildSNum , iUnitSNum.ToString() , iFloorSNum.ToString() , iRoomSNum));
+            string strRoomSign = new VelneRo(this.LoginSQLConnStr).HSPR_Building_GetPattern(AppGlobal.StrToInt(this.LoginCommID), iBuildSNum, iUnitSNum.ToString() , iFloorSNum.ToString() , iRoomSNum.ToString());
             this.UnitSNum.Value = iUnitSNum.ToString();
             this.FloorSNum.Value = iFloorSNum.ToString();
             this.RoomSNum.Value = iRoomSNum.ToString();
@@ -508,9 +508,9 @@ namespace M_Main.sys
             tbHSPRRoom.RoomSign=this.RoomSign.Value.ToString();
             tbHSPRRoom.RoomName=this.RoomName.Value.ToString();
             tbHSPRRoom.BuildSNum=AppGlobal.StrToInt(this.BuildSNum.SelectedValue.ToString());
-            tbHSPRRoom.UnitSNum=AppGlobal.StrToInt(this.UnitSNum.Value.ToString());
-            tbHSPRRoom.FloorSNum=AppGlobal.StrToInt(this.FloorSNum.Value.ToString());
-            tbHSPRRoom.RoomSNum=AppGlobal.StrToInt(this.RoomSNum.Value.ToString());
+            tbHSPRRoom.UnitSNum=AppGlobal.StrToInt(this.UnitSNum.Value.ToString()).ToString();
+            tbHSPRRoom.FloorSNum=AppGlobal.StrToInt(this.FloorSNum.Value.ToString()).ToString();
+            tbHSPRRoom.RoomSNum=AppGlobal.StrToInt(this.RoomSNum.Value.ToString()).ToString();
             tbHSPRRoom.RegionSNum=AppGlobal.StrToInt(this.RegionSNum.Value.ToString());
             tbHSPRRoom.BuildArea=AppGlobal.StrToDec(this.BuildArea.Value.ToString());
             tbHSPRRoom.InteriorArea=AppGlobal.StrToDec(this.InteriorArea.Value.ToString());
