@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public async Task MaterialSaveAddsANewNumberAndRefusesATakenOne()
+        public async Task MaterialSaveAddsANewNumberRefusesATakenOneAndTheListFiltersByName()
         {
             using (var web = new WebApp())
             {
@@ -65,11 +65,19 @@ namespace Tests
                 web.SetRules(new { match = "FROM [Tb_Mt_Material]", columns = new[] { "Id:nvarchar", "Num:nvarchar" }, rows = new[] { new object[] { "m-1", "WZ-0042" } } });
                 Assert.Equal("该编号已存在", await web.Handler("MaterialInfoHandle", "Save", fields));
                 Assert.Single(web.SqlLog().Where(l => l.Contains("INSERT INTO [Tb_Mt_Material]")));
+
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "Id:nvarchar", "Num:nvarchar", "Name:nvarchar" },
+                    rows = new[] { new object[] { "m-1", "WZ-0042", "铜球阀" } }, outputs = new { PageCount = 1, Counts = 1 } });
+                var search = new[] { "HidTypeId", "SelNum", "SelName", "SelSpell", "SelUnit", "SelBrand", "SelSpecification", "SelColor", "SelOriginPlace", "SelWarrantyPeriod", "IsDelete" }
+                    .ToDictionary(k => k, k => "");
+                search["SelName"] = "铜"; search["SelProperty"] = "1"; search["page"] = "1"; search["rows"] = "10";
+                Assert.Contains("铜球阀", await web.Handler("MaterialInfoHandle", "GetInfoList", search));
+                Assert.Contains("Name like '%铜%'", web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage")));
             }
         }
 
         [Fact]
-        public async Task QualityTaskDoneKeepsTheTaskAndMarksItCompleted()
+        public async Task QualityTaskDoneMarksItCompletedAndTheTaskListFiltersByNumber()
         {
             using (var web = new WebApp())
             {
@@ -82,6 +90,13 @@ namespace Tests
                 Assert.Contains("已完成", update);
                 Assert.Contains("QM-2026-007", update);
                 Assert.Contains("t-7", update);
+
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "Id:nvarchar", "TaskNO:nvarchar", "TaskStatus:nvarchar" },
+                    rows = new[] { new object[] { "t-7", "QM-2026-007", "已完成" } },
+                    then = new { columns = new[] { "TotalSize:int" }, rows = new[] { new object[] { 1 } } }, outputs = new { PageCount = 1, Counts = 1 } });
+                var list = await web.Handler("CsQuality", "GetTaskList", new Dictionary<string, string> { ["TaskNO"] = "QM-2026", ["page"] = "1", ["rows"] = "10" });
+                Assert.Contains("QM-2026-007", list);
+                Assert.Contains("A.TaskNO like '%QM-2026%'", web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage")));
             }
         }
 

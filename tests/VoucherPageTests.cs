@@ -1,7 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Text;
 using System.Threading.Tasks;
+using System.Xml.Linq;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Xunit;
@@ -54,6 +58,99 @@ namespace Tests
                 Assert.Contains("物业二部", inserts[1]);
                 Assert.Contains("@CommID=1001001", inserts[1]);
                 Assert.Contains("NAME不能为空", answer);
+            }
+        }
+
+        // One voucher (VID 7) as the voucher procedures give it: its head and two entries drawn from the fee rows.
+        static readonly object[] VoucherOf7 =
+        {
+            new { match = "Proc_UFVoucher_Head_Filter", columns = new[] { "VID:bigint", "VoucherID", "Company", "CompanyName", "Voucher_Type", "Fiscal_Year:int",
+                "Accounting_Period:int", "Voucher_ID:int", "Enter", "PreparedDate:datetime" },
+                rows = new[] { new object[] { 7, "V7", "001", "阳光物业", "收", 2026, 11, 35, "王会计", "2026-11-30" } } },
+            new { match = "Proc_UFVoucher_Entry_Filter", columns = new[] { "IID:bigint", "VID:bigint", "Entry_ID:int", "Account_Code", "SubjName", "Abstract",
+                "Primary_Debit_Amount:decimal(18,2)", "Primary_Credit_Amount:decimal(18,2)", "Credit_Quantity:decimal(18,2)", "Unit_Price:decimal(18,2)",
+                "Exchange_Rate2:decimal(18,2)", "Auxiliary_Name", "Auxiliary_Accounting", "OtherUserData", "CashFlowCode", "CashFlowName", "VouchSetType:int",
+                "Bill_ID", "Bill_Date:datetime", "CustCode", "CustShortName", "DepName", "FitemCode", "FitemssCode", "FitemssName" },
+                rows = new[] {
+                    new object[] { 1, 7, 1, "1001", "库存现金", "收1-2-301物业服务费", 1234.56, 0, 0, 0, 1, "", "", "", "", "", 0, "", "2026-11-30", "", "", "", "", "", "" },
+                    new object[] { 2, 7, 2, "6001", "主营业务收入", "收1-2-301物业服务费", 0, 1234.56, 0, 0, 1, "", "", "", "", "", 0, "", "2026-11-30", "", "", "", "", "", "" } } },
+        };
+
+        static async Task<List<string>> SpreadsheetCells(HttpResponseMessage r) =>
+            XDocument.Parse(await r.Content.ReadAsStringAsync()).Descendants(XName.Get("Data", "urn:schemas-microsoft-com:office:spreadsheet")).Select(d => d.Value).ToList();
+
+        static async Task<List<string>> WorkbookCells(HttpResponseMessage r)
+        {
+            var sheet = WorkbookFactory.Create(new MemoryStream(await r.Content.ReadAsByteArrayAsync())).GetSheetAt(0);
+            return Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(row => row != null).SelectMany(row => row.Cells).Select(c => c.ToString()).ToList();
+        }
+
+        static async Task AssertExportOfVoucher7(string path, Func<HttpResponseMessage, Task<List<string>>> cells)
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(VoucherOf7);
+                var got = await cells(await web.Http.GetAsync(WebApp.Root + path + "?VID=7"));
+                Assert.Contains("1001", got);
+                Assert.Contains("6001", got);
+                Assert.Contains("收1-2-301物业服务费", got);
+                Assert.Contains(got, c => c.StartsWith("1234.56"));
+                Assert.Contains(web.SqlLog(), l => l.Contains("Proc_UFVoucher_Entry_Filter") && l.Contains("VID = 7"));
+            }
+        }
+
+        [Fact]
+        public Task UFVoucherJdExportWritesAWorkbookOfTheSeededEntries() =>
+            AssertExportOfVoucher7("/UFVoucher/VoucherFeesDailyJDCre.aspx", SpreadsheetCells);
+
+        [Fact]
+        public Task UFVoucherNewJdsExportWritesAWorkbookOfTheSeededEntries() =>
+            AssertExportOfVoucher7("/UFVoucherNew/VoucherFeesDailyJDSCre.aspx", WorkbookCells);
+
+        [Fact]
+        public Task UFVoucherCommJdwExportWritesAWorkbookOfTheSeededEntries() =>
+            AssertExportOfVoucher7("/UFVoucherComm/VoucherFeesDailyCustJDWCre.aspx", SpreadsheetCells);
+
+        [Fact]
+        public Task UFVoucherCommNewU8ExportWritesTheSeededEntriesAsText() =>
+            AssertExportOfVoucher7("/UFVoucherCommNew/VoucherFeesDailyCre.aspx", async r =>
+                Encoding.GetEncoding("GB2312").GetString(await r.Content.ReadAsByteArrayAsync()).Split('\n').Skip(1).SelectMany(l => l.TrimEnd('\r').Split(',')).ToList());
+
+        [Fact]
+        public async Task UFJDYPushEntryExportWritesAWorkbookOfTheSeededRows()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "view_UFJDYVoucher_Entry_Filter", columns = new[] { "FBillNo", "Entry_ID:int", "FDate:datetime", "FSettleOrgID", "FRectUnit",
+                    "FCustomerID", "F_Ora_ZTQY", "F_Ora_WYBH", "FPriceQty:decimal(18,2)", "F_Ora_SFXM", "F_Ora_YWLX", "F_Ora_HTBH", "CostName", "F_Ora_StartDate:datetime",
+                    "F_Ora_EndDate:datetime", "FNoTaxAmount:decimal(18,2)", "FTaxRate:decimal(18,2)", "FTaxAmount:decimal(18,2)", "FAllAmount:decimal(18,2)" },
+                    rows = new[] { new object[] { "AR-0007", 1, "2026-11-30", "ORG1", "ORG1", "C-张三", "阳光花园", "1-2-301", 1, "物业服务费", "收费", "", "物业服务费",
+                        "2026-11-01", "2026-11-30", 1164.68, 6, 69.88, 1234.56 } } });
+                var cells = await WorkbookCells(await web.Http.GetAsync(WebApp.Root + "/UFJDYVoucher/UFJDYPushEntryCre.aspx?VID=7&StatType=1"));
+                Assert.Contains("AR-0007", cells);
+                Assert.Contains("C-张三", cells);
+                Assert.Contains(cells, c => c.StartsWith("1234.56"));
+                Assert.Contains(web.SqlLog(), l => l.Contains("view_UFJDYVoucher_Entry_Filter") && l.Contains("VID = 7"));
+            }
+        }
+
+        [Fact]
+        public async Task UFLJTHNcPushEntryExportWritesAWorkbookOfTheSeededRows()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "view_FENLEREX_NCVoucher_PushEntry_Filter", columns = new[] { "Entry_ID:int", "MonAccountName", "PKAccountName",
+                    "PKBalaTypeName", "PKRecprojectName", "RecLocalAmount:decimal(18,2)", "RoomSign" },
+                    rows = new[] { new object[] { 1, "2026-11", "工商银行基本户", "微信支付", "物业服务费", 1234.56, "1-2-301" },
+                                   new object[] { 2, "2026-11", "工商银行基本户", "现金", "停车费", 300, "1-2-302" } } });
+                var cells = await WorkbookCells(await web.Http.GetAsync(WebApp.Root + "/UFLJTH_NCVoucher/FENLEREX_NCPushEntryCre.aspx?PushID=7"));
+                Assert.Contains("1-2-301", cells);
+                Assert.Contains("停车费", cells);
+                Assert.Contains(cells, c => c.StartsWith("1234.56"));
+                Assert.Contains(web.SqlLog(), l => l.Contains("view_FENLEREX_NCVoucher_PushEntry_Filter") && l.Contains("PushID = 7"));
             }
         }
     }

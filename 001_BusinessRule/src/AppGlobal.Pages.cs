@@ -170,7 +170,8 @@ public static partial class AppGlobal
     public static string GetCustPhone(string CustID, string SQLConnStr)
     {
         DBComTables.House.TbHSPRCustomer item = new DBComTables.House.TbHSPRCustomer();
-        item.SQLEx = " and CustID = " + StrToLong(CustID) + " ";
+        item.CustID = StrToLong(CustID);
+        if (item.CustID == 0) return "";
         DataTable dt = new VelneRo(SQLConnStr).HSPR_Customer_Base_Filter(ref item);
         string phone = dt.Rows.Count > 0 && dt.Columns.Contains("MobilePhone") ? dt.Rows[0]["MobilePhone"].ToString() : "";
         dt.Dispose();

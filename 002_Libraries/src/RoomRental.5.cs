@@ -21,28 +21,39 @@ namespace Libraries
             return Data.Columns.Contains(Column) ? Data.Rows[0][Column].ToString().Trim() : "";
         }
 
-        //按编号列附加条件（列名同视图列名）
-        private static string RentalFilter(DataTable Data, params string[] Columns)
+        //按编号列附加条件（列名同视图列名），值加入 Parms
+        private static string RentalFilter(DataTable Data, List<SqlParameter> Parms, params string[] Columns)
         {
             string Where = "";
             foreach (string Column in Columns)
             {
                 if (RentalValue(Data, Column) != "")
                 {
-                    Where += " and " + Column + " = " + AppGlobal.StrToLong(RentalValue(Data, Column)).ToString();
+                    Where += " and " + Column + " = @" + Column;
+                    Parms.Add(new SqlParameter("@" + Column, AppGlobal.StrToLong(RentalValue(Data, Column))));
                 }
             }
             return Where;
         }
 
-        //视图分页列表
-        private string RentalGrid(DataTable Data, string Where, string View, string Key, string Order = "")
+        //参数 @CommID：登录小区
+        private List<SqlParameter> RentalCommParms()
+        {
+            return new List<SqlParameter> { new SqlParameter("@CommID", AppGlobal.StrToInt(Bp.LoginCommID)) };
+        }
+
+        //视图分页列表（Where 中的值由 Parms 传入）：表 0 为当前页，表 1 为 TotalSize
+        private string RentalGrid(DataTable Data, string Where, List<SqlParameter> Parms, string View, string Key, string Order = "")
         {
             DataRow dr = Data.Rows[0];
-            int TotalCount, _TotalCount;
-            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out _TotalCount, Where, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
-                Order == "" ? Key : Order, 0, View, Key);
-            return JSONHelper.ToEasyUiGrid(dsResult);
+            int PageIndex = Convert.ToInt32(dr["page"]);
+            int PageSize = Convert.ToInt32(dr["rows"].ToString());
+            Parms.Add(new SqlParameter("@RowBegin", (PageIndex - 1) * PageSize));
+            Parms.Add(new SqlParameter("@RowEnd", PageIndex * PageSize));
+            string Sql = "SELECT * FROM (SELECT *, ROW_NUMBER() OVER (ORDER BY " + (Order == "" ? Key : Order) + ") AS RowNum FROM " + View + " WHERE 1=1" + Where + ") T"
+                + " WHERE RowNum > @RowBegin AND RowNum <= @RowEnd ORDER BY RowNum;"
+                + " SELECT COUNT(1) AS TotalSize FROM " + View + " WHERE 1=1" + Where;
+            return JSONHelper.ToEasyUiGrid(new DbHelperSQLP(Bp.LoginSQLConnStr).Query(Sql, Parms.ToArray()));
         }
 
         //表的列名
@@ -200,8 +211,9 @@ namespace Libraries
         #region 委托方设置、委托管理
         private string EntrustList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and isnull(IsDelete,0) = 0" + RentalFilter(Data, "CustID", "RoomID");
-            return RentalGrid(Data, Where, "view_HSPR_EntrustRoom_Filter", "EntrustID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID and isnull(IsDelete,0) = 0" + RentalFilter(Data, Parms, "CustID", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_EntrustRoom_Filter", "EntrustID");
         }
 
         private string DelEntrust(DataTable Data)
@@ -272,23 +284,27 @@ namespace Libraries
         #region 租赁管理-客户租约
         private string LeaseCustomerLiveHis(DataTable Data)
         {
-            string Where = " and IsDelLive = 1 and LeaseContID = " + AppGlobal.StrToLong(RentalValue(Data, "ContID")).ToString() + " and LiveType = " + TWLiveType.Client.ToString() + " ";
-            return RentalGrid(Data, Where, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
+            List<SqlParameter> Parms = new List<SqlParameter> { new SqlParameter("@ContID", AppGlobal.StrToLong(RentalValue(Data, "ContID"))) };
+            string Where = " and IsDelLive = 1 and LeaseContID = @ContID and LiveType = " + TWLiveType.Client.ToString() + " ";
+            return RentalGrid(Data, Where, Parms, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
         }
 
         private string CustomerLeaseList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and LiveType = " + TWLiveType.Client.ToString() + " and IsDelLive = 0" + RentalFilter(Data, "CustID", "RoomID");
-            return RentalGrid(Data, Where, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID and LiveType = " + TWLiveType.Client.ToString() + " and IsDelLive = 0" + RentalFilter(Data, Parms, "CustID", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
         }
 
         //截止日期（默认今天）前到期的在租客户
         private string CustomerLeaseExpireList(DataTable Data)
         {
             DateTime ExpireDate = RentalValue(Data, "EndDate") == "" ? DateTime.Today : AppGlobal.StrToDate(RentalValue(Data, "EndDate"));
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and LiveType = " + TWLiveType.Client.ToString() + " and IsDelLive = 0"
-                + " and EndDate <= '" + ExpireDate.ToString("yyyy-MM-dd") + " 23:59:59'" + RentalFilter(Data, "CustID", "RoomID");
-            return RentalGrid(Data, Where, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
+            List<SqlParameter> Parms = RentalCommParms();
+            Parms.Add(new SqlParameter("@EndDate", ExpireDate.ToString("yyyy-MM-dd") + " 23:59:59"));
+            string Where = " and CommID = @CommID and LiveType = " + TWLiveType.Client.ToString() + " and IsDelLive = 0"
+                + " and EndDate <= @EndDate" + RentalFilter(Data, Parms, "CustID", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
         }
 
         //到期退租
@@ -323,16 +339,18 @@ namespace Libraries
 
         private string CustomerLeaseHisList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and LiveType = " + TWLiveType.Client.ToString() + " and IsDelLive = 1" + RentalFilter(Data, "CustID", "RoomID");
-            return RentalGrid(Data, Where, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID and LiveType = " + TWLiveType.Client.ToString() + " and IsDelLive = 1" + RentalFilter(Data, Parms, "CustID", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
         }
         #endregion
 
         #region 租赁管理-租赁维修
         private string HousingInspList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + RentalFilter(Data, "CustID", "RoomID");
-            return RentalGrid(Data, Where, "view_HSPR_HousingInsp_Filter", "InspID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID" + RentalFilter(Data, Parms, "CustID", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_HousingInsp_Filter", "InspID");
         }
 
         private string HousingInspDelete(DataTable Data)
@@ -350,16 +368,18 @@ namespace Libraries
 
         private string RenoCustList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + RentalFilter(Data, "CustID", "RoomID");
-            return RentalGrid(Data, Where, "view_HSPR_RenoCust_Filter", "RenoID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID" + RentalFilter(Data, Parms, "CustID", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_RenoCust_Filter", "RenoID");
         }
         #endregion
 
         #region 租赁管理-客户退房
         private string DismantlingList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + RentalFilter(Data, "CustID", "RoomID");
-            return RentalGrid(Data, Where, "view_HSPR_Dismantling_Filter", "DismantlingID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID" + RentalFilter(Data, Parms, "CustID", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_Dismantling_Filter", "DismantlingID");
         }
 
         //退房验房明细
@@ -381,42 +401,50 @@ namespace Libraries
         //可出租的房屋（出租情况 1、3），按楼栋
         private string SaleRoomList(DataTable Data)
         {
-            string Where = " and IsDelete = 0 and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and IsSplitUnite <> 1 and IsSplitUnite <> 3 and LiveType = " + TWLiveType.Owner.ToString()
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and IsDelete = 0 and CommID = @CommID and IsSplitUnite <> 1 and IsSplitUnite <> 3 and LiveType = " + TWLiveType.Owner.ToString()
                 + " and (IsRental = 1 or IsRental = 3)";
             if (RentalValue(Data, "BuildSNum") != "")
             {
-                Where += " and BuildSNum = '" + SqlEscape(RentalValue(Data, "BuildSNum")) + "'";
+                Where += " and BuildSNum = @BuildSNum";
+                Parms.Add(new SqlParameter("@BuildSNum", RentalValue(Data, "BuildSNum")));
             }
-            return RentalGrid(Data, Where, "view_HSPR_Room_LeaseFilter", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_Room_LeaseFilter", "RoomID");
         }
 
         //可出租的房屋，按房号、房屋状态查询
         private string SaleRoomSearchList(DataTable Data)
         {
-            string Where = " and IsDelete = 0 and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and IsSplitUnite <> 1 and IsSplitUnite <> 3 and LiveType = " + TWLiveType.Owner.ToString()
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and IsDelete = 0 and CommID = @CommID and IsSplitUnite <> 1 and IsSplitUnite <> 3 and LiveType = " + TWLiveType.Owner.ToString()
                 + " and (IsRental = 1 or IsRental = 3)";
             if (RentalValue(Data, "RoomSign") != "")
             {
-                Where += " and RoomSign like '%" + AppGlobal.ToWildcard(RentalValue(Data, "RoomSign")) + "%'";
+                Where += " and RoomSign like '%' + @RoomSign + '%'";
+                Parms.Add(new SqlParameter("@RoomSign", AppGlobal.ToWildcard(RentalValue(Data, "RoomSign"))));
             }
             if (AppGlobal.StrToInt(RentalValue(Data, "RoomState")) > 0)
             {
-                Where += " and RoomState = " + AppGlobal.StrToInt(RentalValue(Data, "RoomState")).ToString();
+                Where += " and RoomState = @RoomState";
+                Parms.Add(new SqlParameter("@RoomState", AppGlobal.StrToInt(RentalValue(Data, "RoomState"))));
             }
-            return RentalGrid(Data, Where, "view_HSPR_Room_LeaseFilter", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_Room_LeaseFilter", "RoomID");
         }
 
         //房屋的租住记录
         private string SaleRoomHisList(DataTable Data)
         {
-            string Where = " and LiveType = " + TWLiveType.Client.ToString() + " and RoomID = " + AppGlobal.StrToLong(RentalValue(Data, "RoomID")).ToString();
-            return RentalGrid(Data, Where, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
+            List<SqlParameter> Parms = new List<SqlParameter> { new SqlParameter("@RoomID", AppGlobal.StrToLong(RentalValue(Data, "RoomID"))) };
+            string Where = " and LiveType = " + TWLiveType.Client.ToString() + " and RoomID = @RoomID";
+            return RentalGrid(Data, Where, Parms, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
         }
 
         private string SaleRoomCostStanList(DataTable Data)
         {
-            string Where = " and IsDelete = 0 and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and RoomID = " + AppGlobal.StrToLong(RentalValue(Data, "RoomID")).ToString();
-            return RentalGrid(Data, Where, "view_HSPR_CostStanSetting_Filter", "IID", "RoomID");
+            List<SqlParameter> Parms = RentalCommParms();
+            Parms.Add(new SqlParameter("@RoomID", AppGlobal.StrToLong(RentalValue(Data, "RoomID"))));
+            string Where = " and IsDelete = 0 and CommID = @CommID and RoomID = @RoomID";
+            return RentalGrid(Data, Where, Parms, "view_HSPR_CostStanSetting_Filter", "IID", "RoomID");
         }
 
         private string SaleRoomCostStanLists(DataTable Data)
@@ -428,8 +456,9 @@ namespace Libraries
         #region 租赁管理-客户约定
         private string LeaseEngageList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + RentalFilter(Data, "ContID", "CustID");
-            return RentalGrid(Data, Where, "view_HSPR_LeaseEngage_Filter", "EngageID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID" + RentalFilter(Data, Parms, "ContID", "CustID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_LeaseEngage_Filter", "EngageID");
         }
 
         private string LeaseEngageDelete(DataTable Data)
@@ -448,8 +477,9 @@ namespace Libraries
         //可约定的租赁合同
         private string LeaseContEngageList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and IsDelete = 0" + RentalFilter(Data, "CustID");
-            return RentalGrid(Data, Where, "view_HSPR_LeaseContract_Filter", "ContID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID and IsDelete = 0" + RentalFilter(Data, Parms, "CustID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_LeaseContract_Filter", "ContID");
         }
 
         private string LeaseContEngageDeductSettingConditionList(DataTable Data)
@@ -463,8 +493,10 @@ namespace Libraries
         //当前操作员的试算结果
         private string LeaseEngageCalculateList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and UserCode = '" + SqlEscape(Bp.LoginUserCode) + "'";
-            return RentalGrid(Data, Where, "view_HSPR_LeaseEngageCalculate_Filter", "CalculateID");
+            List<SqlParameter> Parms = RentalCommParms();
+            Parms.Add(new SqlParameter("@UserCode", Bp.LoginUserCode));
+            string Where = " and CommID = @CommID and UserCode = @UserCode";
+            return RentalGrid(Data, Where, Parms, "view_HSPR_LeaseEngageCalculate_Filter", "CalculateID");
         }
 
         //试算：清除本操作员上次结果，生成并计算
@@ -499,9 +531,8 @@ namespace Libraries
             try
             {
                 int CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-                TbHSPRLeaseEngageCalculate Query = new TbHSPRLeaseEngageCalculate();
-                Query.SQLEx = " and CommID = " + CommID.ToString() + " and UserCode = '" + SqlEscape(Bp.LoginUserCode) + "' ";
-                DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseEngageCalculate_Base_Filter(ref Query);
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query("SELECT * FROM view_HSPR_LeaseEngageCalculate_Filter WHERE CommID=@CommID AND UserCode=@UserCode",
+                    new SqlParameter("@CommID", CommID), new SqlParameter("@UserCode", Bp.LoginUserCode)).Tables[0];
                 foreach (DataRow r in dt.Rows)
                 {
                     new VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseEngageCalculate_InsUpDateFees(CommID, Bp.LoginUserCode, AppGlobal.StrToLong(r["CalculateID"].ToString()),
@@ -536,37 +567,45 @@ namespace Libraries
         //空置房屋统计：初始化、统计后取本操作员的结果
         private string LeaseRoomStatistList(DataTable Data)
         {
-            DataRow dr = Data.Rows[0];
             int CommID = AppGlobal.StrToInt(Bp.LoginCommID);
             int StatistKind = AppGlobal.StrToInt(RentalValue(Data, "StatistKind"));
             new VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseRoomStatist_Init(CommID, Bp.LoginUserCode, RentalValue(Data, "RegionSNums"), RentalValue(Data, "BuildSNums"), RentalValue(Data, "PropertyUses"));
             new VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseRoomStatist_UpdateTotal(CommID, Bp.LoginUserCode, StatistKind);
             new VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseRoomStatist_UpdateHas(CommID, Bp.LoginUserCode, StatistKind);
             new VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseRoomStatist_UpdateStat(CommID, Bp.LoginUserCode);
-            int PageCount, Counts;
-            DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseRoomStatist_CutPage(out PageCount, out Counts,
-                " and CommID = " + CommID.ToString() + " and UserCode = '" + SqlEscape(Bp.LoginUserCode) + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
-            return JSONHelper.DataTableToEasyUiJson(Counts, dt);
+            List<SqlParameter> Parms = new List<SqlParameter> { new SqlParameter("@CommID", CommID), new SqlParameter("@UserCode", Bp.LoginUserCode) };
+            return RentalGrid(Data, " and CommID = @CommID and UserCode = @UserCode", Parms, "view_HSPR_LeaseRoomStatist_Filter", "StatID");
         }
         #endregion
 
         #region 查询管理-租赁查询
         private string LeaseInfoSeachList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and IsDelete = 0";
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID and IsDelete = 0";
             if (RentalValue(Data, "ContSign") != "")
-                Where += " and ContSign like '%" + AppGlobal.ToWildcard(RentalValue(Data, "ContSign")) + "%'";
+            {
+                Where += " and ContSign like '%' + @ContSign + '%'";
+                Parms.Add(new SqlParameter("@ContSign", AppGlobal.ToWildcard(RentalValue(Data, "ContSign"))));
+            }
             if (RentalValue(Data, "CustName") != "")
-                Where += " and CustName like '%" + AppGlobal.ToWildcard(RentalValue(Data, "CustName")) + "%'";
+            {
+                Where += " and CustName like '%' + @CustName + '%'";
+                Parms.Add(new SqlParameter("@CustName", AppGlobal.ToWildcard(RentalValue(Data, "CustName"))));
+            }
             if (RentalValue(Data, "RoomSign") != "")
-                Where += " and RoomSigns like '%" + AppGlobal.ToWildcard(RentalValue(Data, "RoomSign")) + "%'";
-            return RentalGrid(Data, Where, "view_HSPR_LeaseContract_Filter", "ContID");
+            {
+                Where += " and RoomSigns like '%' + @RoomSign + '%'";
+                Parms.Add(new SqlParameter("@RoomSign", AppGlobal.ToWildcard(RentalValue(Data, "RoomSign"))));
+            }
+            return RentalGrid(Data, Where, Parms, "view_HSPR_LeaseContract_Filter", "ContID");
         }
 
         private string LeaseContractList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and IsDelete = 0" + RentalFilter(Data, "ContID", "CustID", "RoomID");
-            return RentalGrid(Data, Where, "view_HSPR_LeaseContract_Filter", "ContID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID and IsDelete = 0" + RentalFilter(Data, Parms, "ContID", "CustID", "RoomID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_LeaseContract_Filter", "ContID");
         }
 
         //租赁费用综合查询：按条件生成本操作员的临时数据后取出
@@ -584,14 +623,16 @@ namespace Libraries
 
         private string HandFeesListFilter(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + RentalFilter(Data, "CustID", "RoomID", "LeaseContID");
-            return RentalGrid(Data, Where, "view_HSPR_HandFees_ListFilter", "FeesID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID" + RentalFilter(Data, Parms, "CustID", "RoomID", "LeaseContID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_HandFees_ListFilter", "FeesID");
         }
 
         private string HandFeesFilter(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + RentalFilter(Data, "CustID", "RoomID", "LeaseContID");
-            return RentalGrid(Data, Where, "view_HSPR_HandFees_Filter", "FeesID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID" + RentalFilter(Data, Parms, "CustID", "RoomID", "LeaseContID");
+            return RentalGrid(Data, Where, Parms, "view_HSPR_HandFees_Filter", "FeesID");
         }
         #endregion
 
@@ -599,15 +640,18 @@ namespace Libraries
         //装修费用
         private string FeeSearchList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + RentalFilter(Data, "RenoID", "CustID", "RoomID");
-            return RentalGrid(Data, Where, "View_HSPR_RenoFees_Filter", "RenoFeesID");
+            List<SqlParameter> Parms = RentalCommParms();
+            string Where = " and CommID = @CommID" + RentalFilter(Data, Parms, "RenoID", "CustID", "RoomID");
+            return RentalGrid(Data, Where, Parms, "View_HSPR_RenoFees_Filter", "RenoFeesID");
         }
 
         //客户在住（租）的房屋
         private string CustLeaseRoomList(DataTable Data)
         {
-            string Where = " and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID).ToString() + " and IsDelLive = 0 and CustID = " + AppGlobal.StrToLong(RentalValue(Data, "CustID")).ToString();
-            return RentalGrid(Data, Where, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
+            List<SqlParameter> Parms = RentalCommParms();
+            Parms.Add(new SqlParameter("@CustID", AppGlobal.StrToLong(RentalValue(Data, "CustID"))));
+            string Where = " and CommID = @CommID and IsDelLive = 0 and CustID = @CustID";
+            return RentalGrid(Data, Where, Parms, "view_HSPR_CustomerLive_Filter", "LiveID", "CustID,RoomID");
         }
         #endregion
     }

@@ -216,7 +216,7 @@ namespace SqlServerStub
 
         static int PeekByte(BinaryReader r) { int b = r.ReadByte(); r.BaseStream.Position--; return b; }
 
-        // One result set (the rule's, or an empty one) and its DONE token.
+        // One result set (the rule's, or an empty one) and its DONE token, then the rule's further sets ("then").
         void Answer(TdsWriter w, Rule rule, byte doneToken, bool more)
         {
             var cols = rule?.Columns ?? new List<Column> { new Column { Name = "", Type = TypeInfo.Of("int") } };
@@ -228,7 +228,8 @@ namespace SqlServerStub
                 w.Byte(0xD1);
                 for (int i = 0; i < cols.Count; i++) cols[i].Type.WriteValue(w, i < row.Length ? row[i] : null);
             }
-            w.Done(doneToken, (ushort)(DoneCount | (more ? DoneMore : 0)), rule?.RowCount == null ? CmdSelect : (ushort)0, rule?.RowCount ?? rows.Count);
+            w.Done(doneToken, (ushort)(DoneCount | (more || rule?.Then != null ? DoneMore : 0)), rule?.RowCount == null ? CmdSelect : (ushort)0, rule?.RowCount ?? rows.Count);
+            if (rule?.Then != null) Answer(w, rule.Then, doneToken, more);
         }
 
         void Tran(BinaryReader r, TdsWriter w)

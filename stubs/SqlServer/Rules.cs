@@ -1,6 +1,7 @@
 // Stand-in for SQL Server (a plain stand-in, holds no data): the seed rules a run or test gives it, read from a JSON file on each request.
 // [{"match": "up_GetUser", "columns": ["ID:int", "Name:nvarchar", "Amount:decimal(18,2)"], "rows": [[1, "Ann", 2.5]],
-//   "outputs": {"@Total": 5}, "return": 0, "rowcount": 1}]   -- first rule whose match the batch text / procedure name contains
+//   "outputs": {"@Total": 5}, "return": 0, "rowcount": 1, "then": {"columns": [...], "rows": [...]}}]   -- first rule whose match the batch text / procedure name contains;
+//   "then" is a further result set after the rule's own (and may hold its own "then")
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +15,7 @@ namespace SqlServerStub
     class Rule
     {
         public List<Column> Columns; public List<object[]> Rows;
-        public Dictionary<string, object> Outputs; public int? Return; public long? RowCount;
+        public Dictionary<string, object> Outputs; public int? Return; public long? RowCount; public Rule Then;
 
         public object Output(string name) =>
             Outputs?.FirstOrDefault(kv => kv.Key.TrimStart('@').Equals(name.TrimStart('@'), StringComparison.OrdinalIgnoreCase)).Value;
@@ -38,6 +39,13 @@ namespace SqlServerStub
             {
                 var match = Get(d, "match") as string;
                 if (string.IsNullOrEmpty(match) || text.IndexOf(match, StringComparison.OrdinalIgnoreCase) < 0) continue;
+                return Read(d);
+            }
+            return null;
+        }
+
+        static Rule Read(Dictionary<string, object> d)
+        {
                 var rule = new Rule { Outputs = Get(d, "outputs") as Dictionary<string, object> };
                 if (Get(d, "columns") is object[] cols)
                 {
@@ -50,9 +58,8 @@ namespace SqlServerStub
                 }
                 if (Get(d, "return") != null) rule.Return = Convert.ToInt32(Get(d, "return"));
                 if (Get(d, "rowcount") != null) rule.RowCount = Convert.ToInt64(Get(d, "rowcount"));
+                if (Get(d, "then") is Dictionary<string, object> then) rule.Then = Read(then);
                 return rule;
-            }
-            return null;
         }
 
         static object Get(Dictionary<string, object> d, string key) => d.TryGetValue(key, out var v) ? v : null;

@@ -294,11 +294,11 @@ namespace M_Main.UFVoucher
             ExportResponse.AppendHeader("Content-Disposition", "attachment;filename=" + ExportFileName + ".xls");
 
             ExportResponse.Write("<?xml version='1.0'?><?mso-application progid='Excel.Sheet'?>");
-            ExportResponse.Write("\\r\\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
-            ExportResponse.Write("\\r\\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
-            ExportResponse.Write("\\r\\n<LastAuthor>*</LastAuthor><Created>" + strDateTime + "</Created><Version>1</Version>");
+            ExportResponse.Write("\r\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
+            ExportResponse.Write("\r\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
+            ExportResponse.Write("\r\n<LastAuthor>*</LastAuthor><Created>" + strDateTime + "</Created><Version>1</Version>");
             ExportResponse.Write("\r\n</DocumentProperties>");
-            ExportResponse.Write("\\r\\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
+            ExportResponse.Write("\r\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
             ExportResponse.Write("<Style ss:ID='Header'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/></Style>");
             // Style 'border' carries NumberFormat '@', which displays its cells as text.
             ExportResponse.Write("<Style ss:ID='border'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/><NumberFormat ss:Format='@'/></Style>");

@@ -279,13 +279,13 @@ namespace M_Main.UFVoucher
             rs.ContentEncoding = System.Text.Encoding.UTF8;
             rs.AppendHeader("Content-Disposition", "attachment;filename=" + ExportFileName + ".xls");
             rs.Write("<?xml version='1.0'?><?mso-application progid='Excel.Sheet'?>");
-            rs.Write("\\r\\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
+            rs.Write("\r\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
 
-            rs.Write("\\r\\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
-            rs.Write("\\r\\n<LastAuthor>*</LastAuthor><Created>" + styleXML + "</Created><Version>1</Version>");
+            rs.Write("\r\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
+            rs.Write("\r\n<LastAuthor>*</LastAuthor><Created>" + styleXML + "</Created><Version>1</Version>");
             rs.Write("\r\n</DocumentProperties>");
             //设置EXCEL单元格的样式
-            rs.Write("\\r\\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
+            rs.Write("\r\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
             rs.Write("<Style ss:ID='Header'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/></Style>");
             rs.Write("<Style ss:ID='border'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/><NumberFormat ss:Format='@'/></Style>");
             rs.Write("</Styles>");

@@ -282,13 +282,13 @@ namespace M_Main.UFVoucherCommNew
             reps.AppendHeader("Content-Disposition", "attachment;filename=" + ExportFileName + ".xls");
             reps.Write("<?xml version='1.0'?><?mso-application progid='Excel.Sheet'?>");
 
-            reps.Write("\\r\\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
-            reps.Write("\\r\\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
-            reps.Write("\\r\\n<LastAuthor>*</LastAuthor><Created>" + GMT + "</Created><Version>1</Version>");
+            reps.Write("\r\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
+            reps.Write("\r\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
+            reps.Write("\r\n<LastAuthor>*</LastAuthor><Created>" + GMT + "</Created><Version>1</Version>");
             reps.Write("\r\n</DocumentProperties>");
 
 
-            reps.Write("\\r\\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
+            reps.Write("\r\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
             reps.Write("<Style ss:ID='Header'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/></Style>");
             // The "border" style gives data cells the text format "@".
             reps.Write("<Style ss:ID='border'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/><NumberFormat ss:Format='@'/></Style>");

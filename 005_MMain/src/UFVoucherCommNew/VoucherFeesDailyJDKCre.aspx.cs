@@ -237,11 +237,11 @@ namespace M_Main.UFVoucherCommNew
             Resp.AppendHeader("Content-Disposition", "attachment;filename=" + ExportFileName + ".xls");
 
             Resp.Write("<?xml version='1.0'?><?mso-application progid='Excel.Sheet'?>");
-            Resp.Write("\\r\\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
-            Resp.Write("\\r\\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
-            Resp.Write("\\r\\n<LastAuthor>*</LastAuthor><Created>" + nowtime + "</Created><Version>1</Version>");
+            Resp.Write("\r\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
+            Resp.Write("\r\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
+            Resp.Write("\r\n<LastAuthor>*</LastAuthor><Created>" + nowtime + "</Created><Version>1</Version>");
             Resp.Write("\r\n</DocumentProperties>");
-            Resp.Write("\\r\\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
+            Resp.Write("\r\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
             Resp.Write("<Style ss:ID='Header'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/></Style>");
             // Number format "@" is Excel's text format, so values such as account codes stay as
             // text.

@@ -305,11 +305,11 @@ namespace M_Main.UFVoucherNew
             ////写XML
             Resp.Write("<?xml version='1.0'?><?mso-application progid='Excel.Sheet'?>");
 
-            Resp.Write("\\r\\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
-            Resp.Write("\\r\\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
-            Resp.Write("\\r\\n<LastAuthor>*</LastAuthor><Created>" + strNowDate + "</Created><Version>1</Version>");
+            Resp.Write("\r\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' \r\n      xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' \r\n      xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
+            Resp.Write("\r\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
+            Resp.Write("\r\n<LastAuthor>*</LastAuthor><Created>" + strNowDate + "</Created><Version>1</Version>");
             Resp.Write("\r\n</DocumentProperties>");
-            Resp.Write("\\r\\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
+            Resp.Write("\r\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>\r\n      <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
             Resp.Write("<Style ss:ID='Header'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/></Style>");
             //单元格样式为文本
             Resp.Write("<Style ss:ID='border'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/><NumberFormat ss:Format='@'/></Style>");

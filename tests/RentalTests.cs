@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Part 002's lease-contract fee calculation (RoomRental LeaseConFeesCalc -> CaluFee) through 005's Service.ashx.</summary>
+    [Collection("web")]
+    public class RentalTests
+    {
+        // The contract (monthly, paid by lease period, not continuous) and its one setting: 1 x 1000 a month from 16 Jan to 31 Mar.
+        static object[] ContractRules(int auditing) => new object[]
+        {
+            // before Proc_HSPR_LeaseContract_Filter: that name is a prefix of this one
+            new { match = "Proc_HSPR_LeaseContract_FilterAuditing", columns = new[] { "IsAuditing:int" }, rows = new[] { new object[] { auditing } } },
+            new { match = "Proc_HSPR_LeaseContract_Filter",
+                columns = new[] { "ContID:bigint", "LeaseBeginDate:nvarchar", "LeaseEndDate:nvarchar", "FavBeginDate:nvarchar", "FavEndDate:nvarchar",
+                    "PostponeDate:nvarchar", "PayPeriod:int", "PayType:int", "IsContinueTime:int" },
+                rows = new[] { new object[] { 8801, "2026-01-16", "2026-03-31", "", "", "", 1, 0, 0 } } },
+            new { match = "Proc_HSPR_LeaseContractSetting_Filter",
+                columns = new[] { "SetID:bigint", "CustID:bigint", "RoomID:bigint", "CostID:bigint", "RoundingNum:int", "ContPeriod:int", "ContNum:decimal",
+                    "CalcType:int", "ContPrice:decimal", "IncreType:int", "IncreRate:decimal", "IncrePeriod:int", "DueDate:nvarchar", "BeginDate:nvarchar",
+                    "EndDate:nvarchar", "IsWaiv:int", "WaivBeginDate:nvarchar", "WaivEndDate:nvarchar" },
+                rows = new[] { new object[] { 9901, 5501, 6601, 7701, 2, 1, 1, 0, 1000, 0, 0, 0, "2026-01-16", "2026-01-16", "2026-03-31", 0, "", "" } } },
+        };
+
+        [Fact]
+        public async Task LeaseConFeesCalcBillsWholeMonthsAndProratesTheBrokenOneUnlessUnderAudit()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var cont = new Dictionary<string, string> { ["ContID"] = "8801" };
+
+                web.SetRules(ContractRules(auditing: 0));
+                Assert.Equal("true|合同费用计算成功！", await web.Handler("RoomRental", "LeaseConFeesCalc", cont));
+                var fees = web.SqlLog().Where(l => l.Contains("Proc_HSPR_AuditingLeaseConFeesNew_Insert")).ToArray();
+                Assert.Equal(3, fees.Length);
+                Assert.Contains("@FeesStateDate='2026-01-16 00:00:00.000', @FeesEndDate='2026-02-15 00:00:00.000', @DueAmount=1000,", fees[0]);
+                Assert.Contains("@FeesStateDate='2026-02-16 00:00:00.000', @FeesEndDate='2026-03-15 00:00:00.000', @DueAmount=1000,", fees[1]);
+                // the broken month is the tail, 16 - 31 Mar: 16 of March's 31 days of 1000
+                Assert.Contains("@FeesStateDate='2026-03-16 00:00:00.000', @FeesEndDate='2026-03-31 00:00:00.000', @DueAmount=516.13,", fees[2]);
+                foreach (var value in new[] { "@ContID=8801", "@CustID=5501", "@RoomID=6601", "@CostID=7701", "@ContSetID=9901" })
+                    Assert.Contains(value, fees[2]);
+
+                web.SetRules(ContractRules(auditing: 1));
+                Assert.Equal("false|合同处于审核中", await web.Handler("RoomRental", "LeaseConFeesCalc", cont));
+                Assert.Equal(3, web.SqlLog().Count(l => l.Contains("Proc_HSPR_AuditingLeaseConFeesNew_Insert")));
+            }
+        }
+    }
+}
