@@ -76,6 +76,39 @@ namespace Tests
                     new object[] { 2, 7, 2, "6001", "主营业务收入", "收1-2-301物业服务费", 0, 1234.56, 0, 0, 1, "", "", "", "", "", 0, "", "2026-11-30", "", "", "", "", "", "" } } },
         };
 
+        [Fact]
+        public async Task CustVoucherCreateBuildsTheHeadAndOneEntryPerSeededFeeRow()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(
+                    new { match = "Proc_UFVoucher_Dsign_Filter", columns = new[] { "DsignName", "DsignSeq" }, rows = new[] { new object[] { "收款凭证", "3" } } },
+                    new { match = "Proc_UFVoucher_Account_Filter", columns = new[] { "CompanyName", "CompanyCode" }, rows = new[] { new object[] { "阳光物业", "001" } } },
+                    new { match = "Proc_UFVoucher_Head_FeesCust_InsUpdate", outputs = new Dictionary<string, object> { ["@VID"] = 77 } },
+                    new { match = "Proc_UFVoucher_Head_FeesCust_PaidFilter", columns = new[] { "IsProperty:int", "ChargeMode", "CustID:bigint", "RoomID:bigint",
+                        "FeesStartDate:datetime", "FeesEndDate:datetime", "CostID:bigint", "SumPaidAmount:decimal(18,2)", "SumLateFeeAmount:decimal(18,2)",
+                        "CommisionCostID:bigint", "SumCommissPaidAmount:decimal(18,2)", "SumCommissLateFeeAmount:decimal(18,2)" },
+                        rows = new[] { new object[] { 0, "微信支付", 501, 601, "2026-11-01", "2026-11-30", 31, 1234.56, 0, 32, 88.80, 0 } } });
+                const string path = "/UFVoucher/VoucherFeesDailyCustBrowse.aspx";
+                var fields = new Dictionary<string, string> { ["CommID"] = "1001001", ["CommName"] = "阳光花园", ["nYear1"] = "2026", ["nMonth1"] = "11",
+                    ["nDay1"] = "1", ["nHour1"] = "0", ["nMinute1"] = "0", ["nYear2"] = "2026", ["nMonth2"] = "11", ["nDay2"] = "30", ["nHour2"] = "23",
+                    ["nMinute2"] = "59", ["Company"] = "001", ["Voucher_Type"] = "3", ["Fiscal_Year"] = "2026", ["Accounting_Period"] = "11", ["VouVersionSec"] = "NC" };
+                await web.PostBack(path, await web.Page(path), "btnCreFees", "", fields);
+                var page = "";
+                for (int i = 0; i < 30 && !page.Contains("生成结束") && !page.Contains("生成失败"); i++) { await Task.Delay(500); page = await web.Page(path); }
+                Assert.Contains("生成结束", page);
+                var log = web.SqlLog();
+                Assert.Contains(log, l => l.Contains("Proc_UFVoucher_Head_FeesCust_InsUpdate ") && l.Contains("@Fiscal_Year='2026'") && l.Contains("@Accounting_Period='11'")
+                    && l.Contains("@Company='001'") && l.Contains("@Voucher_Type='3'") && l.Contains("@StartDate='2026-11-01 00:00:00.000', @EndDate='2026-11-30 23:59:00.000'"));
+                var entries = log.Where(l => l.Contains("Proc_UFVoucher_Head_FeesCust_InsUpdateOne")).ToList();
+                Assert.Equal(2, entries.Count);
+                Assert.All(entries, l => Assert.Contains("@VID=77", l));
+                Assert.Contains(entries, l => l.Contains("@CostID=31") && l.Contains("@Amount=1234.56") && l.Contains("@RoomID=601") && l.Contains("微信支付"));
+                Assert.Contains(entries, l => l.Contains("@CostID=32") && l.Contains("@Amount=88.80"));
+            }
+        }
+
         static async Task<List<string>> SpreadsheetCells(HttpResponseMessage r) =>
             XDocument.Parse(await r.Content.ReadAsStringAsync()).Descendants(XName.Get("Data", "urn:schemas-microsoft-com:office:spreadsheet")).Select(d => d.Value).ToList();
 

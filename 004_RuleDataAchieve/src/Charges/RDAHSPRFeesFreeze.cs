@@ -55,6 +55,13 @@ namespace RuleDataAchieve.Charges
 					FilterFields=GetFilterFields();
 					parameters.Add("SQLEx", FilterFields,1000);
 					break;	
+				case DbParamtersEnum.GetMaxNum:
+					parameters.CommandText = "Proc_HSPR_FeesFreeze_GetMaxNum";
+					parameters.CommandType = CommandType.StoredProcedure;
+					parameters.ProcParamters="@SQLEx";
+					FilterFields=GetFilterFields();
+					parameters.Add("SQLEx", FilterFields,1000);
+					break;	
 				case DbParamtersEnum.UpdateState :
 					break;
 				

@@ -80,6 +80,13 @@ namespace RuleDataAchieve.Charges
                     mStrFilterFields = GetFilterFields();
                     mSQLParamters.Add("SQLEx", mStrFilterFields, 1000);
                     break;
+                case DbParamtersEnum.ListFilter:
+                    mSQLParamters.CommandText = "Proc_HSPR_FeesOffSet_ListFilter";
+                    mSQLParamters.CommandType = System.Data.CommandType.StoredProcedure;
+                    mSQLParamters.ProcParamters = "@SQLEx";
+                    mStrFilterFields = GetFilterFields();
+                    mSQLParamters.Add("SQLEx", mStrFilterFields, 1000);
+                    break;
                 case DbParamtersEnum.UpdateState:
                     break;
           }

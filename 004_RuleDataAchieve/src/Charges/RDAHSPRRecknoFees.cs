@@ -68,6 +68,14 @@ namespace RuleDataAchieve.Charges
                     Parameters.Add("SQLEx", SQLEx, 1000);
                     break;
 
+                case DbParamtersEnum.GetMaxNum:
+                    Parameters.CommandText = "Proc_HSPR_RecknoFees_GetMaxNum";
+                    Parameters.CommandType = CommandType.StoredProcedure;
+                    Parameters.ProcParamters = "@CommID,@SQLEx";
+                    SQLEx = GetFilterFields();
+                    Parameters.Add("SQLEx", SQLEx, 1000);
+                    break;
+
                 case DbParamtersEnum.UpdateState:
 
                     break;

@@ -239,6 +239,15 @@ namespace RuleDataAchieve.HSPR
                     sql = GetFilterFields();
                     section.Add("SQLEx", sql, 1000);
                     break;
+
+                //接报故障个数
+                case DbParamtersEnum.Count:
+                    section.CommandText = "Proc_HSPR_IncidentAccept_Count";
+                    section.CommandType = CommandType.StoredProcedure;
+                    section.ProcParamters = "@SQLEx";
+                    sql = GetFilterFields();
+                    section.Add("SQLEx", sql, 1000);
+                    break;
             }
 
             section.Add("IncidentID", this.Item.IncidentID, SqlDbType.BigInt);

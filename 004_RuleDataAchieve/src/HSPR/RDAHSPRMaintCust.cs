@@ -92,6 +92,13 @@ namespace RuleDataAchieve.HSPR
                         mDbParamters.Add("SQLEx", mSQLEx, 1000);
                         break;
                     }
+                case DbParamtersEnum.SubmitClose:
+                    {
+                        mDbParamters.CommandText = "Proc_HSPR_MaintCust_Submit";
+                        mDbParamters.CommandType = CommandType.StoredProcedure;
+                        mDbParamters.ProcParamters = "@MainID";
+                        break;
+                    }
             }
             mDbParamters.Add("MainID", this.Item.MainID, SqlDbType.BigInt);
             mDbParamters.Add("MaintCustSign", this.Item.MaintCustSign, 30);

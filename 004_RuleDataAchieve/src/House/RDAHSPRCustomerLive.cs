@@ -47,6 +47,11 @@ namespace RuleDataAchieve.House
                     DP.CommandType = CommandType.StoredProcedure;
                     DP.ProcParamters = "@LiveID";
                     break;
+                case DbParamtersEnum.DeleteMain:
+                    DP.CommandText = "Proc_HSPR_CustomerLive_DeleteMain";
+                    DP.CommandType = CommandType.StoredProcedure;
+                    DP.ProcParamters = "@CustID";
+                    break;
                 case DbParamtersEnum.Filter:
                     DP.CommandText = "Proc_HSPR_CustomerLive_Filter";
                     DP.CommandType = CommandType.StoredProcedure;
