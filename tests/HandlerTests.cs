@@ -174,5 +174,72 @@ namespace Tests
                 Assert.Contains("view_HSPR_Customer_LiveFilter", call);
             }
         }
+
+        [Fact]
+        public async Task RefundReceiptsWritesOneReceiptForThePostedRefundsAndMarksEachRefundedUnlessNoneIsLeft()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(new { match = "Proc_HSPR_RefundFees_Filter", columns = new[] { "RefundID:bigint", "CustID:bigint", "RoomID:bigint", "CanRefundAllAmount:decimal(18,2)" },
+                    rows = new[] { new object[] { 9101, 5501, 6601, 120.50 }, new object[] { 9102, 5501, 6601, 79.50 } } },
+                    new { match = "Proc_HSPR_RefundFeesReceipts_Insert", outputs = new { ReceID = 880001 } });
+                var refund = new Dictionary<string, string> { ["SelReturn"] = "9101,9102", ["hiBusinessType"] = "1", ["hiChargeMode"] = "现金", ["BillType"] = "12",
+                    ["BillsSign"] = "TK-000777", ["DrawMoneyMan"] = "李退款", ["DrawIdentityCard"] = "110101198001010011", ["Memo"] = "多缴退还" };
+                Assert.Equal("true|RefundFeesReceiptBrowse.aspx？ReceID=880001", await web.Handler("RefundFees", "RefundReceipts", refund));
+
+                Assert.Contains("RefundID in (9101,9102) and IsRefund = 0", web.SqlLog().Single(l => l.Contains("Proc_HSPR_RefundFees_Filter")));
+                var receipt = web.SqlLog().Single(l => l.Contains("Proc_HSPR_RefundFeesReceipts_Insert"));
+                foreach (var value in new[] { "@CommID=1001001", "@CustID=5501", "@RoomID=6601", "@RefundAmount=200.00", "@RefundBillSNum='TK-000777'", "@RefundMode='现金'",
+                    "@BillTypeID=12", "@DrawMoneyMan='李退款'", "@PaperCode='110101198001010011'", "@Memo='多缴退还'", "@UserCode='admin'" })
+                    Assert.Contains(value, receipt);
+                Assert.Contains("@BillTypeID=12, @BillsSign='TK-000777'", web.SqlLog().Single(l => l.Contains("Proc_HSPR_BillUse_UpdateData")));
+                Assert.Equal(new[] { "9101", "9102" }, web.SqlLog().Where(l => l.Contains("Proc_HSPR_RefundFees_Detail_Update") && l.Contains("@ReceID=880001"))
+                    .Select(l => l.Substring(l.IndexOf("@RefundID=") + 10)));
+
+                web.SetRules();
+                Assert.Equal("false|费用已退，本次退款失败！", await web.Handler("RefundFees", "RefundReceipts", refund));
+                Assert.Equal(2, web.SqlLog().Count(l => l.Contains("Proc_HSPR_RefundFees_Filter")));
+                Assert.Single(web.SqlLog().Where(l => l.Contains("Proc_HSPR_RefundFeesReceipts_Insert")));
+                Assert.Equal(2, web.SqlLog().Count(l => l.Contains("Proc_HSPR_RefundFees_Detail_Update")));
+            }
+        }
+
+        [Fact]
+        public async Task ReceptionSaveWritesTheReceptionAndItsTaskTheListFiltersByCallerAndACancelCanBeRefused()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(new { match = "Proc_Incident_GetReceptionSign", columns = new[] { "Sign:nvarchar" }, rows = new[] { new object[] { "JD-0042" } } });
+                var saved = await web.Handler("Reception", "SaveReception", new Dictionary<string, string>
+                {
+                    ["IncidentFlow"] = "0001", ["CommID"] = "1001001", ["CustHoldID"] = "8801", ["PostItUser"] = "赵报事", ["MobilePhone"] = "13900000042",
+                    ["FixedTel"] = "021-5555", ["ReceState"] = "", ["InfoFrom"] = "电话", ["RegUser"] = "admin", ["ReceMemo"] = "厨房漏水", ["NetWorkAddr"] = "3栋",
+                    ["ReceDocs"] = "", ["ReasonCodeList"] = "R01", ["AnswerContent"] = "已派人上门", ["IsOralAssign"] = "0",
+                });
+                Assert.Equal("true", saved);
+                var insert = web.SqlLog().Single(l => l.Contains("Proc_Incident_Reception_Insert"));
+                foreach (var value in new[] { "@ReceNum='JD-0042'", "@CustHoldID=8801", "'赵报事'", "'13900000042'", "'电话'", "'厨房漏水'", "'3栋'", "'快速处理流程'" })
+                    Assert.Contains(value, insert);
+                var task = web.SqlLog().Single(l => l.Contains("Proc_Incident_Task_Insert"));
+                foreach (var value in new[] { insert.Split('\'')[1], "'R01'", "'已派人上门'", "'已完结'" })
+                    Assert.Contains(value, task);
+
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "ReceCode:nvarchar", "ReceNum:nvarchar", "PostItUser:nvarchar" },
+                    rows = new[] { new object[] { "r-42", "JD-0042", "赵报事" } }, outputs = new { PageCount = 1, Counts = 1 } });
+                var search = new[] { "OrganCode", "CommID", "RegionName", "BuildName", "RoomSign", "CustName", "LinkmanTel", "ReceState", "InfoFrom", "ReceNum", "RegUser", "JSR",
+                    "ReceStartDate", "ReceEndDate", "ReasonSortCode", "PayStateName", "RoomTypeList", "JGStartDate", "JGZGStartDate", "JGZGEndDate", "JGEndDate", "TaskType", "IsOralAssign" }
+                    .ToDictionary(k => k, k => "");
+                search["LinkmanTel"] = "1390000"; search["page"] = "1"; search["rows"] = "10";
+                Assert.Contains("JD-0042", await web.Handler("Reception", "IncidentSearchReception", search));
+                var call = web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("View_Incident_Reception_Filter", call);
+                Assert.Contains("PostItMobile,'') LIKE '%1390000%'", call);
+
+                web.SetRules(new { match = "Proc_Incident_CancelReception", rowcount = 0 });
+                Assert.Equal("error:无法撤销", await web.Handler("Reception", "CancelReception", new Dictionary<string, string> { ["ReceCode"] = "r-42" }));
+            }
+        }
     }
 }
