@@ -25,13 +25,11 @@ if [ "${1:-start}" = stop ]; then stop; exit 0; fi
 stop
 mkdir -p "$run/tmp"
 dotnet build 005_MMain/M_Main.csproj -v q -nologo -clp:NoSummary
-if [ -f stubs/SqlServer/SqlServer.csproj ]; then
-  dotnet build stubs/SqlServer/SqlServer.csproj -v q -nologo -clp:NoSummary
-  [ -f "${SQL_RULES:=$run/rules.json}" ] || echo '[]' > "$SQL_RULES"
-  nohup mono stubs/SqlServer/bin/SqlServerStub.exe --port "$SQL_PORT" --log "$run/sql.log" --rules "$SQL_RULES" > "$run/sql.out" 2>&1 &
-  echo $! > "$run/sql.pid"
-  wait_port "$SQL_PORT"
-fi
+dotnet build stubs/SqlServer/SqlServer.csproj -v q -nologo -clp:NoSummary
+[ -f "${SQL_RULES:=$run/rules.json}" ] || echo '[]' > "$SQL_RULES"
+nohup mono "stubs/SqlServer/bin/${BUILDTAG:+$BUILDTAG/}SqlServerStub.exe" --port "$SQL_PORT" --log "$run/sql.log" --rules "$SQL_RULES" > "$run/sql.out" 2>&1 &
+echo $! > "$run/sql.pid"
+wait_port "$SQL_PORT"
 nohup fastcgi-mono-server4 /applications=/:"$top/005_MMain/src",/RepService:"$top/stubs/RepService" /socket=tcp:127.0.0.1:$FCGI_PORT > "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 cat > "$run/nginx.conf" <<CONF

@@ -34,11 +34,14 @@ namespace Tests
         }
 
         // rules as JSON text, or as objects, e.g. new { match = "up_X", columns = new[] { "ID:int" }, rows = new[] { new object[] { 1 } }, outputs = new { Total = 5 } }
-        public void SetRules(string json)
+        public void SetRules(string json) => WriteRules(RulesPath, json);
+
+        /// <summary>Replaces a rules file whole, so that the stand-in, which re-reads it on every request, never reads half of it.</summary>
+        internal static void WriteRules(string path, string json)
         {
-            var tmp = RulesPath + ".tmp";
+            var tmp = path + ".tmp";
             File.WriteAllText(tmp, json);
-            if (File.Exists(RulesPath)) File.Replace(tmp, RulesPath, null); else File.Move(tmp, RulesPath);
+            if (File.Exists(path)) File.Replace(tmp, path, null); else File.Move(tmp, path);
         }
 
         public void SetRules(params object[] rules) => SetRules(new JavaScriptSerializer().Serialize(rules));
@@ -55,10 +58,8 @@ namespace Tests
             var tag = Environment.GetEnvironmentVariable("BUILDTAG") ?? "";
             var here = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SqlServerStub.exe");
             if (File.Exists(here)) return here;
-            foreach (var start in new[] { AppDomain.CurrentDomain.BaseDirectory, Environment.CurrentDirectory })
-                for (var d = new DirectoryInfo(start); d != null; d = d.Parent)
-                    foreach (var bin in new[] { Path.Combine(d.FullName, "stubs", "SqlServer", "bin", tag), Path.Combine(d.FullName, "stubs", "SqlServer", "bin") })
-                        if (File.Exists(Path.Combine(bin, "SqlServerStub.exe"))) return Path.Combine(bin, "SqlServerStub.exe");
+            foreach (var bin in new[] { Repo.Path_("stubs", "SqlServer", "bin", tag), Repo.Path_("stubs", "SqlServer", "bin") })
+                if (File.Exists(Path.Combine(bin, "SqlServerStub.exe"))) return Path.Combine(bin, "SqlServerStub.exe");
             throw new FileNotFoundException("SqlServerStub.exe not found: build stubs/SqlServer/SqlServer.csproj");
         }
 

@@ -24,10 +24,7 @@ namespace Tests
                 await web.SignIn();
                 web.SetRules(new { match = "view_RALLETORVoucher_ConfigCust_Filter", columns = new[] { "管理项目:nvarchar", "客户名称:nvarchar", "房屋编号:nvarchar" },
                     rows = new[] { new object[] { "阳光花园", "张三", "1-2-301" }, new object[] { "阳光花园", "李四", "1-2-302" } } });
-                var r = await web.Http.GetAsync(WebApp.Root + "/RALLETORVoucher/RALLETORConfigSetCustExcelCre.aspx");
-                var sheet = WorkbookFactory.Create(new MemoryStream(await r.Content.ReadAsByteArrayAsync())).GetSheetAt(0);
-                var cells = Enumerable.Range(0, sheet.LastRowNum + 1).Select(sheet.GetRow).Where(row => row != null)
-                    .SelectMany(row => row.Cells).Select(c => c.ToString()).ToList();
+                var cells = await WorkbookCells(await web.Http.GetAsync(WebApp.Root + "/RALLETORVoucher/RALLETORConfigSetCustExcelCre.aspx"));
                 Assert.Contains("张三", cells);
                 Assert.Contains("1-2-302", cells);
             }

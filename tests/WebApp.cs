@@ -34,11 +34,7 @@ namespace Tests
             Assert.True(r.IsSuccessStatusCode, "SignIn.aspx: " + r.StatusCode);
         }
 
-        public void SetRules(params object[] rules)
-        {
-            File.WriteAllText(RulesPath + ".tmp", new JavaScriptSerializer().Serialize(rules));
-            File.Copy(RulesPath + ".tmp", RulesPath, true);
-        }
+        public void SetRules(params object[] rules) => SqlStub.WriteRules(RulesPath, new JavaScriptSerializer().Serialize(rules));
 
         /// <summary>Service.ashx?Class=..&amp;Command=.. with the fields posted as a form.</summary>
         public async Task<string> Handler(string className, string command, IDictionary<string, string> fields)

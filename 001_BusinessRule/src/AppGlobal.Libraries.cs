@@ -421,14 +421,16 @@ public static partial class AppGlobal
     #endregion
 
     #region 数据库
-    private static object Scalar(string ConnStr, string Sql, params SqlParameter[] Parameters)
+    // 第一行第一列的文本；没有或为 NULL 时为空串
+    private static string Scalar(string ConnStr, string Sql, params SqlParameter[] Parameters)
     {
         using (SqlConnection conn = new SqlConnection(ConnStr))
         using (SqlCommand cmd = new SqlCommand(Sql, conn))
         {
             cmd.Parameters.AddRange(Parameters);
             conn.Open();
-            return cmd.ExecuteScalar();
+            object o = cmd.ExecuteScalar();
+            return o == null || o == DBNull.Value ? "" : o.ToString();
         }
     }
 
@@ -457,8 +459,7 @@ public static partial class AppGlobal
     /// </summary>
     public static string GetUserName(string UserCode, string ConnStr)
     {
-        object o = Scalar(ConnStr, "SELECT UserName FROM Tb_Sys_User WHERE UserCode=@UserCode", new SqlParameter("@UserCode", UserCode ?? ""));
-        return o == null || o == DBNull.Value ? "" : o.ToString();
+        return Scalar(ConnStr, "SELECT UserName FROM Tb_Sys_User WHERE UserCode=@UserCode", new SqlParameter("@UserCode", UserCode ?? ""));
     }
 
     /// <summary>
@@ -466,8 +467,7 @@ public static partial class AppGlobal
     /// </summary>
     public static string GetSysVersion(int CorpID)
     {
-        object o = Scalar(ConfigurationManager.AppSettings["SQLContionString"], "SELECT SysVersion FROM Tb_System_Corp WHERE CorpID=@CorpID", new SqlParameter("@CorpID", CorpID));
-        return o == null || o == DBNull.Value ? "" : o.ToString();
+        return Scalar(ConfigurationManager.AppSettings["SQLContionString"], "SELECT SysVersion FROM Tb_System_Corp WHERE CorpID=@CorpID", new SqlParameter("@CorpID", CorpID));
     }
 
     /// <summary>
@@ -552,20 +552,26 @@ public static partial class AppGlobal
     {
         if (CustID == 0)
             return;
-        string StrRoomSigns = "";
         DataTable RoomSignsData = new VelneRo(ConnStr).HSPR_CustomerRoomSigns_Seach(CustID, 0);
         if (RoomSignsData.Rows.Count > 0)
         {
-            foreach (DataRow DR in RoomSignsData.Rows)
-            {
-                string RoomSign = DR["RoomSign"].ToString() + "<font color=red>[" + DR["BuildArea"].ToString() + "]</font>";
-                if (DR["RoomStateName"].ToString() != "")
-                    RoomSign = RoomSign + "<font color=green>[" + DR["RoomStateName"].ToString() + "]</font>";
-                StrRoomSigns = StrRoomSigns != "" ? StrRoomSigns + "<br>" + RoomSign : RoomSign;
-            }
-            new VelneRo(ConnStr).HSPR_Customer_UpdateRoomSigns(CommID, CustID, StrRoomSigns, RoomSignsData.Rows.Count);
+            new VelneRo(ConnStr).HSPR_Customer_UpdateRoomSigns(CommID, CustID, RoomSignsText(RoomSignsData), RoomSignsData.Rows.Count);
         }
         RoomSignsData.Dispose();
+    }
+
+    // 房号汇总：各房号带建筑面积、房屋状态，以 <br> 分隔
+    private static string RoomSignsText(DataTable RoomSignsData)
+    {
+        string StrRoomSigns = "";
+        foreach (DataRow DR in RoomSignsData.Rows)
+        {
+            string RoomSign = DR["RoomSign"].ToString() + "<font color=red>[" + DR["BuildArea"].ToString() + "]</font>";
+            if (DR["RoomStateName"].ToString() != "")
+                RoomSign = RoomSign + "<font color=green>[" + DR["RoomStateName"].ToString() + "]</font>";
+            StrRoomSigns = StrRoomSigns != "" ? StrRoomSigns + "<br>" + RoomSign : RoomSign;
+        }
+        return StrRoomSigns;
     }
 
     /// <summary>
@@ -573,14 +579,7 @@ public static partial class AppGlobal
     /// </summary>
     public static string GetCommKind(int CommID, string ConnStr)
     {
-        using (SqlConnection conn = new SqlConnection(ConnStr))
-        using (SqlCommand cmd = new SqlCommand("SELECT CommKind FROM Tb_HSPR_Community WHERE CommID = @CommID", conn))
-        {
-            cmd.Parameters.Add("@CommID", SqlDbType.Int).Value = CommID;
-            conn.Open();
-            object v = cmd.ExecuteScalar();
-            return v == null || v == DBNull.Value ? "" : v.ToString();
-        }
+        return Scalar(ConnStr, "SELECT CommKind FROM Tb_HSPR_Community WHERE CommID = @CommID", new SqlParameter("@CommID", SqlDbType.Int) { Value = CommID });
     }
     #endregion
 
@@ -591,13 +590,19 @@ public static partial class AppGlobal
     /// </summary>
     public static void SendLanlingOAToDone(string Title, string SendTime, string Receiver, string Content)
     {
-        string log = ConfigurationManager.AppSettings["LanlingOAStandInLog"];
-        if (string.IsNullOrEmpty(log)) log = Path.Combine(Path.GetTempPath(), "lanling-oa-standin.log");
-        string line = string.Join("\t", DateTime.Now.ToString("s"), Title, SendTime, Receiver, Content);
-        lock (LanlingLogGate) File.AppendAllText(log, line.Replace("\r", " ").Replace("\n", " ") + Environment.NewLine);
+        AppendStandInLog("LanlingOAStandInLog", "lanling-oa-standin.log", Title, SendTime, Receiver, Content);
     }
 
     private static readonly object LanlingLogGate = new object();
+
+    // 替身日志：一行以制表符分隔的时间与各项，写入 appSettings[Setting] 所指文件（默认：临时目录下 DefaultName）
+    private static void AppendStandInLog(string Setting, string DefaultName, params string[] Fields)
+    {
+        string log = ConfigurationManager.AppSettings[Setting];
+        if (string.IsNullOrEmpty(log)) log = Path.Combine(Path.GetTempPath(), DefaultName);
+        string line = DateTime.Now.ToString("s") + "\t" + string.Join("\t", Fields);
+        lock (LanlingLogGate) File.AppendAllText(log, line.Replace("\r", " ").Replace("\n", " ") + Environment.NewLine);
+    }
     #endregion
 
     #region 微信推送
@@ -607,10 +612,7 @@ public static partial class AppGlobal
     /// </summary>
     public static void InsertWXPush(string InfoID, DataTable Data, string PushType, string ConnStr, string OrganName)
     {
-        string log = ConfigurationManager.AppSettings["WXPushStandInLog"];
-        if (string.IsNullOrEmpty(log)) log = Path.Combine(Path.GetTempPath(), "wx-push-standin.log");
-        string line = string.Join("\t", DateTime.Now.ToString("s"), InfoID, PushType, OrganName);
-        lock (LanlingLogGate) File.AppendAllText(log, line.Replace("\r", " ").Replace("\n", " ") + Environment.NewLine);
+        AppendStandInLog("WXPushStandInLog", "wx-push-standin.log", InfoID, PushType, OrganName);
     }
     #endregion
 }

@@ -143,29 +143,14 @@ public static partial class AppGlobal
     /// </summary>
     public static void FillRoomState(ref DropDownList sel, bool isAll, int CommID, string SQLConnStr)
     {
-        DataTable dt = new VelneRo(SQLConnStr).HSPR_RoomState_FilterOrgan(CommID);
-        sel.Items.Clear();
-        if (isAll) sel.Items.Add(new ListItem("全部", "0"));
-        foreach (DataRow row in dt.Rows)
-        {
-            sel.Items.Add(new ListItem(row["StateName"].ToString(), row["RoomState"].ToString()));
-        }
+        PagesFill(sel.Items, isAll, "0", false, new VelneRo(SQLConnStr).HSPR_RoomState_FilterOrgan(CommID), "StateName", "RoomState");
     }
     /// <summary>
     /// 字典下拉框：DictionarySort 为字典类别，文字为 DictionaryName，值为 DictionaryCode；isAll 时首项为“全部”(值为空)
     /// </summary>
     private static void FillDictionaryItems(ListItemCollection items, bool isAll, string DictionarySort, string SQLConnStr)
     {
-        DBComTables.Sys.TbDictionarySort item = new DBComTables.Sys.TbDictionarySort();
-        item.DictionarySort = DictionarySort;
-        item.SQLEx = "";
-        DataTable dt = new VelneRo(SQLConnStr).Dictionary_Sort_Base_Filter(ref item);
-        items.Clear();
-        if (isAll) items.Add(new ListItem("全部", ""));
-        foreach (DataRow row in dt.Rows)
-        {
-            items.Add(new ListItem(row["DictionaryName"].ToString(), row["DictionaryCode"].ToString()));
-        }
+        PagesFill(items, isAll, "", false, DictionaryTable(DictionarySort, "", SQLConnStr), "DictionaryName", "DictionaryCode");
     }
 
     public static void FillDictionary(ref HtmlSelect sel, bool isAll, string DictionarySort, string SQLConnStr)
@@ -195,12 +180,6 @@ public static partial class AppGlobal
     {
         DBComTables.House.TbHSPRRegion item = new DBComTables.House.TbHSPRRegion();
         item.SQLEx = SQLEx;
-        DataTable dt = new VelneRo(SQLConnStr).HSPR_Region_Base_Filter(ref item);
-        sel.Items.Clear();
-        if (isAll) sel.Items.Add(new ListItem("全部", ""));
-        foreach (DataRow row in dt.Rows)
-        {
-            sel.Items.Add(new ListItem(row["RegionName"].ToString(), row["RegionSNum"].ToString()));
-        }
+        PagesFill(sel.Items, isAll, "", false, new VelneRo(SQLConnStr).HSPR_Region_Base_Filter(ref item), "RegionName", "RegionSNum");
     }
 }

@@ -191,15 +191,8 @@ public static partial class AppGlobal
     {
         if (ContID == 0)
             return;
-        string StrRoomSigns = "";
         DataTable RoomSignsData = new VelneRo(SQLConnStr).HSPR_LeaseContract_RoomSignsSeach(ContID, 0);
-        foreach (DataRow DR in RoomSignsData.Rows)
-        {
-            string RoomSign = DR["RoomSign"].ToString() + "<font color=red>[" + DR["BuildArea"].ToString() + "]</font>";
-            if (DR["RoomStateName"].ToString() != "")
-                RoomSign = RoomSign + "<font color=green>[" + DR["RoomStateName"].ToString() + "]</font>";
-            StrRoomSigns = StrRoomSigns != "" ? StrRoomSigns + "<br>" + RoomSign : RoomSign;
-        }
+        string StrRoomSigns = RoomSignsText(RoomSignsData);
         int Num = RoomSignsData.Rows.Count;
         RoomSignsData.Dispose();
         new VelneRo(SQLConnStr).HSPR_LeaseContract_UpdateRoomSigns(CommID, ContID, StrRoomSigns, Num);

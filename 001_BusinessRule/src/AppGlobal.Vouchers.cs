@@ -86,14 +86,7 @@ public static partial class AppGlobal
     /// </summary>
     public static void FillUFDsign(ref HtmlSelect sel, bool isAll, string SQLEx, string SQLConnStr)
     {
-        DataTable dt = new VelneRo(SQLConnStr).UFVoucher_Dsign_Filter(SQLEx);
-        sel.Items.Clear();
-        if (isAll) sel.Items.Add(new ListItem("全部", ""));
-        foreach (DataRow row in dt.Rows)
-        {
-            sel.Items.Add(new ListItem(row["DsignName"].ToString(), row["DsignSeq"].ToString()));
-        }
-        dt.Dispose();
+        PagesFill(sel.Items, isAll, "", false, new VelneRo(SQLConnStr).UFVoucher_Dsign_Filter(SQLEx), "DsignName", "DsignSeq");
     }
 
     /// <summary>
@@ -101,14 +94,7 @@ public static partial class AppGlobal
     /// </summary>
     public static void FillUFAccount(ref HtmlSelect sel, bool isAll, string SQLEx, string SQLConnStr)
     {
-        DataTable dt = new VelneRo(SQLConnStr).UFVoucher_Account_Filter(SQLEx);
-        sel.Items.Clear();
-        if (isAll) sel.Items.Add(new ListItem("全部", ""));
-        foreach (DataRow row in dt.Rows)
-        {
-            sel.Items.Add(new ListItem(row["CompanyName"].ToString(), row["CompanyCode"].ToString()));
-        }
-        dt.Dispose();
+        PagesFill(sel.Items, isAll, "", false, new VelneRo(SQLConnStr).UFVoucher_Account_Filter(SQLEx), "CompanyName", "CompanyCode");
     }
 
     /// <summary>
@@ -118,14 +104,7 @@ public static partial class AppGlobal
     {
         DBComTables.Sys.TbSysOrgan item = new DBComTables.Sys.TbSysOrgan();
         item.SQLEx = SQLEx;
-        DataTable dt = new VelneRo(SQLConnStr).Sys_Organ_Base_Filter(ref item);
-        sel.Items.Clear();
-        if (isAll) sel.Items.Add(new ListItem("全部", ""));
-        foreach (DataRow row in dt.Rows)
-        {
-            sel.Items.Add(new ListItem(row["OrganName"].ToString(), row["OrganCode"].ToString()));
-        }
-        dt.Dispose();
+        PagesFill(sel.Items, isAll, "", false, new VelneRo(SQLConnStr).Sys_Organ_Base_Filter(ref item), "OrganName", "OrganCode");
     }
     #endregion
 

@@ -109,7 +109,7 @@ public static partial class AppGlobal
     /// </summary>
     public static string CutSqlStr(string str)
     {
-        return (str ?? "").Replace("'", "''");
+        return ChkStr(str);
     }
 
     /// <summary>

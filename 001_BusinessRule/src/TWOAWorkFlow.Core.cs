@@ -47,9 +47,7 @@ namespace BusinessRule
         public DataTable GetProcCutPagesPage(out int Counts, out int pageCount, string TableName, string FldName, int PageSize, int PageNo,
             string FldSort, int Sort, string SQLSelect, string Id, int Flag)
         {
-            DataTable mTable = ProcCutPages.Run(DAccess, out Counts, out pageCount, TableName, FldName, PageSize, PageNo, FldSort, Sort, SQLSelect, Id);
-            this.Dispose();
-            return mTable;
+            return GetProcCutPages(out Counts, out pageCount, TableName, FldName, PageSize, PageNo, FldSort, Sort, SQLSelect, Id, Flag);
         }
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Configuration;
 using System.Data;
 using KernelDev.DataAccess;
-using RuleDataAchieve.Corp;
 
 namespace BusinessRule
 {
@@ -49,10 +48,7 @@ namespace BusinessRule
         {
             DBComTables.Corp.TbSystemCorp Item = new DBComTables.Corp.TbSystemCorp();
             Item.SQLEx = " And CorpID=" + Convert.ToInt32(CorpID).ToString();
-            RDASystemCorp _RDA = new RDASystemCorp();
-            _RDA.Item = Item;
-            DataTable _dt = DAccess.DataTable(_RDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter));
-            this.Dispose();
+            DataTable _dt = System_Corp_Base_Filter(ref Item);
             if (_dt.Rows.Count == 0)
             {
                 return "";

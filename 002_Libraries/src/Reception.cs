@@ -289,7 +289,7 @@ namespace Libraries
 
         public DataSet GetReturnReplyList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort, string Fields)
         {
-            return BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, StrCondition, PageIndex, PageSize, SortField, Sort, "View_Incident_TaskProcess_Filter A", "ProcessCode", Fields);
+            return GetTaskProcessList(out PageCount, out Counts, StrCondition, PageIndex, PageSize, SortField, Sort, Fields);
         }
 
         public DataSet GetUsualInfoList(out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string SortField, int Sort)

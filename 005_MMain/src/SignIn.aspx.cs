@@ -37,7 +37,7 @@ namespace M_Main
             }
 
             // the community's charge databases (Main / Read) for the Burst values
-            Libraries.核心.Burst.GetBurstConnection(LoginSQLConnStr, ToInt(LoginCommID), LoginCorpID);
+            Libraries.核心.Burst.GetBurstConnection(LoginSQLConnStr, AppGlobal.StrToInt(LoginCommID), LoginCorpID);
 
             Response.ContentType = "text/plain";
             Response.Write("signed in: CorpID=" + LoginCorpID + " CommID=" + LoginCommID + " UserCode=" + LoginUserCode);
@@ -53,12 +53,6 @@ namespace M_Main
         {
             string v = ConfigurationManager.AppSettings[key];
             return string.IsNullOrEmpty(v) ? otherwise : v;
-        }
-
-        private static int ToInt(string s)
-        {
-            int i;
-            return int.TryParse(s, out i) ? i : 0;
         }
     }
 }

@@ -31,7 +31,7 @@ namespace ReportSuper
 
         public void SetCell(int Row, int Col, string Value)
         {
-            Cells.Add(new KeyValuePair<int[], string>(new int[] { Row, Col }, Value));
+            SetCell(Row, Col, Value, false);
         }
 
         /// <summary>

@@ -111,10 +111,7 @@ namespace Wuqi.Webdiyer
             }
             int count = PageCount;
             int current = CurrentPageIndex;
-            if (count <= 1 && RecordCount <= PageSize)
-            {
-                if (count == 0) return;
-            }
+            if (count == 0 && RecordCount <= PageSize) return;
             RenderLink(writer, 1, FirstPageText, current > 1);
             RenderLink(writer, current - 1, PrevPageText, current > 1);
             int buttons = NumericButtonCount < 1 ? 1 : NumericButtonCount;

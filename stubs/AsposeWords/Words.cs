@@ -183,7 +183,7 @@ namespace Aspose.Words
 
     public class Document : Node
     {
-        private readonly MemoryStream data = new MemoryStream();
+        private readonly MemoryStream data;
         private readonly Package package;
         private readonly PackagePart mainPart;
         private readonly XDocument xml;

@@ -65,9 +65,9 @@ namespace UnionPayGateway
         {
             var doc = new XmlDocument { XmlResolver = null };
             doc.LoadXml(body);
-            string trx = Text(doc, "/GZELINK/INFO/TRX_CODE"), reqSn = Text(doc, "/GZELINK/INFO/REQ_SN");
+            string trx = Text(doc, "/GZELINK/INFO/TRX_CODE"), reqSn = Text(doc, "/GZELINK/INFO/REQ_SN"), querySn = Text(doc, "//QUERY_SN");
             _log.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " received TRX_CODE=" + trx + " REQ_SN=" + reqSn
-                + " QUERY_SN=" + Text(doc, "//QUERY_SN") + " USER_NAME=" + Text(doc, "/GZELINK/INFO/USER_NAME") + " signature=" + CheckSign(body, Text(doc, "/GZELINK/INFO/SIGNED_MSG")));
+                + " QUERY_SN=" + querySn + " USER_NAME=" + Text(doc, "/GZELINK/INFO/USER_NAME") + " signature=" + CheckSign(body, Text(doc, "/GZELINK/INFO/SIGNED_MSG")));
             _log.WriteLine(body);
 
             if (trx == "100001")
@@ -76,7 +76,6 @@ namespace UnionPayGateway
                 return Message(trx, reqSn, "0000", "提交成功", "");
             }
 
-            string querySn = Text(doc, "//QUERY_SN");
             XmlNodeList items;
             lock (Batches) Batches.TryGetValue(querySn, out items);
             if (items == null) return Message(trx, reqSn, "2000", "处理中", "");

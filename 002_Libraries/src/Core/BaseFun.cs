@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Text;
 
 namespace Libraries
 {
@@ -19,17 +18,7 @@ namespace Libraries
         /// </summary>
         public static string ConvertSearchSql(DataRow Row, string[,] Conditions)
         {
-            StringBuilder sb = new StringBuilder();
-            for (int i = 0; i < Conditions.GetLength(0); i++)
-            {
-                string field = Conditions[i, 0];
-                string type = Conditions[i, 1] ?? "";
-                if (!Row.Table.Columns.Contains(field)) continue;
-                string value = Row[field].ToString().Trim();
-                if (value == "") continue;
-                sb.Append(Common.SystemBase.UtilsSqlHelper.Condition(field, type.ToLower(), value));
-            }
-            return sb.ToString();
+            return Common.SystemBase.UtilsSqlHelper.GetSearchSql(Row, Conditions);
         }
 
         /// <summary>

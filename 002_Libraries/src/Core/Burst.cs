@@ -66,8 +66,10 @@ namespace Libraries.核心
         public static void GetBurstConnection(string LoginConnStr, int CommID, string CorpID)
         {
             BasePage bp = new BasePage();
-            bp.ContionString_Burst_Charge_Main = GetBurstConnectionStr(LoginConnStr, CommID.ToString(), CorpID, "Charge", "Main");
-            bp.ContionString_Burst_Charge_Read = GetBurstConnectionStr(LoginConnStr, CommID.ToString(), CorpID, "Charge", "Read");
+            // 主库、只读库是同一条登记（GetBurstConnectionStr 不分 ConnType），只查一次
+            string conn = GetBurstConnectionStr(LoginConnStr, CommID.ToString(), CorpID, "Charge", "Main");
+            bp.ContionString_Burst_Charge_Main = conn;
+            bp.ContionString_Burst_Charge_Read = conn;
         }
     }
 }

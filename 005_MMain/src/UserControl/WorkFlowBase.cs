@@ -3,6 +3,7 @@ using System.Data;
 using System.Reflection;
 using System.Web.UI.WebControls;
 using BusinessRule;
+using Common;
 using KernelDev.DataAccess;
 
 namespace M_Main.UserControl
@@ -56,11 +57,6 @@ namespace M_Main.UserControl
 
         private int Id { get { return AppGlobal.StrToInt(InstanceId); } }
 
-        private static string Col(DataRow row, string name)
-        {
-            return row.Table.Columns.Contains(name) && row[name] != DBNull.Value ? row[name].ToString() : "";
-        }
-
         private bool IsNew
         {
             get { return InstanceId == "" || InstanceId == "-1" || InstanceId == "0"; }
@@ -95,10 +91,10 @@ namespace M_Main.UserControl
                 return;
             }
             DataRow ins = instance.Rows[0];
-            InstanceInfoId = Col(ins, "InfoId");
-            WorkFlowIsComplete = Col(ins, "IsComplete");
-            if (Col(ins, "Tb_WorkFlow_FlowSort_InfoId") != "") WorkFlowInfoId = Col(ins, "Tb_WorkFlow_FlowSort_InfoId");
-            FlowSort = Col(ins, "FlowSort") == "" ? "1" : Col(ins, "FlowSort");
+            InstanceInfoId = ins.GetCellValue("InfoId");
+            WorkFlowIsComplete = ins.GetCellValue("IsComplete");
+            if (ins.GetCellValue("Tb_WorkFlow_FlowSort_InfoId") != "") WorkFlowInfoId = ins.GetCellValue("Tb_WorkFlow_FlowSort_InfoId");
+            FlowSort = ins.GetCellValue("FlowSort") == "" ? "1" : ins.GetCellValue("FlowSort");
 
             if (WorkFlowIsComplete != "1" && WorkFlowIsComplete != "2")
             {
@@ -107,15 +103,15 @@ namespace M_Main.UserControl
                 {
                     foreach (DataRow node in nodes.Rows)
                     {
-                        if (Col(node, "UserCode") != LoginUserCode) continue;
-                        if (Col(node, "IsOpr") == "1") continue;
-                        NodeInfoId = Col(node, "InfoId");
-                        IsOpr = Col(node, "IsOpr");
-                        CheckMethod = Col(node, "CheckMethod");
-                        CheckLevel = Col(node, "CheckLevel");
-                        CheckLevelType = Col(node, "CheckLevelType");
-                        CheckLevelIsOpr = Col(node, "CheckLevelIsOpr");
-                        if (Col(node, "WorkFlowInfoId") != "") WorkFlowInfoId = Col(node, "WorkFlowInfoId");
+                        if (node.GetCellValue("UserCode") != LoginUserCode) continue;
+                        if (node.GetCellValue("IsOpr") == "1") continue;
+                        NodeInfoId = node.GetCellValue("InfoId");
+                        IsOpr = node.GetCellValue("IsOpr");
+                        CheckMethod = node.GetCellValue("CheckMethod");
+                        CheckLevel = node.GetCellValue("CheckLevel");
+                        CheckLevelType = node.GetCellValue("CheckLevelType");
+                        CheckLevelIsOpr = node.GetCellValue("CheckLevelIsOpr");
+                        if (node.GetCellValue("WorkFlowInfoId") != "") WorkFlowInfoId = node.GetCellValue("WorkFlowInfoId");
                         BtnCheckPass = "1";
                         BtnCheckNoPass = "1";
                         BtnReturnPrevious = "1";
@@ -196,7 +192,7 @@ namespace M_Main.UserControl
                     DataTable instance = new TWOAWorkFlow(ConnSql).OAWorkFlow_GetWorkFlowInstance_Filter(Id, InstanceTypeCode);
                     if (instance != null && instance.Rows.Count > 0)
                     {
-                        WorkFlowIsComplete = Col(instance.Rows[0], "IsComplete");
+                        WorkFlowIsComplete = instance.Rows[0].GetCellValue("IsComplete");
                         if (WorkFlowIsComplete == "1" || WorkFlowIsComplete == "2") CallBack("Complete");
                     }
                     break;

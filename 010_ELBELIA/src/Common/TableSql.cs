@@ -27,20 +27,26 @@ namespace ELBELIA.Common
 
         static string Where(string strWhere) => string.IsNullOrWhiteSpace(strWhere) ? "" : " WHERE " + strWhere;
 
+        /// <summary>The INSERT of every property that holds a value, with its parameters.</summary>
+        static string InsertSql<T>(T model, out SqlParameter[] parms)
+        {
+            var ps = Props(typeof(T)).Where(p => p.GetValue(model) != null).ToArray();
+            parms = ps.Select(p => new SqlParameter("@" + p.Name, p.GetValue(model))).ToArray();
+            return "INSERT INTO [" + Name(typeof(T)) + "] (" + string.Join(",", ps.Select(p => "[" + p.Name + "]")) + ") VALUES (" + string.Join(",", ps.Select(p => "@" + p.Name)) + ")";
+        }
+
         /// <summary>INSERT of every property that holds a value.</summary>
         public static int Insert<T>(T model, string conn = null)
         {
-            var ps = Props(typeof(T)).Where(p => p.GetValue(model) != null).ToArray();
-            string sql = "INSERT INTO [" + Name(typeof(T)) + "] (" + string.Join(",", ps.Select(p => "[" + p.Name + "]")) + ") VALUES (" + string.Join(",", ps.Select(p => "@" + p.Name)) + ")";
-            return Exec(conn, sql, ps.Select(p => new SqlParameter("@" + p.Name, p.GetValue(model))).ToArray());
+            string sql = InsertSql(model, out SqlParameter[] parms);
+            return Exec(conn, sql, parms);
         }
 
         /// <summary>INSERT as Insert, answering the identity the row got (0 when none).</summary>
         public static int InsertIdentity<T>(T model, string conn = null)
         {
-            var ps = Props(typeof(T)).Where(p => p.GetValue(model) != null).ToArray();
-            string sql = "INSERT INTO [" + Name(typeof(T)) + "] (" + string.Join(",", ps.Select(p => "[" + p.Name + "]")) + ") VALUES (" + string.Join(",", ps.Select(p => "@" + p.Name)) + "); SELECT SCOPE_IDENTITY()";
-            object o = Single(conn, sql, ps.Select(p => new SqlParameter("@" + p.Name, p.GetValue(model))).ToArray());
+            string sql = InsertSql(model, out SqlParameter[] parms) + "; SELECT SCOPE_IDENTITY()";
+            object o = Single(conn, sql, parms);
             return o == null || o == DBNull.Value ? 0 : Convert.ToInt32(o);
         }
 

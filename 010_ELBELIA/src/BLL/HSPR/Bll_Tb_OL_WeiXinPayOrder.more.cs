@@ -14,7 +14,7 @@ namespace ELBELIA.BLL.HSPR
     {
         public DataSet GetWXList(ref int PageCount, ref int Counts, string strWhere, int PageIndex, int PageSize, string SortField, int SortType)
         {
-            return TablePage.PageWithTotal<Tb_OL_WeiXinPayOrder>(out PageCount, out Counts, strWhere, PageIndex, PageSize, SortField, SortType, "Id");
+            return GetList(ref PageCount, ref Counts, strWhere, PageIndex, PageSize, SortField, SortType);
         }
     }
 }
