@@ -1,4 +1,4 @@
-// Stand-in for the sign-in, which is not in this code (PLAN.md): a plain page that puts the Login* values
+// Stand-in for the sign-in, which is not in this code: a plain page that puts the Login* values
 // it is given into the session, so that the pages and the handlers (Service.ashx) run behind it.
 //   SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin[&UserName=..&OrganCode=..&Roles=..&DepCode=..]
 // Any other field named Login* (e.g. LoginSysCode) is stored under its own name as well.

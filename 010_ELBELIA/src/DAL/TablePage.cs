@@ -1,4 +1,4 @@
-// ELBELIA paging of the BLL list calls (el2): one page of a table with its counts, over TableSql.
+// ELBELIA paging of the BLL list calls: one page of a table with its counts, over TableSql.
 using System;
 using System.Data;
 using System.Linq;

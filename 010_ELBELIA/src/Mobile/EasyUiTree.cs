@@ -1,4 +1,4 @@
-// ELBELIA (el2): the tree builder of the mobile pages; the callers only create it
+// ELBELIA: the tree builder of the mobile pages; the callers only create it
 namespace ELBELIA.Mobile.Class
 {
     public class EasyUiTree

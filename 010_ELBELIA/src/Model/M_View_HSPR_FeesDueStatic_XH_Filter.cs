@@ -1,4 +1,4 @@
-// ELBELIA Model class (el2): members as the callers use them
+// ELBELIA Model class: a row of M_View_HSPR_FeesDueStatic_XH_Filter
 using System;
 using System.Collections.Generic;
 

@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): VAT invoices (Tb_Bill_ValueAddedTax) and their lines (Tb_Bill_ValueAddedTaxDetail)
+// ELBELIA BLL: VAT invoices (Tb_Bill_ValueAddedTax) and their lines (Tb_Bill_ValueAddedTaxDetail)
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): attachments of a record
+// ELBELIA BLL: attachments of a record
 using System;
 using System.Collections.Generic;
 using System.Data;

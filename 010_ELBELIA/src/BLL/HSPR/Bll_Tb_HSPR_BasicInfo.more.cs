@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): project basic information
+// ELBELIA BLL: project basic information
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): project basic information with its community (view View_HSPR_BasicInfoCom_Filter)
+// ELBELIA BLL: project basic information with its community (view View_HSPR_BasicInfoCom_Filter)
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// ELBELIA BLL class (el2): cars of the customers (table Tb_HSPR_Car) on the caller's database
+// ELBELIA BLL class: cars of the customers (table Tb_HSPR_Car) on the caller's database
 using System;
 using System.Collections.Generic;
 using System.Data;

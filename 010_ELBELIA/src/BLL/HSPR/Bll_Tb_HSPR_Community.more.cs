@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): communities with their organ
+// ELBELIA BLL: communities with their organ
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// ELBELIA BLL class (el2): cars parked in a parking space (table Tb_HSPR_Parking_Car_DatePeriod) on the caller's database
+// ELBELIA BLL class: cars parked in a parking space (table Tb_HSPR_Parking_Car_DatePeriod) on the caller's database
 using System;
 using System.Collections.Generic;
 using System.Data;

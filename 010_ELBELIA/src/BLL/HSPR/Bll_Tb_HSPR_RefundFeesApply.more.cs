@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): refund applications, their detail rows (Tb_HSPR_RefundFeesApplyDetail) and attachments
+// ELBELIA BLL: refund applications, their detail rows (Tb_HSPR_RefundFeesApplyDetail) and attachments
 using System;
 using System.Collections.Generic;
 using System.Data;

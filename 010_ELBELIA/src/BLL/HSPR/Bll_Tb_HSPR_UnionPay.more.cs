@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): UnionPay batch submissions (Tb_HSPR_UnionPay)
+// ELBELIA BLL: UnionPay batch submissions (Tb_HSPR_UnionPay)
 using System;
 using System.Collections.Generic;
 using System.Data;

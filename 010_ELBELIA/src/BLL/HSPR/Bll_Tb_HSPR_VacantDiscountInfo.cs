@@ -1,4 +1,4 @@
-// ELBELIA BLL class (el2): the methods that the callers use, on table Tb_HSPR_VacantDiscountInfo through TableSql
+// ELBELIA BLL class : the methods on table Tb_HSPR_VacantDiscountInfo through TableSql
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): settlements of a waiver
+// ELBELIA BLL: settlements of a waiver
 using System;
 using System.Collections.Generic;
 using System.Data;

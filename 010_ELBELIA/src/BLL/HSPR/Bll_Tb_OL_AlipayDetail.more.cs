@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): Alipay order lines with their prepayments (same table)
+// ELBELIA BLL: Alipay order lines with their prepayments (same table)
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// ELBELIA BLL (el2): WeChat pay orders
+// ELBELIA BLL: WeChat pay orders
 using System;
 using System.Collections.Generic;
 using System.Data;

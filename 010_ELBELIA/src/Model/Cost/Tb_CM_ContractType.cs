@@ -1,4 +1,4 @@
-// ELBELIA Model class (el2): members as the callers use them
+// ELBELIA Model class: a row of Tb_CM_ContractType
 using System;
 using System.Collections.Generic;
 

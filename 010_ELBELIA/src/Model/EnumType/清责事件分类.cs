@@ -1,4 +1,4 @@
-// ELBELIA Model (el2): incident classes as the callers compare them with an incident's DrClass
+// ELBELIA Model: incident classes as the callers compare them with an incident's DrClass
 // (DrClass 1: dispatched through assignment, 2: 口派, as the push handlers read it)
 namespace ELBELIA.Model.EnumType
 {

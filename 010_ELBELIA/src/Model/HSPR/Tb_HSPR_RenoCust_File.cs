@@ -1,4 +1,4 @@
-// ELBELIA Model class (el2): members as the callers use them (callers name it ELBELIA.HSPR.Tb_HSPR_RenoCust_File)
+// ELBELIA Model class: a row of Tb_HSPR_RenoCust_File; callers name it ELBELIA.HSPR.Tb_HSPR_RenoCust_File
 using System;
 
 namespace ELBELIA.HSPR

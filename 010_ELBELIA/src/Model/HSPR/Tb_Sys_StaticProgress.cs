@@ -1,4 +1,4 @@
-// ELBELIA Model class (el2): members as the callers use them (BaseRunProcProcess.cs names it MobileSoft.Model.HSPR.Tb_Sys_StaticProgress)
+// ELBELIA Model class: a row of Tb_Sys_StaticProgress; BaseRunProcProcess.cs names it MobileSoft.Model.HSPR.Tb_Sys_StaticProgress
 using System;
 
 namespace ELBELIA.Model.HSPR

@@ -1,4 +1,4 @@
-// ELBELIA Model class (el2): members as the callers use them
+// ELBELIA Model class: a row of M_view_HSPR_FeesDueCutSearch_Filter
 using System;
 using System.Collections.Generic;
 

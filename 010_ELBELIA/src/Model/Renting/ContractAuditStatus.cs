@@ -1,4 +1,4 @@
-// ELBELIA Model (el2): audit states of the renting contracts, written as their names into AuditStatus
+// ELBELIA Model: audit states of the renting contracts, written as their names into AuditStatus
 namespace ELBELIA.Model.Renting
 {
     public enum ContractAuditStatus
