@@ -1,7 +1,8 @@
 // Stand-in for the bank's UnionPay batch gateway that TwUnionPayService posts to (SERVER_URL): plain HTTP on 127.0.0.1.
 // Takes the GBK XML messages, logs each (two lines: a summary with the signature check, then the message as received),
-// answers a submit (TRX_CODE 100001) with RET_CODE 0000 and remembers its details, and answers a query (QUERY_SN)
-// with RET_CODE 0000 and one RET_DETAIL per submitted item, or with 2000 (still processing) for a batch it has not seen.
+// refuses a message whose signature fails the check against --cert (RET_CODE 1000, ERR_MSG 签名验证失败), answers a
+// submit (TRX_CODE 100001) with RET_CODE 0000 and remembers its details, and answers a query (QUERY_SN) with
+// RET_CODE 0000 and one RET_DETAIL per submitted item, or with 2000 (still processing) for a batch it has not seen.
 // Usage: mono UnionPayGateway.exe --port 18091 --log gateway.log [--cert merchant.cer]
 using System;
 using System.Collections.Generic;
@@ -66,9 +67,12 @@ namespace UnionPayGateway
             var doc = new XmlDocument { XmlResolver = null };
             doc.LoadXml(body);
             string trx = Text(doc, "/GZELINK/INFO/TRX_CODE"), reqSn = Text(doc, "/GZELINK/INFO/REQ_SN"), querySn = Text(doc, "//QUERY_SN");
+            string signature = CheckSign(body, Text(doc, "/GZELINK/INFO/SIGNED_MSG"));
             _log.WriteLine(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " received TRX_CODE=" + trx + " REQ_SN=" + reqSn
-                + " QUERY_SN=" + querySn + " USER_NAME=" + Text(doc, "/GZELINK/INFO/USER_NAME") + " signature=" + CheckSign(body, Text(doc, "/GZELINK/INFO/SIGNED_MSG")));
+                + " QUERY_SN=" + querySn + " USER_NAME=" + Text(doc, "/GZELINK/INFO/USER_NAME") + " signature=" + signature);
             _log.WriteLine(body);
+
+            if (signature == "bad" || signature == "missing") return Message(trx, reqSn, "1000", "签名验证失败", "");
 
             if (trx == "100001")
             {
