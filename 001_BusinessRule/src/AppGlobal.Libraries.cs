@@ -75,10 +75,11 @@ public static partial class AppGlobal
     }
 
     /// <summary>
-    /// 年、月、日组成日期文本 yyyy-MM-dd；日超过当月天数时取月末
+    /// 年、月、日组成日期文本 yyyy-MM-dd；日超过当月天数时取月末；年为空时为空文本
     /// </summary>
     public static string CheckDate(string Year, string Month, string Day)
     {
+        if (StrToInt(Year) == 0) return "";
         return CheckDate(StrToInt(Year), StrToInt(Month), StrToInt(Day)).ToString("yyyy-MM-dd");
     }
 

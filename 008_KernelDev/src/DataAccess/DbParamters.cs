@@ -102,6 +102,8 @@ namespace KernelDev.DataAccess
                         return DBNull.Value;
                 }
             }
+            // uniqueidentifier 参数的值以文本给出时转为 Guid
+            if (type == SqlDbType.UniqueIdentifier && value is string g) return new Guid(g);
             return value;
         }
     }
