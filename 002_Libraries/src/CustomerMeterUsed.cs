@@ -13,7 +13,7 @@ namespace Libraries
 {
     public class CustomerMeterUsed : BaseClass
     {
-        public CustomerMeterUsed(DataRow dr) : base()
+        public CustomerMeterUsed()
         {
             //目标表 与  视图
          TableName = "Tb_HSPR_Customer";

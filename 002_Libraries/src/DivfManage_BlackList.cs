@@ -37,7 +37,7 @@ namespace Libraries
                  });
             if (!string.IsNullOrEmpty(bp.LoginCommID) && bp.LoginCommID != "0")
             {
-                sqlwhere += " AND CommID 23123123 = '" + bp.LoginCommID + "' ";
+                sqlwhere += " AND CommID = '" + bp.LoginCommID + "' ";
             }
             sqlwhere += " AND ISNULL(IsDelete,0)=0 ";
             return GetListDataTable(sqlwhere, "", "");

@@ -90,7 +90,7 @@ namespace Libraries
         /// Returns the user's job row for this report with TotalSeconds set to database time minus
         /// client time, so the client can correct for clock difference when it shows elapsed time.
         /// </summary>
-        string TaskProgress(DataRow dr)
+        public string TaskProgress(DataRow dr)
         {
             string strSql = "SELECT TOP 1 *,GETDATE() DataBaseDate,0 TotalSeconds FROM Tb_Task WHERE 1=1 " +
                                   "AND UserCode ='" + bp.LoginUserCode + "' " +
@@ -113,7 +113,7 @@ namespace Libraries
         /// Queues the report procedure as a background job: it records or refreshes the user's task
         /// row, empties the old results, then registers the job.
         /// </summary>
-        string StartTask(DataRow dr)
+        public string StartTask(DataRow dr)
         {
             ExecResult json = new ExecResult();
             string sql = string.Empty;

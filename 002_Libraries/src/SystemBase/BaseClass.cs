@@ -205,7 +205,7 @@ namespace Libraries.SystemBase
                 {
                     key = Key;
                 }
-                var ds = BaseGetData.GetList(config, out pageCount, out count, sqlWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"]), sortField, int.Parse(sort), tableView, key);
+                var ds = BaseGetData.GetList(config, out pageCount, out count, sqlWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"]), sortField, sort == "1" || string.Equals(sort, "desc", StringComparison.OrdinalIgnoreCase) ? 1 : 0, tableView, key);
                 return ds.ToDataGrid();
             }
             catch (Exception e)
