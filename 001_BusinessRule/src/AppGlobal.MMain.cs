@@ -37,10 +37,11 @@ public static partial class AppGlobal
         return decimal.TryParse(s, out d) ? s : "";
     }
 
+    // isAll 时首项为“全部”项：文字与值为空(页面以空文字、空值判断未选)
     private static void FillRange(ListItemCollection items, bool isAll, int from, int to, int selected, Action<string> select)
     {
         items.Clear();
-        if (isAll) items.Add(new ListItem("全部", ""));
+        if (isAll) items.Add(new ListItem("", ""));
         for (int i = from; i <= to; i++) items.Add(new ListItem(i.ToString(), i.ToString()));
         if (selected >= from && selected <= to) select(selected.ToString());
     }
@@ -48,7 +49,7 @@ public static partial class AppGlobal
     private static void FillPairs(ListItemCollection items, bool isAll, string[,] pairs)
     {
         items.Clear();
-        if (isAll) items.Add(new ListItem("全部", ""));
+        if (isAll) items.Add(new ListItem("", ""));
         for (int i = 0; i < pairs.GetLength(0); i++) items.Add(new ListItem(pairs[i, 0], pairs[i, 1]));
     }
 
@@ -122,7 +123,7 @@ public static partial class AppGlobal
         FillPairs(sel.Items, isAll, new[,] { { "未签约", "0" }, { "已签约", "1" } });
     }
     /// <summary>
-    /// 楼宇下拉框：文字为楼宇名称，值为楼宇序号(BuildSNum)；isAll 时首项为“全部”(KeyAll)，isBlank 时首项为空(值 0)
+    /// 楼宇下拉框：文字为楼宇名称，值为楼宇序号(BuildSNum)；isAll 时首项为“全部”(文字为空，值 KeyAll)，isBlank 时首项为空(值 0)
     /// </summary>
     public static void FillBuilding(ref DropDownList sel, bool isAll, bool isBlank, string SQLEx, string SQLConnStr)
     {
@@ -130,7 +131,7 @@ public static partial class AppGlobal
         item.SQLEx = SQLEx;
         DataTable dt = new VelneRo(SQLConnStr).HSPR_Building_Base_Filter(ref item);
         sel.Items.Clear();
-        if (isAll) sel.Items.Add(new ListItem("全部", KeyAll));
+        if (isAll) sel.Items.Add(new ListItem("", KeyAll));
         if (isBlank) sel.Items.Add(new ListItem("", "0"));
         foreach (DataRow row in dt.Rows)
         {

@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Web;
 using System.Web.Script.Serialization;
 using BusinessRule;
 
 /// <summary>
-/// 公用函数（Libraries 的报表抬头、原因树、查询条件、上传文件）
+/// 公用函数（Libraries 的报表抬头、原因树、查询条件、上传文件、登录平台交来的密文）
 /// </summary>
 public static partial class AppGlobal
 {
@@ -106,5 +108,34 @@ public static partial class AppGlobal
         result.Data = "UploadFiles/" + Folder + "/" + FileName;
         result.Result = true;
         return result;
+    }
+
+    /// <summary>
+    /// 解密登录平台交来的 AES(CBC) 密文(Base64)：密钥为 appSettings AesdKey(16、24 或 32 字节)，向量为密钥的前 16 个字节；
+    /// 未设密钥或解不开时为空串
+    /// </summary>
+    public static string AesdDecipher(string CipherText)
+    {
+        string keyText = System.Configuration.ConfigurationManager.AppSettings["AesdKey"];
+        if (string.IsNullOrEmpty(keyText))
+        {
+            return "";
+        }
+        try
+        {
+            byte[] key = Encoding.UTF8.GetBytes(keyText);
+            byte[] iv = new byte[16];
+            Array.Copy(key, iv, 16);
+            using (Aes aes = Aes.Create())
+            using (ICryptoTransform decryptor = aes.CreateDecryptor(key, iv))
+            {
+                byte[] input = Convert.FromBase64String(CipherText);
+                return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(input, 0, input.Length));
+            }
+        }
+        catch (Exception ex) when (ex is FormatException || ex is CryptographicException || ex is ArgumentException)
+        {
+            return "";
+        }
     }
 }

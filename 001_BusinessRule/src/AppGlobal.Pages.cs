@@ -7,7 +7,7 @@ using BusinessRule;
 
 /// <summary>
 /// AppGlobal 中 M_Main 各页(资料登记、问卷、信函、前介、租赁、报事、字典)用到的下拉框填充与查询。
-/// 参数次序同 FillBuilding：isAll 时首项为“全部”，isBlank 时首项为空，SQLEx 为附加条件。
+/// 参数次序同 FillBuilding：isAll 时首项为“全部”(文字为空，页面以空文字判断未选)，isBlank 时首项为空，SQLEx 为附加条件。
 /// </summary>
 public static partial class AppGlobal
 {
@@ -26,7 +26,7 @@ public static partial class AppGlobal
     private static void PagesFill(ListItemCollection items, bool isAll, string AllValue, bool isBlank, DataTable dt, string TextField, string ValueField)
     {
         items.Clear();
-        if (isAll) items.Add(new ListItem("全部", AllValue));
+        if (isAll) items.Add(new ListItem("", AllValue));
         if (isBlank) items.Add(new ListItem("", ""));
         foreach (DataRow row in dt.Rows)
         {
@@ -203,7 +203,7 @@ public static partial class AppGlobal
     private static void IncidentClassItems(ListItemCollection items, bool isAll)
     {
         items.Clear();
-        if (isAll) items.Add(new ListItem("全部", "0"));
+        if (isAll) items.Add(new ListItem("", "0"));
         items.Add(new ListItem(TypeRule.TWIncidentClass.PaperName, TypeRule.TWIncidentClass.Paper.ToString()));
         items.Add(new ListItem(TypeRule.TWIncidentClass.OralName, TypeRule.TWIncidentClass.Oral.ToString()));
         items.Add(new ListItem(TypeRule.TWIncidentClass.ReworkName, TypeRule.TWIncidentClass.Rework.ToString()));

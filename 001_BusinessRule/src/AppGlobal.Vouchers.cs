@@ -19,7 +19,8 @@ using NPOI.SS.UserModel;
 public static partial class AppGlobal
 {
     #region 凭证输出版本
-    // 值(大写)、名称、凭证输出页、Excel 输出页、客户凭证输出页；页名相对于调用页所在目录，空为该版本没有此输出
+    // 值(大写)、名称、凭证输出页、Excel 输出页、客户凭证输出页；页名相对于调用页所在目录，空为该版本没有此输出；
+    // 各目录只有其中一些页，调用页所在目录没有的页视为空
     private static readonly string[,] VouVersionSecs =
     {
         { "U8", "用友U8", "VoucherFeesDailyCre.aspx", "", "" },
@@ -35,13 +36,19 @@ public static partial class AppGlobal
     {
         for (int i = 0; i < VouVersionSecs.GetLength(0); i++)
         {
-            if (VouVersionSecs[i, 0] == (VouVersionSec ?? "").ToUpper()) return VouVersionSecs[i, Col];
+            if (VouVersionSecs[i, 0] == (VouVersionSec ?? "").ToUpper()) return VouPageHere(VouVersionSecs[i, Col]);
         }
         return "";
     }
 
+    // 调用页所在目录中有此页时为页名，否则为空串
+    private static string VouPageHere(string Page)
+    {
+        return Page != "" && File.Exists(HttpContext.Current.Request.MapPath(Page)) ? Page : "";
+    }
+
     /// <summary>
-    /// 凭证输出版本下拉框：有凭证输出页的版本；isAll 时首项为“全部”(值为空)
+    /// 凭证输出版本下拉框：调用页所在目录中有凭证输出页的版本；isAll 时首项为“全部”(值为空)
     /// </summary>
     public static void FillVouVersionSec(ref DropDownList sel, bool isAll)
     {
@@ -49,7 +56,7 @@ public static partial class AppGlobal
     }
 
     /// <summary>
-    /// 同上；isCust 时为有客户凭证输出页的版本
+    /// 同上；isCust 时为该目录中有客户凭证输出页的版本
     /// </summary>
     public static void FillVouVersionSec(ref DropDownList sel, bool isAll, bool isCust)
     {
@@ -57,7 +64,7 @@ public static partial class AppGlobal
         if (isAll) sel.Items.Add(new ListItem("全部", ""));
         for (int i = 0; i < VouVersionSecs.GetLength(0); i++)
         {
-            if (VouVersionSecs[i, isCust ? 4 : 2] != "") sel.Items.Add(new ListItem(VouVersionSecs[i, 1], VouVersionSecs[i, 0]));
+            if (VouPageHere(VouVersionSecs[i, isCust ? 4 : 2]) != "") sel.Items.Add(new ListItem(VouVersionSecs[i, 1], VouVersionSecs[i, 0]));
         }
     }
 

@@ -40,7 +40,7 @@
 <select id="PlanCycle" runat="server"></select>
 <input type="hidden" id="PlanCycleID" runat="server" />
 <input type="text" id="PlanYear" runat="server" />
-<select id="PlanMonth" runat="server"></select>
+<select id="PlanMonth" runat="server"><option value="01">01</option><option value="02">02</option><option value="03">03</option><option value="04">04</option><option value="05">05</option><option value="06">06</option><option value="07">07</option><option value="08">08</option><option value="09">09</option><option value="10">10</option><option value="11">11</option><option value="12">12</option></select>
 <input type="text" id="PlanTheme" runat="server" />
 <input type="text" id="SelUserName" runat="server" />
 <input type="hidden" id="SelUserCode" runat="server" />

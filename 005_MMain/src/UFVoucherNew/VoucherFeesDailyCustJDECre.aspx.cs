@@ -152,14 +152,14 @@ namespace M_Main.UFVoucherNew
             resp.AppendHeader("Content-Disposition", "attachment;filename=" + ExportFileName + ".xls");
 
             resp.Write("<?xml version='1.0'?><?mso-application progid='Excel.Sheet'?>");
-            resp.Write(@"\r\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' 
+            resp.Write("\r\n" + @"<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' 
       xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' 
       xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
-            resp.Write(@"\r\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
-            resp.Write(@"\r\n<LastAuthor>*</LastAuthor><Created>" + now + @"</Created><Version>1</Version>");
+            resp.Write("\r\n" + @"<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
+            resp.Write("\r\n" + @"<LastAuthor>*</LastAuthor><Created>" + now + @"</Created><Version>1</Version>");
             resp.Write(@"
 </DocumentProperties>");
-            resp.Write(@"\r\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>
+            resp.Write("\r\n" + @"<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>
       <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
             resp.Write(@"<Style ss:ID='Header'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/></Style>");
             resp.Write(@"<Style ss:ID='border'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/><NumberFormat ss:Format='@'/></Style>");

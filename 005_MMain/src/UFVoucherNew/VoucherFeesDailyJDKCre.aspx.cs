@@ -298,14 +298,14 @@ namespace M_Main.UFVoucherNew
 
             //输出XML
             ExportFile.Write("<?xml version='1.0'?><?mso-application progid='Excel.Sheet'?>");
-            ExportFile.Write(@"\r\n<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' 
+            ExportFile.Write("\r\n" + @"<Workbook xmlns='urn:schemas-microsoft-com:office:spreadsheet' 
       xmlns:o='urn:schemas-microsoft-com:office:office' xmlns:x='urn:schemas-microsoft-com:office:excel' 
       xmlns:ss='urn:schemas-microsoft-com:office:spreadsheet' xmlns:html='http://www.w3.org/TR/REC-html40'>");
-            ExportFile.Write(@"\r\n<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
-            ExportFile.Write(@"\r\n<LastAuthor>*</LastAuthor><Created>" + ExportToTime + "</Created><Version>1</Version>");
+            ExportFile.Write("\r\n" + @"<DocumentProperties xmlns='urn:schemas-microsoft-com:office:office'>");
+            ExportFile.Write("\r\n" + @"<LastAuthor>*</LastAuthor><Created>" + ExportToTime + "</Created><Version>1</Version>");
             ExportFile.Write(@"
 </DocumentProperties>");
-            ExportFile.Write(@"\r\n<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>
+            ExportFile.Write("\r\n" + @"<Styles><Style ss:ID='Default' ss:Name='Normal'><Alignment ss:Vertical='Center'/>
       <Borders/><Font ss:FontName='宋体' x:CharSet='134' ss:Size='12'/><Interior/><NumberFormat/><Protection/></Style>");
             ExportFile.Write("<Style ss:ID='Header'><Borders/><Font ss:FontName='宋体' x:CharSet='134'/></Style>");
             // Format '@' makes Excel treat the cell as text, so account codes and similar values

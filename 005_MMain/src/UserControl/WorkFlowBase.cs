@@ -11,7 +11,7 @@ namespace M_Main.UserControl
     /// <summary>
     /// 流程控件(WorkFlow、BussListWorkFlow)共用部分：流程实例的状态、操作按钮的可用标志、审批操作与审批记录。
     /// 页面设定 ConnSql、InstanceTypeCode、InstanceId、LoginUserCode、StartUserCode 后调用 WorkFlowInit；
-    /// 审批操作(WorkFlowPassCheck 等)记下操作，SaveWorkFlow 写入流程记录；ClassName 为 Libraries 中的回调类。
+    /// 审批操作(WorkFlowPassCheck 等)记下操作，SaveWorkFlow 写入流程记录；WorkFlowNoticeNowUser 即时通知当前处理人；ClassName 为 Libraries 中的回调类。
     /// </summary>
     public class WorkFlowBase : System.Web.UI.UserControl
     {
@@ -153,7 +153,26 @@ namespace M_Main.UserControl
         public void WorkFlowJumpNext() { PendingState = "跳转下一步"; }
         public void WorkFlowDealInfo() { PendingState = "征求意见"; }
         public void WorkFlowCheckLevelOver() { PendingState = "会签完毕"; }
-        public void WorkFlowNoticeNowUser() { PendingState = "通知当前处理人"; }
+
+        /// <summary>
+        /// 提醒当前处理人：流程中尚未处理的节点(IsOpr 不为 1)的处理人各得一条通知(TWOAWorkFlow.OAWorkFlow_NoticeUser_Insert)
+        /// </summary>
+        public void WorkFlowNoticeNowUser()
+        {
+            if (IsNew) return;
+            DataTable nodes = new TWOAWorkFlow(ConnSql).OAWorkFlow_GetWorkFlowNode_Filter(Id, InstanceTypeCode);
+            if (nodes == null) return;
+            foreach (DataRow node in nodes.Rows)
+            {
+                if (node.GetCellValue("IsOpr") == "1" || node.GetCellValue("UserCode") == "") continue;
+                DBComTables.OAWorkFlow.TbWorkFlowNoticeUser notice = new DBComTables.OAWorkFlow.TbWorkFlowNoticeUser();
+                notice.Tb_Sys_User_UserCode = node.GetCellValue("UserCode");
+                notice.NoticeContent = "请处理：" + (InstanceTitle != "" ? InstanceTitle : WorkFlowTypeName);
+                notice.InstanceId = InstanceId;
+                notice.Tb_Dictionary_InstanceType_DictionaryCode = InstanceTypeCode;
+                new TWOAWorkFlow(ConnSql).OAWorkFlow_NoticeUser_Insert(ref notice);
+            }
+        }
 
         /// <summary>
         /// 保存流程：未有待写操作时写入流程数据；有操作时写入流程记录(处理意见 DealResult)，再按操作调用回调

@@ -20,8 +20,8 @@
 <input type="hidden" id="QmArry7" runat="server" />
 <input type="hidden" id="QmArry8" runat="server" />
 <input type="hidden" id="QmTotalCount" runat="server" />
-<div id="role_011" runat="server"></div>
-<div id="role_012" runat="server"></div>
+<div id="role_011" runat="server" visible="false"></div>
+<div id="role_012" runat="server" visible="false"></div>
 <asp:Label ID="manage_area" runat="server"></asp:Label>
 <asp:Label ID="manage_pro" runat="server"></asp:Label>
 <asp:Label ID="house_pro" runat="server"></asp:Label>
@@ -32,9 +32,9 @@
 <asp:Label ID="room_sum" runat="server"></asp:Label>
 <asp:Label ID="park_sum" runat="server"></asp:Label>
 <asp:Label ID="Customer_sum" runat="server"></asp:Label>
-<div id="role_013" runat="server"></div>
-<div id="role_014" runat="server"></div>
-<div id="role_015" runat="server"></div>
+<div id="role_013" runat="server" visible="false"></div>
+<div id="role_014" runat="server" visible="false"></div>
+<div id="role_015" runat="server" visible="false"></div>
 <asp:Label ID="PersonNum" runat="server"></asp:Label>
 <asp:Label ID="PersonState" runat="server"></asp:Label>
 <asp:Label ID="Vacancies" runat="server"></asp:Label>
@@ -45,8 +45,8 @@
 <asp:Label ID="EntryNum" runat="server"></asp:Label>
 <asp:Label ID="WorkDimissionNum" runat="server"></asp:Label>
 <asp:Label ID="Quit" runat="server"></asp:Label>
-<div id="role_016" runat="server"></div>
-<div id="role_017" runat="server"></div>
+<div id="role_016" runat="server" visible="false"></div>
+<div id="role_017" runat="server" visible="false"></div>
 </form>
 </body>
 </html>

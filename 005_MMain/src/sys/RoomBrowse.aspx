@@ -26,7 +26,7 @@
 <input type="hidden" id="hiSearchData" runat="server" />
 <input type="button" id="btnPrint" runat="server" value="btnPrint" />
 <input type="hidden" id="PrintParms" runat="server" />
-<asp:DropDownList ID="DrIsSplitUnite" runat="server" AutoPostBack="true"></asp:DropDownList>
+<asp:DropDownList ID="DrIsSplitUnite" runat="server" AutoPostBack="true"><asp:ListItem Value="">全部</asp:ListItem><asp:ListItem Value="有效">有效</asp:ListItem></asp:DropDownList>
 <asp:DropDownList ID="RoomState" runat="server"></asp:DropDownList>
 <input type="hidden" id="TableSign" runat="server" />
 <uc:OperatSecMenu ID="mOperatSecMenu" runat="server" />
