@@ -221,22 +221,7 @@ public static partial class AppGlobal
     /// </summary>
     public static void FillModel(DataRow row, object model)
     {
-        foreach (System.Reflection.PropertyInfo p in model.GetType().GetProperties())
-        {
-            if (!p.CanWrite || p.GetIndexParameters().Length > 0) continue;
-            DataColumn col = row.Table.Columns.Cast<DataColumn>().FirstOrDefault(c => string.Equals(c.ColumnName, p.Name, StringComparison.OrdinalIgnoreCase));
-            if (col == null || row[col] == DBNull.Value) continue;
-            Type t = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
-            object v = row[col];
-            if (t.IsInstanceOfType(v)) { p.SetValue(model, v, null); continue; }
-            string sv = v.ToString();
-            if (t == typeof(string)) { p.SetValue(model, sv, null); continue; }
-            if (sv.Trim() == "") continue;
-            if (t == typeof(Guid)) p.SetValue(model, new Guid(sv), null);
-            else if (t == typeof(bool)) p.SetValue(model, sv == "1" || sv.Equals("true", StringComparison.OrdinalIgnoreCase), null);
-            else if (t.IsEnum) p.SetValue(model, Enum.Parse(t, sv), null);
-            else p.SetValue(model, Convert.ChangeType(sv, t, CultureInfo.InvariantCulture), null);
-        }
+        ELBELIA.Common.TableSql.Fill(model, row);
     }
 
     /// <summary>

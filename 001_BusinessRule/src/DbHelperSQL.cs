@@ -1,10 +1,10 @@
 using System.Data;
-using System.Data.SqlClient;
+using ELBELIA.DBUtility;
 
 namespace BusinessRule
 {
     /// <summary>
-    /// 数据库操作：先设 ConnectionString，再查询或执行存储过程
+    /// 数据库操作：先设 ConnectionString，再查询或执行存储过程（由 DbHelperSQLP 在该连接上执行）
     /// </summary>
     public static class DbHelperSQL
     {
@@ -15,13 +15,7 @@ namespace BusinessRule
         /// </summary>
         public static DataSet Query(string SQLString)
         {
-            using (SqlConnection connection = new SqlConnection(ConnectionString))
-            {
-                DataSet ds = new DataSet();
-                SqlDataAdapter command = new SqlDataAdapter(SQLString, connection);
-                command.Fill(ds, "ds");
-                return ds;
-            }
+            return new DbHelperSQLP(ConnectionString).Query(SQLString);
         }
 
         /// <summary>
@@ -29,20 +23,7 @@ namespace BusinessRule
         /// </summary>
         public static DataSet RunProcedure(string storedProcName, IDataParameter[] parameters, string tableName)
         {
-            using (SqlConnection connection = new SqlConnection(ConnectionString))
-            {
-                DataSet dataSet = new DataSet();
-                SqlDataAdapter sqlDA = new SqlDataAdapter();
-                sqlDA.SelectCommand = new SqlCommand(storedProcName, connection);
-                sqlDA.SelectCommand.CommandType = CommandType.StoredProcedure;
-                foreach (IDataParameter parameter in parameters)
-                {
-                    sqlDA.SelectCommand.Parameters.Add(parameter);
-                }
-                sqlDA.Fill(dataSet, tableName);
-                sqlDA.SelectCommand.Parameters.Clear();
-                return dataSet;
-            }
+            return new DbHelperSQLP(ConnectionString).RunProcedure(storedProcName, parameters, tableName);
         }
     }
 }

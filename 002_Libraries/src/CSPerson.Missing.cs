@@ -12,7 +12,7 @@ using ELBELIA.DBUtility;
 namespace Libraries
 {
     /// <summary>
-    /// 人力资源：Operate (CSPerson.7.cs) 调用而其他分部未写的方法
+    /// 人力资源：人员、合同、培训、工资数据、人力需求与班次类型的列表、查询与保存
     /// </summary>
     public partial class CSPerson : PubInfo
     {

@@ -8,10 +8,9 @@ using ELBELIA.Model.Cp;
 
 namespace Libraries
 {
-    // The field models the CpComPatrols pieces use (no piece declares them), and the
-    // environment (_Ambient) plan-template and plan-maintenance commands that Operate
-    // (CpComPatrols.2.cs) calls: they work as their _Safe twins in CpComPatrols.10/.11,
-    // on the _Ambient tables, views and procedures.
+    // The plan, standard and dictionary models and BLLs of the CpComPatrols handler, and its
+    // environment (_Ambient) plan-template and plan-maintenance commands: they work as the
+    // _Safe ones do, on the _Ambient tables, views and procedures.
     public partial class CpComPatrols : PubInfo
     {
         Tb_CP_Plan M_Plan = new Tb_CP_Plan();
@@ -230,9 +229,14 @@ namespace Libraries
         /// </summary>
         public string SavePlanTaskUserEdit_Ambient(DataRow Row)
         {
-            string SQLStr = "UPDATE dbo.Tb_CP_Plan_Ambient SET TaskRoleCode='" + Row["NewTaskRoleCode"].ToString().Replace("'", "''") + "',TaskRoleName='" + Row["NewTaskRoleName"].ToString().Replace("'", "''") + "',TaskUserCode='" + Row["NewTaskUserCode"].ToString().Replace("'", "''") + "',TaskUserName='" + Row["NewTaskUserName"].ToString().Replace("'", "''") + "' WHERE CHARINDEX(PlanId,'" + Row["Id"].ToString().Replace("'", "''") + "')>0";
+            string SQLStr = "UPDATE dbo.Tb_CP_Plan_Ambient SET TaskRoleCode=@TaskRoleCode,TaskRoleName=@TaskRoleName,TaskUserCode=@TaskUserCode,TaskUserName=@TaskUserName WHERE CHARINDEX(PlanId,@Id)>0";
             DbHelperSQLP DbLogin = new DbHelperSQLP(Bp.LoginSQLConnStr);
-            DataSet DataTmpTb = DbLogin.Query(SQLStr);
+            DataSet DataTmpTb = DbLogin.Query(SQLStr,
+                new SqlParameter("@TaskRoleCode", Row["NewTaskRoleCode"].ToString()),
+                new SqlParameter("@TaskRoleName", Row["NewTaskRoleName"].ToString()),
+                new SqlParameter("@TaskUserCode", Row["NewTaskUserCode"].ToString()),
+                new SqlParameter("@TaskUserName", Row["NewTaskUserName"].ToString()),
+                new SqlParameter("@Id", Row["Id"].ToString()));
             return "";
 
         }
@@ -371,9 +375,9 @@ namespace Libraries
         /// </summary>
         public string GetOtherPointPercentageByPlanId_Ambient(DataRow Row)
         {
-            string SQLStr = "SELECT Top 1 OtherPointPercentage FROM dbo.Tb_CP_Plan_Ambient WHERE PlanId='" + Row["PlanId"].ToString().Replace("'", "''") + "'";
+            string SQLStr = "SELECT Top 1 OtherPointPercentage FROM dbo.Tb_CP_Plan_Ambient WHERE PlanId=@PlanId";
             DbHelperSQLP DbLogin = new DbHelperSQLP(PubConstant.PrivateConnectionString);
-            string Res = DbLogin.Query(SQLStr).Tables[0].Rows[0][0].ToString();
+            string Res = DbLogin.Query(SQLStr, new SqlParameter("@PlanId", Row["PlanId"].ToString())).Tables[0].Rows[0][0].ToString();
 
             return Res;
         }
@@ -406,9 +410,9 @@ namespace Libraries
         public string GetPlanRoute_Ambient(DataRow Row)
         {
 
-            string SQLStr = "SELECT PointName FROM dbo.View_Tb_CP_PlanPoint_Ambient_Filter WHERE PlanId='" + Row["PlanId"].ToString().Replace("'", "''") + "' AND ISNULL(IsMustCheck,0)=1 ORDER BY Sort";
+            string SQLStr = "SELECT PointName FROM dbo.View_Tb_CP_PlanPoint_Ambient_Filter WHERE PlanId=@PlanId AND ISNULL(IsMustCheck,0)=1 ORDER BY Sort";
             DbHelperSQLP DbLogin = new DbHelperSQLP(PubConstant.PrivateConnectionString);
-            DataTable Res = DbLogin.Query(SQLStr).Tables[0];
+            DataTable Res = DbLogin.Query(SQLStr, new SqlParameter("@PlanId", Row["PlanId"].ToString())).Tables[0];
 
             string Ts = JSONHelper.FromDataTable(Res);
 
@@ -526,9 +530,9 @@ namespace Libraries
 
             string SQLConnStr = "";
             SQLConnStr = bp.GetBurstConnection(Row["CommId"].ToString(), "AMBIENT", "Read");
-            string sqlString = "select * from View_Tb_CP_TaskPlanMaintenance_Ambient where TaskId='" + SqlValue(Row["TaskId"].ToString()) + "'";
+            string sqlString = "select * from View_Tb_CP_TaskPlanMaintenance_Ambient where TaskId=@TaskId";
 
-            DataTable dt = new DbHelperSQLP(SQLConnStr).Query(sqlString.ToString()).Tables[0];
+            DataTable dt = new DbHelperSQLP(SQLConnStr).Query(sqlString, new SqlParameter("@TaskId", Row["TaskId"].ToString())).Tables[0];
 
             string JsonColumn = JSONHelper.FromDataTable(dt);
 
@@ -569,17 +573,19 @@ namespace Libraries
         {
 
             String Resulte = "";
+            string TaskId = "";
 
             //TaskId
             if (Row.Table.Columns.Contains("TaskId") && !string.IsNullOrEmpty(Row["TaskId"].ToString()))
             {
-                Resulte = Resulte + " TaskId = '" + SqlValue(Row["TaskId"].ToString()) + "'";
+                Resulte = Resulte + " TaskId = @TaskId";
+                TaskId = Row["TaskId"].ToString();
             }
 
             string sqlString = "select * from View_Tb_CP_TaskMaintenanceHistory_Ambient where " + Resulte;
             string SQLConnStr = "";
             SQLConnStr = bp.GetBurstConnection(Row["CommId"].ToString(), "AMBIENT", "Read");
-            DataTable dt = new DbHelperSQLP(SQLConnStr).Query(sqlString.ToString()).Tables[0];
+            DataTable dt = new DbHelperSQLP(SQLConnStr).Query(sqlString, new SqlParameter("@TaskId", TaskId)).Tables[0];
 
             string JsonColumn = JSONHelper.FromDataTable(dt);
 
@@ -596,10 +602,10 @@ namespace Libraries
             string SqlWhere = "";
             string SQLConnStr = "";
             SQLConnStr = bp.GetBurstConnection(Row["CommId"].ToString(), "AMBIENT", "Main");
-            SqlWhere = "DELETE FROM dbo.Tb_CP_TaskStandard_Ambient WHERE CHARINDEX(TaskId,'" + SqlValue(Row["TaskId"].ToString()) + "')>0;DELETE FROM dbo.Tb_CP_TaskPoint_Ambient WHERE CHARINDEX(TaskId,'" + SqlValue(Row["TaskId"].ToString()) + "')>0; DELETE FROM dbo.Tb_CP_Task_Ambient WHERE CHARINDEX(TaskId,'" + SqlValue(Row["TaskId"].ToString()) + "')>0";
+            SqlWhere = "DELETE FROM dbo.Tb_CP_TaskStandard_Ambient WHERE CHARINDEX(TaskId,@TaskId)>0;DELETE FROM dbo.Tb_CP_TaskPoint_Ambient WHERE CHARINDEX(TaskId,@TaskId)>0; DELETE FROM dbo.Tb_CP_Task_Ambient WHERE CHARINDEX(TaskId,@TaskId)>0";
 
 
-            new DbHelperSQLP(SQLConnStr).Query(SqlWhere);
+            new DbHelperSQLP(SQLConnStr).Query(SqlWhere, new SqlParameter("@TaskId", Row["TaskId"].ToString()));
 
             return "";
         }
@@ -614,9 +620,14 @@ namespace Libraries
             SQLConnStr = bp.GetBurstConnection(Row["CommId"].ToString(), "AMBIENT", "Main");
             string TaskId = Row["TaskId"].ToString();
 
-            string SqlWhere = "update Tb_CP_Task_Ambient set CloseUserCode='" + SqlValue(Row["CloseUserCode"].ToString()) + "',CloseTime='" + SqlValue(Row["CloseTime"].ToString()) + "',CloseReason='" + SqlValue(Row["CloseReason"].ToString()) + "',CloseRemark='" + SqlValue(Row["CloseRemark"].ToString()) + "',IsClose=1 where CHARINDEX(TaskId,'" + SqlValue(Row["TaskId"].ToString()) + "')>0";
+            string SqlWhere = "update Tb_CP_Task_Ambient set CloseUserCode=@CloseUserCode,CloseTime=@CloseTime,CloseReason=@CloseReason,CloseRemark=@CloseRemark,IsClose=1 where CHARINDEX(TaskId,@TaskId)>0";
 
-            new DbHelperSQLP(SQLConnStr).Query(SqlWhere);
+            new DbHelperSQLP(SQLConnStr).Query(SqlWhere,
+                new SqlParameter("@CloseUserCode", Row["CloseUserCode"].ToString()),
+                new SqlParameter("@CloseTime", Row["CloseTime"].ToString()),
+                new SqlParameter("@CloseReason", Row["CloseReason"].ToString()),
+                new SqlParameter("@CloseRemark", Row["CloseRemark"].ToString()),
+                new SqlParameter("@TaskId", TaskId));
 
             return "";
         }

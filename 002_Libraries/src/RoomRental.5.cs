@@ -46,14 +46,8 @@ namespace Libraries
         private string RentalGrid(DataTable Data, string Where, List<SqlParameter> Parms, string View, string Key, string Order = "")
         {
             DataRow dr = Data.Rows[0];
-            int PageIndex = Convert.ToInt32(dr["page"]);
-            int PageSize = Convert.ToInt32(dr["rows"].ToString());
-            Parms.Add(new SqlParameter("@RowBegin", (PageIndex - 1) * PageSize));
-            Parms.Add(new SqlParameter("@RowEnd", PageIndex * PageSize));
-            string Sql = "SELECT * FROM (SELECT *, ROW_NUMBER() OVER (ORDER BY " + (Order == "" ? Key : Order) + ") AS RowNum FROM " + View + " WHERE 1=1" + Where + ") T"
-                + " WHERE RowNum > @RowBegin AND RowNum <= @RowEnd ORDER BY RowNum;"
-                + " SELECT COUNT(1) AS TotalSize FROM " + View + " WHERE 1=1" + Where;
-            return JSONHelper.ToEasyUiGrid(new DbHelperSQLP(Bp.LoginSQLConnStr).Query(Sql, Parms.ToArray()));
+            return JSONHelper.ToEasyUiGrid(new DbHelperSQLP(Bp.LoginSQLConnStr).QueryPage(View, Where, Order == "" ? Key : Order,
+                Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), Parms.ToArray()));
         }
 
         //表的列名

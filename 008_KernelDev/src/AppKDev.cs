@@ -8,10 +8,10 @@ namespace KernelDev
     /// </summary>
     public static class AppKDev
     {
-        /// <summary>读取配置文件 appSettings 中的项；没有时为null</summary>
+        /// <summary>读取配置文件 appSettings 中的项；没有时为空串</summary>
         public static string AppWebSettings(string key)
         {
-            return ConfigurationManager.AppSettings[key];
+            return ConfigurationManager.AppSettings[key] ?? "";
         }
 
         /// <summary>

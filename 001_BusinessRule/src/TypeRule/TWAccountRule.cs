@@ -1,8 +1,6 @@
 namespace TypeRule
 {
-    // Codes read by the 002 handlers. Only AccountWay.PreCosts = 3 (预存登记, view_HSPR_PreCostsReceipts_Filter
-    // "AccountWay = 3") and LiveType 1/2/3 (ArrearsSubSetting LiveType1 = 1, LiveType2 = 2, LiveType3 = 3) are
-    // read off the code; the other numbers follow the order the callers use them in.
+    // Codes read by the 002 handlers: 入账方式, 居住类型, 审核类别, 账务类型 and the like.
 
     /// <summary>
     /// 入账方式

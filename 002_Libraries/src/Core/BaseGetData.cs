@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 
 namespace Libraries
 {
@@ -34,7 +33,7 @@ namespace Libraries
         public static DataSet GetList(string ConnStr, out int PageCount, out int Counts, string StrCondition, int PageIndex, int PageSize, string defOrder, int DefDesc, string DefTableName, string DefIdKey, string FldName)
         {
             string strSQL = "SELECT " + FldName + " FROM " + DefTableName + " WHERE 1=1 " + StrCondition;
-            return TurnPage(ConnStr, out PageCount, out Counts, FldName, PageIndex, PageSize, defOrder, DefDesc, strSQL, DefIdKey);
+            return BusinessRule.ProcCutPages.Run(ConnStr, out PageCount, out Counts, FldName, PageIndex, PageSize, defOrder, DefDesc, strSQL, DefIdKey);
         }
 
         /// <summary>
@@ -51,7 +50,7 @@ namespace Libraries
         /// <param name="SQLParaKey">主键</param>
         public static DataSet GetDefinitionList(string ConnStr, out int PageCount, out int Counts, int PageIndex, int PageSize, string SortField, int Sort, string StrSQL, string SQLParaKey)
         {
-            return TurnPage(ConnStr, out PageCount, out Counts, "*", PageIndex, PageSize, SortField, Sort, StrSQL, SQLParaKey);
+            return BusinessRule.ProcCutPages.Run(ConnStr, out PageCount, out Counts, "*", PageIndex, PageSize, SortField, Sort, StrSQL, SQLParaKey);
         }
 
         /// <summary>
@@ -59,7 +58,7 @@ namespace Libraries
         /// </summary>
         public static DataSet GetDataList(string ConnStr, out int PageCount, out int Counts, int PageIndex, int PageSize, string SortField, int Sort, string StrSQL, string SQLParaKey)
         {
-            return TurnPage(ConnStr, out PageCount, out Counts, "*", PageIndex, PageSize, SortField, Sort, StrSQL, SQLParaKey);
+            return GetDefinitionList(ConnStr, out PageCount, out Counts, PageIndex, PageSize, SortField, Sort, StrSQL, SQLParaKey);
         }
 
         /// <summary>
@@ -84,57 +83,6 @@ namespace Libraries
                 newdt.ImportRow(dt.Rows[i]);
             }
             return newdt;
-        }
-
-        private static DataSet TurnPage(string ConnStr, out int PageCount, out int Counts, string FldName, int PageIndex, int PageSize, string SortField, int Sort, string StrSQL, string SQLParaKey)
-        {
-            SqlParameter[] parameters =
-            {
-                new SqlParameter("@FldName", SqlDbType.VarChar, 255),
-                new SqlParameter("@PageSize", SqlDbType.Int),
-                new SqlParameter("@PageIndex", SqlDbType.Int),
-                new SqlParameter("@FldSort", SqlDbType.VarChar, 1000),
-                new SqlParameter("@Sort", SqlDbType.Int),
-                new SqlParameter("@StrCondition", SqlDbType.VarChar, 8000),
-                new SqlParameter("@Id", SqlDbType.VarChar, 50),
-                new SqlParameter("@PageCount", SqlDbType.Int),
-                new SqlParameter("@Counts", SqlDbType.Int)
-            };
-            parameters[0].Value = FldName;
-            parameters[1].Value = PageSize;
-            parameters[2].Value = PageIndex;
-            parameters[3].Value = SortField;
-            parameters[4].Value = Sort;
-            parameters[5].Value = StrSQL;
-            parameters[6].Value = SQLParaKey;
-            parameters[7].Direction = ParameterDirection.Output;
-            parameters[8].Direction = ParameterDirection.Output;
-
-            DataSet ds = new DataSet("RetDataSet");
-            using (SqlConnection conn = new SqlConnection(ConnStr))
-            using (SqlCommand cmd = new SqlCommand("Proc_System_TurnPage", conn))
-            {
-                cmd.CommandType = CommandType.StoredProcedure;
-                cmd.CommandTimeout = 600;
-                cmd.Parameters.AddRange(parameters);
-                conn.Open();
-                new SqlDataAdapter(cmd).Fill(ds);
-            }
-            PageCount = parameters[7].Value == DBNull.Value || parameters[7].Value == null ? 0 : Convert.ToInt32(parameters[7].Value);
-            Counts = parameters[8].Value == DBNull.Value || parameters[8].Value == null ? 0 : Convert.ToInt32(parameters[8].Value);
-            if (ds.Tables.Count == 0)
-            {
-                ds.Tables.Add(new DataTable());
-            }
-            if (ds.Tables.Count == 1)
-            {
-                // 过程只回了当前页时，补上总行数表
-                DataTable total = new DataTable();
-                total.Columns.Add("TotalSize", typeof(int));
-                total.Rows.Add(Counts);
-                ds.Tables.Add(total);
-            }
-            return ds;
         }
     }
 }

@@ -145,8 +145,8 @@ namespace Libraries
             using (var cmd = conn.CreateCommand())
             {
                 cmd.CommandText = "INSERT INTO Tb_Sys_Log (CorpID,CommID,ManagerCode,LocationIP,LogTime,PNodeName,OperateName,OperateURL,Memo) VALUES (@CorpID,@CommID,@ManagerCode,@LocationIP,GETDATE(),@PNodeName,@OperateName,@OperateURL,@Memo)";
-                cmd.Parameters.AddWithValue("@CorpID", ToInt(LoginCorpID));
-                cmd.Parameters.AddWithValue("@CommID", ToInt(LoginCommID));
+                cmd.Parameters.AddWithValue("@CorpID", AppGlobal.StrToInt(LoginCorpID));
+                cmd.Parameters.AddWithValue("@CommID", AppGlobal.StrToInt(LoginCommID));
                 cmd.Parameters.AddWithValue("@ManagerCode", LoginUserCode);
                 cmd.Parameters.AddWithValue("@LocationIP", ip ?? "");
                 cmd.Parameters.AddWithValue("@PNodeName", PNodeName ?? "");
@@ -156,12 +156,6 @@ namespace Libraries
                 conn.Open();
                 cmd.ExecuteNonQuery();
             }
-        }
-
-        private static int ToInt(string s)
-        {
-            int i;
-            return int.TryParse(s, out i) ? i : 0;
         }
     
         /// <summary>

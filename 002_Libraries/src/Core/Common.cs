@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Data;
 using Libraries;
 
@@ -44,7 +43,7 @@ namespace Common
         /// </summary>
         public static string AppWebSettings(string key)
         {
-            return ConfigurationManager.AppSettings[key] ?? "";
+            return KernelDev.AppKDev.AppWebSettings(key);
         }
     }
 
@@ -83,7 +82,7 @@ namespace Common
         /// <summary>
         /// 插入语句（有值的属性）
         /// </summary>
-        public static string GetInsertSql<T>(T model)
+        public static string GetInsertSql<T>(T model) where T : class
         {
             return Common.SystemBase.UtilsSqlHelper.GetInsertSql(model);
         }
@@ -91,7 +90,7 @@ namespace Common
         /// <summary>
         /// 修改语句；Fields 为要修改的属性，null 时修改全部
         /// </summary>
-        public static string GetUpdateSql<T>(T model, string[] Fields = null)
+        public static string GetUpdateSql<T>(T model, string[] Fields = null) where T : class
         {
             return Common.SystemBase.UtilsSqlHelper.GetUpdateSql(model, "", "", "", Fields == null ? "" : string.Join(",", Fields));
         }

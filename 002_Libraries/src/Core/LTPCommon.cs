@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Web;
 using System.Web.Caching;
 
@@ -12,7 +11,7 @@ namespace LTP.Common
     {
         public static string GetConfigString(string key)
         {
-            return ConfigurationManager.AppSettings[key] ?? "";
+            return KernelDev.AppKDev.AppWebSettings(key);
         }
     }
 

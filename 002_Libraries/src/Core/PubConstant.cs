@@ -1,4 +1,3 @@
-using System.Configuration;
 using Libraries;
 
 namespace ELBELIA.DBUtility
@@ -54,7 +53,7 @@ namespace ELBELIA.DBUtility
         /// </summary>
         public static string AppWebSettings(string key)
         {
-            return ConfigurationManager.AppSettings[key] ?? "";
+            return KernelDev.AppKDev.AppWebSettings(key);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
@@ -11,17 +10,6 @@ using Newtonsoft.Json;
 
 namespace Libraries
 {
-    /// <summary>
-    /// 读 Web.config appSettings
-    /// </summary>
-    public static class AppKDev
-    {
-        public static string AppWebSettings(string key)
-        {
-            return ConfigurationManager.AppSettings[key] ?? "";
-        }
-    }
-
     /// <summary>
     /// 直接执行 SQL
     /// </summary>
@@ -163,18 +151,7 @@ namespace Common
         /// </summary>
         public static T GetCellValue<T>(this DataRow row, string name, T defaultValue = default(T))
         {
-            if (row == null || !row.Table.Columns.Contains(name)) return defaultValue;
-            object v = row[name];
-            if (v == null || v == DBNull.Value || v.ToString() == "") return defaultValue;
-            try
-            {
-                object conv = Common.SystemBase.Utils.ConvertTo(v, typeof(T));
-                return conv == null ? defaultValue : (T)conv;
-            }
-            catch (Exception)
-            {
-                return defaultValue;
-            }
+            return AppGlobal.GetCellValue(row, name, defaultValue);
         }
     }
 
@@ -188,19 +165,17 @@ namespace Common
         /// </summary>
         public static string FilteSQLStr(string str)
         {
-            return str == null ? "" : str.Replace("'", "''");
+            return AppGlobal.ChkStr(str);
         }
 
         public static int StrToInt(object str)
         {
-            int i;
-            return str != null && int.TryParse(str.ToString().Trim(), out i) ? i : 0;
+            return AppGlobal.StrToInt(str == null ? null : str.ToString());
         }
 
         public static long StrToLong(object str)
         {
-            long i;
-            return str != null && long.TryParse(str.ToString().Trim(), out i) ? i : 0;
+            return AppGlobal.StrToLong(str == null ? null : str.ToString());
         }
 
         public static decimal StrToDecimal(object str)
@@ -362,11 +337,7 @@ namespace Common
         /// </summary>
         public static string CreateGetHttpResponse(string Url)
         {
-            using (var wc = new System.Net.WebClient())
-            {
-                wc.Encoding = System.Text.Encoding.UTF8;
-                return wc.DownloadString(Url);
-            }
+            return Libraries.HttpHelper.Get(Url);
         }
     }
 

@@ -80,30 +80,7 @@ namespace Common.SystemBase
         /// </summary>
         public static T DataRowToModel<T>(this T model, DataRow dr)
         {
-            foreach (PropertyInfo p in model.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (!p.CanWrite || p.GetIndexParameters().Length > 0) continue;
-                DataColumn col = dr.Table.Columns.Cast<DataColumn>().FirstOrDefault(c => string.Equals(c.ColumnName, p.Name, StringComparison.OrdinalIgnoreCase));
-                if (col == null) continue;
-                object v = dr[col];
-                if (v == null || v == DBNull.Value) continue;
-                object conv = ConvertTo(v, p.PropertyType);
-                if (conv != null || !p.PropertyType.IsValueType) p.SetValue(model, conv, null);
-            }
-            return model;
-        }
-
-        internal static object ConvertTo(object v, Type type)
-        {
-            Type t = Nullable.GetUnderlyingType(type) ?? type;
-            if (t.IsInstanceOfType(v)) return v;
-            string s = v.ToString();
-            if (t == typeof(string)) return s;
-            if (s.Trim() == "") return null;
-            if (t == typeof(Guid)) return new Guid(s);
-            if (t == typeof(bool)) return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase) || s == "是";
-            if (t.IsEnum) return Enum.Parse(t, s);
-            return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+            return (T)ELBELIA.Common.TableSql.Fill(model, dr);
         }
     }
 
@@ -262,66 +239,36 @@ namespace Common.SystemBase
             return DateTime.TryParse(s, out d) ? d.ToString("yyyy-MM-dd") : s.Replace("'", "''");
         }
 
-        private static IEnumerable<PropertyInfo> Columns(Type t)
-        {
-            return t.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanRead && p.GetIndexParameters().Length == 0 && IsSimple(p.PropertyType));
-        }
-
-        private static bool IsSimple(Type t)
-        {
-            t = Nullable.GetUnderlyingType(t) ?? t;
-            return t.IsPrimitive || t.IsEnum || t == typeof(string) || t == typeof(decimal) || t == typeof(DateTime) || t == typeof(Guid);
-        }
-
         /// <summary>
-        /// 值的 SQL 文本
+        /// 主键属性：给定的 key（不分大小写），空时取 ID，再取以 id 结尾的属性
         /// </summary>
-        public static string SqlValue(object v)
-        {
-            if (v == null || v == DBNull.Value) return "NULL";
-            if (v is DateTime) return "'" + ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss.fff") + "'";
-            if (v is bool) return (bool)v ? "1" : "0";
-            if (v is Enum) return Convert.ToInt64(v).ToString();
-            if (v is decimal || v is double || v is float || v is int || v is long || v is short || v is byte)
-                return Convert.ToString(v, CultureInfo.InvariantCulture);
-            return "N'" + v.ToString().Replace("'", "''") + "'";
-        }
-
         private static PropertyInfo KeyOf(Type t, string key)
         {
-            var cols = Columns(t).ToList();
+            var cols = t.GetProperties(BindingFlags.Public | BindingFlags.Instance).ToList();
             if (!string.IsNullOrEmpty(key)) return cols.FirstOrDefault(p => string.Equals(p.Name, key, StringComparison.OrdinalIgnoreCase));
             return cols.FirstOrDefault(p => string.Equals(p.Name, "id", StringComparison.OrdinalIgnoreCase))
                    ?? cols.FirstOrDefault(p => p.Name.EndsWith("id", StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
-        /// 插入语句：表名为实体类名，写入有值的属性
+        /// 插入语句（SqlBuilderHelper.GetInsertSql）：表名为实体类名，写入有值的属性
         /// </summary>
-        public static string GetInsertSql<T>(T model)
+        public static string GetInsertSql<T>(T model) where T : class
         {
-            var cols = Columns(model.GetType()).Where(p => p.GetValue(model, null) != null).ToList();
-            return "INSERT INTO " + model.GetType().Name + " (" + string.Join(",", cols.Select(p => "[" + p.Name + "]")) + ") VALUES ("
-                   + string.Join(",", cols.Select(p => SqlValue(p.GetValue(model, null)))) + ")";
+            return Libraries.SqlBuilderHelper.GetInsertSql(model, model.GetType().Name);
         }
 
         /// <summary>
-        /// 修改语句
+        /// 修改语句（SqlBuilderHelper.GetUpdateSql）
         /// </summary>
         /// <param name="model">实体（表名为类名）</param>
         /// <param name="key">主键属性，空时取 ID</param>
         /// <param name="sqlWhere">附加条件（以 AND 开头）</param>
         /// <param name="notUpdateFields">不修改的属性，逗号分隔</param>
         /// <param name="updateFields">只修改的属性，逗号分隔；空时修改全部</param>
-        public static string GetUpdateSql<T>(T model, string key = "", string sqlWhere = "", string notUpdateFields = "", string updateFields = "")
+        public static string GetUpdateSql<T>(T model, string key = "", string sqlWhere = "", string notUpdateFields = "", string updateFields = "") where T : class
         {
-            Type t = model.GetType();
-            PropertyInfo keyProp = KeyOf(t, key);
-            var skip = new HashSet<string>((notUpdateFields ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()), StringComparer.OrdinalIgnoreCase);
-            var only = new HashSet<string>((updateFields ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(x => x.Trim()), StringComparer.OrdinalIgnoreCase);
-            var cols = Columns(t).Where(p => p != keyProp && !skip.Contains(p.Name) && (only.Count == 0 || only.Contains(p.Name))).ToList();
-            return "UPDATE " + t.Name + " SET " + string.Join(",", cols.Select(p => "[" + p.Name + "]=" + SqlValue(p.GetValue(model, null))))
-                   + " WHERE " + keyProp.Name + "=" + SqlValue(keyProp.GetValue(model, null)) + " " + sqlWhere;
+            return Libraries.SqlBuilderHelper.GetUpdateSql(model, model.GetType().Name, KeyOf(model.GetType(), key).Name, notUpdateFields ?? "", updateFields ?? "") + " " + sqlWhere;
         }
     }
 }

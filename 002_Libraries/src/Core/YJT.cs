@@ -1,7 +1,7 @@
 // Stands in for the client helpers of the YJT clearing gateway (Bocom smart village, an API gateway that signs
 // requests the way the Aliyun API gateway does): the message classes header/body/message/transaction/Context,
-// MessageDigestUtil.Base64AndMD5 and HttpUtilYJT.HttpPost. Only the members the code calls. The gateway address
-// comes from the caller (appSettings yjthost); runs point it at 127.0.0.1.
+// MessageDigestUtil.Base64AndMD5 and HttpUtilYJT.HttpPost, which posts to the gateway address the caller gives.
+// Only the members the code calls.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using ELBELIA.DBUtility;
@@ -12,11 +13,12 @@ namespace ELBELIA.Common
     /// Row access shared by the BLL classes: the table is named after the model class and its columns
     /// after the model's public properties; values always travel as parameters. Runs through
     /// DbHelperSQL on DbHelperSQL.ConnectionString, or DbHelperSQLP on the conn given. strWhere/orderBy texts come from the callers as they are.
+    /// Fill writes a row into a model, for the handlers and pages as well.
     /// </summary>
-    internal static class TableSql
+    public static class TableSql
     {
         /// <summary>The table of a model: its [TableName], else the class name.</summary>
-        static string Name(Type t) => (t.GetCustomAttributes(typeof(TableNameAttribute), false).FirstOrDefault() as TableNameAttribute)?.Name ?? t.Name;
+        internal static string Name(Type t) => (t.GetCustomAttributes(typeof(TableNameAttribute), false).FirstOrDefault() as TableNameAttribute)?.Name ?? t.Name;
 
         static PropertyInfo[] Props(Type t) => t.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.CanRead && p.CanWrite && p.GetIndexParameters().Length == 0).ToArray();
 
@@ -98,15 +100,6 @@ namespace ELBELIA.Common
             return o == null || o == DBNull.Value ? 0 : Convert.ToInt32(o);
         }
 
-        /// <summary>Rows startIndex..endIndex (1-based, inclusive) in the order of orderBy.</summary>
-        public static DataSet Page<T>(string strWhere, string orderBy, int startIndex, int endIndex, string key, string conn = null)
-        {
-            string order = string.IsNullOrWhiteSpace(orderBy) ? "[" + key + "] DESC" : orderBy;
-            string sql = "SELECT * FROM (SELECT ROW_NUMBER() OVER (ORDER BY " + order + ") AS Row, T.* FROM [" + Name(typeof(T)) + "] T" + Where(strWhere)
-                + ") TT WHERE TT.Row BETWEEN @startIndex AND @endIndex";
-            return Q(conn, sql, new SqlParameter("@startIndex", startIndex), new SqlParameter("@endIndex", endIndex));
-        }
-
         public static List<T> ToList<T>(DataTable dt) where T : new()
         {
             var list = new List<T>();
@@ -116,17 +109,32 @@ namespace ELBELIA.Common
 
         public static List<T> ModelList<T>(string strWhere, string conn = null) where T : new() => ToList<T>(Select<T>(strWhere, conn: conn).Tables[0]);
 
-        public static T ToModel<T>(DataRow row) where T : new()
+        public static T ToModel<T>(DataRow row) where T : new() => (T)Fill(new T(), row);
+
+        /// <summary>
+        /// Writes into the model each property whose column (any case) holds a value, and answers the model.
+        /// Text is read by the property's type (blank text is passed over; bool: "1", "true" or "是");
+        /// other values are converted as they are.
+        /// </summary>
+        public static object Fill(object model, DataRow row)
         {
-            T m = new T();
-            foreach (var p in Props(typeof(T)))
+            foreach (var p in Props(model.GetType()))
             {
                 if (!row.Table.Columns.Contains(p.Name) || row[p.Name] == DBNull.Value) continue;
                 Type t = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
                 object v = row[p.Name];
-                p.SetValue(m, t.IsInstanceOfType(v) ? v : t == typeof(string) ? v.ToString() : t == typeof(Guid) ? Guid.Parse(v.ToString()) : Convert.ChangeType(v, t));
+                string s = v.ToString();
+                object value = t.IsInstanceOfType(v) ? v
+                    : t == typeof(string) ? s
+                    : !(v is string) && !t.IsEnum ? Convert.ChangeType(v, t, CultureInfo.InvariantCulture)
+                    : s.Trim() == "" ? null
+                    : t == typeof(Guid) ? new Guid(s)
+                    : t == typeof(bool) ? s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase) || s == "是"
+                    : t.IsEnum ? Enum.Parse(t, s)
+                    : Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+                if (value != null) p.SetValue(model, value);
             }
-            return m;
+            return model;
         }
     }
 

@@ -1,8 +1,9 @@
-// ELBELIA paging of the BLL list calls: one page of a table with its counts, over TableSql.
+// ELBELIA paging of the BLL list calls: one page of a table with its counts, through DbHelperSQLP.QueryPage.
 using System;
 using System.Data;
 using System.Linq;
 using ELBELIA.Common;
+using ELBELIA.DBUtility;
 
 namespace ELBELIA.DAL
 {
@@ -15,17 +16,12 @@ namespace ELBELIA.DAL
         /// </summary>
         public static DataSet PageWithTotal<T>(out int pageCount, out int counts, string strWhere, int pageIndex, int pageSize, string sortField, int sortType, string key, string conn = null)
         {
-            string where = "1=1 " + strWhere;
-            counts = TableSql.Count<T>(where, conn);
-            pageCount = pageSize > 0 ? (counts + pageSize - 1) / pageSize : 0;
-            string order = string.IsNullOrWhiteSpace(sortField) ? null
+            string order = string.IsNullOrWhiteSpace(sortField) ? "[" + key + "] DESC"
                 : string.Join(",", sortField.Split(',').Where(s => s.Trim().Length > 0).Select(s => s.Trim() + (sortType == 1 ? " DESC" : " ASC")));
             if (pageIndex < 1) pageIndex = 1;
-            DataSet ds = TableSql.Page<T>(where, order, (pageIndex - 1) * pageSize + 1, pageIndex * pageSize, key, conn);
-            DataTable total = new DataTable("Total");
-            total.Columns.Add("TotalSize", typeof(int));
-            total.Rows.Add(counts);
-            ds.Tables.Add(total);
+            DataSet ds = new DbHelperSQLP(conn ?? DbHelperSQL.ConnectionString).QueryPage("[" + TableSql.Name(typeof(T)) + "]", " " + strWhere, order, pageIndex, pageSize);
+            counts = ds.Tables.Count > 1 ? Convert.ToInt32(ds.Tables[1].Rows[0]["TotalSize"]) : 0;
+            pageCount = pageSize > 0 ? (counts + pageSize - 1) / pageSize : 0;
             return ds;
         }
     }

@@ -106,6 +106,21 @@ namespace ELBELIA.DBUtility
             }
         }
 
+        /// <summary>
+        /// 表或视图的一页：Where 为附加条件(以 AND 开头，值由 cmdParms 传入)，按 Order 排序；
+        /// 表 0 为第 PageIndex 页(从 1 起)的行(多一列 RowNum)，表 1 为一行 TotalSize(总行数)
+        /// </summary>
+        public DataSet QueryPage(string View, string Where, string Order, int PageIndex, int PageSize, params SqlParameter[] cmdParms)
+        {
+            List<SqlParameter> parms = new List<SqlParameter>(cmdParms);
+            parms.Add(new SqlParameter("@RowBegin", (PageIndex - 1) * PageSize));
+            parms.Add(new SqlParameter("@RowEnd", PageIndex * PageSize));
+            string sql = "SELECT * FROM (SELECT *, ROW_NUMBER() OVER (ORDER BY " + Order + ") AS RowNum FROM " + View + " WHERE 1=1" + Where + ") T"
+                + " WHERE RowNum > @RowBegin AND RowNum <= @RowEnd ORDER BY RowNum;"
+                + " SELECT COUNT(1) AS TotalSize FROM " + View + " WHERE 1=1" + Where;
+            return Query(sql, parms.ToArray());
+        }
+
         /// <summary>执行存储过程，结果集放入DataSet的表tableName</summary>
         public DataSet RunProcedure(string storedProcName, IDataParameter[] parameters, string tableName)
         {

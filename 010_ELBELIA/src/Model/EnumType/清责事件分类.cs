@@ -1,5 +1,5 @@
-// ELBELIA Model: incident classes as the callers compare them with an incident's DrClass
-// (DrClass 1: dispatched through assignment, 2: 口派, as the push handlers read it)
+// ELBELIA Model: incident classes, the values of an incident's DrClass
+// (1: dispatched through assignment, 2: 口派)
 namespace ELBELIA.Model.EnumType
 {
     public enum 清责事件分类

@@ -144,9 +144,8 @@ namespace M_Main.Renting.Contract.Change
         {
             if (ContractID.Value != "")
             {
-                string sql = " select * from View_Tb_Renting_ContractFilter t where t.ID='" +
-                            ContractID.Value.ToString().Replace("'", "''") + "' AND ISNULL(IsDelete,0)=0";
-                DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql = " select * from View_Tb_Renting_ContractFilter t where t.ID=@ID AND ISNULL(IsDelete,0)=0";
+                DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new System.Data.SqlClient.SqlParameter("@ID", ContractID.Value)).Tables[0];
                 if (dt.Rows.Count > 0)
                 {
                     BaseControl.BindControl(frmForm, dt.Rows[0]);
