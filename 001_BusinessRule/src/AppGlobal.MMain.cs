@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 
 /// <summary>
 /// AppGlobal 中只有 M_Main 的页面用到的成员：下拉框的填充(年、月、日、时、分、是否、性别……)与页面菜单。
-/// (放在 001_BusinessRule/src/，与 AppGlobal.cs 同一个 partial 类)
+/// (与 AppGlobal.cs 同一个 partial 类)
 /// </summary>
 public static partial class AppGlobal
 {

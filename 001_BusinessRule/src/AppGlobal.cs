@@ -4,7 +4,7 @@ using BusinessRule;
 
 /// <summary>
 /// 公用函数：类型转换、SQL 字符串处理、公用查询。
-/// 放在全局命名空间，各部分(Libraries、M_Main、ReportSuper)不加引用即可使用；其它成员加到本类(partial)。
+/// 放在全局命名空间，各部分(Libraries、M_Main、ReportSuper)不加引用即可使用。
 /// </summary>
 public static partial class AppGlobal
 {
