@@ -1,5 +1,6 @@
 // Stand-in for SQL Server: a plain TDS 7.4 server on 127.0.0.1 for System.Data.SqlClient. It holds no data:
-// it logs every batch and procedure call (one line each) and answers from seed rules, else with one empty result set.
+// it logs every batch and procedure call (one line each) and answers from seed rules, else with one empty result set;
+// a bulk copy (SqlBulkCopy) takes its destination's columns from a rule and logs each row it loads.
 // Usage: mono SqlServerStub.exe --port 14330 --log sql.log --rules rules.json
 using System;
 using System.Collections.Generic;
@@ -54,12 +55,14 @@ namespace SqlServerStub
         static readonly string[] ProcIds = { "", "sp_cursor", "sp_cursoropen", "sp_cursorprepare", "sp_cursorexecute", "sp_cursorprepexec",
             "sp_cursorunprepare", "sp_cursorfetch", "sp_cursoroption", "sp_cursorclose", "sp_executesql", "sp_prepare", "sp_execute",
             "sp_prepexec", "sp_prepexecrpc", "sp_unprepare" };
+        const string BulkTarget = "select @@trancount; SET FMTONLY ON select * from ";
         static long _lastTran;
 
         readonly TcpClient _client;
         NetworkStream _net;
         int _packetSize = 4096, _nextPacketSize;
         long _tran;
+        string _bulkTable;
 
         public Session(TcpClient client) { _client = client; }
 
@@ -138,8 +141,15 @@ namespace SqlServerStub
                     r.BaseStream.Position = r.ReadUInt32(); // ALL_HEADERS
                     var sql = Encoding.Unicode.GetString(msg, (int)r.BaseStream.Position, msg.Length - (int)r.BaseStream.Position);
                     Program.Log("BATCH " + sql);
-                    Answer(w, Rules.Find(sql), 0xFD, false);
+                    if (sql.StartsWith(BulkTarget, StringComparison.OrdinalIgnoreCase)) Answer(w, BulkTargetAnswer(sql), 0xFD, false);
+                    else if (sql.StartsWith("insert bulk ", StringComparison.OrdinalIgnoreCase))
+                    {
+                        _bulkTable = sql.Substring(12, sql.IndexOf(" (", StringComparison.Ordinal) - 12);
+                        w.Done(0xFD, 0, 0, 0);
+                    }
+                    else Answer(w, Rules.Find(sql), 0xFD, false);
                     break;
+                case 0x07: BulkLoad(r, w); break;
                 case 0x03: Rpc(r, w); break;
                 case 0x0E: Tran(r, w); break;
                 case 0x06: w.Done(0xFD, DoneAttn, 0, 0); break;
@@ -230,6 +240,45 @@ namespace SqlServerStub
             }
             w.Done(doneToken, (ushort)(DoneCount | (more || rule?.Then != null ? DoneMore : 0)), rule?.RowCount == null ? CmdSelect : (ushort)0, rule?.RowCount ?? rows.Count);
             if (rule?.Then != null) Answer(w, rule.Then, doneToken, more);
+        }
+
+        // SqlBulkCopy's first batch: "select @@trancount; SET FMTONLY ON select * from <table> SET FMTONLY OFF exec ..sp_tablecollations_100 N'<table>'";
+        // answers @@trancount, the destination's columns (a rule's, no rows) and one row per column of sp_tablecollations_100 (collation NULL)
+        Rule BulkTargetAnswer(string sql)
+        {
+            string table = sql.Substring(BulkTarget.Length, sql.IndexOf(" SET FMTONLY OFF", StringComparison.OrdinalIgnoreCase) - BulkTarget.Length);
+            var cols = Rules.Find(sql)?.Columns ?? throw new InvalidDataException("no seed rule gives the columns of " + table);
+            return new Rule
+            {
+                Columns = new List<Column> { Column.Of(":int") }, Rows = new List<object[]> { new object[] { _tran != 0 ? 1 : 0 } },
+                Then = new Rule
+                {
+                    Columns = cols, Rows = new List<object[]>(),
+                    Then = new Rule
+                    {
+                        Columns = new[] { "colid:int", "name:nvarchar", "tds_collation:nvarchar", "collation_name:nvarchar" }.Select(Column.Of).ToList(),
+                        Rows = cols.Select((c, i) => new object[] { i + 1, c.Name, null, null }).ToList(),
+                    },
+                },
+            };
+        }
+
+        // BULK LOAD after "insert bulk <table> (...)": COLMETADATA, ROW tokens, DONE; one log line per row
+        void BulkLoad(BinaryReader r, TdsWriter w)
+        {
+            r.ReadByte(); // COLMETADATA
+            var cols = new List<Column>();
+            for (int n = r.ReadUInt16(); cols.Count < n;)
+            {
+                r.ReadUInt32(); r.ReadUInt16(); // user type, flags
+                var t = TypeInfo.Read(r);
+                if (t.IsLongText) r.ReadChars(r.ReadUInt16()); // table name
+                cols.Add(new Column { Type = t, Name = new string(r.ReadChars(r.ReadByte())) });
+            }
+            long rows = 0;
+            for (; r.ReadByte() == 0xD1; rows++)
+                Program.Log("BULK " + _bulkTable + " " + string.Join(", ", cols.Select(c => c.Name + "=" + TypeInfo.Show(c.Type.ReadValue(r, true)))));
+            w.Done(0xFD, DoneCount, 0, rows);
         }
 
         void Tran(BinaryReader r, TdsWriter w)

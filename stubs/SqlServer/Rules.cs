@@ -1,7 +1,8 @@
 // Stand-in for SQL Server (a plain stand-in, holds no data): the seed rules a run or test gives it, read from a JSON file on each request.
 // [{"match": "up_GetUser", "columns": ["ID:int", "Name:nvarchar", "Amount:decimal(18,2)"], "rows": [[1, "Ann", 2.5]],
 //   "outputs": {"@Total": 5}, "return": 0, "rowcount": 1, "then": {"columns": [...], "rows": [...]}}]   -- first rule whose match the batch text / procedure name contains;
-//   "then" is a further result set after the rule's own (and may hold its own "then")
+//   "then" is a further result set after the rule's own (and may hold its own "then");
+//   a bulk copy's destination: the first rule whose match its first batch (select * from <table>) contains gives the table's columns
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +11,15 @@ using System.Web.Script.Serialization;
 
 namespace SqlServerStub
 {
-    class Column { public string Name; public TypeInfo Type; }
+    class Column
+    {
+        public string Name; public TypeInfo Type;
+
+        // "Name:type", or "Name" (nvarchar)
+        public static Column Of(string spec) => spec.LastIndexOf(':') is int k && k >= 0
+            ? new Column { Name = spec.Substring(0, k), Type = TypeInfo.Of(spec.Substring(k + 1)) }
+            : new Column { Name = spec, Type = TypeInfo.Of("nvarchar") };
+    }
 
     class Rule
     {
@@ -49,9 +58,7 @@ namespace SqlServerStub
                 var rule = new Rule { Outputs = Get(d, "outputs") as Dictionary<string, object> };
                 if (Get(d, "columns") is object[] cols)
                 {
-                    rule.Columns = cols.Select(c => (string)c).Select(c => c.LastIndexOf(':') is int k && k >= 0
-                        ? new Column { Name = c.Substring(0, k), Type = TypeInfo.Of(c.Substring(k + 1)) }
-                        : new Column { Name = c, Type = TypeInfo.Of("nvarchar") }).ToList();
+                    rule.Columns = cols.Select(c => Column.Of((string)c)).ToList();
                     rule.Rows = ((Get(d, "rows") as object[]) ?? new object[0]).Select(r => (object[])r).ToList();
                     for (int i = 0; i < rule.Columns.Count; i++)
                         rule.Columns[i].Type.Fit(rule.Rows.Select(r => i < r.Length ? r[i] : null));

@@ -57,7 +57,7 @@ namespace SqlServerStub
         public byte Type; public int Len; public byte Prec, Scale; public byte[] Coll;
 
         bool IsShortVar => Type == 0xA7 || Type == 0xAF || Type == 0xE7 || Type == 0xEF || Type == 0xA5 || Type == 0xAD;
-        bool IsLongText => Type == 0x23 || Type == 0x63 || Type == 0x22;
+        public bool IsLongText => Type == 0x23 || Type == 0x63 || Type == 0x22;
 
         public static TypeInfo Of(string spec)
         {
@@ -73,6 +73,7 @@ namespace SqlServerStub
                 case "float": return new TypeInfo { Type = 0x6D, Len = 8 };
                 case "money": return new TypeInfo { Type = 0x6E, Len = 8 };
                 case "datetime": return new TypeInfo { Type = 0x6F, Len = 8 };
+                case "datetime2": return new TypeInfo { Type = 0x2A, Scale = size == null ? (byte)7 : byte.Parse(size) };
                 case "date": return new TypeInfo { Type = 0x28 };
                 case "uniqueidentifier": return new TypeInfo { Type = 0x24, Len = 16 };
                 case "decimal":
@@ -81,6 +82,7 @@ namespace SqlServerStub
                     return new TypeInfo { Type = 0x6A, Len = 17, Prec = 38, Scale = ps == null ? (byte)255 : ps.Length > 1 ? byte.Parse(ps[1]) : (byte)0 };
                 case "varchar": return new TypeInfo { Type = 0xA7, Len = size == "max" ? 0xFFFF : 8000, Coll = DefaultCollation };
                 case "nvarchar": return new TypeInfo { Type = 0xE7, Len = size == "max" ? 0xFFFF : 8000, Coll = DefaultCollation };
+                case "ntext": return new TypeInfo { Type = 0x63, Len = int.MaxValue - 1, Coll = DefaultCollation };
                 default: throw new NotSupportedException("column type " + spec);
             }
         }
@@ -124,15 +126,24 @@ namespace SqlServerStub
                 case 0x29: case 0x2A: case 0x2B: w.Byte(Scale); break;
                 case 0xA7: case 0xAF: case 0xE7: case 0xEF: w.U16(Len); w.Bytes(Coll); break;
                 case 0xA5: case 0xAD: w.U16(Len); break;
+                case 0x63: w.I32(Len); w.Bytes(Coll); w.Byte(1); w.UsVarChar(""); break; // one-part table name, left blank
                 default: throw new NotSupportedException("returning TDS data type 0x" + Type.ToString("X2"));
             }
         }
 
-        public object ReadValue(BinaryReader r)
+        // a parameter's value, or a row's (inRow: text/ntext come after a text pointer, none when NULL)
+        public object ReadValue(BinaryReader r, bool inRow = false)
         {
             byte[] d;
             if (Type == 0xF3) return ReadTable(r);
             if (IsShortVar) d = Len == 0xFFFF ? ReadPlp(r) : ReadBytes(r, r.ReadUInt16(), 0xFFFF);
+            else if (IsLongText && inRow)
+            {
+                int ptr = r.ReadByte();
+                if (ptr == 0) return null;
+                r.ReadBytes(ptr + 8); // text pointer, timestamp
+                d = r.ReadBytes(r.ReadInt32());
+            }
             else if (IsLongText) d = ReadBytes(r, r.ReadInt32(), -1);
             else d = ReadBytes(r, r.ReadByte(), 0);
             return d == null ? null : Decode(d);
@@ -209,6 +220,7 @@ namespace SqlServerStub
             var d = Encode(v);
             if (IsShortVar && Len == 0xFFFF) { w.I64(d.Length); if (d.Length > 0) { w.I32(d.Length); w.Bytes(d); } w.I32(0); }
             else if (IsShortVar) { w.U16(d.Length); w.Bytes(d); }
+            else if (IsLongText) { w.Byte(16); w.Bytes(new byte[24]); w.I32(d.Length); w.Bytes(d); } // text pointer, timestamp
             else { w.Byte(d.Length); w.Bytes(d); }
         }
 
@@ -245,7 +257,7 @@ namespace SqlServerStub
                     var date = BitConverter.GetBytes((dt.Date - DateTime.MinValue).Days).Take(3);
                     return units.Concat(date).Concat(Type == 0x2B ? new byte[2] : new byte[0]).ToArray();
                 case 0xA7: case 0xAF: return EncodingOf(Coll).GetBytes(Text(v));
-                case 0xE7: case 0xEF: return Encoding.Unicode.GetBytes(Text(v));
+                case 0xE7: case 0xEF: case 0x63: return Encoding.Unicode.GetBytes(Text(v));
                 case 0xA5: case 0xAD:
                     if (v is byte[] b) return b;
                     if (v is object[] a) return a.Select(o => Convert.ToByte(o, Inv)).ToArray();
