@@ -1,15 +1,17 @@
 #!/usr/bin/env bash
 # The web application's start: ./start.sh [start|stop]
-# Builds M_Main, starts the SQL Server stand-in (stubs/SqlServer), the payment interface and SMS gateway stand-in
-# (stubs/PaymentInterface), Mono's fastcgi-mono-server4 serving 005_MMain/src (and the report web service's stand-in
+# Builds M_Main, starts the SQL Server stand-in (stubs/SqlServer), the stand-in of the outside HTTP services
+# (stubs/HttpServices), Mono's fastcgi-mono-server4 serving 005_MMain/src (and the report web service's stand-in
 # stubs/RepService under /RepService) and nginx in front of it, all on 127.0.0.1. WEB_PORT (8080), FCGI_PORT (9000),
-# SQL_PORT (14330, the port Web.config names), SQL_RULES (seed rules file), PAY_PORT (9999, the port of Web.config's
-# TWInterfaceUrl and AllinPayInterfaceUrl) and SMS_PORT (9996, the port of its SmsSendUrl) may be set.
+# SQL_PORT (14330, the port Web.config names), SQL_RULES (seed rules file), HTTP_PORTS (the ports of Web.config's
+# TWInterfaceUrl and AllinPayInterfaceUrl, SmsSendUrl, MURL, FHHMURL, YBURL, ZKEcoUrl, yjthost, identityAudited and
+# BRATARENSealHttp) and DES_KEY, DES_IV (its KEY and IV, also FHHKEY and FHHIV) may be set.
 set -e
 cd "$(dirname "$0")"
 top=$(pwd); run=$top/run
 WEB_PORT=${WEB_PORT:-8080}; FCGI_PORT=${FCGI_PORT:-9000}; SQL_PORT=${SQL_PORT:-14330}
-PAY_PORT=${PAY_PORT:-9999}; SMS_PORT=${SMS_PORT:-9996}
+HTTP_PORTS=${HTTP_PORTS:-9999 9996 9990 9991 9992 9993 9994 9995 9997}
+DES_KEY=${DES_KEY:-0123456789abcdefghijklmn}; DES_IV=${DES_IV:-01234567}
 export MONO_IOMAP=all
 
 stop() {
@@ -28,14 +30,15 @@ stop
 mkdir -p "$run/tmp"
 dotnet build 005_MMain/M_Main.csproj -v q -nologo -clp:NoSummary
 dotnet build stubs/SqlServer/SqlServer.csproj -v q -nologo -clp:NoSummary
-dotnet build stubs/PaymentInterface/PaymentInterface.csproj -v q -nologo -clp:NoSummary
+dotnet build stubs/HttpServices/HttpServices.csproj -v q -nologo -clp:NoSummary
 [ -f "${SQL_RULES:=$run/rules.json}" ] || echo '[]' > "$SQL_RULES"
 nohup mono "stubs/SqlServer/bin/${BUILDTAG:+$BUILDTAG/}SqlServerStub.exe" --port "$SQL_PORT" --log "$run/sql.log" --rules "$SQL_RULES" > "$run/sql.out" 2>&1 &
 echo $! > "$run/sql.pid"
 wait_port "$SQL_PORT"
-nohup mono "stubs/PaymentInterface/bin/${BUILDTAG:+$BUILDTAG/}PaymentInterface.exe" --port "$PAY_PORT" --port "$SMS_PORT" --log "$run/interface.log" > "$run/interface.out" 2>&1 &
+nohup mono "stubs/HttpServices/bin/${BUILDTAG:+$BUILDTAG/}HttpServices.exe" $(printf -- '--port %s ' $HTTP_PORTS) \
+  --des-key "$DES_KEY" --des-iv "$DES_IV" --log "$run/interface.log" > "$run/interface.out" 2>&1 &
 echo $! > "$run/interface.pid"
-wait_port "$PAY_PORT"; wait_port "$SMS_PORT"
+for p in $HTTP_PORTS; do wait_port "$p"; done
 nohup fastcgi-mono-server4 /applications=/:"$top/005_MMain/src",/RepService:"$top/stubs/RepService" /socket=tcp:127.0.0.1:$FCGI_PORT > "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 cat > "$run/nginx.conf" <<CONF
