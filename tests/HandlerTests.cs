@@ -56,10 +56,11 @@ namespace Tests
             using (var web = new WebApp())
             {
                 await web.SignIn();
-                var fields = new Dictionary<string, string> { ["HidOpType"] = "add", ["Num"] = "WZ-0042", ["Specification"] = "DN25 \"铜\"" };
+                var fields = new Dictionary<string, string> { ["HidOpType"] = "add", ["Num"] = "WZ-0042", ["Name"] = "铜球阀", ["Specification"] = "DN25 \"铜\"" };
                 Assert.Equal("true", await web.Handler("MaterialInfoHandle", "Save", fields));
                 var insert = web.SqlLog().Single(l => l.Contains("INSERT INTO [Tb_Mt_Material]"));
                 Assert.Contains("WZ-0042", insert);
+                Assert.Contains("铜球阀", insert);
                 Assert.Contains("DN25 ”铜”", insert);
 
                 web.SetRules(new { match = "FROM [Tb_Mt_Material]", columns = new[] { "Id:nvarchar", "Num:nvarchar" }, rows = new[] { new object[] { "m-1", "WZ-0042" } } });

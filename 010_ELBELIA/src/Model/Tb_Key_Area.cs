@@ -8,10 +8,12 @@ namespace ELBELIA.Model
     [Serializable]
     public class Tb_Key_Area
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string ID { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserId { get; set; }
+        public string CommID { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace ELBELIA.Model
     [Serializable]
     public class Tb_Key_Record
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string ID { get; set; }
         public string KeyInfoID { get; set; }
@@ -16,8 +16,15 @@ namespace ELBELIA.Model
         public string RecordState { get; set; }
         public string Relationship { get; set; }
         public string Type { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserId { get; set; }
         public string UserName { get; set; }
+        public string CommID { get; set; }
+        public string CustID { get; set; }
+        public string RoomID { get; set; }
+        public DateTime? OptDate { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

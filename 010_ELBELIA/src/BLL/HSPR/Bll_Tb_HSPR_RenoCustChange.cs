@@ -12,9 +12,9 @@ namespace ELBELIA.BLL.HSPR
     {
         public Bll_Tb_HSPR_RenoCustChange() { }
 
-        public bool Delete(int Id)
+        public bool Delete(int ChangeId)
         {
-            return TableSql.Delete<Tb_HSPR_RenoCustChange>("Id", Id) > 0;
+            return TableSql.Delete<Tb_HSPR_RenoCustChange>("ChangeId", ChangeId) > 0;
         }
     }
 }

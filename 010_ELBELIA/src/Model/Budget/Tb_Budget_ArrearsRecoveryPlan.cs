@@ -8,7 +8,7 @@ namespace ELBELIA.Model.Budget
     [Serializable]
     public class Tb_Budget_ArrearsRecoveryPlan
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserCode { get; set; }
         public string ChargeCutDate { get; set; }
         public string CommID { get; set; }
@@ -16,5 +16,9 @@ namespace ELBELIA.Model.Budget
         public string FeesEndDate { get; set; }
         public string FeesStartDate { get; set; }
         public string IID { get; set; }
+        public string BudgetPlanYear { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserCode { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

@@ -8,12 +8,12 @@ namespace ELBELIA.Model.Budget
     [Serializable]
     public class Tb_Budget_ArrearsRecoveryPlanClearUpRateSetting
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserCode { get; set; }
         public string ArrearsRecoveryPlanID { get; set; }
         public string CommID { get; set; }
         public string IID { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserCode { get; set; }
     }
 }

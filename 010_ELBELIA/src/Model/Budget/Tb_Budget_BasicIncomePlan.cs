@@ -8,11 +8,14 @@ namespace ELBELIA.Model.Budget
     [Serializable]
     public class Tb_Budget_BasicIncomePlan
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserCode { get; set; }
         public string BasicBudgetPlanYear { get; set; }
         public string ChargeRateType { get; set; }
         public string CommID { get; set; }
         public string ID { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserCode { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

@@ -8,10 +8,13 @@ namespace ELBELIA.Model.Budget
     [Serializable]
     public class Tb_Budget_TotalIncomePlan
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserCode { get; set; }
         public string CommID { get; set; }
         public string ID { get; set; }
         public string TotalBudgetPlanYear { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserCode { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

@@ -9,7 +9,10 @@ namespace ELBELIA.Model.Cost
     public class Tb_CM_ContractChange
     {
         public string ChangeId { get; set; }
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
         public string Statue { get; set; }
+        public string CId { get; set; }
+        public string StartPerson { get; set; }
+        public DateTime? StartTime { get; set; }
     }
 }

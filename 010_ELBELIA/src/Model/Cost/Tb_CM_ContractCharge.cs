@@ -12,7 +12,7 @@ namespace ELBELIA.Model.Cost
         public string ChId { get; set; }
         public string CostId { get; set; }
         public string CsId { get; set; }
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
         public decimal PayMoney { get; set; }
         public string PayMonth { get; set; }
         public decimal PayedMoney { get; set; }

@@ -9,6 +9,8 @@ namespace ELBELIA.Model.Cost
     public class Tb_CM_ContractContent
     {
         public string CcId { get; set; }
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
+        public string CtId { get; set; }
+        public string Sort { get; set; }
     }
 }

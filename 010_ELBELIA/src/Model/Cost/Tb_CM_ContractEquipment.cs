@@ -9,6 +9,6 @@ namespace ELBELIA.Model.Cost
     public class Tb_CM_ContractEquipment
     {
         public string CeId { get; set; }
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -9,5 +9,9 @@ namespace ELBELIA.Model.Cost
     public class Tb_CM_ContractExecute
     {
         public string CeId { get; set; }
+        public string IsSchedule { get; set; }
+        public string IsDeduct { get; set; }
+        public DateTime? ExecuteDateBegin { get; set; }
+        public DateTime? ExecuteDateEnd { get; set; }
     }
 }

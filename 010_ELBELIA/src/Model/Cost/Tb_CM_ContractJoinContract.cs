@@ -8,7 +8,7 @@ namespace ELBELIA.Model.Cost
     [Serializable]
     public class Tb_CM_ContractJoinContract
     {
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
         public string JcId { get; set; }
     }
 }

@@ -9,5 +9,8 @@ namespace ELBELIA.Model.Cost
     public class Tb_CM_ContractPerform
     {
         public string CpId { get; set; }
+        public string CId { get; set; }
+        public string Appraiser { get; set; }
+        public DateTime? EvaluateDate { get; set; }
     }
 }

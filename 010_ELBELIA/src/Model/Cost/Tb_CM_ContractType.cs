@@ -10,5 +10,8 @@ namespace ELBELIA.Model.Cost
     {
         public string CtId { get; set; }
         public string ParentId { get; set; }
+        public string TypeName { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

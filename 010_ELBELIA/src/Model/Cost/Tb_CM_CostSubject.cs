@@ -17,5 +17,9 @@ namespace ELBELIA.Model.Cost
         public string SubjectName { get; set; }
         public string SubjectPayService { get; set; }
         public int SubjectType { get; set; }
+        public string BudgetSubject { get; set; }
+        public string Remark { get; set; }
+        public int? IsDelete { get; set; }
+        public decimal? Rate { get; set; }
     }
 }

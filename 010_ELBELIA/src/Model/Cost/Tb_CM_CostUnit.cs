@@ -10,5 +10,8 @@ namespace ELBELIA.Model.Cost
     {
         public string CastName { get; set; }
         public string CostId { get; set; }
+        public string ParentId { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -9,7 +9,9 @@ namespace ELBELIA.Model.Cost
     public class Tb_CM_CostUnitToComm
     {
         public string CommId { get; set; }
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
         public string UcId { get; set; }
+        public string CostId { get; set; }
+        public string Sort { get; set; }
     }
 }

@@ -9,7 +9,9 @@ namespace ELBELIA.Model.Cost
     public class Tb_CM_CostUnitToDep
     {
         public string DepCode { get; set; }
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
         public string UdId { get; set; }
+        public string CostId { get; set; }
+        public string Sort { get; set; }
     }
 }

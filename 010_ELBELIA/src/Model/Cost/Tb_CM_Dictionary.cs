@@ -9,5 +9,8 @@ namespace ELBELIA.Model.Cost
     public class Tb_CM_Dictionary
     {
         public string Id { get; set; }
+        public string DType { get; set; }
+        public string Name { get; set; }
+        public string Sort { get; set; }
     }
 }

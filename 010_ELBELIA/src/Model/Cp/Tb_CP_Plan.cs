@@ -22,5 +22,9 @@ namespace ELBELIA.Model.Cp
         public string PlanName { get; set; }
         public int? PointNum { get; set; }
         public string TaskUserName { get; set; }
+        public string FrequencyTitle { get; set; }
+        public string TaskRoleCode { get; set; }
+        public string TaskRoleName { get; set; }
+        public string TaskUserCode { get; set; }
     }
 }

@@ -23,5 +23,13 @@ namespace ELBELIA.Model.Cp
         public string OtherPointPercentage { get; set; }
         public string PointNum { get; set; }
         public string RoomState { get; set; }
+        public string PlanName { get; set; }
+        public string CommId { get; set; }
+        public string LevelId { get; set; }
+        public string FrequencyTitle { get; set; }
+        public string TaskRoleCode { get; set; }
+        public string TaskRoleName { get; set; }
+        public string TaskUserCode { get; set; }
+        public string TaskUserName { get; set; }
     }
 }

@@ -18,5 +18,13 @@ namespace ELBELIA.Model.Cp
         public string MustCheckPointNum { get; set; }
         public decimal? OtherPointPercentage { get; set; }
         public int? PointNum { get; set; }
+        public string PlanName { get; set; }
+        public string CommId { get; set; }
+        public string LevelId { get; set; }
+        public string FrequencyTitle { get; set; }
+        public string TaskRoleCode { get; set; }
+        public string TaskRoleName { get; set; }
+        public string TaskUserCode { get; set; }
+        public string TaskUserName { get; set; }
     }
 }

@@ -13,5 +13,15 @@ namespace ELBELIA.Model.Cp
         public string EqSpaceId { get; set; }
         public int? IsDelete { get; set; }
         public string SysPointId { get; set; }
+        public string PointCode { get; set; }
+        public string PointName { get; set; }
+        public string Addr { get; set; }
+        public string TaskType { get; set; }
+        public string PublicArea { get; set; }
+        public string QRCodesPath { get; set; }
+        public string Sort { get; set; }
+        public string Remark { get; set; }
+        public DateTime? DelTime { get; set; }
+        public string DelUserId { get; set; }
     }
 }

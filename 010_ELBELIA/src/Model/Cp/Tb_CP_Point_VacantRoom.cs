@@ -10,5 +10,6 @@ namespace ELBELIA.Model.Cp
         public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string BuildSnum { get; set; }
+        public string CommID { get; set; }
     }
 }

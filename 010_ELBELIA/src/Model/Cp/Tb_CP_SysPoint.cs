@@ -14,5 +14,9 @@ namespace ELBELIA.Model.Cp
         public string PointName { get; set; }
         public string Sort { get; set; }
         public string TaskType { get; set; }
+        public string PointCode { get; set; }
+        public int? IsDelete { get; set; }
+        public DateTime? DelTime { get; set; }
+        public string DelUserId { get; set; }
     }
 }

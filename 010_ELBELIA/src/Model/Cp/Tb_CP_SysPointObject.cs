@@ -14,5 +14,10 @@ namespace ELBELIA.Model.Cp
         public string OperationUser { get; set; }
         public string SysObjId { get; set; }
         public string SysPointId { get; set; }
+        public string TaskType { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
+        public DateTime? DelTime { get; set; }
+        public string DelUserId { get; set; }
     }
 }

@@ -27,5 +27,7 @@ namespace ELBELIA.Model.Cp
         public string SysObjId { get; set; }
         public string SysPointId { get; set; }
         public string TaskType { get; set; }
+        public DateTime? DelTime { get; set; }
+        public string DelUserId { get; set; }
     }
 }

@@ -8,12 +8,17 @@ namespace ELBELIA.Model.DivfManage
     [Serializable]
     public class Tb_DivfManage_FileAnnex
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string FileName { get; set; }
         public string FileRemark { get; set; }
         public string FileSize { get; set; }
         public string FullPath { get; set; }
         public string ID { get; set; }
+        public string AttachedID { get; set; }
+        public string Domain { get; set; }
+        public string Path { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

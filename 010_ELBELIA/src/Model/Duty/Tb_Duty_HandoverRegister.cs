@@ -8,18 +8,19 @@ namespace ELBELIA.Model.Duty
     [Serializable]
     public class Tb_Duty_HandoverRegister
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserID { get; set; }
-        public DateTime DelTime { get; set; }
+        public DateTime? DelTime { get; set; }
         public string DelUserID { get; set; }
         public string ID { get; set; }
-        public int IsDelete { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public int? IsDelete { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserID { get; set; }
         public string GuidelinesForWork { get; set; }
         public string HandoverRegister { get; set; }
         public int? IsMustFill { get; set; }
         public string Remark { get; set; }
         public string Sort { get; set; }
+        public string HeadquartersTemplateID { get; set; }
     }
 }

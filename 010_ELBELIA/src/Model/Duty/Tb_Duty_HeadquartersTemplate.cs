@@ -8,10 +8,10 @@ namespace ELBELIA.Model.Duty
     [Serializable]
     public class Tb_Duty_HeadquartersTemplate
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserID { get; set; }
         public string ID { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserID { get; set; }
         public int? IsAbnormalHandoverPhotograph { get; set; }
         public int? IsNormalHandoverPhotograph { get; set; }

@@ -8,17 +8,18 @@ namespace ELBELIA.Model.Duty
     [Serializable]
     public class Tb_Duty_ProjectHandoverMaterial
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserID { get; set; }
-        public DateTime DelTime { get; set; }
+        public DateTime? DelTime { get; set; }
         public string DelUserID { get; set; }
         public string ID { get; set; }
-        public int IsDelete { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public int? IsDelete { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserID { get; set; }
         public string HandoverMaterialName { get; set; }
         public string HandoverMaterialNum { get; set; }
         public string Remark { get; set; }
         public string Sort { get; set; }
+        public string ProjectTemplateID { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace ELBELIA.Model.Duty
         public string DutyPoint { get; set; }
         public string DutyShifts { get; set; }
         public string DutyUserCode { get; set; }
-        public DateTime EndTime { get; set; }
+        public DateTime? EndTime { get; set; }
         public string ID { get; set; }
         public int IsCheck { get; set; }
         public int IsClose { get; set; }
@@ -26,7 +26,7 @@ namespace ELBELIA.Model.Duty
         public string RoleCode { get; set; }
         public string TakeoverAbnormalReport { get; set; }
         public int TaskSource { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserID { get; set; }
         public string CheckRemark { get; set; }
         public string CheckTime { get; set; }

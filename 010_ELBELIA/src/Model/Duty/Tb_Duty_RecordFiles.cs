@@ -9,8 +9,10 @@ namespace ELBELIA.Model.Duty
     public class Tb_Duty_RecordFiles
     {
         public string ID { get; set; }
-        public int IsDelete { get; set; }
-        public DateTime PhotoTime { get; set; }
+        public int? IsDelete { get; set; }
+        public DateTime? PhotoTime { get; set; }
         public string PhotoUserCode { get; set; }
+        public string RecordID { get; set; }
+        public string FileName { get; set; }
     }
 }

@@ -9,5 +9,8 @@ namespace ELBELIA.Model.Emergency
         public string ID { get; set; }
         public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
+        public string KeyID { get; set; }
+        public string Type_Name { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

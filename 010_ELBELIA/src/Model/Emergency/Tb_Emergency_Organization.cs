@@ -11,5 +11,11 @@ namespace ELBELIA.Model.Emergency
         public string AddUserId { get; set; }
         public DateTime? UpdateTime { get; set; }
         public string UpdateUserId { get; set; }
+        public string CommID { get; set; }
+        public string ParentID { get; set; }
+        public string RoleName { get; set; }
+        public string UserName { get; set; }
+        public string Tel { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -11,5 +11,16 @@ namespace ELBELIA.Model.Eq
         public string AddUserId { get; set; }
         public DateTime? OperationTime { get; set; }
         public string OperationUserId { get; set; }
+        public string SpaceName { get; set; }
+        public string SpaceNo { get; set; }
+        public string SystemId { get; set; }
+        public string CommID { get; set; }
+        public string IncidentArea { get; set; }
+        public string SpaceAddress { get; set; }
+        public string SysSpaceId { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

@@ -9,5 +9,8 @@ namespace ELBELIA.Model.Eq
         public string Id { get; set; }
         public string DType { get; set; }
         public string Name { get; set; }
+        public string Code { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -13,5 +13,21 @@ namespace ELBELIA.Model.Eq
         public string OperationUserId { get; set; }
         public string RankId { get; set; }
         public string Statue { get; set; }
+        public string CommID { get; set; }
+        public string SystemId { get; set; }
+        public string SpaceId { get; set; }
+        public string EquipmentName { get; set; }
+        public string EquipmentNO { get; set; }
+        public string EModel { get; set; }
+        public string EBrand { get; set; }
+        public string InstallPosition { get; set; }
+        public string WarrantyPeriod { get; set; }
+        public string InstallCompany { get; set; }
+        public string ManufacturersPerson { get; set; }
+        public string ManufacturersTel { get; set; }
+        public DateTime? RunDate { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

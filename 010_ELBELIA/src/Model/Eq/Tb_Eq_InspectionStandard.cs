@@ -11,5 +11,13 @@ namespace ELBELIA.Model.Eq
         public string AddUserId { get; set; }
         public DateTime? OperationTime { get; set; }
         public string OperationUserId { get; set; }
+        public string RankId { get; set; }
+        public string StandardCode { get; set; }
+        public string StandardName { get; set; }
+        public string InspectionTypeId { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

@@ -13,5 +13,9 @@ namespace ELBELIA.Model.Eq
         public DateTime? OperationTime { get; set; }
         public string OperationUserId { get; set; }
         public string SpaceName { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

@@ -13,5 +13,17 @@ namespace ELBELIA.Model.Eq
         public int? IsEnable { get; set; }
         public DateTime? OperationTime { get; set; }
         public string OperationUserId { get; set; }
+        public string CommId { get; set; }
+        public string SpaceId { get; set; }
+        public string PlanName { get; set; }
+        public string Content { get; set; }
+        public string TaskRoleCode { get; set; }
+        public string TaskRoleName { get; set; }
+        public string TaskUserCode { get; set; }
+        public string TaskUserName { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

@@ -11,5 +11,11 @@ namespace ELBELIA.Model.Eq
         public string AddUserId { get; set; }
         public DateTime? OperationTime { get; set; }
         public string OperationUserId { get; set; }
+        public string SystemId { get; set; }
+        public string ParentId { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

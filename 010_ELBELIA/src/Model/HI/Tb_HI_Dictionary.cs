@@ -15,5 +15,6 @@ namespace ELBELIA.Model.HI
         public string DeletePid { get; set; }
         public int? IsDelete { get; set; }
         public string Name { get; set; }
+        public string Sort { get; set; }
     }
 }

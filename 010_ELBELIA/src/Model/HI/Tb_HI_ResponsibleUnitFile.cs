@@ -14,5 +14,9 @@ namespace ELBELIA.Model.HI
         public string Remarks { get; set; }
         public string ResponsibleUnitFile { get; set; }
         public string UnitName { get; set; }
+        public string UnitType { get; set; }
+        public string ContactNumber { get; set; }
+        public string CommID { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -11,5 +11,6 @@ namespace ELBELIA.Model.HI
         public string ObjectId { get; set; }
         public string ObjectName { get; set; }
         public string ParentId { get; set; }
+        public string Sort { get; set; }
     }
 }

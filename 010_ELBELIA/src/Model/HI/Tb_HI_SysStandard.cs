@@ -17,5 +17,11 @@ namespace ELBELIA.Model.HI
         public string PermissibleDeviation { get; set; }
         public string Remark { get; set; }
         public string StandardCode { get; set; }
+        public string ObjectId { get; set; }
+        public string Profession { get; set; }
+        public string Importance { get; set; }
+        public string Form { get; set; }
+        public string Batch { get; set; }
+        public string Decoration { get; set; }
     }
 }

@@ -8,9 +8,13 @@ namespace ELBELIA.Model.HSPR
     [Serializable]
     public class Tb_CheckIn_Register
     {
-        public DateTime CreateDate { get; set; }
+        public DateTime? CreateDate { get; set; }
         public string ID { get; set; }
         public string Reason { get; set; }
-        public int State { get; set; }
+        public int? State { get; set; }
+        public string CommID { get; set; }
+        public string RoomID { get; set; }
+        public string ReasonType { get; set; }
+        public DateTime? CollectFloorDate { get; set; }
     }
 }

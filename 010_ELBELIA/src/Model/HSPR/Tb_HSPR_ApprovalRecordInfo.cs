@@ -11,5 +11,8 @@ namespace ELBELIA.Model.HSPR
         public int CommID { get; set; }
         public string ID { get; set; }
         public string OrganCode { get; set; }
+        public string ApprovalRecordName { get; set; }
+        public string ChargeStandard { get; set; }
+        public string ChargeStandardType { get; set; }
     }
 }

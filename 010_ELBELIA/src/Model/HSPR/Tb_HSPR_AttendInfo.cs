@@ -11,5 +11,9 @@ namespace ELBELIA.Model.HSPR
         public string AttendID { get; set; }
         public int CommID { get; set; }
         public string OrganCode { get; set; }
+        public string RegionName { get; set; }
+        public string AssociationName { get; set; }
+        public string AssociationLevel { get; set; }
+        public string JobStatus { get; set; }
     }
 }

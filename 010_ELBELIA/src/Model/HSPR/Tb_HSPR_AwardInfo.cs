@@ -11,5 +11,10 @@ namespace ELBELIA.Model.HSPR
         public string AwardID { get; set; }
         public int CommID { get; set; }
         public string OrganCode { get; set; }
+        public string RegionName { get; set; }
+        public DateTime? AwardDate { get; set; }
+        public string AwardName { get; set; }
+        public string GrantUnit { get; set; }
+        public string AwardLevel { get; set; }
     }
 }

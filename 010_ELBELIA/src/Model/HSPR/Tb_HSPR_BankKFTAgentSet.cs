@@ -9,6 +9,8 @@ namespace ELBELIA.Model.HSPR
     public class Tb_HSPR_BankKFTAgentSet
     {
         public string Id { get; set; }
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
+        public string MerchantID { get; set; }
+        public string CommID { get; set; }
     }
 }

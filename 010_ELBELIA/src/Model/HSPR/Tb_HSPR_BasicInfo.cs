@@ -13,10 +13,13 @@ namespace ELBELIA.Model.HSPR
         public int CommID { get; set; }
         public string County { get; set; }
         public string CreateMan { get; set; }
-        public DateTime CreateTime { get; set; }
-        public int IsDelete { get; set; }
+        public DateTime? CreateTime { get; set; }
+        public int? IsDelete { get; set; }
         public string OrganCode { get; set; }
         public string ProjectNumber { get; set; }
         public string Province { get; set; }
+        public string PropertyArea { get; set; }
+        public string AreaNumber { get; set; }
+        public DateTime? ActualEnterTime { get; set; }
     }
 }

@@ -8,8 +8,12 @@ namespace ELBELIA.Model.HSPR
     [Serializable]
     public class Tb_HSPR_ComplianceFile
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string ID { get; set; }
+        public string KeyID { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

@@ -8,14 +8,16 @@ namespace ELBELIA.Model.HSPR
     [Serializable]
     public class Tb_HSPR_ComplianceTypeSeeting
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserCode { get; set; }
         public string ID { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserCode { get; set; }
         public string AddUserId { get; set; }
         public string DelTime { get; set; }
         public string DelUserCode { get; set; }
         public int? IsDelete { get; set; }
+        public string ParentID { get; set; }
+        public string Sort { get; set; }
     }
 }

@@ -11,5 +11,9 @@ namespace ELBELIA.Model.HSPR
         public int CommID { get; set; }
         public string ContactID { get; set; }
         public string OrganCode { get; set; }
+        public string OfficeAddress { get; set; }
+        public string ContactAddress { get; set; }
+        public string ContactName { get; set; }
+        public string ContactPhone { get; set; }
     }
 }

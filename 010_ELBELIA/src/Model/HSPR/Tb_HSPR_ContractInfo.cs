@@ -11,5 +11,10 @@ namespace ELBELIA.Model.HSPR
         public int CommID { get; set; }
         public string ContractID { get; set; }
         public string OrganCode { get; set; }
+        public string PartyA { get; set; }
+        public string PartyB { get; set; }
+        public DateTime? ContractDate { get; set; }
+        public DateTime? ContractCommDate { get; set; }
+        public DateTime? ContractEndDate { get; set; }
     }
 }

@@ -12,6 +12,6 @@ namespace ELBELIA.Model.HSPR
         public string CostID { get; set; }
         public string ID { get; set; }
         public string Memo { get; set; }
-        public decimal Price { get; set; }
+        public decimal? Price { get; set; }
     }
 }

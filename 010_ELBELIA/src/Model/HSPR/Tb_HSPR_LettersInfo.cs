@@ -10,7 +10,7 @@ namespace ELBELIA.Model.HSPR
     {
         public int CommID { get; set; }
         public string LettersID { get; set; }
-        public DateTime OperatingTime { get; set; }
+        public DateTime? OperatingTime { get; set; }
         public string Operator { get; set; }
         public string OrganCode { get; set; }
         public int? IsDelete { get; set; }
@@ -20,5 +20,13 @@ namespace ELBELIA.Model.HSPR
         public string LetterTime { get; set; }
         public string LetterType { get; set; }
         public string Undertaker { get; set; }
+        public string CustID { get; set; }
+        public string RoomID { get; set; }
+        public string SentPeople { get; set; }
+        public string LetterAddress { get; set; }
+        public string LetterReason { get; set; }
+        public string Amounts { get; set; }
+        public string LetterResult { get; set; }
+        public string Contents { get; set; }
     }
 }

@@ -10,8 +10,14 @@ namespace ELBELIA.Model.HSPR
     {
         public int CommID { get; set; }
         public string LitigationID { get; set; }
-        public DateTime OperatingTime { get; set; }
+        public DateTime? OperatingTime { get; set; }
         public string Operator { get; set; }
         public string OrganCode { get; set; }
+        public string Defendant { get; set; }
+        public string Plaintiff { get; set; }
+        public string AcceptingAgency { get; set; }
+        public string CaseProgress { get; set; }
+        public string CaseNo { get; set; }
+        public string RoomId { get; set; }
     }
 }

@@ -11,7 +11,7 @@ namespace ELBELIA.Model.HSPR
         public int CommID { get; set; }
         public string ContractDetails { get; set; }
         public string CreateMan { get; set; }
-        public DateTime CreateTime { get; set; }
+        public DateTime? CreateTime { get; set; }
         public string MID { get; set; }
         public string OrganCode { get; set; }
         public string ChargeMode { get; set; }

@@ -11,5 +11,6 @@ namespace ELBELIA.Model.HSPR
         public int CommID { get; set; }
         public string OrganCode { get; set; }
         public string PlanID { get; set; }
+        public string PlanArea { get; set; }
     }
 }

@@ -8,7 +8,9 @@ namespace ELBELIA.Model.HSPR
     [Serializable]
     public class Tb_HSPR_RenoCustChange
     {
+        public int ChangeId { get; set; }
+        public string RenoID { get; set; }
         public string CommID { get; set; }
-        public string Id { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

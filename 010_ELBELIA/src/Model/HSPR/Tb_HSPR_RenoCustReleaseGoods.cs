@@ -8,6 +8,9 @@ namespace ELBELIA.Model.HSPR
     [Serializable]
     public class Tb_HSPR_RenoCustReleaseGoods
     {
+        public int ReleaseGoodsID { get; set; }
+        public string RenoID { get; set; }
         public string CommID { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -13,5 +13,12 @@ namespace ELBELIA.Model.HSPR
         public string ID { get; set; }
         public string OrganCode { get; set; }
         public string UpdatePerson { get; set; }
+        public int? IsAudit { get; set; }
+        public int? OverAccountYear { get; set; }
+        public int? OverAccountMonth { get; set; }
+        public DateTime? ApplyOverAccountBeginDate { get; set; }
+        public DateTime? ApplyOverAccountEndDate { get; set; }
+        public DateTime? ApplyOverAccountSetDate { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -10,5 +10,9 @@ namespace ELBELIA.Model.Lease
     {
         public string AuditID { get; set; }
         public string AuditType { get; set; }
+        public string ContractType { get; set; }
+        public string ContractTypeName { get; set; }
+        public string ChangeType { get; set; }
+        public string WorkFlowID { get; set; }
     }
 }

@@ -8,8 +8,11 @@ namespace ELBELIA.Model.Lease
     [Serializable]
     public class Tb_Lease_File
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string ID { get; set; }
+        public string KeyID { get; set; }
+        public string Type_Name { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -8,10 +8,10 @@ namespace ELBELIA.Model.Lease
     [Serializable]
     public class Tb_Lease_Unit
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string ID { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserId { get; set; }
         public string CommID { get; set; }
         public string ContractRegisterTime { get; set; }
@@ -20,5 +20,7 @@ namespace ELBELIA.Model.Lease
         public string DelUserId { get; set; }
         public int? IsDelete { get; set; }
         public string OrganCode { get; set; }
+        public string UnitType { get; set; }
+        public string UnitName { get; set; }
     }
 }

@@ -9,6 +9,10 @@ namespace ELBELIA.Model.Material
     public class Tb_Dict_Dictionary
     {
         public string Id { get; set; }
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
+        public string DType { get; set; }
+        public string Name { get; set; }
+        public string Code { get; set; }
+        public string Sort { get; set; }
     }
 }

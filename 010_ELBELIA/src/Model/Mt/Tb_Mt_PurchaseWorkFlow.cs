@@ -7,5 +7,9 @@ namespace ELBELIA.Model.Mt
     public class Tb_Mt_PurchaseWorkFlow
     {
         public string Id { get; set; }
+        public string TypeCode { get; set; }
+        public string WorkFlowId { get; set; }
+        public decimal? StartMoney { get; set; }
+        public decimal? EndMoney { get; set; }
     }
 }

@@ -7,5 +7,7 @@ namespace ELBELIA.Model.Mt
     public class Tb_Mt_SupplierWareHouse
     {
         public string Id { get; set; }
+        public string SupplierId { get; set; }
+        public string WareHouseId { get; set; }
     }
 }

@@ -9,5 +9,6 @@ namespace ELBELIA.Model.Mt
         public string Id { get; set; }
         public decimal? PurchaseLimit { get; set; }
         public string SortCode { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

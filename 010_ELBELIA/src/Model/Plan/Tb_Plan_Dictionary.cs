@@ -7,5 +7,8 @@ namespace ELBELIA.Model.Plan
     public class Tb_Plan_Dictionary
     {
         public string Id { get; set; }
+        public string DType { get; set; }
+        public string Name { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

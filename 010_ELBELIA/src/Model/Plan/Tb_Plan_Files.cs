@@ -7,5 +7,9 @@ namespace ELBELIA.Model.Plan
     public class Tb_Plan_Files
     {
         public string FilesId { get; set; }
+        public string PlanId { get; set; }
+        public string PhoneName { get; set; }
+        public DateTime? PhotoTime { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

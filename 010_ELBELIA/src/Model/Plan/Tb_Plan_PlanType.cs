@@ -8,5 +8,8 @@ namespace ELBELIA.Model.Plan
     {
         public string PlanId { get; set; }
         public string ParentId { get; set; }
+        public string TypeName { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -10,5 +10,8 @@ namespace ELBELIA.Model.Plan
         public DateTime? AddDate { get; set; }
         public string AddPId { get; set; }
         public string RoleCode { get; set; }
+        public string PlanType { get; set; }
+        public string PlanName { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -19,5 +19,6 @@ namespace ELBELIA.Model.Pm
         public string StartDate { get; set; }
         public string TypeName { get; set; }
         public int? Years { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -13,5 +13,9 @@ namespace ELBELIA.Model.Pm
         public DateTime? RegDate { get; set; }
         public string SalaryMonth { get; set; }
         public string SalaryYear { get; set; }
+        public string DepCodeList { get; set; }
+        public string DepNameList { get; set; }
+        public string IsCheck { get; set; }
+        public string SalaryTemplateId { get; set; }
     }
 }

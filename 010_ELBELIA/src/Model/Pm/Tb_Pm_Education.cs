@@ -8,5 +8,7 @@ namespace ELBELIA.Model.Pm
     {
         public string Id { get; set; }
         public string Pid { get; set; }
+        public DateTime? StartDate { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

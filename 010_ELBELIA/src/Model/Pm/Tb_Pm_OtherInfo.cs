@@ -9,5 +9,7 @@ namespace ELBELIA.Model.Pm
         public string Id { get; set; }
         public string AttachFile { get; set; }
         public string Pid { get; set; }
+        public string Name { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -33,5 +33,6 @@ namespace ELBELIA.Model.Pm
         public string SysAccount { get; set; }
         public string WorkDimissionDate { get; set; }
         public string WorkSign { get; set; }
+        public DateTime? EntryDate { get; set; }
     }
 }

@@ -21,5 +21,6 @@ namespace ELBELIA.Model.Pm
         public string RoleName { get; set; }
         public string SysAccount { get; set; }
         public string WorkDimissionDate { get; set; }
+        public DateTime? EntryDate { get; set; }
     }
 }

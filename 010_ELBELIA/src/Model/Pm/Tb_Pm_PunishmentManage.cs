@@ -10,5 +10,8 @@ namespace ELBELIA.Model.Pm
         public string CheckState { get; set; }
         public string Pid { get; set; }
         public DateTime? RegDate { get; set; }
+        public string BussId { get; set; }
+        public DateTime? CheckDate { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -22,5 +22,6 @@ namespace ELBELIA.Model.Pm
         public string SalaryItemId { get; set; }
         public string SalaryMonth { get; set; }
         public string Type { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

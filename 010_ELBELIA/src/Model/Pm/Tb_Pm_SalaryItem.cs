@@ -8,5 +8,7 @@ namespace ELBELIA.Model.Pm
     {
         public string Id { get; set; }
         public string Name { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

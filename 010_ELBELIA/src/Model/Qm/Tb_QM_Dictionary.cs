@@ -9,5 +9,7 @@ namespace ELBELIA.Model.Qm
         public string Id { get; set; }
         public string DType { get; set; }
         public string Name { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

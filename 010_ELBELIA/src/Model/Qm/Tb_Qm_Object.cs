@@ -8,5 +8,7 @@ namespace ELBELIA.Model.Qm
     {
         public string Id { get; set; }
         public string ObjName { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -9,5 +9,7 @@ namespace ELBELIA.Model.Qm
         public string Id { get; set; }
         public int? IsDelete { get; set; }
         public string PointName { get; set; }
+        public string ProjectCode { get; set; }
+        public string ProjectName { get; set; }
     }
 }

@@ -7,5 +7,7 @@ namespace ELBELIA.Model.Qm
     public class Tb_Qm_Problem
     {
         public string Id { get; set; }
+        public string ProblemType { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

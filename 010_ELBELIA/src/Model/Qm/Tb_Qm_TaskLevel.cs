@@ -7,5 +7,9 @@ namespace ELBELIA.Model.Qm
     public class Tb_Qm_TaskLevel
     {
         public string Id { get; set; }
+        public string TaskRoleId { get; set; }
+        public string CheckRoleId { get; set; }
+        public string Sort { get; set; }
+        public int? IsDelete { get; set; }
     }
 }

@@ -8,8 +8,13 @@ namespace ELBELIA.Model.Reno
     [Serializable]
     public class Tb_Reno_AttachedFile
     {
-        public DateTime AddDate { get; set; }
+        public DateTime? AddDate { get; set; }
         public string AddUserID { get; set; }
         public string ID { get; set; }
+        public string RID { get; set; }
+        public string FileName { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserID { get; set; }
+        public DateTime? DelDate { get; set; }
     }
 }

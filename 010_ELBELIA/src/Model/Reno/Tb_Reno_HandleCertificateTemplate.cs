@@ -8,11 +8,13 @@ namespace ELBELIA.Model.Reno
     [Serializable]
     public class Tb_Reno_HandleCertificateTemplate
     {
-        public DateTime AddDate { get; set; }
+        public DateTime? AddDate { get; set; }
         public string AddUserID { get; set; }
         public string CommID { get; set; }
-        public DateTime EditDate { get; set; }
+        public DateTime? EditDate { get; set; }
         public string EditUserID { get; set; }
         public string ID { get; set; }
+        public string Title { get; set; }
+        public string Content { get; set; }
     }
 }

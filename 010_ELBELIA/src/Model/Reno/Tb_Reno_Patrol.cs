@@ -8,10 +8,18 @@ namespace ELBELIA.Model.Reno
     [Serializable]
     public class Tb_Reno_Patrol
     {
-        public DateTime AddDate { get; set; }
+        public DateTime? AddDate { get; set; }
         public string AddUserID { get; set; }
-        public DateTime EditDate { get; set; }
+        public DateTime? EditDate { get; set; }
         public string EditUserID { get; set; }
         public string ID { get; set; }
+        public string RID { get; set; }
+        public string CommID { get; set; }
+        public string RectificationSingleNum { get; set; }
+        public string PatrolPeople { get; set; }
+        public DateTime? PatrolDate { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserID { get; set; }
+        public DateTime? DelDate { get; set; }
     }
 }

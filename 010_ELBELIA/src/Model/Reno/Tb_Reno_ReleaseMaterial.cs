@@ -8,10 +8,20 @@ namespace ELBELIA.Model.Reno
     [Serializable]
     public class Tb_Reno_ReleaseMaterial
     {
-        public DateTime AddDate { get; set; }
+        public DateTime? AddDate { get; set; }
         public string AddUserID { get; set; }
-        public DateTime EditDate { get; set; }
+        public DateTime? EditDate { get; set; }
         public string EditUserID { get; set; }
         public string ID { get; set; }
+        public string RID { get; set; }
+        public string CommID { get; set; }
+        public DateTime? ReleaseTime { get; set; }
+        public string MaterialName { get; set; }
+        public string Violate { get; set; }
+        public string LicensePlate { get; set; }
+        public string ConfirmPerson { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserID { get; set; }
+        public DateTime? DelDate { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace ELBELIA.Model.Renting
     [Serializable]
     public class Tb_Renting_FileAnnex
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string AttachedID { get; set; }
         public string ID { get; set; }

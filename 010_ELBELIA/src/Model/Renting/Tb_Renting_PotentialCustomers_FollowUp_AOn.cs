@@ -8,15 +8,15 @@ namespace ELBELIA.Model.Renting
     [Serializable]
     public class Tb_Renting_PotentialCustomers_FollowUp_AOn
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
-        public DateTime FollowUpTime { get; set; }
+        public DateTime? FollowUpTime { get; set; }
         public string FollowUpUserCode { get; set; }
         public string ID { get; set; }
         public int IsDelete { get; set; }
         public string Month { get; set; }
         public string PotentialCustomersID { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserId { get; set; }
         public string Year { get; set; }
         public string DelTime { get; set; }

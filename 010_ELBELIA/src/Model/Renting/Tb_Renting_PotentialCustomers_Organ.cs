@@ -8,14 +8,16 @@ namespace ELBELIA.Model.Renting
     [Serializable]
     public class Tb_Renting_PotentialCustomers_Organ
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string ID { get; set; }
         public int IsDelete { get; set; }
         public string OrganCode { get; set; }
         public string PaperCode { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserId { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
         /// <summary>Column names.</summary>
         public static class _columns
         {

@@ -8,12 +8,21 @@ namespace ELBELIA.Model.Renting
     [Serializable]
     public class Tb_Renting_Products_AnalysisPrice
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public int CommID { get; set; }
         public string ID { get; set; }
         public int IsDelete { get; set; }
         public string UserCode { get; set; }
+        public string BusinessFormID { get; set; }
+        public string NativePlaceProvince { get; set; }
+        public string NativePlaceCity { get; set; }
+        public string NativePlaceDistrict { get; set; }
+        public string PropertyCategory { get; set; }
+        public string PropertyFinelinesID { get; set; }
+        public string RenoAttribute { get; set; }
+        public string RentAndSellType { get; set; }
+        public decimal? Distance { get; set; }
         public const string _keyName = "ID";
         public const string _tableName = "Tb_Renting_Products_AnalysisPrice";
     }

@@ -8,10 +8,18 @@ namespace ELBELIA.Model.Renting
     [Serializable]
     public class Tb_Renting_RentalContractRoom
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string ID { get; set; }
-        public int IsDelete { get; set; }
+        public int? IsDelete { get; set; }
         public string RentalContractID { get; set; }
+        public string CommID { get; set; }
+        public string RoomID { get; set; }
+        public string RentCostItemID { get; set; }
+        public decimal? BuildArea { get; set; }
+        public decimal? RoomChargeArea { get; set; }
+        public decimal? ChargeStandard { get; set; }
+        public DateTime? RentBeginTime { get; set; }
+        public DateTime? RentEndTime { get; set; }
     }
 }

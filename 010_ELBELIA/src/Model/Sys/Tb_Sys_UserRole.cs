@@ -7,5 +7,7 @@ namespace ELBELIA.Model.Sys
     public class Tb_Sys_UserRole
     {
         public Guid UserRoleCode { get; set; }
+        public string RoleCode { get; set; }
+        public string UserCode { get; set; }
     }
 }

@@ -8,10 +8,15 @@ namespace ELBELIA.Model.Target
     [Serializable]
     public class Tb_Target_Dictionary
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string ID { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserId { get; set; }
+        public string DType { get; set; }
+        public string Name { get; set; }
+        public int? IsDelete { get; set; }
+        public string DelUserId { get; set; }
+        public DateTime? DelTime { get; set; }
     }
 }

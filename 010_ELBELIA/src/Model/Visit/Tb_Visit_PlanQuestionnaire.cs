@@ -8,10 +8,11 @@ namespace ELBELIA.Model.Visit
     [Serializable]
     public class Tb_Visit_PlanQuestionnaire
     {
-        public DateTime AddTime { get; set; }
+        public DateTime? AddTime { get; set; }
         public string AddUserId { get; set; }
         public string ID { get; set; }
         public string IssueProperty { get; set; }
         public string PlanID { get; set; }
+        public string Sort { get; set; }
     }
 }

@@ -8,11 +8,16 @@ namespace ELBELIA.Model.Visit
     [Serializable]
     public class Tb_Visit_VisitingCustomersDetail
     {
-        public DateTime ExamineTime { get; set; }
+        public DateTime? ExamineTime { get; set; }
         public string ExamineUserCode { get; set; }
-        public int IsExamine { get; set; }
+        public int? IsExamine { get; set; }
         public string PlanID { get; set; }
-        public DateTime UpdateTime { get; set; }
+        public DateTime? UpdateTime { get; set; }
         public string UpdateUserId { get; set; }
+        public string RelationsWithOwners { get; set; }
+        public string ContactTelephone { get; set; }
+        public string VisitWayID { get; set; }
+        public int? QuestionnaireRealScore { get; set; }
+        public string VisitSummary { get; set; }
     }
 }
