@@ -51,5 +51,28 @@ namespace Tests
                 Assert.Contains("\"result\":true", await web.Handler("Renting_Contract", "ValidateContractSign", contract));
             }
         }
+
+        [Fact]
+        public async Task EmergencyOrganizationEditSavesOnlyOverTheTimestampItWasRead()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var edit = new Dictionary<string, string> { ["OpType"] = "Edit", ["ID"] = "org-3", ["RoleName"] = "抢险组", ["UserName"] = "李强", ["Tel"] = "13900000001", ["LongTimeStamp"] = "7301" };
+
+                web.SetRules(new { match = "SELECT LongTimeStamp FROM View_Tb_Emergency_Organization", columns = new[] { "LongTimeStamp:bigint" }, rows = new[] { new object[] { 7301 } } },
+                    new { match = "Update Tb_Emergency_Organization", rowcount = 1 });
+                Assert.Contains("\"result\":true", await web.Handler("Emergency_Organization", "Save", edit));
+                var update = web.SqlLog().Single(l => l.Contains("Update Tb_Emergency_Organization"));
+                Assert.Contains("[RoleName]='抢险组'", update);
+                Assert.Contains("[UserName]='李强'", update);
+                Assert.Contains("[ID]='org-3'", update);
+                Assert.DoesNotContain("LongTimeStamp", update);
+
+                web.SetRules();
+                Assert.Contains("当前数据已被其他用户修改!", await web.Handler("Emergency_Organization", "Save", edit));
+                Assert.Single(web.SqlLog(), l => l.Contains("Update Tb_Emergency_Organization"));
+            }
+        }
     }
 }

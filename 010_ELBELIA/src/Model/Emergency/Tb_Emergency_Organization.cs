@@ -17,5 +17,6 @@ namespace ELBELIA.Model.Emergency
         public string UserName { get; set; }
         public string Tel { get; set; }
         public int? IsDelete { get; set; }
+        public long LongTimeStamp { get; set; }
     }
 }

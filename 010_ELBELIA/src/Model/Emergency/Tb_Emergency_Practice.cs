@@ -23,5 +23,6 @@ namespace ELBELIA.Model.Emergency
         public string ActualResultAuditUserCode { get; set; }
         public DateTime? ActualResultAuditTime { get; set; }
         public int? IsDelete { get; set; }
+        public long LongTimeStamp { get; set; }
     }
 }
