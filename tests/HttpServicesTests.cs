@@ -18,14 +18,7 @@ namespace Tests
 
         static long LogLength() => File.Exists(LogPath) ? new FileInfo(LogPath).Length : 0;
 
-        static string[] LogSince(long start)
-        {
-            using (var s = new FileStream(LogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-            {
-                s.Seek(start, SeekOrigin.Begin);
-                return new StreamReader(s).ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            }
-        }
+        static string[] LogSince(long start) => WebApp.LogLines(LogPath, start);
 
         /// <summary>The handler's answer and the one request that the stand-in logged meanwhile.</summary>
         static async Task<(string Answer, string Call)> Call(WebApp web, string className, string command, Dictionary<string, string> fields)

@@ -91,11 +91,14 @@ namespace Tests
         }
 
         /// <summary>The lines that the SQL Server stand-in logged since this client was made.</summary>
-        public string[] SqlLog()
+        public string[] SqlLog() => LogLines(LogPath, _logStart);
+
+        /// <summary>The lines of a log file from the given byte offset on.</summary>
+        public static string[] LogLines(string path, long start)
         {
-            using (var s = new FileStream(LogPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            using (var s = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
-                s.Seek(_logStart, SeekOrigin.Begin);
+                s.Seek(start, SeekOrigin.Begin);
                 return new StreamReader(s).ReadToEnd().Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
             }
         }
