@@ -65,5 +65,57 @@ namespace Tests
                 Assert.DoesNotContain("[GuaranteeAmount]", insert);
             }
         }
+
+        [Fact]
+        public async Task OverAccountSettingInsertsANewOneUnderAFreshIdAndUpdatesThePostedOne()
+        {
+            using (var web = new WebApp())
+            {
+                await web.Page("/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&UserName=admin&OrganCode=0102");
+                web.SetRules(new { match = "[Tb_HSPR_FinanceOverAccountsSetInfo]", rowcount = 1 });
+                var fields = new Dictionary<string, string> { ["ID"] = "", ["OverAccountYear"] = "2024", ["OverAccountMonth"] = "6", ["OverAccountSetDate"] = "2024-06-30", ["IsEffect"] = "1" };
+                Assert.Equal("true|保存成功", await web.Handler("FinanceOverAccountsSetInfo", "Insert", fields));
+                fields["ID"] = "6b1f3c2e-0d4a-4f7e-9a51-2c8e5d7f9012";
+                fields["IsEffect"] = "0";
+                Assert.Equal("true|保存成功", await web.Handler("FinanceOverAccountsSetInfo", "Insert", fields));
+
+                var log = web.SqlLog().Where(l => l.Contains("[Tb_HSPR_FinanceOverAccountsSetInfo]")).ToArray();
+                Assert.Equal(2, log.Length);
+                Assert.Contains("INSERT INTO", log[0]);
+                Assert.Matches("@ID='[0-9a-f-]{36}'", log[0]);
+                Assert.DoesNotContain("00000000-0000-0000-0000-000000000000", log[0]);
+                foreach (var value in new[] { "@CommID=1001001", "@OrganCode='0102'", "@OverAccountYear=2024", "@OverAccountMonth=6", "2024-06-30", "@IsEffect=1" })
+                    Assert.Contains(value, log[0]);
+                Assert.Contains("WHERE [ID]=@ID", log[1]);
+                foreach (var value in new[] { "@ID='6b1f3c2e-0d4a-4f7e-9a51-2c8e5d7f9012'", "@OverAccountYear=2024", "@OverAccountMonth=6", "2024-06-30", "@IsEffect=0" })
+                    Assert.Contains(value, log[1]);
+            }
+        }
+
+        [Fact]
+        public async Task UserRoleSaveAddsAndUpdatesTheRowAndDeleteRemovesThePostedOne()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "[Tb_Sys_UserRole]", rowcount = 1 });
+                const string code = "3f2504e0-4f89-11d3-9a0c-0305e82c3301";
+                Assert.Equal("true", await web.Handler("User", "SaveUserRole", new Dictionary<string, string> { ["UserRoleCode"] = "", ["UserCode"] = "U0009", ["RoleCode"] = "0001" }));
+                Assert.Equal("true", await web.Handler("User", "SaveUserRole", new Dictionary<string, string> { ["UserRoleCode"] = code, ["UserCode"] = "U0009", ["RoleCode"] = "0002" }));
+                Assert.Equal("true", await web.Handler("User", "DelUserRole", new Dictionary<string, string> { ["UserRoleCode"] = code }));
+
+                var log = web.SqlLog().Where(l => l.Contains("[Tb_Sys_UserRole]") && !l.Contains("SELECT")).ToArray();
+                Assert.Equal(3, log.Length);
+                Assert.Contains("INSERT INTO", log[0]);
+                Assert.Matches("@UserRoleCode='[0-9a-f-]{36}'", log[0]);
+                Assert.DoesNotContain("00000000-0000-0000-0000-000000000000", log[0]);
+                Assert.Contains("@RoleCode='0001', @UserCode='U0009'", log[0]);
+                Assert.Contains("UPDATE", log[1]);
+                Assert.Contains("@RoleCode='0002', @UserCode='U0009'", log[1]);
+                Assert.Contains("@UserRoleCode='" + code + "'", log[1]);
+                Assert.Contains("DELETE FROM [Tb_Sys_UserRole] WHERE [UserRoleCode]=@UserRoleCode", log[2]);
+                Assert.Contains("@UserRoleCode='" + code + "'", log[2]);
+            }
+        }
     }
 }

@@ -6,6 +6,9 @@ namespace Libraries
 {
     public class BaseModel<T> where T : new()
     {
+        /// <summary>The text as the member's type; a GUID text as a Guid.</summary>
+        static object ChangeType(string v, Type t) => t == typeof(Guid) ? new Guid(v) : Convert.ChangeType(v, t);
+
         /// <summary>
         /// 把表的列对应类的属性，实体类与数据库字段名称必须相同
         /// </summary>
@@ -29,7 +32,7 @@ namespace Libraries
                             if (!p.PropertyType.IsGenericType)
                             {
                                 //非泛型
-                                p.SetValue(model, string.IsNullOrEmpty(v.AsString()) ?"" : Convert.ChangeType(v, p.PropertyType), null);
+                                p.SetValue(model, string.IsNullOrEmpty(v.AsString()) ?"" : ChangeType(v, p.PropertyType), null);
                             }
                             else
                             {
@@ -40,7 +43,7 @@ namespace Libraries
                                 {
                                     // The value is converted to the underlying type, because
                                     // Convert.ChangeType cannot target Nullable<> directly.
-                                    p.SetValue(model, string.IsNullOrEmpty(v.AsString()) ? "" : Convert.ChangeType(v, Nullable.GetUnderlyingType(p.PropertyType)), null);
+                                    p.SetValue(model, string.IsNullOrEmpty(v.AsString()) ? "" : ChangeType(v, Nullable.GetUnderlyingType(p.PropertyType)), null);
                                 }
                             }
                  
@@ -78,7 +81,7 @@ namespace Libraries
                                 if (!p.PropertyType.IsGenericType)
                                 {
                                     //非泛型
-                                    p.SetValue(model, string.IsNullOrEmpty(v) ? null : Convert.ChangeType(v, p.PropertyType), null);
+                                    p.SetValue(model, string.IsNullOrEmpty(v) ? null : ChangeType(v, p.PropertyType), null);
                                 }
                                 else
                                 {
@@ -86,7 +89,7 @@ namespace Libraries
                                     Type genericTypeDefinition = p.PropertyType.GetGenericTypeDefinition();
                                     if (genericTypeDefinition == typeof(Nullable<>))
                                     {
-                                        p.SetValue(model, string.IsNullOrEmpty(v) ? null : Convert.ChangeType(v, Nullable.GetUnderlyingType(p.PropertyType)), null);
+                                        p.SetValue(model, string.IsNullOrEmpty(v) ? null : ChangeType(v, Nullable.GetUnderlyingType(p.PropertyType)), null);
                                     }
                                 }
                             }
@@ -117,7 +120,7 @@ namespace Libraries
                         if (!p.PropertyType.IsGenericType)
                         {
                             //非泛型
-                            p.SetValue(model, string.IsNullOrEmpty(v.AsString()) ? "" : Convert.ChangeType(v, p.PropertyType), null);
+                            p.SetValue(model, string.IsNullOrEmpty(v.AsString()) ? "" : ChangeType(v, p.PropertyType), null);
                         }
                         else
                         {
@@ -125,7 +128,7 @@ namespace Libraries
                             Type genericTypeDefinition = p.PropertyType.GetGenericTypeDefinition();
                             if (genericTypeDefinition == typeof(Nullable<>))
                             {
-                                p.SetValue(model, string.IsNullOrEmpty(v.AsString()) ? "" : Convert.ChangeType(v, Nullable.GetUnderlyingType(p.PropertyType)), null);
+                                p.SetValue(model, string.IsNullOrEmpty(v.AsString()) ? "" : ChangeType(v, Nullable.GetUnderlyingType(p.PropertyType)), null);
                             }
                         }
                     }

@@ -424,7 +424,7 @@ public class User:PubInfo
 
         ELBELIA.Model.Sys.Tb_Sys_UserRole model = new ELBELIA.Model.Sys.Tb_Sys_UserRole();
         ELBELIA.BLL.Sys.Bll_Tb_Sys_UserRole bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_UserRole();
-        model = bll.GetModel((Guid)dr["UserRoleCode"]);
+        model = bll.GetModel(dr["UserRoleCode"].ToString() == "" ? Guid.Empty : new Guid(dr["UserRoleCode"].ToString()));
         model = BaseModel<ELBELIA.Model.Sys.Tb_Sys_UserRole>.ToModel(dr);
         if (dr["UserRoleCode"].ToString() == "")
             bll.Add(model);
@@ -437,7 +437,7 @@ public class User:PubInfo
         DataRow dr = Data.Rows[0];
 
         ELBELIA.BLL.Sys.Bll_Tb_Sys_UserRole bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_UserRole();
-        bll.Delete((Guid)dr["UserRoleCode"]);
+        bll.Delete(new Guid(dr["UserRoleCode"].ToString()));
         return "true";
     }
     public string CheckIsCanEditPsw(DataTable Data)
