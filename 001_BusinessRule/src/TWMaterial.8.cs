@@ -210,7 +210,7 @@ namespace BusinessRule
             myRDA.Item = Item;
             KernelDev.DataAccess.DbParamters myDbParms = myRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DataTable InfoIdTable = DAccess.DataTable(myDbParms);
-            Item.MerchID = Convert.ToInt64(InfoIdTable.Rows[0]["IDENTITY"].ToString());
+            Item.InfoId = Convert.ToInt64(InfoIdTable.Rows[0]["IDENTITY"].ToString());
             Dispose();
             return InfoIdTable;
         }

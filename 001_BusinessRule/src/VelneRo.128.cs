@@ -259,7 +259,7 @@ namespace BusinessRule
 
             DataTable _DataTable = this.DAccess.DataTable(Params);
 
-            Item.MerchID = Convert.ToInt64(_DataTable.Rows[0]["IDENTITY"].ToString());
+            Item.InfoId = Convert.ToInt64(_DataTable.Rows[0]["IDENTITY"].ToString());
 
             this.Dispose();
 
