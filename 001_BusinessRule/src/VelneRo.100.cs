@@ -681,7 +681,7 @@ namespace BusinessRule
             DbParamters Params = new DbParamters();
             Params.CommandText = "Proc_HSPR_CorpBCostItemSeach_GetCommNodes";
             Params.CommandType = CommandType.StoredProcedure;
-            Params.ProcParamters = "@@CommID,@CostName";
+            Params.ProcParamters = "@CommID,@CostName";
             Params.Add("CommID", CommID, SqlDbType.Int);
             Params.Add("CostName", CostName, SqlDbType.NVarChar);
 
