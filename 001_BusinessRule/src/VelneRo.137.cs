@@ -513,7 +513,7 @@ namespace BusinessRule
 
             cmd.CommandText = "Proc_HSPR_Incident_CorpStatisticsToo";
             cmd.CommandType = CommandType.StoredProcedure;
-            cmd.ProcParamters = "@CommID,@typeCode";
+            cmd.ProcParamters = "@typeCode";
 
             cmd.Add("typeCode", typeCode, SqlDbType.NVarChar);
             DAccess.Excute(cmd);
