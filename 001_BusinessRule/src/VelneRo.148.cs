@@ -141,7 +141,7 @@ namespace BusinessRule
         {
             RDAHSPRCostItemBillSetting f = new RDAHSPRCostItemBillSetting();
             f.Item.SetID = SetID;
-            f.Item.SetID = CostID;
+            f.Item.CostID = CostID;
             DbParamters p = f.SQLParamters(DbParamtersEnum.Delete);
             DAccess.Excute(p);
             Dispose();
