@@ -332,7 +332,7 @@ namespace BusinessRule
             LParam.ProcParamters = "@OrganCode,@CommID,@Province,@City";
             LParam.Add("OrganCode", OrganCode, SqlDbType.VarChar);
             LParam.Add("CommID", CommID, SqlDbType.Int);
-            LParam.Add("Province", Province, SqlDbType.Int);
+            LParam.Add("Province", Province, SqlDbType.VarChar);
             LParam.Add("City", City, SqlDbType.VarChar);
             DataTable LDataTable = DAccess.DataTable(LParam);
             this.Dispose();
