@@ -27,7 +27,7 @@ namespace BusinessRule
         private Int64 HSPR_IncidentLocation_GetMaxID(Int32 CommID, string strSQL)
         {
             Int64 lngRV = 0;
-            RDAHSPRIncidentObject RDAHSPRIncidentLocation = new RDAHSPRIncidentObject();
+            RDAHSPRIncidentLocation RDAHSPRIncidentLocation = new RDAHSPRIncidentLocation();
             RDAHSPRIncidentLocation.Item.CommID = CommID;
             RDAHSPRIncidentLocation.Item.SQLEx = strSQL;
 
