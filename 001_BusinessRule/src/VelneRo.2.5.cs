@@ -182,8 +182,8 @@ namespace BusinessRule
             Paramters.Add("CommID", CommID, SqlDbType.Int);
             Paramters.Add("LiveTypeName", LiveTypeName, 20);
             Paramters.Add("CustName", CustName, 50);
-            Paramters.Add("BuildName", BuildName, 20);
-            Paramters.Add("RoomSign", RoomSign, 20);
+            Paramters.Add("BuildName", BuildName, 100);
+            Paramters.Add("RoomSign", RoomSign, 100);
             Paramters.Add("CostSNum", CostSNum, SqlDbType.Int);
             Paramters.Add("CostName", CostName, 30);
             Paramters.Add("PrecDate", PrecDate, SqlDbType.DateTime);
