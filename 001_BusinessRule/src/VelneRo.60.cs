@@ -585,7 +585,7 @@ namespace BusinessRule
             string AuxYear, string AuxTax, string AuxCostType, string AuxCostType3,
             string IsAuxCust, string IsAuxRoom, string IsAuxPeriod, string IsAuxDetail, string IsAuxBuild)
         {
-            string ProcParamters = "@OrganCode,@VouchSetTypeName,@CommName,@CostName,@ChargeMode,@PaymentMethod,@SubjCode,@CashFlowCode,@ServiceChargeRate,@RateSubjCode,@Auxiliary1,@Auxiliary2,@Auxiliary3,@Auxiliary4,@Auxiliary5@AuxYear,@AuxTax,@AuxCostType,@AuxCostType3,@IsAuxCust,@IsAuxRoom,@IsAuxPeriod,@IsAuxDetail,@IsAuxBuild";
+            string ProcParamters = "@OrganCode,@VouchSetTypeName,@CommName,@CostName,@ChargeMode,@PaymentMethod,@SubjCode,@CashFlowCode,@ServiceChargeRate,@RateSubjCode,@Auxiliary1,@Auxiliary2,@Auxiliary3,@Auxiliary4,@Auxiliary5,@AuxYear,@AuxTax,@AuxCostType,@AuxCostType3,@IsAuxCust,@IsAuxRoom,@IsAuxPeriod,@IsAuxDetail,@IsAuxBuild";
             KernelDev.DataAccess.DbParamters dPara = new KernelDev.DataAccess.DbParamters();
             dPara.CommandText = "Proc_UFVoucher_OutSet_InsUpdate";
             dPara.CommandType = System.Data.CommandType.StoredProcedure;
