@@ -38,10 +38,6 @@ namespace BusinessRule
         /// <param name="Item">租赁经办人数据</param>
         public void HSPR_RentalHandHis_Base_Update(ref TbHSPRRentalHandHis Item)
         {
-            //得到租赁经办人最大ID
-            long MaxID = HSPR_RentalHandHis_Base_GetMaxNum(Item.CommID, "");
-            Item.HandID = MaxID;
-
             RDAHSPRRentalHandHis Ro = new RDAHSPRRentalHandHis();
             Ro.Item = Item;
             DbParamters DP = Ro.SQLParamters(DbParamtersEnum.Update);
