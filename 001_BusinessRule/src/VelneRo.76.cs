@@ -234,10 +234,10 @@ namespace BusinessRule
             DataTable dt = null;
             string ViewName = "view_Equipment_Service_Filter";
             string Fields = "*";
-            string PKeys = "EquipmentCode";
+            string PKeys = "ServiceID";
             int Ascs = 1;
             string Querys = "";
-            string PartKey = "EquipmentCode";
+            string PartKey = "ServiceID";
             int OrderType = 0;
             Querys = " " + SQLEx;
             dt = GetProcCutPages(out Counts, out pageCount, ViewName, Fields, PageSize, PageNo, PKeys, Ascs, Querys, PartKey, OrderType);
@@ -816,10 +816,10 @@ namespace BusinessRule
             DataTable dt = null;
             string ViewName = "view_Equipment_Examine_Filter";
             string Fields = "*";
-            string PKeys = "ItemID";
+            string PKeys = "ExamineID";
             int Ascs = 1;
             string Querys = "";
-            string PartKey = "ItemID";
+            string PartKey = "ExamineID";
             int OrderType = 0;
             Querys = " " + SQLEx;
             dt = GetProcCutPages(out Counts, out pageCount, ViewName, Fields, PageSize, PageNo, PKeys, Ascs, Querys, PartKey, OrderType);
