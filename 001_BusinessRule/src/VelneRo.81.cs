@@ -866,7 +866,7 @@ namespace BusinessRule
             SQLParamter.CommandText = "Proc_Personnel_CheckOnCalStat_CheckExists";
             SQLParamter.CommandType = CommandType.StoredProcedure;
             SQLParamter.ProcParamters = "@OrganCode,@StatYear,@StatMonth,@DepCode";
-            SQLParamter.Add("OrganCode", OrganCode, SqlDbType.Int);
+            SQLParamter.Add("OrganCode", OrganCode, SqlDbType.NVarChar);
             SQLParamter.Add("StatYear", StatYear, SqlDbType.Int);
             SQLParamter.Add("StatMonth", StatMonth, SqlDbType.Int);
             SQLParamter.Add("DepCode", DepCode, 20);
