@@ -253,7 +253,7 @@ namespace BusinessRule
 
             // This list and the two Add calls below must describe the same parameters in the same
             // order.
-            MyParamters.ProcParamters = "@SQLEx,Counts";
+            MyParamters.ProcParamters = "@SQLEx,@Counts";
             MyParamters.Add("SQLEx", SQLEx, SqlDbType.NVarChar);
             MyParamters.Add("Counts", Counts, SqlDbType.Int);
 
