@@ -59,10 +59,7 @@ namespace BusinessRule
             DbParamters t = new DbParamters();
             t.CommandText = "Proc_Sys_TakePicWorkDetailNew_Filter";
             t.CommandType = CommandType.StoredProcedure;
-            t.ProcParamters = "@LoginUserCode";
-            t.ProcParamters = "@Types";
-            t.ProcParamters = "@LoginRoles";
-            t.ProcParamters = "@CommID";
+            t.ProcParamters = "@LoginUserCode,@Types,@LoginRoles,@CommID";
             t.Add("LoginUserCode", LoginUserCode, 36);
             t.Add("Types", types, 36);
             t.Add("LoginRoles", LoginRoles, 1000);
