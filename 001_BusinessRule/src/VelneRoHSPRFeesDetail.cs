@@ -210,7 +210,7 @@ namespace BusinessRule
             sqlPr.CommandText = "Proc_HSPR_FeesDetail_MultiSearchSumFilter";
             sqlPr.CommandType = CommandType.StoredProcedure;
             sqlPr.ProcParamters = "@SQLEx,@Flag";
-            sqlPr.Add("SQLEx", SQLEx, 1000);
+            sqlPr.Add("SQLEx", SQLEx, 4000);
             sqlPr.Add("Flag", Flag, 30);
 
             DataTable ResultTable = DAccess.DataTable(sqlPr);
@@ -227,7 +227,7 @@ namespace BusinessRule
             sqlPr.CommandText = "Proc_HSPR_PreCostsDetailRece_MultiSearchSumFilter";
             sqlPr.CommandType = CommandType.StoredProcedure;
             sqlPr.ProcParamters = "@SQLEx,@Flag";
-            sqlPr.Add("SQLEx", SQLEx, 1000);
+            sqlPr.Add("SQLEx", SQLEx, 4000);
             sqlPr.Add("Flag", Flag, 30);
 
             DataTable ResultTable = DAccess.DataTable(sqlPr);
@@ -244,7 +244,7 @@ namespace BusinessRule
             sqlPr.CommandText = "Proc_HSPR_FeesReceipts_MultiSearchSumFilter";
             sqlPr.CommandType = CommandType.StoredProcedure;
             sqlPr.ProcParamters = "@SQLEx,@Flag";
-            sqlPr.Add("SQLEx", SQLEx, 1000);
+            sqlPr.Add("SQLEx", SQLEx, 4000);
             sqlPr.Add("Flag", Flag, 30);
 
             DataTable ResultTable = DAccess.DataTable(sqlPr);
@@ -261,7 +261,7 @@ namespace BusinessRule
             sqlPr.CommandText = "Proc_HSPR_PreCostsDetail_MultiSearchSumFilter";
             sqlPr.CommandType = CommandType.StoredProcedure;
             sqlPr.ProcParamters = "@SQLEx,@Flag";
-            sqlPr.Add("SQLEx", SQLEx, 1000);
+            sqlPr.Add("SQLEx", SQLEx, 4000);
             sqlPr.Add("Flag", Flag, 30);
 
             DataTable ResultTable = DAccess.DataTable(sqlPr);
