@@ -205,7 +205,7 @@ namespace Libraries
             if (r.Table.Columns.Contains("BeginDate1") && !string.IsNullOrEmpty(r["BeginDate1"].ToString()))
                 strWhere += " AND createTime >='" + ToSqlDate(r["BeginDate1"]) + "'";
             if (r.Table.Columns.Contains("BeginDate2") && !string.IsNullOrEmpty(r["BeginDate2"].ToString()))
-                strWhere += " AND createTime <='" + ToSqlDate(r["BeginDate2"]) + "'";
+                strWhere += " AND createTime <='" + Convert.ToDateTime(r["BeginDate2"]).AddDays(1).ToString("yyyy-MM-dd") + "'";
 
             Bp.LoginExcelSQL = strWhere;
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "createtime", 1, "view_HSPR_AllinpayPayAccountResult_filter", "id");
