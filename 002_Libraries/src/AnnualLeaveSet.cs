@@ -11,6 +11,7 @@ using System.Transactions;
 using System.Web.UI.WebControls;
 using System.Web.UI;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using ELBELIA.BLL.Pm;
 using ELBELIA.Model.Pm;
 using Dapper;
@@ -89,7 +90,7 @@ namespace Libraries
                         /*获取分页数据*/
                         Ds = GetList(out PageTotals, out Totalcounts,
                                 //where条件
-                           " AND AnnualLeaveId IN (" + Row["Ids"].ToString().Trim() + ")",
+                           " AND AnnualLeaveId IN (" + ToSqlInList(Row["Ids"].ToString().Trim()) + ")",
                                 //第几页，一页显示几条数据，排序字段，排序方式,视图名称，输出列，单据编号
                              Page, Rows, "PersonId", 1, @"VIEW_TB_PM_ANNUALLEAVE_FILTER",
                             showField, "PersonId");
@@ -215,33 +216,33 @@ namespace Libraries
                     {
 
                         if (Row["Name"] != null || Row["Name"].ToString() != "")
-                            strWhere.Append("  AND Name like '%" + Row["Name"].ToString() + "%'");
+                            strWhere.Append("  AND Name like '%" + Row["Name"].ToString().Replace("'", "''") + "%'");
 
                     }
                     if (Data.Columns.Contains("DepName") && Row["DepName"].ToString().Trim() != "")
                     {
 
-                        strWhere.Append(" AND DepName like'%" + Row["DepName"].ToString().Trim() + "%' ");
+                        strWhere.Append(" AND DepName like'%" + Row["DepName"].ToString().Trim().Replace("'", "''") + "%' ");
 
                     }
 
                     if (Data.Columns.Contains("DepCode") && Row["DepCode"].ToString().Trim() != "")
                     {
 
-                        strWhere.Append(" AND DepCode ='" + Row["DepCode"].ToString().Trim() + "' ");
+                        strWhere.Append(" AND DepCode ='" + Row["DepCode"].ToString().Trim().Replace("'", "''") + "' ");
 
                     }
 
                     if (Data.Columns.Contains("Sex") && Row["Sex"].ToString().Trim() != "0" && Row["Sex"].ToString().Trim() != "")
                     {
-                        strWhere.Append("  AND Sex like '%" + Row["Sex"].ToString() + "%'");
+                        strWhere.Append("  AND Sex like '%" + Row["Sex"].ToString().Replace("'", "''") + "%'");
 
                     }
 
                     if (Data.Columns.Contains("PersonId") && Row["PersonId"].ToString().Trim() != "")
                     {
 
-                        strWhere.Append("  AND ID= '" + Row["PersonId"].ToString().Trim() + "'");
+                        strWhere.Append("  AND ID= '" + Row["PersonId"].ToString().Trim().Replace("'", "''") + "'");
 
                     }
 
@@ -278,33 +279,33 @@ namespace Libraries
                     {
 
                         if (Row["Name"] != null || Row["Name"].ToString() != "")
-                            strWhere.Append("  AND Name like '%" + Row["Name"].ToString() + "%'");
+                            strWhere.Append("  AND Name like '%" + Row["Name"].ToString().Replace("'", "''") + "%'");
 
                     }
                     if (Data.Columns.Contains("DepName") && Row["DepName"].ToString().Trim() != "")
                     {
 
-                        strWhere.Append(" AND DepName like'%" + Row["DepName"].ToString().Trim() + "%' ");
+                        strWhere.Append(" AND DepName like'%" + Row["DepName"].ToString().Trim().Replace("'", "''") + "%' ");
 
                     }
 
                     if (Data.Columns.Contains("DepCode") && Row["DepCode"].ToString().Trim() != "")
                     {
 
-                        strWhere.Append(" AND DepCode ='" + Row["DepCode"].ToString().Trim() + "' ");
+                        strWhere.Append(" AND DepCode ='" + Row["DepCode"].ToString().Trim().Replace("'", "''") + "' ");
 
                     }
 
                     if (Data.Columns.Contains("Sex") && Row["Sex"].ToString().Trim() != "0" && Row["Sex"].ToString().Trim() != "")
                     {
-                        strWhere.Append("  AND Sex like '%" + Row["Sex"].ToString() + "%'");
+                        strWhere.Append("  AND Sex like '%" + Row["Sex"].ToString().Replace("'", "''") + "%'");
 
                     }
 
                     if (Data.Columns.Contains("PersonId") && Row["PersonId"].ToString().Trim() != "")
                     {
 
-                        strWhere.Append("  AND charIndex(convert(varchar(36),ID),'" + Row["PersonId"].ToString().Trim() + "')>0");
+                        strWhere.Append("  AND charIndex(convert(varchar(36),ID),'" + Row["PersonId"].ToString().Trim().Replace("'", "''") + "')>0");
 
                     }
 
@@ -339,39 +340,39 @@ namespace Libraries
                     if (Data.Columns.Contains("AnnualProduceMode") && Row["AnnualProduceMode"].ToString().Trim() != "")
                     {
 
-                        strWhere.Append(" AND AnnualProduceMode=" + Row["AnnualProduceMode"]?.ToString());
+                        strWhere.Append(" AND AnnualProduceMode=" + ToSqlNumber(Row["AnnualProduceMode"]));
 
                     }
 
                     if (Data.Columns.Contains("DepCode") && Row["DepCode"].ToString().Trim() != "")
                     {
                         if (Row["DepCode"].ToString().Trim().IndexOf(',') > -1)
-                            strWhere.Append(" AND DepCode IN (" + Row["DepCode"].ToString().Trim() + ")");
+                            strWhere.Append(" AND DepCode IN (" + ToSqlInList(Row["DepCode"].ToString().Trim()) + ")");
                         else
                         {
-                            strWhere.Append(" AND DepCode=" + Row["DepCode"].ToString().Trim());
+                            strWhere.Append(" AND DepCode=" + ToSqlInList(Row["DepCode"].ToString().Trim()));
                         }
                     }
                     if (Data.Columns.Contains("StartWorkDate") && Row["StartWorkDate"].ToString().Trim() != "")
                     {
 
-                        strWhere.Append(" AND StartWorkDate >=" + Row["StartWorkDate"]?.ToString());
+                        strWhere.Append(" AND StartWorkDate >=" + ToSqlNumber(Row["StartWorkDate"]));
 
                     }
                     if (Data.Columns.Contains("EndWorkDate") && Row["EndWorkDate"].ToString().Trim() != "")
                     {
 
-                        strWhere.Append(" AND EndWorkDate <=" + Row["EndWorkDate"]?.ToString());
+                        strWhere.Append(" AND EndWorkDate <=" + ToSqlNumber(Row["EndWorkDate"]));
 
                     }
                     if (Data.Columns.Contains("StartLeaveDay") && Row["StartLeaveDay"].ToString().Trim() != "")
                     {
-                        strWhere.Append(" AND LeaveDay >=" + Row["StartLeaveDay"]?.ToString());
+                        strWhere.Append(" AND LeaveDay >=" + ToSqlNumber(Row["StartLeaveDay"]));
                     }
 
                     if (Data.Columns.Contains("EndLeaveDay") && Row["EndLeaveDay"].ToString().Trim() != "")
                     {
-                        strWhere.Append(" AND LeaveDay <=" + Row["EndLeaveDay"]?.ToString());
+                        strWhere.Append(" AND LeaveDay <=" + ToSqlNumber(Row["EndLeaveDay"]));
                     }
                     showField = "*";
                     Ds = GetList(out PageTotals, out Totalcounts,
@@ -1437,7 +1438,7 @@ namespace Libraries
                             if (Row["strDateTime"].ToString().Trim() != "")
                                 _endTime = Convert.ToDateTime(Row["strDateTime"].ToString());
 
-                            Anl = B_AnnualLeave.GetList(@" PersonId = '" + Row["PersonId"].ToString().Trim() + "'" +
+                            Anl = B_AnnualLeave.GetList(@" PersonId = '" + Row["PersonId"].ToString().Trim().Replace("'", "''") + "'" +
                                 " AND EndDate > '" + _endTime.ToString() + "' and Years<= " + DateTime.Now.Year.ToString() +
                                 " AND CheckState='已审核' AND isnull(IsDelete,0)=0 order by Years desc ").Tables[0];
 
@@ -1460,7 +1461,7 @@ namespace Libraries
                             }
                             else
                             {
-                                Anl = B_AnnualLeave.GetList(@" PersonId = '" + Row["PersonId"].ToString().Trim() + "'" +
+                                Anl = B_AnnualLeave.GetList(@" PersonId = '" + Row["PersonId"].ToString().Trim().Replace("'", "''") + "'" +
                                 " AND EndDate > '" + _endTime.ToString() + "' and Years<= " + DateTime.Now.Year.ToString() +
                                 " AND CheckState='未审核' AND isnull(IsDelete,0)=0 order by Years desc ").Tables[0];
                                 if (Anl.Rows.Count > 0)
@@ -1479,7 +1480,7 @@ namespace Libraries
                         }
                         else
                         {
-                            Anl = B_AnnualLeave.GetList(@" PersonId = '" + Row["PersonId"].ToString().Trim() + "'" +
+                            Anl = B_AnnualLeave.GetList(@" PersonId = '" + Row["PersonId"].ToString().Trim().Replace("'", "''") + "'" +
                                 " AND Years= " + Row["Years"].ToString().Trim() + "  AND CheckState='已审核' AND ISDELETE=0 order by Years desc ").Tables[0];
                             sOpResult = JSONHelper.DataTableToEasyUiJson(Anl);
                         }
@@ -1891,7 +1892,7 @@ namespace Libraries
                         showField = @"tb.StartTime,tb.EndTime,tb.RealLeaveDay,tb.BeOnLeave,vp.LeaveTypeName,vp.LeaveDay, vp.DepCode,vp.RoleCode,vp.PersonId,vp.LeaveType";
                         Ds = GetList(out PageTotals, out Totalcounts,
                                 //where条件
-                            " AND BussId=(select top 1 BussId from Tb_WorkFlow_BussList where Id=" + Row["Id"].ToString().Trim() + ")",
+                            " AND BussId=(select top 1 BussId from Tb_WorkFlow_BussList where Id=" + ToSqlNumber(Row["Id"]) + ")",
                                 //第几页，一页显示几条数据，排序字段，排序方式,视图名称，输出列，单据编号
                                1, 100, " StartTime ", 1, @"Tb_Pm_LeaveBack tb left join View_Pm_LeaveFilter vp on tb.Id=vp.Id ", showField, "Id");
 
@@ -1948,6 +1949,11 @@ namespace Libraries
                                     {
                                         BeOnLeave = Convert.ToInt32(fg1.Rows[i]["proBeOnLeave"]);
                                         RealLeaveDay = Convert.ToDecimal(fg1.Rows[i]["proRealLeaveDay"]);
+                                    }
+                                    else
+                                    {
+                                        BeOnLeave = -100;
+                                        RealLeaveDay = -100;
                                     }
                                     yearsMinus = 0;
 
@@ -2228,7 +2234,7 @@ namespace Libraries
                 case "checkLeaveState":
                     if (Data.Columns.Contains("PersonId") && Row["PersonId"].ToString().Trim() != "")
                     {
-                        string Leavestate = " ISNULL(ISDELETE,0)=0 and CHECKSTATE!='已驳回' and CHECKSTATE!='审核不通过' and PersonId='" + Row["PersonId"].ToString().Trim() +
+                        string Leavestate = " ISNULL(ISDELETE,0)=0 and CHECKSTATE!='已驳回' and CHECKSTATE!='审核不通过' and PersonId='" + Row["PersonId"].ToString().Trim().Replace("'", "''") +
                              "' AND ISNULL( RegisterManId,'')='' ";
 
                         DataTable fg = b_LeaveShow.GetList(Leavestate).Tables[0];
@@ -2244,7 +2250,7 @@ namespace Libraries
                     if (Data.Columns.Contains("PersonId") && Row["PersonId"].ToString().Trim() != "")
                     {
                         string Leavestate = @" select *from View_Tb_Pm_LeaveJoinLeaveShow_Filter WHERE ISNULL(ISDELETE,0)=0 and CHECKSTATE!='已驳回' and CHECKSTATE!='审核不通过' and PersonId='" +
-                            Row["PersonId"].ToString().Trim() + "' AND ISNULL( RegisterManId,'')='' and leavetypename='年假' ";
+                            Row["PersonId"].ToString().Trim().Replace("'", "''") + "' AND ISNULL( RegisterManId,'')='' and leavetypename='年假' ";
 
                         DataTable mttable = new ELBELIA.DBUtility.DbHelperSQLP(PubConstant.PrivateConnectionString).Query(Leavestate).Tables[0];
                         if (mttable.Rows.Count > 0)
@@ -3043,8 +3049,9 @@ namespace Libraries
                                                     if (TimeMode == "0")
                                                     {
                                                         SettleDate = Convert.ToDateTime(ANLtable.Rows[intF]["ENTRYDATE"]);
-                                                        if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDate))
-                                                            SettleDate = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                        if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDateParse))
+                                                            SettleDateParse = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                        SettleDate = SettleDateParse;
                                                         DiffDate = ExecDateDiff(Convert.ToDateTime(EndTime.Year.ToString() + "-12-31"), SettleDate);
 
                                                     }
@@ -3052,8 +3059,9 @@ namespace Libraries
                                                     {
                                                         SettleDate = Convert.ToDateTime(ANLtable.Rows[intF]["WorkStartDate"]);
                                                         //生成年假结算日期的异常强制补偿
-                                                        if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDate))
-                                                            SettleDate = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                        if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDateParse))
+                                                            SettleDateParse = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                        SettleDate = SettleDateParse;
                                                         DiffDate = ExecDateDiff(Convert.ToDateTime(EndTime.Year.ToString() + "-12-31"), SettleDate);
                                                     }
                                                     else
@@ -3101,8 +3109,9 @@ namespace Libraries
                                                 if (TimeMode == "0")
                                                 {
                                                     SettleDate = Convert.ToDateTime(ANLtable.Rows[intF]["ENTRYDATE"]);
-                                                    if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDate))
-                                                        SettleDate = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                    if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDateParse))
+                                                        SettleDateParse = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                    SettleDate = SettleDateParse;
                                                     DiffDate = ExecDateDiff(Convert.ToDateTime(EndTime.Year.ToString() + "-12-31"), SettleDate);
 
                                                 }
@@ -3110,8 +3119,9 @@ namespace Libraries
                                                 {
                                                     SettleDate = Convert.ToDateTime(ANLtable.Rows[intF]["WorkStartDate"]);
                                                     //生成年假结算日期的异常强制补偿
-                                                    if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDate))
-                                                        SettleDate = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                    if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDateParse))
+                                                        SettleDateParse = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                    SettleDate = SettleDateParse;
                                                     DiffDate = ExecDateDiff(Convert.ToDateTime(EndTime.Year.ToString() + "-12-31"), SettleDate);
                                                 }
                                                 else
@@ -3144,8 +3154,9 @@ namespace Libraries
                                                 if (TimeMode == "0")
                                                 {
                                                     SettleDate = Convert.ToDateTime(ANLtable.Rows[intF]["ENTRYDATE"]);
-                                                    if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDate))
-                                                        SettleDate = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                    if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDateParse))
+                                                        SettleDateParse = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                    SettleDate = SettleDateParse;
                                                     DiffDate = ExecDateDiff(Convert.ToDateTime(EndTime.Year.ToString() + "-12-31"), SettleDate);
 
                                                 }
@@ -3153,8 +3164,9 @@ namespace Libraries
                                                 {
                                                     SettleDate = Convert.ToDateTime(ANLtable.Rows[intF]["WorkStartDate"]);
                                                     //生成年假结算日期的异常强制补偿
-                                                    if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDate))
-                                                        SettleDate = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                    if (!DateTime.TryParse(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + SettleDate.Day.ToString(), out SettleDateParse))
+                                                        SettleDateParse = Convert.ToDateTime(EndTime.Year.ToString() + "-" + SettleDate.Month.ToString() + "-" + (SettleDate.Day - 1).ToString());
+                                                    SettleDate = SettleDateParse;
                                                     DiffDate = ExecDateDiff(Convert.ToDateTime(EndTime.Year.ToString() + "-12-31"), SettleDate);
                                                 }
                                                 else
@@ -3336,7 +3348,7 @@ namespace Libraries
                 strWhereFst.Append(" AND p.WorkStartDate <= '" + endTime.AddYears(-1).ToString() + "' ");
             if (endTimeYear > 0)
             {
-                strWhereFst.Append(" or Tb_Pm_AnnualLeave.PersonId  is null ");
+                strWhereFst.Append(" AND (1=1 or Tb_Pm_AnnualLeave.PersonId  is null) ");
             }
             //在职人员筛选
             strWhereFst.Append(" AND ISNULL(p.IsDelete,0)=0  AND (ISNULL(p.EntryDate,'')<>''  OR  ISNULL(p.FormalDate,'')<>'') AND ISNULL(p.DimissionDate,'')=''  ");
@@ -3426,6 +3438,24 @@ namespace Libraries
 
 
 
+
+        private static string ToSqlInList(string raw)
+        {
+            string[] items = raw.Split(',');
+            for (int i = 0; i < items.Length; i++)
+            {
+                items[i] = "'" + items[i].Trim().Trim('\'').Replace("'", "''") + "'";
+            }
+            return string.Join(",", items);
+        }
+
+        private static string ToSqlNumber(object value)
+        {
+            decimal number;
+            if (decimal.TryParse(Convert.ToString(value).Trim(), NumberStyles.Number, CultureInfo.InvariantCulture, out number))
+                return number.ToString(CultureInfo.InvariantCulture);
+            return "NULL";
+        }
 
         private DataSet GetList(out int PageCount, out int Counts,
             string StrCondition, int PageIndex, int PageSize, string SortField, int Sort,
