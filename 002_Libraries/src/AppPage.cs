@@ -328,8 +328,9 @@ namespace Libraries
             }
             if (OldParkingLots != "" && NewParkingLots != "")
             {
-                new DbHelperSQLP(BaseConfig).ExecuteSql("update Tb_HSPR_RoomSupplementInfo set ParkingLots = replace(ParkingLots,'"
-                    + OldParkingLots + "','" + NewParkingLots + "') " + " where roomid=" + RoomID);
+                new DbHelperSQLP(BaseConfig).ExecuteSql("update Tb_HSPR_RoomSupplementInfo set ParkingLots = substring(replace('|' + ParkingLots + '|','|"
+                    + OldParkingLots + "|','|" + NewParkingLots + "|'), 2, len(replace('|' + ParkingLots + '|','|"
+                    + OldParkingLots + "|','|" + NewParkingLots + "|') + '.') - 3) " + " where roomid=" + RoomID);
                 returnStr = "true";
             }
             return returnStr;
@@ -357,8 +358,9 @@ namespace Libraries
             }
             if (OldCars != "" && NewCars != "")
             {
-                new DbHelperSQLP(BaseConfig).ExecuteSql("update Tb_HSPR_RoomSupplementInfo set Cars = replace(Cars,'"
-                    + OldCars + "','" + NewCars + "') " + " where roomid=" + RoomID);
+                new DbHelperSQLP(BaseConfig).ExecuteSql("update Tb_HSPR_RoomSupplementInfo set Cars = substring(replace('|' + Cars + '|','|"
+                    + OldCars + "|','|" + NewCars + "|'), 2, len(replace('|' + Cars + '|','|"
+                    + OldCars + "|','|" + NewCars + "|') + '.') - 3) " + " where roomid=" + RoomID);
                 returnStr = "true";
             }
             return returnStr;
