@@ -89,7 +89,7 @@ namespace Libraries
                 var idList = dr["idList"].ToString();
                 idList = "'" + string.Join("','", idList.Replace("'", "''").Split(',')) + "'";
 
-                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1})", SqlSafe(dr["UserCode"]), idList);
+                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1}) AND FollowUpUserCode='{0}'", SqlSafe(dr["UserCode"]), idList);
                 er.result = (new DbHelperSQLP(BaseConfig)).ExecuteSql(sqlWhere) > 0;
 
             }
@@ -251,7 +251,7 @@ namespace Libraries
                 var idList = dr["idList"].ToString();
                 idList = "'" + string.Join("','", idList.Replace("'", "''").Split(',')) + "'";
 
-                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_On SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1})", SqlSafe(dr["UserCode"]), idList);
+                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_On SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1}) AND FollowUpUserCode='{0}'", SqlSafe(dr["UserCode"]), idList);
                 er.result = (new DbHelperSQLP(BaseConfig)).ExecuteSql(sqlWhere) > 0;
 
             }
@@ -309,7 +309,7 @@ namespace Libraries
 
                     mainSqlWhere += Common.SystemBase.UtilsSqlHelper.GetInsertSql(model);
                     //修改本次录入的累计销售额重新计算
-                    mainSqlWhere += " UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_On SET YearTotalSalesNumber=ISNULL((SELECT SUM(ISNULL(t.MonthSalesNumber,0.00)) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp_On t WHERE t.PotentialCustomersID='" + SqlSafe(model.PotentialCustomersID) + "' AND t.IsDelete=0 AND t.Month<=Tb_Renting_PotentialCustomers_FollowUp_On.Month ),0.00) WHERE ID='" + SqlSafe(model.ID) + "' ;";
+                    mainSqlWhere += " UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_On SET YearTotalSalesNumber=ISNULL((SELECT SUM(ISNULL(t.MonthSalesNumber,0.00)) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp_On t WHERE t.PotentialCustomersID='" + SqlSafe(model.PotentialCustomersID) + "' AND t.IsDelete=0 AND t.Year=Tb_Renting_PotentialCustomers_FollowUp_On.Year AND t.Month<=Tb_Renting_PotentialCustomers_FollowUp_On.Month ),0.00) WHERE ID='" + SqlSafe(model.ID) + "' ;";
                 }
                 else
                 {
@@ -418,7 +418,7 @@ namespace Libraries
                 var idList = dr["idList"].ToString();
                 idList = "'" + string.Join("','", idList.Replace("'", "''").Split(',')) + "'";
 
-                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_AOn SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1})", SqlSafe(dr["UserCode"]), idList);
+                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_AOn SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1}) AND FollowUpUserCode='{0}'", SqlSafe(dr["UserCode"]), idList);
                 er.result = (new DbHelperSQLP(BaseConfig)).ExecuteSql(sqlWhere) > 0;
 
             }
@@ -581,7 +581,7 @@ namespace Libraries
                 var idList = dr["idList"].ToString();
                 idList = "'" + string.Join("','", idList.Replace("'", "''").Split(',')) + "'";
 
-                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_ANotOn SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1})", SqlSafe(dr["UserCode"]), idList);
+                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_ANotOn SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1}) AND FollowUpUserCode='{0}'", SqlSafe(dr["UserCode"]), idList);
                 er.result = (new DbHelperSQLP(BaseConfig)).ExecuteSql(sqlWhere) > 0;
 
             }
@@ -743,7 +743,7 @@ namespace Libraries
                 var idList = dr["idList"].ToString();
                 idList = "'" + string.Join("','", idList.Replace("'", "''").Split(',')) + "'";
 
-                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_RentOut SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1})", SqlSafe(dr["UserCode"]), idList);
+                sqlWhere = string.Format(" UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_RentOut SET IsDelete=1,DelUserId='{0}',DelTime=GETDATE() WHERE ID IN({1}) AND FollowUpUserCode='{0}'", SqlSafe(dr["UserCode"]), idList);
                 er.result = (new DbHelperSQLP(BaseConfig)).ExecuteSql(sqlWhere) > 0;
 
             }

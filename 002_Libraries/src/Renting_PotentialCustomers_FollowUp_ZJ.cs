@@ -288,7 +288,7 @@ namespace Libraries
                     model.IsDelete = 0;
                     sql = sql + UtilsSqlHelper.GetInsertSql<Tb_Renting_PotentialCustomers_FollowUp_On>(model);
 
-                    sql = sql + " UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_On SET YearTotalSalesNumber=ISNULL((SELECT SUM(ISNULL(t.MonthSalesNumber,0.00)) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp_On t WHERE t.PotentialCustomersID='" + SqlEscape(model.PotentialCustomersID) + "' AND t.IsDelete=0 AND t.Month<=Tb_Renting_PotentialCustomers_FollowUp_On.Month ),0.00) WHERE ID='" + SqlEscape(model.ID) + "' ;";
+                    sql = sql + " UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp_On SET YearTotalSalesNumber=ISNULL((SELECT SUM(ISNULL(t.MonthSalesNumber,0.00)) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp_On t WHERE t.PotentialCustomersID='" + SqlEscape(model.PotentialCustomersID) + "' AND t.IsDelete=0 AND t.Year=Tb_Renting_PotentialCustomers_FollowUp_On.Year AND t.Month<=Tb_Renting_PotentialCustomers_FollowUp_On.Month ),0.00) WHERE ID='" + SqlEscape(model.ID) + "' ;";
 
 
                 }
