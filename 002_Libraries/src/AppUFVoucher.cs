@@ -143,7 +143,7 @@ namespace Libraries
                         if (infos.Length >= 5)
                         {
 
-                            Voucher_Cashflow = "{";
+                            Voucher_Cashflow = Voucher_Cashflow + (Voucher_Cashflow != "" ? "," : "") + "{";
                             Voucher_Cashflow = Voucher_Cashflow + "\"oppAccountSeq\":\"" + infos[0] + "\"";
                             Voucher_Cashflow = Voucher_Cashflow + ",\"itemflag\":\"" + strItemflag + "\"";
                             Voucher_Cashflow = Voucher_Cashflow + ",\"primaryItem\":\"" + infos[1] + "\"";
