@@ -140,15 +140,15 @@ namespace Libraries
             if (Data.Columns.Contains("cbLiveType1") || Data.Columns.Contains("cbLiveType2") || Data.Columns.Contains("cbLiveType3"))//多选
             {
                 strW.Append(" and (1 < 0 ");
-                if (Row["cbLiveType1"].ToString() == "yes")
+                if (Data.Columns.Contains("cbLiveType1") && Row["cbLiveType1"].ToString() == "yes")
                 {
                     strW.Append(" or LiveType1 = 1 ");
                 }
-                if (Row["cbLiveType2"].ToString() == "yes")
+                if (Data.Columns.Contains("cbLiveType2") && Row["cbLiveType2"].ToString() == "yes")
                 {
                     strW.Append(" or LiveType2 = 2 ");
                 }
-                if (Row["cbLiveType3"].ToString() == "yes")
+                if (Data.Columns.Contains("cbLiveType3") && Row["cbLiveType3"].ToString() == "yes")
                 {
                     strW.Append(" or LiveType3 = 3 ");
                 }
