@@ -313,7 +313,7 @@ namespace Libraries
             }
             if (vIID != "")
             {
-                strSearch = strSearch + " and IID = " + AppGlobal.ChkStr(vIID) + " ";
+                strSearch = strSearch + " and IID = " + AppGlobal.StrToLong(vIID).ToString() + " ";
             }
 
             if (vIsOption != "")
@@ -386,6 +386,7 @@ namespace Libraries
             {
                 try
                 {
+                    bool _rowAudited = false;
                     foreach (string _audit in dr["FeesRoleCodes"].ToString().Split('#'))
                     {
                         #region 获取连接字符串
@@ -444,7 +445,7 @@ namespace Libraries
                                 string strSQL = "update PMS_Base..Tb_HSPR_AuditCorpCostItemFeesAuditing set AuditUserCode='" + Bp.LoginUserCode + "',AuditDate='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',IsAudit='" + AppGlobal.ChkStr(iIsAuditing) + "' where SourceID='" + AppGlobal.StrToLong(dr["IID"].ToString()).ToString() + "' and audittype='7' and rolecode='" + AppGlobal.ChkStr(_audits[0].Substring(0, 6)) + "' ";
                                 new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSQL);
                                 ErrMeg = ErrMeg + dr["RoomSign"].ToString() + " 审核成功!<br />";
-                                count++;
+                                _rowAudited = true;
                             }
                             else
                             {
@@ -455,6 +456,10 @@ namespace Libraries
                         {
                             ErrMeg = ErrMeg + dr["RoomSign"].ToString() + " 审核失败,没有权限!<br />";
                         }
+                    }
+                    if (_rowAudited)
+                    {
+                        count++;
                     }
                 }
                 catch
@@ -545,7 +550,7 @@ namespace Libraries
             strSearch = "  and CommID = " + AppGlobal.ChkStr(strICommID) + "  ";
             if (iAuditType != "")
             {
-                strSearch = strSearch + " and AuditType = " + AppGlobal.ChkStr(iAuditType) + " ";
+                strSearch = strSearch + " and AuditType = " + AppGlobal.StrToInt(iAuditType).ToString() + " ";
             }
             string sStartBCreDate = AppGlobal.StrDateToDate(vStartBCreDate.ToString());
             string sEndBCreDate = AppGlobal.StrDateToDate(vEndBCreDate.ToString());
@@ -559,7 +564,7 @@ namespace Libraries
             }
             if (vIsAuditing != "")
             {
-                strSearch = strSearch + " and IsAuditing = " + AppGlobal.ChkStr(vIsAuditing);
+                strSearch = strSearch + " and IsAuditing = " + AppGlobal.StrToInt(vIsAuditing).ToString();
             }
             if (iAuditTypeName != "")
             {
@@ -1162,7 +1167,7 @@ namespace Libraries
                         break;
                     }
                 }
-                if (NowRole != "" && strRoles.IndexOf(NowRole) > 0)
+                if (NowRole != "" && strRoles.IndexOf(NowRole) > -1)
                 {
                     use = true;
                 }
@@ -1709,7 +1714,7 @@ namespace Libraries
             }
             if (vIsAuditing != "")
             {
-                strSearch = strSearch + " and IsAuditing = " + AppGlobal.ChkStr(vIsAuditing);
+                strSearch = strSearch + " and IsAuditing = " + AppGlobal.StrToInt(vIsAuditing).ToString();
             }
             if (iCAuditTypeName != "")
             {
@@ -1798,6 +1803,10 @@ namespace Libraries
                         else
                         {
                             strReturn = AuditPreAudit_No(Data);
+                        }
+                        if (strReturn.StartsWith("false|"))
+                        {
+                            return strReturn;
                         }
 
                         string strSQL = "update PMS_Base..Tb_HSPR_AuditCorpCostItemFeesAuditing set AuditUserCode='" + Bp.LoginUserCode + "',AuditDate='" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',IsAudit='" + AppGlobal.ChkStr(iIsAudit) + "' where SourceID='" + AppGlobal.StrToLong(vRow["AuditID"].ToString()).ToString() + "' and audittype='3' and rolecode='" + AppGlobal.ChkStr(_audits[0].Substring(0, 6)) + "' ";
@@ -3708,7 +3717,7 @@ namespace Libraries
             }
             if (vDrAudit != "")
             {
-                strSearch = strSearch + " and isnull(IsAuditing,0) =" + AppGlobal.ChkStr(vDrAudit) + " ";
+                strSearch = strSearch + " and isnull(IsAuditing,0) =" + AppGlobal.StrToInt(vDrAudit).ToString() + " ";
             }
 
             strSearch = strSearch + " and (SourceID " +
@@ -3830,7 +3839,7 @@ namespace Libraries
 
             if (vDrAudit != "")
             {
-                strSearch = strSearch + " and isnull(IsAuditing,0) =" + AppGlobal.ChkStr(vDrAudit) + " ";
+                strSearch = strSearch + " and isnull(IsAuditing,0) =" + AppGlobal.StrToInt(vDrAudit).ToString() + " ";
             }
 
             #endregion
@@ -4329,12 +4338,12 @@ namespace Libraries
                                 if (iDueAmount > 0)
                                 {
                                     int _out = 0;
-                                    string oResult = new VelneRo(ContionString_Burst_Charge_Main).HSPR_Fees_InputExcelCheck(AppGlobal.StrToInt(Bp.LoginCommID), iCustTypeName, iCustName, iBuildName, iParkSign, iCostSNum,
+                                    string oResult = new VelneRo(ContionString_Burst_Charge_Main).HSPR_Fees_InputExcelCheck(iICommID, iCustTypeName, iCustName, iBuildName, iParkSign, iCostSNum,
                                         iCostName, AppGlobal.StrToDate(iFeesDate), AppGlobal.StrToDate(FeesStartDate), AppGlobal.StrToDate(FeesEndDate), AppGlobal.StrToDate(FeesPaidDate),
                                         iCheckSign, iDueAmount, Bp.LoginUserCode, out _out);
                                     if (_out == 1)
                                     {
-                                        new VelneRo(ContionString_Burst_Charge_Main).HSPR_Fees_InputExcel(AppGlobal.StrToInt(Bp.LoginCommID), iCustTypeName, iCustName, iBuildName, iParkSign, iCostSNum,
+                                        new VelneRo(ContionString_Burst_Charge_Main).HSPR_Fees_InputExcel(iICommID, iCustTypeName, iCustName, iBuildName, iParkSign, iCostSNum,
                                        iCostName, AppGlobal.StrToDate(iFeesDate), AppGlobal.StrToDate(FeesStartDate), AppGlobal.StrToDate(FeesEndDate), AppGlobal.StrToDate(FeesPaidDate),
                                        iCheckSign, iDueAmount, Bp.LoginUserCode, iHint);
                                     }
