@@ -419,6 +419,7 @@ namespace Libraries
                 #region//JSON解析
                 try
                 {
+                    bool audited = false;
                     String[] arrays = row["FeesRoleCodes"].ToString().Split('#');
                     foreach (var item in arrays)
                     {
@@ -479,6 +480,7 @@ namespace Libraries
                                 new ELBELIA.DBUtility.DbHelperSQLP(Bp.ContionString_Burst_Charge_Main).ExecuteSql(UpStateSql);
 
                                 s = s + row["RoomSign"].ToString() + " 审核成功!<br />";
+                                audited = true;
 
                             }
                             else
@@ -489,6 +491,9 @@ namespace Libraries
 
 
                         }
+                    }
+                    if (audited)
+                    {
                         i++;
                     }
                 }
@@ -599,7 +604,7 @@ namespace Libraries
 
                     if (IsAuditing != "")
                     {
-                        wheresql = wheresql + " and IsAuditing = " + AppGlobal.ChkStr(IsAuditing);
+                        wheresql = wheresql + " and IsAuditing = " + AppGlobal.StrToInt(IsAuditing).ToString();
                     }
 
                     if (AuditTypeName != "")
@@ -1212,7 +1217,7 @@ namespace Libraries
 
                 }
 
-                if (strRole != "" && strRoles.IndexOf(strRole) > 0)
+                if (strRole != "" && strRoles.IndexOf(strRole) > -1)
                 {
                     result = true;
                 }
@@ -1762,7 +1767,7 @@ namespace Libraries
 
                     if (IsAuditing != "")
                     {
-                        wheresql = wheresql + " and IsAuditing = " + AppGlobal.ChkStr(IsAuditing);
+                        wheresql = wheresql + " and IsAuditing = " + AppGlobal.StrToInt(IsAuditing).ToString();
                     }
 
                     if (AuditTypeName != "")
@@ -1847,6 +1852,10 @@ namespace Libraries
                         else
                         {
                             Result = AuditPreAudit_No(Data);
+                        }
+                        if (Result.StartsWith("false|"))
+                        {
+                            return Result;
                         }
                         //修改
                         String UpStateSql = "update PMS_Base..Tb_HSPR_AuditCorpCostItemFeesAuditing set "
@@ -3826,7 +3835,7 @@ namespace Libraries
             }
             if (DrAudit != "")
             {
-                strWhere = strWhere + " and isnull(IsAuditing,0) =" + AppGlobal.ChkStr(DrAudit) + " ";
+                strWhere = strWhere + " and isnull(IsAuditing,0) =" + AppGlobal.StrToInt(DrAudit).ToString() + " ";
             }
 
             //只有审核管理权限的人员才能查询
@@ -3931,7 +3940,7 @@ namespace Libraries
             }
             if (DrAudit != "")
             {
-                strWhere = strWhere + " and isnull(IsAuditing,0) =" + AppGlobal.ChkStr(DrAudit) + " ";
+                strWhere = strWhere + " and isnull(IsAuditing,0) =" + AppGlobal.StrToInt(DrAudit).ToString() + " ";
             }
 
             string SelectTable = "view_HSPR_Contract_Filter";    //要查询的表
@@ -4088,7 +4097,7 @@ namespace Libraries
 
                     if (IsAuditing != "")
                     {
-                        wheresql = wheresql + " and IsAuditing = " + AppGlobal.ChkStr(IsAuditing) + "";
+                        wheresql = wheresql + " and IsAuditing = " + AppGlobal.StrToInt(IsAuditing).ToString() + "";
                     }
 
 
@@ -4606,7 +4615,7 @@ namespace Libraries
                         }
                         else
                         {
-                            wheresql = wheresql + " and IsAuditing = " + AppGlobal.ChkStr(IsAuditing);
+                            wheresql = wheresql + " and IsAuditing = " + AppGlobal.StrToInt(IsAuditing).ToString();
                         }
 
                     }
