@@ -319,7 +319,7 @@ new SqlParameter("@auditName", SqlDbType.VarChar, 1000)};
                 {
                     return "false|数据尚未同步,审核失败!";
                 }
-                string requestPar = @"{""applyTime"":" + applyTime + @",""auditStatus"":2,""createTime"":" + createTime + @",""custCredentialType"":" + custCredentialType + @",""custIdCard"":""" + custIdCard + @""",""custMobile"":""" + custMobile + @""",""custName"":""" + custName + @""",""custType"":" + custType + @",""id"":" + id + @",""isDel"":""" + isDel + @""",""propertyId"":" + propertyId + @",""source"":" + source + @",""sourceId"":" + sourceId + @",""custId"":" + custId + @"}";
+                string requestPar = @"{""applyTime"":" + applyTime + @",""auditStatus"":2,""createTime"":" + createTime + @",""custCredentialType"":" + custCredentialType + @",""custIdCard"":" + JsonConvert.ToString(custIdCard) + @",""custMobile"":" + JsonConvert.ToString(custMobile) + @",""custName"":" + JsonConvert.ToString(custName) + @",""custType"":" + custType + @",""id"":" + id + @",""isDel"":" + JsonConvert.ToString(isDel) + @",""propertyId"":" + propertyId + @",""source"":" + source + @",""sourceId"":" + sourceId + @",""custId"":" + custId + @"}";
 
 
                 string response = HttpHelper.Post(GetWebSettings("identityAudited"), requestPar);
