@@ -1021,7 +1021,7 @@ namespace Libraries
 
             if (Data.Columns.Contains("BeginDate2") && !string.IsNullOrEmpty(dr["BeginDate2"].ToString().Trim()))
             {
-                sbConditon.Append(" and datediff(day,'" + AppGlobal.ChkStr(AppGlobal.StrDateToDate(dr["BeginDate2"].ToString())) + "',BeginDate) >= 0 ");
+                sbConditon.Append(" and datediff(day,'" + AppGlobal.ChkStr(AppGlobal.StrDateToDate(dr["BeginDate2"].ToString())) + "',BeginDate) <= 0 ");
             }
             if (Data.Columns.Contains("ChargeDate1") && !string.IsNullOrEmpty(dr["ChargeDate1"].ToString().Trim()))
             {
@@ -1030,7 +1030,7 @@ namespace Libraries
 
             if (Data.Columns.Contains("ChargeDate2") && !string.IsNullOrEmpty(dr["ChargeDate2"].ToString().Trim()))
             {
-                sbConditon.Append(" and datediff(day,'" + AppGlobal.ChkStr(AppGlobal.StrDateToDate(dr["ChargeDate2"].ToString())) + "',ChargeDate) >= 0 ");
+                sbConditon.Append(" and datediff(day,'" + AppGlobal.ChkStr(AppGlobal.StrDateToDate(dr["ChargeDate2"].ToString())) + "',ChargeDate) <= 0 ");
             }
 
             int totalCount = 0, returnCount = 0;
@@ -1089,7 +1089,7 @@ namespace Libraries
 
             if (Data.Columns.Contains("BeginDate2") && !string.IsNullOrEmpty(dr["BeginDate2"].ToString().Trim()))
             {
-                sbConditon.Append(" and datediff(day,'" + AppGlobal.ChkStr(AppGlobal.StrDateToDate(dr["BeginDate2"].ToString())) + "',ChargeDate) >= 0 ");
+                sbConditon.Append(" and datediff(day,'" + AppGlobal.ChkStr(AppGlobal.StrDateToDate(dr["BeginDate2"].ToString())) + "',ChargeDate) <= 0 ");
             }
 
             if (Data.Columns.Contains("IsChange") && !string.IsNullOrEmpty(dr["IsChange"].ToString().Trim()))
@@ -1876,6 +1876,10 @@ namespace Libraries
                 DataTable dtMerOrderNo = SqlMapper.ExecuteReader(connWeChat_MerOrderNo, sqlWX_MerOrderNo, param: parameterMerOrderNo).ToDataSet().Tables[0];
                 connWeChat_MerOrderNo.Dispose();
                 connWeChat_MerOrderNo.Close();
+                if (dtMerOrderNo.Rows.Count == 0)
+                {
+                    return "false";
+                }
                 DataRow drWX_MerOrderNo = dtMerOrderNo.Rows[0];
                 string memo = drWX_MerOrderNo["Memo"].ToString();
                 decimal PayAmt =Convert.ToDecimal(drWX_MerOrderNo["PayAmt"]);
@@ -1884,6 +1888,10 @@ namespace Libraries
                     PayAmt = PayAmt / 100;
                 }
                 string[] strItems = System.Text.RegularExpressions.Regex.Split(memo, "预存", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                if (strItems.Length < 2)
+                {
+                    return "false";
+                }
                 string sqlWX = "select  top 1 CommID,CustID , RoomID from tb_HSPR_Fees where feesid in (@strCostIDs)";
                 var parameter = new { strCostIDs = strItems[1] };
                 SqlConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
@@ -1991,6 +1999,11 @@ namespace Libraries
                     string SubMerNo = dst.Tables[0].Rows[0]["SubMerNo"].ToString();
                     string Key = dst.Tables[0].Rows[0]["Key"].ToString();
                     bool b = bo.CancelOrder(MerNo, SubMerNo, Key, ID, System.DateTime.Now.ToString("yyyyMMddHHmmss"), "203.0.113.30");
+                    if (!b)
+                    {
+                        dst.Dispose();
+                        return "-1";
+                    }
                     #endregion
                     #region  //2.退款账目确认保存
                     bool isPre = true;
