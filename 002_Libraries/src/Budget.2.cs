@@ -31,8 +31,8 @@ namespace Libraries
                 string BudgetLevel = "";
                 string WayOfValueSelect = "";
 
-                // A missing column or an empty value leaves "" in place. Every filter reaches the
-                // procedure as an empty string, never as DBNull.
+                // A missing column or an empty value leaves "" in place. Every filter except
+                // BudgetLevel reaches the procedure as an empty string; an empty BudgetLevel is sent as DBNull.
                 if (Row.Table.Columns.Contains("BudgetCompany") && Row["BudgetCompany"].ToString() != "")
                 {
                     BudgetCompany = Row["BudgetCompany"].ToString();//预算单位
@@ -62,7 +62,7 @@ namespace Libraries
                 parameters[1].Value = BudgetYear;
                 // BudgetLevel is a string but goes into an Int parameter. ADO.NET converts it when
                 // the command runs, and a failure there ends in the catch, which returns "".
-                parameters[2].Value = BudgetLevel;
+                parameters[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
                 parameters[3].Value = WayOfValueSelect;
 
                 DbHelperSQLP h = new DbHelperSQLP(PubConstant.PrivateConnectionString);
@@ -128,7 +128,7 @@ namespace Libraries
                 };
                 parameters[0].Value = BudgetCompany;
                 parameters[1].Value = BudgetYear;
-                parameters[2].Value = BudgetLevel;
+                parameters[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
                 parameters[3].Value = WayOfValueSelect;
 
                 DbHelperSQLP h = new DbHelperSQLP(PubConstant.PrivateConnectionString);
@@ -188,7 +188,7 @@ namespace Libraries
                 };
                 parameters[0].Value = BudgetCompany;
                 parameters[1].Value = BudgetYear;
-                parameters[2].Value = BudgetLevel;
+                parameters[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
                 parameters[3].Value = WayOfValueSelect;
 
                 DbHelperSQLP h = new DbHelperSQLP(PubConstant.PrivateConnectionString);
@@ -247,7 +247,7 @@ namespace Libraries
                 };
                 parameters[0].Value = BudgetCompany;
                 parameters[1].Value = BudgetYear;
-                parameters[2].Value = BudgetLevel;
+                parameters[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
                 parameters[3].Value = WayOfValueSelect;
 
                 DbHelperSQLP h = new DbHelperSQLP(PubConstant.PrivateConnectionString);
@@ -307,7 +307,7 @@ namespace Libraries
                 };
                 parameters[0].Value = BudgetCompany;
                 parameters[1].Value = BudgetYear;
-                parameters[2].Value = BudgetLevel;
+                parameters[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
                 parameters[3].Value = WayOfValueSelect;
 
                 DbHelperSQLP h = new DbHelperSQLP(PubConstant.PrivateConnectionString);
@@ -747,7 +747,7 @@ namespace Libraries
                 };
                 parameters[0].Value = BudgetCompany;
                 parameters[1].Value = BudgetYear;
-                parameters[2].Value = BudgetLevel;
+                parameters[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
 
                 DbHelperSQLP h = new DbHelperSQLP(PubConstant.PrivateConnectionString);
                 DataSet ds;
