@@ -101,7 +101,7 @@ namespace Libraries
         {
             StringBuilder strTemp = new StringBuilder();
 
-            if (Row.Table.Columns.Contains("BudgetCompany") && !string.IsNullOrEmpty(Row["BudgetCompany"].ToString()))
+            if (Row.Table.Columns.Contains("BudgetCompanyCode") && !string.IsNullOrEmpty(Row["BudgetCompanyCode"].ToString()))
             {
                 strTemp.Append(" and BudgetCompany='" + EscapeSqlValue(Row["BudgetCompanyCode"].ToString()) + "'");
             }
