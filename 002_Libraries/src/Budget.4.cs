@@ -331,7 +331,7 @@ namespace Libraries
             }
             if (Row.Table.Columns.Contains("BudgetProgramId") && !string.IsNullOrEmpty(Row["BudgetProgramId"].ToString()))
             {//搜索条件
-                sb.Append(" and BudgetProgram >= '" + EscapeSqlLiteral(Row["BudgetProgramId"]) + "'");
+                sb.Append(" and BudgetProgram = '" + EscapeSqlLiteral(Row["BudgetProgramId"]) + "'");
             }
 
             if (Row.Table.Columns.Contains("RadioValue") && !string.IsNullOrEmpty(Row["RadioValue"].ToString()) && Row["RadioValue"].ToString() != "0")
