@@ -429,7 +429,7 @@ namespace Libraries
                 var lstCommId = from o in lstCostComm select o.CommId;
                 string strCommIds = string.Join(",", lstCommId.ToArray());
 
-                if (modSubject.SubjectPayService == null || modSubject.SubjectPayService == "")
+                if (modSubject.SubjectPayService == null || modSubject.SubjectPayService == "" || strCommIds == "")
                     return decimal.Parse("0.00");
 
                 if (modSubject.GetValueType == 0)//找对应费用逻辑
@@ -647,7 +647,7 @@ namespace Libraries
         public string GetBudgetImplementDetailList(DataRow Row)
         {
             StringBuilder strSQL = new StringBuilder();
-            if (Row.Table.Columns.Contains("BudgetCompany") && !string.IsNullOrEmpty(Row["BudgetCompany"].ToString()))
+            if (Row.Table.Columns.Contains("BudgetCompanyCode") && !string.IsNullOrEmpty(Row["BudgetCompanyCode"].ToString()))
             {
                 strSQL.Append(" and BudgetCompany='" + Row["BudgetCompanyCode"].ToString().Replace("'", "''") + "'");
             }
