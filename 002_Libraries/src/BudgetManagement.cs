@@ -393,7 +393,7 @@ namespace Libraries
             try
             {
                 // A blank or missing input is passed to the procedure as an empty string, not as
-                // DBNull.
+                // DBNull, except BudgetLevel, which is passed as DBNull when blank.
                 string BudgetCompany = "";//预算单位
                 string BudgetYear = "";//指定年份
                 string BudgetLevel = "";//预算级次
@@ -441,7 +441,7 @@ namespace Libraries
                 dbParameter[1].Value = BudgetYear;
                 // BudgetLevel is a string bound to an Int parameter. The text is converted when
                 // the command runs, and a conversion failure ends in the catch below.
-                dbParameter[2].Value = BudgetLevel;
+                dbParameter[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
                 dbParameter[3].Value = WayOfValueSelect;
                 #endregion
 
@@ -538,7 +538,7 @@ namespace Libraries
                 #region Sql参数赋值
                 dbParameter[0].Value = BudgetCompany;
                 dbParameter[1].Value = BudgetYear;
-                dbParameter[2].Value = BudgetLevel;
+                dbParameter[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
                 dbParameter[3].Value = BudgetProgram;
                 dbParameter[4].Value = BudgetTemplateCode;
                 dbParameter[5].Value = AuditingState;
@@ -619,7 +619,7 @@ namespace Libraries
                 #region Sql参数赋值
                 dbParameter[0].Value = BudgetCompany;
                 dbParameter[1].Value = BudgetYear;
-                dbParameter[2].Value = BudgetLevel;
+                dbParameter[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
                 dbParameter[3].Value = WayOfValueSelect;
                 #endregion
 
@@ -696,7 +696,7 @@ namespace Libraries
                 #region Sql参数赋值
                 dbParameter[0].Value = BudgetCompany;
                 dbParameter[1].Value = BudgetYear;
-                dbParameter[2].Value = BudgetLevel;
+                dbParameter[2].Value = BudgetLevel == "" ? (object)DBNull.Value : BudgetLevel;
                 dbParameter[3].Value = WayOfValueSelect;
                 #endregion
 
