@@ -4089,7 +4089,7 @@ namespace Libraries
             if (row["CommID"].ToString() != "" && row["CommID"].ToString() != null)
             {
                 var arr = AppGlobal.ChkStr(row["CommID"].ToString());
-                strSQL += "and CHARINDEX(CONVERT(varchar(10), CommID), '" + arr + "') > 0";
+                strSQL += "and CHARINDEX(',' + CONVERT(varchar(10), CommID) + ',', ',' + REPLACE('" + arr + "', ' ', '') + ',') > 0";
             }
             //1.绑定时间
             if (row["BeginDate"].ToString() != "" && row["BeginDate"].ToString() != null)
@@ -4124,7 +4124,7 @@ namespace Libraries
             if (row["CommID"].ToString() != "" && row["CommID"].ToString() != null)
             {
                 var arr = AppGlobal.ChkStr(row["CommID"].ToString());
-                strSQL += "and CHARINDEX(CONVERT(varchar(10), CommID), '" + arr + "') > 0";
+                strSQL += "and CHARINDEX(',' + CONVERT(varchar(10), CommID) + ',', ',' + REPLACE('" + arr + "', ' ', '') + ',') > 0";
             }
             //1.绑定时间
             if (row["BeginDate"].ToString() != "" && row["BeginDate"].ToString() != null)

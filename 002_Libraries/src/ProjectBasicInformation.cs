@@ -322,7 +322,7 @@ namespace Libraries
 
             if (row.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(row["CommID"].ToString()))
             {
-                strWhere += " and CHARINDEX(CONVERT(varchar(36),CommID),'" + SqlEscape(row["CommID"].ToString()) + "')>0";
+                strWhere += " and CHARINDEX(',' + CONVERT(varchar(36),CommID) + ',',',' + REPLACE('" + SqlEscape(row["CommID"].ToString()) + "', ' ', '') + ',')>0";
             }
             else
             {
