@@ -1526,11 +1526,11 @@ namespace Libraries
             }
             else
             {
-                strWhere = "Name='" + M_Dictionary.Name + "' and DType='" + SqlStr(M_Dictionary.DType) + "' AND Id !='" + SqlStr(M_Dictionary.Id) + "'";
+                strWhere = "Name='" + M_Dictionary.Name + "' and DType='" + SqlStr(M_Dictionary.DType) + "' AND Id !='" + SqlStr(M_Dictionary.Id) + "' and ISNULL(ISDELETE,0)=0 ";
                 Ds = B_Dictionary.GetList(strWhere).Tables[0];
                 if (Ds.Rows.Count > 0)
                 {
-                    if (Ds.Rows[0]["Name"].ToString() == M_Dictionary.Name && Ds.Rows[0]["Name"].ToString() != Ds.Rows[0]["Name"].ToString())
+                    if (Ds.Rows[0]["Name"].ToString() == M_Dictionary.Name && Ds.Rows[0]["Id"].ToString() != M_Dictionary.Id)
                     {
                         strRet = "同类型的字典名称不能重复！";
                     }
