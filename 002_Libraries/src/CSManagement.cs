@@ -104,7 +104,7 @@ namespace Libraries
                 case "GetSupplierListSel":
                     StrCondition = "";
                     if (Row["SelOrganName"].ToString() != "")
-                        StrCondition += " and (OrganName like '%" + Row["OrganName"].ToString().Replace("'", "''") + "%' OR CommName LIKE '%" + Row["CommName"].ToString().Replace("'", "''") + "%')";
+                        StrCondition += " and (OrganName like '%" + Row["SelOrganName"].ToString().Replace("'", "''") + "%' OR CommName LIKE '%" + Row["SelOrganName"].ToString().Replace("'", "''") + "%')";
                     if (Row["SelBussName"].ToString() != "")
                         StrCondition += " and BussName like '%" + Row["SelBussName"].ToString().Replace("'", "''") + "%'";
                     if (Row["SelContactPhone"].ToString() != "")
