@@ -81,9 +81,9 @@ namespace Libraries
                     }
                     else
                     {
-                        // The update is queued only when both the name and the parent differ from
-                        // the stored values.
-                        if (!parentDepartment.Rows[0]["ZKEDeptname"].ToString().Equals(row["deptname"].ToString()) && !parentDepartment.Rows[0]["ZKEParent"].ToString().Equals(row["parent"].ToString()))
+                        // The update is queued when the name or the parent differs from the
+                        // stored values.
+                        if (!parentDepartment.Rows[0]["ZKEDeptname"].ToString().Equals(row["deptname"].ToString()) || !parentDepartment.Rows[0]["ZKEParent"].ToString().Equals(row["parent"].ToString()))
                         {
                             updatevalues += string.Format(@"update Tb_Sys_Department_ZKEDepartSync set
                                                     ZKEDeptname ='{1}',ZKEParent = '{2}'
@@ -226,13 +226,13 @@ namespace Libraries
 						{
 							try
 							{
-								// SortDepCode fills both ZKEDeptnumbe and ERPDepCode, and DepName
-								// fills both name columns. The new row is therefore already bound
-								// and will be kept by ZKEcoDepartSync.
+								// SortDepCode fills ZKEDeptnumbe and ERPSortDepCode, DepCode fills
+								// ERPDepCode, and DepName fills both name columns. The new row is
+								// therefore already bound and will be kept by ZKEcoDepartSync.
 								string strsql = string.Format(@"insert into Tb_Sys_Department_ZKEDepartSync
                                                                 (DepartID, ZKEDeptnumbe, ZKEDeptname, ZKEParent, ERPDepCode, ERPSortDepCode, ERPDepName, InputTime, InputOperID, IsDelete)
                                                                 values
-                                                                (NEWID(),'{0}','{1}','{4}','{0}','{2}','{1}',getdate(),'{3}',0)", EscapeSqlQuote(SortDepCode), EscapeSqlQuote(DepName), EscapeSqlQuote(SortDepCode), EscapeSqlQuote(LoginUserCode), EscapeSqlQuote(sParent));
+                                                                (NEWID(),'{0}','{1}','{4}','{2}','{0}','{1}',getdate(),'{3}',0)", EscapeSqlQuote(SortDepCode), EscapeSqlQuote(DepName), EscapeSqlQuote(DepCode), EscapeSqlQuote(LoginUserCode), EscapeSqlQuote(sParent));
                                 new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(strsql);
 							}
 							catch (Exception ex)
@@ -362,11 +362,11 @@ namespace Libraries
                         }
                         else
                         {
-                            if (!dtpretPerson.Rows[0]["ZKEPin"].ToString().Equals(row["pin"].ToString()) && !dtpretPerson.Rows[0]["ZKEName"].ToString().Equals(row["name"].ToString()) && !dtpretPerson.Rows[0]["ZKEGender"].ToString().Equals(row["gender"].ToString()) && !dtpretPerson.Rows[0]["ZKEPager"].ToString().Equals(row["pager"].ToString()) && !dtpretPerson.Rows[0]["ZKESyspass"].ToString().Equals(row["syspass"].ToString()) && !dtpretPerson.Rows[0]["ZKEDeptnumbe"].ToString().Equals(row["deptnumbe"].ToString()))
+                            if (!dtpretPerson.Rows[0]["ZKEPin"].ToString().Equals(row["pin"].ToString()) || !dtpretPerson.Rows[0]["ZKEName"].ToString().Equals(row["name"].ToString()) || !dtpretPerson.Rows[0]["ZKEGender"].ToString().Equals(row["gender"].ToString()) || !dtpretPerson.Rows[0]["ZKEPager"].ToString().Equals(row["pager"].ToString()) || !dtpretPerson.Rows[0]["ZKESyspass"].ToString().Equals(row["syspass"].ToString()) || !dtpretPerson.Rows[0]["ZKEDeptnumbe"].ToString().Equals(row["deptnumbe"].ToString()))
                             {
                                 updatevalues += string.Format(@"update Tb_Pm_Person_ZKEcoPersonSync set
-                                                        ZKEPin ='{1}',ZKEName = '{2}',ZKEGender ='{3}',ZKEPager = '{4}',ZKESyspass ='{5}',ZKEDeptnumbe = '{6}',
-                                                         where ZKEPin = '{0}'  and ISNULL(IsDelete,0) = 0;", EscapeSqlQuote(row["pin"]), EscapeSqlQuote(row["name"]), EscapeSqlQuote(row["gender"]), EscapeSqlQuote(row["pager"]), EscapeSqlQuote(row["syspass"]), EscapeSqlQuote(row["deptnumbe"]));
+                                                        ZKEPin ='{1}',ZKEName = '{2}',ZKEGender ='{3}',ZKEPager = '{4}',ZKESyspass ='{5}',ZKEDeptnumbe = '{6}'
+                                                         where ZKEPin = '{0}'  and ISNULL(IsDelete,0) = 0;", EscapeSqlQuote(row["pin"]), EscapeSqlQuote(row["pin"]), EscapeSqlQuote(row["name"]), EscapeSqlQuote(row["gender"]), EscapeSqlQuote(row["pager"]), EscapeSqlQuote(row["syspass"]), EscapeSqlQuote(row["deptnumbe"]));
                             }
                             hascount++;
                             continue;
@@ -631,6 +631,9 @@ namespace Libraries
                         if (jData["items"].ToString() != "")
                         {
                             DataTable dtpretAttBase = JSONHelper.JsonToDataTable_Ex(jData["items"].ToString());
+                            DataSet dsAttBase = new DataSet();
+                            dsAttBase.Tables.Add(dtpretAttBase);
+                            return JSONHelper.ToEasyUiGrid(dsAttBase);
                         }
                         else
                         {
@@ -643,8 +646,7 @@ namespace Libraries
                     }
                 }
             }            
-            // Reached when the login reply parsed to no rows, or when punches were found, since
-            // nothing else is returned on that branch.
+            // Reached when the login reply parsed to no rows.
             return "调用ZKEco登录接口失败";
         }
 
@@ -726,6 +728,10 @@ namespace Libraries
         {
             string dst = "";
             string src = srcText;
+            if (!srcText.StartsWith("\\u", StringComparison.Ordinal))
+            {
+                return srcText;
+            }
             int len = srcText.Length / 6;
             for (int i = 0; i <= len - 1; i++)
             {
