@@ -365,12 +365,12 @@ namespace Libraries
                 try
                 {
                     new Bll_Tb_Pm_SchedulingRestRules().Add(SchedulingRestRulesModel);
+                    flase = "true";
                 }
                 catch
                 {
                     flase = "保存失败!";
                 }
-                flase = "true";
             }
             catch
             {
@@ -421,7 +421,7 @@ namespace Libraries
             sqlfef += @" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";//角色判断
 
             #endregion
-            string SortDepCode = Row["SortDepCode"].ToString();
+            string SortDepCode = Row.Table.Columns.Contains("SortDepCode") ? Row["SortDepCode"].ToString() : string.Empty;
 
             DataTable dt_PlanData = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(string.Format(@"select SchedulingPlanID,DepCode,PersonID,PlanDate,PlanType,PlanTypeValue,day(PlanDate) as Days,MONTH(PlanDate) as Months FROM View_Tb_Pm_SchedulingPlan WHERE YEAR(PlanDate)  = '{0}' and Month(PlanDate)='{1}' {2}", Year, Month, sqlfef)).Tables[0];
 
