@@ -500,7 +500,7 @@ namespace Libraries
                 }
                 catch
                 {
-                    result = string.Format("修改失败,参数异常!{0}", subValues.Split(',')[1]);
+                    result = string.Format("修改失败,参数异常!{0}", subValues);
                     break;
                 }
                 #endregion
@@ -534,11 +534,15 @@ namespace Libraries
             //做批量存储(对人员进行当前月份的值班处理，存储进当前值班出)
             string strsqlResult = string.Empty;
             string subStrsql = string.Empty;
-            string strDetels = " delete Tb_Pm_ShiftOnduty where PersonID='{0}' and DepCode='{1}'";
+            string strDetels = " delete Tb_Pm_ShiftOnduty where PersonID='{0}' and DepCode='{1}' and YEAR(OndutyDate)='{2}' and MONTH(OndutyDate)='{3}'";
             foreach (string subResult in guidArr)
             {
                 //做删除动作在插入动作
-                int dResult = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(string.Format(strDetels, subResult, depCode));
+                int dResult = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(string.Format(strDetels, subResult, depCode, Row["Year"].ToString().Replace("'", "''"), Row["Month"].ToString().Replace("'", "''")));
+                if (string.IsNullOrEmpty(StrsqlValues))
+                {
+                    continue;
+                }
                 subStrsql = string.Format(StrsqlValues.Remove(0, 1), subResult, depCode);
                 strsqlResult = string.Format(@"  insert into Tb_Pm_ShiftOnduty
                                                     (OndutyID,PersonID,DepCode,OndutyDate,InputOperID,InputTime,IsDelete) 
