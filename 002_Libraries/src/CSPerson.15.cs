@@ -24,8 +24,8 @@ namespace Libraries
         /// <returns></returns>
         public string LeaveDetailsGetOrAdd(DataRow Row)
         {
-            // Each row field is passed as a trimmed string, so an empty or DBNull column arrives
-            // as "". Converting it to DateTime or Decimal is left to ADO.NET and the procedure.
+            // Each row field is passed as a trimmed string, except that an empty EndTime or
+            // AddLeaveDay is passed as DBNull. Converting it to DateTime or Decimal is left to ADO.NET and the procedure.
             string reStr = "";
             ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr;
             SqlParameter[] parameters ={
@@ -41,13 +41,13 @@ namespace Libraries
                     };
             parameters[0].Value = Row["PersonID"].ToString().Trim();   //员工Id
             parameters[1].Value = Row["StartTime"].ToString().Trim();   //开始时间
-            parameters[2].Value = Row["EndTime"].ToString().Trim();    // 结束时间
+            parameters[2].Value = Row["EndTime"].ToString().Trim() == "" ? (object)DBNull.Value : Row["EndTime"].ToString().Trim();    // 结束时间
             parameters[3].Value = Row["IsOperationType"].ToString().Trim();  //数据操作类型
             parameters[4].Value = Row["LeaveType"].ToString().Trim();  //离职类型
             parameters[5].Value = Row["DepCode"].ToString().Trim();   //部门编码
             parameters[6].Value = Row["LeaveID"].ToString().Trim(); //离职/复职ID
             parameters[7].Value = Row["LeaveTypeName"].ToString().Trim(); //离职/复职原因
-            parameters[8].Value = Row["AddLeaveDay"].ToString().Trim(); //增加的假期天数
+            parameters[8].Value = Row["AddLeaveDay"].ToString().Trim() == "" ? (object)DBNull.Value : Row["AddLeaveDay"].ToString().Trim(); //增加的假期天数
 
             string sqlStr = "Proc_Tb_Pm_LeaveDetailsGetOrAdd";//插入到数据库的存储过程名
             // Only the first result table of the procedure is returned, serialised as JSON.
@@ -126,7 +126,7 @@ namespace Libraries
         public string ValidateShiftApplication(DataRow Row)
         {
             // ShiftBeginTime must start with a "yyyy-MM" layout. Characters 5–6 give the month and
-            // 0–3 the year, and they are used only to build the message text.
+            // 0–3 the year; they select the plan's month and build the message text.
             string month = Row["ShiftBeginTime"].ToString();
             month = month.Substring(5, 2);
 
@@ -134,7 +134,7 @@ namespace Libraries
             year = year.Substring(0, 4);
             string monthyear = year + "年" + month + "月";
             StringBuilder str = new StringBuilder();
-            str.AppendFormat("select count(*) from Tb_Pm_ShiftPlan  where isnull(isAudit,0)=1 and PersonID='{0}'", EscapeSqlLiteral(Row["PersonId"].ToString()));
+            str.AppendFormat("select count(*) from Tb_Pm_ShiftPlan  where isnull(isAudit,0)=1 and PersonID='{0}' and YearStr = '{1}' and MonthStr = '{2}'", EscapeSqlLiteral(Row["PersonId"].ToString()), int.Parse(year), int.Parse(month));
             // count(*) always returns one row, so GetSingle yields a number here.
             int count = int.Parse(new DbHelperSQLP(PubConstant.PrivateConnectionString).GetSingle(str.ToString()).ToString());
             if (count == 0)
