@@ -125,7 +125,7 @@ namespace Libraries
                         continue;
                     }
 
-                    string strCheckState = " select top 1 * from Tb_Pm_DepartSalarySubmit where DepCodeList LIKE '%' + @PersonId + '%' AND SalaryYear=@SalaryYear  AND SalaryMonth=@SalaryMonth AND (ISNULL(IsCheck,'')='是' OR ISNULL(IsFinalCheck,'')='是' OR ISNULL(CheckState,'')='审核中' OR ISNULL(CheckState,'')='已审核') AND SalaryTemplateId=@SalaryTemplateId";
+                    string strCheckState = " select top 1 * from Tb_Pm_DepartSalarySubmit where DepCodeList LIKE '%' + (SELECT DepCode FROM tb_pm_personlist WHERE Id=@PersonId) + '%' AND SalaryYear=@SalaryYear  AND SalaryMonth=@SalaryMonth AND (ISNULL(IsCheck,'')='是' OR ISNULL(IsFinalCheck,'')='是' OR ISNULL(CheckState,'')='审核中' OR ISNULL(CheckState,'')='已审核') AND SalaryTemplateId=@SalaryTemplateId";
 
                     var CheckState = (Conn.Query<Tb_Pm_DepartSalarySubmit>(strCheckState, new { PersonId = PersonId, SalaryYear = Rows["工资年"].ToString(), SalaryMonth = Rows["工资月"].ToString(), SalaryTemplateId = Rows["SalaryTemplateId"].ToString() }, null, true, null, null)).SingleOrDefault();
                     if (CheckState != null)
@@ -304,7 +304,7 @@ namespace Libraries
 
 
                     //查询当前登录用户,本人及子级及其同级部门是否锁定
-                    DataTable dtCheckState = QuerySalaryImportTable(Conn, "select * from Tb_Pm_DepartSalarySubmit where DepCodeList LIKE '%' + @DepCode + '%' AND SalaryYear=@SalaryYear  AND SalaryMonth=@SalaryMonth AND (ISNULL(IsCheck,'')='是' OR ISNULL(IsFinalCheck,'')='是' OR ISNULL(CheckState,'')='审核中' OR ISNULL(CheckState,'')='已审核')", new { DepCode = modelPersonList.DepCode.ToString(), SalaryYear = Rows["工资年"].ToString(), SalaryMonth = Rows["工资月"].ToString() });
+                    DataTable dtCheckState = QuerySalaryImportTable(Conn, "select * from Tb_Pm_DepartSalarySubmit where DepCodeList LIKE '%' + @DepCode + '%' AND SalaryYear=@SalaryYear  AND SalaryMonth=@SalaryMonth AND (ISNULL(IsCheck,'')='是' OR ISNULL(IsFinalCheck,'')='是' OR ISNULL(CheckState,'')='审核中' OR ISNULL(CheckState,'')='已审核')", new { DepCode = modelPersonList.DepCode, SalaryYear = Rows["工资年"].ToString(), SalaryMonth = Rows["工资月"].ToString() });
                     if (dtCheckState.Rows.Count > 0)
                     {
                         showmsg = Rows["人员姓名"].ToString() + " " + Rows["身份证号"].ToString() + " " + Rows["工资年"].ToString() + Rows["工资月"].ToString() + " 新增工资项目已提交审核,无法新增";
@@ -331,7 +331,7 @@ namespace Libraries
                         DataRow[] drSalaryItem = dtSalaryItem.Select(" Name='" + dt.Columns[i].ColumnName.Replace("'", "''") + "' ");
                         DataTable dsSalarySql = QuerySalaryImportTable(PrivateConn, "select * from view_pm_SalaryGetModel where ISNULL(PersonId,'') = @PersonId AND Name = @Name", new { PersonId = modelPersonList.Id.ToString(), Name = dt.Columns[i].ColumnName });
 
-                        if (drSalaryItem.Length > 0 && dsSalarySql.Rows[0]["CalRule"].ToString() == "固定金额")
+                        if (drSalaryItem.Length > 0 && dsSalarySql.Rows.Count > 0 && dsSalarySql.Rows[0]["CalRule"].ToString() == "固定金额")
                         {
                             string strSalarySubmit = "select * from View_Pm_SalaryTemplateCode where personId='" + modelPersonList.Id + "'";
                             DataSet dsSalarySubmit = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(strSalarySubmit);
