@@ -546,6 +546,7 @@ namespace Libraries
                 StrCondition = StrCondition.Substring(0, StrCondition.Length - 2);
                 StrCondition += ")";
             }
+            string SearchCondition = StrCondition;
            //三个月前月初起在职的人员
             DateTime nowDate =DateTime.Now;
             DateTime lastDate = nowDate.AddMonths(-3);
@@ -556,17 +557,17 @@ namespace Libraries
 
             if (Row["lx"].ToString()== "1")
             {
-                StrCondition =" AND  ISNULL(IsDelete,0)=0 ";
+                StrCondition = SearchCondition + " AND  ISNULL(IsDelete,0)=0 ";
                 StrCondition += " AND  EffectDate >='" + startDate + "' ";
             }
             if (Row["lx"].ToString() == "2")
             {
-                StrCondition = " AND ISNULL(IsDelete,0)=0 ";
+                StrCondition = SearchCondition + " AND ISNULL(IsDelete,0)=0 ";
                 StrCondition += " AND DimissionDate >='" + startDate + "' "; 
             }
             if (Row["lx"].ToString() == "3")
             {
-                StrCondition = " AND ISNULL(IsDelete,0)=0 ";
+                StrCondition = SearchCondition + " AND ISNULL(IsDelete,0)=0 ";
                 StrCondition += " AND  ISNULL(SalaryTemplateName,'')='' ";
             }
 

@@ -60,6 +60,7 @@ namespace Libraries
                 StrWhere = StrWhere.Substring(0, StrWhere.Length - 2);
                 StrWhere += ")";
             }
+            string SearchWhere = StrWhere;
             //取当前年 前三月
             var dateNow = DateTime.Now;
             var threeMonthTime = dateNow.AddMonths(-3);
@@ -73,17 +74,17 @@ namespace Libraries
             StrWhere += $" AND (ISNULL(DimissionDate,'')='' OR  DimissionDate >='{firstDay}'  ) ";
             if (Row["lx"].ToString() == "1")//调薪人员
             {
-                StrWhere = " AND  ISNULL(IsDelete,0)=0 ";
+                StrWhere = SearchWhere + " AND  ISNULL(IsDelete,0)=0 ";
                 StrWhere += $" AND  EffectDate >='{firstDay}' ";
             }
             else if (Row["lx"].ToString() == "2")//离职人员
             {
-                StrWhere = " AND ISNULL(IsDelete,0)=0 ";
+                StrWhere = SearchWhere + " AND ISNULL(IsDelete,0)=0 ";
                 StrWhere += $" AND DimissionDate >='{firstDay}' ";
             }
             else if (Row["lx"].ToString() == "3") //在职人员
             {
-                StrWhere = " AND ISNULL(IsDelete,0)=0 ";
+                StrWhere = SearchWhere + " AND ISNULL(IsDelete,0)=0 ";
                 StrWhere += " AND  ISNULL(SalaryTemplateName,'')='' ";
             }
 
