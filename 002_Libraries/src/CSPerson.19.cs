@@ -195,7 +195,8 @@ namespace Libraries
             IDbConnection Conn = new SqlConnection(Bp.LoginSQLConnStr);
             using (Conn)
             {
-                IDbTransaction tx = Conn.BeginTransaction();
+                Conn.Open();
+                IDbTransaction tx = null;
                 try
                 {
                     string markID = System.Guid.NewGuid().ToString("N");
@@ -252,13 +253,14 @@ NEWID()
 from Tb_Pm_PersonCheckWorkMonthStatistics_Temp";
 
 
-                    Conn.Execute(Sql, period);
-                    Conn.Execute(Sql1, period);
+                    tx = Conn.BeginTransaction();
+                    Conn.Execute(Sql, period, tx);
+                    Conn.Execute(Sql1, period, tx);
                     tx.Commit();
                 }
                 catch (Exception ex)
                 {
-                    tx.Rollback();
+                    tx?.Rollback();
                     result = ex.Message.ToString();
                     return result;
                 }
