@@ -177,10 +177,10 @@ namespace Libraries
                     if (lzrsnum > 0)
                     {
                         string rolevvv = "  SELECT aa.SortDepCode AS Sort,rr.Code AS RoleCode,rr.TypeName AS RoleName ";
-                        rolevvv = rolevvv + " ,(SELECT COUNT(c.id) FROM Tb_Pm_PersonList c WHERE c.Id = bb.Id and c.DimissionDate >= '" + TJBeginDate + "' AND ";
-                        rolevvv = rolevvv + "  c.DimissionDate <= '" + TJEndDate + "') AS LostNum ";
-                        rolevvv = rolevvv + " ,(SELECT COUNT(f.id) FROM Tb_Pm_PersonList f WHERE f.Id = bb.Id and f.EntryDate >= '" + TJBeginDate + "' AND ";
-                        rolevvv = rolevvv + "  f.EntryDate <= '" + TJEndDate + "') AS EntryNum ";
+                        rolevvv = rolevvv + " ,SUM(CASE WHEN bb.DimissionDate >= '" + TJBeginDate + "' AND ";
+                        rolevvv = rolevvv + "  bb.DimissionDate <= '" + TJEndDate + "' THEN 1 ELSE 0 END) AS LostNum ";
+                        rolevvv = rolevvv + " ,SUM(CASE WHEN bb.EntryDate >= '" + TJBeginDate + "' AND ";
+                        rolevvv = rolevvv + "  bb.EntryDate <= '" + TJEndDate + "' THEN 1 ELSE 0 END) AS EntryNum ";
                         rolevvv = rolevvv + "  FROM dbo.Tb_Pm_PersonList bb ";
                         rolevvv = rolevvv + " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode ";
                         rolevvv = rolevvv + " LEFT OUTER JOIN tb_pm_personrole rr ON rr.Code = bb.RoleCode ";
@@ -194,7 +194,7 @@ namespace Libraries
                         {
                             rolevvv = rolevvv + " AND aa.SortDepCode = '" + row1["Sort"].ToString() + "'";
                         }
-                        rolevvv = rolevvv + " GROUP BY rr.TypeName, aa.SortDepCode ,bb.Id,rr.Code";
+                        rolevvv = rolevvv + " GROUP BY rr.TypeName, aa.SortDepCode ,rr.Code";
                         #region
                         qmzzrsstr = " SELECT COUNT(bb.id) FROM dbo.Tb_Pm_PersonList bb " +
                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
@@ -226,7 +226,7 @@ namespace Libraries
                                     rorw["PersonNum"] = DepartmentPerson.Rows[0]["PersonNum"];
                                     rorw["RealNum"] = DepartmentPerson.Rows[0]["RealNum"];
                                     rorw["LostNum"] = DepartmentPerson.Rows[0]["LostNum"];
-                                    rorw["LostPoint"] = Math.Round((Convert.ToDecimal(DepartmentPerson.Rows[0]["LostNum"]) / Convert.ToDecimal(DepartmentPerson.Rows[0]["PersonNum"])) * 100, 2) + "%";
+                                    rorw["LostPoint"] = Convert.ToDecimal(DepartmentPerson.Rows[0]["PersonNum"]) != 0 ? Math.Round((Convert.ToDecimal(DepartmentPerson.Rows[0]["LostNum"]) / Convert.ToDecimal(DepartmentPerson.Rows[0]["PersonNum"])) * 100, 2) + "%" : "0.0%";
                                 }
 
                                 if (sortj > 9)
@@ -243,7 +243,7 @@ namespace Libraries
                                 rorw["lzrstotal"] = dr["LostNum"]   == null ? "" : dr["LostNum"].ToString();
                                 rorw["rzrstotal"] = dr["EntryNum"]  == null ? "" : dr["EntryNum"].ToString();
                                 var qmzzrsnum1 = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(string.Format(qmzzrsstr + " and bb.RoleCode='" + (dr["RoleCode"] == null ? "" : dr["RoleCode"].ToString()) + "'", TJEndDate)).ToString());
-                                var lzrsnum1 = AppGlobal.StrToDec(dr["EntryNum"] == null ? "" : dr["EntryNum"].ToString());
+                                var lzrsnum1 = AppGlobal.StrToDec(dr["LostNum"] == null ? "" : dr["LostNum"].ToString());
                                 rorw["qmzzrstotal"] = qmzzrsnum1;
                                 if (qmzzrsnum1 > 0 && lzrsnum1 > 0)
                                 {
@@ -297,17 +297,17 @@ namespace Libraries
                                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                                                 " ISNULL(bb.IsDelete,0) = 0  " +
                                                 "   AND(ISNULL(DimissionDate, '') = '' OR  DimissionDate > '" + EndDate + "') AND bb.EntryDate <  '" + EndDate + "' " +
-                                                " AND aa.SortDepCode = '" + row1["Sort"].ToString() + "' ";
+                                                " AND aa.SortDepCode like '" + row1["Sort"].ToString() + "%' ";
                             lzrsstr = " SELECT COUNT(bb.id) FROM dbo.Tb_Pm_PersonList bb " +
                                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                                                 " ISNULL(bb.IsDelete,0) = 0  " +
                                                 " AND (DimissionDate >= '" + BeginDate + "' AND  DimissionDate <= '" + EndDate + "') " +
-                                                " AND aa.SortDepCode = '" + row1["Sort"].ToString() + "' ";
+                                                " AND aa.SortDepCode like '" + row1["Sort"].ToString() + "%' ";
                             rzrsstr = " SELECT COUNT(bb.id) FROM dbo.Tb_Pm_PersonList bb " +
                                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                                                 " ISNULL(bb.IsDelete,0) = 0  " +
                                                 " AND (EntryDate >= '" + BeginDate + "' AND  EntryDate <= '" + EndDate + "') " +
-                                                " AND aa.SortDepCode = '" + row1["Sort"].ToString() + "' ";
+                                                " AND aa.SortDepCode like '" + row1["Sort"].ToString() + "%' ";
                             qmzzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr).ToString());
                             lzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(lzrsstr).ToString());
                             rzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(rzrsstr).ToString());
