@@ -323,7 +323,7 @@ namespace Libraries
             // The type filter is applied only when the row has no DepName column.
             if (Row.Table.Columns.Contains("CertificateType") && Row["CertificateType"].ToString() != "" && !Row.Table.Columns.Contains("DepName"))
             {
-                SqlWhere += "and Name = '" + EscapeSqlLiteral(Row["CertificateType"].ToString()) + "'";
+                SqlWhere += "and CertificateType = '" + EscapeSqlLiteral(Row["CertificateType"].ToString()) + "'";
             }
 
 
