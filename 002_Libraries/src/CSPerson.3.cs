@@ -363,12 +363,12 @@ namespace Libraries
                          //求和统计
                          if (i < dttmp.Columns.Count)
                          {
-                             monthcount1 = monthcount1 + Convert.ToDouble(dttmp.Rows[j][i].ToString());
+                             monthcount1 = monthcount1 + Convert.ToDouble(dttmp.Rows[j][i].ToString().TrimEnd('%'));
                          }
                          //比例字段加百分号
                          if (i == dttmp.Columns.Count-1)
                          {
-                            dttmp.Rows[j][i] = dttmp.Rows[j][i] + "%";
+                            dttmp.Rows[j][i] = dttmp.Rows[j][i].ToString().TrimEnd('%') + "%";
                          }
                      }
                  }
