@@ -276,10 +276,10 @@ namespace Libraries
                 string RoleCode = Row["RoleCode"].ToString().Trim();
                 if (RoleCode.Contains(","))
                 {
-                    StrCondition = StrCondition + " AND RoleCode in (" + RoleCode + ") ";
+                    StrCondition = StrCondition + " AND RoleCode in (" + QuoteRoleCodeList(RoleCode) + ") ";
                 }
                 else
-                    StrCondition = StrCondition + " AND RoleCode =" + RoleCode;
+                    StrCondition = StrCondition + " AND RoleCode =" + QuoteRoleCodeList(RoleCode);
             }
 
             if (Row.Table.Columns.Contains("SalaryId") && !string.IsNullOrEmpty(Row["SalaryId"].ToString()))
@@ -384,10 +384,10 @@ namespace Libraries
                 string RoleCode = Row["RoleCode"].ToString().Trim();
                 if (RoleCode.Contains(","))
                 {
-                    StrCondition = StrCondition + " AND RoleCode in (" + RoleCode + ") ";
+                    StrCondition = StrCondition + " AND RoleCode in (" + QuoteRoleCodeList(RoleCode) + ") ";
                 }
                 else
-                    StrCondition = StrCondition + " AND RoleCode =" + RoleCode;
+                    StrCondition = StrCondition + " AND RoleCode =" + QuoteRoleCodeList(RoleCode);
             }
 
             if (Row.Table.Columns.Contains("SalaryId") && !string.IsNullOrEmpty(Row["SalaryId"].ToString()))
@@ -412,6 +412,16 @@ namespace Libraries
                 , Convert.ToInt32(Row["rows"].ToString()), "View_Tb_Pm_PunishmentManage_Filter", "CheckDate,Pid", 1);
             string Json = JSONHelper.ToEasyUiGrid(ds);
             return Json;
+        }
+
+        private string QuoteRoleCodeList(string RoleCode)
+        {
+            string[] Codes = RoleCode.Split(new char[] { ',' });
+            for (int i = 0; i < Codes.Length; i++)
+            {
+                Codes[i] = "'" + Codes[i].Trim().Trim('\'').Replace("'", "''") + "'";
+            }
+            return string.Join(",", Codes);
         }
     }
 
