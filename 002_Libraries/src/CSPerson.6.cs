@@ -312,7 +312,7 @@ namespace Libraries
                         if (upTab.Columns.Contains("记入工资年月") && !String.IsNullOrEmpty(upTab.Rows[i]["记入工资年月"].ToString()))
                             model.SalaryMonth = Convert.ToDateTime(AppGlobal.StrToStr(upTab.Rows[i]["记入工资年月"].ToString())).ToString("yyyy-MM"); //记入工资年月
 
-                        Tb_Pm_SalaryData modelSalary = conn.Query<Tb_Pm_SalaryData>("select top 1 * from Tb_Pm_SalaryData where  PersonId='" + modelPerson.Id.ToString() + "' AND SalaryYear='" + dtCheck.Year.ToString() + "' AND SalaryMonth='" + dtCheck.Month.ToString() + "' ").SingleOrDefault();
+                        Tb_Pm_SalaryData modelSalary = conn.Query<Tb_Pm_SalaryData>("select top 1 * from Tb_Pm_SalaryData where ISNULL(IsDelete,0)=0 and PersonId='" + modelPerson.Id.ToString() + "' AND SalaryYear='" + dtCheck.Year.ToString() + "' AND SalaryMonth='" + dtCheck.Month.ToString() + "' ").SingleOrDefault();
 
                         if (modelSalary != null)
                         {
