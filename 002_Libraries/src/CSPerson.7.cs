@@ -96,13 +96,13 @@ namespace Libraries
                     string EndDate = Statisticsyear + "/01/01";//默认结束值
                     if (Data.Columns.Contains("StartDate") && Row["StartDate"].ToString() != "")//申请日期起始值
                     {
-                        getRewardPunishmentStatisticsColoumWhere += " AND CheckDate >= '" + Row["StartDate"].ToString() + "'";
+                        getRewardPunishmentStatisticsColoumWhere += " AND CheckDate >= '" + AppGlobal.ChkStr(Row["StartDate"].ToString()) + "'";
                     }
                     else
                         getRewardPunishmentStatisticsColoumWhere += " AND  CheckDate >= '" + StartDate + "'";
                     if (Data.Columns.Contains("EndDate") && Row["EndDate"].ToString() != "")//申请日期结束值
                     {
-                        getRewardPunishmentStatisticsColoumWhere += " AND  CheckDate <= '" + Row["EndDate"].ToString() + "'";
+                        getRewardPunishmentStatisticsColoumWhere += " AND  CheckDate <= '" + AppGlobal.ChkStr(Row["EndDate"].ToString()) + "'";
                     }
                     else
                         getRewardPunishmentStatisticsColoumWhere += " AND CheckDate <= '" + EndDate + "'";
@@ -111,22 +111,22 @@ namespace Libraries
                         string statisticsDepCode = "";
                         if (Row["DepCode"].ToString()[0].ToString() == ",")
                         {
-                            statisticsDepCode = Row["DepCode"].ToString().Trim().Substring(1, Row["DepCode"].ToString().Trim().Length);
-                            getRewardPunishmentStatisticsColoumWhere += " and charindex(DepCode,'" + statisticsDepCode + "')>0 ";
+                            statisticsDepCode = Row["DepCode"].ToString().Trim().Substring(1);
+                            getRewardPunishmentStatisticsColoumWhere += " and charindex(DepCode,'" + AppGlobal.ChkStr(statisticsDepCode) + "')>0 ";
                         }
                         else
                         {
                             statisticsDepCode = Row["DepCode"].ToString().Trim();
-                            getRewardPunishmentStatisticsColoumWhere += " and (SORTDEPCODE LIKE '" + statisticsDepCode + "%') ";
+                            getRewardPunishmentStatisticsColoumWhere += " and (SORTDEPCODE LIKE '" + AppGlobal.ChkStr(statisticsDepCode) + "%') ";
                         }
                     }
                     if (Data.Columns.Contains("PersonId") && Row["PersonId"].ToString() != "")//申请人
                     {
-                        getRewardPunishmentStatisticsColoumWhere += " AND  PersonId ='" + Row["PersonId"].ToString() + "'";
+                        getRewardPunishmentStatisticsColoumWhere += " AND  PersonId ='" + AppGlobal.ChkStr(Row["PersonId"].ToString()) + "'";
                     }
                     if (Data.Columns.Contains("RoleCode") && Row["RoleCode"].ToString() != "")//人员类型
                     {
-                        getRewardPunishmentStatisticsColoumWhere += " AND RoleCode='" + Row["RoleCode"].ToString() + "'";
+                        getRewardPunishmentStatisticsColoumWhere += " AND RoleCode='" + AppGlobal.ChkStr(Row["RoleCode"].ToString()) + "'";
                     }
                     strRev = getRewardPunishmentStatisticsColoum(getRewardPunishmentStatisticsColoumWhere);  //奖惩统计
                     break;
@@ -139,34 +139,33 @@ namespace Libraries
                     if (Data.Columns.Contains("StartDate") && Row["StartDate"].ToString() != "")//申请日期起始值
                     {
                         RpStartDate = Row["StartDate"].ToString().Trim();
-                        RewardPunishmentStatisticsWhere.Append(" AND  CONVERT(datetime,RegDate) >= '" + Row["StartDate"].ToString() + "'");
+                        RewardPunishmentStatisticsWhere.Append(" AND  CONVERT(datetime,RegDate) >= '" + AppGlobal.ChkStr(Row["StartDate"].ToString()) + "'");
                     }
                     if (Data.Columns.Contains("EndDate") && Row["EndDate"].ToString() != "")//申请日期结束值
                     {
                         RpEndDate = Row["EndDate"].ToString().Trim();
-                        RewardPunishmentStatisticsWhere.Append(" AND  CONVERT(datetime,RegDate) <= '" + Row["EndDate"].ToString() + "'");
+                        RewardPunishmentStatisticsWhere.Append(" AND  CONVERT(datetime,RegDate) <= '" + AppGlobal.ChkStr(Row["EndDate"].ToString()) + "'");
                     }
                     if (Data.Columns.Contains("DepCode") && Row["DepCode"].ToString().Trim() != "01" && Row["DepCode"].ToString().Trim() != "")//部门
                     {
                         if (Row["DepCode"].ToString()[0].ToString() == ",")//如果为默认部门，直接加，不为默认部门，去掉前面的逗号 
                         {
-                            DepCode = Row["DepCode"].ToString().Trim().Substring(1, Row["DepCode"].ToString().Trim().Length);
+                            DepCode = Row["DepCode"].ToString().Trim().Substring(1);
                         }
                         else
                         {
                             DepCode = Row["DepCode"].ToString().Trim();
                         }
-                        RewardPunishmentStatisticsWhere.Append(" AND   (SORTDEPCODE LIKE '" + DepCode + "%') ");
+                        RewardPunishmentStatisticsWhere.Append(" AND   (SORTDEPCODE LIKE '" + AppGlobal.ChkStr(DepCode) + "%') ");
                     }
                     if (Data.Columns.Contains("PersonId") && Row["PersonId"].ToString() != "")//申请人
                     {
-                        RpEndDate = Row["PersonId"].ToString().Trim();
-                        RewardPunishmentStatisticsWhere.Append(" AND PersonId='" + Row["PersonId"].ToString() + "'");
+                        RewardPunishmentStatisticsWhere.Append(" AND PersonId='" + AppGlobal.ChkStr(Row["PersonId"].ToString()) + "'");
                     }
                     if (Data.Columns.Contains("RoleCode") && Row["RoleCode"].ToString() != "")//人员类型
                     {
                         RoleCode = Row["RoleCode"].ToString().Trim();
-                        RewardPunishmentStatisticsWhere.Append(" AND RoleCode='" + Row["RoleCode"].ToString() + "'");
+                        RewardPunishmentStatisticsWhere.Append(" AND RoleCode='" + AppGlobal.ChkStr(Row["RoleCode"].ToString()) + "'");
                     }
                     if (Data.Columns.Contains("StatisticType") && Row["StatisticType"].ToString() != "")//统计类型（1、奖惩年度统计 2、奖惩类别统计 3、奖惩原因统计 4、员工个人统计）
                     {
@@ -619,7 +618,7 @@ namespace Libraries
                     strRev = "false";
                     string checksql = "SELECT count(*) FROM Tb_Pm_PersonList inner join Tb_Pm_PersonRole on Tb_Pm_PersonList.RoleCode = Tb_Pm_PersonRole.Code where Tb_Pm_PersonRole.SortCode=@SortCode";
                     DataTable checkDs = QueryWithParameters(PubConstant.PrivateConnectionString, checksql, new { SortCode = Row["SortCode"].ToString() }).Tables[0];
-                    if (checkDs.Rows.Count > 0)
+                    if (checkDs.Rows.Count > 0 && Convert.ToInt32(checkDs.Rows[0][0]) > 0)
                     {
                         strRev = "true";
                     }
@@ -1053,7 +1052,7 @@ namespace Libraries
                             {
                                 if (!string.IsNullOrEmpty(kjType))
                                 {
-                                    var tt = B_Dictionary.GetList(" Name like '" + kjType + "%'").Tables[0];
+                                    var tt = B_Dictionary.GetList(" Name like '" + AppGlobal.ChkStr(kjType) + "%'").Tables[0];
                                     if (tt.Rows.Count > 0)
                                     {
                                         kjTypeListNew = kjTypeListNew + tt.Rows[0]["id"] + ",";
@@ -1353,7 +1352,7 @@ namespace Libraries
                     string BankAccount = Row["BankAccount"].ToString();
                     if (!string.IsNullOrEmpty(BankAccount))
                     {
-                        DataTable AccountIsTable = B_PersonList.GetList(" BankAccount='" + BankAccount + "'").Tables[0];
+                        DataTable AccountIsTable = B_PersonList.GetList(" BankAccount='" + AppGlobal.ChkStr(BankAccount) + "'").Tables[0];
                         if (AccountIsTable.Rows.Count > 0)
                         {
                             strRev = "true";
@@ -1762,10 +1761,11 @@ namespace Libraries
                         for (int i = 0; i < arrayDpCode.Length; i++)
                         {
                             if (i == 0)
-                                where = where + " AND (SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(Row["DepCode"].ToString().Trim()) + "%') ";
+                                where = where + " AND ((SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(arrayDpCode[i].Trim()) + "%') ";
                             else
-                                where = where + " OR (SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(Row["DepCode"].ToString().Trim()) + "%') ";
+                                where = where + " OR (SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(arrayDpCode[i].Trim()) + "%') ";
                         }
+                        where = where + ")";
                     }
                     where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
                     where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
@@ -2293,9 +2293,9 @@ namespace Libraries
                         for (int i = 0; i < arrayDpCode.Length; i++)
                         {
                             if (i == 0)
-                                where = where + "(SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(Data.Rows[0]["DepCode"].ToString().Trim()) + "%') ";
+                                where = where + "(SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(arrayDpCode[i].Trim()) + "%') ";
                             else
-                                where = where + " OR (SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(Data.Rows[0]["DepCode"].ToString().Trim()) + "%') ";
+                                where = where + " OR (SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(arrayDpCode[i].Trim()) + "%') ";
                         }
                         where = where + ")";
                     }
@@ -2634,7 +2634,7 @@ namespace Libraries
                     {
                         List<Tb_Pm_SalaryData> lstSalaryData = new List<Tb_Pm_SalaryData>();
                         Bll_Tb_Pm_SalaryData bllTm = new Bll_Tb_Pm_SalaryData();
-                        lstSalaryData = bllTm.GetModelList(" PersonId ='" + Row["Id"].ToString() + "' And SalaryYear='" + Row["SalaryYear"].ToString() + "'  And SalaryMonth='" + Row["SalaryMonth"].ToString() + "' And SalaryTemplateId='" + Row["SalaryTemplateCode"].ToString() + "' ");
+                        lstSalaryData = bllTm.GetModelList(" PersonId ='" + AppGlobal.ChkStr(Row["Id"].ToString()) + "' And SalaryYear='" + AppGlobal.ChkStr(Row["SalaryYear"].ToString()) + "'  And SalaryMonth='" + AppGlobal.ChkStr(Row["SalaryMonth"].ToString()) + "' And SalaryTemplateId='" + AppGlobal.ChkStr(Row["SalaryTemplateCode"].ToString()) + "' ");
                         if (lstSalaryData.Count > 0)
                         {
                             if (lstSalaryData[0].IsDepartCheck == "是")//查询是否部门审核
@@ -3292,7 +3292,7 @@ namespace Libraries
                     ZkEcoFilter.Append("AND isnull( IsDelete,0)=0");
                     if (Data.Columns.Contains("PersonID") && Row["PersonID"].ToString().Trim() != "")//员工ID
                     {
-                        ZkEcoFilter.AppendFormat(" AND PersonID='{0}'", Row["PersonID"].ToString().Trim());
+                        ZkEcoFilter.AppendFormat(" AND PersonID='{0}'", AppGlobal.ChkStr(Row["PersonID"].ToString().Trim()));
                     }
 
                     DataSetEasyUiJson = BaseGetData.GetList(Bp.LoginSQLConnStr, out rows, out records, ZkEcoFilter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " Name", 1, "Tb_Pm_ZkEcoSetWorkCardSetting", "IID");
