@@ -383,9 +383,10 @@ namespace Libraries
                                 else
                                 {
 
-                                    // The token is written in place of this item. The item's own
-                                    // name is not added here.
+                                    // The token is written in front of this item, followed by the
+                                    // item's own name.
                                     sbColomms.Append("!" + MergeColumns + "|" + MergeName + "!" + ",");
+                                    sbColomms.Append(dt.Rows[i]["Name"] + ",");
                                     IsSetNewColoum = true;
                                 }
 
@@ -404,9 +405,8 @@ namespace Libraries
                     }
                     ELBELIA.Model.Pm.Tb_Pm_SalaryMegerColoums Model = new Tb_Pm_SalaryMegerColoums();
 
-                    // This is true when every item was part of the merge, or when every item sorts
-                    // at or before newSort. The second case also loses those names, because they
-                    // were appended to sbColomms.
+                    // This is true when every item was part of the merge. When no remaining item
+                    // sorts after newSort, the merged token is added at the end instead.
                     if (sbColomms.ToString().Trim() == "")
                     {
                         sbColomms.Append("SalaryMonth,Name,DepName,!" + MergeColumns + "|" + MergeName + "!" + ",");
@@ -416,6 +416,10 @@ namespace Libraries
                     }
                     else
                     {
+                        if (!IsSetNewColoum)
+                        {
+                            sbColomms.Append("!" + MergeColumns + "|" + MergeName + "!" + ",");
+                        }
                         // The three fixed columns always lead the layout. For example,
                         // "SalaryMonth,Name,DepName,Base,!X+Y|Total!".
                         Model.SalaryColoums = "SalaryMonth,Name,DepName," + sbColomms.ToString(0, sbColomms.ToString().Length - 1);
