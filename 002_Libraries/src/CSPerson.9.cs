@@ -70,10 +70,11 @@ namespace Libraries
             {
                 for (int j = 0; j < dt2.Rows.Count; j++)
                 {
-                    if (dt2.Rows[j]["DictionaryName"] == dt.Rows[i]["DictionaryName"])
+                    if (Equals(dt2.Rows[j]["DictionaryName"], dt.Rows[i]["DictionaryName"]))
                     {
-                        dt2.Rows[j].Delete();
+                        dt2.Rows.RemoveAt(j);
                         dt3.ImportRow(dt.Rows[i]);
+                        break;
                     }
                 }
             }
