@@ -687,7 +687,6 @@ namespace Libraries
                     m.NightShiftTime = null;
                     m.NightShiftTimeRegionBeginTime = null;
                     m.NightShiftTimeRegionEndTime = null;
-                    totalHours = 0;
                 }
                 m.LongWorkingTime = Math.Round(totalHours, 1);
                 m.AddUserID = Bp.LoginUserCode;

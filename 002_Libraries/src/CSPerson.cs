@@ -141,7 +141,6 @@ namespace Libraries
                     M_ChargeMode.IsNightShiftgCrossDay = 0;
                     M_ChargeMode.NightShiftTimeRegionBeginTime = null;
                     M_ChargeMode.NightShiftTimeRegionEndTime = null;
-                    totalHours = 0;
 
                 }
                 #endregion
@@ -256,6 +255,10 @@ namespace Libraries
             // Every single quote in the statement becomes the token *9* before it is stored in
             // @ExecuteSQL. The token has to be turned back into quotes before the text can run as
             // SQL.
+            if (execsql.Contains("*9*"))
+            {
+                return "";
+            }
             execsql = execsql.Replace("'", "*9*");
             SqlParameter[] param = { 
                                        new SqlParameter("@UserCode",SqlDbType.NVarChar,36),

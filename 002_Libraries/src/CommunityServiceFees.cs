@@ -246,6 +246,10 @@ namespace Libraries
                       + AppGlobal.StrToInt(dr["ChargeMode"].ToString()).ToString() + "' ,@RegionSNum='"
                       + dr["RegionSNums"].ToString().Replace("'", "''") + "'";
             }
+            if (exc.Replace("'", "*9*").Replace("*9*", "'") != exc)
+            {
+                throw new ArgumentException("统计参数包含无法传递的字符");
+            }
             // Single quotes are swapped for "*9*" so the inner EXEC can sit inside the outer
             // @ExecuteSQL literal; the reader must turn them back before running it.
             exc = exc.Replace("'", "*9*");
