@@ -215,8 +215,8 @@ namespace Libraries
                         new SqlParameter("@EndTime",System.Data.SqlDbType.DateTime),
                     };
                     P[0].Value = Bp.LoginCommID;
-                    P[1].Value = BeginTime;
-                    P[2].Value = EndTime;
+                    P[1].Value = BeginTime == "" ? (object)DBNull.Value : BeginTime;
+                    P[2].Value = EndTime == "" ? (object)DBNull.Value : EndTime;
                     DbHelperSQLP dbHelper = new DbHelperSQLP(PubConstant.PrivateConnectionString);
                     Ds = dbHelper.RunProcedure("Proc_ParkingTemporyInfo", P, "RetDataSet");
                     result = JSONHelper.FromDataTable(Ds.Tables[0]);
@@ -231,6 +231,7 @@ namespace Libraries
                     {
                         Sbr.Append(" and inTime <='" + dr["EndTime"].ToString().Replace("'", "''") + "'");
                     }
+                    Sbr.Append(" and CommID=" + Bp.LoginCommID);
                     szView = "View_HSPR_TempParkingFilter";
                     Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out TotalPageCound, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CommID", 0, szView, "CommID");
                     result = JSONHelper.ToEasyUiGrid(Ds);

@@ -90,6 +90,7 @@ namespace Libraries.逻辑.基础管理.车位管理
 
                     break;
                 case "ParkingHandDetailSeachStop":
+                    where += " and CommID = " + Bp.LoginCommID;
                     if (!string.IsNullOrEmpty(Row["BeginTime"].ToString()))
                     {
                         where += " and exitTime >='" + Row["BeginTime"].ToString().Replace("'", "''") + "'";
@@ -121,8 +122,8 @@ namespace Libraries.逻辑.基础管理.车位管理
 					new SqlParameter("@EndTime", SqlDbType.DateTime)
 					};
                     parameter[0].Value = Bp.LoginCommID;
-                    parameter[1].Value = beginTime;
-                    parameter[2].Value = endTime;
+                    parameter[1].Value = beginTime == "" ? (object)DBNull.Value : beginTime;
+                    parameter[2].Value = endTime == "" ? (object)DBNull.Value : endTime;
 
                     DbHelperSQLP dhs = new DbHelperSQLP(PubConstant.PrivateConnectionString);
                     ds = dhs.RunProcedure("Proc_ParkingTemporyInfo", parameter, "RetDataSet");
