@@ -480,7 +480,7 @@ namespace Libraries
                     tepl = tepl.Replace("{业主签名}", dr["AgreementOwnerAutograph"].ToString());
                     tepl = tepl.Replace("{经办人签名}", dr["AgreementAgentAutograph"].ToString());
                     var ownerDate = dr["AgreementOwnerAutographDate"].ToString();
-                    tepl = tepl.Replace("{经办人签名}", string.IsNullOrEmpty(ownerDate) ? "" : DateTime.Parse(ownerDate).ToString("yyyy-MM-dd"));
+                    tepl = tepl.Replace("{业主签名日期}", string.IsNullOrEmpty(ownerDate) ? "" : DateTime.Parse(ownerDate).ToString("yyyy-MM-dd"));
                     var agentDate = dr["AgreementAgentAutographDate"].ToString();
                     tepl = tepl.Replace("{经办人签名日期}", string.IsNullOrEmpty(agentDate) ? "" : DateTime.Parse(agentDate).ToString("yyyy-MM-dd"));
                 }
@@ -514,7 +514,7 @@ namespace Libraries
                     tepl = tepl.Replace("{业主签名}", dr["AgreementOwnerAutograph"].ToString());
                     tepl = tepl.Replace("{经办人签名}", dr["AgreementAgentAutograph"].ToString());
                     var ownerDate = dr["AgreementOwnerAutographDate"].ToString();
-                    tepl = tepl.Replace("{经办人签名}", string.IsNullOrEmpty(ownerDate) ? "" : DateTime.Parse(ownerDate).ToString("yyyy-MM-dd"));
+                    tepl = tepl.Replace("{业主签名日期}", string.IsNullOrEmpty(ownerDate) ? "" : DateTime.Parse(ownerDate).ToString("yyyy-MM-dd"));
                     var agentDate = dr["AgreementAgentAutographDate"].ToString();
                     tepl = tepl.Replace("{经办人签名日期}", string.IsNullOrEmpty(agentDate) ? "" : DateTime.Parse(agentDate).ToString("yyyy-MM-dd"));
                 }
