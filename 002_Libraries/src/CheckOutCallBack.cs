@@ -134,9 +134,10 @@ namespace Libraries
                 DataTable dtWepd = Bll_Tb_Mt_WeightedAverage.GetList("WareHouseId='"
                 + SqlEscape(rows["WareHouseId"].ToString()) + "' AND MaterialId='"
                 + SqlEscape(rows["MaterialId"].ToString()) + "'").Tables[0];
-                // This assumes a weighted-average row already exists for the warehouse and
-                // material. If GetList returns no rows, Rows[0] throws and later lines keep their
-                // old price.
+                // A line whose warehouse and material have no weighted-average row yet keeps its
+                // old price, and the remaining lines are still priced.
+                if (dtWepd.Rows.Count == 0)
+                    continue;
                 DataRow rowWepd = dtWepd.Rows[0];
                 model = Bll_Tb_Mt_CheckOutDetail.GetModel(rows["Id"].ToString());
                 model.Price = AppGlobal.StrToDec(rowWepd["Price"].ToString());
