@@ -1081,7 +1081,7 @@ namespace Libraries
             string strJson = "";
             if (CustIDs.ToString() != "")
             {
-                string sqlWhere = " and IsDelete = 0 and CustID = " + AppGlobal.ChkStr(CustIDs) + " ";
+                string sqlWhere = " and IsDelete = 0 and CustID = " + AppGlobal.StrToLong(CustIDs).ToString() + " ";
 
                 DBComTables.House.TbHSPRCustomerLive pTbHSPRCustomerLive = new DBComTables.House.TbHSPRCustomerLive();
                 pTbHSPRCustomerLive.SQLEx = sqlWhere;
@@ -1481,7 +1481,7 @@ namespace Libraries
 
             if (lblCustIDs != "")
             {
-                sqlWhere = sqlWhere + " and CustID = " + AppGlobal.ChkStr(lblCustIDs) + " ";
+                sqlWhere = sqlWhere + " and CustID = " + AppGlobal.StrToLong(lblCustIDs).ToString() + " ";
             }
 
             if (RoomIDs != "")
@@ -2106,13 +2106,13 @@ namespace Libraries
             string sqlWhere = "  and IsDelete = 0 and CommID = " + iCommID.ToString() + " ";
             if (hiParkName.ToString().Trim() == "")
             {
-                if (iCarParkID != 0)
-                {
-                    sqlWhere = sqlWhere + " and CarParkID = " + hiCarParkID.ToString() + " ";
-                }
-                else if (iCarParkID == iCommID * 10000)
+                if (iCarParkID == iCommID * 10000L)
                 {
                     sqlWhere += " and isnull(CarParkID,0) = 0 ";
+                }
+                else if (iCarParkID != 0)
+                {
+                    sqlWhere = sqlWhere + " and CarParkID = " + hiCarParkID.ToString() + " ";
                 }
             }
 
@@ -2227,13 +2227,13 @@ namespace Libraries
 
             if (hiParkName.ToString().Trim() == "")
             {
-                if (iCarParkID != 0)
-                {
-                    sqlWhere = sqlWhere + " and CarParkID = " + hiCarParkID.ToString() + " ";
-                }
-                else if (iCarParkID == iCommID * 10000)
+                if (iCarParkID == iCommID * 10000L)
                 {
                     sqlWhere += " and isnull(CarParkID,0) = 0 ";
+                }
+                else if (iCarParkID != 0)
+                {
+                    sqlWhere = sqlWhere + " and CarParkID = " + hiCarParkID.ToString() + " ";
                 }
 
             }
@@ -2869,13 +2869,13 @@ namespace Libraries
             }
             if (txtAdvertisingName.ToString().Trim() == "" || txtAdvertisingSign.ToString().Trim() == "")
             {
-                if (iRegionalID != 0)
-                {
-                    sqlWhere = sqlWhere + " and RegionalID = " + iRegionalID.ToString() + " ";
-                }
-                else if (iRegionalID == iCommID * 10000)
+                if (iRegionalID == iCommID * 10000L)
                 {
                     sqlWhere += " and isnull(RegionalID,0) = 0 ";
+                }
+                else if (iRegionalID != 0)
+                {
+                    sqlWhere = sqlWhere + " and RegionalID = " + iRegionalID.ToString() + " ";
                 }
             }
 
