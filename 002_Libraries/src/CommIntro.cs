@@ -75,6 +75,22 @@ namespace Libraries
                     else if (xdr["OpType"].ToString() == "Delete")
                     {
                         VelneRo busiBRule = new VelneRo(Bp.LoginSQLConnStr);
+                        TbHSPRElegantDemeanor xcheck = BaseModel<TbHSPRElegantDemeanor>.ToModel(xdr);
+                        xcheck.SQLEx = " and commid=" + Bp.LoginCommID;
+                        DataTable xdt = busiBRule.HSPR_ElegantDemeanor_Filter(ref xcheck);
+                        bool xfound = false;
+                        foreach (DataRow xrow in xdt.Rows)
+                        {
+                            if (xrow["IID"].ToString() == model.IID.ToString())
+                            {
+                                xfound = true;
+                                break;
+                            }
+                        }
+                        if (!xfound)
+                        {
+                            return "false:记录不存在";
+                        }
                         busiBRule.HSPR_ElegantDemeanor_Delete(model.IID);
                         return "true";
                     }
