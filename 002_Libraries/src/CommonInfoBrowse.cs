@@ -159,7 +159,7 @@ namespace Libraries
         /// <param name="sType">类型0001 应急信息15 法律法规等</param>
         private void SaveAdjunct(string nIID,List<UpLoadFileInfo> listFile,string sType) {
             //公共删除
-            new BusinessRule.VelneRo(this.Bp.LoginSQLConnStr).OAPublicWork_FilesAdjunct_DeleteFilter(AppGlobal.StrToInt(nIID), "0001");
+            new BusinessRule.VelneRo(this.Bp.LoginSQLConnStr).OAPublicWork_FilesAdjunct_DeleteFilter(AppGlobal.StrToInt(nIID), sType);
 
             listFile.ForEach(i => {
                 DBComTables.Common.TbCommonFilesAdjunct modelFile = new DBComTables.Common.TbCommonFilesAdjunct();
@@ -169,7 +169,7 @@ namespace Libraries
                 //20160918 增加上传者code
                 modelFile.UserFilesCode = this.Bp.LoginUserCode.ToString();
                 modelFile.FilPath = i.FilPath;
-                modelFile.FileExName = i.AdjunctName.Substring(i.AdjunctName.IndexOf('.'), i.AdjunctName.Length - i.AdjunctName.IndexOf('.'));
+                modelFile.FileExName = i.AdjunctName.LastIndexOf('.') >= 0 ? i.AdjunctName.Substring(i.AdjunctName.LastIndexOf('.')) : "";
                     
                 //修改时先删除然后再增加
                 
