@@ -145,7 +145,7 @@ namespace Libraries
 
         private void SaveAdjunct(string nIID, List<UpLoadFileInfo> listFile)
         {
-            new BusinessRule.VelneRo(Bp.LoginSQLConnStr).OAPublicWork_FilesAdjunct_DeleteFilter(AppGlobal.StrToInt(nIID), "0001");
+            new BusinessRule.VelneRo(Bp.LoginSQLConnStr).OAPublicWork_FilesAdjunct_DeleteFilter(AppGlobal.StrToInt(nIID), "0002");
 
             listFile.ForEach(i =>
             {
@@ -155,7 +155,7 @@ namespace Libraries
                 Model.AdjunctName = i.AdjunctName;
                 Model.UserFilesCode = Bp.LoginUserCode.ToString();
                 Model.FilPath = i.FilPath;
-                Model.FileExName = i.AdjunctName.Substring(i.AdjunctName.IndexOf('.'), i.AdjunctName.Length - i.AdjunctName.IndexOf('.'));
+                Model.FileExName = i.AdjunctName.LastIndexOf('.') >= 0 ? i.AdjunctName.Substring(i.AdjunctName.LastIndexOf('.')) : "";
                 new BusinessRule.VelneRo(Bp.LoginSQLConnStr).Common_FilesAdjunct_Base_Insert(ref Model);
             });
         }

@@ -155,7 +155,7 @@ namespace Libraries
                     FilModel.AdjunctName = i.AdjunctName;
                     FilModel.UserFilesCode = Bp.LoginUserCode.ToString();
                     FilModel.FilPath = i.FilPath;
-                    FilModel.FileExName = i.AdjunctName.Substring(i.AdjunctName.IndexOf('.'), i.AdjunctName.Length - i.AdjunctName.IndexOf('.'));
+                    FilModel.FileExName = i.AdjunctName.LastIndexOf('.') >= 0 ? i.AdjunctName.Substring(i.AdjunctName.LastIndexOf('.')) : "";
                     new BusinessRule.VelneRo(Bp.LoginSQLConnStr).Common_FilesAdjunct_Base_Insert(ref FilModel);
                 });
         }

@@ -160,7 +160,7 @@ namespace Libraries
                 TFA.AdjunctName = i.AdjunctName;
                 TFA.UserFilesCode = Bp.LoginUserCode.ToString();
                 TFA.FilPath = i.FilPath;
-                TFA.FileExName = i.AdjunctName.Substring(i.AdjunctName.IndexOf('.'), i.AdjunctName.Length - i.AdjunctName.IndexOf('.'));
+                TFA.FileExName = i.AdjunctName.LastIndexOf('.') >= 0 ? i.AdjunctName.Substring(i.AdjunctName.LastIndexOf('.')) : "";
                 new VelneRo(Bp.LoginSQLConnStr).Common_FilesAdjunct_Base_Insert(ref TFA);
             });
 

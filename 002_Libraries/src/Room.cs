@@ -260,7 +260,7 @@ namespace Libraries
                 M.RoomID = RoomID;
                 M.AdjunctName = i.AdjunctName;
                 M.FilPath = i.FilPath;
-                M.FileExName = i.AdjunctName.Substring(i.AdjunctName.IndexOf('.'), i.AdjunctName.Length - i.AdjunctName.IndexOf('.'));
+                M.FileExName = i.AdjunctName.LastIndexOf('.') >= 0 ? i.AdjunctName.Substring(i.AdjunctName.LastIndexOf('.')) : "";
                 new VelneRo(Bp.LoginSQLConnStr).HSPR_RoomAdjunct_Base_Insert(M);
             });
         }
