@@ -99,9 +99,9 @@ namespace Libraries
             t.Id = System.Guid.NewGuid().ToString();
             t.UserCode = Bp.LoginUserCode.ToString();
             t.StartDate = DateTime.Now;
-            // Progress is read under a different task name from the one StartTask writes, so the
+            // Progress is read under the same task name that StartTask writes, so the
             // two must be kept in step for polling to see this job.
-            t.TaskName = "往年欠费回收率统计按房屋";
+            t.TaskName = "社区增值服务费统计";
             string sql = "SELECT  * FROM Tb_Task WHERE UserCode='" + t.UserCode.ToString() + "" + "' AND TaskName='" + t.TaskName.ToString() + "" + "'";
             DataTable dt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLRpConnStr).Query(sql).Tables[0];
 
@@ -111,7 +111,7 @@ namespace Libraries
                 {
                     using (IDbConnection AppConn = new SqlConnection(Bp.LoginSQLRpConnStr))
                     {
-                        string JobName = Convert.ToString(Bp.LoginUserCode + "_往年欠费回收率统计按房屋");
+                        string JobName = Convert.ToString(Bp.LoginUserCode + "_社区增值服务费统计");
                         var spParm = new DynamicParameters();
                         spParm.Add("@UserCode", Bp.LoginUserCode);
                         spParm.Add("@JobName", JobName);
