@@ -95,7 +95,7 @@ namespace Libraries
                 {
                     model.UpdateUserCode = Bp.LoginUserCode;
                     model.UpdateTime = DateTime.Now;
-                    sql = SqlBuilderHelper.GetUpdateSql<Tb_HSPR_ComplianceTypeSeeting>(model, "", "ID", "IsDelete,AddUserId,AddTime,DelUserCode,DelTime", "");
+                    sql = SqlBuilderHelper.GetUpdateSql<Tb_HSPR_ComplianceTypeSeeting>(model, "", "ID", "IsDelete,AddUserId,AddUserCode,AddTime,DelUserCode,DelTime", "");
                 }
                 ceEntity.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql) > 0;
             }
