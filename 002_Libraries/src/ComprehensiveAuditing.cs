@@ -344,7 +344,7 @@ namespace Libraries
                     result = (new DbHelperSQLP(Bp.LoginSQLConnStr.ToString()).ExecuteSql(strwhere) > 0 ? true : false);
 
                 }
-                strResult = string.Format(_resultMsgTemplate, "\"" + result.ToString() + "\"", result ? "审核成功!" : strResult, "");
+                strResult = string.Format(_resultMsgTemplate, result ? "true" : "false", result ? "审核成功!" : strResult, "");
 
             }
             catch (Exception err)
