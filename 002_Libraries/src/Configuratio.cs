@@ -271,7 +271,7 @@ namespace Libraries
                 {
                     CommID = GetCommID(OrganCode);
                 }
-                strDelete = strDelete + " AND  CHARINDEX(CAST(CommID AS VARCHAR(255)),'" + SqlEscape(CommID) + "')>0 ";
+                strDelete = strDelete + " AND  CHARINDEX(','+CAST(CommID AS VARCHAR(255))+',','," + SqlEscape(CommID) + ",')>0 ";
             }
             //项目名称
             if (!string.IsNullOrEmpty(EntryName))
@@ -383,7 +383,7 @@ namespace Libraries
             {
                 strSql = strSql + " AND RegisterSetIID='" + SqlEscape(RegisterSetIID) + "'";
             }
-            strSql = strSql + " AND Type=2";
+            strSql = strSql + " AND Type=2 AND ISNULL(IsDelete,0)=0";
             DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_Department_Filter", "IID").Tables[0];
             string result = JSONHelper.DataTableToEasyUiJson(dt);
             return result;
@@ -408,7 +408,7 @@ namespace Libraries
             {
                 strSql = strSql + " AND RegisterSetIID='" + SqlEscape(RegisterSetIID) + "'";
             }
-            strSql = strSql + " AND Type=1";
+            strSql = strSql + " AND Type=1 AND ISNULL(IsDelete,0)=0";
 
             DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_Department_Filter", "IID").Tables[0];
             string result = JSONHelper.DataTableToEasyUiJson(dt);
@@ -956,7 +956,7 @@ namespace Libraries
             {
                 Directory.CreateDirectory(folderPath);
             }
-            string fileName = DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".xlsx";
+            string fileName = Guid.NewGuid().ToString("N") + ".xlsx";
             string fileAllPath = string.Format(@"{0}/" + fileName, folderPath);
             Common.AsposeToExcel.OutFileToDisk(dt, strHeaderText, fileAllPath);
             string excelPath = domainPath + @"/ELBELIA/M_Main/ConfiguratioTemp/" + fileName;
