@@ -67,8 +67,18 @@ namespace Libraries
                 case "delete":
                     try
                     {
-                        new BusinessRule.VelneRo().Corp_Cooperate_Delete(AppGlobal.StrToLong( IID) );
-                        strReturn = "true";
+                        DS = BaseGetData.GetList(KernelDev.AppKDev.AppWebSettings("SQLContionString").ToString(), out pageCount, out total
+                            , String.Format(" AND CorpID = {0} AND IID = {1} ", Mo.CorpID, AppGlobal.StrToLong(IID)), 1, 1
+                            , "IID", 1, "Tb_Corp_Cooperate", "IID");
+                        if (total > 0)
+                        {
+                            new BusinessRule.VelneRo().Corp_Cooperate_Delete(AppGlobal.StrToLong( IID) );
+                            strReturn = "true";
+                        }
+                        else
+                        {
+                            strReturn = "false";
+                        }
                     }
                     catch
                     {
