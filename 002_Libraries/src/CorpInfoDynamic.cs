@@ -152,7 +152,7 @@ namespace Libraries
                         datarow["HitCount"] = row["HitCount"].ToString();
                         content.Rows.Add(datarow);
                     }
-                    strReturn = JSONHelper.DataTableToEasyUiJson(dtCorpInfo.Rows.Count, content);
+                    strReturn = JSONHelper.DataTableToEasyUiJson(total, content);
 
                     break;
                 default:
