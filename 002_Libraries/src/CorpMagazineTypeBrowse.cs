@@ -78,6 +78,7 @@ namespace Libraries
                     {
                         WhereString.Append(" And TypeName like '%" + AppGlobal.ChkStr(aRow["TypeName"].ToString()) + "%'");
                     }
+                    WhereString.Append(" And CorpID = " + AppGlobal.StrToInt(Bp.LoginCorpID));
                     string tableName = "Tb_Corp_MagazineType";
                     aDataSet = BaseGetData.GetList(AppKDev.AppWebSettings("SQLContionString").ToString(), out pageCount, out dataCount, WhereString.ToString(), Convert.ToInt32(aRow["page"]), Convert.ToInt32(aRow["rows"].ToString()), "TypeCode", 0, tableName, "TypeCode");
                     strResult = JSONHelper.ToEasyUiGrid(aDataSet);
