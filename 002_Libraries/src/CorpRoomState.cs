@@ -167,7 +167,7 @@ namespace Libraries
                 foreach (string CorpCostID in CorpCostIDs)
                 {
                     //直接使用模糊查询，先将每个项目的CorpCostID 强制转换为varchar(50)类型
-                    string sqlWhere = "select RoomState From Tb_HSPR_RoomState where CHARINDEX(cast(" + AppGlobal.StrToLong(CorpCostID) + " as varchar(50)),CorpCostIDs)>0 and RoomState!=" + roomState;
+                    string sqlWhere = "select RoomState From Tb_HSPR_RoomState where CHARINDEX(','+cast(" + AppGlobal.StrToLong(CorpCostID) + " as varchar(50))+',',','+CorpCostIDs+',')>0 and RoomState!=" + roomState;
                     //如果修改时，一个项目填写到了不同的房屋类型中
                     DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sqlWhere).Tables[0];
                     if (dt.Rows.Count > 0)
