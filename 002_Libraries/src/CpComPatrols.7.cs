@@ -398,6 +398,7 @@ namespace Libraries
 
 			}
 			catch{
+				result = 0;
 				resultMsg = "程序异常!";
 			}
 
