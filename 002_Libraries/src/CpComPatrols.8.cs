@@ -812,10 +812,9 @@ namespace Libraries
                 // The inner join means standards with no rule rows produce no result and so are
                 // not reported.
                 strsel = "SELECT A.Code FROM Tb_CP_SysStandard A\r\n                            INNER JOIN dbo.Tb_CP_SysStandardRule B ON A.SysStandId = B.SysStandId WHERE ISNULL(B.IsDelete, 0)= 0\r\n                            AND A.SysStandId = @SysStandId";
-                // SingleOrDefault throws if a standard has more than one live rule, because the
-                // join then yields several rows. The catch is absent here, so the exception
-                // reaches the caller.
-                Tb_CP_SysStandard M_List = conn.Query<Tb_CP_SysStandard>(strsel, new { SysStandId = arr[i] }).SingleOrDefault();
+                // FirstOrDefault takes the first row, since the join yields one row per live rule
+                // and every such row carries the same standard code.
+                Tb_CP_SysStandard M_List = conn.Query<Tb_CP_SysStandard>(strsel, new { SysStandId = arr[i] }).FirstOrDefault();
                 if (M_List != null)
                 {
                     if (M_List.Code != "")
