@@ -277,7 +277,6 @@ namespace Libraries
                         M_SysStandard.SysStandId = Guid.NewGuid().ToString();
                         M_SysStandard.AddUserId = bp.LoginUserCode;
                         M_SysStandard.AddTime = DateTime.Now;
-                        M_SysStandard.IsUse = 1;
                         M_SysStandard.IsDelete = 0;
                         sysStandardModeList.Add(M_SysStandard);
                         #endregion
@@ -371,7 +370,7 @@ namespace Libraries
                 strMessage = strMessage.Replace(zc[i], string.Empty);
             }
             // 去掉回车换行
-            strMessage = System.Text.RegularExpressions.Regex.Replace(strMessage, @"[/n/r]", "");
+            strMessage = System.Text.RegularExpressions.Regex.Replace(strMessage, @"[\n\r]", "");
             strMessage = strMessage.Replace("\r\n", "");
             return strMessage;
         }
