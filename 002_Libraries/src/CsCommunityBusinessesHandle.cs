@@ -354,7 +354,7 @@ namespace Libraries
             }
             else
             {
-                strSqlEx.Append(" and BussId=9999");
+                strSqlEx.Append(" and 1=1");
             }
 
             return strSqlEx.ToString();
