@@ -110,11 +110,11 @@ public partial class CsCost:PubInfo
                     dt = B_CostWorkFlow.GetList(Filter).Tables[0];
                     break;
                 case "0702":
-                    Filter = "TypeCode='0702' and ContractId='" + Type.Replace("'", "''") + "' and ContractMoneyStart<=" + MoneyValue + " and ContractMoneyEnd>=" + MoneyValue;
+                    Filter = "TypeCode='0702' and ContractId='" + Type.Replace("'", "''") + "' and ContractMoneyStart<=" + MoneyValue + " and ContractMoneyEnd>=" + MoneyValue + " AND ISNULL(ISDELETE,0)=0";
                     dt = B_CostWorkFlow.GetList(Filter).Tables[0];
                     break;
                 case "0703":
-                    Filter = "TypeCode='0703' and CHARINDEX('" + Type.Replace("'", "''") + "',ContractId)>0 and ContractMoneyStart<=" + MoneyValue + " and ContractMoneyEnd>=" + MoneyValue;
+                    Filter = "TypeCode='0703' and CHARINDEX('" + Type.Replace("'", "''") + "',ContractId)>0 and ContractMoneyStart<=" + MoneyValue + " and ContractMoneyEnd>=" + MoneyValue + " AND ISNULL(ISDELETE,0)=0";
                     dt = B_CostWorkFlow.GetList(Filter).Tables[0];
                     break;
                 case "0705":
@@ -201,16 +201,17 @@ public partial class CsCost:PubInfo
         string[] tp = Type.Split(',');//选择的合同类型
         for (int j = 0; j < tp.Length; j++)
         {
+            datecount = "false";
             for (int i = 0; i < dtContractType.Rows.Count; i++)
             {
                 if (dtContractType.Rows[i]["ContractId"].ToString().Contains(tp[j]))
                 {
                     datecount = "true";
+                    break;
                 }
                 else
                 {
                     datecount = "false";
-                    break;
                 }
             }
             if (datecount == "false")
@@ -464,7 +465,7 @@ public partial class CsCost:PubInfo
         Bll_Tb_CM_CostUnitToComm B_CostUnitToComm = new Bll_Tb_CM_CostUnitToComm();
         AppGlobal.FillModel(Row, model);
 
-        DataTable dt = B_CostUnitToComm.GetList(" CommId ='" + (model.CommId + "").Replace("'", "''") + "' and isnull(isdelete,0)=0 ").Tables[0];
+        DataTable dt = B_CostUnitToComm.GetList(" CommId ='" + (model.CommId + "").Replace("'", "''") + "' and UcId<>'" + (model.UcId + "").Replace("'", "''") + "' and isnull(isdelete,0)=0 ").Tables[0];
         if (dt != null && dt.Rows.Count > 0)
         {
             return "{\"result\":\"false\",\"remark\":\"该项目已经添加到成本单位不能重复添加！\"}";
@@ -534,7 +535,7 @@ public partial class CsCost:PubInfo
         Tb_CM_CostUnitToDep model = new Tb_CM_CostUnitToDep();
         Bll_Tb_CM_CostUnitToDep B_CostUnitToDep = new Bll_Tb_CM_CostUnitToDep();
         AppGlobal.FillModel(Row, model);
-        DataTable dt = B_CostUnitToDep.GetList("DepCode='" + (model.DepCode + "").Replace("'", "''") + "'  and isnull(isdelete,0)=0 ").Tables[0];
+        DataTable dt = B_CostUnitToDep.GetList("DepCode='" + (model.DepCode + "").Replace("'", "''") + "' and UdId<>'" + (model.UdId + "").Replace("'", "''") + "'  and isnull(isdelete,0)=0 ").Tables[0];
         if (dt != null && dt.Rows.Count > 0)
         {
             return "{\"result\":\"false\",\"remark\":\"该部门已经添加到成本单位不能重复添加！\"}";
