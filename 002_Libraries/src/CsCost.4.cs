@@ -454,20 +454,24 @@ namespace Libraries
             int iStartTime = int.Parse(Row["PayMonthBegin"].ToString().Substring(5, 2));
             //结束月份
             int iEndTime = int.Parse(Row["PayMonthEnd"].ToString().Substring(5, 2));
+            //跨年时结束月份按年份顺延
+            iEndTime += (int.Parse(StrEndTime.Substring(0, 4)) - int.Parse(StrStartTime.Substring(0, 4))) * 12;
             //获取付款段
             int i_Mouth = iEndTime - iStartTime + 1;
             //获取付款额
             decimal d_Money = decimal.Parse(M_ContractCharge.PayMoney.ToString()) / decimal.Parse(i_Mouth.ToString());
             for (int i = iStartTime; i <= iEndTime; i++)
             {
+                int iMonth = (i - 1) % 12 + 1;
+                string sYearPart = (int.Parse(StrStartTime.Substring(0, 4)) + (i - 1) / 12).ToString() + StrStartTime.Substring(4, 1);
                 // Months below 10 are padded with a leading zero to keep the "yyyy-MM" form.
-                if (i < 10)
+                if (iMonth < 10)
                 {
-                    M_ContractCharge.PayMonth = Row["PayMonthBegin"].ToString().Substring(0, 5) + "0" + i.ToString();
+                    M_ContractCharge.PayMonth = sYearPart + "0" + iMonth.ToString();
                 }
                 else
                 {
-                    M_ContractCharge.PayMonth = Row["PayMonthBegin"].ToString().Substring(0, 5) + i.ToString();
+                    M_ContractCharge.PayMonth = sYearPart + iMonth.ToString();
                 }
                 // Sort follows the month number, and the lists order by it.
                 M_ContractCharge.Sort = i;
