@@ -109,17 +109,17 @@ namespace Libraries
                     if (PeriodState == "1")
                     {
                         Sql = "select C." + AppGlobal.GetMonthStr(Month) + " AS BudgetPayMoney from Tb_Budget_Plan A \r\n                                LEFT OUTER JOIN Tb_Budget_PlanDetailTemp C ON A.PlanID = C.PlanID\r\n                                WHERE ISNULL(A.IsDelete,0) = 0";
-                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(C.BudgetProgram,@CostIdStr)>0 AND A.BudgetYear = @BudgetYear ";
+                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(','+C.BudgetProgram+',',','+@CostIdStr+',')>0 AND A.BudgetYear = @BudgetYear ";
                     }
                     if (PeriodState == "2")
                     {
                         Sql = "select " + GetMonth(Month) + "  AS BudgetPayMoney from Tb_Budget_Plan A \r\n                                LEFT OUTER JOIN Tb_Budget_PlanDetailTemp C ON A.PlanID = C.PlanID\r\n                                WHERE ISNULL(A.IsDelete,0) = 0";
-                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(C.BudgetProgram,@CostIdStr)>0 AND A.BudgetYear = @BudgetYear ";
+                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(','+C.BudgetProgram+',',','+@CostIdStr+',')>0 AND A.BudgetYear = @BudgetYear ";
                     }
                     if (PeriodState == "3")
                     {
                         Sql = "select " + GetMonth("12") + " AS BudgetPayMoney from Tb_Budget_Plan A \r\n                                LEFT OUTER JOIN Tb_Budget_PlanDetailTemp C ON A.PlanID = C.PlanID\r\n                                WHERE ISNULL(A.IsDelete,0) = 0";
-                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(C.BudgetProgram,@CostIdStr)>0 AND A.BudgetYear = @BudgetYear ";
+                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(','+C.BudgetProgram+',',','+@CostIdStr+',')>0 AND A.BudgetYear = @BudgetYear ";
                     }
                     // The line's CostId is passed as the budget company, while CsId drives the
                     // subject list.
@@ -135,7 +135,7 @@ namespace Libraries
                         retResult = "C";
                         break;
                     }
-                    else if (CheckTable.Rows.Count == 1 && CheckTable.Rows[0]["BudgetPayMoney"] != null)
+                    else if (CheckTable.Rows.Count == 1 && CheckTable.Rows[0]["BudgetPayMoney"] != DBNull.Value)
                     {
                         var PayMonth = UpdateTable.Rows[i]["PayMonth"].ToString();
                         // PayMonth is later compared to CONVERT(VARCHAR(7), ...), so a full
@@ -323,17 +323,17 @@ namespace Libraries
                     if (PeriodState == "1")
                     {
                         Sql = "select C." + AppGlobal.GetMonthStr(Month) + " AS BudgetPayMoney from Tb_Budget_Plan A \r\n                                LEFT OUTER JOIN Tb_Budget_PlanDetailTemp C ON A.PlanID = C.PlanID\r\n                                WHERE ISNULL(A.IsDelete,0) = 0";
-                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(C.BudgetProgram,@CostIdStr)>0 AND A.BudgetYear = @BudgetYear ";
+                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(','+C.BudgetProgram+',',','+@CostIdStr+',')>0 AND A.BudgetYear = @BudgetYear ";
                     }
                     if (PeriodState == "2")
                     {
                         Sql = "select " + GetMonth(Month) + "  AS BudgetPayMoney from Tb_Budget_Plan A \r\n                                LEFT OUTER JOIN Tb_Budget_PlanDetailTemp C ON A.PlanID = C.PlanID\r\n                                WHERE ISNULL(A.IsDelete,0) = 0";
-                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(C.BudgetProgram,@CostIdStr)>0 AND A.BudgetYear = @BudgetYear ";
+                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(','+C.BudgetProgram+',',','+@CostIdStr+',')>0 AND A.BudgetYear = @BudgetYear ";
                     }
                     if (PeriodState == "3")
                     {
                         Sql = "select " + GetMonth("12") + " AS BudgetPayMoney from Tb_Budget_Plan A \r\n                                LEFT OUTER JOIN Tb_Budget_PlanDetailTemp C ON A.PlanID = C.PlanID\r\n                                WHERE ISNULL(A.IsDelete,0) = 0";
-                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(C.BudgetProgram,@CostIdStr)>0 AND A.BudgetYear = @BudgetYear ";
+                        Sql += " AND A.BudgetCompany = @BudgetCompany  AND CHARINDEX(','+C.BudgetProgram+',',','+@CostIdStr+',')>0 AND A.BudgetYear = @BudgetYear ";
                     }
                     result = conn.ExecuteReader(Sql, new { BudgetCompany = UpdateTable.Rows[i]["CostId"].ToString().Trim(), CostIdStr, BudgetYear });
                     DataTable CheckTable = DataConversion.ToDataSet(result).Tables[0];
@@ -397,6 +397,8 @@ namespace Libraries
             string Sql = "SELECT SUM(PayMoney) AS PayMoney FROM View_CM_AmountOfContractPayable \r\n                           WHERE ISNULL(IsEnd,0)=0 AND ISNULL(IsPastDue,0)=0 \r\n                           AND CostId=@CostId  AND CsId=@CsId  AND Statue IN ('审核中','已审核') " + SqlWhere;
             var result = conn.ExecuteReader(Sql, new { CostId, CsId, PayMonth, Year, ChId });
             DataTable CheckTable = DataConversion.ToDataSet(result).Tables[0];
+            result.Dispose();
+            conn.Dispose();
             if (CheckTable.Rows.Count > 0)
             {
                 return CheckTable.Rows[0]["PayMoney"].ToString() == "" ? 0 : Convert.ToDouble(CheckTable.Rows[0]["PayMoney"]);
@@ -422,6 +424,8 @@ namespace Libraries
             string Sql = "SELECT SUM(DeclareMoney) AS DeclareMoney FROM View_CM_FundPlanAmount \r\n                           WHERE CostId=@CostId  AND CsId=@CsId AND ISNULL(CId,'')=''  AND Statue IN ('审核中','已审核') AND CONVERT(VARCHAR(7),PayMonth) = @PayMonth ";
             var result = conn.ExecuteReader(Sql, new { CostId, CsId, PayMonth });
             DataTable CheckTable = DataConversion.ToDataSet(result).Tables[0];
+            result.Dispose();
+            conn.Dispose();
             if (CheckTable.Rows.Count > 0)
             {
                 return CheckTable.Rows[0]["DeclareMoney"].ToString() == "" ? 0 : Convert.ToDouble(CheckTable.Rows[0]["DeclareMoney"]);
@@ -458,6 +462,8 @@ namespace Libraries
             string Sql = "SELECT SUM(ActualPayment) AS ActualPayment FROM View_CM_ReimbursementPaymentAmount \r\n                           WHERE CostId=@CostId  AND CsId=@CsId AND ISNULL(CId,'')=''  AND Statue IN ('审核中','已审核')" + SqlWhere;
             var result = conn.ExecuteReader(Sql, new { CostId, CsId, PayMonth, Year });
             DataTable CheckTable = DataConversion.ToDataSet(result).Tables[0];
+            result.Dispose();
+            conn.Dispose();
             if (CheckTable.Rows.Count > 0)
             {
                 return CheckTable.Rows[0]["ActualPayment"].ToString() == "" ? 0 : Convert.ToDouble(CheckTable.Rows[0]["ActualPayment"]);
@@ -484,6 +490,8 @@ namespace Libraries
             string Sql = "SELECT SUM(ActualPayment) AS ActualPayment FROM View_CM_ReimbursementPaymentAmount \r\n                           WHERE CostId=@CostId  AND CsId=@CsId AND ISNULL(CId,'')='' AND ISNULL(PlanId,'')=''  AND Statue IN ('审核中','已审核') AND CONVERT(VARCHAR(7),PayMonth) = @PayMonth ";
             var result = conn.ExecuteReader(Sql, new { CostId, CsId, PayMonth });
             DataTable CheckTable = DataConversion.ToDataSet(result).Tables[0];
+            result.Dispose();
+            conn.Dispose();
             if (CheckTable.Rows.Count > 0)
             {
                 return CheckTable.Rows[0]["ActualPayment"].ToString() == "" ? 0 : Convert.ToDouble(CheckTable.Rows[0]["ActualPayment"]);
@@ -523,6 +531,8 @@ namespace Libraries
             string Sql = "SELECT SUM(PayMoney) AS PayMoney FROM View_CM_AmortizationMoney \r\n                           WHERE CostId=@CostId  AND CsId=@CsId  AND Statue IN ('审核中','已审核') " + SqlWhere;
             var result = conn.ExecuteReader(Sql, new { CostId, CsId, PayMonth, Year });
             DataTable CheckTable = DataConversion.ToDataSet(result).Tables[0];
+            result.Dispose();
+            conn.Dispose();
             if (CheckTable.Rows.Count > 0)
             {
                 return CheckTable.Rows[0]["PayMoney"].ToString() == "" ? 0 : Convert.ToDouble(CheckTable.Rows[0]["PayMoney"]);
