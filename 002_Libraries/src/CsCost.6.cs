@@ -112,7 +112,7 @@ namespace Libraries
                     {
                         cost_sql = "SELECT C." + AppGlobal.GetMonthStr(month) + " AS BudgetPayMoney from Tb_Budget_Plan A \r\n                            LEFT OUTER JOIN Tb_Budget_PlanDetailTemp C ON A.PlanID = C.PlanID\r\n                            WHERE ISNULL(A.IsDelete,0) = 0";
 
-                        cost_sql = cost_sql + " AND A.BudgetCompany = @CostId  AND CHARINDEX(C.BudgetProgram,@CsIdList)>0 AND A.BudgetYear = @Year ";
+                        cost_sql = cost_sql + " AND A.BudgetCompany = @CostId  AND CHARINDEX(','+C.BudgetProgram+',',','+@CsIdList+',')>0 AND A.BudgetYear = @Year ";
                     }
                     if (periodState == "2")
                     {
@@ -121,13 +121,13 @@ namespace Libraries
                         catch { }
 
                         cost_sql = "select " + GetMonth(m) + "  AS BudgetPayMoney from Tb_Budget_Plan A \r\n                    LEFT OUTER JOIN Tb_Budget_PlanDetailTemp C ON A.PlanID = C.PlanID\r\n                    WHERE ISNULL(A.IsDelete,0) = 0";
-                        cost_sql = cost_sql + " AND A.BudgetCompany = @CostId  AND CHARINDEX(C.BudgetProgram,@CsIdList)>0 AND A.BudgetYear = @Year ";
+                        cost_sql = cost_sql + " AND A.BudgetCompany = @CostId  AND CHARINDEX(','+C.BudgetProgram+',',','+@CsIdList+',')>0 AND A.BudgetYear = @Year ";
                     }
 
                     if (periodState == "3")
                     {
                         cost_sql = "select " + GetMonth("12") + " AS BudgetPayMoney from Tb_Budget_Plan A \r\n                    LEFT OUTER JOIN Tb_Budget_PlanDetailTemp C ON A.PlanID = C.PlanID\r\n                    WHERE ISNULL(A.IsDelete,0) = 0";
-                        cost_sql = cost_sql + " AND A.BudgetCompany = @CostId  AND CHARINDEX(C.BudgetProgram,@CsIdList)>0 AND A.BudgetYear = @Year ";
+                        cost_sql = cost_sql + " AND A.BudgetCompany = @CostId  AND CHARINDEX(','+C.BudgetProgram+',',','+@CsIdList+',')>0 AND A.BudgetYear = @Year ";
                     }
 
                     using (var cReader = conn.ExecuteReader(cost_sql, new { CostId = data.Rows[i]["CostId"].ToString(), CsIdList, Year = year }))
@@ -136,7 +136,7 @@ namespace Libraries
                         DataTable ds = cds.Tables[0];
                         cReader.Close();
 
-                        if (ds.Rows.Count == 1 && ds.Rows[0]["BudgetPayMoney"] != null)
+                        if (ds.Rows.Count == 1 && ds.Rows[0]["BudgetPayMoney"] != null && ds.Rows[0]["BudgetPayMoney"] != DBNull.Value)
                         {
                             decimal BudgetPayMoney = Convert.ToDecimal(ds.Rows[0]["BudgetPayMoney"]);
 
@@ -196,6 +196,9 @@ namespace Libraries
         public string CheckCostSubjectMoneyBatch(string CostId, string CsId, string PayMonth, string PeriodState, string Year)
         {
             string time_str = "";
+            string[] arrMonth = PayMonth.Split('/');
+            if (arrMonth.Length == 2)
+                PayMonth = arrMonth[0] + "-" + arrMonth[1].PadLeft(2, '0');
             if (PeriodState == "1")
                 time_str = " AND CONVERT(VARCHAR(7),AddTime) = @PayMonth ";
             if (PeriodState == "2")
@@ -233,6 +236,9 @@ namespace Libraries
         public string CheckCostSubjectDeclareMoneyBatch(string CostId, string CsId, string PayMonth, string PeriodState, string Year)
         {
             string time_str = "";
+            string[] arrMonth = PayMonth.Split('/');
+            if (arrMonth.Length == 2)
+                PayMonth = arrMonth[0] + "-" + arrMonth[1].PadLeft(2, '0');
             if (PeriodState == "1")
                 time_str = " AND CONVERT(VARCHAR(7),AddTime) = @PayMonth ";
             if (PeriodState == "2")
@@ -270,10 +276,13 @@ namespace Libraries
         public string CheckCostSubjectAgreeMoneyBatch(string CostId, string CsId, string PayMonth, string PeriodState, string Year)
         {
             string time_str = "";
+            string[] arrMonth = PayMonth.Split('/');
+            if (arrMonth.Length == 2)
+                PayMonth = arrMonth[0] + "-" + arrMonth[1].PadLeft(2, '0');
             if (PeriodState == "1")
                 time_str = " AND CONVERT(VARCHAR(7),AddTime) = @PayMonth ";
             if (PeriodState == "2")
-                time_str = " AND CONVERT(VARCHAR(100),addtime,23) BETWEEN CONVERT(VARCHAR(100),@Year + '-01-01',23) AND CONVERT(VARCHAR(100),DATEADD(mm,1,CONVERT(DATETIME,@PayMonth))-1,23)";
+                time_str = " AND CONVERT(VARCHAR(100),addtime,23) BETWEEN CONVERT(VARCHAR(100),@Year + '-01-01',23) AND CONVERT(VARCHAR(100),DATEADD(mm,1,CONVERT(DATETIME,@PayMonth + '-01'))-1,23)";
             if (PeriodState == "3")
                 time_str = " AND AddTime like '%' + @Year + '%' ";
 
