@@ -596,11 +596,12 @@ public partial class CsCost : PubInfo
                 string pcid = Guid.NewGuid().ToString();
 
 
+                pcaModel = new ELBELIA.Model.Pm.Tb_CM_PlanCharge_Approve();
                 pcaModel.PcId = pcid;
                 // The agreed amount starts equal to the declared amount.
                 dr["AgreeMoney"] = dr["DeclareMoney"];
 
-                // The same model object is filled again for each row; every field is set before
+                // A new model object is filled for each row; every field is set before
                 // Add, and Rate only when it has a value.
                 pcaModel.AgreeMoney = AppGlobal.StrToDec(dr["DeclareMoney"].ToString());               
                 pcaModel.ChId = dr["ChId"].ToString();
