@@ -613,6 +613,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " AND isnull(Statue,0) ='" + EscapeSqlValue(Row["Statue"]) + "' ";
             }
+            strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";//部门权限
 
             DataSet dataSetListInfo = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ISNULL(Statue,0),SponsorTime", 1, "View_Tb_CM_Handle_Filter", "ID");
             string strJson = JSONHelper.ToEasyUiGrid(dataSetListInfo);
