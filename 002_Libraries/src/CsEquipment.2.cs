@@ -78,13 +78,13 @@ namespace Libraries
             }
             else
             {
-                where = "Name='" + EscapeSqlValue(M_Dictionary.Name) + "' and DType='" + EscapeSqlValue(M_Dictionary.DType) + "' AND Id !='" + EscapeSqlValue(M_Dictionary.Id) + "'";
+                where = "Name='" + EscapeSqlValue(M_Dictionary.Name) + "' and DType='" + EscapeSqlValue(M_Dictionary.DType) + "' AND Id !='" + EscapeSqlValue(M_Dictionary.Id) + "' and ISNULL(ISDELETE,0)=0 ";
                 dt = B_Dictionary.GetList(where).Tables[0];
                 if (dt.Rows.Count > 0)
                 {
                     // When another row already has this Name and DType, the update still goes
                     // through unless this check fires.
-                    if (dt.Rows[0]["Name"].ToString() == M_Dictionary.Name && dt.Rows[0]["Name"].ToString() != dt.Rows[0]["Name"].ToString())
+                    if (dt.Rows[0]["Name"].ToString() == M_Dictionary.Name && dt.Rows[0]["Id"].ToString() != M_Dictionary.Id)
                     {
                         rt = "同类型的字典名称不能重复！";
                     }
