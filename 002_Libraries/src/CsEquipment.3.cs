@@ -58,7 +58,7 @@ namespace Libraries
                     if (strList.Length > 0)
                     {
                         strList = strList.Replace('‘', '\'').Replace('’', '\'');
-                        string cmdText = " update Tb_EQ_MaintenanceStandard set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where id in(" + strList + ") ";
+                        string cmdText = " update Tb_EQ_MaintenanceStandard set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where id in(" + QuoteIdList(strList) + ") ";
                         DbHelperSQLP help = new DbHelperSQLP(bp.LoginSQLConnStr);
                         help.ExecuteSql(cmdText);
                     }
@@ -132,7 +132,7 @@ namespace Libraries
                     if (strList.Length > 0)
                     {
                         strList = strList.Replace('‘', '\'').Replace('’', '\'');
-                        string cmdText = " update Tb_EQ_MaintenanceStandardDetail set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where DetailId in(" + strList + ") ";
+                        string cmdText = " update Tb_EQ_MaintenanceStandardDetail set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where DetailId in(" + QuoteIdList(strList) + ") ";
                         DbHelperSQLP help = new DbHelperSQLP(bp.LoginSQLConnStr);
                         help.ExecuteSql(cmdText);
                     }
@@ -217,7 +217,7 @@ namespace Libraries
                     if (strList.Length > 0)
                     {
                         strList = strList.Replace('‘', '\'').Replace('’', '\'');
-                        string cmdText = "SELECT COUNT(1) FROM dbo.Tb_Eq_Space WHERE ISNULL(IsDelete,0)=0 AND SysSpaceId IN (" + strList + ") ";
+                        string cmdText = "SELECT COUNT(1) FROM dbo.Tb_Eq_Space WHERE ISNULL(IsDelete,0)=0 AND SysSpaceId IN (" + QuoteIdList(strList) + ") ";
                         string result = new DbHelperSQLP(bp.LoginSQLConnStr).Query(cmdText).Tables[0].Rows[0][0].ToString();
                         if (result == "0")
                         {
@@ -244,7 +244,7 @@ namespace Libraries
                     if (strList.Length > 0)
                     {
                         strList = strList.Replace('‘', '\'').Replace('’', '\'');
-                        string cmdText = " update Tb_Eq_MaintenanceStandard_Space set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where SpaceName in(" + strList + ") and ISNULL(IsDelete,0)=0";
+                        string cmdText = " update Tb_Eq_MaintenanceStandard_Space set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where SpaceName in(" + QuoteIdList(strList) + ") and ISNULL(IsDelete,0)=0";
                         DbHelperSQLP help = new DbHelperSQLP(bp.LoginSQLConnStr);
                         help.ExecuteSql(cmdText);
                     }
@@ -321,7 +321,7 @@ namespace Libraries
                     if (strList.Length > 0)
                     {
                         strList = strList.Replace('‘', '\'').Replace('’', '\'');
-                        string cmdText = " update Tb_Eq_MaintenanceStandardDetail_Space set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where DetailId in(" + strList + ") ";
+                        string cmdText = " update Tb_Eq_MaintenanceStandardDetail_Space set IsDelete=1,DelUserId='" + bp.LoginUserCode + "',DelTime=getdate() where DetailId in(" + QuoteIdList(strList) + ") ";
                         DbHelperSQLP help = new DbHelperSQLP(bp.LoginSQLConnStr);
                         help.ExecuteSql(cmdText);
                     }
@@ -609,7 +609,7 @@ namespace Libraries
             //机房
             if (Row.Table.Columns.Contains("CommId") && !string.IsNullOrEmpty(Row["CommId"].ToString()))
             {
-                StrCondition += " and CHARINDEX(CONVERT(VARCHAR(10),CommId),'" + Row["CommId"].ToString().Trim().Replace("'", "''") + "')>0";
+                StrCondition += " and CHARINDEX(','+CONVERT(VARCHAR(10),CommId)+',',','+'" + Row["CommId"].ToString().Trim().Replace(" ", "").Replace("'", "''") + "'+',')>0";
             }
             //专业
             if (Row.Table.Columns.Contains("SystemId") && !string.IsNullOrEmpty(Row["SystemId"].ToString()))
