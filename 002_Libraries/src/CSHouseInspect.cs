@@ -2359,7 +2359,7 @@ namespace Libraries
 
             if (Row.Table.Columns.Contains("CommId") && !String.IsNullOrEmpty(Row["CommId"].ToString()))
             {
-                strWhere = strWhere + " AND CHARINDEX(CONVERT(VARCHAR(10),CommId),'" + AppGlobal.StrToStr(Row["CommId"].ToString().Trim()) + "')>0";
+                strWhere = strWhere + " AND CHARINDEX(','+CONVERT(VARCHAR(10),CommId)+',',','+'" + AppGlobal.StrToStr(Row["CommId"].ToString().Trim().Replace(" ", "")) + "'+',')>0";
             }
             if (Row.Table.Columns.Contains("Batch") && !String.IsNullOrEmpty(Row["Batch"].ToString()))
             {

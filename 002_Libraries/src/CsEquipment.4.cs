@@ -290,7 +290,7 @@ namespace Libraries
             }
             if (Row.Table.Columns.Contains("CommId") && !string.IsNullOrEmpty(Row["CommId"].ToString()))
             {
-                SqlWhere += " and CHARINDEX(CONVERT(VARCHAR(10),CommId),'" + EscapeSqlText(Row["CommId"].ToString().Trim()) + "')>0";
+                SqlWhere += " and CHARINDEX(','+CONVERT(VARCHAR(10),CommId)+',',','+'" + EscapeSqlText(Row["CommId"].ToString().Trim().Replace(" ", "")) + "'+',')>0";
             }
             if (Row.Table.Columns.Contains("Id") && !string.IsNullOrEmpty(Row["Id"].ToString()))
             {

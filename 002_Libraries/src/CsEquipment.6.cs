@@ -32,7 +32,7 @@ namespace Libraries
             string wherestr = " And isnull(isdelete,0)=0 AND CommId in ( select CommId from view_Sys_User_RoleData_Filter WHERE UserCode ='" + Bp.LoginUserCode + "')";
             if (Row.Table.Columns.Contains("CommId") && !string.IsNullOrEmpty(Row["CommId"].ToString()))
             {
-                wherestr = wherestr + " and CHARINDEX(CONVERT(VARCHAR(10),CommId),'" + Row["CommId"].ToString().Trim().Replace("'", "''") + "')>0";
+                wherestr = wherestr + " and CHARINDEX(','+CONVERT(VARCHAR(10),CommId)+',',','+'" + Row["CommId"].ToString().Trim().Replace(" ", "").Replace("'", "''") + "'+',')>0";
             }
             if (Row.Table.Columns.Contains("SystemId") && !string.IsNullOrEmpty(Row["SystemId"].ToString()))
             {
@@ -302,7 +302,7 @@ namespace Libraries
             string wherestr = " And isnull(isdelete,0)=0 AND IsAuditing=1 AND IsEnable=1 AND CommId in ( select CommId from view_Sys_User_RoleData_Filter WHERE UserCode ='" + Bp.LoginUserCode + "')";
             if (Row.Table.Columns.Contains("CommId") && !string.IsNullOrEmpty(Row["CommId"].ToString()))
             {
-                wherestr = wherestr + " and CHARINDEX(CONVERT(VARCHAR(10),CommId),'" + Row["CommId"].ToString().Trim().Replace("'", "''") + "')>0";
+                wherestr = wherestr + " and CHARINDEX(','+CONVERT(VARCHAR(10),CommId)+',',','+'" + Row["CommId"].ToString().Trim().Replace(" ", "").Replace("'", "''") + "'+',')>0";
             }
             if (Row.Table.Columns.Contains("Id") && !string.IsNullOrEmpty(Row["Id"].ToString()))
             {

@@ -117,7 +117,7 @@ namespace Libraries
             }
             if (Row.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(Row["CommID"].ToString()))
             {
-                Condition += " And CHARINDEX(CONVERT(VARCHAR(10),CommId),'" + SqlSafe(Row["CommID"].ToString()) + "')>0";
+                Condition += " And CHARINDEX(','+CONVERT(VARCHAR(10),CommId)+',',','+'" + SqlSafe(Row["CommID"].ToString().Replace(" ", "")) + "'+',')>0";
             }
             var tableName = @"(SELECT CommId,CommName,
                             (
@@ -175,7 +175,7 @@ namespace Libraries
             }
             if (Row.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(Row["CommID"].ToString()))
             {
-                Condition += " And CHARINDEX(CONVERT(VARCHAR(10),CommId),'" + SqlSafe(Row["CommID"].ToString()) + "')>0";
+                Condition += " And CHARINDEX(','+CONVERT(VARCHAR(10),CommId)+',',','+'" + SqlSafe(Row["CommID"].ToString().Replace(" ", "")) + "'+',')>0";
             }
             if (Row.Table.Columns.Contains("EvaluationCustName") && !string.IsNullOrEmpty(Row["EvaluationCustName"].ToString()))
             {
