@@ -247,6 +247,11 @@ namespace Libraries
 
             //调用查询
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strCondition.ToString(), 1, 1, "AddTime", 1, "View_Tb_Plan_PlanListDetail", "PlanId");
+            if (Counts > 1)
+            {
+                int total = Counts;
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strCondition.ToString(), 1, total, "AddTime", 1, "View_Tb_Plan_PlanListDetail", "PlanId");
+            }
 
             //返回结果
             String json = JSONHelper.ToEasyUiGrid(ds);
