@@ -170,9 +170,9 @@ namespace Libraries
                                     Connection2.Insert(bll_Model);
                                     TaskNum++;
 
-                                    j = j + week1 + 1;
+                                    j = j + week1;
                                     BeginTime = BeginTime.AddDays(week1 + 1);
-                                    if (j >= ts.Days)
+                                    if (j + 1 == ts.Days)
                                     {
                                         bll_Model.Id = Guid.NewGuid().ToString();
                                         bll_Model.BeginDate = BeginTime;
@@ -180,6 +180,7 @@ namespace Libraries
                                         bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                         Connection2.Insert(bll_Model);
                                         TaskNum++;
+                                        j++;
                                     }
                                     j++;
                                 }
@@ -249,7 +250,7 @@ namespace Libraries
                                             bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                             Connection2.Insert(bll_Model);
                                             TaskNum++;
-                                            BeginTime = BeginTime.AddDays(7 - ty);
+                                            BeginTime = BeginTime.AddDays(8 - ty);
                                         }
                                     }
                                     else
@@ -403,7 +404,7 @@ namespace Libraries
                                                 BeginTime = BeginTime.AddDays(8 - tt);
                                             }
                                         }
-                                        else if (tt > 5)
+                                        else if (tt >= 5)
                                         {
                                             bll_Model.Id = Guid.NewGuid().ToString();
                                             bll_Model.BeginDate = BeginTime;
@@ -483,8 +484,8 @@ namespace Libraries
                                     bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                     Connection2.Insert(bll_Model);
                                     TaskNum++;
-                                    BeginTime = BeginTime.AddMonths(1);
                                     month1 = (BeginTime.AddMonths(1).AddDays(-1) - BeginTime).Days;
+                                    BeginTime = BeginTime.AddMonths(1);
                                 }
                                 break;
                             case "2次/月，默认间隔15天":
@@ -528,6 +529,7 @@ namespace Libraries
                                     }
 
 
+                                    BeginTime = BeginTime.AddMonths(1);
                                     j = j + month2 + 1;
                                 }
                                 break;
@@ -556,13 +558,14 @@ namespace Libraries
                                         //===准备三
                                         bll_Model.Id = Guid.NewGuid().ToString();
                                         bll_Model.BeginDate = BeginTime;
-                                        bll_Model.endDate = BeginTime.AddMonths(1).AddDays(-1).ToDateTime235959();
+                                        bll_Model.endDate = BeginTime.AddDays(-21).AddMonths(1).AddDays(-1).ToDateTime235959();
                                         bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                         Connection2.Insert(bll_Model);
                                         TaskNum++;
                                         //===下一次
-                                        BeginTime = BeginTime.AddMonths(1).AddDays(-1);
+                                        BeginTime = BeginTime.AddDays(-21);
                                         month3 = (BeginTime.AddMonths(1).AddDays(-1) - BeginTime).Days;
+                                        BeginTime = BeginTime.AddMonths(1);
                                     }
                                     else
                                     {
@@ -586,6 +589,7 @@ namespace Libraries
                                         TaskNum++;
                                         //===下一次
                                         month3 = (BeginTime.AddMonths(1).AddDays(-1) - BeginTime).Days;
+                                        BeginTime = BeginTime.AddMonths(1);
                                     }
 
                                     j = j + month3 + 1;
@@ -594,13 +598,13 @@ namespace Libraries
                             case "1次/2月":
                                 int month;
                                 int monthIndex = BeginTime.Month;
-                                while (monthIndex <= EndTime.Month)
+                                while (BeginTime <= EndTime)
                                 {
                                     if (BeginTime > EndTime)
                                         break;
                                     month = 0;
                                     List<int> mlist = new int[] { 1, 3, 5, 7, 9, 11 }.ToList<int>();
-                                    if (mlist.Contains(monthIndex))
+                                    if (mlist.Contains(BeginTime.Month))
                                         month = 1;
                                     else
                                         month = 2;
@@ -617,7 +621,7 @@ namespace Libraries
                             case "1次/季":
                                 int quart;
                                 int quartMonth = BeginTime.Month;
-                                while (quartMonth <= EndTime.Month)
+                                while (BeginTime <= EndTime)
                                 {
                                     if (BeginTime > EndTime)
                                         break;
@@ -651,7 +655,7 @@ namespace Libraries
                             case "2次/季，默认间隔45天":
                                 int quart2;
                                 int quartMonth2 = BeginTime.Month;
-                                while (quartMonth2 <= EndTime.Month)
+                                while (BeginTime <= EndTime)
                                 {
                                     if (BeginTime > EndTime)
                                         break;
@@ -687,7 +691,7 @@ namespace Libraries
                                         TaskNum++;
                                         bll_Model.Id = Guid.NewGuid().ToString();
                                         bll_Model.BeginDate = FirstTime;
-                                        bll_Model.endDate = BeginTime.AddMonths(quart2).AddDays(-1).ToDateTime235959();
+                                        bll_Model.endDate = BeginTime.AddMonths(quart2 + 1).AddDays(-1).ToDateTime235959();
                                         bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                         Connection2.Insert(bll_Model);
                                         TaskNum++;
@@ -697,7 +701,7 @@ namespace Libraries
                                     {
                                         bll_Model.Id = Guid.NewGuid().ToString();
                                         bll_Model.BeginDate = BeginTime;
-                                        bll_Model.endDate = BeginTime.AddMonths(quart2).AddDays(-1).ToDateTime235959();
+                                        bll_Model.endDate = BeginTime.AddMonths(quart2 + 1).AddDays(-1).ToDateTime235959();
                                         bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                         Connection2.Insert(bll_Model);
                                         TaskNum++;
