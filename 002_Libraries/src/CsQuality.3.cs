@@ -93,7 +93,7 @@ namespace Libraries
                     {
                                                
                         //根据创建类型规则，取最大的一次生成的最大编号
-                        DataTable taskDt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(" SELECT TOP 1 ISNULL( SUBSTRING(TaskNO,15,5),0)  FROM dbo.Tb_Qm_Task where ItemCode='" + RowPro["CommID"].ToString().Replace("'", "''") + "' ORDER BY adddate DESC ").Tables[0];
+                        DataTable taskDt = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(" SELECT TOP 1 ISNULL( SUBSTRING(TaskNO,10,6),0)  FROM dbo.Tb_Qm_Task where ItemCode='" + RowPro["CommID"].ToString().Replace("'", "''") + "' ORDER BY adddate DESC ").Tables[0];
                         if (taskDt.Rows.Count > 0)
                             TaskNo = AppGlobal.StrToInt(taskDt.Rows[0][0].ToString());
                         
@@ -237,9 +237,8 @@ namespace Libraries
                                             monday = 7;
                                             break;
                                     }
-                                    // weekBegin moves in steps of 7 and keeps its weekday. So
-                                    // every weekly task runs from that same weekday through
-                                    // Sunday.
+                                    // The first task runs from the start day through Sunday,
+                                    // and each later one runs from Monday through Sunday.
                                     thatday = thatday - monday;//计算出为星期几
 
                                     task.Id = Guid.NewGuid().ToString();
@@ -251,10 +250,10 @@ namespace Libraries
                                     DapperExtensions.DapperExtensions.Insert<Tb_Qm_Task>(dgfd, task);
 
                                     TaskNo = TaskNo + 1;
-                                    weekBegin = weekBegin.AddDays(7);
-                                    // Adding 6 plus the loop's own ++ advances i by 7, which
-                                    // matches the weekBegin step of 7 days.
-                                    i = i + 6;
+                                    weekBegin = weekBegin.AddDays(thatday + 1);
+                                    // Adding thatday plus the loop's own ++ advances i by the
+                                    // same number of days as the weekBegin step.
+                                    i = i + thatday;
                                 }
                                 break;
                             case "2次/周"://一个星期分成2份
@@ -346,7 +345,7 @@ namespace Libraries
                                             TaskNo = TaskNo + 1;
 
 
-                                            twoWeekBegin = twoWeekBegin.AddDays(7 - two);
+                                            twoWeekBegin = twoWeekBegin.AddDays(8 - two);
                                         }
                                     }
                                     else
@@ -579,10 +578,10 @@ namespace Libraries
 
                                     TaskNo = TaskNo + 1;
 
-                                    monthBegin = monthBegin.AddMonths(1);
-                                    // i is advanced by the day span of the next month window, so
+                                    // i is advanced by the day span of the month just generated, so
                                     // the loop stops once the counted days pass Times.Days.
                                     i = i + (monthBegin.AddMonths(1).AddDays(-1) - monthBegin).Days;
+                                    monthBegin = monthBegin.AddMonths(1);
                                 }
 
                                 break;
@@ -635,7 +634,7 @@ namespace Libraries
 
                                     TaskNo = TaskNo + 1;
 
-                                    thirdMonthBegin = thirdMonthBegin.AddMonths(10);
+                                    thirdMonthBegin = thirdMonthBegin.AddDays(10);
 
                                     task.Id = Guid.NewGuid().ToString();
                                     task.BeginDate = thirdMonthBegin;
@@ -647,11 +646,11 @@ namespace Libraries
 
                                     TaskNo = TaskNo + 1;
 
-                                    thirdMonthBegin = thirdMonthBegin.AddMonths(11);
+                                    thirdMonthBegin = thirdMonthBegin.AddDays(11);
 
                                     task.Id = Guid.NewGuid().ToString();
                                     task.BeginDate = thirdMonthBegin;
-                                    task.endDate = thirdMonthBegin.AddMonths(1).AddDays(-1).ToDateTime235959();
+                                    task.endDate = thirdMonthBegin.AddDays(-21).AddMonths(1).AddDays(-1).ToDateTime235959();
 
                                     task.TaskNO = "T" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNo + 1).ToString("000000");
                                     DapperExtensions.DapperExtensions.Insert<Tb_Qm_Task>(dgfd, task);
@@ -659,19 +658,18 @@ namespace Libraries
 
                                     TaskNo = TaskNo + 1;
 
-                                    thirdMonthBegin = thirdMonthBegin.AddMonths(1).AddDays(-1);
+                                    thirdMonthBegin = thirdMonthBegin.AddDays(-21);
                                     i = i + (thirdMonthBegin.AddMonths(1).AddDays(-1) - thirdMonthBegin).Days;
+                                    thirdMonthBegin = thirdMonthBegin.AddMonths(1);
                                 }
 
 
                                 break;
                             case "1次/2月":
                                 DateTime twoMonthBegin = BeginTime;
-                                // The loop compares month numbers only, not years. A range where
-                                // EndDate.Month is smaller than BeginTime.Month, for example one
-                                // that crosses a year end, produces no tasks here. The date check
-                                // below also stops the loop early.
-                                for (int month = BeginTime.Month; month <= EndDate.Month; month++)
+                                // The loop runs while the task start is not past EndDate, and
+                                // month wraps from 12 back to 1 across a year end.
+                                for (int month = BeginTime.Month; twoMonthBegin <= EndDate; month = month % 12 + 1)
                                 {
                                     if (twoMonthBegin > EndDate)
                                         break;
@@ -686,7 +684,7 @@ namespace Libraries
                                     a.Add(7);
                                     a.Add(9);
                                     a.Add(11);
-                                    if (a.Contains(month))
+                                    if (a.Contains(twoMonthBegin.Month))
                                         m = 1;
                                     else
                                         m = 2;
@@ -708,9 +706,9 @@ namespace Libraries
                                 break;
                             case "1次/1季":
                                 DateTime quarterBegin = BeginTime;
-                                // The loop compares month numbers only, as in the two-monthly
-                                // case, so it has the same year-end behaviour.
-                                for (int month = BeginTime.Month; month <= EndDate.Month; month++)
+                                // The loop runs while the task start is not past EndDate, as in
+                                // the two-monthly case, so month wraps the same way.
+                                for (int month = BeginTime.Month; quarterBegin <= EndDate; month = month % 12 + 1)
                                 {
                                     if (quarterBegin > EndDate)
                                         break;
@@ -739,7 +737,7 @@ namespace Libraries
                                     TaskNo = TaskNo + 1;
 
                                     quarterBegin = quarterBegin.AddMonths(m + 1);
-                                    // Adding m here, then the loop's ++, lands month on the first
+                                    // Adding m here, then the loop's step, lands month on the first
                                     // month of the next quarter. From month 5 that is 5 + 1 + 1 =
                                     // 7.
                                     month = month + m;
@@ -748,7 +746,7 @@ namespace Libraries
                                 break;
                             case "2次/1季":
                                 DateTime halfQuarterBegin = BeginTime;
-                                for (int month = BeginTime.Month; month <= EndDate.Month; month++)
+                                for (int month = BeginTime.Month; halfQuarterBegin <= EndDate; month = month % 12 + 1)
                                 {
                                     if (halfQuarterBegin > EndDate)
                                         break;
@@ -836,7 +834,7 @@ namespace Libraries
 
                                     }
                                     // This moves month to the quarter's last month, and the loop's
-                                    // ++ then starts the next quarter.
+                                    // step then starts the next quarter.
                                     month = month + m;
                                 }
                                 break;
@@ -899,11 +897,9 @@ namespace Libraries
                         TaskProducetable.AddTimeEnd = DateTime.Now.AddSeconds(1);
                         TaskProducetable.BeginTime = BeginTime;
                         TaskProducetable.EndTime = EndDate;
-                         // The count is not filtered by community. Because AddTimeBegin is fixed
-                         // at the method start, a later community's summary also counts tasks
-                         // inserted for earlier communities in the same call, and any other rows
-                         // added in that time.
-                         DataTable taskProduceCount = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(" SELECT count(*) FROM dbo.Tb_qm_Task where adddate >'" + TaskProducetable.AddTimeBegin.ToString() + "' and adddate < '" + TaskProducetable.AddTimeEnd.ToString() + "' ").Tables[0];
+                         // The count is filtered by this community, so only its rows added in
+                         // that time are counted.
+                         DataTable taskProduceCount = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(" SELECT count(*) FROM dbo.Tb_qm_Task where ItemCode='" + RowPro["CommID"].ToString().Replace("'", "''") + "' and adddate >'" + TaskProducetable.AddTimeBegin.ToString() + "' and adddate < '" + TaskProducetable.AddTimeEnd.ToString() + "' ").Tables[0];
 
 
                          // COUNT(*) always returns one row, so Rows[0] is present even when
