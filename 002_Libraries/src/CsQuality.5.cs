@@ -26,7 +26,7 @@ namespace Libraries
         {         
            int pzcontrcount, pzcoucode; string showTable = " AND ISNULL(IsDelete,0)=0";
            string[,] reltDef = { { "TaskLevelId", "stringIn" }, { "Professional", "stringIn" }, { "Type", "stringIn" } };
-           showTable = BaseFun.ConvertSearchSql(Row, reltDef);
+           showTable = showTable + BaseFun.ConvertSearchSql(Row, reltDef);
 
            if (Row.Table.Columns.Contains("ItemCode") && Row["ItemCode"].ToString() != "")
            {
@@ -36,16 +36,16 @@ namespace Libraries
            }
            if (Row.Table.Columns.Contains("TaskPId") && Row["TaskPId"].ToString() != "")
            {
-               showTable = showTable + " AND C.TaskPId like '%" + SqlEscape(Row["TaskPId"].ToString()) + "%'";
+               showTable = showTable + " AND TaskPId like '%" + SqlEscape(Row["TaskPId"].ToString()) + "%'";
            }
 
-           if (Row.Table.Columns.Contains("BeginDate") && Row["BeginDate"].ToString() != "")
+           if (Row.Table.Columns.Contains("BeginDate") && Row["BeginDate"].ToString() != "" && !(Row.Table.Columns.Contains("endDate") && Row["endDate"].ToString() != ""))
            {
                // When only one date is given, it is matched as a substring of the yyyy-MM-dd text.
-               // When both are given, a range is also added further down.
+               // When both are given, only the range further down is added.
                showTable = showTable + " AND CONVERT(VARCHAR(10),BeginDate,23) like '%" + SqlEscape(Row["BeginDate"].ToString()) + "%'";
            }
-           if (Row.Table.Columns.Contains("endDate") && Row["endDate"].ToString() != "")
+           if (Row.Table.Columns.Contains("endDate") && Row["endDate"].ToString() != "" && !(Row.Table.Columns.Contains("BeginDate") && Row["BeginDate"].ToString() != ""))
            {
                showTable = showTable + " AND CONVERT(VARCHAR(10),BeginDate,23) like '%" + SqlEscape(Row["endDate"].ToString()) + "%'";
           
@@ -77,7 +77,7 @@ namespace Libraries
         {
             int pzcontrcount, pzcoucode; string showTable = " AND ISNULL(IsDelete,0)=0";
             string[,] reltDef = { { "TaskLevelId", "stringIn" }, { "Professional", "stringIn" }, { "Type", "stringIn" } };
-            showTable = BaseFun.ConvertSearchSql(Row, reltDef);
+            showTable = showTable + BaseFun.ConvertSearchSql(Row, reltDef);
 
             if (Row.Table.Columns.Contains("ItemName") && Row["ItemName"].ToString() != "")
             {  
