@@ -4,6 +4,7 @@ using ELBELIA.Model.Qm;
 using ELBELIA.DBUtility;
 using System;
 using System.Data;
+using System.Collections.Generic;
 using System.Text;
 using System.Web;
 using System.Data.OleDb;
@@ -269,11 +270,16 @@ namespace Libraries
                     }
                     //验证标准代码是否存在相同项
                     string strCode = "";
+                    HashSet<string> codeSet = new HashSet<string>();
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         if (dt.Columns.Contains("标准代码") && !string.IsNullOrEmpty(dt.Rows[i]["标准代码"].ToString()))
                         {
                             M_Standard.Code = dt.Rows[i]["标准代码"].ToString();
+                            if (!codeSet.Add(M_Standard.Code))
+                            {
+                                return "标准代码不能重复请检查重复！重复项" + M_Standard.Code;
+                            }
                             strCode += "'" + EscapeSqlValue(M_Standard.Code) + "',";
                         }
                         else
@@ -299,6 +305,10 @@ namespace Libraries
                     System.Data.DataTable tep = new System.Data.DataTable();
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
+                        M_Standard.Sort = null;
+                        M_Standard.CheckStandard = null;
+                        M_Standard.CheckWay = null;
+                        M_Standard.TypeDescription = null;
                         if (dt.Columns.Contains("序号") && !string.IsNullOrEmpty(dt.Rows[i]["序号"].ToString()))
                         {
                             int result = 0;
@@ -481,11 +491,16 @@ namespace Libraries
                     System.Data.DataTable tep = new System.Data.DataTable();
                     //验证标准代码是否存在相同项
                     string strCode = "";
+                    HashSet<string> codeSet = new HashSet<string>();
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         if (dt.Columns.Contains("标准代码") && !string.IsNullOrEmpty(dt.Rows[i]["标准代码"].ToString()))
                         {
                             M_Standard.Code = dt.Rows[i]["标准代码"].ToString();
+                            if (!codeSet.Add(M_Standard.Code))
+                            {
+                                throw new Exception("标准代码不能重复请检查重复！重复项" + M_Standard.Code);
+                            }
                             strCode += "'" + EscapeSqlValue(M_Standard.Code) + "',";
                         }
                         else
@@ -512,6 +527,7 @@ namespace Libraries
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         M_Standard.Id = Guid.NewGuid().ToString();
+                        M_Standard.Sort = null;
                         if (dt.Columns.Contains("序号") && !string.IsNullOrEmpty(dt.Rows[i]["序号"].ToString()))
                         {
                             if (int.TryParse(dt.Rows[i]["序号"].ToString(), out result))
