@@ -92,11 +92,13 @@ namespace Libraries
                 else if (OrganCode != dt.Rows[i]["OrganCode"].ToString().Trim().Substring(0, 2))
                 {
                     OrganNO = OrganNO + 1;
+                    OrganCode = dt.Rows[i]["OrganCode"].ToString().Trim().Substring(0, 2);
                 }
                 /* 子项排序 */
                 if (ItemCode != dt.Rows[i]["ItemCode"].ToString().Trim())
                 {
                     ItemNO = ItemNO + 1;
+                    ItemCode = dt.Rows[i]["ItemCode"].ToString().Trim();
                 }
                 dt.Rows[i]["OrganNO"] = OrganNO;
                 dt.Rows[i]["ItemNO"] = ItemNO;
@@ -132,13 +134,13 @@ namespace Libraries
             }
             /* 动态添加子项新增字段，用于排序 */
             col = new DataColumn();
-            col.DataType = System.Type.GetType("System.String");
+            col.DataType = System.Type.GetType("System.Decimal");
             col.ColumnName = "ItemNewPoint";
             col.DefaultValue = 0;
             dtNew.Columns.Add(col);
             /* 动态添加组织结构新增字段，用于排序 */
             col = new DataColumn();
-            col.DataType = System.Type.GetType("System.String");
+            col.DataType = System.Type.GetType("System.Decimal");
             col.ColumnName = "OrganNewPoint";
             col.DefaultValue = 0;
             dtNew.Columns.Add(col);
@@ -250,10 +252,10 @@ namespace Libraries
                         }
                         dt.Rows.Add(row_Total);
                     }
-                    else if (dt.Rows[i]["OrganCode"].ToString().Trim() != OrganCode)
+                    else if (i == 0 || dt.Rows[i]["OrganCode"].ToString().Trim() != OrganCode)
                     {
                         //遇到不同组织结构时，插入一行合计行
-                        if (dt.Rows[i]["OrganCode"].ToString().Trim().Substring(0, 2) != OrganCode.Substring(0, 2))
+                        if (i == 0 || dt.Rows[i]["OrganCode"].ToString().Trim().Substring(0, 2) != OrganCode.Substring(0, 2))
                         {
                             row_Total = dt.NewRow();
                             row_Total["OrganName"] = "合计";
@@ -265,6 +267,7 @@ namespace Libraries
                                 row_Total["Conversion"] = 1;
                             dt.Rows.Add(row_Total);
                         }
+                        OrganCode = dt.Rows[i]["OrganCode"].ToString().Trim();
                     }
                 }
             }
