@@ -46,7 +46,7 @@ namespace Libraries
                     {
                         if (dt.Rows.Count > 0)
                         {
-                            if (dt.Rows[0]["Name"].ToString() == M_Dictionary.Name)
+                            if (dt.Rows[0]["Id"].ToString() != M_Dictionary.Id)
                                 Result = "同类型的字典名称不能重复！";
                             else
                                 B_Dictionary.Update(M_Dictionary);
