@@ -162,11 +162,12 @@ namespace Libraries
 
         private static string ToIdList(string ids)
         {
-            return string.Join(",", ids.Split(',').Select(s =>
+            string list = string.Join(",", ids.Split(',').Select(s =>
             {
                 long n;
                 return long.TryParse(s.Trim(), out n) ? n.ToString() : null;
             }).Where(s => s != null));
+            return list == "" ? "NULL" : list;
         }
     }
 }

@@ -457,7 +457,7 @@ namespace Libraries
                 {
                     //获取总公司的费项类型
                     TbHSPRCostItem tb = new TbHSPRCostItem();
-                    // When ToIdList returns an empty string, this filter reads "CostID in()".
+                    // When no entry is numeric, this filter reads "CostID in(NULL)" and matches no row.
                     tb.SQLEx = " and CostID in(" + ToIdList(strItemCode) + ") ";
                     DataTable dtCostItem = new VelneRo(Bp.ContionString_Burst_Charge_Read).HSPR_CostItem_Base_Filter(ref tb);
                     if (dtCostItem.Rows.Count > 0)
@@ -627,11 +627,12 @@ namespace Libraries
         private static string ToIdList(string ids)
         {
             // Keeps only entries that parse as long integers, after trimming, and joins them with
-            // commas. Empty, null or non-numeric input yields an empty string, so "12, x,34"
-            // becomes "12,34".
-            return string.Join(",", (ids ?? "").Split(',')
+            // commas. Empty, null or non-numeric input yields NULL, which matches no row, so
+            // "12, x,34" becomes "12,34".
+            string list = string.Join(",", (ids ?? "").Split(',')
                 .Select(s => s.Trim())
                 .Where(s => { long v; return long.TryParse(s, out v); }));
+            return list == "" ? "NULL" : list;
         }
     }
 }
