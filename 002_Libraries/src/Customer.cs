@@ -84,8 +84,8 @@ namespace Libraries
                     strwhere.Append("  and CommID = " + Bp.LoginCommID + "");
                     if (Data.Columns.Contains("CustName") && dr["CustName"] != null && dr["CustName"].ToString() != "")
                     {
-                        strwhere.Append(" and CustName  like '%" + AppGlobal.ChkStr(dr["CustName"].ToString()) + "%'"
-                            + " or NewCustName like '%" + AppGlobal.ChkStr(dr["CustName"].ToString()) + "%'"
+                        strwhere.Append(" and (CustName  like '%" + AppGlobal.ChkStr(dr["CustName"].ToString()) + "%'"
+                            + " or NewCustName like '%" + AppGlobal.ChkStr(dr["CustName"].ToString()) + "%')"
                             );
                     }
 
@@ -1950,7 +1950,7 @@ namespace Libraries
             Int64 RoomID = AppGlobal.StrToLong(StrRoomID);
 
             //业主名称，业主类型，房屋编号，身份证号码，电话，出生日期，客户编号
-            string strSQL = " and RoomID=" + RoomID + " or CommID=" + Bp.LoginCommID;
+            string strSQL = " and RoomID=" + RoomID + " and CommID=" + Bp.LoginCommID;
 
             DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_Customer_SearchCustIDByRoomID(strSQL);
             if (dt.Rows.Count > 0)
