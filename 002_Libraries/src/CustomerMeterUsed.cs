@@ -59,7 +59,6 @@ namespace Libraries
             exportModel.SqlWhere = SqlWhere;
             exportModel.View = TableView;
             exportModel.BaseConfig = BaseConfig;
-            exportModel.View = TableName;
             return exportModel;
         }
 
