@@ -114,7 +114,7 @@ namespace Libraries
             }
             if (ParkSign != "")
             {
-                text = text + " and LeaseCustName like '%" + ParkSign + "%'";
+                text = text + " and ParkSign like '%" + ParkSign + "%'";
             }
             if (CostName != "")
             {
@@ -298,7 +298,7 @@ namespace Libraries
             }
             if (ParkSign != "")
             {
-                text = text + " and LeaseCustName like '%" + ParkSign + "%'";
+                text = text + " and ParkSign like '%" + ParkSign + "%'";
             }
             if (CostName != "")
             {
