@@ -55,7 +55,7 @@ namespace Libraries
             BusinessRule.DbHelperSQL.ConnectionString = LoginSQLConnStr.ToString();
             System.Data.SqlClient.SqlParameter[] MyParameter = new System.Data.SqlClient.SqlParameter[]{
                 new System.Data.SqlClient.SqlParameter("@RoleCode", System.Data.SqlDbType.VarChar,36),
-                new System.Data.SqlClient.SqlParameter("@PNodeCode ", System.Data.SqlDbType.VarChar,36),
+                new System.Data.SqlClient.SqlParameter("@PNodeCode", System.Data.SqlDbType.VarChar,36),
                 };
             MyParameter[0].Value = RoleCode;
             MyParameter[1].Value = PowerNode;
