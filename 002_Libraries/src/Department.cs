@@ -105,7 +105,10 @@ namespace Libraries
                     tsm.Sort = AppGlobal.StrToInt(dr["Sort"].ToString());
                     tsm.Memo = dr["Memo"].ToString();
                     tsm.IsHide = AppGlobal.StrToInt(dr["IsHide"].ToString());
-                    tsm.OrganType = dr["OrganType"].ToString();//业务系统 组织架构类型：远程顾问组织、省公司、城市公司
+                    if (dr.Table.Columns.Contains("OrganType"))//业务系统 组织架构类型：远程顾问组织、省公司、城市公司
+                    {
+                        tsm.OrganType = dr["OrganType"].ToString();
+                    }
                     tsm.DepNum = dr["DepNum"].ToString();
                     tsm.DepType = DepType;
 
