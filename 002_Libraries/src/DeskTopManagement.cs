@@ -424,8 +424,8 @@ namespace Libraries
                 strsql += " and OrganCode <> '01' and CommID = -1 ";
                 strsql2 += " and OrganCode <> '01' and CommID = -1 ";
             }
-            strsql += " ) as a    ";
-            strsql2 += " ) as a  ";
+            strsql += " ) as a where 1>0    ";
+            strsql2 += " ) as a where 1>0  ";
 
 
             if (dr["OrganName"].ToString() != "")
@@ -534,8 +534,8 @@ namespace Libraries
                 strsql2 += " and OrganCode <> '01' and CommID = -1 ";
             }
 
-            strsql += " ) as a    ";
-            strsql2 += " ) as a  ";
+            strsql += " ) as a where 1>0    ";
+            strsql2 += " ) as a where 1>0  ";
 
             if (dr["OrganName"].ToString() != "")
             {
