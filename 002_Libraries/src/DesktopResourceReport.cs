@@ -239,6 +239,10 @@ namespace Libraries
             {
                 whereSql = " and  organcode='" + Bp.LoginOrganCode + "' ";
             }
+            else if (Bp.LoginOrganCode != TypeRule.GardaLio.BlocCode)//如果是集团用户名下单位)
+            {
+                whereSql = " and  organcode like '" + Bp.LoginOrganCode + "%' ";
+            }
             string sql1 = "select (isnull(sum([Count]),0)-( select isnull(sum([Count]),0)  from Tb_DeskTop_TakenOverCommCount a  where 1=1 \r\n            " + whereSql + "  and CONVERT(VARCHAR(10),StatTime,120)=CONVERT(VARCHAR(10), DATEADD(d, -1,DATEADD(m, -1,DATEADD(mm,DATEDIFF(m, 0,CONVERT(CHAR(10), DATEADD(DAY,-1, GETDATE()), 120))+ 1, 0))), 120))) num  from Tb_DeskTop_TakenOverCommCount a  where 1=1 \r\n            " + whereSql + "  and CONVERT(VARCHAR(10),StatTime,120) =CONVERT(VARCHAR(10), DATEADD(DAY,-1, GETDATE()), 120)";
 
             DataSet ds = new DbHelperSQLP(Bp.LoginSQLRpConnStr.ToString()).Query(sql1);
@@ -373,7 +377,7 @@ namespace Libraries
             //追加一个面积分级字段
             DataColumn column = ds.Tables[0].Columns.Add("_Index", Type.GetType("System.Int32"));
             //平均分 24等份 求出最大值的万单位的值 返回数整数
-            decimal bcmj = Convert.ToDecimal(ds.Tables[0].Rows[ds.Tables[0].Rows.Count - 1]["zcmj"]);
+            decimal bcmj = ds.Tables[0].Rows.Count > 0 ? Convert.ToDecimal(ds.Tables[0].Rows[ds.Tables[0].Rows.Count - 1]["zcmj"]) : 0;
             decimal bwdw = Math.Ceiling(bcmj / Convert.ToDecimal(24) / Convert.ToDecimal(10000));
             //累加生成各级指标值
             decimal tem = bwdw;
@@ -439,10 +443,12 @@ namespace Libraries
 
             //追加一个业主数分级字段
             DataColumn column_ys = ds.Tables[0].Columns.Add("_yzsIndex", Type.GetType("System.Int32"));
-            //平均分 6等份 求出最大值的万单位的值 保留一位小数
+            //平均分 6等份 求出最大值的万单位的值 保留一位小数（舍入为0时取原值）
             DataSet sql = LoadDataZZSShow();
-            decimal yzs = Convert.ToDecimal(sql.Tables[0].Rows[ds.Tables[0].Rows.Count - 1]["yzs"]);
+            decimal yzs = ds.Tables[0].Rows.Count > 0 ? Convert.ToDecimal(sql.Tables[0].Rows[ds.Tables[0].Rows.Count - 1]["yzs"]) : 0;
             decimal yzs_bwdw = Math.Round(yzs / Convert.ToDecimal(6) / Convert.ToDecimal(10000), 1);
+            if (yzs_bwdw == 0)
+                yzs_bwdw = yzs / Convert.ToDecimal(6) / Convert.ToDecimal(10000);
 
 
             //累加生成各级指标值
