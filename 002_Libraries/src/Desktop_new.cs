@@ -864,8 +864,8 @@ namespace Libraries
                           " AND RoleCode IN(SELECT SysRoleCode FROM Tb_Sys_Role" +
                           " WHERE RoleCode IN(SELECT RoleCode FROM Tb_Sys_UserRole" +
                           " WHERE UserCode = '" + Bp.LoginUserCode + "'))" +
-                          " AND CONVERT(nvarchar(100), BeginTime, 23) <= '" + DateTime.Now.ToShortDateString() + "'" +
-                          " AND CONVERT(nvarchar(100), EndTime, 23) >= '" + DateTime.Now.ToShortDateString() + "'  AND Statue = '未完成'";
+                          " AND CONVERT(nvarchar(100), BeginTime, 23) <= '" + DateTime.Now.ToString("yyyy-MM-dd") + "'" +
+                          " AND CONVERT(nvarchar(100), EndTime, 23) >= '" + DateTime.Now.ToString("yyyy-MM-dd") + "'  AND Statue = '未完成'";
 
                 string sqlA1 = ((int)DbHelperSQL.GetSingle(sqlA)).ToString();
 
@@ -876,8 +876,8 @@ namespace Libraries
                           " AND RoleCode IN(SELECT SysRoleCode FROM Tb_Sys_Role" +
                           " WHERE RoleCode IN(SELECT RoleCode FROM Tb_Sys_UserRole" +
                           " WHERE UserCode = '" + Bp.LoginUserCode + "'))" +
-                          " AND CONVERT(nvarchar(100), BeginTime, 23) <= '" + DateTime.Now.ToShortDateString() + "'" +
-                          " AND CONVERT(nvarchar(100), EndTime, 23) >= '" + DateTime.Now.ToShortDateString() + "'  AND Statue = '未完成'";
+                          " AND CONVERT(nvarchar(100), BeginTime, 23) <= '" + DateTime.Now.ToString("yyyy-MM-dd") + "'" +
+                          " AND CONVERT(nvarchar(100), EndTime, 23) >= '" + DateTime.Now.ToString("yyyy-MM-dd") + "'  AND Statue = '未完成'";
 
                 string sqlB1 = ((int)DbHelperSQL.GetSingle(sqlB)).ToString();
 
@@ -2721,7 +2721,7 @@ namespace Libraries
                     filed = "NovProblemCount";
                     break;
                 case 12:
-                    filed = "DecAllCount";
+                    filed = "DecProblemCount";
                     break;
                 default:
                     break;
