@@ -43,8 +43,8 @@ namespace Libraries
 		/// </summary>
 		public override string Complete(string Id)
 		{
-			// The procedure runs first so it sees the record before the status changes. Any
-			// exception it throws is swallowed here.
+			// The procedure runs first so it sees the record before the status changes. If it
+			// throws, the status stays as it is and "false" is returned.
 			try
 			{
 				System.Data.SqlClient.SqlParameter[] p =
@@ -61,23 +61,19 @@ namespace Libraries
 			}
 			catch
 			{
-
+				return "false";
 			}
-			finally
-			{
-				// This sits in finally, so the record is marked approved whether or not the
-				// procedure succeeded.
-				string sqlstr = @"   update Tb_DivfManage_ContractChange set
+
+			string sqlstr = @"   update Tb_DivfManage_ContractChange set
                                           AuditStatus = @AuditStatus, UpdateUserId = @UpdateUserId, UpdateTime = getdate()
                                           where ID = @ID";
-				new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
-					new System.Data.SqlClient.SqlParameter("@ID", Id ?? string.Empty),
-					new System.Data.SqlClient.SqlParameter("@AuditStatus", "已审核"),
-					new System.Data.SqlClient.SqlParameter("@UpdateUserId", Bp.LoginUserCode ?? string.Empty));
-			}
+			new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
+				new System.Data.SqlClient.SqlParameter("@ID", Id ?? string.Empty),
+				new System.Data.SqlClient.SqlParameter("@AuditStatus", "已审核"),
+				new System.Data.SqlClient.SqlParameter("@UpdateUserId", Bp.LoginUserCode ?? string.Empty));
 
-			// Always "true", even when the update matched no row, because its row count is not
-			// checked.
+			// "true" once the procedure has run, even when the update matched no row, because its
+			// row count is not checked.
 			return "true";
 		}
 

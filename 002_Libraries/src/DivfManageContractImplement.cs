@@ -44,8 +44,8 @@ namespace Libraries
 		/// </summary>
 		public override string Complete(string Id)
 		{
-            // Step order: the completion procedure runs, its errors are discarded, then the status
-            // is set to approved.
+            // Step order: the completion procedure runs, then the status is set to approved. If the
+            // procedure fails, the status stays as it is and "false" is returned.
             try
             {
                 System.Data.SqlClient.SqlParameter[] p =
@@ -64,23 +64,18 @@ namespace Libraries
             }
             catch
             {
-
+                return "false";
             }
-            finally
-            {
-                // Running this in finally means a procedure failure still leaves the record marked
-                // approved.
-                string sqlstr = @"   update Tb_DivfManage_ContractImplement set
+
+            string sqlstr = @"   update Tb_DivfManage_ContractImplement set
                                           AuditStatus = @AuditStatus, UpdateUserId = @UpdateUserId, UpdateTime = getdate()
                                           where ID = @ID";
-                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
-                    new System.Data.SqlClient.SqlParameter("@ID", Id ?? string.Empty),
-                    new System.Data.SqlClient.SqlParameter("@AuditStatus", "已审核"),
-                    new System.Data.SqlClient.SqlParameter("@UpdateUserId", Bp.LoginUserCode ?? string.Empty));
+            new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
+                new System.Data.SqlClient.SqlParameter("@ID", Id ?? string.Empty),
+                new System.Data.SqlClient.SqlParameter("@AuditStatus", "已审核"),
+                new System.Data.SqlClient.SqlParameter("@UpdateUserId", Bp.LoginUserCode ?? string.Empty));
 
-            }
-
-			// Complete never reports failure, even if neither statement changed a row.
+			// Complete reports "true" once the procedure has run, even if no row changed.
 			return "true";
 		}
 

@@ -43,8 +43,8 @@ namespace Libraries
 		/// </summary>
 		public override string Complete(string Id)
 		{
-            // Errors from the completion procedure are ignored, so it must not be the only place
-            // its work is checked.
+            // The procedure runs before the status update. If it throws, the status stays as it is
+            // and "false" is returned.
             try
             {
                 System.Data.SqlClient.SqlParameter[] p =
@@ -61,23 +61,18 @@ namespace Libraries
             }
             catch
             {
-
+                return "false";
             }
-            finally
-            {
-                // This runs in finally, so the approved status is written even if the procedure
-                // threw. An exception here reaches the caller.
-                string sqlstr = @"   update Tb_DivfManage_ContractRoyalty set
+
+            string sqlstr = @"   update Tb_DivfManage_ContractRoyalty set
                                           AuditStatus = @AuditStatus, UpdateUserId = @UpdateUserId, UpdateTime = getdate()
                                           where ID = @ID";
-                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
-                    new System.Data.SqlClient.SqlParameter("@ID", Id ?? string.Empty),
-                    new System.Data.SqlClient.SqlParameter("@AuditStatus", "已审核"),
-                    new System.Data.SqlClient.SqlParameter("@UpdateUserId", Bp.LoginUserCode ?? string.Empty));
+            new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
+                new System.Data.SqlClient.SqlParameter("@ID", Id ?? string.Empty),
+                new System.Data.SqlClient.SqlParameter("@AuditStatus", "已审核"),
+                new System.Data.SqlClient.SqlParameter("@UpdateUserId", Bp.LoginUserCode ?? string.Empty));
 
-            }
-
-			// Always "true". Callers cannot tell whether any row was updated.
+			// "true" once the procedure has run. Callers cannot tell whether any row was updated.
 			return "true";
 		}
 

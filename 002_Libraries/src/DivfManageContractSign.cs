@@ -42,8 +42,8 @@ namespace Libraries
 		/// </summary>
 		public override string Complete(string Id)
 		{
-			// The procedure runs before the status update. Its exceptions are swallowed and do not
-			// block approval.
+			// The procedure runs before the status update. If it throws, the status stays as it is
+			// and "false" is returned.
 			try
 			{
 				System.Data.SqlClient.SqlParameter[] p =
@@ -60,23 +60,18 @@ namespace Libraries
 			}
 			catch
 			{
-
+				return "false";
 			}
-			finally
-			{
-				// Because this is in finally, the contract is marked approved even when the
-				// procedure fails.
-				string sqlstr = @"   update Tb_DivfManage_Contract set
+
+			string sqlstr = @"   update Tb_DivfManage_Contract set
                                           AuditStatus = @AuditStatus, UpdateUserId = @UpdateUserId, UpdateTime = getdate()
                                           where ID = @ID";
-				new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
-					new System.Data.SqlClient.SqlParameter("@ID", Id ?? string.Empty),
-					new System.Data.SqlClient.SqlParameter("@AuditStatus", "已审核"),
-					new System.Data.SqlClient.SqlParameter("@UpdateUserId", Bp.LoginUserCode ?? string.Empty));
+			new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
+				new System.Data.SqlClient.SqlParameter("@ID", Id ?? string.Empty),
+				new System.Data.SqlClient.SqlParameter("@AuditStatus", "已审核"),
+				new System.Data.SqlClient.SqlParameter("@UpdateUserId", Bp.LoginUserCode ?? string.Empty));
 
-			}
-
-			// The result is "true" whatever happened to the procedure and to the update.
+			// The result is "true" once the procedure has run, whatever happened to the update.
 			return "true";
 		}
 

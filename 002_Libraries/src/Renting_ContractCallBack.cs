@@ -75,15 +75,14 @@ namespace Libraries
             }
             catch
             {
+                return "false";
             }
-            finally
-            {
-                var sql = string.Format(@"UPDATE Tb_Renting_Contract SET
-                                          AuditStatus = '{1}', UpdateUserId = '{2}', UpdateTime = GETDATE()
-                                          WHERE ID = '{0}'", (Id ?? "").Replace("'", "''"), "已审核", Bp.LoginUserCode);
 
-                var result = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
-            }
+            var sql = string.Format(@"UPDATE Tb_Renting_Contract SET
+                                      AuditStatus = '{1}', UpdateUserId = '{2}', UpdateTime = GETDATE()
+                                      WHERE ID = '{0}'", (Id ?? "").Replace("'", "''"), "已审核", Bp.LoginUserCode);
+
+            var result = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
             return "true";
         }
 

@@ -43,21 +43,16 @@ namespace Libraries
                           new SqlParameter("@UserCode",SqlDbType.VarChar,50)};
                 sqlParams[0].Value = Id;
                 sqlParams[1].Value = Bp.LoginUserCode;
-                // Any error from the completion procedure is swallowed, and the finally block
-                // marks the change approved anyway, so this callback always returns "true".
                 new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).RunProcedure("Proc_Tb_Renting_ContractChange_OAComplete", sqlParams, "RetDataSet");
             }
             catch
             {
-
+                return "false";
             }
-            finally
-            {
-                string sqlCheckNoPass = string.Format(@"UPDATE Tb_Renting_ContractChange SET
-                                          AuditStatus = '{1}', UpdateUserId = '{2}', UpdateTime = GETDATE()
-                                          WHERE ID = '{0}'", (Id ?? "").Replace("'", "''"), "已审核", Bp.LoginUserCode);
-                new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlCheckNoPass);
-            }
+            string sqlCheckNoPass = string.Format(@"UPDATE Tb_Renting_ContractChange SET
+                                      AuditStatus = '{1}', UpdateUserId = '{2}', UpdateTime = GETDATE()
+                                      WHERE ID = '{0}'", (Id ?? "").Replace("'", "''"), "已审核", Bp.LoginUserCode);
+            new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlCheckNoPass);
 
             return "true";
         }       

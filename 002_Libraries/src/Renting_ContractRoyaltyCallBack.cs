@@ -38,33 +38,27 @@ namespace Libraries
         /// <returns></returns>
         public override string Complete(string Id)
         {
-            try
-            {
-                SqlParameter[] parameters = new SqlParameter[] 
-                  { 
-                         new SqlParameter("@ID", SqlDbType.VarChar,50),    
-                         new SqlParameter("@UserCode", SqlDbType.VarChar,50)    
-                         };
+            SqlParameter[] parameters = new SqlParameter[] 
+              { 
+                     new SqlParameter("@ID", SqlDbType.VarChar,50),    
+                     new SqlParameter("@UserCode", SqlDbType.VarChar,50)    
+                     };
 
-                parameters[0].Value = Id;
-                parameters[1].Value = Bp.LoginUserCode;
-                string returnStr;
-                DbHelperSQLP dbH = new DbHelperSQLP(Bp.LoginSQLConnStr);
-                returnStr = dbH.RunProcedure("Proc_Tb_Renting_ContractRoyalty_OAComplete", parameters, "RetDataSet").Tables[0].Rows[0][0].ToString();
+            parameters[0].Value = Id;
+            parameters[1].Value = Bp.LoginUserCode;
+            string returnStr;
+            DbHelperSQLP dbH = new DbHelperSQLP(Bp.LoginSQLConnStr);
+            returnStr = dbH.RunProcedure("Proc_Tb_Renting_ContractRoyalty_OAComplete", parameters, "RetDataSet").Tables[0].Rows[0][0].ToString();
 
-                if (returnStr == "false")
-                {
-                    throw new Exception("回调数据异常！");
-                }
-            }
-            finally
+            if (returnStr == "false")
             {
-                string sql = string.Format(@"UPDATE Tb_Renting_ContractRoyalty SET
-                                          AuditStatus = '{1}', UpdateUserId = '{2}', UpdateTime = GETDATE()
-                                          WHERE ID = '{0}'",
-                                          (Id ?? "").Replace("'", "''"), ELBELIA.Model.Renting.ContractAuditStatus.已审核, Bp.LoginUserCode);
-                 new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
+                throw new Exception("回调数据异常！");
             }
+            string sql = string.Format(@"UPDATE Tb_Renting_ContractRoyalty SET
+                                      AuditStatus = '{1}', UpdateUserId = '{2}', UpdateTime = GETDATE()
+                                      WHERE ID = '{0}'",
+                                      (Id ?? "").Replace("'", "''"), ELBELIA.Model.Renting.ContractAuditStatus.已审核, Bp.LoginUserCode);
+             new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
             
 
             return "true";

@@ -44,18 +44,15 @@ namespace Libraries
             }
             catch
             {
-
+                return "false";
             }
-            finally
-            {
-                string sql = @"UPDATE Tb_Renting_RentalContract SET
-                                          AuditStatus = @AuditStatus, UpdateUserId = @UserCode, UpdateTime = GETDATE()
-                                          WHERE ID = @ID";
-                new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql,
-                    new SqlParameter("@ID", Id),
-                    new SqlParameter("@AuditStatus", "已审核"),
-                    new SqlParameter("@UserCode", Bp.LoginUserCode));
-            }
+            string sql = @"UPDATE Tb_Renting_RentalContract SET
+                                      AuditStatus = @AuditStatus, UpdateUserId = @UserCode, UpdateTime = GETDATE()
+                                      WHERE ID = @ID";
+            new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql,
+                new SqlParameter("@ID", Id),
+                new SqlParameter("@AuditStatus", "已审核"),
+                new SqlParameter("@UserCode", Bp.LoginUserCode));
 
             return "true";
         }
