@@ -102,6 +102,40 @@ namespace Tests
         }
 
         [Fact]
+        public async Task QualityDictionaryEditThatKeepsTheNameIsSavedAndAnotherEntrysNameIsRefused()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "FROM [Tb_QM_Dictionary]", columns = new[] { "Id:nvarchar", "DType:nvarchar", "Name:nvarchar", "Sort:nvarchar" },
+                    rows = new[] { new object[] { "d-1", "检查频次", "1次/月", "3" } } });
+                var fields = new Dictionary<string, string> { ["OpType"] = "update", ["Id"] = "d-1", ["DType"] = "检查频次", ["Name"] = "1次/月", ["Sort"] = "4" };
+                Assert.Equal("", await web.Handler("CsQuality", "SaveDictionary", fields));
+                var update = web.SqlLog().Single(l => l.Contains("UPDATE [Tb_QM_Dictionary]"));
+                Assert.Contains("d-1", update);
+
+                fields["Id"] = "d-2";
+                Assert.Equal("同类型的字典名称不能重复！", await web.Handler("CsQuality", "SaveDictionary", fields));
+                Assert.Single(web.SqlLog().Where(l => l.Contains("UPDATE [Tb_QM_Dictionary]")));
+            }
+        }
+
+        [Fact]
+        public async Task CustomerRenameLogSearchByNameStaysInTheSignedInCommunity()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "ChangeID:bigint", "CustName:nvarchar", "NewCustName:nvarchar" },
+                    rows = new[] { new object[] { 9001, "王小明", "王晓明" } }, outputs = new { PageCount = 1, Counts = 1 } });
+                var list = await web.Handler("Customer", "searchchangename", new Dictionary<string, string> { ["CustName"] = "王", ["page"] = "1", ["rows"] = "10" });
+                Assert.Contains("王晓明", list);
+                var call = web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("CommID = 1001001 and (CustName  like '%王%' or NewCustName like '%王%')", call);
+            }
+        }
+
+        [Fact]
         public async Task PersonSaveWritesThePersonAndTheListFiltersByNameAndDepartment()
         {
             using (var web = new WebApp())
@@ -240,6 +274,133 @@ namespace Tests
 
                 web.SetRules(new { match = "Proc_Incident_CancelReception", rowcount = 0 });
                 Assert.Equal("error:无法撤销", await web.Handler("Reception", "CancelReception", new Dictionary<string, string> { ["ReceCode"] = "r-42" }));
+            }
+        }
+
+        [Fact]
+        public async Task CommIntroDeleteRemovesOnlyARecordOfTheSignedInCommunity()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var delete = new Dictionary<string, string> { ["OpType"] = "Delete", ["IID"] = "42" };
+                Assert.Equal("false:记录不存在", await web.Handler("CommIntro", "sqfc", delete));
+                Assert.Contains("commid=1001001", web.SqlLog().Single(l => l.Contains("Proc_HSPR_ElegantDemeanor_Filter")));
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Proc_HSPR_ElegantDemeanor_Delete"));
+
+                web.SetRules(new { match = "Proc_HSPR_ElegantDemeanor_Filter", columns = new[] { "IID:bigint", "CommID:int" }, rows = new[] { new object[] { 42, 1001001 } } });
+                Assert.Equal("true", await web.Handler("CommIntro", "sqfc", delete));
+                Assert.Single(web.SqlLog().Where(l => l.Contains("Proc_HSPR_ElegantDemeanor_Delete")));
+            }
+        }
+
+        [Fact]
+        public async Task CorpCooperateDeleteRemovesOnlyARecordOfTheSignedInCompany()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(corpId: "1001");
+                var delete = new Dictionary<string, string> { ["IID"] = "42" };
+                Assert.Equal("false", await web.Handler("CorpCooperate", "delete", delete));
+                Assert.Contains("CorpID = 1001 AND IID = 42", web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage")));
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Proc_Corp_Cooperate_Delete"));
+
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "IID:bigint", "CorpID:int" }, rows = new[] { new object[] { 42, 1001 } }, outputs = new { PageCount = 1, Counts = 1 } });
+                Assert.Equal("true", await web.Handler("CorpCooperate", "delete", delete));
+                Assert.Single(web.SqlLog().Where(l => l.Contains("Proc_Corp_Cooperate_Delete")));
+            }
+        }
+
+        [Fact]
+        public async Task ParkingApprovalAnswersItsResultAsABoolean()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var answer = await web.Handler("ComprehensiveAuditing", "EditParkingManage", new Dictionary<string, string>
+                {
+                    ["ID"] = "p-42", ["State"] = "审核通过", ["Reason"] = "", ["AuditingID"] = "a-42", ["ERPParkingCode"] = "", ["AuthorityPeople"] = "",
+                });
+                Assert.Contains("\"result\":false,", answer);
+                Assert.Contains("审核失败!", answer);
+            }
+        }
+
+        [Fact]
+        public async Task TemporaryParkingListKeepsToTheSignedInCommunity()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                await web.Handler("Carpark", "ParkingTemporaryStopInfo", new Dictionary<string, string> { ["BeginTime"] = "2024-03-01", ["EndTime"] = "", ["page"] = "1", ["rows"] = "10" });
+                var call = web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("View_HSPR_TempParkingFilter", call);
+                Assert.Contains("CommID=1001001", call);
+            }
+        }
+
+        [Fact]
+        public async Task PrepaidOffsetApprovalInAClosedPeriodIsRefusedAndLeavesTheRoleUnaudited()
+        {
+            using (var web = new WebApp())
+            {
+                var r = await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&UserName=admin&Roles='000101'");
+                Assert.True(r.IsSuccessStatusCode);
+                web.SetRules(new { match = "Proc_HSPR_RecknoFees_Check", columns = new[] { "State:int" }, rows = new[] { new object[] { 1 } } });
+                var answer = await web.Handler("AuditManage", "AuditingPreAudit", new Dictionary<string, string>
+                {
+                    ["iIsAuditing"] = "1", ["FeesRoleCodes"] = "000101", ["CreYear"] = "2024", ["CreMonth"] = "3", ["AuditID"] = "42",
+                });
+
+                Assert.StartsWith("false|", answer);
+                Assert.Contains("扎账", answer);
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Tb_HSPR_AuditCorpCostItemFeesAuditing"));
+            }
+        }
+
+        [Fact]
+        public async Task FollowUpDeleteMarksOnlyTheUsersOwnRecordsDeleted()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                await web.Handler("AppPageClass", "Delete_YX", new Dictionary<string, string> { ["idList"] = "f-1,f-2", ["UserCode"] = "zhang" });
+
+                var update = web.SqlLog().Single(l => l.Contains("UPDATE dbo.Tb_Renting_PotentialCustomers_FollowUp SET IsDelete=1"));
+                Assert.Contains("WHERE ID IN('f-1','f-2') AND FollowUpUserCode='zhang'", update);
+            }
+        }
+
+        [Fact]
+        public async Task BudgetFeesReportWithoutABudgetLevelRunsTheReport()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_Budget_BudgetPlan_FeesReport", columns = new[] { "SubjectName:nvarchar", "Amount:decimal(18,2)" }, rows = new[] { new object[] { "物业费", 1200.5 } } });
+                var json = await web.Handler("Budget", "Budget_BudgetPlan_FeesReport", new Dictionary<string, string> { ["BudgetCompany"] = "B01", ["BudgetYear"] = "2024" });
+
+                Assert.Contains("物业费", json);
+                Assert.Contains(web.SqlLog(), l => l.Contains("Proc_Budget_BudgetPlan_FeesReport") && l.Contains("@BudgetLevel=NULL"));
+            }
+        }
+
+        [Fact]
+        public async Task BankCustSurrSearchTakesTheEndDatesAsUpperBounds()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                await web.Handler("BankAgentSet", "SearchBankCustSurr", new Dictionary<string, string>
+                {
+                    ["BeginDate1"] = "2024-03-01", ["BeginDate2"] = "2024-03-31", ["ChargeDate1"] = "2024-04-01", ["ChargeDate2"] = "2024-04-30", ["page"] = "1", ["rows"] = "10",
+                });
+
+                var call = web.SqlLog().Single(l => l.Contains("datediff(day,'2024-03-01',BeginDate)"));
+                Assert.Contains("datediff(day,'2024-03-01',BeginDate) >= 0", call);
+                Assert.Contains("datediff(day,'2024-03-31',BeginDate) <= 0", call);
+                Assert.Contains("datediff(day,'2024-04-01',ChargeDate) >= 0", call);
+                Assert.Contains("datediff(day,'2024-04-30',ChargeDate) <= 0", call);
             }
         }
     }

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The patrol handler (CpComPatrols) reached through Service.ashx after the sign-in stand-in, against the SQL Server stand-in.</summary>
+    [Collection("web")]
+    public class PatrolTests
+    {
+        [Fact]
+        public async Task ProjectPointSaveReportsAFailureWhenItsCheckItemsCannotBeWritten()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                // The point is saved and its check item rebuilt; no seed rule gives the bulk copy the columns of Tb_CP_PointObject, so writing it fails.
+                web.SetRules(new { match = "Proc_Tb_CP_Point_ADD", rowcount = 1 },
+                    new { match = "Proc_Tb_CP_SysPointObject_Filter", columns = new[] { "SysObjId:nvarchar" }, rows = new[] { new object[] { "so-1" } } },
+                    new { match = "FROM Tb_CP_PointObject WHERE  1<>1", columns = new[] { "ObjId:nvarchar", "SysObjId:nvarchar", "SysPointId:nvarchar", "AddUserId:nvarchar", "AddTime:nvarchar", "PointId:nvarchar", "CommId:nvarchar", "IsDelete:int" } });
+                var fields = new Dictionary<string, string> { ["ID"] = "", ["CommId"] = "1001001", ["Sort"] = "3", ["SysPointId"] = "sp-1", ["EqSpaceId"] = "", ["PointName"] = "一号楼大堂" };
+                var answer = await web.Handler("CpComPatrols", "SaveProjectPoint", fields);
+                Assert.Contains(web.SqlLog(), l => l.Contains("DELETE Tb_CP_PointObject"));
+                Assert.StartsWith("{\"result\":false", answer);
+            }
+        }
+    }
+}
