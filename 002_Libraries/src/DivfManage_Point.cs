@@ -85,7 +85,7 @@ namespace Libraries
         (
             SELECT RIGHT('0000' + CONVERT(VARCHAR(10), 1 + COUNT(ID)), 4)
             FROM Tb_DivfManage_Point d
-            WHERE a.CommID = d.CommID AND d.IsDelete=0
+            WHERE a.CommID = d.CommID
         )
        )
 FROM Tb_HSPR_Community a
@@ -268,6 +268,8 @@ WHERE a.CommID = '" + bp.LoginCommID + "';";
                     sql = SqlHelper.GetUpdateSql(item);
                 }
 
+                List<Tb_DivfManage_FileAnnex> list = JsonConvert.DeserializeObject<List<Tb_DivfManage_FileAnnex>>(dr["FileData"].ToString()) ?? new List<Tb_DivfManage_FileAnnex>();
+
                 sql += ";DELETE Tb_DivfManage_FileAnnex WHERE AttachedID='" + item.ID + "'";//先移除附件
 
                 result.result = new DbHelperSQLP(BaseConfig).ExecuteSql(sql) > 0;
@@ -278,8 +280,6 @@ WHERE a.CommID = '" + bp.LoginCommID + "';";
 
                 DataTable dt = new DbHelperSQLP(BaseConfig).Query(sql).Tables[0];
                 DataRow row;
-
-                List<Tb_DivfManage_FileAnnex> list = JsonConvert.DeserializeObject<List<Tb_DivfManage_FileAnnex>>(dr["FileData"].ToString());
 
                 foreach (var model in list)
                 {
@@ -300,6 +300,7 @@ WHERE a.CommID = '" + bp.LoginCommID + "';";
             }
             catch (Exception ex)
             {
+                result.result = false;
                 result.msg = "程序异常!";
                 result.data = ex.ToString();
             }
@@ -354,13 +355,13 @@ WHERE a.CommID = '" + bp.LoginCommID + "';";
 
             for (int i = 0; i < tableName.Length; i++)
             {
-                sql += "SELECT @Count+= COUNT(1) FROM " + tableName[i] + " WHERE ISNULL(IsDelete,0)=0 AND " + whereField[i] + " = '" + id + "';";
+                sql += "SELECT @Count+= COUNT(1) FROM " + tableName[i] + " WHERE ISNULL(IsDelete,0)=0 AND " + whereField[i] + " IN ('" + id + "');";
 
             }
 
             #region 手动增加点位所关联的表
 
-            sql += "SELECT @Count+= COUNT(1) FROM View_Tb_DivfManage_ContractPoint WHERE ISNULL(IsDelete,0)=0 AND ContractPointID = '" + id + "';";
+            sql += "SELECT @Count+= COUNT(1) FROM View_Tb_DivfManage_ContractPoint WHERE ISNULL(IsDelete,0)=0 AND ContractPointID IN ('" + id + "');";
 
             #endregion
 
