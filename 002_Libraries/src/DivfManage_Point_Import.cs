@@ -73,7 +73,7 @@ namespace Libraries
                 sql = "SELECT * FROM " + TableName + " WHERE 1<>1";
                 dtTemp = new DbHelperSQLP(BaseConfig).Query(sql).Tables[0];
 
-                sql = "SELECT COUNT(1) Sort FROM " + TableName + " WHERE IsDelete=0  AND CommID = '" + commID + "' ";
+                sql = "SELECT COUNT(1) Sort FROM " + TableName + " WHERE CommID = '" + commID + "' ";
                 DataRow newRow;
                 int maxSort = Int32.Parse(new DbHelperSQLP(BaseConfig).GetSingle(sql).ToString());
 
