@@ -138,8 +138,8 @@ namespace Libraries
         private void ExecuteStat(DataTable Data)
         {
             DataRow Dr = Data.Rows[0];
-            string _year = "";
-            string _month = "";
+            string _year = DateTime.Now.Year.ToString();
+            string _month = DateTime.Now.Month.ToString();
             string _CommIDs = "";
             if (!string.IsNullOrEmpty(Dr["StartDate"].ToString()))
             {
