@@ -30,7 +30,7 @@ namespace Libraries
 
             if (!string.IsNullOrWhiteSpace(row["ScanDate"].ToString()))
             {
-                query += " and ScanDate>'"+ Convert.ToDateTime(row["ScanDate"]).AddDays(-1).ToString() + "' and ScanDate<'"+ Convert.ToDateTime(row["ScanDate"]).AddDays(1).ToString() + "'";
+                query += " and ScanDate>='"+ Convert.ToDateTime(row["ScanDate"]).Date.ToString() + "' and ScanDate<'"+ Convert.ToDateTime(row["ScanDate"]).Date.AddDays(1).ToString() + "'";
             }
 
             Bp.LoginExcelSQL = query.ToString();
