@@ -435,9 +435,9 @@ namespace Libraries
             //收费状态
             strSQL += " and isnull(IsDelete,0) = " + AppGlobal.StrToInt(strIsDel.ToString()) + " ";
 
-            // For reversed records the reversal date range is always added; if either end is
-            // missing the between compares against an empty string.
-            if (strIsDel.ToString() == "1")
+            // For reversed records the reversal date range is added only when both ends are
+            // given.
+            if (strIsDel.ToString() == "1" && strChexiaoBeginDate != "" && strChexiaoEndDate != "")
             {
                 strSQL += " and ReDoDate between '" + SqlQuote(strChexiaoBeginDate) + "' and '" + SqlQuote(strChexiaoEndDate) + "' ";
             }
