@@ -508,7 +508,8 @@ namespace Libraries
             TaskInfo.SqlEx = ExecuteStatStr(Data);
             TaskInfo.Amount = 100;
             TaskInfo.Curr = 0;
-            TaskInfo.PipeCode = 1;
+            //如果是集中系统，启用远程管道
+            TaskInfo.PipeCode = BasePage.LoginOrganCode == TypeRule.GardaLio.BlocCode ? 2 : 1;
        
             IDbConnection JobCn = new SqlConnection(BasePage.LoginSQLRpConnStr);
             string str = "true";
@@ -519,7 +520,7 @@ namespace Libraries
 
             if (TaskTable.Rows.Count <= 0)
             {
-                // A newly inserted row always gets PipeCode 1, whatever the organ code.
+                // A newly inserted row gets the PipeCode chosen above from the organ code.
                 JobCn.Insert<ELBELIA.Model.Task.Tb_Task>(TaskInfo);
                 str = "true";
 
