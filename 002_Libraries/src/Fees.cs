@@ -282,7 +282,7 @@ namespace Libraries
             }
             if (BuildSNums.ToString() != "")
             {
-                filterstr = filterstr + " And BuildSNums = " + SqlIds(BuildSNums.ToString()) + " ";
+                filterstr = filterstr + " And BuildSNums in (" + SqlIds(BuildSNums.ToString()) + ") ";
             }
             filterstr = ((filterstr + " and FeesDueDate between '") + BeginDay + "' and '") + EndDay + "'";
             string viewname = " view_HSPR_Fees_SearchFeesAreaFilter WITH(NOLOCK) ";
@@ -645,6 +645,7 @@ namespace Libraries
                 {
                     fromIndex = fromIndexCommID;
                     commBurstConnectonStr = Bp.GetBurstConnection(fromIndexCommID, "Charge", "Main");
+                    strSQL = strSQL.Replace("and CommID = " + SqlIds(Bp.LoginCommID) + " ", "and CommID = " + SqlIds(fromIndex) + " ");
                 }
             }
             strSQL = strSQL + "And IsCharge = 0 ";
