@@ -862,7 +862,7 @@ namespace Libraries
                                         }
                                     }
                                     iIsAutoDe = AppGlobal.StrToInt(row12["IsAutoPrec"].ToString());
-                                    if (iIsAutoDe != 1)
+                                    if (iIsAutoDe == 1)
                                     {
                                         recordCount = new VelneRo(SQLConnStr).HSPR_FeesCommissChargeRate_InsUpdateOne(
                                                 iCommID,
@@ -874,7 +874,7 @@ namespace Libraries
                                                 IsSummary,
                                                 commissCostID,
                                                 TypeWay3,
-                                                Remark,
+                                                Remark + "1",
                                                 SumOffsetAmount
                                                 );
                                     }
@@ -1559,12 +1559,12 @@ namespace Libraries
 
                             commissCostID = AppGlobal.StrToLong(row12["CommisionCostID"].ToString());
                             // commissCostID is cleared so the commission amount folds into the
-                            // cost-0 summary row. PreviousPrecReceAmount already holds the main
-                            // amount, so this row receives main plus commission.
+                            // cost-0 summary row. The main amount was written above, so this
+                            // write adds only the commission.
                             if (commissCostID != 0)
                             {
                                 commissCostID = 0;
-                                PreviousPrecReceAmount = PreviousPrecReceAmount + AppGlobal.StrToDec(row12["SumCommissPaidAmount"].ToString());
+                                PreviousPrecReceAmount = AppGlobal.StrToDec(row12["SumCommissPaidAmount"].ToString());
                                 SumLateFeeAmount = 0;
                                 recordCount = new VelneRo(SQLConnStr).HSPR_FeesCommissChargeRate_InsUpdateOne(
                                     iCommID,
