@@ -146,7 +146,7 @@ namespace Libraries
             int Records;
             int Pages;
 
-            DataSet dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out Records, out Pages, " and UserCode = '" + Bp.LoginUserCode + "' ", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesDueDate", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_BRATAREN", "IID");
+            DataSet dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out Records, out Pages, " and UserCode = '" + Bp.LoginUserCode + "' ", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesDueDate", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_New_BRATAREN", "IID");
 
             string ResultStr = JSONHelper.ToEasyUiGrid(dt);
 
@@ -173,7 +173,7 @@ namespace Libraries
             int Pages;
             DataRow dr = Data.Rows[0];
 
-            string execSql = " AND UserCode='" + dr["UserCode"].ToString().Replace("'", "''") + "' and OrganCode like '" + dr["OrganCode"].ToString().Replace("'", "''") + "%' and [Year] = '" + dr["Year"].ToString().Replace("'", "''") + "'   and [Month] = '" + dr["Month"].ToString().Replace("'", "''") + "' and HousingType = '综合' ";
+            string execSql = " AND UserCode='" + Bp.LoginUserCode.ToString().Replace("'", "''") + "' and OrganCode like '" + dr["OrganCode"].ToString().Replace("'", "''") + "%' and [Year] = '" + dr["Year"].ToString().Replace("'", "''") + "'   and [Month] = '" + dr["Month"].ToString().Replace("'", "''") + "' and HousingType = '综合' ";
 
             DataSet dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out Records, out Pages, execSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0, "View_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_Filter", "IID");
 
