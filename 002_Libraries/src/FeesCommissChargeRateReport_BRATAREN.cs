@@ -125,7 +125,7 @@ namespace Libraries
             int total, TotalAmount;
 
             DataRow r = Data.Rows[0];
-            string SqlAddWhere = " AND UserCode='" + SqlEscape(r["UserCode"].ToString()) + "' and OrganCode like '" + SqlEscape(r["OrganCode"].ToString()) + "%' and [Year] = " + AppGlobal.StrToInt(r["Year"].ToString()).ToString() + "   and [Month] = " + AppGlobal.StrToInt(r["Month"].ToString()).ToString() + " and HousingType = '综合' ";
+            string SqlAddWhere = " AND UserCode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "' and OrganCode like '" + SqlEscape(r["OrganCode"].ToString()) + "%' and [Year] = " + AppGlobal.StrToInt(r["Year"].ToString()).ToString() + "   and [Month] = " + AppGlobal.StrToInt(r["Month"].ToString()).ToString() + " and HousingType = '综合' ";
             DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out TotalAmount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "View_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_Filter", "IID");
             string str = JSONHelper.ToEasyUiGrid(TempDS);
             return str;

@@ -203,7 +203,7 @@ namespace Libraries
         {
             int records, total;
             DataRow _Row = Data.Rows[0];
-            string sqlWhere = " AND UserCode='" + _Row["UserCode"].ToString().Replace("'", "''") + "'";
+            string sqlWhere = " AND UserCode='" + Bp.LoginUserCode.ToString().Replace("'", "''") + "'";
             sqlWhere += " and OrganCode like '" + _Row["OrganCode"].ToString().Replace("'", "''") + "%'";
 
             sqlWhere += " and [Year] = " + int.Parse(_Row["Year"].ToString());
