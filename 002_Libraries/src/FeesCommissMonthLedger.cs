@@ -255,12 +255,13 @@ namespace Libraries
 			            // on. The row order of the cost filter must match the numbering of the
 			            // view's columns.
 			            int i = 1;
+			            HashSet<string> usedNames = new HashSet<string>();
 			            foreach (DataRow dr2 in dtExcel.Rows)
 			            {
 				            string strCostName = dr2["CostName"].ToString();
 				            string strCostSNum = dr2["CostName"].ToString() + "(" + dr2["CostSNum"].ToString() + ")";
 				
-				            if (strCostName != "")
+				            if (strCostName != "" && usedNames.Add(strCostName))
 				            {
 					            // 空值报错
 					            dtRow[strCostName + "本期应收"] = dr1["b" + i.ToString()].ToString();
@@ -276,8 +277,8 @@ namespace Libraries
 					            try
 					            {
 					                dtRow[strCostSNum + "本期应收"] = dr1["b" + i.ToString()].ToString();
-					                dtRow[strCostSNum + "本期欠收"] = dr1["c" + i.ToString()].ToString();
-					                dtRow[strCostSNum + "前期欠收"] = dr1["d" + i.ToString()].ToString();
+					                dtRow[strCostSNum + "本期欠收"] = dr1["d" + i.ToString()].ToString();
+					                dtRow[strCostSNum + "前期欠收"] = dr1["c" + i.ToString()].ToString();
 					                dtRow[strCostSNum + "欠费期间"] = dr1["e" + i.ToString()].ToString();
 					            }
 					            catch
