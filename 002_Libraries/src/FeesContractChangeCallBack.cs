@@ -173,7 +173,7 @@ namespace Libraries
                     return "false";
                 }
             }
-            catch { }
+            catch { return "false"; }
             return "true";
         }
 
