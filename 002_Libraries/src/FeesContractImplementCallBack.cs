@@ -81,6 +81,7 @@ namespace Libraries
             }
             catch (Exception)
             { 
+                return "false";
 
             }
             return "true";
