@@ -92,8 +92,8 @@ namespace Libraries
                 }
             }
             catch (Exception)
-            { 
-
+            {
+                return "false";
             }
             return "true";
         }
