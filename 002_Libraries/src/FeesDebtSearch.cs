@@ -245,6 +245,12 @@ namespace Libraries
                             AppGlobal.Statist_Del(StatSNum1);
 
                         }
+                        else
+                        {
+                            AppGlobal.InsCostID(CostIDs, StanIDs, OptUserCode, StatSNum, ContionString);
+                            AppGlobal.InsRoomID(RoomIDs, OptUserCode, StatSNum, ContionString);
+                            AppGlobal.InsParkID(ParkIDs, OptUserCode, StatSNum, ContionString);
+                        }
 
                         string RoomStatesStr = AppGlobal.GetViewSearchFlag(CostIDs, RoomIDs, ParkIDs);
                         SQLWhere = "";
@@ -603,7 +609,7 @@ namespace Libraries
                         // When two cost items share a name, the cost serial is appended, e.g. two
                         // "Water" items give "Water-01" and "Water-02", so the column names stay
                         // unique.
-                        DataRow[] DataCount1 = dtCostItem.Select(" CostName = '" + CostName1 + "'");
+                        DataRow[] DataCount1 = dtCostItem.Select(" CostName = '" + AppGlobal.ChkStr(CostName1) + "'");
                         if (DataCount1.Count() > 1)
                         {
                             CostName1 = CostName1 + "-" + drTemp["CostSNum"].ToString();
@@ -637,7 +643,7 @@ namespace Libraries
                             foreach (DataRow drTemp2 in dtCostItem.Rows)
                             {
                                 string CostName1 = drTemp2["CostName"].ToString();
-                                DataRow[] SameNameRows = dtCostItem.Select(" CostName = '" + CostName1 + "'");
+                                DataRow[] SameNameRows = dtCostItem.Select(" CostName = '" + AppGlobal.ChkStr(CostName1) + "'");
                                 if (SameNameRows.Count() > 1)
                                 {
                                     CostName1 = CostName1 + "-" + drTemp2["CostSNum"].ToString();
@@ -823,7 +829,7 @@ namespace Libraries
                             RoomFinData.Rows.Add(dtTemp);
                         }
                     }
-                    strJson = JSONHelper.DataTableToEasyUiJson(RoomFinData);
+                    strJson = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), RoomFinData);
                     
 
 
@@ -979,7 +985,7 @@ namespace Libraries
                     foreach (DataRow drTemp in dtCostItem1.Rows)
                     {
                         string CostName1 = drTemp["CostName"].ToString();
-                        DataRow[] SameNameRows = dtCostItem1.Select(" CostName = '" + CostName1 + "'");
+                        DataRow[] SameNameRows = dtCostItem1.Select(" CostName = '" + AppGlobal.ChkStr(CostName1) + "'");
                         if (SameNameRows.Count() > 1)
                         {
                             CostName1 = CostName1 + "-" + drTemp["CostSNum"].ToString();
@@ -1028,13 +1034,13 @@ namespace Libraries
                     foreach (DataRow drTemp in dt.Rows)
                     {
                         DataRow dtTemp = RoomFinData1.NewRow();
-                        dtTemp["欠费主体"] = drTemp["ArrearsSubName"].ToString();
+                        dtTemp["欠费主体"] = HttpUtility.HtmlEncode(drTemp["ArrearsSubName"].ToString());
 
                         // Rows with StatType 1 are shown in red as HTML, so the grid must render
                         // the cell as markup.
                         if (drTemp["StatType"].ToString() == "1")//标红
                         {
-                            dtTemp["欠费主体"] = "<Font Color='red'>" + drTemp["ArrearsSubName"].ToString() + "</Font>";
+                            dtTemp["欠费主体"] = "<Font Color='red'>" + HttpUtility.HtmlEncode(drTemp["ArrearsSubName"].ToString()) + "</Font>";
                         }
 
                         //遍历费用绑定
@@ -1043,7 +1049,7 @@ namespace Libraries
                             string CostName1 = drTemp2["CostName"].ToString();
                             int ColSNum = AppGlobal.StrToInt(drTemp2["ColSNum"].ToString());
 
-                            DataRow[] SameNameRows = dtCostItem1.Select(" CostName = '" + CostName1 + "'");
+                            DataRow[] SameNameRows = dtCostItem1.Select(" CostName = '" + AppGlobal.ChkStr(CostName1) + "'");
                             if (SameNameRows.Count() > 1)
                             {
                                 CostName1 = CostName1 + "-" + drTemp2["CostSNum"].ToString();
@@ -1071,7 +1077,7 @@ namespace Libraries
 
 
 
-                    strJson = JSONHelper.DataTableToEasyUiJson(RoomFinData1);
+                    strJson = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), RoomFinData1);
 
 
 
@@ -1257,7 +1263,7 @@ namespace Libraries
                     foreach (DataRow drTemp in dt.Rows)
                     {
                         DataRow dtTemp = RoomFinData2.NewRow();
-                        string ArrearsSubName1 = drTemp["ArrearsSubName"].ToString();
+                        string ArrearsSubName1 = HttpUtility.HtmlEncode(drTemp["ArrearsSubName"].ToString());
                         string ArrearsTypeName = drTemp["ArrearsTypeName"].ToString();
                         if (drTemp["StatType"].ToString() == "1")
                         {
@@ -1361,6 +1367,10 @@ namespace Libraries
                             new VelneRo(ContionString).HSPR_FeesDebtsCutSearchFst_InsInit(iLoginCommID, strUserCode, FeesDateType, StanIDs, IsProperty, IsPrec);
                             AppGlobal.Statist_Del(StatSNum1);
 
+                        }
+                        else
+                        {
+                            AppGlobal.InsParkID(ParkIDs, OptUserCode, StatSNum, ContionString);
                         }
 
                         string RoomStatesStr = AppGlobal.GetViewSearchFlag(CostIDs, RoomIDs, ParkIDs);
@@ -1672,7 +1682,7 @@ namespace Libraries
                     dt = ds.Tables[0];
 
 
-                    strJson = JSONHelper.DataTableToEasyUiJson(dt);
+                    strJson = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), dt);
 
 
                     break;
