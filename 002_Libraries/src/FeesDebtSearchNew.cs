@@ -1018,7 +1018,7 @@ namespace Libraries
 
                 if (CustTypeName != "")
                 {
-                    optionTree = optionTree + " and CustTypeName = " + AppGlobal.ChkStr(CustTypeName) + " ";
+                    optionTree = optionTree + " and CustTypeName = '" + SqlStr(CustTypeName) + "' ";
                 }
 
                 if (AppGlobal.StrToLong(ChargeTypeID) != 0)
@@ -1093,7 +1093,7 @@ namespace Libraries
 
                 if (RoomIDs != "")
                 {
-                    optionTree = optionTree + " and CostID in (" + RoomIDs + ") ";
+                    optionTree = optionTree + " and RoomID in (" + RoomIDs + ") ";
                 }
 
                 if (ParkIDs != "")
@@ -1478,7 +1478,7 @@ namespace Libraries
 
                 if (RoomIDs != "")
                 {
-                    optionTree = optionTree + " and CostID in (" + RoomIDs + ") ";
+                    optionTree = optionTree + " and RoomID in (" + RoomIDs + ") ";
                 }
 
                 if (ParkIDs != "")
@@ -1903,7 +1903,7 @@ namespace Libraries
             foreach (DataRow dr in dt.Rows)
             {
                 string strCostName = dr["CostName"].ToString();
-                if (dt.Select(" CostName = '" + strCostName + "'").Count() > 1)
+                if (dt.Select(" CostName = '" + SqlStr(strCostName) + "'").Count() > 1)
                 {
                     strCostName = strCostName + "-" + dr["CostSNum"].ToString();
                 }
@@ -1936,7 +1936,7 @@ namespace Libraries
                     foreach (DataRow drsec in dt.Rows)
                     {
                         string strSecCostName = drsec["CostName"].ToString();
-                        if (dt.Select(" CostName = '" + strSecCostName + "'").Count() > 1)
+                        if (dt.Select(" CostName = '" + SqlStr(strSecCostName) + "'").Count() > 1)
                         {
                             strSecCostName = strSecCostName + "-" + drsec["CostSNum"].ToString();
                         }
@@ -2338,7 +2338,7 @@ namespace Libraries
                 strViewSearchFlag, "StatID");
 
             DataTable dt = Ds.Tables[0];
-            easyGridResult = JSONHelper.DataTableToEasyUiJson(dt);
+            easyGridResult = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(Ds.Tables[1].Rows[0]["TotalSize"].ToString()), dt);
 
             return easyGridResult;
         }
@@ -3068,7 +3068,7 @@ namespace Libraries
 
                 if (RoomIDs != "")
                 {
-                    optionTree = optionTree + " and CostID in (" + RoomIDs + ") ";
+                    optionTree = optionTree + " and RoomID in (" + RoomIDs + ") ";
                 }
 
                 if (ParkIDs != "")
