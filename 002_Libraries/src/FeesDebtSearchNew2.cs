@@ -474,7 +474,7 @@ namespace Libraries
                 // A cost name that occurs more than once gets its CostSNum appended so each pair
                 // of columns is unique, e.g. two "Water" items with CostSNum 01 and 02 become
                 // "Water-01" and "Water-02".
-                if (CostItemTable.Select(" CostName = '" + CostName + "'").Count() > 1)
+                if (CostItemTable.Select(" CostName = '" + SqlText(CostName) + "'").Count() > 1)
                 {
                     CostName = CostName + "-" + item["CostSNum"].ToString();
                 }
@@ -515,7 +515,7 @@ namespace Libraries
                     foreach (DataRow item in CostItemTable.Rows)
                     {
                         string CostName = item["CostName"].ToString();
-                        if (CostItemTable.Select(" CostName = '" + CostName + "'").Count() > 1)
+                        if (CostItemTable.Select(" CostName = '" + SqlText(CostName) + "'").Count() > 1)
                         {
                             CostName = CostName + "-" + item["CostSNum"].ToString();
                         }

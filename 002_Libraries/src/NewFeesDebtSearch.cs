@@ -988,7 +988,7 @@ namespace Libraries
                 // Fee names that appear more than once get "-CostSNum" appended, so each one gets
                 // a unique column. For example, two rows named 水费 with CostSNum 01 and 02 become
                 // 水费-01 and 水费-02.
-                IEnumerable<DataRow> CostName = CostDt.Select(" CostName = '" + ColName + "'");
+                IEnumerable<DataRow> CostName = CostDt.Select(" CostName = '" + AppGlobal.ChkStr(ColName) + "'");
                 if (CostName.Count() > 1)
                 {
                     ColName = ColName + '-' + dr["CostSNum"].ToString();
@@ -1033,7 +1033,7 @@ namespace Libraries
                         string ColName = CostName["CostName"].ToString();
                         // This repeats the duplicate-name rule from the header loop so the cell
                         // lands in the same column.
-                        IEnumerable<DataRow> cnCostName = CostDt.Select(" CostName = '" + ColName + "'");
+                        IEnumerable<DataRow> cnCostName = CostDt.Select(" CostName = '" + AppGlobal.ChkStr(ColName) + "'");
                         if (cnCostName.Count() > 1)
                         {
                             ColName = ColName + '-' + CostName["CostSNum"].ToString();
