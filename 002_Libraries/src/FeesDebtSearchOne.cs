@@ -1,5 +1,6 @@
 using BusinessRule;
 using System;
+using System.Collections.Concurrent;
 using System.Data;
 
 namespace Libraries
@@ -24,6 +25,17 @@ namespace Libraries
             set;
         }
 
+        private static readonly ConcurrentDictionary<string, string> StatCodesByUser = new ConcurrentDictionary<string, string>();
+
+        /// <summary>
+        /// The StatCode of the user's last statistics run
+        /// </summary>
+        public static string StatCodeOf(string strUserCode)
+        {
+            string statCode;
+            return StatCodesByUser.TryGetValue(strUserCode ?? string.Empty, out statCode) ? statCode : StatCode;
+        }
+
         /// <summary>
         /// 欠费统计第一步 - 生成静态表数据 
         /// </summary>
@@ -31,19 +43,21 @@ namespace Libraries
         {
             // A new GUID per run keeps this run's cost, room and park selections apart from any
             // earlier run by the same user.
-            StatCode = Guid.NewGuid().ToString();
+            string statCode = Guid.NewGuid().ToString();
+            StatCode = statCode;
+            StatCodesByUser[strUserCode ?? string.Empty] = statCode;
 
             // The three selection inserts are tagged with StatCode, so they must run after it is
             // assigned and before the run procedure that reads them.
-            AppGlobal.InsCostID(strCostIDs, strStanIDs, strUserCode, StatCode, SQLConnStr);
+            AppGlobal.InsCostID(strCostIDs, strStanIDs, strUserCode, statCode, SQLConnStr);
 
-            AppGlobal.InsRoomID(strRoomIDs, strUserCode, StatCode, SQLConnStr);
+            AppGlobal.InsRoomID(strRoomIDs, strUserCode, statCode, SQLConnStr);
 
-            AppGlobal.InsParkID(strParkIDs, strUserCode, StatCode, SQLConnStr);
+            AppGlobal.InsParkID(strParkIDs, strUserCode, statCode, SQLConnStr);
 
             // The registered statistics entry is removed by FeesDebtsStaticEnd through the same
             // StatCode.
-            AppGlobal.Statist_Insert(StatCode, CorpID, CommID, strUserCode, "欠收费用查询");
+            AppGlobal.Statist_Insert(statCode, CorpID, CommID, strUserCode, "欠收费用查询");
 
             new VelneRo(SQLConnStr).HSPR_New_FeesDebtsCutSearch_Run(strUserCode);
         }
@@ -110,10 +124,15 @@ namespace Libraries
         public static void FeesDebtsStaticEnd(DataTable Data, string strUserCode, string SQLConnStr)
         {
             // Closes the run and drops the statistics entry registered in stage one, using
-            // whatever StatCode currently holds.
+            // the StatCode recorded for this user.
             new VelneRo(SQLConnStr).HSPR_New_FeesDebtsCutSearch_End(strUserCode);
 
-            AppGlobal.Statist_Del(StatCode);
+            string statCode;
+            if (!StatCodesByUser.TryGetValue(strUserCode ?? string.Empty, out statCode))
+            {
+                statCode = StatCode;
+            }
+            AppGlobal.Statist_Del(statCode);
         }
 
     }

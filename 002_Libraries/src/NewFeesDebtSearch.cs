@@ -388,7 +388,7 @@ namespace Libraries
                         }
 
                            if (strRoomID != "") strWhere = strWhere + " and RoomID=" + SqlInList(strRoomIDs) + ")";
-                        if (strParkIDs != "") strWhere = strWhere + " and OptUserCode_nn = '" + strOpUser + "' and OptCode_nn = '" + FeesDebtSearchOne.StatCode + "' ";
+                        if (strParkIDs != "") strWhere = strWhere + " and OptUserCode_nn = '" + strOpUser + "' and OptCode_nn = '" + FeesDebtSearchOne.StatCodeOf(strOpUser) + "' ";
 
                         //逾期查询
                         if (Data.Columns.Contains("Comp_Month") && Data.Columns.Contains("CompSymbol1"))
