@@ -1,5 +1,6 @@
 using BusinessRule;
 using System;
+using System.Collections.Concurrent;
 using System.Data;
 
 namespace Libraries
@@ -19,23 +20,26 @@ namespace Libraries
             set;
         }
 
+        private static readonly ConcurrentDictionary<string, string> StatCodes = new ConcurrentDictionary<string, string>();
+
         /// <summary>
         /// 欠费统计第一步 - 生成静态表数据 
         /// </summary>
         public static void FeesDebtsStaticBegin(DataTable Data, int CorpID, int CommID, string strUserCode, string strCostIDs, string strStanIDs, string strRoomIDs, string strParkIDs, string SQLConnStr)
         {
-            // Each begin call replaces the code, so an end call deletes only the most recently
-            // started run.
-            StatCode = Guid.NewGuid().ToString();
+            // Each begin call creates a code kept per user, so an end call deletes that user's run.
+            string statCode = Guid.NewGuid().ToString();
+            StatCode = statCode;
+            StatCodes[strUserCode ?? string.Empty] = statCode;
 
-            // The selection inserts read StatCode, so they must follow its assignment.
-            AppGlobal.InsCostID(strCostIDs, strStanIDs, strUserCode, StatCode, SQLConnStr);
+            // The selection inserts read the run's code, so they must follow its assignment.
+            AppGlobal.InsCostID(strCostIDs, strStanIDs, strUserCode, statCode, SQLConnStr);
 
-            AppGlobal.InsRoomID(strRoomIDs, strUserCode, StatCode, SQLConnStr);
+            AppGlobal.InsRoomID(strRoomIDs, strUserCode, statCode, SQLConnStr);
 
-            AppGlobal.InsParkID(strParkIDs, strUserCode, StatCode, SQLConnStr);
+            AppGlobal.InsParkID(strParkIDs, strUserCode, statCode, SQLConnStr);
 
-            AppGlobal.Statist_Insert(StatCode, CorpID, CommID, strUserCode, "欠收费用查询");
+            AppGlobal.Statist_Insert(statCode, CorpID, CommID, strUserCode, "欠收费用查询");
 
             new VelneRo(SQLConnStr).HSPR_New_FeesDebtsCutSearch_Run(strUserCode);
         }
@@ -96,10 +100,15 @@ namespace Libraries
         //导入完成
         public static void FeesDebtsStaticEnd(DataTable Data, string strUserCode, string SQLConnStr)
         {
-            // Ends the run, then removes the statistics entry for the current StatCode.
+            // Ends the run, then removes the statistics entry for this user's run code.
             new VelneRo(SQLConnStr).HSPR_New_FeesDebtsCutSearch_End(strUserCode);
 
-            AppGlobal.Statist_Del(StatCode);
+            string statCode;
+            if (!StatCodes.TryRemove(strUserCode ?? string.Empty, out statCode))
+            {
+                statCode = StatCode;
+            }
+            AppGlobal.Statist_Del(statCode);
         }
 
 
