@@ -230,6 +230,7 @@ namespace Libraries
                     break;
                 //-------------应收费用变更查询-----------------------------
                 case "FeesEditSeach":
+                    where = "  and CommID = " + Bp.LoginCommID + " ";
                     if (hiIsSQLData == "1")
                     {
                         where = "  and CommID = " + Bp.LoginCommID + " ";
@@ -314,7 +315,7 @@ namespace Libraries
                         // days.
                         string BeginDate = pr["SetBeginDate"].ToString() + " 0:00:00";
                         string EndDate = pr["SetEndDate"].ToString() + " 23:59:59";
-                        if (BeginDate != "" && EndDate != "")
+                        if (pr["SetBeginDate"].ToString() != "" && pr["SetEndDate"].ToString() != "")
                         {
                             where = where + " And ChangeDate between '" + EscapeSql(BeginDate) + "' and '" + EscapeSql(EndDate) + "' ";
                         }
@@ -327,7 +328,7 @@ namespace Libraries
                         {
                             string FBeginDate = pr["EditBeginDate"].ToString() + " 0:00:00";
                             string FEndDate = pr["EditEndDate"].ToString() + " 23:59:59";
-                            if (FBeginDate != "" && FEndDate != "")
+                            if (pr["EditBeginDate"].ToString() != "" && pr["EditEndDate"].ToString() != "")
                             {
                                 // FeesDateType 1 filters on FeesDueDate. Any other value filters
                                 // on AccountsDueDate. When the column is absent, it defaults to 1.
@@ -378,6 +379,7 @@ namespace Libraries
 
                 //-------------应收费用历史查询-----------------------------
                 case "FeesDelSearch":
+                    where = "  and CommID = " + Bp.LoginCommID + " ";
                     if (hiIsSQLData == "1")
                     {
                         where = "  and CommID = " + Bp.LoginCommID + " ";
@@ -458,7 +460,7 @@ namespace Libraries
                         // differs from the change query.
                         string BeginDate = pr["SetBeginDate"].ToString() + " 0:00:00";
                         string EndDate = pr["SetEndDate"].ToString() + " 23:59:59";
-                        if (BeginDate != "" && EndDate != "")
+                        if (pr["SetBeginDate"].ToString() != "" && pr["SetEndDate"].ToString() != "")
                         {
                             where = where + " And ChangeTime between '" + EscapeSql(BeginDate) + "' and '" + EscapeSql(EndDate) + "' ";
                         }
@@ -471,7 +473,7 @@ namespace Libraries
                         {
                             string FBeginDate = pr["EditBeginDate"].ToString() + " 0:00:00";
                             string FEndDate = pr["EditEndDate"].ToString() + " 23:59:59";
-                            if (FBeginDate != "" && FEndDate != "")
+                            if (pr["EditBeginDate"].ToString() != "" && pr["EditEndDate"].ToString() != "")
                             {
                                 // Same choice as in the change query: 1 filters on FeesDueDate,
                                 // and anything else filters on AccountsDueDate.
