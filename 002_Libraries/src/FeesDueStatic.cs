@@ -85,7 +85,7 @@ namespace Libraries
             strFeeDueDate1 = dr["EditBeginDate"].ToString() + " 00:00:00";
             strFeeDueDate2 = dr["EditEndDate"].ToString() + " 23:59:59";
             strChargeDate1 = dr["ChargeBeginDate"].ToString() + " 00:00:00";
-            strChargeDate2 = dr["ChargeEndDate"].ToString() + " 00:00:00";
+            strChargeDate2 = dr["ChargeEndDate"].ToString() + " 23:59:59";
 
             // Each optional filter is read only when its column is present; otherwise the field
             // keeps its current value (the declared default on a new instance).
@@ -323,6 +323,7 @@ namespace Libraries
             catch (Exception ex)
             {
                 AppGlobal.Statist_Del(guid);
+                throw;
             }
             finally
             {
