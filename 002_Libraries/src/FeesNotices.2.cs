@@ -1367,7 +1367,7 @@ namespace Libraries
                 String old_billsSign = "";
                 String new_billsSign = "";
                 String strNextBillsSign = "";
-                int old_billusecase = 0;
+                int old_billusecase = -1;
                 int old_isrevo = -1;
                 // Walks the used receipts and folds runs of consecutive receipt numbers into
                 // sections such as "A-B;" or "A;". One summary row is written per group of bill
@@ -1387,7 +1387,7 @@ namespace Libraries
                     if (iFlag > 0 && iFlag != 4) iFlag = 1;
                     //遍历操作
                     if ((old_billtypeid != lngBillTypeID || strBillSign != strNextBillsSign)
-                         || iFlag != old_billusecase)
+                         || iFlag != old_billusecase || iIsRevo != old_isrevo)
                     {
                         // Closes the run that just ended. A run that started and ended on the same
                         // receipt number is written without a dash. Both ends are empty only
@@ -1400,12 +1400,10 @@ namespace Libraries
                                 strBillSections.Append(old_billsSign + "-" + new_billsSign + ";");
                         }
                         // Writes the finished group when bill type, use case or IsRevo changes.
-                        // The sentinels 0 for bill type and use case and -1 for IsRevo stop the
+                        // The sentinels 0 for bill type and -1 for use case and IsRevo stop the
                         // first row from writing an empty group. A break in receipt-number order
-                        // alone only starts a new section inside the same group. An IsRevo change
-                        // is noticed here only when one of the three conditions above has already
-                        // opened a new run.
-                        if ((old_billtypeid != lngBillTypeID && old_billtypeid != 0) || (old_billusecase != iFlag && old_billusecase != 0)
+                        // alone only starts a new section inside the same group.
+                        if ((old_billtypeid != lngBillTypeID && old_billtypeid != 0) || (old_billusecase != iFlag && old_billusecase != -1)
                            || (old_isrevo != iIsRevo && old_isrevo != -1))
                         {
                             RuleAccess.HSPR_FeesDailyCommiss_Bill_Insert(iCommID, strSearchUserCode, strStartDate, strEndDate, old_billtypeid, billtypetotal_count
