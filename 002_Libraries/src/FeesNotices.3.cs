@@ -63,9 +63,9 @@ namespace Libraries
                     myBillUseCase = 1;
 
                 // A row breaks the current sign range when the bill type changes, when the use
-                // case changes, or when its sign is not the one expected after the previous sign.
+                // case or revoke flag changes, or when its sign is not the one expected after the previous sign.
                 // A gap in numbering starts a new range but does not save a record on its own.
-                if (myBillTypeID != myBillTypeBefore || myBillsSign != myBillsSignNext || myBillUseCase != myBillUseCaseBefore)
+                if (myBillTypeID != myBillTypeBefore || myBillsSign != myBillsSignNext || myBillUseCase != myBillUseCaseBefore || myIsRevo != myIsRevoBefore)
                 {
                     // The range that just ended is written as "start;" for a single bill or
                     // "start-end;" for several. Several ranges can build up in one record, e.g.
@@ -85,7 +85,7 @@ namespace Libraries
                     // A record is saved only when type, use case or revoke flag actually changes.
                     // The sentinel checks stop the empty state from being saved on the first row.
                     if ((myBillTypeBefore != myBillTypeID && myBillTypeBefore != 0)
-                        || (myBillUseCaseBefore != myBillUseCase && myBillUseCaseBefore != 0)
+                        || (myBillUseCaseBefore != myBillUseCase && myBillTypeBefore != 0)
                         || (myIsRevoBefore != myIsRevo && myIsRevoBefore != -1))
                     {
                         //保存

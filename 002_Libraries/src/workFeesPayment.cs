@@ -1835,11 +1835,12 @@ namespace Libraries
                         }
 
                         // A new receipt group starts when the receipt type changes, the use case
-                        // changes, or the number is not the one that follows the previous receipt.
+                        // or void flag changes, or the number is not the one that follows the
+                        // previous receipt.
                         // The expected number is the value GetAddBillsSign returned for the
                         // previous receipt. Consecutive numbers of one type and use case stay in
                         // the same run. For example, 0001, 0002 and 0003 form one run.
-                        if (v_BillTypeID != last_BillTypeID || v_BillsSign != v_NextBillsSign || v_BillUseCase != last_BillUseCase)
+                        if (v_BillTypeID != last_BillTypeID || v_BillsSign != v_NextBillsSign || v_BillUseCase != last_BillUseCase || v_IsRevo != last_IsRevo)
                         {
                             // Closes the run that just ended. last_BillsSign holds the first
                             // number of the run and last_MinBillsSign holds its last number, so a
@@ -1864,10 +1865,9 @@ namespace Libraries
                             // and use case are unchanged, the next run is appended to the same
                             // strBillsTimes. One record can therefore list several ranges, such as
                             // "0001-0003;0007;", with a combined count and amount. Zero in
-                            // last_BillTypeID or last_BillUseCase means there is no previous group
-                            // yet.
+                            // last_BillTypeID means there is no previous group yet.
                             if ((last_BillTypeID == v_BillTypeID || last_BillTypeID == 0) &&
-                                   (last_BillUseCase == v_BillUseCase || last_BillUseCase == 0))
+                                   (last_BillUseCase == v_BillUseCase || last_BillTypeID == 0))
                             {
                                 // Within the same type and use case, a record is written only when
                                 // the void flag changes. last_IsRevo starts at -1, so the first
