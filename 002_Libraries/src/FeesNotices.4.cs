@@ -228,14 +228,14 @@ namespace Libraries
                     }
                     else
                     {
-                        decSumPaidAmount = AppGlobal.StrToDec(dr_PrecRefund["SumPaidAmount"].ToString());
+                        decSumPaidAmount = Math.Abs(AppGlobal.StrToDec(dr_PrecRefund["SumPaidAmount"].ToString()));
                         decSumLateFeeAmount = AppGlobal.StrToDec(dr_PrecRefund["SumLateFeeAmount"].ToString());
                         decSumInPreCommissiAmount += decSumPaidAmount;
                         decSumInRefundLateFeeCommissiAmount += decSumLateFeeAmount;
                         ldCommisionCostID = AppGlobal.StrToLong(dr_PrecRefund["CommisionCostID"].ToString());
                         if (ldCommisionCostID != 0)
                         {
-                            decSumPaidAmount = AppGlobal.StrToDec(dr_PrecRefund["SumCommissPaidAmount"].ToString());
+                            decSumPaidAmount = Math.Abs(AppGlobal.StrToDec(dr_PrecRefund["SumCommissPaidAmount"].ToString()));
                             decSumLateFeeAmount = AppGlobal.StrToDec(dr_PrecRefund["SumCommissLateFeeAmount"].ToString());
                             decSumInPreCommissiAmount += decSumPaidAmount;
                             decSumInRefundLateFeeCommissiAmount += decSumLateFeeAmount;
@@ -546,6 +546,7 @@ namespace Libraries
                 {
                     iIsProperty = AppGlobal.StrToInt(dataRow["IsProperty"].ToString());
                     iIsPrecNotice = AppGlobal.StrToInt(dataRow["IsPrec"].ToString());
+                    iSingles = AppGlobal.StrToInt(dataRow["IsSingles"].ToString());
                     //自有物业
                     if (iIsProperty == 0)
                     {
