@@ -48,11 +48,11 @@ namespace Libraries
             }
             if (strUserCode != AppGlobal.KeyAll && strUserCode != "")
             {
-                strSQL += " and UserCode = '" + strUserCode + "' ";
+                strSQL += " and UserCode = '" + strUserCode.Replace("'", "''") + "' ";
             }
             if (strChargeMode != AppGlobal.KeyAll && strChargeMode != "")
             {
-                strSQL += " and PATINDEX('%'+isnull(ChargeMode,'')+'%','" + strChargeMode + "') > 0 and isnull(ChargeMode,'') <> '' ";
+                strSQL += " and PATINDEX('%'+isnull(ChargeMode,'')+'%','" + strChargeMode.Replace("'", "''") + "') > 0 and isnull(ChargeMode,'') <> '' ";
             }
             return strSQL;
         }
