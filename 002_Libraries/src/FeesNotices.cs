@@ -893,7 +893,7 @@ namespace Libraries
                                         foreach (DataRow dataRow6 in dataTable2.Rows)
                                         {
                                             string newValue4 = dataRow6["SNum"].ToString();
-                                            string newValue5 = dataRow6["ChargeMode"].ToString().Replace("|", "｜");
+                                            string newValue5 = dataRow6["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
                                             // Each mode's amount is read from the source column
                                             // named Item plus its SNum. For example, SNum 3 reads
                                             // Item3.
@@ -976,7 +976,7 @@ namespace Libraries
                                         foreach (DataRow dataRow6 in dataTable2.Rows)
                                         {
                                             string newValue4 = dataRow6["SNum"].ToString();
-                                            string newValue5 = dataRow6["ChargeMode"].ToString().Replace("|", "｜");
+                                            string newValue5 = dataRow6["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
                                             dataRow5[newValue5] = dataRow4["Item" + newValue4].ToString();
                                         }
 
