@@ -168,13 +168,13 @@ namespace Libraries
                 {
                     foreach (DataRow rowitem in dtroom.Rows)
                     {
-                        this.strRoomIDs = this.strRoomIDs + "," + rowitem["RoomID"].ToString();
+                        this.strRoomIDs = this.strRoomIDs == "" ? rowitem["RoomID"].ToString() : this.strRoomIDs + "," + rowitem["RoomID"].ToString();
                     }
 
                 }
 
             }
-            if (Data.Columns.Contains("RoomIDs"))
+            if (Data.Columns.Contains("RoomIDs") && dr["RoomIDs"].ToString() != "")
             {
                 strRoomIDs = dr["RoomIDs"].ToString();
                 if (strRoomIDs.Contains("|"))
@@ -277,23 +277,7 @@ namespace Libraries
                         {
                             DataTable newDt2 = new DataTable();
                             DataTable newDt1 = CombRow(ds.Tables[0]);
-                            Int32 iRows;
-                            if (page == 1)
-                            {
-                                iRows = rows;
-                            }
-                            else
-                            {
-                                if ((page * rows) > total)
-                                {
-                                    iRows = total - (page - 1) * rows;
-                                }
-                                else
-                                {
-                                    iRows = rows;
-                                }
-                            }
-                            newDt2 = BaseGetData.GetPagedTable(newDt1, page, iRows);
+                            newDt2 = BaseGetData.GetPagedTable(newDt1, page, rows);
                             total = newDt1.Rows.Count;
                             strRet = JSONHelper.DataTableToEasyUiJson(total, newDt2);
                         }
