@@ -174,7 +174,7 @@ namespace Libraries
              {
                  // Adding the times makes the due-date range cover whole days in the BETWEEN
                  // filters. For example, 2023-03-01 to 2023-03-31 runs from 00:00:00 to 23:59:59.
-                 strFeesDueStartDate = dr["EditBeginDate"].ToString() + " 00:00:00";
+                 strFeesDueStartDate = dr["EditBeginDate"].ToString() == "" ? "" : dr["EditBeginDate"].ToString() + " 00:00:00";
              }
 
              string sBuildSNums = "";
@@ -184,7 +184,7 @@ namespace Libraries
              }
              if (Data.Columns.Contains("EditEndDate"))
              {
-                 strFeesDueEndDate = dr["EditEndDate"].ToString() + " 23:59:59";
+                 strFeesDueEndDate = dr["EditEndDate"].ToString() == "" ? "" : dr["EditEndDate"].ToString() + " 23:59:59";
              }
 
              strUserCode = Bp.LoginUserCode;
@@ -204,6 +204,7 @@ namespace Libraries
                      }
                  }
              }
+             strFlag = AppGlobal.GetViewSearchFlag(strCostIDs, strRoomIDs, strParkIDs);
 
              switch (OpType)
              {
@@ -480,6 +481,9 @@ namespace Libraries
                      }
                      else
                      {
+                         AppGlobal.InsCostID(strCostIDs, strStanIDs, strOptUserCode, strOptCode, Bp.LoginSQLConnStr);
+                         AppGlobal.InsRoomID(strRoomIDs, strOptUserCode, strOptCode, Bp.LoginSQLConnStr);
+                         AppGlobal.InsParkID(strParkIDs, strOptUserCode, strOptCode, Bp.LoginSQLConnStr);
                          // Receipts use the IsRece form of the condition, which leaves out the
                          // detail-level filters.
                          sOrder = GetSQL(sOrder, ref strFlag, true);
@@ -493,7 +497,7 @@ namespace Libraries
                      }
                      else
                      {
-                         Bp.LoginExcelSQL = "";
+                         Bp.LoginExcelSQL = sOrder;
                          string strView3 = "view_HSPR_FeesReceipts_MultiSearchFilter" + strFlag;
                          ds = GetList(out iCounts, out iPageCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign", 0, strView3, "ReceID");
                      }
