@@ -132,7 +132,7 @@ namespace Libraries
                             "                                                  UNION" +
                             "                                                  SELECT CustID,RoomID,isnull(MobilePhone,'')+','+isnull(LinkmanTel,'') AS MobilePhone FROM Tb_HSPR_Household b " +
                             "                                                    WHERE isnull(IsDelete,0)=0 " +
-                            "                                                    AND MobilePhone<>(SELECT MobilePhone FROM Tb_HSPR_Customer a WHERE a.CustID=b.CustID)  " +
+                            "                                                    AND MobilePhone<>isnull((SELECT MobilePhone FROM Tb_HSPR_Customer a WHERE a.CustID=b.CustID),'')  " +
                             "                                                    AND RoomID IN (SELECT RoomID FROM Tb_HSPR_AuditingFeesDetail WHERE AuditID=@AuditID AND RoomID<>0)" +
                             "                                                ) AS a" +
                             "                                                WHERE MobilePhone<>','",
