@@ -240,7 +240,7 @@ namespace Libraries
                     break;
                 case "RefundFeesReceiptsCheckRepeal":
                     strName = "";
-                    strName = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_PreCostsReceipts_CheckRepeal(AppGlobal.StrToLong(dr["ReceID"].ToString()));
+                    strName = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_RefundFeesReceipts_CheckRepeal(AppGlobal.StrToLong(dr["ReceID"].ToString()));
                     if (strName != "")
                     {
                         json = "false|" + strName;
@@ -887,7 +887,7 @@ namespace Libraries
                 strSql.Append(" and BillsDate between '" + SqlEscape(strBeginDateEx) + "' and '" + SqlEscape(strEndDateEx) + "' ");
             }
 
-            if (newbillsdatebegin != "" && newbillsdateEnd != "")
+            if (newbillsdatebegin != " 00:00:00" && newbillsdateEnd != " 23:59:59")
             {
                 strSql.Append(" and NewBillsDate between '" + SqlEscape(newbillsdatebegin) + "' and '" + SqlEscape(newbillsdateEnd) + "' ");
             }
@@ -1913,7 +1913,7 @@ namespace Libraries
                 {
                     if (dr["BillsSign1"].ToString() != "")
                     {
-                        strSql.Append(" and BillSNum >= " + AppGlobal.StrToLong(dr["iBillsSign1"].ToString()) + " ");
+                        strSql.Append(" and BillSNum >= " + AppGlobal.StrToLong(dr["BillsSign1"].ToString()) + " ");
                     }
                 }
             }
