@@ -328,8 +328,8 @@ namespace Libraries
                     var dtThisDueAmount =
                         new BusinessRule.VelneRo(strSQLConnStr).HSPR_RefundCollectReport_DueFeesFilter(
                             CommID,
-                            strFeesDueStartDate,
                             strStartDate,
+                            strEndDate,
                             strRegionSNums,
                             AppGlobal.StrToLong(strCustTypeID),
                             AppGlobal.StrToLong(strChargeTypeID),
