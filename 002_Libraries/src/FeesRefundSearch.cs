@@ -542,9 +542,9 @@ namespace Libraries
         /// <returns></returns>
         private string GetDueRefundSQL(string strSQL)
         {
-            // Arrears rows are filtered only by community here. Stat rows are chosen by the caller
-            // through StatType.
-            strSQL = "  and CommID = " + Bp.LoginCommID + "  ";
+            // Arrears rows are filtered by community and by the login user's working data here.
+            // Stat rows are chosen by the caller through StatType.
+            strSQL = "  and CommID = " + Bp.LoginCommID + " and UserCode = '" + strUserCode.Replace("'", "''") + "' ";
             if (strBuildSNums != "")
             {
                 strSQL += " And BuildSNum in (" + ToSqlInList(strBuildSNums) + ") ";
