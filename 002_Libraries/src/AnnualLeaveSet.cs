@@ -709,8 +709,8 @@ namespace Libraries
 
                     strWhere.Append(" AND ( EndCheckDate IS NULL OR EndCheckDate >getdate() )  AND ISNULL(IsDelete,0)=0 ");
                     // 权限
-                    strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') ");
-                    strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='') ");
+                    strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') ");
+                    strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='') ");
 
                     showField = " * ";
 
@@ -842,8 +842,8 @@ namespace Libraries
 
                     strWhere.Append(" AND ISNULL(IsDelete,0)=0 ");
                     // 权限
-                    strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') ");
-                    strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='') ");
+                    strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') ");
+                    strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='') ");
                     showField = "Id,PersonId,Name,DepName,RoleName,LeaveDay,ContactPhone,StartTime,EndTime,TransactDate,TransactMan,CheckState, CheckId,LeaveTypeName";
 
                     Ds = GetList(out PageTotals, out Totalcounts,
@@ -1129,7 +1129,7 @@ namespace Libraries
                     }
                     strWhere.Append(" AND ISNULL(IsDelete,0)=0");
 
-                    strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') ");
+                    strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') ");
                     //LeaveType
                     if (Data.Columns.Contains("sLeaveType") && Row["sLeaveType"].ToString().Trim() != "0")
                     {
@@ -1319,7 +1319,7 @@ namespace Libraries
                     }
                     strWhere.Append(" AND ISNULL(IsDelete,0)=0");
                     // 权限
-                    strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') ");
+                    strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') ");
                     //LeaveType
                     if (Data.Columns.Contains("sLeaveType") && Row["sLeaveType"].ToString().Trim() != "0")
                     {
@@ -1722,8 +1722,8 @@ namespace Libraries
                         strWhere.Append(" And EndDate<='" + DateTime.Now.AddMonths(3).ToString() + "' AND YEARS=" + DateTime.Now.Year.ToString() + "");
                         strWhere.Append(" AND DelayOperateID= '" + Bp.LoginUserCode + "'  AND ISNULL(IsDelete,0)=0  ");
                         // 权限
-                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') ");
-                        strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='') ");
+                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') ");
+                        strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='') ");
                     }
                     else
                     {
@@ -1762,7 +1762,7 @@ namespace Libraries
 
                         }
 
-                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') ");
+                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') ");
 
                         if (Data.Columns.Contains("DepCode") && Row["DepCode"].ToString().Trim() != "" && Row["DepCode"].ToString().Trim() != "01" && Row["DepCode"].ToString().Trim() != ",")
                         {//获取进入页面的组织机构权限
@@ -1790,7 +1790,7 @@ namespace Libraries
                         }
                         else
                         {
-                            strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='') ");
+                            strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='') ");
                         }
                         // 查询年份
                         if (Data.Columns.Contains("txtYear") && Row["txtYear"].ToString().Trim() != "")

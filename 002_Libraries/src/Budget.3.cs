@@ -82,7 +82,7 @@ namespace Libraries
             // Limits rows to units the login roles may see. CHARINDEX is a substring test of each
             // RoleCode against the role string, and quotes are removed from that string because it
             // is placed inside a literal.
-            strTemp.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            strTemp.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             strTemp.Append(" AND isnull(isdelete,0)=0 ");
             string tableName = "View_Budget_BudgetPlanList";
             System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strTemp.ToString(),
@@ -128,7 +128,7 @@ namespace Libraries
             {
                 strTemp.Append(" and AuditingState='" + EscapeSqlValue(Row["AuditingState"].ToString()) + "'");
             }
-            strTemp.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            strTemp.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             strTemp.Append(" AND isnull(isdelete,0)=0 ");
             string tableName = "View_Budget_BudgetPlanDetailList";
             // Sorting by the integer month puts month 10 after month 9 within each program.

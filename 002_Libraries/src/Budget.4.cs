@@ -92,7 +92,7 @@ namespace Libraries
             {
                 sb.Append(" and ChangeSource = '财务预算' ");
             }
-            sb.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            sb.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             string viewName = "View_Tb_Budget_Change";
             DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CreateDate", 1, viewName, "ChangeID");
             string jsonData = JSONHelper.ToEasyUiGrid(data);
@@ -142,7 +142,7 @@ namespace Libraries
             {//搜索条件
                 sb.Append(" and AuditingState = '" + EscapeSqlLiteral(Row["AuditingState"]) + "'");
             }
-            sb.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            sb.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             string viewName = "View_Tb_Budget_ChangeByPlan";
             DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CreateDate", 1, viewName, "ChangeID");
             string jsonData = JSONHelper.ToEasyUiGrid(data);
@@ -285,7 +285,7 @@ namespace Libraries
                 }
             }
 
-            sb.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            sb.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             string viewName = "View_Tb_Budget_Change";
             DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, sb.ToString(), 1, 20, "CreateDate", 1, viewName, "ChangeID");
             string jsonData = JSONHelper.ToEasyUiGrid(data);
@@ -345,7 +345,7 @@ namespace Libraries
                     sb.Append(" and ChangeSource = '财务预算' ");
                 }
             }
-            sb.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            sb.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             string viewName = "View_Tb_Budget_ChangeDetails_Filer";
             DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, sb.ToString(), 1, 20, "CreateDate", 1, viewName, "ChangeID");
             string jsonData = JSONHelper.ToEasyUiGrid(data);

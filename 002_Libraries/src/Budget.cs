@@ -629,7 +629,7 @@ namespace Libraries
             {
                 strSQL.Append(" and AuditingState='" + Row["AuditingState"].ToString().Replace("'", "''") + "'");
             }
-            strSQL.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            strSQL.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             strSQL.Append(" AND isnull(isdelete,0)=0 ");
             string tableName = "View_Budget_BudgetImplementList";
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strSQL.ToString(),
@@ -671,7 +671,7 @@ namespace Libraries
             {
                 strSQL.Append(" and AuditingState='" + Row["AuditingState"].ToString().Replace("'", "''") + "'");
             }
-            strSQL.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            strSQL.Append(" AND BudgetCompany IN(SELECT UnitId FROM Tb_Budget_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             strSQL.Append(" AND isnull(isdelete,0)=0 ");
             string tableName = "View_Budget_BudgetImplementDetail";
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strSQL.ToString(),

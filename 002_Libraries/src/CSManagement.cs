@@ -202,7 +202,7 @@ namespace Libraries
                     if (Row["ContactTel"].ToString() != "")
                         StrCondition += " and ContactTel like '%" + Row["ContactTel"].ToString().Replace("'", "''") + "%'";
                     StrCondition += " AND ISNULL(IsDelete,0)=0";
-                    StrCondition += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+                    StrCondition += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + Bp.LoginRoles + "))";
                     if (Row["OrderMethod"].ToString() != "")
                         StrCondition += " and OrderMethod like '%" + Row["OrderMethod"].ToString().Replace("'", "''") + "%'";
                     if (Row["BussName"].ToString() != "")
@@ -238,7 +238,7 @@ namespace Libraries
                     if (Row["ContactTel"].ToString() != "")
                         StrCondition += " and ContactTel like '%" + Row["ContactTel"].ToString().Replace("'", "''") + "%'";
                     StrCondition += " AND ISNULL(IsDelete,0)=0";
-                    StrCondition += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+                    StrCondition += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + Bp.LoginRoles + "))";
                     if (Row["OrderMethod"].ToString() != "")
                         StrCondition += " and OrderMethod like '%" + Row["OrderMethod"].ToString().Replace("'", "''") + "%'";
                     if (Row["BussName"].ToString() != "")

@@ -417,8 +417,8 @@ namespace Libraries
             strWhere.Append(Convert.ToString(Row["SortDepCode"]) == "" ? "" : " and SortDepCode like '" + EscapeSqlQuote(Row["SortDepCode"].ToString()) + "%'");
             // Quotes are stripped from the role list before it is placed in SQL. CHARINDEX keeps
             // rows whose role code occurs anywhere within that list text.
-            strWhere.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
-            strWhere.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
+            strWhere.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
+            strWhere.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
             DataSet ds_item = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(),
                 Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DepName", 0, "view_Tb_Pm_Person_ZKEcoPersonSync", "PersonID");
             string ret = JSONHelper.ToEasyUiGrid(ds_item);

@@ -417,8 +417,8 @@ namespace Libraries
             {
                 sqlfef += " AND ISNULL(IsDelete,0)=0  and DepCode = '" + Row["SortDepCode"].ToString().Replace("'", "''") + "'";
             }
-            sqlfef += @" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
-            sqlfef += @" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";//角色判断
+            sqlfef += @" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
+            sqlfef += @" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";//角色判断
 
             #endregion
             string SortDepCode = Row.Table.Columns.Contains("SortDepCode") ? Row["SortDepCode"].ToString() : string.Empty;

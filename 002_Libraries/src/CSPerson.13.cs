@@ -212,8 +212,8 @@ namespace Libraries
                 {
                     strSqlWhere.Append(string.Format(" and ID in  ({0})", strSubSql));
                 }
-                strSqlWhere.AppendFormat(@" AND (a.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
-                strSqlWhere.AppendFormat(@" AND (a.RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
+                strSqlWhere.AppendFormat(@" AND (a.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
+                strSqlWhere.AppendFormat(@" AND (a.RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
               
                 StringBuilder sqlSelect = new StringBuilder();
                 sqlSelect.AppendFormat(

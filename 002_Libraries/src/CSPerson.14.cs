@@ -518,10 +518,10 @@ namespace Libraries
             }
 
             //当前登录人对应机构编码
-            WhereBuilder.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'","").ToString());
+            WhereBuilder.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
 
             //表示登录人所有的角色必须在动作被允许的角色范围内，否则就看不到审批动作
-            WhereBuilder.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )",  Bp.LoginRoles.Replace("'", "").ToString());
+            WhereBuilder.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN ({0}))  )",  Bp.LoginRoles);
             StringBuilder Where = WhereBuilder;
 
             #region 获取列表

@@ -108,8 +108,8 @@ namespace Libraries
             }
             // A row's RoleCode counts if it appears anywhere inside the login role string. Quotes
             // are stripped from the roles before they are embedded in the literal.
-            wherestr.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
-            wherestr.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
+            wherestr.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
+            wherestr.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
             // The page and rows fields must be present and numeric, because Convert throws
             // otherwise. Results are ordered by CreateDate with direction flag 1.
             DataSet GetData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, wherestr.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CreateDate", 1, "View_pm_GetShiftApplicationList", "ID");
@@ -206,8 +206,8 @@ namespace Libraries
                 wherestr.Append(" and CONVERT(varchar(100), AuditingDate, 23)<= '" + AppGlobal.StrDateToDate(Row["AuditingDateEnd"].ToString()) + "'");
             }
 
-            wherestr.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
-            wherestr.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
+            wherestr.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
+            wherestr.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
             DataSet GetData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, wherestr.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CreateDate", 1, "View_pm_GetTravelApplicationList", "ID");
             string stuAll = JSONHelper.ToEasyUiGrid(GetData);
 
@@ -272,8 +272,8 @@ namespace Libraries
             {
                 wherestr.AppendFormat(" AND IID = '{0}' ", EscapeSqlLiteral(Row["IID"].ToString()));
             }
-            wherestr.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
-            wherestr.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
+            wherestr.AppendFormat(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
+            wherestr.AppendFormat(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
             DataSet GetData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, wherestr.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CreateDate", 1, "View_pm_GetNonCardDescriptionApplicationList", "ID");
             string stuAll = JSONHelper.ToEasyUiGrid(GetData);
 

@@ -89,8 +89,8 @@ namespace Libraries
                     {
                         string strPerson = " select Id,PaperCode from tb_pm_personlist where  ISNULL(IsDelete,0)=0   AND (ISNULL(EntryDate,'')<>''  OR  ISNULL(FormalDate,'')<>'')    ";
                         strPerson += " AND IsSalary ='是'  AND (ISNULL(DimissionDate,'')='' OR  DimissionDate >=@DateMonthStart ) ";
-                        strPerson += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,@LoginRoles)>0)  )";
-                        strPerson += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,@LoginRoles)>0)  )";
+                        strPerson += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(','+RoleCode+',',','+@LoginRoles+',')>0)  )";
+                        strPerson += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(','+RoleCode+',',','+@LoginRoles+',')>0)  )";
 
                         strPerson += " and PaperCode=@PaperCode";
 
@@ -277,8 +277,8 @@ namespace Libraries
 
             string strPersonList = "  ISNULL(IsDelete,0)=0   AND (ISNULL(EntryDate,'')<>''  OR  ISNULL(FormalDate,'')<>'')    ";
             strPersonList += " AND IsSalary ='是'  AND (ISNULL(DimissionDate,'')='' OR  DimissionDate >='" + strDateMonthStart + "'  ) ";
-            strPersonList += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
-            strPersonList += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
+            strPersonList += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
+            strPersonList += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
 
             DataTable dtPersonList = bllPersonList.GetList(strPersonList).Tables[0];
 
@@ -450,8 +450,8 @@ namespace Libraries
             string strDateMonthEnd = ValueDateMonthEnd.ToShortDateString();
 
             string strPersonList = "   ISNULL(IsDelete,0)=0 ";
-            strPersonList += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
-            strPersonList += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
+            strPersonList += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
+            strPersonList += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
 
             DataTable dtPersonList = bllPersonList.GetList(strPersonList).Tables[0];
             //1. 获取导入文档的列并和人员工资项目表给出的项目匹配，如果相同则继续 不同报错“导入数据中没有对应工资项目，请核对后导入！”

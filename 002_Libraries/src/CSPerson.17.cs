@@ -368,7 +368,7 @@ namespace Libraries
             {
                 StrCondition += " and Name LIKE '%" + AppGlobal.CutSqlStr(Row["Name"].ToString()) + "%'";
             }
-            StrCondition += " AND (Id IN(SELECT ClevelCode FROM Tb_Sys_RoleLevelPope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0))";
+            StrCondition += " AND (Id IN(SELECT ClevelCode FROM Tb_Sys_RoleLevelPope WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
             DataSet ds = GetPersonLevelList(out PageCount, out   Counts, StrCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), " convert(int,Sort),code ", 0);
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
@@ -456,8 +456,8 @@ namespace Libraries
             StrCondition += " AND (ISNULL(DimissionDate,'')='' OR  DimissionDate >='" + startDate + "' ) "; 
             
 
-            StrCondition += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
-            StrCondition += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
+            StrCondition += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
+            StrCondition += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
             
             
             DataSet ds = GetGzztbdJeList_Page(out PageCount, out   Counts, StrCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), " convert(int, DepSort) Asc ,WorkSign ", 0);
@@ -571,8 +571,8 @@ namespace Libraries
                 StrCondition += " AND  ISNULL(SalaryTemplateName,'')='' ";
             }
 
-            StrCondition += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) )";
-            StrCondition += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  )";
+            StrCondition += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) )";
+            StrCondition += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  )";
 
             DataSet ds = GetPersonGzztList(out PageCount, out   Counts, StrCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "  SortDepCode Asc ,WorkSign ", 0);
             string result = JSONHelper.ToEasyUiGrid(ds);

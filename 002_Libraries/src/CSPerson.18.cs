@@ -88,8 +88,8 @@ namespace Libraries
                 StrWhere += " AND  ISNULL(SalaryTemplateName,'')='' ";
             }
 
-            StrWhere += $" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'{Bp.LoginRoles.Replace("'", "").ToString()}')>0) )";
-            StrWhere += $" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'{Bp.LoginRoles.Replace("'", "").ToString()}')>0)  )";
+            StrWhere += $" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN ({Bp.LoginRoles})) )";
+            StrWhere += $" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN ({Bp.LoginRoles}))  )";
             ELBELIA.DBUtility.DbHelperSQL.ConnectionString = Bp.LoginSQLConnStr.ToString();
             SqlParameter[] param = new SqlParameter[]
                 {

@@ -451,8 +451,8 @@ from Tb_Pm_PersonCheckWorkMonthStatistics_Temp";
             string SQLWhere = Row["SortDepCode"].ToString() == "" ? "" : " and SortDepCode like '" + Row["SortDepCode"].ToString().Replace("'", "''") + "%'";
 
             //增加角色权限限制
-            SQLWhere += string.Format(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
-            SQLWhere += string.Format(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'{0}')>0)  )", Bp.LoginRoles.Replace("'", "").ToString());
+            SQLWhere += string.Format(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
+            SQLWhere += string.Format(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN ({0}))  )", Bp.LoginRoles);
             SQLWhere += " and isDelete='0'";
 
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, SQLWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Year,Month,PersonID", (int)Order.Asc, "View_Pm_ShiftSetting", "ShiftSettingID");

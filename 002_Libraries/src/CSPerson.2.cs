@@ -49,11 +49,11 @@ namespace Libraries
                 }
                 if (rows.Table.Columns.Contains("RoleCode") && rows["RoleCode"].ToString() != "")
                 {
-                    p_table = Department.GetDepPersonList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE   CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) AND ISNULL(IsDelete,'0')='0' AND DepCode IN (SELECT DepCode FROM dbo.Tb_Pm_PersonList WHERE RoleCode = '" + rows["RoleCode"].ToString().Replace("'", "''") + "')" + DepSqlfilter + " order by sortdepcode asc ").Tables[0];
+                    p_table = Department.GetDepPersonList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE   RoleCode IN (" + Bp.LoginRoles + ")) AND ISNULL(IsDelete,'0')='0' AND DepCode IN (SELECT DepCode FROM dbo.Tb_Pm_PersonList WHERE RoleCode = '" + rows["RoleCode"].ToString().Replace("'", "''") + "')" + DepSqlfilter + " order by sortdepcode asc ").Tables[0];
                 }
                 else
                 {
-                    p_table = Department.GetList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE   CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) AND ISNULL(IsDelete,'0')='0' " + DepSqlfilter + " order by sortdepcode asc ").Tables[0];
+                    p_table = Department.GetList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE   RoleCode IN (" + Bp.LoginRoles + ")) AND ISNULL(IsDelete,'0')='0' " + DepSqlfilter + " order by sortdepcode asc ").Tables[0];
                 }//带职务人数的计算，查询到总部下级管辖的部门，并进行弹性的搜索
 
                 foreach (DataRow row in p_table.Rows)
@@ -353,18 +353,18 @@ namespace Libraries
                                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                                                 " ISNULL(bb.IsDelete, 0) = 0  " +
                                                 "   AND(ISNULL(DimissionDate, '') = '' OR  DimissionDate > '" + EndDate + "') AND bb.EntryDate <  '" + EndDate + "' " +
-                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(bb.DepCode,'')=''  ) " + DepSqlfilter + "";
+                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(bb.DepCode,'')=''  ) " + DepSqlfilter + "";
                             var lzrsstr = " SELECT COUNT(bb.id)FROM dbo.Tb_Pm_PersonList bb " +
                                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                                                 " ISNULL(bb.IsDelete, 0) = 0  " +
                                                 " AND (DimissionDate >= '" + BeginDate + "' AND  DimissionDate <= '" + EndDate + "') " +
                                                 " AND  DimissionType =  '" + dtrow["Code"].ToString() + "' " +
-                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ) " + DepSqlfilter + "";
+                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  ) " + DepSqlfilter + "";
                             var rzrsstr = " SELECT COUNT(bb.id)FROM dbo.Tb_Pm_PersonList bb " +
                                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                                                 " ISNULL(bb.IsDelete, 0) = 0  " +
                                                 " AND (EntryDate >= '" + BeginDate + "' AND  EntryDate <= '" + EndDate + "') " +
-                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ) " + DepSqlfilter + "";
+                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  ) " + DepSqlfilter + "";
                             qmzzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr).ToString());
                             lzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(lzrsstr).ToString());
                             rzrsnum = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(rzrsstr).ToString());
@@ -385,18 +385,18 @@ namespace Libraries
                                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                                                 " ISNULL(bb.IsDelete, 0) = 0  " +
                                                 "   AND(ISNULL(DimissionDate, '') = '' OR  DimissionDate > '" + TJEndDate + "') AND bb.EntryDate <  '" + TJEndDate + "' " +
-                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(bb.DepCode,'')='')" + DepSqlfilter + "";
+                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(bb.DepCode,'')='')" + DepSqlfilter + "";
                     var lzrsstr1 = " SELECT COUNT(bb.id)FROM dbo.Tb_Pm_PersonList bb " +
                                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                                                 " ISNULL(bb.IsDelete, 0) = 0 " +
                                                 " AND (DimissionDate >= '" + TJBeginDate + "' AND  DimissionDate <= '" + TJEndDate + "') " +
                                                 " AND DimissionType = '" + dtrow["Code"].ToString() + "' " +
-                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) ) " + DepSqlfilter + "";
+                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) ) " + DepSqlfilter + "";
                     var rzrsstr1 = " SELECT COUNT(bb.id)FROM dbo.Tb_Pm_PersonList bb " +
                                                 " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE " +
                                                 " ISNULL(bb.IsDelete, 0) = 0 " +
                                                 " AND (EntryDate >= '" + TJBeginDate + "' AND  EntryDate <= '" + TJEndDate + "') " +
-                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) ) " + DepSqlfilter + "";
+                                                " AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) ) " + DepSqlfilter + "";
                     var qmzzrsnum1 = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(qmzzrsstr1).ToString());
                     var lzrsnum1 = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(lzrsstr1).ToString());
                     var rzrsnum1 = AppGlobal.StrToDec(ELBELIA.DBUtility.DbHelperSQL.GetSingle(rzrsstr1).ToString());

@@ -190,10 +190,10 @@ namespace Libraries
             }
             // CHARINDEX keeps a department when its RoleCode occurs anywhere inside the login role
             // list. Single quotes are stripped so the list cannot close the literal early.
-            StrCondition = StrCondition + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0))";
+            StrCondition = StrCondition + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
             // This adds a second scope: only records whose RoleCode is granted to one of the login
             // roles in Tb_Sys_RoleRolePope.
-            StrCondition = StrCondition + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0))";
+            StrCondition = StrCondition + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
 
             // page and rows come from the request and must be integers. Sorting is on GetDateCer
             // with Sort value 0.
@@ -271,7 +271,7 @@ namespace Libraries
 
             // Departments visible to the login roles are included, as are people with no DepCode
             // at all.
-            string msg = " where (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+            string msg = " where (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
             DataTable dt = new DataTable();
             dt.Columns.Add("部门");
             //证书类别
@@ -317,7 +317,7 @@ namespace Libraries
             #region 查询数据
             string SqlWhere = "";
 
-            SqlWhere += " where DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) AND ISNULL(IsDelete,'0')='0' ";
+            SqlWhere += " where DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) AND ISNULL(IsDelete,'0')='0' ";
 
             #region 限定条件
             // The type filter is applied only when the row has no DepName column.

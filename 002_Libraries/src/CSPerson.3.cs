@@ -38,11 +38,11 @@ namespace Libraries
                  }
                  if (rows.Table.Columns.Contains("RoleCode") && rows["RoleCode"].ToString() != "")
                  {
-                     GetDepDt = Sysdep.GetDepPersonList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE   CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) AND ISNULL(IsDelete,'0')='0' AND DepCode IN (SELECT DepCode FROM dbo.Tb_Pm_PersonList WHERE RoleCode = '" + rows["RoleCode"].ToString().Replace("'", "''") + "')" + condstr + " order by sortdepcode asc ").Tables[0];
+                     GetDepDt = Sysdep.GetDepPersonList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE   RoleCode IN (" + Bp.LoginRoles + ")) AND ISNULL(IsDelete,'0')='0' AND DepCode IN (SELECT DepCode FROM dbo.Tb_Pm_PersonList WHERE RoleCode = '" + rows["RoleCode"].ToString().Replace("'", "''") + "')" + condstr + " order by sortdepcode asc ").Tables[0];
                  }
                  else
                  {
-                     GetDepDt = Sysdep.GetList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE   CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) AND ISNULL(IsDelete,'0')='0' " + condstr + " order by sortdepcode asc ").Tables[0];
+                     GetDepDt = Sysdep.GetList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE   RoleCode IN (" + Bp.LoginRoles + ")) AND ISNULL(IsDelete,'0')='0' " + condstr + " order by sortdepcode asc ").Tables[0];
                  }
                  foreach (DataRow row in GetDepDt.Rows)
                  {
@@ -125,7 +125,7 @@ namespace Libraries
                                                  " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE  ISNULL(bb.IsDelete, 0) = 0 " +
                                                  "AND (DimissionDate >= '" + PreDate + "' AND  DimissionDate <= '" + lastDate + "') AND  DimissionReason =  '" + trow["Code"].ToString() +
                                                  "' AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope " +
-                                                 "WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ) " + condstr;
+                                                 "WHERE RoleCode IN (" + Bp.LoginRoles + "))  ) " + condstr;
                              daycount = AppGlobal.StrToDec(DbHelperSQL.GetSingle(sqlstr).ToString());
                              trow["lzrs" + month.ToString()] = daycount;
                          }
@@ -137,7 +137,7 @@ namespace Libraries
                                      " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE  ISNULL(bb.IsDelete, 0) = 0 " +
                                      " AND (DimissionDate >= '" + PreDate1 + "' AND  DimissionDate <= '" + lastDate1 + "') AND DimissionReason = '" + trow["Code"].ToString() +
                                      "' AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope " +
-                                     "WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ) " + condstr;
+                                     "WHERE RoleCode IN (" + Bp.LoginRoles + "))  ) " + condstr;
 
                      decimal yearcount = AppGlobal.StrToDec(DbHelperSQL.GetSingle(querystr).ToString());
                      trow["lzrstotal"] = yearcount;
@@ -182,7 +182,7 @@ namespace Libraries
                                                  " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE  ISNULL(bb.IsDelete, 0) = 0 " +
                                                  "AND (DimissionDate >= '" + PreDate + "' AND  DimissionDate <= '" + lastDate + "') " + condstr;
                              sqlstr = sqlstr + ser + "AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope " +
-                                                 "WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ) " + condstr;
+                                                 "WHERE RoleCode IN (" + Bp.LoginRoles + "))  ) " + condstr;
 
                              daycount = AppGlobal.StrToDec(DbHelperSQL.GetSingle(sqlstr).ToString());
                              trow["lzrs" + month.ToString()] = daycount;
@@ -195,7 +195,7 @@ namespace Libraries
                                      " LEFT OUTER JOIN dbo.Tb_Sys_Department  aa ON aa.DepCode = bb.DepCode WHERE  ISNULL(bb.IsDelete, 0) = 0 " +
                                      " AND (DimissionDate >= '" + PreDate1 + "' AND  DimissionDate <= '" + lastDate1 + "') " + ser +
                                      "AND (bb.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope " +
-                                     "WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ) " + condstr;
+                                     "WHERE RoleCode IN (" + Bp.LoginRoles + "))  ) " + condstr;
 
                      decimal yearcount = AppGlobal.StrToDec(DbHelperSQL.GetSingle(querystr).ToString());
                      trow["lzrstotal"] = yearcount;
@@ -231,7 +231,7 @@ namespace Libraries
                  //将dt根据角色赋值
                  Bll_Tb_Sys_Department Sysdep = new Bll_Tb_Sys_Department();
                  DataTable GetDepDt = null;
-                 GetDepDt = Sysdep.GetList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope \r\n                    WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) AND ISNULL(IsDelete,'0')='0'   " + sqldep + "  order by SortDepCode asc ").Tables[0];
+                 GetDepDt = Sysdep.GetList("  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope \r\n                    WHERE RoleCode IN (" + Bp.LoginRoles + ")) AND ISNULL(IsDelete,'0')='0'   " + sqldep + "  order by SortDepCode asc ").Tables[0];
                  foreach (DataRow row in GetDepDt.Rows)
                  {
                      string[] strarr = { row["SortDepCode"].ToString(), row["DepName"].ToString() };

@@ -57,7 +57,7 @@ namespace Libraries
                     strWhere += " and len( sortdepcode ) <16";
                 }
                 dtDep = bllDep.GetList(@"  DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope 
-                    WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) AND ISNULL(IsDelete,'0')='0' " + strWhere + " order by SortDepCode asc ")
+                    WHERE RoleCode IN (" + Bp.LoginRoles + ")) AND ISNULL(IsDelete,'0')='0' " + strWhere + " order by SortDepCode asc ")
                 .Tables[0];
                 foreach (DataRow item in dtDep.Rows)
                 {

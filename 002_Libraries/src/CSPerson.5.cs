@@ -298,8 +298,8 @@ namespace Libraries
             {
                 StrCondition = StrCondition + " AND CheckDate <= '" + AppGlobal.StrToDate(Row["CheckEndDate"].ToString().Trim()).ToString() + "'";
             }
-            StrCondition = StrCondition + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
-            StrCondition = StrCondition + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
+            StrCondition = StrCondition + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
+            StrCondition = StrCondition + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
             DataSet ds = GetList(out PageCount, out Counts, StrCondition, Convert.ToInt32(Row["page"])
                 , Convert.ToInt32(Row["rows"].ToString()), "View_Tb_Pm_RewardPunishment_Filter", "RegDate", 1);
             string Json = JSONHelper.ToEasyUiGrid(ds);
@@ -406,8 +406,8 @@ namespace Libraries
             {
                 StrCondition = StrCondition + " AND CheckDate <= '" + AppGlobal.StrToDate(Row["CheckEndDate"].ToString().Trim()).ToString() + "'";
             }
-            StrCondition = StrCondition + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
-            StrCondition = StrCondition + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
+            StrCondition = StrCondition + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
+            StrCondition = StrCondition + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
             DataSet ds = GetList(out PageCount, out Counts, StrCondition, Convert.ToInt32(Row["page"])
                 , Convert.ToInt32(Row["rows"].ToString()), "View_Tb_Pm_PunishmentManage_Filter", "CheckDate,Pid", 1);
             string Json = JSONHelper.ToEasyUiGrid(ds);

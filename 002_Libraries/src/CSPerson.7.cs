@@ -1739,8 +1739,8 @@ namespace Libraries
                     {
                         depPersonWhere += " AND Name like '%" + Row["Name"].ToString() + "%'";
                     }
-                    depPersonWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
-                    depPersonWhere += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
+                    depPersonWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
+                    depPersonWhere += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
                     DataSetEasyUiJson = GetList(out rows, out records, depPersonWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "View_Tb_Pm_PersonList_Filter", "convert(int, DepSort) Asc ,WorkSign ", 1);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
@@ -1767,8 +1767,8 @@ namespace Libraries
                         }
                         where = where + ")";
                     }
-                    where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
-                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
+                    where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
+                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
                     DataSetEasyUiJson = GetSalaryDataList_New(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " SalaryYear asc,SalaryMonth asc,convert(int, DepSort) Asc ,WorkSign ", 1);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
@@ -1834,7 +1834,7 @@ namespace Libraries
                     }
                     else
                     {
-                        string sql0rderOrgCombo = @"SELECT * FROM dbo.Tb_Sys_Department WHERE LEN( SortDepCode)=  (SELECT  MIN(LEN(SortDepCode))   FROM dbo.Tb_Sys_Department where depcode in (SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode, '" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) ) AND depcode in (SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,  '" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+                        string sql0rderOrgCombo = @"SELECT * FROM dbo.Tb_Sys_Department WHERE LEN( SortDepCode)=  (SELECT  MIN(LEN(SortDepCode))   FROM dbo.Tb_Sys_Department where depcode in (SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) ) AND depcode in (SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))";
                         dtNew = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql0rderOrgCombo).Tables[0];
                     }
                     string searchSql = @" Declare @str Varchar(8000) SET @str = '' 
@@ -2047,8 +2047,8 @@ namespace Libraries
                             where = where + " AND NAME like '%" + Row["Name"].ToString().Trim() + "%' ";
                         }
                         where = where + " AND SortDepCode ='" + strsortdeppageDen + "' ";
-                        where = where + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0))";
-                        where = where + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0))";
+                        where = where + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
+                        where = where + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
                         DataSetEasyUiJson = GetSalaryDataList_New(out rows, out records, where, 1, 500, " SalaryYear desc,SalaryMonth desc,sortdepcode   ",0);
                         SqlConnection connNew2 = new SqlConnection(Bp.LoginSQLConnStr);
                         DataSetEasyUiJson.Tables[0].Columns.Add("UpdateSalaryRemark");
@@ -2157,7 +2157,7 @@ namespace Libraries
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "GetSalaryDataList_InputDataNew":
-                    string sq = @"select top 1 salaryyear,salarymonth from Tb_Pm_SalaryInputData where 1=1 " + "  AND personid in  (select id from Tb_Pm_PersonList where " + " DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') order by builddate desc ";
+                    string sq = @"select top 1 salaryyear,salarymonth from Tb_Pm_SalaryInputData where 1=1 " + "  AND personid in  (select id from Tb_Pm_PersonList where " + " DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') order by builddate desc ";
                     DataSet dss = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(sq);
                     String yearNew = "";
                     String monthNew = "";
@@ -2188,8 +2188,8 @@ namespace Libraries
                         where += " AND (SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(Row["DepCode"].ToString().Trim()) + "%') ";
                     }
 
-                    where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  )";
-                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) )";
+                    where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  )";
+                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) )";
 
                     where += " AND ( ISNULL(个人合计,0)+ISNULL(单位合计,0))>0 ";
 
@@ -2197,7 +2197,7 @@ namespace Libraries
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "GetSalaryDataList_InputData":
-                    string sqs = @"select top 1 salaryyear,salarymonth from Tb_Pm_SalaryInputData where 1=1 "+ "  AND personid in  (select id from Tb_Pm_PersonList where " +" DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') order by builddate desc ";
+                    string sqs = @"select top 1 salaryyear,salarymonth from Tb_Pm_SalaryInputData where 1=1 "+ "  AND personid in  (select id from Tb_Pm_PersonList where " +" DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') order by builddate desc ";
                     DataSet ds3 = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(sqs);
                     String year1 = "";
                     String month1 = "";
@@ -2228,15 +2228,15 @@ namespace Libraries
                         where += " AND (SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(Data.Rows[0]["DepCode"].ToString().Trim()) + "%') ";
                     }
 
-                    where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  )";
-                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) )";
+                    where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  )";
+                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) )";
 
                     DataSetEasyUiJson = GetList(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "View_Pm_SalaryInputData_Filter_new_temp", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ", "Id");
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
 
                 case "GetSalaryDataList_InputData_gjj":
-                    string sqs2 = @"select top 1 salaryyear,salarymonth from Tb_Pm_SalaryInputData where 1=1 " + "  AND personid in  (select id from Tb_Pm_PersonList where " + " DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') order by builddate desc ";
+                    string sqs2 = @"select top 1 salaryyear,salarymonth from Tb_Pm_SalaryInputData where 1=1 " + "  AND personid in  (select id from Tb_Pm_PersonList where " + " DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') order by builddate desc ";
                     DataSet ds5 = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(sqs2);
                     String yearG = "";
                     String monthG = "";
@@ -2267,8 +2267,8 @@ namespace Libraries
                         where += " AND (SORTDEPCODE LIKE '" + AppGlobal.CutSqlStr(Data.Rows[0]["DepCode"].ToString().Trim()) + "%') ";
                     }
 
-                    where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  )";
-                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) )";
+                    where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  )";
+                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) )";
 
                     DataSetEasyUiJson = BaseGetData.GetList(ELBELIA.DBUtility.PubConstant.PrivateConnectionString, out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "VIEW_tb_Pm_SalaryInputData_Filter", "Id", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ");
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
@@ -2300,8 +2300,8 @@ namespace Libraries
                         where = where + ")";
                     }
 
-                    where += " AND (D.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(D.DepCode,'')='')";
-                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
+                    where += " AND (D.DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(D.DepCode,'')='')";
+                    where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
                     string statisticsSql = @" (SELECT DepName, SortDepCode,
                                          SUM(SalaryValue) AS SalaryValue,
                                          SUM(CompanyValue) AS CompanyValue,
@@ -2374,8 +2374,8 @@ namespace Libraries
                 case "GetSalaryGrantDataList":
                     string[,] strSearchSalaryColAllow = { { "PersonTypeName", "stringIn" }, { "UserSourceName", "stringIn" }, { "BankName", "stringIn" } };
                     where += BaseFun.ConvertSearchSql(Row, strSearchSalaryColAllow);
-                    where = where + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') ";
-                    where = where + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='') ";
+                    where = where + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') ";
+                    where = where + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='') ";
                     where += " AND ISNULL(IsCheck,'')='是'";
                     if (Row["Name"].ToString().Trim() != "")
                     {

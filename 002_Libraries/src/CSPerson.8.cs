@@ -534,15 +534,15 @@ namespace Libraries
                         // Quotes are stripped from the login roles so they can sit inside a SQL
                         // string literal. CHARINDEX then matches each RoleCode as a substring of
                         // that list.
-                        strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) )");
+                        strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) )");
                         // The LIKE prefix also matches every sub-department, because SortDepCode
                         // lengthens by one level at a time.
                         strWhere.Append(" AND (SortDepCode LIKE '" + AppGlobal.CutSqlStr(Data.Rows[0]["DepCode"].ToString().Trim()) + "%') AND ISNULL(DepCode,'')!='' ");
                     }
                     else
                     {
-                        strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) )");
-                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  )");
+                        strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) )");
+                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  )");
                     }
                     procedure = "Proc_Tb_Pm_PersonList_StatisticsCode_DepCode";
 
@@ -604,15 +604,15 @@ namespace Libraries
                 {
                     if (Data.Rows[0]["RoleCode"].ToString().Trim() != "")
                     {
-                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  )");
+                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  )");
                         // The role list is comma-separated. Each entry is quoted on its own, for
                         // example "R1,R2" becomes 'R1','R2'.
                         strWhere.Append(" AND (RoleCode IN(" + SqlInListValue(Data.Rows[0]["RoleCode"].ToString().Trim()) + "))  ");
                     }
                     else
                     {
-                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  )");
-                        strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) )");
+                        strWhere.Append(" AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  )");
+                        strWhere.Append(" AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) )");
                     }
 
 

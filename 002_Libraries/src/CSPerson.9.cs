@@ -24,7 +24,7 @@ namespace Libraries
             string strCondition = "";
 
             strCondition += " AND DepName LIKE '%" + row["DepName"].ToString().Replace("'", "''") + "%' AND DepCode IN(SELECT DepCode FROM View_Tb_Pm_SalaryData_Filter WHERE SalaryYear='" + row["SalaryYear"].ToString().Replace("'", "''") + "' AND SalaryMonth='" + row["SalaryMonth"].ToString().Replace("'", "''") + "')";
-            strCondition += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + this.Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+            strCondition += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + this.Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
             DataTable dtResult = B_Department.GetList("ISNULL(IsDelete,0)=0 " + strCondition + " Order by DepCode ASC").Tables[0];
             string json = JSONHelper.DataTableToEasyUiJson(dtResult);

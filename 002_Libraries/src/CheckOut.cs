@@ -259,7 +259,7 @@ namespace Libraries
             int RowsCount;
             int OperTotalNum;
             DataRow SRow = Data.Rows[0];
-            string StrWhere = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+            string StrWhere = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             if (SRow["ReceiptStartDate"].ToString() != "")
             {
                 StrWhere += " AND ReceiptDate >= '" + AppGlobal.ChkStr(SRow["ReceiptStartDate"].ToString()) + "'";
@@ -514,7 +514,7 @@ namespace Libraries
             int RowsCount;
             int OperTotalNum;
             DataRow SRow = Data.Rows[0];
-            string StrWhere = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+            string StrWhere = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             if (Data.Columns.Contains("ReceiptStartDate") && SRow["ReceiptStartDate"].ToString() != "")
             {
                 StrWhere += " AND ReceiptDate >= '" + AppGlobal.ChkStr(SRow["ReceiptStartDate"].ToString()) + "'";

@@ -389,7 +389,7 @@ namespace Libraries
             {
                 sqlWhere = sqlWhere + " AND SupplierName  LIKE '%" + AppGlobal.ChkStr(iDr["SupplierName"].ToString()) + "%'";
             }
-            sqlWhere = sqlWhere + " AND Id IN(SELECT SupplierId FROM Tb_Mt_SupplierWareHouse WHERE WareHouseId  IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'","").ToString() + "')>0))";
+            sqlWhere = sqlWhere + " AND Id IN(SELECT SupplierId FROM Tb_Mt_SupplierWareHouse WHERE WareHouseId  IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
             //获取满足条件的符合线性DataTable
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "SupplierName", 0, "View_Tb_Mt_SupplierInfoList_Filter", "Id");
 
@@ -660,7 +660,7 @@ namespace Libraries
             //获取仓库树
             ELBELIA.BLL.Mt.Bll_Tb_Mt_WareHouse bll = new ELBELIA.BLL.Mt.Bll_Tb_Mt_WareHouse();
             string sqlWhere = " ISNULL(IsDelete,0)=0";
-            sqlWhere = sqlWhere + " AND Id IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'","").ToString() + "')>0)";
+            sqlWhere = sqlWhere + " AND Id IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             DataTable dt = SearchWareHouse(Bp.LoginSQLConnStr, Bp.LoginRoles.Replace("'","").ToString()).Tables[0];
 
 
@@ -875,7 +875,7 @@ namespace Libraries
 
             ////部门树
             EasyUiTree eut = new EasyUiTree();
-            string sqlWhere = " ISNULL(IsDelete,0)=0  AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='') ORDER BY len(SortDepCode),Sort,SortDepCode";
+            string sqlWhere = " ISNULL(IsDelete,0)=0  AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') ORDER BY len(SortDepCode),Sort,SortDepCode";
             ELBELIA.BLL.Sys.Bll_Tb_Sys_Department bll = new ELBELIA.BLL.Sys.Bll_Tb_Sys_Department();
             DataTable dt = bll.GetList(sqlWhere).Tables[0];
             string strJson = eut.GetTreeJsonByTable_Cost(dt, "SortDepCode", "DepName", "ParentDepCode", "", "DepCode,SortDepCode");

@@ -565,31 +565,31 @@ public partial class CsCost:PubInfo
             DataTable dt = new DataTable();
             switch(Row["type"].ToString().Trim()){
                 case "pay":
-                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0 AND FunCode='1019'").Tables[0];
+                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where RoleCode IN (" + Bp.LoginRoles + ") AND FunCode='1019'").Tables[0];
                     if(dt.Rows.Count>0){
                         result = "1";
                     }
                     break;
                 case "borrow":
-                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0 AND FunCode='1020'").Tables[0];
+                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where RoleCode IN (" + Bp.LoginRoles + ") AND FunCode='1020'").Tables[0];
                     if(dt.Rows.Count>0){
                         result = "1";
                     }
                     break;
                 case "ContractClose":
-                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0 AND FunCode='1016'").Tables[0];
+                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where RoleCode IN (" + Bp.LoginRoles + ") AND FunCode='1016'").Tables[0];
                     if(dt.Rows.Count>0){
                         result = "1";
                     }
                     break;
                 case "ContractExecution":
-                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0 AND FunCode='1017'").Tables[0];
+                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where RoleCode IN (" + Bp.LoginRoles + ") AND FunCode='1017'").Tables[0];
                     if(dt.Rows.Count>0){
                         result = "1";
                     }
                     break;
                 case "PerformanceEvaluation":
-                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0 AND FunCode='1018'").Tables[0];
+                    dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("SELECT * FROM Tb_Sys_FunctionPope where RoleCode IN (" + Bp.LoginRoles + ") AND FunCode='1018'").Tables[0];
                     if(dt.Rows.Count > 0){
                         result = "1";
                     }

@@ -119,7 +119,7 @@ namespace Libraries
                 sqlWhere += "  AND OtherUnit LIKE '%" + Row["OtherUnit"].ToString().Replace("'", "''") + "%' ";
             }
             //合同条件查询 添加成控部门任职角色
-            sqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+            sqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
             ExportModel e = new ExportModel();
             e.SqlWhere = sqlWhere ?? "";
             e.BaseConfig = bp.LoginSQLConnStr;

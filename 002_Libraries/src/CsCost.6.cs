@@ -447,7 +447,7 @@ namespace Libraries
 
         private string SelDepartmentSingle_Cost(DataTable Data)
         {
-            string _Sql = " ISNULL(IsDelete,0)=0  AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + this.Bp.LoginRoles.Replace("'","").ToString() + "')>0) OR ISNULL(DepCode,'')='') ORDER BY len(SortDepCode),Sort,SortDepCode";
+            string _Sql = " ISNULL(IsDelete,0)=0  AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + this.Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='') ORDER BY len(SortDepCode),Sort,SortDepCode";
             ELBELIA.BLL.Sys.Bll_Tb_Sys_Department BD = new ELBELIA.BLL.Sys.Bll_Tb_Sys_Department();
             DataTable dt = BD.GetList(_Sql).Tables[0];
             string strjson = GetTreeJsonByTable_Cost(dt, "SortDepCode", "DepName", "ParentDepCode", "", "DepCode,SortDepCode");

@@ -147,7 +147,7 @@ namespace Libraries
             // login roles, or when it has no DepCode at all. CHARINDEX tests whether the role code
             // appears anywhere inside the role list string, so it matches on substrings of that
             // text rather than on whole list entries.
-            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
             Model.SystemBase.ExportModel emodel = new Model.SystemBase.ExportModel();
             emodel.SqlWhere = SqlWhere ?? "";
             emodel.BaseConfig = bp.LoginSQLConnStr;
@@ -280,7 +280,7 @@ namespace Libraries
                     SqlWhere += " AND CONVERT(VARCHAR(8),StartTime,112) <= " + dateValue;
             }
 
-            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
             Model.SystemBase.ExportModel emodel = new Model.SystemBase.ExportModel();
             emodel.SqlWhere = SqlWhere ?? "";
@@ -395,7 +395,7 @@ namespace Libraries
                 if (int.TryParse(str[0] + str[1] + str[2], out dateValue))
                     SqlWhere += " AND CONVERT(VARCHAR(8),EvaluateDate,112) <= " + dateValue;
             }
-            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
             Model.SystemBase.ExportModel emodel = new Model.SystemBase.ExportModel();
             emodel.SqlWhere = SqlWhere ?? "";
@@ -535,7 +535,7 @@ namespace Libraries
                 if (int.TryParse(str[0] + str[1] + str[2], out dateValue))
                     SqlWhere += " AND CONVERT(VARCHAR(8),ExecuteDateEnd,112) <= " + dateValue;
             }
-            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
             Model.SystemBase.ExportModel emodel = new Model.SystemBase.ExportModel();
             emodel.SqlWhere = SqlWhere ?? "";
@@ -817,7 +817,7 @@ namespace Libraries
                 SqlWhere += "AND PayId IN (SELECT PayId FROM dbo.Tb_CM_PayDetail WHERE CId='" + Row["ContractId"].ToString().Replace("'", "''") + "')";
             }
 
-            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+            SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
             DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, page, rows, "AddTime", 1, "View_Tb_CM_PayApproval_Filter", "PayId");
 

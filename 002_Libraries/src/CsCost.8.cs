@@ -413,7 +413,7 @@ public partial class CsCost : PubInfo
 
         // Only departments allowed for one of the user's roles, or rows with no department, are
         // shown; quotes are removed from the role text because it sits inside a literal.
-        Filter += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+        Filter += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
         // page and rows must be present and numeric, or Convert.ToInt32 throws.
         DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out iTotalRecords, out iTotalDisplayRecords, Filter, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 1, "View_Tb_CM_Plan_Filter", "PlanId");
@@ -492,7 +492,7 @@ public partial class CsCost : PubInfo
         }
 
         // Same department limit as in GetPlanList; this method has no date range filter.
-        Filter += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+        Filter += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
         DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out iTotalRecords, out iTotalDisplayRecords, Filter, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 1, "View_Tb_CM_Plan_Filter", "PlanId");
 
@@ -701,7 +701,7 @@ public partial class CsCost : PubInfo
 
         Filter += BaseFun.ConvertSearchSql(Row, filterarray);
 
-		Filter += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
+		Filter += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
         DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out iTotalRecords,
                                          out iTotalDisplayRecords, Filter,
@@ -769,7 +769,7 @@ public partial class CsCost : PubInfo
 
 
         // Limits the department tree to departments allowed for the user's roles.
-        sqlHead += string.Format(" And  DepCode in (SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE CHARINDEX(RoleCode,'{0}')>0) ", bp.LoginRoles.Replace("'", ""));
+        sqlHead += string.Format(" And  DepCode in (SELECT DepCode FROM Tb_Sys_DepartmentRolePope  WHERE RoleCode IN ({0})) ", bp.LoginRoles);
 
         #region 生成指定事业部的列表
         EasyUiTree tree = new EasyUiTree();

@@ -115,7 +115,7 @@ namespace Libraries
                 if (Row.Table.Columns.Contains("page") && Row["page"].ToString() != "") { INTPage = Convert.ToInt32(Row["page"]); }
                 if (Row.Table.Columns.Contains("rows") && Row["rows"].ToString() != "") { INTRows = Convert.ToInt32(Row["rows"]); }
 
-                strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";//部门权限
+                strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";//部门权限
                 DataSet DatasetOAPathWays = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out Counts, strWhere, INTPage, INTRows, "AddTime", 1, "View_Tb_CM_Amortization_Filter", "AmortizationID");
                 result = JSONHelper.ToEasyUiGrid(DatasetOAPathWays);
             }
@@ -224,7 +224,7 @@ namespace Libraries
                 if (Row.Table.Columns.Contains("page") && Row["page"].ToString() != "") { INTPage = Convert.ToInt32(Row["page"]); }
                 if (Row.Table.Columns.Contains("rows") && Row["rows"].ToString() != "") { INTRows = Convert.ToInt32(Row["rows"]); }
 
-                strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";//部门权限
+                strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";//部门权限
                 DataSet DatasetOAPathWays = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out Counts, strWhere, INTPage, INTRows, "AddTime", 1, "[View_Tb_CM_PrepaidToBe_Filter]", "AmortizationID");
                 result = JSONHelper.ToEasyUiGrid(DatasetOAPathWays);
             }
@@ -320,7 +320,7 @@ namespace Libraries
                     }
                 }
 
-                strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";//部门权限
+                strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";//部门权限
                 DataSet DatasetOAPathWays = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out Counts, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "AddTime", 1, "View_Tb_CM_Amortization_Filter", "AmortizationID");
                 result = JSONHelper.ToEasyUiGrid(DatasetOAPathWays);
 
@@ -383,7 +383,7 @@ namespace Libraries
             {
                 //应付金额Amount>0,实付金额DTJE>0,状态Statue='已审核'
                 string strWhere = " AND ISNULL(Statue,'')='已审核' AND ISNULL(Amount,0.00)>0.00 AND ISNULL(DTJE,0.00)>0.00 ";
-                strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";//部门权限
+                strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";//部门权限
                 DataSet DatasetOAPathWays = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out Counts, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Tb_CM_Prepaid_Filter", "AmortizationID");
                 result = JSONHelper.ToEasyUiGrid(DatasetOAPathWays);
             }
@@ -471,7 +471,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " AND CId='" + EscapeSqlValue(Row["ContractId"]) + "'";
             }
-            strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";//部门权限
+            strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";//部门权限
 
             DataSet dataSetListInfo = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "paymonth", 1, "View_Tb_CM_HandlePayDetail_Filter", "payid");
             string strJson = JSONHelper.ToEasyUiGrid(dataSetListInfo);
@@ -543,7 +543,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " AND isnull(Statue,0) ='" + EscapeSqlValue(Row["Statue"]) + "' ";
             }
-            strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";//部门权限
+            strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";//部门权限
 
             DataSet dataSetListInfo = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ISNULL(Statue,0),SponsorTime", 1, "View_Tb_CM_Handle_Filter", "ID");
             string strJson = JSONHelper.ToEasyUiGrid(dataSetListInfo);
@@ -613,7 +613,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " AND isnull(Statue,0) ='" + EscapeSqlValue(Row["Statue"]) + "' ";
             }
-            strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";//部门权限
+            strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";//部门权限
 
             DataSet dataSetListInfo = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ISNULL(Statue,0),SponsorTime", 1, "View_Tb_CM_Handle_Filter", "ID");
             string strJson = JSONHelper.ToEasyUiGrid(dataSetListInfo);

@@ -746,7 +746,7 @@ namespace Libraries
                 strWhere += "and PlanTheme like '%" + Row["PlanTheme"].ToString() + "%'";
             }
 
-            strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  )";
+            strWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  )";
 
             DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr,
                                              out PageCount,
@@ -1112,7 +1112,7 @@ namespace Libraries
                     wWhere += " and Name = '年度计划' ";
                 }
             }
-            wWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'","").ToString() + "')>0)  )";
+            wWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  )";
             DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr,
                                              out PageCount,
                                              out Counts,
@@ -1237,7 +1237,7 @@ namespace Libraries
             {
                 wWhere.Append(" and PlanTheme like '%" + Row["PlanTheme"].ToString() + "%'");
             }
-            wWhere.Append(" AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            wWhere.Append(" AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
 
 
             string TableName = "view_Plan_PlaningList_Filter";
@@ -1437,7 +1437,7 @@ namespace Libraries
 
 
 
-            wWhere.Append(" AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            wWhere.Append(" AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
 
             string TableName = "View_Tb_Plan_PlanListDetail";
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr,
@@ -1500,7 +1500,7 @@ namespace Libraries
             {
                 wWhere.Append(" And PlanEndTime <= '" + AppGlobal.StrToDate(AppGlobal.ChkStr(Row["PlanEndTime_End"].ToString())).ToString() + "' ");
             }
-            wWhere.Append(" and AuditingState='已审核'  AND DepCode IN (SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            wWhere.Append(" and AuditingState='已审核'  AND DepCode IN (SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             string TableName = "View_Tb_Plan_PlanListDetail";
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr,
                                               out PageCount,
@@ -1619,7 +1619,7 @@ namespace Libraries
             }
 
             wWhere.Append(" AND  isnull(AuditingState,'')='已审核' AND isnull(IsClose,'')='否' ");
-            wWhere.Append(" AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            wWhere.Append(" AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
             
             wWhere.AppendFormat(" AND BlameDepCode IN(select DepCode from View_Tb_CM_CostUnitToDep_Filter where CostId='{0}')", Row["BudgetCompanyCode"].ToString());
             string TableName = "view_Plan_PlaningList_Filter";
@@ -1739,7 +1739,7 @@ namespace Libraries
                  wWhere.Append(" And PlanType = '" + Row["PlanTypeID"].ToString() + "'");
              }
 	 
-             wWhere.Append(" and isnull(IsDelete,0)=0 AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+             wWhere.Append(" and isnull(IsDelete,0)=0 AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
              string TableName = "View_Tb_Plan_PlanListDetail";
              DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr,
                                               out PageCount,
@@ -2061,7 +2061,7 @@ namespace Libraries
              {
                  wWhere.Append(" and PlanTheme like '%" + Row["PlanTheme"].ToString() + "%'");
              }
-             wWhere.Append(" AND (BlameDepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(BlameDepCode,'')='') ");
+             wWhere.Append(" AND (BlameDepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(BlameDepCode,'')='') ");
 
              DataSet ds = GetList(out PageCount,
                                              out Counts,
@@ -2143,7 +2143,7 @@ namespace Libraries
              {
                  wWhere.Append(" and PlanID in(select PlanID from dbo.Tb_Plan_AdjustmentDetail where PlanDetailID='" + Row["DetailId"].ToString() + "')");
              }
-              wWhere.Append(" AND (BlameDepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(BlameDepCode,'')='') ");
+              wWhere.Append(" AND (BlameDepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(BlameDepCode,'')='') ");
 
              DataSet ds = GetList(out PageCount,
                                              out Counts,
@@ -2924,7 +2924,7 @@ namespace Libraries
              {
                  wWhere.Append(" and PlanTheme like '%" + Row["PlanTheme"].ToString() + "%'");
              }
-            wWhere.Append(" AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            wWhere.Append(" AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  ");
 
              string TableName = "view_Plan_EvaluationList_Filter";
              DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr,
@@ -3041,7 +3041,7 @@ namespace Libraries
                 }
             }
             strWhere = " and BlameDepCode in(select BlameDepCode from Tb_Plan_PlanList a left join Tb_Plan_PlanListDetail b on a.PlanId=b.PlanId left join Tb_Sys_User c on a.BlamePId=c.UserCode where ISNULL(a.IsDelete,0)=0 " + wWhere + ")";
-            strWhere += " AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ";
+            strWhere += " AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  ";
             SqlParameter[] parameters ={
                                     new SqlParameter("@SqlWhere",SqlDbType.VarChar,5000)
                                };
@@ -3222,7 +3222,7 @@ namespace Libraries
                  }
              }
              strWhere = wWhere.ToString();
-             strWhere += " AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ";
+             strWhere += " AND DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + "))  ";
              SqlParameter[] parameters ={
                         new SqlParameter("@SqlWhere",SqlDbType.VarChar,5000),
                         new SqlParameter("@PageSize",SqlDbType.Int), 

@@ -90,7 +90,7 @@ namespace Libraries
             int PageSize = Convert.ToInt32(Row["rows"].ToString());
 
             //增加登录用户责任科室的查询条件
-            strCondition.Append(" AND (BlameDepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(BlameDepCode,'')='') ");
+            strCondition.Append(" AND (BlameDepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(BlameDepCode,'')='') ");
 
             //调用查询
             DataSet ds = GetList(out PageCount, out Counts, strCondition.ToString(), PageIndex, PageSize, " AddTime ", 1, "View_Tb_Plan_PlanListDetail_Dialog_File", "DetailId");
@@ -201,7 +201,7 @@ namespace Libraries
             }
 
             //增加登录用户责任科室的查询条件
-            strCondition.Append(" AND (BlameDepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(BlameDepCode,'')='') ");
+            strCondition.Append(" AND (BlameDepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePlan WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(BlameDepCode,'')='') ");
 
             //调用查询
             DataSet ds = GetList(out PageCount, out Counts, strCondition.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), " AddTime ", 1, "View_Tb_Plan_Change_File", "ChangeId");

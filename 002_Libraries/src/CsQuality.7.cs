@@ -85,8 +85,8 @@ namespace Libraries
                                 where = " Name ='" + workName.Replace("'", "''") + "' ";
                             where += " AND ISNULL(IsDelete,0)=0   AND (ISNULL(EntryDate,'')<>''  OR  ISNULL(FormalDate,'')<>'')    ";
                             where += " AND IsSalary ='是'  AND (ISNULL(DimissionDate,'')='') ";
-                            where = where + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(DepCode,'')='')";
-                            where = where + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0) OR ISNULL(RoleCode,'')='')";
+                            where = where + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
+                            where = where + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
                             DataSet Person_Id = B_PersonList.GetList(where);
                             if (Person_Id.Tables.Count > 0 && Person_Id.Tables[0].Rows.Count > 0)
                                 M_RewardPunishment.Pid = AppGlobal.StrToStr(Person_Id.Tables[0].Rows[0]["Id"].ToString());

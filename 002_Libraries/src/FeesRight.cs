@@ -142,7 +142,8 @@ namespace Libraries
             string costList = string.Join(",", costID.Split(',').Select(x => "'" + x.Trim().Trim('\'').Replace("'", "''") + "'"));
 
             //取出费用授权对应的费用
-            string sql = "select COUNT(distinct(CorpCostID)) as c from Tb_HSPR_RoleCost where  RoleCode in (select SysRoleCode from Tb_Sys_Role where CHARINDEX(RoleCode,'" + Bp.LoginRoles.ToString().Replace("'", "").ToString() + "')>0) and CorpCostID in (" + costList + ") ";
+            string roleList = string.Join(",", Bp.LoginRoles.ToString().Replace("'", "").Split(',').Select(x => "'" + x.Trim() + "'"));
+            string sql = "select COUNT(distinct(CorpCostID)) as c from Tb_HSPR_RoleCost where  RoleCode in (select SysRoleCode from Tb_Sys_Role where RoleCode in (" + roleList + ")) and CorpCostID in (" + costList + ") ";
 
 
             DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];

@@ -389,7 +389,7 @@ namespace Libraries
             if (dr != null)
             {
                 #region({1}TypeCode//盘点类型({2}Id//盘点Id({3}InventoryNum).盘点编号({4}WareHouseId)仓库
-                Strb.AppendFormat(@"AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode, '{0}')>0)", Bp.LoginRoles.Replace("'", "").ToString());
+                Strb.AppendFormat(@"AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN ({0}))", Bp.LoginRoles);
                 if (dr["InventoryNum"].ToString() != "")
                 {
                     Strb.Append(" and InventoryNum='" + SqlSafe(dr["InventoryNum"]) + "'");

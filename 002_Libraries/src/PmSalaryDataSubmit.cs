@@ -97,7 +97,7 @@ namespace Libraries
                         strSql += @" SELECT PersonId FROM dbo.View_Pm_SalaryData_Filter_new";
                         strSql += @" WHERE SalaryYear = @SalaryYear AND salarymonth = @SalaryMonth AND charindex( (select sortdepcode from Tb_Sys_Department where DepCode IN (@DepCode" + i + ")),SortDepCode)>0";
                         sqlParams.Add("DepCode" + i, depCodeList[i]);
-                        strSql += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(RoleCode,@LoginRoles)>0) )";
+                        strSql += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE CHARINDEX(','+RoleCode+',',','+@LoginRoles+',')>0) )";
                         if (personIds != "")
                         {
                             strSql += " and PersonId not in @PersonIds ";

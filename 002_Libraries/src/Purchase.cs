@@ -168,7 +168,7 @@ namespace Libraries
         {
             int TotalCount, totalPages;
             DataRow dr0 = Data.Rows[0];
-            string strFilter = " AND PurchaseWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + this.Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+            string strFilter = " AND PurchaseWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + this.Bp.LoginRoles + "))";
 
             if (dr0["PurchaseStartDate"].ToString() != "")
             {

@@ -41,7 +41,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             DbHelperSQL.ConnectionString = bp.LoginSQLConnStr;
             //仓库权限
-            string strWhere = " AND InWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + bp.LoginRoles.Replace("'", "").ToString() + "')>0)";//权限控制
+            string strWhere = " AND InWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + bp.LoginRoles + "))";//权限控制
             if (dr["PurchaseStartDate"].ToString() != "")
             {
                 strWhere += " AND PurchaseDate >= '" + AppGlobal.ChkStr(dr["PurchaseStartDate"].ToString()) + "'";
@@ -92,7 +92,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             DbHelperSQL.ConnectionString = bp.LoginSQLConnStr; ;
             //仓库权限
-            string strWhere = " AND InWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + bp.LoginRoles.Replace("'", "").ToString() + "')>0)";//权限控制
+            string strWhere = " AND InWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + bp.LoginRoles + "))";//权限控制
             if (dr["PurchaseStartDate"].ToString() != "")
             {
                 strWhere += " AND PurchaseDate >= '" + AppGlobal.ChkStr(dr["PurchaseStartDate"].ToString()) + "'";
@@ -140,7 +140,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             DbHelperSQL.ConnectionString = bp.LoginSQLConnStr;
             //仓库权限
-            string strWhere = " AND InWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + bp.LoginRoles.Replace("'", "").ToString() + "')>0)";//权限控制
+            string strWhere = " AND InWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + bp.LoginRoles + "))";//权限控制
             if (dr["PurchaseStartDate"].ToString() != "")
             {
                 strWhere += " AND PurchaseDate >= '" + AppGlobal.ChkStr(dr["PurchaseStartDate"].ToString()) + "'";
@@ -221,7 +221,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             DbHelperSQL.ConnectionString = bp.LoginSQLConnStr;
             //仓库权限
-            string strWhere = " AND InWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + bp.LoginRoles.Replace("'", "").ToString() + "')>0)";//权限控制
+            string strWhere = " AND InWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + bp.LoginRoles + "))";//权限控制
             if (dr["PurchaseStartDate"].ToString() != "")
             {
                 strWhere += " AND PurchaseDate >= '" + AppGlobal.ChkStr(dr["PurchaseStartDate"].ToString()) + "'";

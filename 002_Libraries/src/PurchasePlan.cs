@@ -142,7 +142,7 @@ namespace Libraries
             int pageCount, recordTotal;
             DataRow dr = Data.Rows[0];
             int PurchaseLoseTime = Mt_Common.PurchaseLoseTime();
-            string strWhere = " AND PurchaseWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";//权限控制
+            string strWhere = " AND PurchaseWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";//权限控制
             strWhere += " AND DATEADD(DAY," + PurchaseLoseTime.ToString() + ",PurchaseDate)>=GETDATE()";
             strWhere += " AND PurchaseType='计划采购'";
             strWhere += " AND State='已审核'";

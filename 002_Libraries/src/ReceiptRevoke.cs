@@ -627,7 +627,7 @@ namespace Libraries
             DataRow row = Data.Rows[0];
 
             string whereStr = "";
-            whereStr += " AND WareHouseId IN(SELECT DISTINCT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode, '" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+            whereStr += " AND WareHouseId IN(SELECT DISTINCT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
 
             if (row["WareHouseName"] != null)
             {
@@ -841,7 +841,7 @@ namespace Libraries
             int info, pageCount;
 
             string whereStr = "";
-            whereStr += " AND WareHouseId IN(SELECT DISTINCT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode, '" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+            whereStr += " AND WareHouseId IN(SELECT DISTINCT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             if (Row["WareHouseName"] != null)
             {
                 whereStr += " AND WareHouseName  LIKE '%" + AppGlobal.ChkStr(Row["WareHouseName"].ToString()) + "%'";
@@ -1033,7 +1033,7 @@ namespace Libraries
             }
             string sql = "select Name from Tb_Mt_WareHouse where Id in (select InWareHouseId from(select DISTINCT p.InWareHouseId from Tb_Mt_PurchasePlan as pp left join Tb_Mt_PurchasePlanDetail as ppd on pp.Id = ppd.PlanId";
             sql += " left join Tb_Mt_PurchaseDetail as pd on pd.Id=ppd.PurchaseDetailId  left join Tb_Mt_Purchase as p on p.Id=pd.PurchaseId where pp.Id = @PlanId) as a where a.InWareHouseId not in ";
-            sql += "(SELECT DISTINCT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0))";
+            sql += "(SELECT DISTINCT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
             var ds = Connection.Query<string>(sql, new { PlanId = PlanId }).ToList();
             if (ds.Count > 0)
             {
@@ -1090,7 +1090,7 @@ namespace Libraries
             SqlConnection Connection = new SqlConnection(Bp.LoginSQLConnStr);
             string sql = "select Name from Tb_Mt_WareHouse where Id in (select InWareHouseId from(select DISTINCT InWareHouseId from Tb_Mt_PurchaseDetail as pd left join Tb_Mt_Purchase as p on p.Id=pd.PurchaseId";
             sql += " where pd.PurchaseId=@PurchaseId) as a where a.InWareHouseId not in ";
-            sql += "(SELECT DISTINCT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0))";
+            sql += "(SELECT DISTINCT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
             var ds = Connection.Query<string>(sql, new { PurchaseId = DetailId }).ToList();
             if (ds.Count > 0)
             {

@@ -123,7 +123,7 @@ namespace Libraries
                         strWhereEx += " AND LinkmanTel LIKE '%" + AppGlobal.ChkStr(dr["LinkmanTel"].ToString()) + "%'";
                     }
                     //根据当前用户的角色列出可操作项目
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "")+ "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles+ "))";
 
                     ds = GetTaskList(out iCurrPage, out iPageSize, strWhereEx, Convert.ToInt32(dr["List_1_CurrPage"]), Convert.ToInt32(dr["List_1_PageSize"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName,InfoFromName");
                     result = JSONHelper.FromDataSet(ds);
@@ -150,7 +150,7 @@ namespace Libraries
                         strWhereEx += " AND PosItUser LIKE '%" + AppGlobal.ChkStr(dr["PosItUser"].ToString()) + "%'";
                     }
                     //根据当前用户的角色列出可操作项目
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     ds = Compensate_CutPage(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["Page"]), Convert.ToInt32(dr["rows"].ToString()), "Num", 0, "*");
                     result = JSONHelper.FromDataSet(ds);
                     break;
@@ -420,7 +420,7 @@ namespace Libraries
                         strWhereEx += " AND LinkmanTel LIKE '%" + AppGlobal.ChkStr(dr["LinkmanTel"].ToString()) + "%'";
                     }
                     //根据当前用户的角色列出可操作项目
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     string strView = "View_HSPR_CustomerLive_Filter";
                     ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out iRecordCount, out iCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CustName", 0, strView, "LiveID");
                     result = JSONHelper.ToEasyUiGrid(ds);
@@ -447,7 +447,7 @@ namespace Libraries
                     }
                     strWhereEx += " AND ISNULL(CustName,'')<>''";
 
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     string strView1 = "View_HSPR_Household_Filter";
                     ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out iRecordCount, out iCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CustName", 0, strView1, "CustID");
                     result = JSONHelper.ToEasyUiGrid(ds);
@@ -477,7 +477,7 @@ namespace Libraries
                         strWhereEx += " AND CommID='" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "'";
                     }
                     //根据当前用户的角色列出可操作项目
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     ds = GetCustomerReceList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReceDate", 1,"Id,ReceCode,TaskType,PostItUser,TaskMemo,TaskState,TaskNum,IncidentFlow,RegUser,ReceDate,ReceMemo,ReceState,ReceNum,BuildArea,RoomTypeName,ActualSubDate,StayTime");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;                
@@ -640,7 +640,7 @@ namespace Libraries
                     break;
                 case "WaitTaskList":
                     strWhereEx ="AND (TaskState='已登记未提交') AND  ISNULL(AssignExitReason,'')='' AND ISNULL(AssignExitDate,'')=''";
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     if (AppGlobal.StrToInt(dr["CommID"].ToString()) > 0)
                     {
                         strWhereEx += " AND CommID='" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "'";
@@ -656,7 +656,7 @@ namespace Libraries
                     break;
                 case "GetExitTaskList":
                     strWhereEx = "AND TaskState='已登记未提交'  AND ISNULL(AssignExitReason,'')<>'' AND ISNULL(AssignExitDate,'')<>''";
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     if (AppGlobal.StrToInt(dr["CommID"].ToString()) > 0)
                     {
                         strWhereEx += " AND CommID='" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "'";
@@ -666,7 +666,7 @@ namespace Libraries
                     break;
                 case "GetOralList":
                     strWhereEx = "AND ReceState='已处理' AND ISNULL(IsComplete,'')<>'已完结' AND ISNULL(IsOralAssign,0)=1";
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     if (AppGlobal.StrToInt(dr["CommID"].ToString()) > 0)
                     {
                         strWhereEx += " AND CommID='" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "'";
@@ -681,7 +681,7 @@ namespace Libraries
                         strWhereEx += " AND CommID='" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "'";
                     }
                     //根据当前用户的角色列出可操作项目
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName,InfoFromName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;                
@@ -1498,7 +1498,7 @@ namespace Libraries
                         strWhereEx += " AND LinkmanTel LIKE '%" + AppGlobal.ChkStr(dr["LinkmanTel"].ToString()) + "%'";
                     }
                     //根据当前用户的角色列出可操作项目
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 1, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
@@ -1575,7 +1575,7 @@ namespace Libraries
                         strWhereEx += " AND ISNULL(IsCharge,0) LIKE '%" + AppGlobal.ChkStr(dr["IsCharge"].ToString()) + "%'";
                     }
                     //根据当前用户的角色列出可操作项目
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CompleteDate", 1, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName,CustName,InfoFromName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
@@ -1607,7 +1607,7 @@ namespace Libraries
                         strWhereEx += " AND ISNULL(IsCharge,0) LIKE '%" + AppGlobal.ChkStr(dr["IsCharge"].ToString()) + "%'";
                     }
                     //根据当前用户的角色列出可操作项目
-                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE CHARINDEX(RoleCode,'" + AppGlobal.LoginRoles.Replace("'", "") + "')>0)";
+                    strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     ds = GetLostVistTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign ASC,IsComplete", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName,CustName,LastProcessDate,VisitCount,InfoFromName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;

@@ -624,7 +624,7 @@ namespace Libraries
 
 
 
-            sbWhere.Append(" and commid in(select CommID from Tb_Sys_RoleData where CHARINDEX(RoleCode,'"+Bp.LoginRoles.Replace("'","").ToString()+"')>0)  ");
+            sbWhere.Append(" and commid in(select CommID from Tb_Sys_RoleData where RoleCode IN ("+Bp.LoginRoles+"))  ");
             using (DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsReason_CutPage(out iOutRecordCount, out iOutPageCount, sbWhere.ToString(), AppGlobal.StrToInt(drw["page"].ToString()), AppGlobal.StrToInt(drw["rows"].ToString())))
             {
                 strReturn = JSONHelper.DataTableToEasyUiJson(iOutPageCount, dt);

@@ -81,7 +81,7 @@ namespace Libraries
             // Limits rows to warehouses granted to any of the login's roles. CHARINDEX finds each
             // RoleCode as a substring of the role list, so a code contained inside a longer code
             // also matches.
-            string WhereString = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+            string WhereString = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             if (dr["ReceiptStartDate"].ToString() != "")
             {
                 WhereString = WhereString + " AND ReceiptDate >= '" + AppGlobal.ChkStr(dr["ReceiptStartDate"].ToString()) + "'";
@@ -275,7 +275,7 @@ namespace Libraries
             int LoseTime = Mt_Common.PurchaseLoseTime();
 
 
-            string WhereString = " AND PurchaseWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+            string WhereString = " AND PurchaseWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             WhereString = WhereString + " AND DATEADD(DAY," + LoseTime.ToString() + ",PurchaseDate)>=GETDATE()";
 
             if (dr["PurchaseStartDate"].ToString() != "")
@@ -340,7 +340,7 @@ namespace Libraries
             int RecordCount;
             int Pages;
             DataRow dr = Data.Rows[0];
-            string WhereString = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+            string WhereString = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             if (dr["ReceiptStartDate"].ToString() != "")
             {
                 WhereString = WhereString + " AND ReceiptDate >= '" + AppGlobal.ChkStr(dr["ReceiptStartDate"].ToString()) + "'";

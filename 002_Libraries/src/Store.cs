@@ -35,7 +35,7 @@ namespace Libraries
         {
             int TotalCounts, PageCount;
             DataRow dr = Data.Rows[0];
-            string SearchStr = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)";
+            string SearchStr = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
 
             if (!string.IsNullOrEmpty(dr["MaterialName"].ToString()))
             {

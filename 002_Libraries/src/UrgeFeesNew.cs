@@ -334,7 +334,7 @@ namespace Libraries
 
             if (dr["FeesEndYearMonth"].ToString() != "")
             { strSql.Append(" and FeesEndYearMonth like '%" + dr["FeesEndYearMonth"].ToString().Replace("'", "''") + "%' "); }
-            strSql.Append(" and commid in(select CommID from Tb_Sys_RoleData where CHARINDEX(RoleCode,'" + Bp.LoginRoles.Replace("'", "").ToString() + "')>0)  ");
+            strSql.Append(" and commid in(select CommID from Tb_Sys_RoleData where RoleCode IN (" + Bp.LoginRoles + "))  ");
             BusinRule = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main);
             using (DataTable dt = BusinRule.HSPR_ArrearsReason_CutPage(out PageSize, out PageIndex,
             strSql.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
