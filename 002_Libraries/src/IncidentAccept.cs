@@ -791,7 +791,7 @@ namespace Libraries
 
                                 DBComTables.TELTEVIA.TbHSPRIncidentAcceptChange TbIncidentChange = new DBComTables.TELTEVIA.TbHSPRIncidentAcceptChange();
                                 TbIncidentChange.IncidentID = AppGlobal.StrToLong(strIncidentID);
-                                TbIncidentChange.ChangeDate = DateTime.Now.ToLongTimeString();//当前时间
+                                TbIncidentChange.ChangeDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");//当前时间
                                 TbIncidentChange.ChangeUserCode = Bp.LoginUserCode;//用户编号       
 
                                 new VelneRo(Bp.LoginSQLConnStr).HSPR_IncidentAcceptChange_Insert(ref TbIncidentChange);
