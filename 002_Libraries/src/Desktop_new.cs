@@ -780,9 +780,9 @@ namespace Libraries
                             sbUncom.Append("," + uncomDt.Rows[i]["CommID"].ToString());
                         }
                     }
-                    sql = sql + " and CommID in(" + sbUncom.ToString() + ")";
-                    sql2 = sql2 + " and CommID in(" + sbUncom.ToString() + ")";
-                    sql3 = sql3 + " and CommID in(" + sbUncom.ToString() + ")";
+                    sql = sql + (sbUncom.Length > 0 ? " and CommID in(" + sbUncom.ToString() + ")" : " and 1 = 0");
+                    sql2 = sql2 + (sbUncom.Length > 0 ? " and CommID in(" + sbUncom.ToString() + ")" : " and 1 = 0");
+                    sql3 = sql3 + (sbUncom.Length > 0 ? " and CommID in(" + sbUncom.ToString() + ")" : " and 1 = 0");
                 }
 
                 string sqlAll = " select  count(*) from (" + sql2 + " union all " + sql3 + ") as A";

@@ -74,7 +74,7 @@ namespace Libraries
                     }
                 }
 
-                Sb.Append(" and CommID in(" + Sb1.ToString() + ")"); 
+                Sb.Append(Sb1.Length > 0 ? " and CommID in(" + Sb1.ToString() + ")" : " and 1 = 0"); 
             }
 
            
@@ -440,7 +440,7 @@ namespace Libraries
                     }
                 }
 
-                Sb.Append(" and CommID in(" + Sb1.ToString() + ")");
+                Sb.Append(Sb1.Length > 0 ? " and CommID in(" + Sb1.ToString() + ")" : " and 1 = 0");
             }
 
 
@@ -758,7 +758,7 @@ namespace Libraries
                     }
                 }
 
-                Sb.Append(" and CommID in(" + Sb1.ToString() + ")");
+                Sb.Append(Sb1.Length > 0 ? " and CommID in(" + Sb1.ToString() + ")" : " and 1 = 0");
             }
 
 
