@@ -90,9 +90,9 @@ namespace Libraries
                                     sb2.Append("," + dt2.Rows[l]["CommID"].ToString());
                                 }
                             }
-                            // When the organisation has no communities, this adds " CommID in()"
-                            // with an empty list.
-                            SqlStr.Append(" and CommID in(" + sb2.ToString() + ")");
+                            // When the organisation has no communities, this adds a condition
+                            // that matches no rows.
+                            SqlStr.Append(sb2.Length > 0 ? " and CommID in(" + sb2.ToString() + ")" : " and 1=0");
                         }
                     }
                 }
