@@ -702,7 +702,7 @@ namespace Libraries
             }
             if (Row.Table.Columns.Contains("TranMan") && Row["TranMan"].ToString().Trim() != "")
             {
-                sql += " AND UserName>='" + EscapeSql(Row["TranMan"].ToString()) + "' ";
+                sql += " AND UserName='" + EscapeSql(Row["TranMan"].ToString()) + "' ";
             }
             // The filter is kept for export, as in IncidentCancelFinish.
             Bp.LoginExcelSQL = sql;
