@@ -529,7 +529,7 @@ namespace Libraries
              #region 结转人
              if (drIncident.Table.Columns.Contains("TranMan") && drIncident["TranMan"].ToString().Trim() != "")
              {
-                 SQL = SQL + " AND UserName>='" + EscapeSqlValue(drIncident["TranMan"].ToString()) + "' ";
+                 SQL = SQL + " AND UserName='" + EscapeSqlValue(drIncident["TranMan"].ToString()) + "' ";
              }
 
              #endregion
