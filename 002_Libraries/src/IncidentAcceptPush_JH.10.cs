@@ -134,7 +134,7 @@ namespace Libraries
                                         // is not empty, but splitting it with RemoveEmptyEntries
                                         // gives no numbers.
                                         var custPhone = cn.Query<string>("SELECT isnull(MobilePhone,'')+','+isnull(LinkmanTel,'') FROM Tb_HSPR_Customer WHERE CustID=@CustID", new { CustID = incient.CustID }).FirstOrDefault();
-                                        if (!string.IsNullOrEmpty(custPhone.Trim()))
+                                        if (custPhone != null && !string.IsNullOrEmpty(custPhone.Trim()))
                                         {
                                             // Several separators are accepted because numbers are
                                             // entered by hand, e.g. "139x；139x" gives two entries.
