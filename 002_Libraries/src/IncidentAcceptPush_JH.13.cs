@@ -362,7 +362,7 @@ namespace Libraries
         /// <returns></returns>
         private static string GetSmallProgramParamIncidentProcessing(TbHSPRIncidentAcceptNew incidentInfo, string openId)
         {
-            // The processing message sends FinishDate as time5.
+            // The processing message sends ArriveData as time5.
             var model = new
             {
                 touser = openId,
@@ -373,7 +373,7 @@ namespace Libraries
                 {
                     character_string1 = new { value = incidentInfo.IncidentNum },
                     thing2 = new { value = incidentInfo.DealMan ?? "" },
-                    time5 = new { value = incidentInfo.FinishDate },
+                    time5 = new { value = incidentInfo.ArriveData },
                     thing3 = new { value = incidentInfo.IncidentContent ?? "" }
                 },
             };
