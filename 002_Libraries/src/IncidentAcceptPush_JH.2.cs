@@ -140,7 +140,7 @@ namespace Libraries
                                 // empty, the result is like "A,", and the split below yields only
                                 // "A".
                                 string phones = hmWyglConnection.Query<string>(sql, new { CustID = incidentInfo.CustID }).FirstOrDefault();
-                                if (!string.IsNullOrEmpty(phones.Trim()))
+                                if (phones != null && !string.IsNullOrEmpty(phones.Trim()))
                                 {
                                     // Both ASCII and full-width separators are accepted, because
                                     // numbers stored in these fields may be split by any of them.
