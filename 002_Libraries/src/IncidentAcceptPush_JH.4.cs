@@ -191,6 +191,8 @@ namespace Libraries
                         {
                             if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out appModule0, out tw2bsConnStr0, out tw2bsConnStr1, true))
                             {
+                                pushModel.AppKey = tw2bsConnStr0;
+                                pushModel.AppSecret = tw2bsConnStr1;
                                 pushModel.Message = "您提交的报事已分派给相关物管工作人员，稍后将会有物管人员联系您，请保持电话畅通。";
                                 pushModel.Audience.Objects.Clear();
                                 pushModel.Audience.Objects.Add(incidentInfo.Phone);
