@@ -145,6 +145,8 @@ namespace Libraries
                     {
                         pushModel.Audience.Objects.Add(incidentInfo.Phone);
                         pushModel.Message = $"【{commName}】您提交的报事编号为【{incidentInfo.IncidentNum}】的公区自查报事已处理完毕。";
+                        pushModel.Command = PushCommand.INCIDENT_END;
+                        pushModel.CommandName = PushCommand.CommandNameDict[PushCommand.INCIDENT_END];
                         TWTools.Push.Push.SendAsync(pushModel);
                     }
                     #region 通知相关 生活管家、维修主管、设施主管、维修助理、设施助理
