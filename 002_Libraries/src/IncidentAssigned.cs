@@ -406,7 +406,7 @@ namespace Libraries
 
                             DBComTables.TELTEVIA.TbHSPRIncidentAcceptChange changeInfo = new DBComTables.TELTEVIA.TbHSPRIncidentAcceptChange();
                             changeInfo.IncidentID = accInfo.IncidentID;
-                            changeInfo.ChangeDate = DateTime.Now.ToLongTimeString();
+                            changeInfo.ChangeDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                             changeInfo.ChangeUserCode = Bp.LoginUserCode;
 
                             new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_IncidentAcceptChange_Insert(ref changeInfo);
