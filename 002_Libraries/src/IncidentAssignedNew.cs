@@ -382,7 +382,6 @@ namespace Libraries
                     {
                         string strIDs = Data.Rows[0]["IncidentAssignedIncidentIDs"].ToString();
                         string[] strsIDs = Data.Rows[0]["IncidentAssignedIncidentIDs"].ToString().Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
-                        int tempNum = 0;
                         try
                         {
                             foreach (string _strID in strsIDs)
@@ -392,12 +391,13 @@ namespace Libraries
                                 {
                                     DynamicParameters paramcreateby = new DynamicParameters();
                                     paramcreateby.Add("@IncidentID", _strID, null, null, null, null, null);
-                                    paramcreateby.Add("@DispType", tempNum, null, null, null, null, null);
+                                    paramcreateby.Add("@DispType", strAcceptDisptype, null, null, null, null, null);
                                     paramcreateby.Add("@Duty", strDuty, null, null, null, null, null);
                                     paramcreateby.Add("@DispMan", strDispMan, null, null, null, null, null);
                                     paramcreateby.Add("@DispDate", strDispDate, null, null, null, null, null);
                                     paramcreateby.Add("@DealMan", strDealMan, null, null, null, null, null);
                                     paramcreateby.Add("@CoordinateNum", strCoordinateNum, null, null, null, null, null);
+                                    paramcreateby.Add("@BigCorpTypeCode", strBigCorpTypeCode, null, null, null, null, null);
                                     paramcreateby.Add("@BigCorpTypeID", strBigCorpTypeID, null, null, null, null, null);
                                     paramcreateby.Add("@UserCode", strUserCodes, null, null, null, null, null);
                                     paramcreateby.Add("@DealLimit", strDealLimit, null, null, null, null, null);
