@@ -96,7 +96,7 @@ namespace Libraries
                         string order = string.Empty;
                         if (roleCodeArr[0].Split('|').Length <= 1)
                         {
-                            IsRolesHas = Bp.LoginRoles.IndexOf(roleCodeArr[0]) > -1;
+                            IsRolesHas = Bp.LoginRoles.Split(',').Any(r => r.Replace("'", "") == roleCodeArr[0]);
                             IsHas = roleCodeArr.Length == 1;
                         }
                         else
@@ -271,7 +271,7 @@ namespace Libraries
                         string order = string.Empty;
                         if (roleCodeArr[0].Split('|').Length <= 1)
                         {
-                            IsRolesHas = Bp.LoginRoles.IndexOf(roleCodeArr[0]) > -1;
+                            IsRolesHas = Bp.LoginRoles.Split(',').Any(r => r.Replace("'", "") == roleCodeArr[0]);
                             IsHas = roleCodeArr.Length == 1;
                         }
                         else
@@ -444,7 +444,7 @@ namespace Libraries
                 string order = string.Empty;
                 if (roleCodeArr[0].Split('|').Length <= 1)
                 {
-                    IsRolesHas = Bp.LoginRoles.IndexOf(roleCodeArr[0]) > -1;
+                    IsRolesHas = Bp.LoginRoles.Split(',').Any(r => r.Replace("'", "") == roleCodeArr[0]);
                     IsHas = roleCodeArr.Length == 1;
                 }
                 else
@@ -550,7 +550,8 @@ namespace Libraries
                             IncidentAcceptPush_JH.SynchPushAssist(IID);
                         }
                     }
-                    string flowStr = "update Tb_HSPR_IncidentAuditingWorkFlow set AuditUserCode='" + Bp.LoginUserCode + "',AuditDate='" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',IsAudit='1' where KeyIID='" + SqlText(IID) + "' and audittype='1' and rolecode='" + roleCodeArr[0] + "' ";
+                    string strWhere = !string.IsNullOrEmpty(order) ? " and orderid='" + order + "'" : " and rolecode='" + roleCodeArr[0] + "' ";
+                    string flowStr = "update Tb_HSPR_IncidentAuditingWorkFlow set AuditUserCode='" + Bp.LoginUserCode + "',AuditDate='" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "',IsAudit='1' where KeyIID='" + SqlText(IID) + "' and audittype='1' " + strWhere + "  ";
                     new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(flowStr);
                 }
                 else

@@ -301,7 +301,7 @@ namespace M_Main.TorroTix
                 bool IsSubmit = true;
                 if (lstRole.Length == 1)
                 {
-                    IsPower = this.LoginRoles.IndexOf(lstRole[0].Split('|')[0]) > -1;
+                    IsPower = this.LoginRoles.Split(',').Any(r => r.Replace("'", "") == lstRole[0].Split('|')[0]);
                     IsSubmit = lstRole.Length == 1;
                     ordernum = lstRole[0].Split('|')[1];
                 }
