@@ -153,7 +153,7 @@ namespace Libraries
         private string SetMustFill(DataRow Row)
         {
             string strResult = string.Empty;
-            string LocaleType = Row["OpType"].ToString(); 
+            string LocaleType = Row["LocaleType"].ToString(); 
              int  intResultCount = 0;
             try
             {
