@@ -156,6 +156,10 @@ namespace Libraries
             }
 
             sbWhere.Append(string.Format(" AND IsDelete = 0  "));
+            if (commIDs != "")
+            {
+                sbWhere.Append(" AND CommID in(" + SqlIdList(commIDs) + ") ");
+            }
 
             ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out dataCount, sbWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ParkID", 1, "view_HSPR_ParkingSel_Filter", "ParkID");
 
@@ -779,7 +783,7 @@ namespace Libraries
                 DataTable dt = new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_IncidentRegional_Filter(ref tbH);
                 foreach (DataRow drT in dt.Rows)
                 {
-                    RegionalPlaceOpt += "<option value=" + drT["RegionalID"] + ">" + drT["RegionalPlace"] + "</option>";
+                    RegionalPlaceOpt += "<option value=" + drT["RegionalID"] + ">" + System.Net.WebUtility.HtmlEncode(drT["RegionalPlace"].ToString()) + "</option>";
                 }
                 Result = "true|" + RegionalPlaceOpt;
             }
