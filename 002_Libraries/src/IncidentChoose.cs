@@ -439,10 +439,10 @@ namespace Libraries
             new SqlParameter("@Duty",SqlDbType.VarChar,50),
             new SqlParameter("@IncidentPlace",SqlDbType.VarChar,50)
             };
-            // CommID and hClassID are strings bound to Int parameters, so an empty or non-numeric
-            // value fails when the command runs.
+            // CommID is a string bound to an Int parameter, so a non-numeric value fails when the
+            // command runs.
             parameters[0].Value = CommID;
-            parameters[1].Value = hClassID;
+            parameters[1].Value = AppGlobal.StrToInt(hClassID);
             parameters[2].Value = CostName;
             // @IsEnabled receives the edit flag, 1 when IsEdit is non-empty.
             parameters[3].Value = isEdit;
@@ -735,7 +735,7 @@ namespace Libraries
             new SqlParameter("@PrentTypeCode",SqlDbType.VarChar,50),
             };
             parameters[0].Value = CommID;
-            parameters[1].Value = hClassID;
+            parameters[1].Value = AppGlobal.StrToInt(hClassID);
             parameters[2].Value = CostName;
             parameters[3].Value = isEdit;
             parameters[4].Value = Duty;
