@@ -660,7 +660,7 @@ public class IncidentLevelSet: PubInfo
         }
         if (SeaCommID != "")
         {
-            strWhere = strWhere + " And CommID like '%" + AppGlobal.ChkStr(SeaCommID) + "%'";
+            strWhere = strWhere + " And CommID = '" + AppGlobal.ChkStr(SeaCommID) + "'";
         }
         //SeaContractType 前台查询框查询内容
         int TotalCount, CurrentIndex;
