@@ -1460,7 +1460,7 @@ namespace Libraries
                     string[] roleCodes = Row["SelRoleCode"].ToString().Split(',');
                     foreach (string roleCode in roleCodes)
                     {
-                        if (!selectedRoleCodes.Contains(roleCode))
+                        if (!selectedRoleCodes.Contains(string.Format(",'{0}'", SqlEncode(roleCode))))
                         {
                             selectedRoleCodes += string.Format(",'{0}'", SqlEncode(roleCode));
                         }
