@@ -252,7 +252,7 @@ namespace Libraries
                         string strTypeName = string.Format("('{0}')", string.Join("','", Dr["TypeName"].ToString().Replace("'", "''").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))).Replace("('')", string.Empty);
                         if (strTypeName != string.Empty)
                         {
-                            where.Append(string.Format(" AND CorpTypeID IN {0} ", strTypeName));
+                            where.Append(string.Format(" AND TypeName IN {0} ", strTypeName));
                         }
                     }
                     if (Data.Columns.Contains("RuleID") && !string.IsNullOrEmpty(Dr["RuleID"].ToString()))
