@@ -122,8 +122,11 @@ namespace Libraries
                             MsgStr = InventoryInWarehouse(differencenum, model, m_storage, dr);
                         }                      
                     }
-                    mt_invertory.State = "已审核";
-                    bll_inventory.Update(mt_invertory);
+                    if (MsgStr != "false")
+                    {
+                        mt_invertory.State = "已审核";
+                        bll_inventory.Update(mt_invertory);
+                    }
                 }
             }
             catch (Exception)
