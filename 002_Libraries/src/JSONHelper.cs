@@ -39,6 +39,11 @@ namespace Libraries
             return sContent;
         }
 
+        private static string EscapeJsonValue(string sContent)
+        {
+            return sContent.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t");
+        }
+
         #endregion
 
 
@@ -129,8 +134,8 @@ namespace Libraries
                     foreach (string str in strCellArr)
                     {
                         DataColumn dc = new DataColumn();
-                        // Splits on ':' and ',' without regard to quotes, so values containing
-                        // either shift or cut cells; full-width '，' and '：' are turned back into
+                        // Splits on ',' and on the first ':' without regard to quotes, so values
+                        // containing a comma shift cells; full-width '，' and '：' are turned back into
                         // ASCII after the split.
                         string[] strArr = str.Split(':');
                         dc.ColumnName = strArr[0].ToString().Replace("\"", "").Trim();
@@ -142,8 +147,8 @@ namespace Libraries
                 DataRow dr = dataTable.NewRow();
                 for (int j = 0; j < strCellArr.Length; j++)
                 {
-                    // Forward slashes and double quotes are removed from every value.
-                    dr[j] = strCellArr[j].Split(':')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("/", "").Replace("\"", "").Trim();
+                    // Double quotes are removed from every value.
+                    dr[j] = strCellArr[j].Split(new char[] { ':' }, 2)[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "").Trim();
                 }
                 dataTable.Rows.Add(dr);
                 dataTable.AcceptChanges();
@@ -288,7 +293,7 @@ namespace Libraries
                         // Values are quoted strings; CR and LF are each replaced with a literal
                         // \r\n, so a CRLF pair becomes two. The Replace runs over the whole
                         // builder after each cell.
-                        jsonBuilder.AppendFormat("\"{0}\":\"{1}\",", row.Table.Columns[i].ColumnName.Replace("\"", "\\\"").Replace("'", "\\'"), ObjToStr(row[i]).Replace("\"", "\\\"").Replace("'", "\\'")).Replace(System.Convert.ToString((char)13), @"\r\n").Replace(System.Convert.ToString((char)10), @"\r\n");
+                        jsonBuilder.AppendFormat("\"{0}\":\"{1}\",", row.Table.Columns[i].ColumnName.Replace("\\", "\\\\").Replace("\"", "\\\""), ObjToStr(row[i]).Replace("\\", "\\\\").Replace("\"", "\\\"")).Replace(System.Convert.ToString((char)13), @"\r\n").Replace(System.Convert.ToString((char)10), @"\r\n");
                     }
                     // LastIndexOf(',') removes the comma after the last cell; it relies on that
                     // comma being the last one in the builder.
@@ -327,9 +332,8 @@ namespace Libraries
                     jsonBuilder.Append("\"");
                     jsonBuilder.Append(dt.Columns[j].ColumnName);
                     jsonBuilder.Append("\":\"");
-                    // Values and column names are written without escaping, so a quote or
-                    // backslash in the data yields invalid JSON.
-                    jsonBuilder.Append(dt.Rows[i][j].ToString());
+                    // Column names are written without escaping.
+                    jsonBuilder.Append(EscapeJsonValue(dt.Rows[i][j].ToString()));
                     jsonBuilder.Append("\",");
                 }
                 if (dt.Columns.Count > 0)
@@ -371,7 +375,7 @@ namespace Libraries
                     jsonBuilder.Append("\"");
                     jsonBuilder.Append(dt.Columns[j].ColumnName);
                     jsonBuilder.Append("\":\"");
-                    jsonBuilder.Append(dt.Rows[i][j].ToString());
+                    jsonBuilder.Append(EscapeJsonValue(dt.Rows[i][j].ToString()));
                     jsonBuilder.Append("\",");
                 }
                 if (dt.Columns.Count > 0)
@@ -440,7 +444,7 @@ namespace Libraries
                         jsonBuilder.Append("{");
                         for (int i = 0; i < row.Table.Columns.Count; i++)
                         {
-                            jsonBuilder.AppendFormat("\"{0}\":\"{1}\",", row.Table.Columns[i].ColumnName.Replace("\"", "\\\"").Replace("'", "\\'"), ObjToStr(row[i]).ToString().Replace("\"", "\\\"").Replace("'", "\\'")).Replace(System.Convert.ToString((char)13), @"\r\n").Replace(System.Convert.ToString((char)10), @"\r\n");
+                            jsonBuilder.AppendFormat("\"{0}\":\"{1}\",", row.Table.Columns[i].ColumnName.Replace("\\", "\\\\").Replace("\"", "\\\""), ObjToStr(row[i]).ToString().Replace("\\", "\\\\").Replace("\"", "\\\"")).Replace(System.Convert.ToString((char)13), @"\r\n").Replace(System.Convert.ToString((char)10), @"\r\n");
                         }
                         jsonBuilder.Remove(jsonBuilder.ToString().LastIndexOf(','), 1); //去掉多余的逗号 
                         jsonBuilder.Append("},");
@@ -506,7 +510,7 @@ namespace Libraries
         public static DataTable JsonToDataTable(string strJson)
         {
             // Commas before a quote become '◆' and '":' becomes '"#', so commas and colons inside
-            // values survive the split; a value that itself holds '◆' or '#' still breaks it.
+            // values survive the split; a value that itself holds '◆' still breaks it.
             strJson = strJson.Replace(",\"", "◆\"").Replace("\":", "\"#").ToString();
             // Reads the table name from an outer {"name":[ wrapper, if there is one.
             Regex rg = new Regex(@"(?<={)[^:]+(?=:\[)", RegexOptions.IgnoreCase);
@@ -531,7 +535,7 @@ namespace Libraries
                     foreach (string str in strCellArr)
                     {
                         DataColumn dc = new DataColumn();
-                        string[] strArr = str.Split('#');
+                        string[] strArr = str.Split(new char[] { '#' }, 2);
                         // A quoted key loses its quotes only when the cell splits into exactly two
                         // parts; otherwise the column keeps the default name that DataTable
                         // assigns.
@@ -555,12 +559,12 @@ namespace Libraries
                 DataRow dr = dataTable.NewRow();
                 for (int j = 0; j < strCellArr.Length; j++)
                 {
-                    string[] tst = strCellArr[j].Split('#');
+                    string[] tst = strCellArr[j].Split(new char[] { '#' }, 2);
                     // Cells that do not split into exactly two parts are left as DBNull.
                     if(tst.Length==2)
                     {
                   
-                            dr[j] = strCellArr[j].Split('#')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
+                            dr[j] = tst[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
                     }
                 }
                 dataTable.Rows.Add(dr);
@@ -621,7 +625,7 @@ namespace Libraries
                     jsonBuilder.Append("\"");
                     jsonBuilder.Append(dt.Columns[j].ColumnName);
                     jsonBuilder.Append("\":\"");
-                    jsonBuilder.Append(dt.Rows[i][j].ToString());
+                    jsonBuilder.Append(EscapeJsonValue(dt.Rows[i][j].ToString()));
                     jsonBuilder.Append("\",");
                 }
                 if (dt.Columns.Count > 0)
