@@ -186,6 +186,21 @@ ORDER BY A.KeyName ";
             {
                 var model = new ELBELIA.Model.Tb_Key_KeyInfo();
                 Common.Helper.DataRowToModel(model, dr);
+                var srrchsql = Common.SqlHelper.GetSearchSql(dr, new string[,] { { "KeyCode", "=" }, { "DataType", "=" } });
+                if (dr["OpType"].ToString() == "Edit")
+                {
+
+                    srrchsql += " AND ID !='" + (model.ID ?? "").Replace("'", "''") + "' ";
+                }
+                sql = "SELECT COUNT(1) FROM " + TableView + " Where 1=1 AND CommID='" + model.CommID + "' AND ISNULL(IsDelete,0)=0 " + srrchsql + "";
+
+                if (dr["DataType"].ToString() == "客户钥匙" && int.Parse(new DbHelperSQLP(bp.LoginSQLConnStr).GetSingle(sql).ToString()) > 0)
+                {
+                    result.msg = "钥匙编号重复!";
+
+                    return result.ToJson();
+                }
+
                 model.State = "已损坏";
                 model.UpdateUserId = bp.LoginUserCode;
                 model.UpdateTime = DateTime.Now;
@@ -202,21 +217,6 @@ ORDER BY A.KeyName ";
                 
                 sql = Common.SqlHelper.GetInsertSql(modelRecord);
                 new DbHelperSQLP(bp.LoginSQLConnStr).ExecuteSql(sql);
-
-                var srrchsql = Common.SqlHelper.GetSearchSql(dr, new string[,] { { "KeyCode", "=" }, { "DataType", "=" } });
-                if (dr["OpType"].ToString() == "Edit")
-                {
-
-                    srrchsql += " AND ID !='" + (model.ID ?? "").Replace("'", "''") + "' ";
-                }
-                sql = "SELECT COUNT(1) FROM " + TableView + " Where 1=1 AND CommID='" + model.CommID + "' AND ISNULL(IsDelete,0)=0 " + srrchsql + "";
-
-                if (dr["DataType"].ToString() == "客户钥匙" && int.Parse(new DbHelperSQLP(bp.LoginSQLConnStr).GetSingle(sql).ToString()) > 0)
-                {
-                    result.msg = "钥匙编号重复!";
-
-                    return result.ToJson();
-                }
 
                 model.ID = Guid.NewGuid().ToString();
                 model.AddUserId = bp.LoginUserCode;
@@ -281,19 +281,19 @@ ORDER BY A.KeyName ";
                             var newRow = dt.NewRow();
                             newRow["ID"] = Guid.NewGuid().ToString();
                             //整理数据 
-                            newRow["KeyTypeIDName"] = row.GetCell(0).ToString().Trim();
-                            newRow["KeyCode"] = row.GetCell(1).ToString().Trim();
-                            newRow["KeyCount"] = row.GetCell(2).ToString().Trim();
-                            newRow["RegisterUserName"] = row.GetCell(3).ToString().Trim();
+                            newRow["KeyTypeIDName"] = Convert.ToString(row.GetCell(0)).Trim();
+                            newRow["KeyCode"] = Convert.ToString(row.GetCell(1)).Trim();
+                            newRow["KeyCount"] = Convert.ToString(row.GetCell(2)).Trim();
+                            newRow["RegisterUserName"] = Convert.ToString(row.GetCell(3)).Trim();
 
                             if (dr["DataType"].ToString() == "公区钥匙")
                             {
-                                newRow["KeyName"] = row.GetCell(4).ToString().Trim();
+                                newRow["KeyName"] = Convert.ToString(row.GetCell(4)).Trim();
                             }
                             else
                             {
-                                newRow["CustName"] = row.GetCell(4).ToString().Trim();
-                                newRow["RoomSign"] = row.GetCell(5).ToString().Trim();
+                                newRow["CustName"] = Convert.ToString(row.GetCell(4)).Trim();
+                                newRow["RoomSign"] = Convert.ToString(row.GetCell(5)).Trim();
                             }
                           
                             dt.Rows.Add(newRow);
@@ -383,7 +383,7 @@ ORDER BY A.KeyName ";
                             newRow["Sort"] = 0;
                             newRow["State"] = "已登记";
                             //整理数据 
-                            newRow["KeyTypeID"] = row.GetCell(0).ToString().Trim();
+                            newRow["KeyTypeID"] = Convert.ToString(row.GetCell(0)).Trim();
                             drs = IdDictionary.Select(string.Format("Name='{0}'", newRow["KeyTypeID"]));
                             if (drs.Length == 0)
                             {
@@ -395,7 +395,7 @@ ORDER BY A.KeyName ";
                                 newRow["KeyTypeID"] = drs[0]["ID"];
                             }
                             newRow["KeyCode"] = row.GetCell(1).ToString().Trim();
-                            sql = string.Format("SELECT COUNT(1) FROM {0} Where 1=1 AND DataType='{1}' AND KeyCode='{2}' AND State <> '已损坏'", TableView, dr["DataType"].ToString().Replace("'", "''"), newRow["KeyCode"].ToString().Replace("'", "''"));
+                            sql = string.Format("SELECT COUNT(1) FROM {0} Where 1=1 AND DataType='{1}' AND KeyCode='{2}' AND State <> '已损坏' AND CommID='{3}' AND ISNULL(IsDelete,0)=0", TableView, dr["DataType"].ToString().Replace("'", "''"), newRow["KeyCode"].ToString().Replace("'", "''"), bp.LoginCommID);
                             if (int.Parse(new DbHelperSQLP(bp.LoginSQLConnStr).GetSingle(sql).ToString()) > 0)
                             {
                                 result.msg =string.Format( "[钥匙编号]列第{0}行数据为[{1}]重复,在系统已存在,导入失败!",j+1, newRow["KeyCode"]);
@@ -408,11 +408,11 @@ ORDER BY A.KeyName ";
                                 return result.ToJson();
                             }
                             newRow["KeyCount"] = row.GetCell(2).ToString().Trim();
-                            newRow["RegisterUserName"] = row.GetCell(3).ToString().Trim();
+                            newRow["RegisterUserName"] = Convert.ToString(row.GetCell(3)).Trim();
                             
                             if (dr["DataType"].ToString() == "公区钥匙")
                             {
-                                newRow["KeyName"] = row.GetCell(4).ToString().Trim();
+                                newRow["KeyName"] = Convert.ToString(row.GetCell(4)).Trim();
                             }
                             else
                             {
@@ -439,8 +439,8 @@ ORDER BY A.KeyName ";
                             dt.Rows.Add(newRow);
                         }
                     }
-                    result.result = true;
                     Common.BatchOperate.InsertSingleTable(bp.LoginSQLConnStr, dt, TableName);
+                    result.result = true;
                 }
                 catch (Exception ex)
                 {
