@@ -526,7 +526,8 @@ namespace Libraries
                                                                                                 23)
                                                                                    AND CONVERT(VARCHAR(100),
                                                                                                 t.LeaseEndTime,
-                                                                                                23))";
+                                                                                                23)
+                                                               OR CONVERT(VARCHAR(100), t.LeaseBeginTime, 23) BETWEEN '" + SqlEscape(dataRow["LeaseBeginTime"].ToString()) + @"' AND '" + SqlEscape(dataRow["LeaseEndTime"].ToString()) + @"')";
                     DataTable objTable = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
                     if (objTable.Rows.Count > 0)
                     {
