@@ -513,7 +513,7 @@ namespace Libraries
                 var resultstr = BGYDES3.DecryptDES(result.Package, KEY, IV).Replace("\"null\"", "null");
                 if (resultstr == "")
                 {
-                    return GetRoomCustomer(areaid, r_timestamp, c_timestamp);
+                    return "";
                 }
                 return resultstr;
             }
