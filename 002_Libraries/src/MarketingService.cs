@@ -104,7 +104,7 @@ namespace Libraries
                     {
                         sb.Append(" and ProjectStatus = '" + AppGlobal.ChkStr(ProjectStatus) + "'");
                     }
-                    if (ContractType != "综合")
+                    if (ContractType != "综合" && ContractType != "其他特约服务合同")
                     {
                         sb.Append(" and ContractType = '" + AppGlobal.ChkStr(ContractType) + "'");
                     }
