@@ -67,7 +67,7 @@ namespace Libraries
                          new SqlParameter("@StartDate",SqlDbType.VarChar,36),
                          new SqlParameter("@EndDate",SqlDbType.VarChar,36),
                          new SqlParameter("@MaterialName",SqlDbType.VarChar,36),
-                         new SqlParameter("@LoginRoles",SqlDbType.VarChar,36),
+                         new SqlParameter("@LoginRoles",SqlDbType.VarChar),
                                  
             };
             param[0].Value = Row["WareHouseId"].ToString();
@@ -131,7 +131,7 @@ namespace Libraries
                          new SqlParameter("@StartDate",SqlDbType.VarChar,36),
                          new SqlParameter("@EndDate",SqlDbType.VarChar,36),
                          new SqlParameter("@MaterialName",SqlDbType.VarChar,36),
-                         new SqlParameter("@LoginRoles",SqlDbType.VarChar,36),
+                         new SqlParameter("@LoginRoles",SqlDbType.VarChar),
                                  
             };
             param[0].Value = Row["WareHouseId"].ToString();
@@ -204,7 +204,7 @@ namespace Libraries
                          new SqlParameter("@CommIDs",SqlDbType.VarChar,3999),
                          new SqlParameter("@StartDate",SqlDbType.VarChar,36),
                          new SqlParameter("@EndDate",SqlDbType.VarChar,36),
-                         new SqlParameter("@LoginRoles",SqlDbType.VarChar,36),
+                         new SqlParameter("@LoginRoles",SqlDbType.VarChar),
                                  
                     };
                 param[0].Value = Row["CommIDs"].ToString();
@@ -480,7 +480,7 @@ namespace Libraries
                 }
 
 
-                DataRow[] drs = newTable.Select(" MName ='" + dt.Rows[i]["MName"] + "' ");
+                DataRow[] drs = newTable.Select(" MName ='" + dt.Rows[i]["MName"].ToString().Replace("'", "''") + "' ");
                 if (drs.Length < 1)
                 {
                     Row["MName"] = dt.Rows[i]["MName"].ToString();
