@@ -352,11 +352,11 @@ CheckOutNum ,CheckOutor,CheckOutDate ,Memo,State,AddDate from Tb_Mt_Allocation w
 
                     if (CheckOutModel == "1002")
                     {
-                        // In weighted-average mode the price is the receiving warehouse's current
-                        // average, read before this slip's recalculation runs. If that warehouse
-                        // has no average row for the material yet, the lookup is null and the
-                        // method returns "false".
-                        StorageDetail.Price = GetWeightedAverage(Storage.WareHouseId, Detail.MaterialId, con, transaction).Price;
+                        // In weighted-average mode the price is the sending warehouse's current
+                        // average, the same one the outbound line used, so the inbound line keeps
+                        // the cost it had in the sending warehouse.
+                        string OutWareHouseId = con.Query<string>(@"select OutWareHouseId from Tb_Mt_Allocation where Id=@Id", new { Id = Storage.AllocationId }, transaction).SingleOrDefault();
+                        StorageDetail.Price = GetWeightedAverage(OutWareHouseId, Detail.MaterialId, con, transaction).Price;
                         // Taxes is used as a rate on top of 1, so a price of 113 with a rate of
                         // 0.13 gives 113 / 1.13 = 100 before tax.
                         StorageDetail.NoTaxPrice = StorageDetail.Price / (db + StorageDetail.Taxes);
