@@ -3536,7 +3536,7 @@ namespace Libraries
         private DataTable JsonToDataTable(string strJson)
         {
             //取出表名   
-            strJson = strJson.Replace(",\"", "*\"").Replace("\":", "\"#").ToString();
+            strJson = strJson.Replace(",\"", "\u0001\"").Replace("\":", "\"\u0002").ToString();
             Regex rg = new Regex(@"(?<={)[^:]+(?=:\[)", RegexOptions.IgnoreCase);
             string tableName = rg.Match(strJson).Value;
             DataTable dt = null;
@@ -3549,7 +3549,7 @@ namespace Libraries
             for (int i = 0; i < mc.Count; i++)
             {
                 string strRow = mc[i].Value;
-                string[] strRows = strRow.Split('*');
+                string[] strRows = strRow.Split('\u0001');
                 //创建表   
                 if (dt == null)
                 {
@@ -3558,7 +3558,7 @@ namespace Libraries
                     foreach (string str in strRows)
                     {
                         DataColumn dc = new DataColumn();
-                        string[] strCell = str.Split('#');
+                        string[] strCell = str.Split('\u0002');
 
                         if (strCell[0].Substring(0, 1) == "\"")
                         {
@@ -3577,7 +3577,7 @@ namespace Libraries
                 DataRow dr = dt.NewRow();
                 for (int r = 0; r < strRows.Length; r++)
                 {
-                    dr[r] = strRows[r].Split('#')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
+                    dr[r] = strRows[r].Split('\u0002')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
                 }
                 dt.Rows.Add(dr);
                 dt.AcceptChanges();

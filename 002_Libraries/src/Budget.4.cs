@@ -470,7 +470,7 @@ namespace Libraries
         {
             try
             {
-                strJson = strJson.Replace(",\"", "◆\"").Replace("\":", "\"#").ToString();
+                strJson = strJson.Replace(",\"", "◆\"").Replace("\":", "\"\u0002").ToString();
 
                 System.Text.RegularExpressions.Regex objReg = new System.Text.RegularExpressions.Regex("(?<={)[^:]+(?=:\\[)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 string tableName = objReg.Match(strJson).Value;
@@ -496,7 +496,7 @@ namespace Libraries
                         foreach (string str in strRows)
                         {
                             DataColumn dc = new DataColumn();
-                            string[] strCell = str.Split('#');
+                            string[] strCell = str.Split('\u0002');
 
                             if (strCell[0].Substring(0, 1) == "\"")
                             {
@@ -517,7 +517,7 @@ namespace Libraries
                     DataRow dr = tb.NewRow();
                     for (int k = 0; k < strRows.Length; k++)
                     {
-                        dr[k] = strRows[k].Split('#')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
+                        dr[k] = strRows[k].Split('\u0002')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
                     }
 
                     tb.Rows.Add(dr);

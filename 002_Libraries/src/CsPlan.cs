@@ -2789,7 +2789,7 @@ namespace Libraries
             //取出表名 
             try
             {
-                strJson = strJson.Replace(",\"", "◆\"").Replace("\":", "\"#").ToString();
+                strJson = strJson.Replace(",\"", "◆\"").Replace("\":", "\"\u0002").ToString();
                 System.Text.RegularExpressions.Regex rg = new System.Text.RegularExpressions.Regex("(?<={)[^:]+(?=:\\[)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 string strName = rg.Match(strJson).Value;
                 DataTable tb = null;
@@ -2818,7 +2818,7 @@ namespace Libraries
                         foreach (string str in strRows)
                         {
                             DataColumn dc = new DataColumn();
-                            string[] strCell = str.Split('#');
+                            string[] strCell = str.Split('\u0002');
 
 
                             if (strCell[0].Substring(0, 1) == "\"")
@@ -2848,7 +2848,7 @@ namespace Libraries
                     DataRow dr = tb.NewRow();
                     for (int r = 0; r < strRows.Length; r++)
                     {
-                        dr[r] = strRows[r].Split('#')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
+                        dr[r] = strRows[r].Split('\u0002')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
                     }
                     tb.Rows.Add(dr);
                     tb.AcceptChanges();

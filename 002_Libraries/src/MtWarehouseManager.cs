@@ -130,7 +130,7 @@ namespace Libraries
 
         private DataTable JsonToDataTable(string strJson)
         {
-            strJson = strJson.Replace(",\"", "*\"").Replace("\":", "\"#").ToString();
+            strJson = strJson.Replace(",\"", "\u0001\"").Replace("\":", "\"\u0002").ToString();
             Regex rg = new Regex("(?<={)[^:]+(?=:\\[)", RegexOptions.IgnoreCase);
             string tableName = rg.Match(strJson).Value;
             DataTable tb = null;
@@ -143,7 +143,7 @@ namespace Libraries
             for (int i = 0; i < mc.Count; i++)
             {
                 string strRow = mc[i].Value;
-                string[] strRows = strRow.Split('*');
+                string[] strRows = strRow.Split('\u0001');
                 //创建表
                 if (tb == null)
                 {
@@ -152,7 +152,7 @@ namespace Libraries
                     foreach (string str in strRows)
                     {
                         DataColumn dc = new DataColumn();
-                        string[] strCell = str.Split('#');
+                        string[] strCell = str.Split('\u0002');
 
                         if (strCell[0].Substring(0, 1) == "\"")
                         {
@@ -171,7 +171,7 @@ namespace Libraries
                 DataRow dr = tb.NewRow();
                 for (int r = 0; r < strRows.Length; r++)
                 {
-                    dr[r] = strRows[r].Split('#')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
+                    dr[r] = strRows[r].Split('\u0002')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
                 }
                 tb.Rows.Add(dr);
                 tb.AcceptChanges();
@@ -478,6 +478,10 @@ namespace Libraries
          private string DeleteAllWarehouseMaterial(string MaterialIds, string WarehouseIds)
          {
              string Result = "true";
+             if (MaterialIds == "" && WarehouseIds == "")
+             {
+                 return "false";
+             }
              StringBuilder sbSql = new StringBuilder();
              sbSql.Append("Delete from Tb_Mt_WareHouseMaterial");
              sbSql.Append(" where 1=1 ");

@@ -366,10 +366,9 @@ namespace Libraries
         private DataTable JsonToDataTable(string strJson)
         {
             // The hand-rolled parser turns the JSON separators into markers: a comma before a
-            // quote becomes '*' between fields, and a colon after a quote becomes '#' between key
-            // and value. A value that itself contains a literal '*' or '#' is therefore split
-            // wrongly.
-            strJson = strJson.Replace(",\"", "*\"").Replace("\":", "\"#").ToString();
+            // quote becomes \u0001 between fields, and a colon after a quote becomes \u0002 between
+            // key and value.
+            strJson = strJson.Replace(",\"", "\u0001\"").Replace("\":", "\"\u0002").ToString();
 
             System.Text.RegularExpressions.Regex rg = new System.Text.RegularExpressions.Regex("(?<={)[^:]+(?=:\\[)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             string tableName = rg.Match(strJson).Value;
@@ -383,7 +382,7 @@ namespace Libraries
             for (int i = 0; i < mc.Count; i++)
             {
                 string strRow = mc[i].Value;
-                string[] strRows = strRow.Split('*');
+                string[] strRows = strRow.Split('\u0001');
 
                 //创建表
                 if (tb == null)
@@ -393,7 +392,7 @@ namespace Libraries
                     foreach (string str in strRows)
                     {
                         DataColumn dc = new DataColumn();
-                        string[] strCell = str.Split('#');
+                        string[] strCell = str.Split('\u0002');
 
                         // A key in quotes has its first and last characters stripped. For example,
                         // "\"Id\"" becomes "Id".
@@ -418,7 +417,7 @@ namespace Libraries
                 {
                     // Full-width commas and colons are mapped back to ASCII, and every double
                     // quote is removed. A value therefore can never keep a quote character.
-                    dr[r] = strRows[r].Split('#')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
+                    dr[r] = strRows[r].Split('\u0002')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
                 }
                 tb.Rows.Add(dr);
                 tb.AcceptChanges();

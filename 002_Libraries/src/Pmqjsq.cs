@@ -504,14 +504,14 @@ namespace Libraries
 
         /// <summary>
         /// This is a hand-rolled parser, not Newtonsoft. It expects the shape {name:[{...},{...}]}
-        /// and reads only up to the first "]", so a value that contains "]", "}", "*" or "#" breaks
+        /// and reads only up to the first "]", so a value that contains "]" or "}" breaks
         /// the split.
         /// </summary>
         private System.Data.DataTable JsonToDataTable(string strJson)
         {
-            // Field separators become "*" and key/value separators become "#", so plain Split
+            // Field separators become \u0001 and key/value separators become \u0002, so plain Split
             // calls can cut the rows into cells.
-            strJson = strJson.Replace(",\"", "*\"").Replace("\":", "\"#").ToString();
+            strJson = strJson.Replace(",\"", "\u0001\"").Replace("\":", "\"\u0002").ToString();
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex("(?<={)[^:]+(?=:\\[)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             string tableName = reg.Match(strJson).Value;
             DataTable tb = null;
@@ -522,7 +522,7 @@ namespace Libraries
             for (int i = 0; i < mc.Count; i++)
             {
                 string strRow = mc[i].Value;
-                string[] strRows = strRow.Split('*');
+                string[] strRows = strRow.Split('\u0001');
                 DataRow dr;
                 // Columns come from the first object's keys only. Later objects are filled by
                 // position, so they need the same key order and count.
@@ -533,7 +533,7 @@ namespace Libraries
                     foreach (string str in strRows)
                     {
                         DataColumn dc = new DataColumn();
-                        string[] strCell = str.Split('#');
+                        string[] strCell = str.Split('\u0002');
                         if (strCell[0].Substring(0, 1) == "\"")
                         {
                             int a = strCell[0].Length;
@@ -552,7 +552,7 @@ namespace Libraries
                 {
                     // Full-width commas and colons are turned into ASCII ones and quotes are
                     // stripped. Every cell is stored as a string.
-                    dr[j] = strRows[j].Split('#')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
+                    dr[j] = strRows[j].Split('\u0002')[1].Trim().Replace("，", ",").Replace("：", ":").Replace("\"", "");
                 }
                 tb.Rows.Add(dr);
                 tb.AcceptChanges();
