@@ -235,6 +235,7 @@ namespace Libraries
                 foreach (string item in b)
                 {
                     strTwo = item;
+                    sumabovePaidNow = 0;
                     J = 0;
                     dt = new VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatist_MultiPaidFilter(iCommID, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, RegionSNums, iCustTypeID, iChargeTypeID, iRoomState, iSelCustID, iSelRoomID, strBuildSNums, strCarparkIDs, iListType, iFeesDateType, strTwo, strOptUserCode, strOptCode);
                     foreach (DataRow rw in dt.Rows)
@@ -293,10 +294,8 @@ namespace Libraries
                         else
                         {
                             sumpaid = AppGlobal.StrToDec(rw["SumPaidAmount"].ToString());
-                            // sumabovePaidNow is never reset between groups. The J=2 total for
-                            // each later group therefore includes every earlier group's property
-                            // amounts: if "Fa_Ccd" adds 100 and "Fab_Ccd" adds 50, the second
-                            // total written is 150.
+                            // sumabovePaidNow is reset at the start of each group, so the J=2
+                            // total for each group holds only that group's property amounts.
                             sumabovePaidNow = sumabovePaidNow + sumpaid;
                             #region 有佣费用
                             commcolcostid = AppGlobal.StrToLong(rw["CommisionCostID"].ToString());
@@ -388,9 +387,9 @@ namespace Libraries
                 #region  冲抵、减免、退款
                 // The offset, waiver, refund and advance-transfer stages each run twice, with r =
                 // 0 and then r = 1. Every filter takes r, and r is stored in the detail rows. The
-                // running totals sumprecOffset, sumpaymentAccount and sumrefundAccount are never
-                // reset, so the second pass and each later group carry forward everything
-                // accumulated before them.
+                // running totals sumprecOffset, sumpaymentAccount and sumrefundAccount are reset
+                // at the start of each group, so each J=2 total holds only that group's amounts
+                // for the current pass.
                 for (r = 0; r <= 1; r++)
                 {
                     k = k + 1;
@@ -402,6 +401,7 @@ namespace Libraries
                     foreach (string item in a)
                     {
                         strTwo = item;
+                        sumprecOffset = 0;
                         J = 0;
                         dt = new VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatist_MultiPrecOffsetFilter(iCommID, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, RegionSNums, iCustTypeID, iChargeTypeID, iRoomState, iSelCustID, iSelRoomID, strBuildSNums, strCarparkIDs, iListType, iFeesDateType, strTwo, strOptUserCode, strOptCode, r);
                         foreach (DataRow rw in dt.Rows)
@@ -499,7 +499,7 @@ namespace Libraries
                         // Deleted offsets are read with a separate filter and added as negative
                         // amounts, so they cancel what was counted above. A row offset for 80 and
                         // later deleted adds +80 and then −80, leaving a net of 0. The late fee on
-                        // this path is not negated.
+                        // this path is negated in the same way.
                         dt = new VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatist_MultiPrecOffsetDelFilter(iCommID, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, RegionSNums, iCustTypeID, iChargeTypeID, iRoomState, iSelCustID, iSelRoomID, strBuildSNums, strCarparkIDs, iListType, iFeesDateType, strTwo, strOptUserCode, strOptCode, r);
                         foreach (DataRow rw in dt.Rows)
                         {
@@ -509,7 +509,7 @@ namespace Libraries
                                 colcostid = AppGlobal.StrToLong(rw["CostID"].ToString());
                                 colstanid = AppGlobal.StrToLong(rw["StanID"].ToString());
                                 sumoffset = decimal.Zero - AppGlobal.StrToDec(rw["SumOffsetAmount"].ToString());
-                                sumoffsetlatefee = AppGlobal.StrToDec(rw["SumOffsetLateFeeAmount"].ToString());
+                                sumoffsetlatefee = decimal.Zero - AppGlobal.StrToDec(rw["SumOffsetLateFeeAmount"].ToString());
                                 autoprec = AppGlobal.StrToInt(rw["IsAutoPrec"].ToString());
                                 if (autoprec != 1)
                                 {
@@ -540,7 +540,7 @@ namespace Libraries
                                 if (commcolcostid != 0)
                                 {
                                     sumoffset = decimal.Zero - AppGlobal.StrToDec(rw["SumCommissOffsetAmount"].ToString());
-                                    sumoffsetlatefee = AppGlobal.StrToDec(rw["SumCommissOffsetLateFeeAmount"].ToString());
+                                    sumoffsetlatefee = decimal.Zero - AppGlobal.StrToDec(rw["SumCommissOffsetLateFeeAmount"].ToString());
                                     // Here autoprec keeps the value read from the ordinary fee,
                                     // because it is not read again for the commission fee.
                                     if (autoprec != 1)
@@ -620,6 +620,7 @@ namespace Libraries
                     foreach (string item in c)
                     {
                         strTwo = item;
+                        sumpaymentAccount = 0;
                         J = 0;
                         dt = new VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatist_MultiWaivOffsetFilter(iCommID, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, RegionSNums, iCustTypeID, iChargeTypeID, iRoomState, iSelCustID, iSelRoomID, strBuildSNums, strCarparkIDs, iListType, iFeesDateType, strTwo, strOptUserCode, strOptCode, r);
                         foreach (DataRow rw in dt.Rows)
@@ -749,6 +750,7 @@ namespace Libraries
                     foreach (string item in d)
                     {
                         strTwo = item;
+                        sumrefundAccount = 0;
                         J = 0;
                         dt = new VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatist_MultiRefundFilter(iCommID, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, RegionSNums, iCustTypeID, iChargeTypeID, iRoomState, iSelCustID, iSelRoomID, strBuildSNums, strCarparkIDs, iListType, iFeesDateType, strTwo, strOptUserCode, strOptCode, r);
                         foreach (DataRow rw in dt.Rows)
@@ -852,8 +854,8 @@ namespace Libraries
                                 J = 0;//实收
                                 // columnName1 + 1 appends the character "1", so advance-to-actual
                                 // amounts go to "_PaidAmount1" and stay apart from the
-                                // "_PaidAmount" receipts. The late fee on the next call still uses
-                                // "_PaidAmount", with no suffix.
+                                // "_PaidAmount" receipts. The late fee on the next call uses the
+                                // same suffixed column.
                                 I = new VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatist_MultiInsUpdate(iCommID, strUserCode, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, J, colcostid, colstanid, strTwo, columnName1 + 1, sumpaid);
                                 if (I != 0 && IsDetail)
                                 {
@@ -861,7 +863,7 @@ namespace Libraries
                                     new VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatistDetail_MultiPrecReceInsUpdate(iCommID, strUserCode, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, iSelCustID, iSelRoomID, strBuildSNums, strCarparkIDs, RegionSNums, iCustTypeID, iChargeTypeID, iRoomState, p, strOptUserCode, strOptCode, colcostid, colstanid, iListType, iFeesDateType, strTwo, columnName1 + 1, J, I, m, r, n, s);
                                 }
                                 J = 1;//滞纳
-                                I = new VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatist_MultiInsUpdate(iCommID, strUserCode, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, J, 0, 0, strTwo, columnName1, Colsumlatefee);
+                                I = new VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatist_MultiInsUpdate(iCommID, strUserCode, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, J, 0, 0, strTwo, columnName1 + 1, Colsumlatefee);
                                 if (I != 0 && IsDetail)
                                 {
                                     m = 0;

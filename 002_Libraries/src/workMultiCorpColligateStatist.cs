@@ -599,9 +599,8 @@ namespace Libraries
                                     // in the same column. An offset of 100 and a deleted offset of
                                     // 100 sum to 0.
                                     SumOffsetAmount = 0 - AppGlobal.StrToDec(drRece2["SumOffsetAmount"].ToString());
-                                    // Only the principal is negated here. The late fee amount is
-                                    // stored with the sign the procedure returns.
-                                    SumOffsetLateFeeAmount = AppGlobal.StrToDec(drRece2["SumOffsetLateFeeAmount"].ToString());
+                                    // The late fee amount is negated in the same way.
+                                    SumOffsetLateFeeAmount = 0 - AppGlobal.StrToDec(drRece2["SumOffsetLateFeeAmount"].ToString());
                                     iIsAutoPrec = AppGlobal.StrToInt(drRece2["IsAutoPrec"].ToString());
                                     if (iIsAutoPrec != 1)
                                     {
@@ -626,7 +625,7 @@ namespace Libraries
                                     if (iCommisionCostID != 0)
                                     {
                                         SumOffsetAmount = 0 - AppGlobal.StrToDec(drRece2["SumCommissOffsetAmount"].ToString());
-                                        SumOffsetLateFeeAmount = AppGlobal.StrToDec(drRece2["SumCommissOffsetLateFeeAmount"].ToString());
+                                        SumOffsetLateFeeAmount = 0 - AppGlobal.StrToDec(drRece2["SumCommissOffsetLateFeeAmount"].ToString());
                                         // Uses iIsAutoPrec from this row, read just above, for the
                                         // commission routing.
                                         if (iIsAutoPrec != 1)
