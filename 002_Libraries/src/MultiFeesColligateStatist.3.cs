@@ -182,6 +182,7 @@ namespace Libraries
                     BaseRunProcProcess.Current.UpdateProcess(Bp.LoginUserCode, i, iProcMaxRecords, strRun);
 
                     iList = 0;
+                    decSumPropertyPaidAmount = 0;
                     DataTable dtResult3 = VelneRo.HSPR_FeesCorpCommissColligateSecStatist_MultiPaidFilter(iFilterCommID, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, iFilterType,
                         lLastID, lPageSize, iSimulateType, lFilterProjectID, lFilterOwnerID, strChargeOperID, strPrecOperID, iListType,
                         iFeesDateType, strFeeType, strStaffCode, strProcedureID);
@@ -314,6 +315,7 @@ namespace Libraries
                         BaseRunProcProcess.Current.UpdateProcess(Bp.LoginUserCode, i, iProcMaxRecords, strRun);
 
                         iList = 0;
+                        decSumPropertyOffsetAmount = 0;
                         DataTable dtResult4 = VelneRo.HSPR_FeesCorpCommissColligateSecStatist_MultiPrecOffsetFilter(iFilterCommID, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, iFilterType,
                             lLastID, lPageSize, iSimulateType, lFilterProjectID, lFilterOwnerID, strChargeOperID, strPrecOperID, iListType,
                             iFeesDateType, strFeeType,
@@ -416,11 +418,11 @@ namespace Libraries
                                 /// 实例的偿还统计
                                 lCorpCostID = AppGlobal.StrToLong(dri["CorpCostID"].ToString());
                                 lCorpStanID = AppGlobal.StrToLong(dri["CorpStanID"].ToString());
-                                // Only the offset principal is negated here. The late fee read on
-                                // the next line is passed on with the sign it has.
+                                // The offset principal and the late fee read on the next line are
+                                // both negated here.
                                 decSumOffsetAmount = decimal.Zero - AppGlobal.StrToDec(dri["SumOffsetAmount"].ToString());
 
-                                decSumOffsetLateFeeAmount = AppGlobal.StrToDec(dri["SumOffsetLateFeeAmount"].ToString());
+                                decSumOffsetLateFeeAmount = decimal.Zero - AppGlobal.StrToDec(dri["SumOffsetLateFeeAmount"].ToString());
 
                                 iIsAutoPrec = AppGlobal.StrToInt(dri["IsAutoPrec"].ToString());
                                 if (iIsAutoPrec == 0)
@@ -439,7 +441,7 @@ namespace Libraries
                                 if (lCommisionCostID != 0)
                                 {
                                     decSumOffsetAmount = decimal.Zero - AppGlobal.StrToDec(dri["SumCommissOffsetAmount"].ToString());
-                                    decSumOffsetLateFeeAmount = AppGlobal.StrToDec(dri["SumCommissOffsetLateFeeAmount"].ToString());
+                                    decSumOffsetLateFeeAmount = decimal.Zero - AppGlobal.StrToDec(dri["SumCommissOffsetLateFeeAmount"].ToString());
 
                                     // This branch uses the IsAutoPrec value read from the main
                                     // part of the row. It does not read the field a second time.
@@ -500,6 +502,7 @@ namespace Libraries
                         BaseRunProcProcess.Current.UpdateProcess(Bp.LoginUserCode, i, iProcMaxRecords, strRun);
 
                         iList = 0;
+                        decSumPropertyWaivAmount = 0;
                         DataTable dtResult6 = VelneRo.HSPR_FeesCorpCommissColligateSecStatist_MultiWaivOffsetFilter(iFilterCommID, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, iFilterType,
                             lLastID, lPageSize, iSimulateType, lFilterProjectID, lFilterOwnerID, strChargeOperID, strPrecOperID, iListType,
                             iFeesDateType, strFeeType,
@@ -623,6 +626,7 @@ namespace Libraries
                         strRun = "MultiPrecReceFilter[" + strFeeType + strRunProc + "]";
 
                         iList = 0;
+                        decSumLateFeeAmount = 0;
                         DataTable dtResult8 = VelneRo.HSPR_FeesCorpCommissColligateSecStatist_MultiPrecReceFilter(iFilterCommID, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, iFilterType,
                             lLastID, lPageSize, iSimulateType, lFilterProjectID, lFilterOwnerID, strChargeOperID, strPrecOperID, iListType,
                             iFeesDateType, strFeeType,
@@ -1064,8 +1068,9 @@ namespace Libraries
                     iFeesDateType, strFeeType,
                     strStaffCode, strProcedureID);
 
-                // Only the first row is read. If the table is empty, decSumSurplusAmount keeps the
-                // value it had before.
+                // Only the first row is read. If the table is empty, decSumSurplusAmount stays
+                // zero.
+                decSumSurplusAmount = 0;
                 if (dtSurplus.Rows.Count > 0)
                 {
                     DataRow drSurplus = dtSurplus.Rows[0];
