@@ -178,7 +178,7 @@ namespace Libraries
             }
 
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out recordCount, out pageCount, " and UserCode = '" + Bp.LoginUserCode + "' ",
-                Convert.ToInt32(tmpDr["page"]), Convert.ToInt32(tmpDr["rows"].ToString()), "FeesDueDate", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_BRATAREN", "IID");
+                Convert.ToInt32(tmpDr["page"]), Convert.ToInt32(tmpDr["rows"].ToString()), "FeesDueDate", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_New_BRATAREN", "IID");
             string tmpStr = JSONHelper.ToEasyUiGrid(ds);
             return tmpStr;
 
