@@ -387,7 +387,7 @@ namespace Libraries
                                 " CorpCostID IN (" + SqlInList(strCostIDs) + ") )";
                         }
 
-                           if (strRoomID != "") strWhere = strWhere + " and RoomID=" + SqlInList(strRoomIDs) + ")";
+                           if (strRoomIDs != "") strWhere = strWhere + " and RoomID in (" + SqlInList(strRoomIDs) + ")";
                         if (strParkIDs != "") strWhere = strWhere + " and OptUserCode_nn = '" + strOpUser + "' and OptCode_nn = '" + FeesDebtSearchOne.StatCodeOf(strOpUser) + "' ";
 
                         //逾期查询
@@ -670,6 +670,12 @@ namespace Libraries
             {
                 int iIsPrec = AppGlobal.StrToInt(strIsPrec);
                 strWhere = strWhere + " And isnull(IsPrec,0) = " + iIsPrec.ToString() + " ";
+            }
+
+            if (strIsFreeze != "")
+            {
+                int iIsFreeze = AppGlobal.StrToInt(strIsFreeze);
+                strWhere = strWhere + " And isnull(IsFreeze,0) = " + iIsFreeze.ToString() + " ";
             }
             Bp.LoginExcelSQL = strWhere;
 
@@ -1201,10 +1207,10 @@ namespace Libraries
                     {
                         // FOR XML PATH('') concatenates ",id" for each room, and STUFF removes the
                         // leading comma. For example, rooms 11 and 12 give "11,12". No match gives
-                        // NULL, which would make the later strRoomIDs != "" check pass.
+                        // NULL, which is turned into an empty string.
                         string strBuildSql = string.Format("SELECT (STUFF((SELECT ',' + CAST(RoomID as VARCHAR) FROM Tb_TELTEVIA_Room WHERE BuildSNum IN" +
                                                                    "({0}) and CommID={1} FOR XML PATH('')), 1, 1, ''))", SqlInList(strBuildSNums), CommID);
-                        strRoomIDs = conn.ExecuteScalar<string>(strBuildSql);
+                        strRoomIDs = conn.ExecuteScalar<string>(strBuildSql) ?? "";
                     }
                 }
             }
