@@ -1002,7 +1002,7 @@ namespace Libraries
                     }
                     else
                     {
-                        Bp.LoginExcelSQL = "";
+                        Bp.LoginExcelSQL = strWhere;
                         //指示每页的页码，和每页的尺寸
                         int PageIndex1 = Convert.ToInt32(Dr["page"]);
                         int PageSize1 = Convert.ToInt32(Dr["rows"].ToString());
@@ -1446,8 +1446,9 @@ namespace Libraries
                     }
                     #endregion
 
-                    // Only the key, amount, date and name columns are copied. The other columns of
-                    // the cloned schema stay at their defaults in folded rows.
+                    // Only the key, amount, date, name, receipt, collector, tax rate and rights
+                    // columns are copied. The other columns of the cloned schema stay at their
+                    // defaults in folded rows.
                     DataRow drNew = dtbTemp.NewRow();
 
                     drNew["CommID"] = _commID;
@@ -1480,6 +1481,17 @@ namespace Libraries
                     drNew["RoomPropertyRights"] = _roomPropertyRights;
                     drNew["RoomPropertyUses"] = _roomPropertyUses;
                     drNew["ParkingPropertyUses"] = _parkingPropertyUses;
+                    drNew["ChargeDate"] = dr["ChargeDate"];
+                    drNew["BillsSign"] = _billsSign;
+                    drNew["UserName"] = _userName;
+                    if (dtbTemp.Columns.Contains("增值税率"))
+                    {
+                        drNew["增值税率"] = dr["增值税率"];
+                    }
+                    if (dtbTemp.Columns.Contains("ParkingPropertyRights"))
+                    {
+                        drNew["ParkingPropertyRights"] = dr["ParkingPropertyRights"];
+                    }
 
                     
                     dtbTemp.Rows.Add(drNew);
