@@ -723,7 +723,7 @@ namespace Libraries
         /// </summary>
         private String GetDueRefundSQL(String strSQL)
         {
-            strSQL = "  and CommID = " + Bp.LoginCommID + "  ";
+            strSQL = "  and CommID = " + Bp.LoginCommID + " and UserCode = '" + SqlText(strUserCode) + "' ";
             if (strBuildSNums != "")
             {
                 strSQL += " And BuildSNum in (" + SqlList(strBuildSNums) + ") ";
