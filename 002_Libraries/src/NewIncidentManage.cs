@@ -229,7 +229,7 @@ namespace Libraries
                 }
                 else
                 {
-                    var res = new { result = 0, content = strRes };
+                    var res = new { result = -1, content = strRes };
                     return JsonConvert.SerializeObject(res);
                 }
             }
