@@ -87,17 +87,17 @@ namespace Libraries
                     }
                     if ((Data.Columns.Contains("hidKnowID")) && Dr["hidKnowID"].ToString().Trim().Length > 0)
                     {
-                        sqlWidget = " And KnowID =" +  AppGlobal.StrToLong(Dr["hidKnowID"].ToString().Trim()).ToString();
+                        sqlWidget += " And KnowID =" +  AppGlobal.StrToLong(Dr["hidKnowID"].ToString().Trim()).ToString();
                     }
                     if ((Data.Columns.Contains("hidKnowCode")) && Dr["hidKnowCode"].ToString().Trim().Length > 0)
                     {
-                        sqlWidget = " And KnowCode ='" + AppGlobal.ChkStr(Dr["hidKnowCode"].ToString().Trim()) + "'";
+                        sqlWidget += " And KnowCode ='" + AppGlobal.ChkStr(Dr["hidKnowCode"].ToString().Trim()) + "'";
                     }
                    
                     
                     if (!Data.Columns.Contains("page"))
                     {
-                        DS = GetList(out ErrNo, out x, sb.ToString(), 1, 5
+                        DS = GetList(out ErrNo, out x, sqlWidget, 1, 5
                             , "KnowDate", 1, "view_Sys_Knowledge_Filter", "KnowID");
                     }
                     else
