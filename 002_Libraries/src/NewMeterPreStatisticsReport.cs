@@ -49,14 +49,10 @@ namespace Libraries
             int recordCount;
             int pageCount;
             DataRow r = Data.Rows[0];
-            string WhereSql = " AND UserCode='" + LBp.LoginUserCode.ToString() + "'";
-            if (r["CostNames"].ToString() != "")
-            {
-                WhereSql = WhereSql + " AND CHARINDEX([费用小项],'" + DataSecurity.FilteSQLStr(r["CostNames"].ToString()) + "')>0";
-            }
+            string WhereSql = " AND CommID = " + LBp.LoginCommID + " AND UserCode='" + LBp.LoginUserCode.ToString() + "'";
 
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(LBp.LoginSQLConnStr, out recordCount, out pageCount, WhereSql.ToString(), 1, 9999, "CostSNum", 0, "VIEW_Tb_StatisReport_RefundReport_Filter", "Id");
+            ds = BaseGetData.GetList(LBp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, WhereSql.ToString(), 1, 9999, "StatID", 0, "view_HSPR_CustomerMeterStatistics_Filter", "StatID");
             return ds.Tables[0];
         }
 

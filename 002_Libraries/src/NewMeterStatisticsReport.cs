@@ -50,14 +50,9 @@ namespace Libraries
             int TotalSize, PageCount;
             DataRow row = Data.Rows[0];
 
-            string SqlStr = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
+            string SqlStr = " AND CommID = " + Bp.LoginCommID + " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
 
-            if (row["CostNames"].ToString() != "")
-            {
-                SqlStr += " AND CHARINDEX([费用小项],'" + DataSecurity.FilteSQLStr(row["CostNames"].ToString()) + "')>0";
-            }
-
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalSize, out PageCount, SqlStr.ToString(), 1, 9999, "CostSNum", 0, "VIEW_Tb_StatisReport_RefundReport_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageCount, SqlStr.ToString(), 1, 9999, "StatID", 0, "view_HSPR_CustomerMeterStatistics_Filter", "StatID");
             return ds.Tables[0];
         }
 
