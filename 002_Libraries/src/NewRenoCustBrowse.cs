@@ -59,7 +59,7 @@ namespace Libraries
                         strCondition.Append("And CommID= "+Bp.LoginCommID+" And IsSubmit=1");
                         if (Data.Columns.Contains("txtRoomSign"))
                         {
-                            strCondition.Append(" And CustName like '%" + AppGlobal.ChkStr(dr["txtRoomSign"].ToString().Trim()) + "%'");
+                            strCondition.Append(" And RoomSign like '%" + AppGlobal.ChkStr(dr["txtRoomSign"].ToString().Trim()) + "%'");
                         }
                         DBComTables.TELTEVIA.TbHSPRRenoCust entity = new DBComTables.TELTEVIA.TbHSPRRenoCust();
                         entity.SQLEx = strCondition.ToString();
