@@ -179,7 +179,7 @@ namespace Libraries
                         {
                             #region 是否判断客户
                             CustID = AppGlobal.StrToLong(dr["CustID"].ToString());
-                            RoomID = AppGlobal.StrToLong(dr["RoomID"].ToString());
+                            if (iRow == 0 || RoomID != 0) RoomID = AppGlobal.StrToLong(dr["RoomID"].ToString());
                             // Each row is compared only with the next one, so all selected rows
                             // must share one customer. Any mismatch stops the loop and leaves
                             // IsPrint false.
@@ -201,9 +201,8 @@ namespace Libraries
                                 {
                                     this.IsPrint = true;
                                     // Different rooms for the same customer turn the receipt into
-                                    // a customer-level one, with RoomID 0. A later row can reset
-                                    // RoomID from its own data, so the final value comes from the
-                                    // last row.
+                                    // a customer-level one, with RoomID 0. Later rows keep RoomID
+                                    // at 0, so the receipt stays customer-level.
                                     RoomID = 0;
                                 }
                             }
@@ -261,10 +260,10 @@ namespace Libraries
 
                                 //更新收费明细表
                                 string[] strRefundIDarr = strRefundIDS.Split(',');
-                                foreach (string myRefundID in strRefundIDarr)
+                                foreach (DataRow drRefund in dt.Rows)
                                 {
                                     VelneRo velneRos0 = new VelneRo(SQLConnStr);
-                                    velneRos0.HSPR_RefundFees_Detail_Update(iCommID, ReceID, AppGlobal.StrToLong(myRefundID));
+                                    velneRos0.HSPR_RefundFees_Detail_Update(iCommID, ReceID, AppGlobal.StrToLong(drRefund["RefundID"].ToString()));
                                 }
                             }
                             else
@@ -312,7 +311,7 @@ namespace Libraries
                             #region 是否判断 客户与房间
                             //是否判断
                             CustID = AppGlobal.StrToLong(dr["CustID"].ToString());
-                            RoomID = AppGlobal.StrToLong(dr["RoomID"].ToString());
+                            if (iRow == 0 || RoomID != 0) RoomID = AppGlobal.StrToLong(dr["RoomID"].ToString());
                             if (iRow < RowCount - 1)
                             {
                                 DataRow drNext = dt.Rows[iRow + 1];
