@@ -251,7 +251,7 @@ namespace Libraries
             }
             if (dataRow["LossAssets"].ToString() != "")
             {
-                strWhere = strWhere + " AND ( Title LossAssets '%" + AppGlobal.ChkStr(dataRow["LossAssets"].ToString()) + "%')";
+                strWhere = strWhere + " AND ( LossAssets LIKE '%" + AppGlobal.ChkStr(dataRow["LossAssets"].ToString()) + "%')";
             }
 
             if (dataRow["LossDepart"].ToString() != "")
@@ -502,7 +502,7 @@ namespace Libraries
             }
             if (dataRow["WhatThing"].ToString() != "")
             {
-                strWhere = strWhere + " AND ( Title WhatThing '%" + AppGlobal.ChkStr(dataRow["Title"].ToString()) + "%')";
+                strWhere = strWhere + " AND ( WhatThing LIKE '%" + AppGlobal.ChkStr(dataRow["WhatThing"].ToString()) + "%')";
             }
 
             if (dataRow["UseDepart"].ToString() != "")
