@@ -39,12 +39,14 @@ namespace Libraries
             else
             {
                 new TWManagement(strDefCon).OrderUpdate(ref model);
+                return "true";
             }
 
             //保存预交账单
             TbHSPRFees entity = new TbHSPRFees();
             entity.CommID = AppGlobal.StrToInt(Row["OrderCommID"].ToString());
             entity.RoomID = AppGlobal.StrToLong(Row["RoomID"].ToString());
+            entity.OrderCode = model.OrderCode;
             entity.FeesDueDate = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             entity.FeesStateDate = Row["StartDate"].ToString();
             entity.FeesEndDate = Row["EndDate"].ToString();
