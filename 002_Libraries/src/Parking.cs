@@ -107,7 +107,7 @@ namespace Libraries
 			
 			if (Data.Columns.Contains("IsSale"))
 			{
-				fIsSale = Data.Rows[0]["ReserveSale"].ToString();
+				fIsSale = Data.Rows[0]["IsSale"].ToString();
 				if (fIsSale != "")
 				{
 					fIsSale = AppGlobal.StrToInt(fIsSale).ToString();
