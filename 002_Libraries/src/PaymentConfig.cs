@@ -63,6 +63,10 @@ namespace Libraries
             {
                 strCommID = rows["CommID"].ToString();
             }
+            if (Data.Columns.Contains("channel"))
+            {
+                strchannel = rows["channel"].ToString();
+            }
             // The channel settings are stored as one JSON string in Config, not in separate
             // columns.
             System.Web.Script.Serialization.JavaScriptSerializer jss = new JavaScriptSerializer();
@@ -72,17 +76,21 @@ namespace Libraries
             alc.custid = strcustid;
             alc.appkey = strappkey;
             alc.subbranch = strsubbranch;
-            // strchannel is never read from Data, so the stored channel is always an empty string.
+            // strchannel is read from Data, or stays an empty string when the column is missing.
             alc.channel = strchannel;
             string Conf = jss.Serialize(alc);
 
             TbPaymentConfig dbmodel = new TbPaymentConfig();
 
             dbmodel.Config = Conf;
-            // The CommID value from the request decides which community an add or update writes
+            // The logged-in community decides which community an add or update writes
             // to.
-            dbmodel.CommID = AppGlobal.StrToInt(strCommID);
+            dbmodel.CommID = AppGlobal.StrToInt(Bp.LoginCommID.ToString());
             dbmodel.Id = int_Id;
+            if ((OpType == "add" || OpType == "update") && int_Id != 0 && !OwnsRow(int_Id, dbmodel.CommID))
+            {
+                return "false";
+            }
             switch (OpType)
             {
                 case "add":
@@ -127,6 +135,14 @@ namespace Libraries
             }
             // An unrecognised OpType returns an empty string and changes nothing.
             return strJson;
+        }
+
+        private bool OwnsRow(int id, int commId)
+        {
+            TbPaymentConfig q = new TbPaymentConfig();
+            q.SQLEx = "  and CommID = " + commId + " and Id = " + id + " ";
+            DataTable dt = new VelneRo(Bp.SQLContionStringPay).HSPR_PaymentConfig_Base_Filter(ref q);
+            return dt != null && dt.Rows.Count > 0;
         }
     }
 }
