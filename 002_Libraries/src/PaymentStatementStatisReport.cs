@@ -217,7 +217,7 @@ namespace Libraries
                     {
                         foreach (DataRow dr in DS.Tables[0].Rows)
                         {
-                            if (CommIDs.Contains(dr["CommID"].ToString()))
+                            if (CommIDs.Split(',').Select(s => s.Trim()).Contains(dr["CommID"].ToString()))
                             {
                                 NewCommIds += dr["CommID"].ToString() + ",";
                             }
