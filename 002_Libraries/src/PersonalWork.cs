@@ -50,6 +50,12 @@ namespace Libraries
                     break;
                 case "DelWorkLeaveBrowse":
                     string strChk = dr["Id"].ToString();
+                    this.GetList(out PageCount, out Counts, " AND infoID=" + AppGlobal.StrToInt(AppGlobal.ChkStr(strChk)) + " AND UserCode='" + Bp.LoginUserCode.ToString() + "'", 1, 1, "infoID", 0, "view_OAPublicWork_PeopleOutWork_Filter", "infoID");
+                    if (Counts <= 0)
+                    {
+                        strResult = "false";
+                        break;
+                    }
                     new TWOAWorkFlow(Bp.LoginSQLConnStr).OAPublicWork_PeopleOutWork_Delete(AppGlobal.StrToInt(AppGlobal.ChkStr(strChk)));
                     strResult = "true";
                     break;
@@ -102,6 +108,12 @@ namespace Libraries
                     strResult = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "DelWorkPlan":
+                    this.GetList(out PageCount, out Counts, " AND InfoId=" + AppGlobal.StrToInt(AppGlobal.ChkStr(dr["Id"].ToString())) + " AND WorkPlanUser='" + Bp.LoginUserCode.ToString() + "'", 1, 1, "WorkPlanMonth", 0, "View_WorkPlan_WorkPlanList_Filter", "InfoId");
+                    if (Counts <= 0)
+                    {
+                        strResult = "false";
+                        break;
+                    }
                     new TWOAWorkFlow(Bp.LoginSQLConnStr).WorkPlan_WorkPlanList_Delete(AppGlobal.StrToInt(AppGlobal.ChkStr(dr["Id"].ToString())));
                     strResult = "true";
                     break;
