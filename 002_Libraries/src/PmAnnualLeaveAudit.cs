@@ -103,7 +103,7 @@ namespace Libraries
         {
             int PageCount, Counts;
             string Str = "";
-            DataTable Dtable = GetList(out PageCount, out Counts, " 1=2 ", 1, 30, "PersonId", 1, "VIEW_TB_PM_ANNUALLEAVE_FILTER", "PersonId,AnnualLeaveId", "PersonId").Tables[0];
+            DataTable Dtable = GetList(out PageCount, out Counts, " AND 1=2 ", 1, 30, "PersonId", 1, "VIEW_TB_PM_ANNUALLEAVE_FILTER", "PersonId,AnnualLeaveId", "PersonId").Tables[0];
             if (Dtable != null)
             {
                 for (int Dtable_i = 0; Dtable_i < Dtable.Rows.Count; Dtable_i++)
@@ -134,6 +134,7 @@ namespace Libraries
             {
                 for (int Dtable_i =0;Dtable_i<Dtable.Rows.Count;Dtable_i++)
                 {
+                    M_Model = new ELBELIA.Model.Pm.Tb_Pm_AnnualLeave();
                     M_Model.Id = Dtable.Rows[Dtable_i]["Id"].ToString();
                     M_Model.PersonId = Dtable.Rows[Dtable_i]["PersonId"].ToString();
                     if (Dtable.Rows[Dtable_i]["EntryDate"].ToString() != "") 
