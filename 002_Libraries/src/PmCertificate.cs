@@ -68,6 +68,10 @@ namespace Libraries
             {
                 return "false";
             }
+            if (BaseFun.CheckIsCanOperate(Bp.LoginRoles.ToString(), "1001") == "false")
+            {
+                return "false";
+            }
             B_Bll.Delete(Id);
             return "true";
         }

@@ -74,6 +74,10 @@ namespace Libraries
             {
                 return "false";
             }
+            if (BaseFun.CheckIsCanOperate(new BasePage().LoginRoles.ToString(), "1001") == "false")
+            {
+                return "false";
+            }
             B_Bll.Delete(Id);
             return "true";
         }
