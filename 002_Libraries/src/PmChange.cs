@@ -133,9 +133,11 @@ namespace Libraries
                     case "离职审批":
                         M_Change_1824.ChangeMemo = "预计离职时间：" + AppGlobal.StrToStr(M_Change_1824.DimissionDate.ToString()) + "," + "办理离职时间：" + M_Change_1824.WorkDimissionDate.ToString();
                         M_Change_1824.PersonState = "已离职";
-                        // Every resignation writes a new blacklist entry, whether IsRemove is 0 or
-                        // 1. IsRemove must be present in the row and convertible to an int.
-                        M_Blacklist.BlacklistId = System.Guid.NewGuid().ToString();
+                        // Every resignation writes one blacklist entry, whether IsRemove is 0 or
+                        // 1, and later saves of the same request update it. IsRemove must be
+                        // present in the row and convertible to an int.
+                        string blackId1824 = FindBlacklistId(Row["BussId"].ToString(), Row["Pid"].ToString());
+                        M_Blacklist.BlacklistId = blackId1824 ?? System.Guid.NewGuid().ToString();
                         M_Blacklist.BlacklistTime = DateTime.Now;
                         if ((Row.Table.Columns.Contains("Cause")) && (!string.IsNullOrEmpty(Row["Cause"].ToString())))
                         {
@@ -144,7 +146,10 @@ namespace Libraries
                         M_Blacklist.IsRemove = Convert.ToInt32(Row["IsRemove"]);
                         M_Blacklist.AddName = Bp.LoginUserName;
                         M_Blacklist.PersonId = Row["Pid"].ToString();
-                        B_Blacklist.Add(M_Blacklist);
+                        if (blackId1824 != null)
+                            B_Blacklist.Update(M_Blacklist);
+                        else
+                            B_Blacklist.Add(M_Blacklist);
                         //更新人员扩展
                         if (Convert.ToInt32(Row["IsRemove"]) == 1)
                         {
@@ -336,7 +341,8 @@ namespace Libraries
                     case "离职审批":
                         M_Change.ChangeMemo = "预计离职时间：" + AppGlobal.StrToStr(M_Change.DimissionDate.ToString()) + "," + "办理离职时间：" + M_Change.WorkDimissionDate.ToString();
                         M_Change.PersonState = "已离职";
-                        M_Blacklist.BlacklistId = System.Guid.NewGuid().ToString();
+                        string blackId = FindBlacklistId(Row["BussId"].ToString(), Row["Pid"].ToString());
+                        M_Blacklist.BlacklistId = blackId ?? System.Guid.NewGuid().ToString();
                         M_Blacklist.BlacklistTime = DateTime.Now;
                         if ((Row.Table.Columns.Contains("Cause")) && (!string.IsNullOrEmpty(Row["Cause"].ToString())))
                         {
@@ -345,7 +351,10 @@ namespace Libraries
                         M_Blacklist.IsRemove = Convert.ToInt32(Row["IsRemove"]);
                         M_Blacklist.AddName = Bp.LoginUserName;
                         M_Blacklist.PersonId = Row["Pid"].ToString();
-                        B_Blacklist.Add(M_Blacklist);
+                        if (blackId != null)
+                            B_Blacklist.Update(M_Blacklist);
+                        else
+                            B_Blacklist.Add(M_Blacklist);
                         //更新人员扩展
                         if (Convert.ToInt32(Row["IsRemove"]) == 1)
                         {
@@ -457,6 +466,28 @@ namespace Libraries
                 
             }
             return "true";
+        }
+
+        private string FindBlacklistId(string bussId, string pid)
+        {
+            if (!B_Change.Exists(bussId))
+            {
+                return null;
+            }
+            DataTable dt = B_Blacklist.GetList("PersonId ='" + (pid ?? "").Replace("'", "''") + "'").Tables[0];
+            string id = null;
+            DateTime latest = DateTime.MinValue;
+            foreach (DataRow r in dt.Rows)
+            {
+                DateTime t;
+                DateTime.TryParse(r["BlacklistTime"].ToString(), out t);
+                if (id == null || t > latest)
+                {
+                    id = r["BlacklistId"].ToString();
+                    latest = t;
+                }
+            }
+            return id;
         }
 
         public override string Edit(string Id)
