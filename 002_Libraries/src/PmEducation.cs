@@ -76,6 +76,11 @@ namespace Libraries
             {
                 return "false";
             }
+            BasePage bp = new BasePage();
+            if (BaseFun.CheckIsCanOperate(bp.LoginRoles.ToString(), "1001") == "false")
+            {
+                return "false";
+            }
             B_Bll.Delete(Id);
             return "true";
         }
