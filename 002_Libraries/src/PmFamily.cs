@@ -79,6 +79,10 @@ namespace Libraries
             {
                 return "false";
             }
+            if (BaseFun.CheckIsCanOperate(Global_Var.LoginRoles.ToString(), "1001") == "false")
+            {
+                return "false";
+            }
             B_Bll.Delete(Id);
             return "true";
         }
