@@ -140,12 +140,12 @@ namespace Libraries
         {
 
             StringBuilder strSql = new StringBuilder();
-            // Del matches on PersonID, not IID, and only sets IsDelete, so the row stays in the
+            // Del matches on IID and only sets IsDelete, so the row stays in the
             // table.
             strSql.Append("UPDATE Tb_pm_NonCardDescriptionApplicationOthers SET IsDelete=1  where 1=1 ");
-            strSql.Append(" AND PersonID=@PersonID");
+            strSql.Append(" AND IID=@IID");
             System.Data.IDbConnection myConnection = new SqlConnection(PubConstant.PrivateConnectionString);
-            int  intNum= new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(strSql.ToString(), new SqlParameter("@PersonID", Id ?? ""));
+            int  intNum= new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(strSql.ToString(), new SqlParameter("@IID", Id ?? ""));
             // Returns "true" when at least one row was marked, "false" when none matched.
             if (intNum > 0)
             {
