@@ -85,6 +85,10 @@ namespace Libraries
             {
                 return "false";
             }
+            if (BaseFun.CheckIsCanOperate(Bp.LoginRoles.ToString(), "1001") == "false")
+            {
+                return "false";
+            }
             this.B_Bll.Delete(Id);
             return "true";
         }
