@@ -157,6 +157,8 @@ namespace Libraries
             //新增需求详情
             if (Row["PersonDemandViceTab"].ToString() != "")
             {
+                // The positions saved before are replaced by the ones sent.
+                new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql("DELETE FROM [Tb_Pm_PersonDemandVice] WHERE DemandID=@DemandID", new SqlParameter("@DemandID", M_Model.DemandID));
                 // Positions are separated by "|" and fields within a position by "~". Each
                 // position needs at least 14 fields in the order below, or indexing throws.
                 string[] PersonVice = Row["PersonDemandViceTab"].ToString().Split('|');
