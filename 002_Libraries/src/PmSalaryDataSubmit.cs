@@ -182,8 +182,9 @@ namespace Libraries
                 {
                     for (int i = 0; i < deparr.Length; i++)
                     {
-                        strCondition = strCondition + " AND DepCodeList = '" + AppGlobal.ChkStr(deparr[i].ToString()) + "'";
+                        strCondition = strCondition + (i == 0 ? " AND (" : " OR ") + "DepCodeList = '" + AppGlobal.ChkStr(deparr[i].ToString()) + "'";
                     }
+                    strCondition += ")";
                 }
             }
 
