@@ -70,7 +70,7 @@ namespace Libraries
             Tb_Pm_PersonList personMdel = new Tb_Pm_PersonList();
             Bll_Tb_Pm_PersonList personBLL = new Bll_Tb_Pm_PersonList();
             // The record is loaded first only to reach its Pid; the person's lock state decides
-            // whether the delete may run.
+            // whether the delete may run, together with the role check below.
             personMdel = personBLL.GetModel(M_Model.Pid.ToString());
             if (personMdel.IsLock == "已锁定")
             {
@@ -78,6 +78,10 @@ namespace Libraries
             }
             else
             {
+                if (BaseFun.CheckIsCanOperate(new BasePage().LoginRoles.ToString(), "1001") == "false")
+                {
+                    return "false";
+                }
                 B_Bll.Delete(Id);
                 return "true";
             }
