@@ -39,6 +39,7 @@ namespace Libraries
                 sbsql.AppendFormat(" ,Memo='{0}'", memo.Replace("'", "''"));
                 sbsql.AppendFormat(" ,AuditingState='审核中'");
                 sbsql.AppendFormat(" WHERE IID='{0}'", Row["BussId"].ToString().Replace("'", "''"));
+                new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(sbsql.ToString());
                 // DepCodePersonIDList is comma-separated; empty entries, as from a trailing comma,
                 // are skipped. Duplicates are inserted twice.
                 string[] arrPerson = Row["DepCodePersonIDList"].ToString().Split(',');
