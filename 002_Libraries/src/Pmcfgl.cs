@@ -94,7 +94,7 @@ namespace Libraries
                         string s = "";
                         foreach (var pids in Pid)
                         {
-                            if (!(s.Contains(pids)))
+                            if (!((s + "'").Contains("'" + pids + "'")))
                             {
                                 model.Id = System.Guid.NewGuid().ToString();
                                 model.Pid = pids;
