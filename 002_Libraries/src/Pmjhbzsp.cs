@@ -65,7 +65,7 @@ namespace Libraries
                     wherein.Append("," + "'" + SqlText(item) + "'");
                     // Each value tuple starts with a comma. The leading comma is removed before
                     // the insert runs.
-                    wheresql += string.Format(" ,(newid(),'{0}','{1}','{2}','{3}','{4}','{5}','{6}',0)"
+                    wheresql += string.Format(",(newid(),'{0}','{1}','{2}','{3}','{4}','{5}','{6}',0)"
                         , IID, SqlText(Memo), SqlText(item), SqlText(Row["Title"].ToString()), SqlText(Bp.LoginUserCode), DateTime.Now, "审核中");
                 }
             }
