@@ -203,10 +203,13 @@ namespace Libraries
             var re = conn.ExecuteReader("SELECT * FROM Tb_Pm_LeaveBack where isnull(IsDelete,0)=0 and BussId=@BussId order by Id", new { BussId = Id });
             dt = re.ToDataSet().Tables[0];
             re.Dispose(); re.Close();
+            if (dt.Rows.Count == 0)
+            {
+                return Result;
+            }
 
             DataTable dtdb = new DataTable();
-            // This reads dt.Rows[0] before any count check, so a business Id with no return rows
-            // throws here rather than returning "".
+            // This reads dt.Rows[0]; a business Id with no return rows has already returned "".
             var red = conn.ExecuteReader("SELECT * FROM Tb_Pm_Leave where LeaveFlowId=@LeaveFlowId order by Id", new { LeaveFlowId = dt.Rows[0]["LeaveFlowId"].ToString() });
             dtdb = red.ToDataSet().Tables[0];
             red.Dispose(); red.Close();
