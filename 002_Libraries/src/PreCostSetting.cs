@@ -59,7 +59,7 @@ namespace Libraries
             }
             catch
             {
-                return "true";
+                return "false";
             }
         }
 
@@ -107,7 +107,7 @@ namespace Libraries
             }
             catch
             {
-                return "true";
+                return "false";
             }
         }
 
