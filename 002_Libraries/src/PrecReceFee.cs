@@ -995,7 +995,7 @@ namespace Libraries
                 if (Data.Columns.Contains("IsProperty") && dr["IsProperty"] != null && dr["IsProperty"].ToString() != ""
                 && dr["IsProperty"].ToString() != "全部")
                 {
-                    if (dr["SelType"].ToString() == "1")
+                    if (dr["IsProperty"].ToString() == "1")
                     {
                         strWhere.Append(" and FeesCount > 0");//FeesCount
                     }
@@ -1105,7 +1105,7 @@ namespace Libraries
             }
 
 
-            strJson = JSONHelper.DataTableToEasyUiJson(dt.Rows.Count, dt);
+            strJson = JSONHelper.DataTableToEasyUiJson(recordCount, dt);
             return strJson;
         }
 
