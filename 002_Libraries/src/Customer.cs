@@ -456,8 +456,8 @@ namespace Libraries
                     }
                     if (Data.Columns.Contains("OldCustName") && dr["OldCustName"] != null && dr["OldCustName"].ToString() != "")
                     {
-                        strwhere.Append(" and CustID in (select CustID from Tb_HSPR_CustomerChangeName where CommID = "
-                            + commid.ToString() + " and  CustName like '%" + AppGlobal.ChkStr(dr["OldCustName"].ToString()) + "%') ");
+                        strwhere.Append(" and CustID in (select CustID from Tb_HSPR_CustomerChangeName where "
+                            + (commid != 0 ? "CommID = " + commid.ToString() + " and " : "") + " CustName like '%" + AppGlobal.ChkStr(dr["OldCustName"].ToString()) + "%') ");
                     }
                     if (Data.Columns.Contains("RoomSign") && dr["RoomSign"] != null && dr["RoomSign"].ToString() != "")
                     {

@@ -38,7 +38,7 @@ namespace Libraries
                     {
                         sb.Append(" and CommID = " + Convert.ToInt64(row["CommID"].ToString()) + " ");
                         // The old-name subquery below reuses this value. When no CommID was given
-                        // it stays 0, so the subquery then searches only CommID 0 rename rows.
+                        // it stays 0, so the subquery then searches rename rows of every CommID.
                         intCommID = AppGlobal.StrToInt(row["CommID"].ToString());
                     }
                     else if (Data.Columns.Contains("SType") && row["SType"] != null && row["SType"].ToString() != "" && row["SType"].ToString() == "1")
@@ -59,7 +59,7 @@ namespace Libraries
                     //增加旧客户名查询
                     if (Data.Columns.Contains("OldCustName") && row["OldCustName"] != null && row["OldCustName"].ToString() != "")
                     {
-                        sb.Append(" and CustID in (select CustID from Tb_HSPR_CustomerChangeName where CommID = " + intCommID + " and  CustName like '%" + AppGlobal.ChkStr(row["OldCustName"].ToString()) + "%') ");
+                        sb.Append(" and CustID in (select CustID from Tb_HSPR_CustomerChangeName where " + (intCommID != 0 ? "CommID = " + intCommID + " and " : "") + " CustName like '%" + AppGlobal.ChkStr(row["OldCustName"].ToString()) + "%') ");
                     }
 
                     if (Data.Columns.Contains("RoomSign") && row["RoomSign"] != null && row["RoomSign"].ToString() != "")
