@@ -86,7 +86,7 @@ namespace Libraries
                 {
                     model.UpdateUserCode = Bp.LoginUserCode;
                     model.UpdateTime = DateTime.Now;
-                    sql = SqlBuilderHelper.GetUpdateSql(model, "", "ID", "IsDelete,AddUserId,AddTime,DelUserCode,DelTime", "");
+                    sql = SqlBuilderHelper.GetUpdateSql(model, "", "ID", "IsDelete,AddUserId,AddUserCode,AddTime,DelUserCode,DelTime", "");
                 }
                 resModel.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql) > 0;
             }
