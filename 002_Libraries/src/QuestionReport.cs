@@ -144,7 +144,7 @@ namespace Libraries
                 p.Add("@UserCode", Bp.LoginUserCode);
                 p.Add("@ReportName", "问卷调查回访统计");
                 p.Add("@ExecuteSQL", sbstr);
-                p.Add("@DbName", "HM_wygl_new_1953");
+                p.Add("@DbName", Conn.Database);
                 Conn.Execute("Proc_Job_Begin", p, null, 720, System.Data.CommandType.StoredProcedure);
             }
             
