@@ -391,7 +391,7 @@ namespace Libraries
                     }
                     catch (Exception ex)
                     {
-                        transaction.Rollback();
+                        if (transaction.Connection != null) transaction.Rollback();
                         return DResult.Error("提交失败", ex);
                     }
                 }
