@@ -51,9 +51,10 @@ namespace Libraries
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
             // 获取项目SQL连接
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0) { CommID = 601413; }
-            ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID); 
+            if (CommID != 0)
+            {
+                ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID); 
+            }
 
             string tmp_IID = "";
             if (Data.Columns.Contains("IID")) { tmp_IID = row["IID"].ToString(); }
@@ -73,7 +74,7 @@ namespace Libraries
                 { 
                     try
                     {
-                        string OrganCode = Bp.LoginOrganCode;
+                        string OrganCode = Bp.LoginOrganCorp;
                         string HouseTypeCode = "";
                         if (Data.Columns.Contains("HouseTypeCode")) { HouseTypeCode = row["HouseTypeCode"].ToString(); }
                         string HouseTypeName = "";
@@ -153,9 +154,10 @@ namespace Libraries
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
             // 获取项目SQL连接
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0) { CommID = 601413; }
-            ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            if (CommID != 0)
+            {
+                ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            }
 
             string tmp_IID = "";
             if (Data.Columns.Contains("IID")) { tmp_IID = row["IID"].ToString(); }
@@ -175,7 +177,7 @@ namespace Libraries
                     {
                         try
                         {
-                            string OrganCode = Bp.LoginOrganCode;
+                            string OrganCode = Bp.LoginOrganCorp;
                             string SupplierCode = "";
                             if (Data.Columns.Contains("SupplierCode")) { SupplierCode = row["SupplierCode"].ToString(); }
                             string SupplierName = "";
@@ -256,9 +258,10 @@ namespace Libraries
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
             // 获取项目SQL连接
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0) { CommID = 601413; }
-            ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            if (CommID != 0)
+            {
+                ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            }
 
             string tmp_IID = "";
             if (Data.Columns.Contains("IID")) { tmp_IID = row["IID"].ToString(); }
@@ -278,7 +281,7 @@ namespace Libraries
                     {
                         try
                         {
-                            string OrganCode = Bp.LoginOrganCode;
+                            string OrganCode = Bp.LoginOrganCorp;
                             string RealtyProjectCode = "";
                             if (Data.Columns.Contains("RealtyProjectCode")) { RealtyProjectCode = row["RealtyProjectCode"].ToString(); }
                             string RealtyProjectName = "";
@@ -357,9 +360,10 @@ namespace Libraries
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
             // 获取项目SQL连接
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0) { CommID = 601413; }
-            ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            if (CommID != 0)
+            {
+                ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            }
 
             string tmp_IID = "";
             if (Data.Columns.Contains("IID")) { tmp_IID = row["IID"].ToString(); }
@@ -379,7 +383,7 @@ namespace Libraries
                     {
                         try
                         {
-                            string OrganCode = Bp.LoginOrganCode;
+                            string OrganCode = Bp.LoginOrganCorp;
                             string TaxRateTypeCode = "";
                             if (Data.Columns.Contains("TaxRateTypeCode")) { TaxRateTypeCode = row["TaxRateTypeCode"].ToString(); }
                             string TaxRateTypeName = "";
@@ -458,9 +462,10 @@ namespace Libraries
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
             // 获取项目SQL连接
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0) { CommID = 601413; }
-            ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            if (CommID != 0)
+            {
+                ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
+            }
 
             string tmp_IID = "";
             if (Data.Columns.Contains("IID")) { tmp_IID = row["IID"].ToString(); }
@@ -480,7 +485,7 @@ namespace Libraries
                     {
                         try
                         {
-                            string OrganCode = Bp.LoginOrganCode;
+                            string OrganCode = Bp.LoginOrganCorp;
                             string TaxCode = "";
                             if (Data.Columns.Contains("TaxCode")) { TaxCode = row["TaxCode"].ToString(); }
                             string TaxName = "";
