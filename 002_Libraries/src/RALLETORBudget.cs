@@ -77,7 +77,7 @@ namespace Libraries
                         try
                         {
                             //获取要保存的数据
-                            string OrganCode = Bp.LoginOrganCode;
+                            string OrganCode = Bp.LoginOrganCorp;
                             string BudgetCode = "";
                             if (Data.Columns.Contains("BudgetCode")) { BudgetCode = dr["BudgetCode"].ToString(); }
                             string BudgetName = "";
@@ -120,7 +120,7 @@ namespace Libraries
             {
                 ConditionStr = ConditionStr + " and CommID = 0 and isnull(OrganCode,'') = '" + OrganCode + "' ";
             }
-            if (BudgetName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And BudgetName like '%" + AppGlobal.ToWildcard(BudgetName.ToString().Trim()) + "%'"; }
+            if (BudgetName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And BudgetName like '%" + AppGlobal.ToWildcard(BudgetName.ToString().Trim()).Replace("'", "''") + "%'"; }
            
             int total;
             int page;
