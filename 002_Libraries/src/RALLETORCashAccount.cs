@@ -33,12 +33,10 @@ namespace Libraries
                 CommID = AppGlobal.StrToInt(Bp.LoginCommID);
             }
             ContionString = Bp.ContionString_Burst_Charge_Main;
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-            ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             string IID = "";
             if (Data.Columns.Contains("IID"))
             {
