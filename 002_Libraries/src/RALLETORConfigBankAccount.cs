@@ -44,14 +44,12 @@ namespace Libraries
                 CommID = AppGlobal.StrToInt(Bp.LoginCommID);
             }
             ContionString = Bp.ContionString_Burst_Charge_Main;
-            //我也不知道为什么上面传入的CommID传入有误，所以暂且做当前处理
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            //有小区时使用小区连接串
+            if (CommID > 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(
+                    CommID.ToString(), Bp.LoginCorpID);
             }
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(
-                CommID.ToString(), Bp.LoginCorpID);
             switch (OpType)
             {
                 case "List":
