@@ -44,14 +44,11 @@ namespace Libraries
                 CommID = AppGlobal.StrToInt(Bp.LoginCommID);
             }
             ContionString = Bp.ContionString_Burst_Charge_Main;
-            //我也不知道为什么上面传入的CommID传入有误，所以暂且做当前处理
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(
+                    CommID.ToString(), Bp.LoginCorpID);
             }
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(
-                CommID.ToString(), Bp.LoginCorpID);
             switch (OpType)
             {
                 case "List":
@@ -67,8 +64,21 @@ namespace Libraries
                         long iConfigID = AppGlobal.StrToLong(configID);
                         if (iConfigID > 0)
                         {
-                            new BusinessRule.VelneRo(ContionString).RALLETORVoucher_ConfigChargeMode_Delete(iConfigID);
-                            strMessage = "true|删除成功";
+                            int pageCount;
+                            int recordCount;
+                            DataSet owned = BaseGetData.GetList(ContionString, out pageCount, out recordCount,
+                                                  " and ConfigID = " + iConfigID.ToString() + " and isnull(CommID,0) = " + CommID.ToString() + " and isnull(OrganCode,'') = '" + Bp.LoginOrganCorp + "' ",
+                                                  1, 1, "ConfigID", 0,
+                                                  "view_RALLETORVoucher_ConfigChargeMode_Filter", "ConfigID");
+                            if (owned.Tables.Count == 0 || owned.Tables[0].Rows.Count == 0)
+                            {
+                                strMessage = "false|没有要删除的数据!";
+                            }
+                            else
+                            {
+                                new BusinessRule.VelneRo(ContionString).RALLETORVoucher_ConfigChargeMode_Delete(iConfigID);
+                                strMessage = "true|删除成功";
+                            }
                         }
                         else
                         {
