@@ -59,14 +59,10 @@ namespace Libraries
 
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-
-
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
 
 
@@ -220,22 +216,22 @@ namespace Libraries
 
             if (CustNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And CustName like '%" + AppGlobal.ToWildcard(CustNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And CustName like '%" + AppGlobal.ToWildcard(CustNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (UFCustNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And UFCustName like '%" + AppGlobal.ToWildcard(UFCustNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And UFCustName like '%" + AppGlobal.ToWildcard(UFCustNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (CustTypeNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And CustTypeName like '%" + AppGlobal.ToWildcard(CustTypeNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And CustTypeName like '%" + AppGlobal.ToWildcard(CustTypeNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (UFCorpNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And UFCorpName like '%" + AppGlobal.ToWildcard(UFCorpNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And UFCorpName like '%" + AppGlobal.ToWildcard(UFCorpNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
 
