@@ -79,7 +79,7 @@ namespace Libraries
                         try
                         {
                             //获取要保存的数据
-                            string OrganCode = Bp.LoginOrganCode;
+                            string OrganCode = Bp.LoginOrganCorp;
                             string RegionSNum = "";
                             if (Data.Columns.Contains("RegionSNum")) { RegionSNum = dr["RegionSNum"].ToString(); }
                             string RegionCode = "";
@@ -126,10 +126,10 @@ namespace Libraries
             {
                 ConditionStr = ConditionStr + " and CommID = 0 and isnull(OrganCode,'') = '" + OrganCode + "' ";
             }
-            if (RegionSNum.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionSNum like '%" + AppGlobal.ToWildcard(RegionSNum.ToString().Trim()) + "%'"; }
-            if (RegionSName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionSName like '%" + AppGlobal.ToWildcard(RegionSName.ToString().Trim()) + "%'"; }
-            if (RegionCode.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionCode like '%" + AppGlobal.ToWildcard(RegionCode.ToString().Trim()) + "%'"; }
-            if (RegionName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionName like '%" + AppGlobal.ToWildcard(RegionName.ToString().Trim()) + "%'"; }
+            if (RegionSNum.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionSNum like '%" + AppGlobal.ToWildcard(RegionSNum.ToString().Trim()).Replace("'", "''") + "%'"; }
+            if (RegionSName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionSName like '%" + AppGlobal.ToWildcard(RegionSName.ToString().Trim()).Replace("'", "''") + "%'"; }
+            if (RegionCode.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionCode like '%" + AppGlobal.ToWildcard(RegionCode.ToString().Trim()).Replace("'", "''") + "%'"; }
+            if (RegionName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionName like '%" + AppGlobal.ToWildcard(RegionName.ToString().Trim()).Replace("'", "''") + "%'"; }
            
             int total;
             int page;
