@@ -59,14 +59,10 @@ namespace Libraries
 
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID > 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-
-
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
 
 
@@ -181,12 +177,12 @@ namespace Libraries
 
             if (UFCorpCodeStr.ToString().Trim() != "")
             {
-                Where = Where + " And UFCorpCode like '%" + AppGlobal.ToWildcard(UFCorpCodeStr.ToString().Trim()) + "%'";
+                Where = Where + " And UFCorpCode like '%" + AppGlobal.ToWildcard(UFCorpCodeStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (UFCorpNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And UFCorpName like '%" + AppGlobal.ToWildcard(UFCorpNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And UFCorpName like '%" + AppGlobal.ToWildcard(UFCorpNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
 
