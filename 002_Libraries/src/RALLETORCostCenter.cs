@@ -77,7 +77,7 @@ namespace Libraries
                         try
                         {
                             //获取要保存的数据
-                            string OrganCode = Bp.LoginOrganCode;
+                            string OrganCode = Bp.LoginOrganCorp;
                             string CostCenterCode = "";
                             if (Data.Columns.Contains("CostCenterCode")) { CostCenterCode = dr["CostCenterCode"].ToString(); }
                             string CostCenterName = "";
@@ -120,7 +120,7 @@ namespace Libraries
             {
                 ConditionStr = ConditionStr + " and CommID = 0 and isnull(OrganCode,'') = '" + OrganCode + "' ";
             }
-            if (CostCenterName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And CostCenterName like '%" + AppGlobal.ToWildcard(CostCenterName.ToString().Trim()) + "%'"; }
+            if (CostCenterName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And CostCenterName like '%" + AppGlobal.ToWildcard(CostCenterName.ToString().Trim()).Replace("'", "''") + "%'"; }
            
             int total;
             int page;

@@ -77,7 +77,7 @@ namespace Libraries
                         try
                         {
                             //获取要保存的数据
-                            string OrganCode = Bp.LoginOrganCode;
+                            string OrganCode = Bp.LoginOrganCorp;
                             string RegionCode = "";
                             if (Data.Columns.Contains("RegionCode")) { RegionCode = dr["RegionCode"].ToString(); }
                             string RegionName = "";
@@ -120,7 +120,7 @@ namespace Libraries
             {
                 ConditionStr = ConditionStr + " and CommID = 0 and isnull(OrganCode,'') = '" + OrganCode + "' ";
             }
-            if (RegionName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionName like '%" + AppGlobal.ToWildcard(RegionName.ToString().Trim()) + "%'"; }
+            if (RegionName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And RegionName like '%" + AppGlobal.ToWildcard(RegionName.ToString().Trim()).Replace("'", "''") + "%'"; }
            
             int total;
             int page;

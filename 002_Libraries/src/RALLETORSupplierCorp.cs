@@ -52,7 +52,7 @@ namespace Libraries
                 case "add":
                     try
                     {
-                        string OrganCode = Bp.LoginOrganCode;
+                        string OrganCode = Bp.LoginOrganCorp;
 
                         string SupplierCode = "";
                         if (Data.Columns.Contains("SupplierCode"))
@@ -107,11 +107,11 @@ namespace Libraries
 
             if (SupplierCode.ToString().Trim() != "")
             {
-                strSQL += " And SupplierCode like '%" + AppGlobal.ToWildcard(SupplierCode.ToString().Trim()) + "%'";
+                strSQL += " And SupplierCode like '%" + AppGlobal.ToWildcard(SupplierCode.ToString().Trim()).Replace("'", "''") + "%'";
             }
             if (SupplierName.ToString().Trim() != "")
             {
-                strSQL += " And SupplierName like '%" + AppGlobal.ToWildcard(SupplierName.ToString().Trim()) + "%'";
+                strSQL += " And SupplierName like '%" + AppGlobal.ToWildcard(SupplierName.ToString().Trim()).Replace("'", "''") + "%'";
             }
             int iRecordCount, iPageCount;
             DataSet ds = BaseGetData.GetList(ContionString, out iRecordCount, out iPageCount,

@@ -52,7 +52,7 @@ namespace Libraries
                 case "add":
                     try
                     {
-                        string OrganCode = Bp.LoginOrganCode;
+                        string OrganCode = Bp.LoginOrganCorp;
 
                         string TaxRateTypeCode = "";
                         if (Data.Columns.Contains("TaxRateTypeCode"))
@@ -107,7 +107,7 @@ namespace Libraries
 
             if (where.ToString().Trim() != "")
             {
-                strSQL += " And TaxRateTypeName like '%" + AppGlobal.ToWildcard(where.ToString().Trim()) + "%'";
+                strSQL += " And TaxRateTypeName like '%" + AppGlobal.ToWildcard(where.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             int iRecordCount, iPageCount;
