@@ -59,14 +59,10 @@ namespace Libraries
 
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-
-
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
 
 
@@ -190,12 +186,12 @@ namespace Libraries
 
             if (CurrTypeCodeStr.ToString().Trim() != "")
             {
-                Where = Where + " And CurrTypeCode like '%" + AppGlobal.ToWildcard(CurrTypeCodeStr.ToString().Trim()) + "%'";
+                Where = Where + " And CurrTypeCode like '%" + AppGlobal.ToWildcard(CurrTypeCodeStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (CurrTypeNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And CurrTypeName like '%" + AppGlobal.ToWildcard(CurrTypeNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And CurrTypeName like '%" + AppGlobal.ToWildcard(CurrTypeNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
 
