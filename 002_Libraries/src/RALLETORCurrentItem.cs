@@ -59,14 +59,10 @@ namespace Libraries
 
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-
-
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
 
 
@@ -189,12 +185,12 @@ namespace Libraries
 
             if (CurrentItemCodeStr.ToString().Trim() != "")
             {
-                Where = Where + " And CurrentItemCode like '%" + AppGlobal.ToWildcard(CurrentItemCodeStr.ToString().Trim()) + "%'";
+                Where = Where + " And CurrentItemCode like '%" + AppGlobal.ToWildcard(CurrentItemCodeStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (CurrentItemNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And CurrentItemName like '%" + AppGlobal.ToWildcard(CurrentItemNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And CurrentItemName like '%" + AppGlobal.ToWildcard(CurrentItemNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
 
