@@ -42,12 +42,10 @@ namespace Libraries
                 CommID = AppGlobal.StrToInt(Bp.LoginCommID);//这里需要强制转换
             }
             ContionString = Bp.ContionString_Burst_Charge_Main;
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
             //关键字
             string IIDs = "";//ID编号
