@@ -58,14 +58,10 @@ namespace Libraries
 
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-
-
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
 
 
@@ -188,12 +184,12 @@ namespace Libraries
 
             if (FundPropertyCodeStr.ToString().Trim() != "")
             {
-                Where = Where + " And FundPropertyCode like '%" + AppGlobal.ToWildcard(FundPropertyCodeStr.ToString().Trim()) + "%'";
+                Where = Where + " And FundPropertyCode like '%" + AppGlobal.ToWildcard(FundPropertyCodeStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (FundPropertyNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And FundPropertyName like '%" + AppGlobal.ToWildcard(FundPropertyNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And FundPropertyName like '%" + AppGlobal.ToWildcard(FundPropertyNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
 
