@@ -63,9 +63,9 @@ namespace Libraries
                 case "add":
                     try
                     {
-                        // The organ code for the insert comes from LoginOrganCode, while List
-                        // filters on LoginOrganCorp.
-                        string OrganCode = Bp.LoginOrganCode;
+                        // The organ code for the insert comes from LoginOrganCorp, the same
+                        // value List filters on.
+                        string OrganCode = Bp.LoginOrganCorp;
 
                         string HouseTypeCode = "";
                         if (Data.Columns.Contains("HouseTypeCode")) { HouseTypeCode = Row["HouseTypeCode"].ToString(); }
