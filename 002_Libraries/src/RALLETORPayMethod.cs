@@ -59,14 +59,10 @@ namespace Libraries
 
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-
-
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
 
 
@@ -190,12 +186,12 @@ namespace Libraries
 
             if (PayMethodCodeStr.ToString().Trim() != "")
             {
-                Where = Where + " And PayMethodCode like '%" + AppGlobal.ToWildcard(PayMethodCodeStr.ToString().Trim()) + "%'";
+                Where = Where + " And PayMethodCode like '%" + AppGlobal.ToWildcard(PayMethodCodeStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (PayMethodNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And PayMethodName like '%" + AppGlobal.ToWildcard(PayMethodNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And PayMethodName like '%" + AppGlobal.ToWildcard(PayMethodNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
 
