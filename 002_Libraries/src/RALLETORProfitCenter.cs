@@ -78,7 +78,7 @@ namespace Libraries
                         try
                         {
                             //获取要保存的数据
-                            string OrganCode = Bp.LoginOrganCode;
+                            string OrganCode = Bp.LoginOrganCorp;
                             string ProfitCenterCode = "";
                             if (Data.Columns.Contains("ProfitCenterCode")) { ProfitCenterCode = dr["ProfitCenterCode"].ToString(); }
                             string ProfitCenterName = "";
@@ -123,8 +123,8 @@ namespace Libraries
             {
                 ConditionStr = ConditionStr + " and CommID = 0 and isnull(OrganCode,'') = '" + OrganCode + "' ";
             }
-            if (ProfitCenterCode.ToString().Trim() != "") { ConditionStr = ConditionStr + " And ProfitCenterCode like '%" + AppGlobal.ToWildcard(ProfitCenterCode.ToString().Trim()) + "%'"; }
-            if (ProfitCenterName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And ProfitCenterName like '%" + AppGlobal.ToWildcard(ProfitCenterName.ToString().Trim()) + "%'"; }
+            if (ProfitCenterCode.ToString().Trim() != "") { ConditionStr = ConditionStr + " And ProfitCenterCode like '%" + AppGlobal.ToWildcard(ProfitCenterCode.ToString().Trim()).Replace("'", "''") + "%'"; }
+            if (ProfitCenterName.ToString().Trim() != "") { ConditionStr = ConditionStr + " And ProfitCenterName like '%" + AppGlobal.ToWildcard(ProfitCenterName.ToString().Trim()).Replace("'", "''") + "%'"; }
            
             int total;
             int page;
