@@ -59,14 +59,10 @@ namespace Libraries
 
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-
-
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
 
 
@@ -188,12 +184,12 @@ namespace Libraries
 
             if (PropertyIncomeCodeStr.ToString().Trim() != "")
             {
-                Where = Where + " And PropertyIncomeCode like '%" + AppGlobal.ToWildcard(PropertyIncomeCodeStr.ToString().Trim()) + "%'";
+                Where = Where + " And PropertyIncomeCode like '%" + AppGlobal.ToWildcard(PropertyIncomeCodeStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (PropertyIncomeNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And PropertyIncomeName like '%" + AppGlobal.ToWildcard(PropertyIncomeNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And PropertyIncomeName like '%" + AppGlobal.ToWildcard(PropertyIncomeNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
 
