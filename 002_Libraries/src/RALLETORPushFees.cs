@@ -42,12 +42,10 @@ namespace Libraries
                 CommID = AppGlobal.StrToInt(this.Bp.LoginCommID);
             }
             ContionString = this.Bp.ContionString_Burst_Charge_Main;
-            CommID = AppGlobal.StrToInt(this.Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), this.Bp.LoginCorpID);
             }
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), this.Bp.LoginCorpID);
 
             switch (OpType)
             {
@@ -1242,7 +1240,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and PushSetType = " + AppGlobal.StrToInt(PushSetType).ToString() + " ";
             }
-            if (ResultCode != "")
+            if (ResultCode != "" && IsDel != "1")
             {
                 strWhere = strWhere + " and ResultCode = '" + ResultCode.Replace("'", "''") + "' ";
             }

@@ -39,12 +39,10 @@ namespace Libraries
                 CommID = AppGlobal.StrToInt(Bp.LoginCommID);
             }
             ContionString = Bp.ContionString_Burst_Charge_Main;
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID != 0)
             {
-                CommID = 601413;
+                ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-            ContionString = 核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
             string strVID = "";
             if (Data.Columns.Contains("VID"))
@@ -696,7 +694,7 @@ namespace Libraries
             {
                 SqlExtWhere += " and PushSetType = " + AppGlobal.StrToInt(strPushSetType).ToString() + " ";
             }
-            if (strResultCode != "")
+            if (strResultCode != "" && strIsDel != "1")
             {
                 SqlExtWhere += " and ResultCode = '" + SqlEscape(strResultCode) + "' ";
             }
@@ -803,7 +801,7 @@ namespace Libraries
             System.Data.DataRow dr = Data.Rows[0];
             string strRes = "";
             string strLoginCode = Bp.LoginOrganCorp;
-            int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            int iCommID = CommID;
             string strUserCode = Bp.LoginUserCode;
 
             string strBeginDate = "";
@@ -988,7 +986,7 @@ namespace Libraries
             string str_view = "";
 
             string strOrganCode = Bp.LoginOrganCorp;
-            int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
+            int iCommID = CommID;
 
             if (iCommID > 0)
             {
@@ -1016,7 +1014,7 @@ namespace Libraries
             {
                 SqlExtWhere += " and PushSetType = " + AppGlobal.StrToInt(strPushSetType).ToString() + " ";
             }
-            if (strResultCode != "")
+            if (strResultCode != "" && strIsDel != "1")
             {
                 SqlExtWhere += " and ResultCode = '" + SqlEscape(strResultCode) + "' ";
             }
@@ -1302,15 +1300,15 @@ namespace Libraries
             }
             if (strUFCustName.ToString().Trim() != "")
             {
-                SqlExtWhere += " And UFCustName like '%" + AppGlobal.ToWildcard(strUFCustName.ToString().Trim()) + "%'";
+                SqlExtWhere += " And UFCustName like '%" + AppGlobal.ToWildcard(strUFCustName.ToString().Trim()).Replace("'", "''") + "%'";
             }
             if (strCustTypeName.ToString().Trim() != "")
             {
-                SqlExtWhere += " And CustTypeName like '%" + AppGlobal.ToWildcard(strCustTypeName.ToString().Trim()) + "%'";
+                SqlExtWhere += " And CustTypeName like '%" + AppGlobal.ToWildcard(strCustTypeName.ToString().Trim()).Replace("'", "''") + "%'";
             }
             if (strUFCorpName.ToString().Trim() != "")
             {
-                SqlExtWhere += " And UFCorpName like '%" + AppGlobal.ToWildcard(strUFCorpName.ToString().Trim()) + "%'";
+                SqlExtWhere += " And UFCorpName like '%" + AppGlobal.ToWildcard(strUFCorpName.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             Bp.LoginExcelSQL = SqlExtWhere;
