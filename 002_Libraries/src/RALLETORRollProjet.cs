@@ -59,14 +59,10 @@ namespace Libraries
 
             ContionString = Bp.ContionString_Burst_Charge_Main;
 
-            CommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            if (CommID == 0)
+            if (CommID > 0)
             {
-                CommID = 601413;
+                ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
             }
-
-
-            ContionString = Libraries.核心.Burst.GetCommBurstConnectonStr(CommID.ToString(), Bp.LoginCorpID);
 
 
 
@@ -190,12 +186,12 @@ namespace Libraries
 
             if (RollProjetCodeStr.ToString().Trim() != "")
             {
-                Where = Where + " And RollProjetCode like '%" + AppGlobal.ToWildcard(RollProjetCodeStr.ToString().Trim()) + "%'";
+                Where = Where + " And RollProjetCode like '%" + AppGlobal.ToWildcard(RollProjetCodeStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
             if (RollProjetNameStr.ToString().Trim() != "")
             {
-                Where = Where + " And RollProjetName like '%" + AppGlobal.ToWildcard(RollProjetNameStr.ToString().Trim()) + "%'";
+                Where = Where + " And RollProjetName like '%" + AppGlobal.ToWildcard(RollProjetNameStr.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
 
