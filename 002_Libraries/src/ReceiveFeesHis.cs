@@ -217,7 +217,7 @@ namespace Libraries
             if (tCkIsCombShow == "1")
             {
                 myTable = CombRow(myDS.Tables[0]);
-                return JSONHelper.DataTableToEasyUiJson(myTable.Rows.Count, myTable);
+                return JSONHelper.DataTableToEasyUiJson(TotalCount, myTable);
             }
             else
             {
@@ -417,9 +417,9 @@ namespace Libraries
             string StrStartDate = AppGlobal.StrDateToDate(tFeesStateDate.ToString());
             string StrEndDate = AppGlobal.StrDateToDate(tFeesEndDate.ToString());
 
-            new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_PrecStatements_Delete(CommID);
             if (tIsStatic == "1")
             {
+                new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_PrecStatements_Delete(CommID);
                 //获取客户对账单需要的所有户室
                 string strWhere = " And a.CommID = " + CommID + " ";
                 strWhere += " and b.CustID = " + iCustID.ToString() + " ";
@@ -762,7 +762,7 @@ namespace Libraries
                 //是否已结转
                 if (Data.Columns.Contains("IsProperty") && dr["IsProperty"] != null && dr["IsProperty"].ToString() != "" && dr["IsProperty"].ToString() != "全部")
                 {
-                    if (dr["SelType"].ToString() == "1")
+                    if (dr["IsProperty"].ToString() == "1")
                     {
                         Sql.Append(" and FeesCount > 0");
                     }
