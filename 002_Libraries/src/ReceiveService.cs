@@ -376,6 +376,7 @@ namespace Libraries
                        CorpName,
                        CommName,
                        UserCode,
+                       null,
                        strImage,
                        strInscribeName,
                        iFeesDueDateType,
@@ -386,7 +387,8 @@ namespace Libraries
                        strIsComb,
                        strCompSymbol,
                        deAmount,
-                       RoomState}, this.ALLSetPaymentRepNameOperationCompleted, userState);
+                       RoomState,
+                       null}, this.ALLSetPaymentRepNameOperationCompleted, userState);
        }
        
        private void OnALLSetPaymentRepNameOperationCompleted(object arg) {
