@@ -227,11 +227,11 @@ namespace Libraries
             int pageCount;
             string TableName = "view_HSPR_PreCosts_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out totalCount, out pageCount, tbSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PrecID", 0, TableName, "PrecID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out totalCount, tbSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PrecID", 0, TableName, "PrecID");
 
             DataTable tdata = ds.Tables[0];
             tdata.DefaultView.Sort = "CostSNum asc";
-            return JSONHelper.DataTableToEasyUiJson(tdata.Rows.Count, tdata);
+            return JSONHelper.DataTableToEasyUiJson(totalCount, tdata.DefaultView.ToTable());
 
 
         }
@@ -290,7 +290,7 @@ namespace Libraries
             int pageCount;
             string TableName = "view_HSPR_RefundMultiAudit_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out totalCount, out pageCount, TbSQL.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, TableName, "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out totalCount, TbSQL.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, TableName, "IID");
 
 
             //增加状态字段名（已审核、未审核）
@@ -327,7 +327,7 @@ namespace Libraries
                 }
                     
             }
-            return JSONHelper.DataTableToEasyUiJson(dt.Rows.Count, dt);
+            return JSONHelper.DataTableToEasyUiJson(totalCount, dt);
 
         }
         //判断用户角色是否在可审批的角色中（传参：用户角色如1,2,3  流程角色如 名称1,0|名称2,1|名称3,0）
@@ -752,7 +752,7 @@ namespace Libraries
         private string GetRefundFeesApplyDetailNEW(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            string sCommID = "";
+            string sCommID = Bp.LoginCommID;
             if (Data.Columns.Contains("CommID") && !string.IsNullOrWhiteSpace(dr["CommID"].ToString()))
             {
                 sCommID = dr["CommID"].ToString();
@@ -881,7 +881,7 @@ namespace Libraries
                             {
 
 
-                                long iOffsetIIDByF = 0;
+                                long iOffsetIIDByF = iPrecRecdID;
                                 strSQLEx = " and IID = " + iOffsetIIDByF.ToString() + " and IsDelete = 1";
 
 
