@@ -498,6 +498,7 @@ namespace Libraries
                                       ) > 0
                                       OR  LEN(FeesRoleCodes) = 0
                                       )");
+            strWhere.AppendFormat(" AND ISNULL(IsDelete,0)=0 ");
             #endregion
             string sTableName = "View_Tb_Reno_ChangeFilter";
             DataSet records = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, sTableName, "ID");
@@ -840,6 +841,7 @@ namespace Libraries
                                       ) > 0
                                       OR  LEN(FeesRoleCodes) = 0
                                       )");
+            strWhere.AppendFormat(" AND ISNULL(IsDelete,0)=0 ");
             #endregion
             string sTableName = "View_Tb_Reno_StoppageFilter";
             DataSet records = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, sTableName, "ID");
@@ -1383,6 +1385,7 @@ namespace Libraries
                                       ) > 0
                                       OR  LEN(FeesRoleCodes) = 0
                                       )");
+            strWhere.AppendFormat(" AND ISNULL(IsDelete,0)=0 ");
             #endregion
             string sTableName = "View_Tb_Reno_DelayFilter";
             DataSet records = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out Counts, strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, sTableName, "ID");
@@ -1878,7 +1881,7 @@ namespace Libraries
                     strSql = "update Tb_Reno_Renovation set  AuditState='已审核',EditUserID='" + bp.LoginUserCode + "',EditDate=getdate() where ID='" + SqlEscape(model.ID) + "'";
                     new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(strSql);
                 }
-                strSql = "UPDATE dbo.Tb_Reno_Renovation SET AuditState='审核中',EditUserID='" + bp.LoginUserCode + "',EditDate=getdate() WHERE ID='" + SqlEscape(model.ID) + "'";
+                strSql = "UPDATE dbo.Tb_Reno_Renovation SET AuditState='" + (rowcount > 0 ? "审核中" : "已审核") + "',EditUserID='" + bp.LoginUserCode + "',EditDate=getdate() WHERE ID='" + SqlEscape(model.ID) + "'";
                 resInt = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql);
             }
             catch (Exception ex)
