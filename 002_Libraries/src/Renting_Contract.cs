@@ -74,11 +74,11 @@ namespace Libraries
             string sql = string.Empty;
             try
             {
-                string idList = SqlSafe(dr["idList"]);
-                sql = " UPDATE dbo.Tb_Renting_Contract SET IsDelete=1,DelUserId='" + LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID in ('" + idList + "'); "+
-                      " UPDATE dbo.Tb_Renting_ContractRoom SET IsDelete=1,DelUserId='" + LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID ='" + idList + "'; " +
-                      " UPDATE dbo.Tb_Renting_FileAnnex SET IsDelete=1,DelUserId='" + LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND AttachedID ='" + idList + "'; "+
-                      " UPDATE dbo.Tb_Renting_ContractChange SET IsDelete=1,DelUserId='" + LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID ='" + idList + "';";
+                string idList = string.Join(",", SqlSafe(dr["idList"]).Split(',').Select(s => "'" + s.Trim() + "'"));
+                sql = " UPDATE dbo.Tb_Renting_Contract SET IsDelete=1,DelUserId='" + LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID in (" + idList + "); "+
+                      " UPDATE dbo.Tb_Renting_ContractRoom SET IsDelete=1,DelUserId='" + LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID IN (" + idList + "); " +
+                      " UPDATE dbo.Tb_Renting_FileAnnex SET IsDelete=1,DelUserId='" + LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND AttachedID IN (" + idList + "); "+
+                      " UPDATE dbo.Tb_Renting_ContractChange SET IsDelete=1,DelUserId='" + LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID IN (" + idList + ");";
 
                 exec.result = new ELBELIA.DBUtility.DbHelperSQLP(LoginSQLConnStr).ExecuteSql(sql) > 0;
             }
@@ -155,8 +155,8 @@ namespace Libraries
                                                          AND t.RoomID = '{1}'
                                                          AND ISNULL(c.IsFormalSignUp,'否') = '否'
                                                          AND c.ID <> '{2}'
-                                                         AND (   '{3}' BETWEEN t.RentBeginTime AND t.RentEndTime
-                                                              OR '{4}' BETWEEN t.RentBeginTime AND t.RentEndTime))
+                                                         AND (   '{3}' <= t.RentEndTime
+                                                              AND '{4}' >= t.RentBeginTime))
                                                BEGIN
                                                   SELECT '房屋【{5}】的租赁开始时间、结束时间和已生效的认租协议存在冲突，请确认!' AS ErorrMessage;
                                                   RETURN;
@@ -173,8 +173,8 @@ namespace Libraries
                                                      AND c.ID <> '{0}'
                                                      AND t.CommID =  '{1}'
                                                      AND t.RoomID =  '{2}'
-                                                     AND (   '{3}' BETWEEN t.RentBeginTime AND t.RentEndTime
-                                                          OR '{4}' BETWEEN t.RentBeginTime AND t.RentEndTime))
+                                                     AND (   '{3}' <= t.RentEndTime
+                                                          AND '{4}' >= t.RentBeginTime))
                                            BEGIN
                                               SELECT '房屋【{5}】的租赁开始时间、结束时间和已生效的合同存在冲突，请确认!' AS ErorrMessage;
                                               RETURN;
@@ -190,8 +190,8 @@ namespace Libraries
                                                      AND c.ContractID <> '{0}'
                                                      AND t.CommID = '{1}'
                                                      AND t.RoomID = '{2}'
-                                                     AND (   '{3}' BETWEEN t.RentBeginTime AND t.RentEndTime
-                                                          OR '{4}' BETWEEN t.RentBeginTime AND t.RentEndTime))
+                                                     AND (   '{3}' <= t.RentEndTime
+                                                          AND '{4}' >= t.RentBeginTime))
                                            BEGIN
                                               SELECT '房屋【{5}】的租赁开始时间、结束时间和正在审核的合同变更存在冲突，请确认!' AS ErorrMessage;
                                               RETURN;

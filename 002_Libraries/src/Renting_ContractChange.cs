@@ -428,9 +428,7 @@ namespace Libraries
                 // message ever comes back.
                 foreach (DataRow drRoomRow in dtRoomData.Rows)
                 {
-                    // Two ranges overlap here only if the new start or new end lies inside an
-                    // existing range; a new range that fully encloses an existing one is not
-                    // caught.
+                    // Two ranges overlap when each one starts no later than the other ends.
                     strSqlWhere +=  $@"     IF EXISTS
                                                   (SELECT *
                                                    FROM dbo.Tb_Renting_RentalContractRoom t
@@ -445,8 +443,8 @@ namespace Libraries
                                                          AND ISNULL(c.IsFormalSignUp,'否') = '否'
                                                          AND t.RoomID = '{SqlSafe(drRoomRow["RoomID"])}'
                                                          AND c.ID <> '{SqlSafe(strRentalContractID)}'
-                                                         AND ('{SqlSafe(drRoomRow["RentBeginTime"])}' BETWEEN t.RentBeginTime AND t.RentEndTime
-                                                              OR '{SqlSafe(drRoomRow["RentEndTime"])}' BETWEEN t.RentBeginTime AND t.RentEndTime))
+                                                         AND ('{SqlSafe(drRoomRow["RentBeginTime"])}' <= t.RentEndTime
+                                                              AND '{SqlSafe(drRoomRow["RentEndTime"])}' >= t.RentBeginTime))
                                                BEGIN
                                                   SELECT '房屋【{SqlSafe(drRoomRow["RoomSign"])}】的租赁开始时间、结束时间和已生效的认租协议存在冲突，请确认!' AS ErorrMessage;
                                                   RETURN;
@@ -462,8 +460,8 @@ namespace Libraries
                                                      AND c.ID <> '{SqlSafe(strContractID)}'
                                                      AND t.CommID =  '{SqlSafe(drRoomRow["CommID"])}'
                                                      AND t.RoomID =  '{SqlSafe(drRoomRow["RoomID"])}'
-                                                     AND ('{SqlSafe(drRoomRow["RentBeginTime"])}' BETWEEN t.RentBeginTime AND t.RentEndTime
-                                                          OR '{SqlSafe(drRoomRow["RentEndTime"])}' BETWEEN t.RentBeginTime AND t.RentEndTime))
+                                                     AND ('{SqlSafe(drRoomRow["RentBeginTime"])}' <= t.RentEndTime
+                                                          AND '{SqlSafe(drRoomRow["RentEndTime"])}' >= t.RentBeginTime))
                                            BEGIN
                                               SELECT '房屋【{SqlSafe(drRoomRow["RoomSign"])}】的租赁开始时间、结束时间和已生效的合同存在冲突，请确认!' AS ErorrMessage;
                                               RETURN;
@@ -480,8 +478,8 @@ namespace Libraries
                                                      AND c.ContractID <> '{SqlSafe(strContractID)}'
                                                      AND t.CommID = '{SqlSafe(drRoomRow["CommID"])}'
                                                      AND t.RoomID = '{SqlSafe(drRoomRow["RoomID"])}'
-                                                     AND ('{SqlSafe(drRoomRow["RentBeginTime"])}' BETWEEN t.RentBeginTime AND t.RentEndTime
-                                                          OR '{SqlSafe(drRoomRow["RentEndTime"])}' BETWEEN t.RentBeginTime AND t.RentEndTime))
+                                                     AND ('{SqlSafe(drRoomRow["RentBeginTime"])}' <= t.RentEndTime
+                                                          AND '{SqlSafe(drRoomRow["RentEndTime"])}' >= t.RentBeginTime))
                                            BEGIN
                                               SELECT '房屋【{SqlSafe(drRoomRow["RoomSign"])}】的租赁开始时间、结束时间和正在审核的合同变更存在冲突，请确认!' AS ErorrMessage;
                                               RETURN;

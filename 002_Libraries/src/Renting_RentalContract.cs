@@ -234,8 +234,8 @@ namespace Libraries
                                                          AND t.RoomID = '{1}'
                                                          AND ISNULL(c.IsFormalSignUp,'否') = '否'
                                                          AND c.ID <> '{2}'
-                                                         AND (   '{3}' BETWEEN t.RentBeginTime AND t.RentEndTime
-                                                              OR '{4}' BETWEEN t.RentBeginTime AND t.RentEndTime))
+                                                         AND (   '{3}' <= t.RentEndTime
+                                                              AND '{4}' >= t.RentBeginTime))
                                                BEGIN
                                                   SELECT '房屋【{5}】的租赁开始时间、结束时间和已生效的认租协议存在冲突，请确认!' AS ErorrMessage;
                                                   RETURN;
