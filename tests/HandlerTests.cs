@@ -403,5 +403,207 @@ namespace Tests
                 Assert.Contains("datediff(day,'2024-04-30',ChargeDate) <= 0", call);
             }
         }
+
+        [Fact]
+        public async Task PrepaidDetailListGivesTheTotalOfAllPages()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "RecdID:bigint", "ReceID:int", "CustID:bigint" },
+                    rows = new[] { new object[] { 1, 11, 5501 } }, outputs = new { PageCount = 3, Counts = 3 } });
+                var json = await web.Handler("PrecReceFee", "searchprecostsdetail", new Dictionary<string, string> { ["CustID"] = "5501", ["page"] = "1", ["rows"] = "1" });
+                Assert.StartsWith("{\"total\":3,", json);
+            }
+        }
+
+        [Fact]
+        public async Task PrepaidOffsetListFiltersByPropertyFees()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "IID:nvarchar" }, rows = new object[0], outputs = new { PageCount = 0, Counts = 0 } });
+                var fields = new Dictionary<string, string> { ["IsProperty"] = "1", ["page"] = "1", ["rows"] = "10" };
+                await web.Handler("PrecReceFee", "searchprecostsoffset", fields);
+                Assert.Contains("and FeesCount > 0", web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage")));
+            }
+        }
+
+        [Fact]
+        public async Task OldCustomerNameSearchWithoutAProjectLooksInEveryProject()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "CustID:bigint" }, rows = new object[0], outputs = new { PageCount = 0, Counts = 0 } });
+                var fields = new Dictionary<string, string> { ["OldCustName"] = "王", ["page"] = "1", ["rows"] = "10" };
+                await web.Handler("PressureTest", "searchcustomercontain", fields);
+                await web.Handler("Customer", "searchcustomercontain", fields);
+                var calls = web.SqlLog().Where(l => l.Contains("Proc_System_TurnPage")).ToList();
+                Assert.Equal(2, calls.Count);
+                Assert.All(calls, c => Assert.Matches(@"Tb_HSPR_CustomerChangeName where\s+CustName like '%王%'", c));
+            }
+        }
+
+        [Fact]
+        public async Task KeyReplaceWithATakenCodeLeavesTheOldKeyUntouched()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "SELECT COUNT(1) FROM View_Tb_Key_KeyInfo", columns = new[] { "N:int" }, rows = new[] { new object[] { 1 } } });
+                var answer = await web.Handler("Key_KeyInfo", "SaveReplace", new Dictionary<string, string>
+                {
+                    ["ID"] = "k1", ["CommID"] = "1001001", ["KeyCode"] = "A-02", ["DataType"] = "客户钥匙", ["OpType"] = "Edit", ["RegisterUserName"] = "张三",
+                });
+
+                Assert.Contains("钥匙编号重复", answer);
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("已损坏"));
+            }
+        }
+
+        [Fact]
+        public async Task QuestionnaireStatisticsJobRunsInTheSignedInCompanysDatabase()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                await web.Handler("QuestionReportNew", "StartTask", new Dictionary<string, string> { ["CommIDs"] = "1001001", ["QPStarTime"] = "2024-01-01", ["QPEndTime"] = "2024-06-30" });
+                var job = web.SqlLog().Single(l => l.Contains("Proc_Job_Begin"));
+                Assert.Contains("Proc_QuestionnaireInvestigate_Static_NEW", job);
+                Assert.Contains("@DbName='HM'", job);
+            }
+        }
+
+        [Fact]
+        public async Task RenovationSentForAuditWithoutAuditRolesIsApproved()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(new { match = "FROM Tb_Reno_AttachedFile", columns = new[] { "n:int" }, rows = new[] { new object[] { 1 } } },
+                    new { match = "from Tb_Reno_AuditingSet", columns = new[] { "n:int" }, rows = new[] { new object[] { 0 } } },
+                    new { match = "Tb_Reno_Renovation", rowcount = 1 });
+                await web.Handler("Renovation", "SaveRenovationAuditing", new Dictionary<string, string> { ["OpType"] = "edit", ["ID"] = "rn-1", ["RoomID"] = "6601", ["QRCode"] = "qr-1.bmp", ["ApplicationPath"] = "" });
+                var state = web.SqlLog().Last(l => l.Contains("Tb_Reno_Renovation") && l.Contains("AuditState="));
+                Assert.Contains("AuditState='已审核'", state);
+                Assert.Contains("WHERE ID='rn-1'", state);
+            }
+        }
+
+        [Fact]
+        public async Task ParkingSearchBySaleStateFiltersTheReservedForSaleFlag()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                await web.Handler("Parking", "search", new Dictionary<string, string> { ["IsSale"] = "1", ["page"] = "1", ["rows"] = "10" });
+                var call = web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("view_HSPR_Parking_Filter", call);
+                Assert.Contains("ISNULL(ReserveSale,0)=1", call);
+            }
+        }
+
+        [Fact]
+        public async Task WarehouseMaterialSaveKeepsAHashInTheStoragePlace()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                Assert.Equal("true", await web.Handler("MtWarehouseManager", "WarehouseManagerSave", new Dictionary<string, string>
+                {
+                    ["strJson"] = "{\"rows\":[{\"MaterialId\":\"m-7\",\"DepositPlace\":\"A区#3架\",\"BuyMethod\":\"统购\"}]}", ["WareHouseId"] = "w-1",
+                }));
+                var insert = web.SqlLog().Single(l => l.Contains("Tb_Mt_WareHouseMaterial") && l.Contains("INSERT"));
+                Assert.Contains("A区#3架", insert);
+            }
+        }
+
+        [Fact]
+        public async Task WarehouseMaterialAssignWithoutMaterialsOrWarehousesDeletesNothing()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                await web.Handler("MtWarehouseManager", "InsertAllWarehouseMaterial", new Dictionary<string, string>
+                {
+                    ["MaterialIdS"] = "", ["WarehouseIdS"] = "", ["SafeCount"] = "5", ["Taxes"] = "0.13", ["BuyMethod"] = "统购",
+                });
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Delete from Tb_Mt_WareHouseMaterial"));
+            }
+        }
+
+        static Dictionary<string, string> OrderFields(string opType) => new Dictionary<string, string>
+        {
+            ["OpType"] = opType, ["OrderCode"] = "YY-0815", ["OrderNum"] = "N-0815", ["OrderCommID"] = "1001001", ["RoomID"] = "6601",
+            ["StartDate"] = "2024-03-01", ["EndDate"] = "2024-03-31", ["TotalAmount"] = "300", ["CorpStanID"] = "11", ["CorpCostID"] = "22",
+        };
+
+        [Fact]
+        public async Task OrderEditAddsNoSecondPrepaidBill()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                Assert.Equal("true", await web.Handler("CSManagement", "SaveOrder", OrderFields("update")));
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Proc_HSPR_Fees_Insert"));
+            }
+        }
+
+        [Fact]
+        public async Task NewOrdersPrepaidBillCarriesTheOrderCode()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                Assert.Equal("true", await web.Handler("CSManagement", "SaveOrder", OrderFields("insert")));
+                var insert = web.SqlLog().Single(l => l.Contains("Proc_HSPR_Fees_Insert"));
+                Assert.Contains("@OrderCode='YY-0815'", insert);
+            }
+        }
+
+        [Fact]
+        public async Task PaymentConfigSaveStoresThePostedChannel()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                Assert.Equal("true", await web.Handler("PaymentConfig", "add", new Dictionary<string, string>
+                {
+                    ["Id"] = "0", ["orgid"] = "o-1", ["appid"] = "a-1", ["custid"] = "c-1", ["appkey"] = "k-1", ["subbranch"] = "s-1", ["channel"] = "wxpay",
+                }));
+                var insert = web.SqlLog().Single(l => l.Contains("Proc_HSPR_PaymentConfig_Insert"));
+                Assert.Contains("wxpay", insert);
+            }
+        }
+
+        [Fact]
+        public async Task FixedAssetsLossSearchByAssetMatchesTheAssetColumn()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var fields = new[] { "WorkFlowTypeId", "UserName", "CheckStartDate", "CheckEndDate", "LossAssets", "LossDepart", "SLossDate", "ELossDate",
+                    "SLossMoney", "ELossMoney", "SWorkDays", "EWorkDays", "CompleteName" }.ToDictionary(k => k, k => "");
+                fields["LossAssets"] = "打印机"; fields["page"] = "1"; fields["rows"] = "10";
+                await web.Handler("OAControl", "FixedAssetsLossTableSearch", fields);
+                Assert.Contains("LossAssets LIKE '%打印机%'", web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage")));
+            }
+        }
+
+        [Fact]
+        public async Task LeaveSearchByReasonMatchesTheReasonColumn()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var fields = new[] { "WorkFlowTypeId", "UserName", "AskForLeaveUser", "CheckStartDate", "CheckEndDate", "WhatThing", "UseDepart",
+                    "SDays", "EDays", "SWorkDays", "EWorkDays", "CompleteName", "Title" }.ToDictionary(k => k, k => "");
+                fields["WhatThing"] = "探亲"; fields["page"] = "1"; fields["rows"] = "10";
+                await web.Handler("OAControl", "AskForLeaveSearch", fields);
+                Assert.Contains("WhatThing LIKE '%探亲%'", web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage")));
+            }
+        }
     }
 }

@@ -28,5 +28,154 @@ namespace Tests
                 Assert.Contains("东门岗亭", insert);
             }
         }
+
+        [Fact]
+        public async Task BatchAssignOfSeveralIncidentsPassesThePostedDispatchTypeAndDepartmentCode()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var answer = await web.Handler("IncidentAssignedNew", "batch", new Dictionary<string, string>
+                {
+                    ["IncidentAssignedIncidentIDs"] = "51|52", ["DispType"] = "1", ["BigCorpTypeCode"] = "0102", ["BigCorpTypeID"] = "7",
+                    ["DealMan"] = "李工", ["UserCodes"] = "u01",
+                });
+
+                Assert.Equal("true", answer);
+                var assigned = web.SqlLog().Where(l => l.Contains("Proc_HSPR_IncidentAccept_Assigned")).ToArray();
+                Assert.Equal(2, assigned.Length);
+                Assert.All(assigned, l => { Assert.Contains("@DispType='1'", l); Assert.Contains("@BigCorpTypeCode='0102'", l); });
+            }
+        }
+
+        [Fact]
+        public async Task DelayApprovalIsRefusedToAUserWhoseRoleOnlyContainsTheRequiredCode()
+        {
+            using (var web = new WebApp())
+            {
+                var r = await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&UserName=admin&Roles='000101'");
+                Assert.True(r.IsSuccessStatusCode);
+                web.SetRules(new { match = "View_HSPR_IncidentDelayApplyList", columns = new[] { "DelayHours:int", "FeesRoleCodes_Order:nvarchar", "IncidentID:int" },
+                    rows = new[] { new object[] { 24, "0001", 5 } } });
+                var answer = await web.Handler("IncidentAudit_H5", "IncidentDelayApplyRecord", new Dictionary<string, string>
+                {
+                    ["DelayApplyIID"] = "d1", ["DelayApplyType"] = "审批通过",
+                });
+
+                Assert.StartsWith("false|", answer);
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Tb_HSPR_IncidentDelayApply set"));
+            }
+        }
+
+        [Fact]
+        public async Task AssistApprovalOfAnOrderedStepMarksThatStepAudited()
+        {
+            using (var web = new WebApp())
+            {
+                var r = await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&UserName=admin&Roles='R01'");
+                Assert.True(r.IsSuccessStatusCode);
+                web.SetRules(new { match = "View_HSPR_IncidentAssistList", columns = new[] { "FeesRoleCodes_Order:nvarchar" }, rows = new[] { new object[] { "R01|1" } } });
+                await web.Handler("IncidentAudit_H5", "IncidentAssistApplyRecord", new Dictionary<string, string>
+                {
+                    ["AssistIID"] = "a1", ["AssistPersonIDs"] = "u01", ["AssistApplyType"] = "审批通过",
+                });
+
+                var flow = web.SqlLog().Single(l => l.Contains("update Tb_HSPR_IncidentAuditingWorkFlow"));
+                Assert.Contains("orderid='1'", flow);
+            }
+        }
+
+        [Fact]
+        public async Task SetMustFillPassesThePostedLocaleType()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var answer = await web.Handler("IncidentBasicConfiguration", "SetMustFill", new Dictionary<string, string> { ["LocaleType"] = "公区" });
+
+                Assert.StartsWith("true|", answer);
+                Assert.Contains("@LocaleType='公区'", web.SqlLog().Single(l => l.Contains("Proc_Tb_HSPR_IncidentPublicLocale_Config_Update")));
+            }
+        }
+
+        [Fact]
+        public async Task WarningSearchFiltersByTheTypeNames()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                await web.Handler("IncidentWarning", "Search", new Dictionary<string, string> { ["TypeName"] = "漏水,停电", ["page"] = "1", ["rows"] = "10" });
+
+                Assert.Contains(web.SqlLog(), l => l.Contains("TypeName IN ('漏水','停电')"));
+            }
+        }
+
+        [Fact]
+        public async Task AssistPeopleListKeepsARoleWhoseCodeIsPartOfAnEarlierOne()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                await web.Handler("IncidentProcessingNew", "GetIncidentAssistPeopleList", new Dictionary<string, string> { ["SelRoleCode"] = "101,01", ["page"] = "1", ["rows"] = "10" });
+
+                Assert.Contains(web.SqlLog(), l => l.Contains("in ('101','01')"));
+            }
+        }
+
+        [Fact]
+        public async Task BigClassTreeWithoutAClassIdRunsTheTreeProcedure()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                await web.Handler("IncidentChoose", "GetIncidentTypeListBigClass", new Dictionary<string, string> { ["CostName"] = "" });
+
+                Assert.Contains("@ClassID=0", web.SqlLog().Single(l => l.Contains("Proc_HSPR_IncidentType_GetAllNodes_NewComm_Big")));
+            }
+        }
+
+        [Fact]
+        public async Task BuildingContactListAnswersValidJsonForANameWithAQuote()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "ContractCode:nvarchar", "ContractType:nvarchar" },
+                    rows = new[] { new object[] { "c1", "2\"水管维修" } }, outputs = new { PageCount = 1, Counts = 1 } });
+                var answer = await web.Handler("IncidentLevelSet", "GetContractRelationBuildData", new Dictionary<string, string> { ["page"] = "1", ["rows"] = "10" });
+
+                var grid = (Dictionary<string, object>)new System.Web.Script.Serialization.JavaScriptSerializer().DeserializeObject(answer);
+                var row = (Dictionary<string, object>)((object[])grid["rows"])[0];
+                Assert.Equal("2\"水管维修", row["ContractType"]);
+            }
+        }
+
+        [Fact]
+        public async Task TransmitSearchByTransferPersonMatchesThatPersonOnly()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                await web.Handler("IncidentAcceptNew_Search", "IncidentTransmitSearch", new Dictionary<string, string> { ["TranMan"] = "王五", ["page"] = "1", ["rows"] = "10" });
+                var call = web.SqlLog().Single(l => l.Contains("View_HSPR_IncidentTransmit_Filter"));
+                Assert.Contains("UserName='王五'", call);
+            }
+        }
+
+        [Fact]
+        public async Task VerbalSearchOfAnOrganisationWithoutCommunitiesRunsAndFindsNothing()
+        {
+            using (var web = new WebApp())
+            {
+                var r = await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=0&UserCode=admin&LoginOrganCorp=0102");
+                Assert.True(r.IsSuccessStatusCode);
+                web.SetRules(new { match = "from Tb_Sys_Organ", columns = new[] { "OrganCode:nvarchar" }, rows = new[] { new object[] { "0102" } } },
+                    new { match = "from tb_hspr_community", columns = new[] { "CommID:int" } });
+                await web.Handler("IncidentAcceptNew_Search", "IncidentVerbalSearch", new Dictionary<string, string> { ["IsMore"] = "0", ["page"] = "1", ["rows"] = "10" });
+                var call = web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage"));
+                Assert.DoesNotContain("CommID in()", call);
+                Assert.Contains("1 = 0", call);
+            }
+        }
     }
 }

@@ -117,5 +117,20 @@ namespace Tests
                 Assert.Contains("@UserRoleCode='" + code + "'", log[2]);
             }
         }
+
+        [Fact]
+        public async Task ProjectStateUpdateKeepsItsCreator()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Update Tb_HSPR_ProjectStateSeeting", rowcount = 1 });
+                await web.Handler("ProjectStateSeeting", "Save", new Dictionary<string, string> { ["ID"] = "ps-1", ["ParentID"] = "0", ["Sort"] = "2" });
+                var update = web.SqlLog().Single(l => l.Contains("Update Tb_HSPR_ProjectStateSeeting"));
+                Assert.Contains("[UpdateUserCode]='admin'", update);
+                Assert.Contains("Where [ID]='ps-1'", update);
+                Assert.DoesNotContain("[AddUserCode]", update);
+            }
+        }
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The personnel handler (CSPerson) reached through Service.ashx after the sign-in stand-in, against the SQL Server stand-in.</summary>
+    /// <summary>The personnel handlers (CSPerson, and the flow forms behind BussFlowControl) reached through Service.ashx after the sign-in stand-in, against the SQL Server stand-in.</summary>
     [Collection("web")]
     public class PersonnelTests
     {
@@ -56,6 +56,131 @@ namespace Tests
                 var update = web.SqlLog().Single(l => l.Contains("update Tb_Pm_Person_ZKEcoPersonSync"));
                 Assert.Contains("ZKEName = '李四'", update);
                 Assert.Matches("ZKEDeptnumbe = '01'\\s+where", update);
+            }
+        }
+
+        static object Rights() => new { match = "FROM Tb_Sys_FunctionPope", columns = new[] { "n:int" }, rows = new[] { new object[] { 1 } } };
+
+        static Dictionary<string, string> Flow(string className, params string[] fields)
+        {
+            var d = new Dictionary<string, string> { ["ClassName"] = className };
+            for (int i = 0; i < fields.Length; i += 2) d[fields[i]] = fields[i + 1];
+            return d;
+        }
+
+        [Fact]
+        public async Task PersonRecordDeleteNeedsTheOperateRight()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var person = new { match = "FROM [Tb_Pm_PersonList]", columns = new[] { "Id:nvarchar", "IsLock:nvarchar" }, rows = new[] { new object[] { "p-1", "未锁定" } } };
+                var record = new { match = "SELECT TOP 1 * FROM [Tb_Pm_", columns = new[] { "Id:nvarchar", "Pid:nvarchar" }, rows = new[] { new object[] { "r-1", "p-1" } } };
+                var forms = new Dictionary<string, string> { ["PmCertificate"] = "Tb_Pm_Certificate", ["PmEducation"] = "Tb_Pm_Education", ["PmFamily"] = "Tb_Pm_PersonFamily",
+                    ["PmOther"] = "Tb_Pm_OtherInfo", ["PmWork"] = "Tb_Pm_Experience", ["PmTrain"] = "Tb_Pm_Train" };
+                foreach (var form in forms)
+                {
+                    web.SetRules(person, record);
+                    Assert.Equal("false", await web.Handler("BussFlowControl", "Del", Flow(form.Key, "Id", "r-1")));
+                    Assert.DoesNotContain(web.SqlLog(), l => l.Contains("DELETE FROM [" + form.Value + "]"));
+
+                    web.SetRules(person, record, Rights());
+                    Assert.Equal("true", await web.Handler("BussFlowControl", "Del", Flow(form.Key, "Id", "r-1")));
+                    Assert.Contains(web.SqlLog(), l => l.Contains("DELETE FROM [" + form.Value + "]"));
+                }
+            }
+        }
+
+        [Fact]
+        public async Task ResignationSavedAgainUpdatesItsBlacklistEntry()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(Rights(), new { match = "SELECT COUNT(1) FROM [Tb_Pm_Change]", columns = new[] { "n:int" }, rows = new[] { new object[] { 1 } } },
+                    new { match = "FROM [Tb_Pm_Blacklist]", columns = new[] { "BlacklistId:nvarchar", "BlacklistTime:datetime", "PersonId:nvarchar" },
+                        rows = new[] { new object[] { "b-1", "2024-03-02 09:00", "p-1" } } });
+                Assert.Equal("true", await web.Handler("BussFlowControl", "Save", Flow("PmChange", "BussId", "ch-1", "Pid", "p-1", "BussType", "离职审批",
+                    "StartDate", "2024-03-01", "DimissionDate", "2024-03-31", "WorkDimissionDate", "2024-03-31", "IsRemove", "1", "Cause", "旷工")));
+                var log = web.SqlLog();
+                Assert.Contains("b-1", log.Single(l => l.Contains("UPDATE [Tb_Pm_Blacklist]")));
+                Assert.DoesNotContain(log, l => l.Contains("INSERT INTO [Tb_Pm_Blacklist]"));
+            }
+        }
+
+        [Fact]
+        public async Task OthersMissedClockInDeleteMarksTheRequestByItsId()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "UPDATE Tb_pm_NonCardDescriptionApplicationOthers", rowcount = 1 });
+                Assert.Equal("true", await web.Handler("BussFlowControl", "Del", Flow("PmNonCardDescriptionApplicationOthers", "Id", "nc-1")));
+                var update = web.SqlLog().Single(l => l.Contains("UPDATE Tb_pm_NonCardDescriptionApplicationOthers"));
+                Assert.Contains("IID=@IID", update);
+                Assert.Contains("@IID='nc-1'", update);
+            }
+        }
+
+        [Fact]
+        public async Task StaffingRequestSaveReplacesItsPositions()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(Rights());
+                Assert.Equal("true", await web.Handler("BussFlowControl", "Save", Flow("PmRsxq", "BussId", "d-1", "DepCode", "0101", "DepName", "工程部",
+                    "PersonDemandViceTab", "0101~工程部~R01~电工~5~3~2~2~4500~2024-04-01~维修~持证~1~扩编")));
+                var log = web.SqlLog().ToList();
+                int delete = log.FindIndex(l => l.Contains("DELETE FROM [Tb_Pm_PersonDemandVice]") && l.Contains("'d-1'"));
+                Assert.True(delete >= 0);
+                Assert.True(log.FindIndex(l => l.Contains("INSERT INTO [Tb_Pm_PersonDemandVice]")) > delete);
+            }
+        }
+
+        [Fact]
+        public async Task OvertimeRequestSavedAgainStoresTheEditedTimes()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "from dbo.Tb_pm_WorkOverTime where", columns = new[] { "IID:nvarchar" }, rows = new[] { new object[] { "ot-1" } } });
+                Assert.Equal("true", await web.Handler("BussFlowControl", "Save", Flow("PmWorkOverTimeBatch", "BussId", "ot-1", "OverBeginTime", "2024-03-01 18:00",
+                    "OverEndTime", "2024-03-01 21:00", "OverType", "平时加班", "Memo", "赶工", "DepCodePersonIDList", "p-1,p-2")));
+                var update = web.SqlLog().Single(l => l.Contains("update Tb_pm_WorkOverTime set"));
+                Assert.Contains("OverEndTime='2024-03-01 21:00'", update);
+                Assert.Contains("WHERE IID='ot-1'", update);
+            }
+        }
+
+        [Fact]
+        public async Task PlanApprovalRequestInsertsARowPerPlan()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                Assert.Equal("true", await web.Handler("BussFlowControl", "Save", Flow("Pmjhbzsp", "PlanIDList", "pl-1,pl-2", "Title", "年度计划", "Memo", "请审")));
+                var insert = web.SqlLog().Single(l => l.Contains("INSERT INTO [dbo].[Tb_Plan_PlanJhbzspApplication]"));
+                Assert.Matches(@"VALUES\s*\(newid\(\),'[0-9a-f]{32}','请审','pl-1'.*\),\(newid\(\),'[0-9a-f]{32}','请审','pl-2'", insert);
+            }
+        }
+
+        [Fact]
+        public async Task OutingAndWorkPlanDeleteRemoveOnlyTheUsersOwnRecords()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                foreach (var op in new[] { new[] { "DelWorkLeaveBrowse", "Proc_OAPublicWork_PeopleOutWork_Delete" }, new[] { "DelWorkPlan", "Proc_WorkPlan_WorkPlanList_Delete" } })
+                {
+                    web.SetRules(new { match = "Proc_System_TurnPage", outputs = new { PageCount = 0, Counts = 0 } });
+                    Assert.Equal("false", await web.Handler("PersonalWork", op[0], new Dictionary<string, string> { ["Id"] = "7" }));
+                    Assert.DoesNotContain(web.SqlLog(), l => l.Contains(op[1]));
+
+                    web.SetRules(new { match = "Proc_System_TurnPage", outputs = new { PageCount = 1, Counts = 1 } });
+                    Assert.Equal("true", await web.Handler("PersonalWork", op[0], new Dictionary<string, string> { ["Id"] = "7" }));
+                    Assert.Contains(web.SqlLog(), l => l.Contains(op[1]));
+                }
             }
         }
     }

@@ -49,5 +49,37 @@ namespace Tests
                 Assert.Equal(3, web.SqlLog().Count(l => l.Contains("Proc_HSPR_AuditingLeaseConFeesNew_Insert")));
             }
         }
+
+        [Fact]
+        public async Task LeaseRoomCheckFindsAnApprovedLeaseLyingWithinTheNewRange()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "t.LeaseBeginTime, 23) BETWEEN '2024-01-01' AND '2024-12-31'", columns = new[] { "ContractID:nvarchar" }, rows = new[] { new object[] { "C1" } } });
+                var answer = await web.Handler("LeaseManage", "ValidateLeaseContractRoom", new Dictionary<string, string>
+                {
+                    ["ContractID"] = "C2",
+                    ["RoomData"] = "[{\"RoomID\":\"11\",\"RoomSign\":\"1-101\",\"LeaseBeginTime\":\"2024-01-01\",\"LeaseEndTime\":\"2024-12-31\"}]",
+                });
+
+                Assert.Contains("\"result\":false", answer);
+                Assert.Contains("1-101", answer);
+            }
+        }
+
+        [Fact]
+        public async Task ContractDeleteOfSeveralSelectedContractsNamesEachOne()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(new { match = "UPDATE dbo.Tb_Renting_Contract ", rowcount = 1 });
+                Assert.Contains("\"result\":true", await web.Handler("Renting_Contract", "Del", new Dictionary<string, string> { ["idList"] = "ct-1,ct-2" }));
+                var delete = web.SqlLog().Single(l => l.Contains("UPDATE dbo.Tb_Renting_Contract "));
+                Assert.Contains("ID in ('ct-1','ct-2')", delete);
+                Assert.Contains("ContractID IN ('ct-1','ct-2')", delete);
+            }
+        }
     }
 }
