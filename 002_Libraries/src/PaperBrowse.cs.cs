@@ -162,7 +162,7 @@ namespace Libraries
                 Tac.AdjunctName = i.AdjunctName;
                 Tac.UserFilesCode = Bp.LoginUserCode.ToString();
                 Tac.FilPath = i.FilPath;
-                int dot = i.AdjunctName.IndexOf('.');
+                int dot = i.AdjunctName.LastIndexOf('.');
                 Tac.FileExName = dot >= 0 ? i.AdjunctName.Substring(dot, i.AdjunctName.Length - dot) : "";
                 new VelneRo(Bp.LoginSQLConnStr).Common_FilesAdjunct_Base_Insert(ref Tac);
             });
