@@ -318,13 +318,10 @@ namespace Libraries
             }
             catch
             {
-
+                return "false";
             }
-            finally
-            {
-                string Sql = "  UPDATE Tb_Renting_TreatyPlaningExamine SET AuditStatus='已审核',UpdateTime=GETDATE(),UpdateUserId='" + Bp.LoginUserCode + "' where ID='" + ("" + Id).Replace("'", "''") + "' ";
-                int count = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(Sql);
-            }
+            string Sql = "  UPDATE Tb_Renting_TreatyPlaningExamine SET AuditStatus='已审核',UpdateTime=GETDATE(),UpdateUserId='" + Bp.LoginUserCode + "' where ID='" + ("" + Id).Replace("'", "''") + "' ";
+            int count = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(Sql);
             return "true";
         }
 
