@@ -2219,7 +2219,7 @@ namespace Libraries
             strCondition = strCondition + " AND CommId in ( select CommId from view_Sys_User_RoleData_Filter WHERE UserCode ='" + Bp.LoginUserCode + "' ) ";
             if (Row.Table.Columns.Contains("CommID") && !String.IsNullOrEmpty(Row["CommID"].ToString()))
             {
-                strCondition = strCondition + " AND CHARINDEX(CONVERT(VARCHAR(36),CommID),'" + SqlStr(Row["CommID"].ToString()) + "')>0";
+                strCondition = strCondition + " AND CHARINDEX(','+CONVERT(VARCHAR(36),CommID)+',',','+'" + SqlStr(Row["CommID"].ToString().Replace(" ", "")) + "'+',')>0";
             }
             if (Row.Table.Columns.Contains("Batch") && !String.IsNullOrEmpty(Row["Batch"].ToString()))
             {
@@ -2235,7 +2235,7 @@ namespace Libraries
             }
             if (Row.Table.Columns.Contains("RoomID") && !String.IsNullOrEmpty(Row["RoomID"].ToString()))
             {
-                strCondition = strCondition + " AND CHARINDEX(CONVERT(VARCHAR(36),RoomID),'" + SqlStr(Row["RoomID"].ToString()) + "')>0";
+                strCondition = strCondition + " AND CHARINDEX(','+CONVERT(VARCHAR(36),RoomID)+',',','+'" + SqlStr(Row["RoomID"].ToString().Replace(" ", "")) + "'+',')>0";
             }
             if (Row.Table.Columns.Contains("ObjectId") && !String.IsNullOrEmpty(Row["ObjectId"].ToString()))
             {

@@ -453,7 +453,7 @@ namespace Libraries
                 if (Data.Columns.Contains("RoomIDs") && !string.IsNullOrEmpty(Row["RoomIDs"].ToString()))
                 {
                     string sql = "UPDATE TB_HSPR_Room SET UserCode='" + SqlSafe(Row["UserCode"].ToString()) + "' " +
-                        " WHERE CHARINDEX(CONVERT(VARCHAR(50),RoomID),'" + SqlSafe(Row["RoomIDs"].ToString()) + "')>0";
+                        " WHERE CHARINDEX(','+CONVERT(VARCHAR(50),RoomID)+',',','+'" + SqlSafe(Row["RoomIDs"].ToString().Replace(" ", "")) + "'+',')>0";
 
                     int getIntResult = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(sql);
                     if (getIntResult == 0)
@@ -503,9 +503,9 @@ namespace Libraries
                 if (Data.Columns.Contains("RoomIDs") && !string.IsNullOrEmpty(Row["RoomIDs"].ToString()))
                 {
                     string sql = "UPDATE TB_HSPR_Room SET UserCode=''" +
-                        " WHERE CHARINDEX(CONVERT(VARCHAR(50),RoomID),'" + SqlSafe(Row["RoomIDs"].ToString()) + "')>0";
+                        " WHERE CHARINDEX(','+CONVERT(VARCHAR(50),RoomID)+',',','+'" + SqlSafe(Row["RoomIDs"].ToString().Replace(" ", "")) + "'+',')>0";
 
-                    DbHelperSQL.ExecuteSql("DELETE Tb_HSPR_RoomHousekeeper WHERE CHARINDEX(CONVERT(VARCHAR(50),RoomID),'" + SqlSafe(Row["RoomIDs"].ToString()) + "')>0");
+                    DbHelperSQL.ExecuteSql("DELETE Tb_HSPR_RoomHousekeeper WHERE CHARINDEX(','+CONVERT(VARCHAR(50),RoomID)+',',','+'" + SqlSafe(Row["RoomIDs"].ToString().Replace(" ", "")) + "'+',')>0");
 
                     int getIntResult = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(sql);
                     if (getIntResult == 0)
