@@ -780,9 +780,10 @@ namespace Libraries
                             sbUncom.Append("," + uncomDt.Rows[i]["CommID"].ToString());
                         }
                     }
-                    sql = sql + (sbUncom.Length > 0 ? " and CommID in(" + sbUncom.ToString() + ")" : " and 1 = 0");
-                    sql2 = sql2 + (sbUncom.Length > 0 ? " and CommID in(" + sbUncom.ToString() + ")" : " and 1 = 0");
-                    sql3 = sql3 + (sbUncom.Length > 0 ? " and CommID in(" + sbUncom.ToString() + ")" : " and 1 = 0");
+                    string commFilter = sbUncom.Length > 0 ? " and CommID in(" + sbUncom.ToString() + ")" : " and 1 = 0";
+                    sql = sql + commFilter;
+                    sql2 = sql2 + commFilter;
+                    sql3 = sql3 + commFilter;
                 }
 
                 string sqlAll = " select  count(*) from (" + sql2 + " union all " + sql3 + ") as A";

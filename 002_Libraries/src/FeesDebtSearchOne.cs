@@ -127,12 +127,7 @@ namespace Libraries
             // the StatCode recorded for this user.
             new VelneRo(SQLConnStr).HSPR_New_FeesDebtsCutSearch_End(strUserCode);
 
-            string statCode;
-            if (!StatCodesByUser.TryGetValue(strUserCode ?? string.Empty, out statCode))
-            {
-                statCode = StatCode;
-            }
-            AppGlobal.Statist_Del(statCode);
+            AppGlobal.Statist_Del(StatCodeOf(strUserCode));
         }
 
     }
