@@ -57,7 +57,7 @@ namespace Libraries
 
             em.Field = " *";
             em.SqlWhere = strWhere;
-            em.View = TableView;
+            em.View = "View_Tb_Renting_ContractFilter";
             em.BaseConfig = LoginSQLConnStr;
             return em;
         }
