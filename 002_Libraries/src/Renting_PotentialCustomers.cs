@@ -264,7 +264,7 @@ namespace Libraries
                 //执行事务操作
                 SqlParameter[] paras =
             {
-                new SqlParameter("@idList", SqlDbType.VarChar, 50),
+                new SqlParameter("@idList", SqlDbType.VarChar),
                 new SqlParameter("@UserCode", SqlDbType.VarChar, 50)};
                 paras[0].Value = PotentialCustomersID;
                 paras[1].Value = LoginUserCode;
