@@ -183,7 +183,7 @@ namespace Libraries
                 string ID = dr["idList"].ToString();
 
                 //检查是否本人跟进
-                string sqlstr = "SELECT COUNT(1) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp WHERE ID='" + SqlSafe(ID) + "' AND FollowUpUserCode <>'" + LoginUserCode + "'  ";
+                string sqlstr = "SELECT COUNT(1) FROM dbo.Tb_Renting_PotentialCustomers_FollowUp WHERE ID IN ('" + string.Join("','", Array.ConvertAll(ID.Split(','), s => SqlSafe(s.Trim()))) + "') AND FollowUpUserCode <>'" + LoginUserCode + "'  ";
 
                 int rowsa = int.Parse(new DbHelperSQLP(LoginSQLConnStr).GetSingle(sqlstr).ToString());
                 if (rowsa > 0)
