@@ -221,7 +221,7 @@ namespace Libraries
                 string idList = dr["idList"].ToString();
 
                 SqlParameter[] paras = { 
-            		new SqlParameter("@idList",SqlDbType.VarChar,50)
+            		new SqlParameter("@idList",SqlDbType.VarChar)
             		,new SqlParameter("@UserCode",SqlDbType.VarChar,50)
             		};
                 paras[0].Value = idList;
