@@ -293,7 +293,7 @@ INNER JOIN dbo.Tb_Dictionary_PaperName p ON b.PaperNameID=p.DictionaryCode " + s
 
                 string DataID = dr["idList"].ToString();
                 SqlParameter[] paras ={
-                                         new SqlParameter("@idList",SqlDbType.VarChar,50),
+                                         new SqlParameter("@idList",SqlDbType.VarChar,-1),
                                          new SqlParameter("@UserCode",SqlDbType.VarChar,50)
                                      };
                 paras[0].Value = DataID;
