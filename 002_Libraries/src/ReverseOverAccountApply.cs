@@ -239,7 +239,7 @@ namespace Libraries
             {
                 if (_CommIDs != "0")
                 {
-                    StrWhere.Append(" AND CHARINDEX(CAST(CommID AS VARCHAR(20)),'" + _CommIDs.Replace("'", "''") + "')>0 ");
+                    StrWhere.Append(" AND CHARINDEX(','+CAST(CommID AS VARCHAR(20))+',',','+REPLACE('" + _CommIDs.Replace("'", "''") + "',' ','')+',')>0 ");
                 }
             }
             if (!string.IsNullOrEmpty(_ReverseOverAccountPerson))
