@@ -42,8 +42,8 @@ namespace Libraries
             // This is the percentage of today's room staging rows for this community that have
             // IsJoin=1. For example, 5 of 8 gives 62.50. Keep the filter identical to the import
             // query.
-            string strSql = @"select   CAST((
-                              (select CAST(COUNT(*) as decimal(18,2)) from Tb_HSPR_RoomBank_Tmp where CommID=" + commId + " and CreateTime='" + DateTime.Now.ToString("yyyy-MM-dd") + "' and IsJoin=1)/(select CAST(COUNT(*) as decimal(18,2)) from Tb_HSPR_RoomBank_Tmp where CommID=" + commId + " and CreateTime='" + DateTime.Now.ToString("yyyy-MM-dd") + "')*100)as  decimal(18,2)) as Curr,'导入完成:' as MessageInfo";
+            string strSql = @"select   ISNULL(CAST((
+                              (select CAST(COUNT(*) as decimal(18,2)) from Tb_HSPR_RoomBank_Tmp where CommID=" + commId + " and CreateTime='" + DateTime.Now.ToString("yyyy-MM-dd") + "' and IsJoin=1)/NULLIF((select CAST(COUNT(*) as decimal(18,2)) from Tb_HSPR_RoomBank_Tmp where CommID=" + commId + " and CreateTime='" + DateTime.Now.ToString("yyyy-MM-dd") + "'),0)*100)as  decimal(18,2)),0) as Curr,'导入完成:' as MessageInfo";
             DataTable temp = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql).Tables[0];
             return JSONHelper.FromDataTable(temp);
         }
