@@ -3705,7 +3705,7 @@ namespace Libraries
             }
             if (vMobilePhone.ToString().Trim() != "")
             {
-                strSearch = strSearch + " And PaperCode like '%" + AppGlobal.ChkStr(vMobilePhone.ToString().Trim()) + "%'";
+                strSearch = strSearch + " And MobilePhone like '%" + AppGlobal.ChkStr(vMobilePhone.ToString().Trim()) + "%'";
             }
             if (vRoomSign.ToString().Trim() != "")
             {

@@ -3823,7 +3823,7 @@ namespace Libraries
             }
             if (MobilePhone.ToString().Trim() != "")
             {
-                strWhere = strWhere + " And PaperCode like '%" + SqlText(MobilePhone.ToString().Trim()) + "%'";
+                strWhere = strWhere + " And MobilePhone like '%" + SqlText(MobilePhone.ToString().Trim()) + "%'";
             }
             if (RoomSign.ToString().Trim() != "")
             {

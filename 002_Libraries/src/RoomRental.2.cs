@@ -220,7 +220,7 @@ namespace Libraries
             {
                 IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
                 string sql = " delete tb_HSPR_Pass where PassID = @PassID and CommID=@CommID";
-                conn.Execute(sql, new { PassID = row["PassID"].ToString(), CommID = row["CommID"].ToString() });
+                conn.Execute(sql, new { PassID = row["PassID"].ToString(), CommID = Bp.LoginCommID });
                 restlut = "true";
 
             }
@@ -713,7 +713,7 @@ namespace Libraries
             }
             if (MobilePhone.ToString().Trim() != "")
             {
-                Excelsql = Excelsql + " And PaperCode like '%" + SqlEscape(MobilePhone.ToString().Trim()) + "%'";
+                Excelsql = Excelsql + " And MobilePhone like '%" + SqlEscape(MobilePhone.ToString().Trim()) + "%'";
             }
             if (PaperCode.ToString().Trim() != "")
             {
