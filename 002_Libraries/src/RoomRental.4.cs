@@ -235,6 +235,8 @@ namespace Libraries
                                     StartDate = AppGlobal.StrToDate(BeginDate);
                                     FirstDate = StartDate;
                                     TimeTo = AppGlobal.StrToDate(EndDate).AddDays(1);
+                                    TotalAmt = 0;
+                                    RemainCount = 1;
 
                                     if (PayType == 0)
                                     {
@@ -663,12 +665,13 @@ namespace Libraries
                                             i += 1;
                                         }
                                     }
+                                    InsertFee(bIsAuditing, ContID, PutBillCommID, CostID, CustID, RoomID, DueDate, BeginDate, EndDate, TotalAmt, ReceNo, PutBillOperator, Remark, SetID);
                                 }
                             }
                             // When the contract's IsContinueTime is 1 with PayType 0, every
                             // customer, room and fee from GetComputeCust is handled here. Then
                             // break leaves the settings loop, so no later setting row is
-                            // processed, and this path never calls InsertFee.
+                            // processed. Each customer, room and fee gets one row with its TotalAmt.
                             break;
                         }
 
@@ -1150,12 +1153,12 @@ namespace Libraries
                                                     }
                                                 }
                                             }
-                                            // With CalcType 1, the last sub-period takes the price
-                                            // minus what the earlier parts of this period already
-                                            // charged (PaidAmt). This keeps rounding from changing
-                                            // the period total. PaidAmt is reset after each
-                                            // period.
-                                            if (!bLast)
+                                            // With CalcType 1, the last sub-period of the first period
+                                            // takes the price minus what the earlier parts of that
+                                            // period already charged (PaidAmt). This keeps rounding
+                                            // from changing the period total. PaidAmt is reset after
+                                            // each period.
+                                            if (!bLast && AppGlobal.CompDateDay(PeriodBegin, FirstDate) == 0)
                                             {
                                                 if (AppGlobal.CompDateDay(SubEnd, PeriodEnd) == 0)
                                                 {
