@@ -308,7 +308,8 @@ namespace Libraries
             //生日
             if (Data.Columns.Contains("nDay") && !string.IsNullOrEmpty(dr["nDay"].ToString()) && dr["nDay"].ToString() != "0")
             {
-                strCon.Append(string.Format("  and BirthDay > '1900-1-1' and day(BirthDay) >= {0} ", AppGlobal.StrToInt(dr["nDay"].ToString())));
+                int nStartMonth = Data.Columns.Contains("nMonth") ? AppGlobal.StrToInt(dr["nMonth"].ToString()) : 0;
+                strCon.Append(string.Format("  and BirthDay > '1900-1-1' and (({1} <> 0 and month(BirthDay) <> {1}) or day(BirthDay) >= {0}) ", AppGlobal.StrToInt(dr["nDay"].ToString()), nStartMonth));
             }
             //生日
             if (Data.Columns.Contains("endnMonth") && !string.IsNullOrEmpty(dr["endnMonth"].ToString()) && dr["endnMonth"].ToString() != "0")
@@ -318,7 +319,8 @@ namespace Libraries
             //生日
             if (Data.Columns.Contains("endnDay") && !string.IsNullOrEmpty(dr["endnDay"].ToString()) && dr["endnDay"].ToString() != "0")
             {
-                strCon.Append(string.Format("  and BirthDay > '1900-1-1' and day(BirthDay) <= {0} ", AppGlobal.StrToInt(dr["endnDay"].ToString())));
+                int nEndMonth = Data.Columns.Contains("endnMonth") ? AppGlobal.StrToInt(dr["endnMonth"].ToString()) : 0;
+                strCon.Append(string.Format("  and BirthDay > '1900-1-1' and (({1} <> 0 and month(BirthDay) <> {1}) or day(BirthDay) <= {0}) ", AppGlobal.StrToInt(dr["endnDay"].ToString()), nEndMonth));
             }
             //联系电话
             if (Data.Columns.Contains("Telephone") && !string.IsNullOrEmpty(dr["Telephone"].ToString().Trim()))
@@ -623,8 +625,12 @@ namespace Libraries
 
                 int msgLen = ReplyMsg.Length;
 
-                double SmsNum = msgLen / Convert.ToDouble(SeNum);
-                int P = Convert.ToInt32(Math.Ceiling(SmsNum));
+                int P = 1;
+                if (SeNum > 0)
+                {
+                    double SmsNum = msgLen / Convert.ToDouble(SeNum);
+                    P = Convert.ToInt32(Math.Ceiling(SmsNum));
+                }
 
                 int N = P;
 
@@ -1055,6 +1061,8 @@ namespace Libraries
                                 }
                                 else
                                 {
+                                    n = Convert.ToInt32(Math.Ceiling(msgLen / Convert.ToDouble(Circle - ("(" + n.ToString() + "-" + n.ToString() + ")").Length)));
+                                    p = n;
                                     kl = "(" + n.ToString() + "-" + ci.ToString() + ")";
                                     ka = kl.Length;
                                     tmpMsg = strReturn.Substring(((ci - 1) * (Circle - ka)), Circle - ka) + kl;
@@ -1067,11 +1075,11 @@ namespace Libraries
                                         , tmpMsg, AtTime, userCode, strSMSID, p);
 
                                     ci++;
-                                    if (msgLen <= ((ci - 1) * Circle))
+                                    if (msgLen <= ((ci - 1) * (Circle - ka)))
                                     {
                                         break;
                                     }
-                                    if (msgLen <= ci * Circle)
+                                    if (msgLen <= ci * (Circle - ka))
                                     {
                                         kl = "(" + n.ToString() + "-" + ci.ToString() + ")";
                                         ka = kl.Length;
@@ -1168,6 +1176,8 @@ namespace Libraries
                                     }
                                     else
                                     {
+                                        n = Convert.ToInt32(Math.Ceiling(msgLen / Convert.ToDouble(Circle - ("(" + n.ToString() + "-" + n.ToString() + ")").Length)));
+                                        p = n;
                                         kl = "(" + n.ToString() + "-" + ci.ToString() + ")";
                                         ka = kl.Length;
                                         tmpMsg = strReturn.Substring(((ci - 1) * (Circle - ka)), Circle - ka) + kl;
@@ -1180,11 +1190,11 @@ namespace Libraries
                                             , tmpMsg, AtTime, userCode, strSMSID, p);
 
                                         ci++;
-                                        if (msgLen <= ((ci - 1) * Circle))
+                                        if (msgLen <= ((ci - 1) * (Circle - ka)))
                                         {
                                             break;
                                         }
-                                        if (msgLen <= ci * Circle)
+                                        if (msgLen <= ci * (Circle - ka))
                                         {
                                             kl = "(" + n.ToString() + "-" + ci.ToString() + ")";
                                             ka = kl.Length;
