@@ -35,7 +35,7 @@ namespace Libraries
                         var rw = Data.Rows[0];
                         var id = AppGlobal.StrToLong(rw["SendLetterID"].ToString());
                         StringBuilder sb = new StringBuilder();
-                        sb.AppendFormat(" and HasAuditCount<HasCount AND    HasAuditCount>=1 and SendLetterID='{0}'", id);
+                        sb.AppendFormat(" and HasAuditCount>=1 and SendLetterID='{0}'", id);
                         var ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, sb.ToString(), 1, 10, "SendLetterID", 0, "view_HSPR_SendLetter_Filter", "SendLetterID");
                         if (ds.Tables[0].Rows.Count < 1)
                         {
@@ -378,6 +378,14 @@ namespace Libraries
             if (endDateNo > 0)
             {
                 RequestString = RequestString + " and (FeesYear * 100 + FeesMonth) <= " + endDateNo + " ";
+            }
+            if (CostID != "")
+            {
+                RequestString = RequestString + " and OptUserCode_ee = '" + LoginUserCode + "' and OptCode_ee = '" + OptCode.Replace("'", "''") + "' ";
+            }
+            if (RoomID != "")
+            {
+                RequestString = RequestString + " and OptUserCode_mm = '" + LoginUserCode + "' and OptCode_mm = '" + OptCode.Replace("'", "''") + "' ";
             }
             string strFlag = AppGlobal.GetViewSearchFlag(CostID, RoomID, CustID);
             int recordCount, pageCount;
@@ -958,7 +966,23 @@ namespace Libraries
 			}
 			if (!String.IsNullOrEmpty(FeesStateDate2))
 			{
-				sbWhere.AppendFormat(" and FeesEndDate>'{0}'", FeesStateDate2.Replace("'", "''"));
+				sbWhere.AppendFormat(" and FeesStateDate<='{0}'", FeesStateDate2.Replace("'", "''"));
+			}
+			if (!String.IsNullOrEmpty(FeesEndDate1))
+			{
+				sbWhere.AppendFormat(" and FeesEndDate>='{0}'", FeesEndDate1.Replace("'", "''"));
+			}
+			if (!String.IsNullOrEmpty(FeesEndDate2))
+			{
+				sbWhere.AppendFormat(" and FeesEndDate<='{0}'", FeesEndDate2.Replace("'", "''"));
+			}
+			if (!String.IsNullOrEmpty(RegionSNums))
+			{
+				sbWhere.AppendFormat(" and RegionSNum in('{0}')", SqlInList(RegionSNums));
+			}
+			if (!String.IsNullOrEmpty(RoomStates))
+			{
+				sbWhere.AppendFormat(" and RoomState in('{0}')", SqlInList(RoomStates));
 			}
 			if (!String.IsNullOrEmpty(CostIDs))
 			{
