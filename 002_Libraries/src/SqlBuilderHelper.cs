@@ -193,7 +193,7 @@ namespace Libraries
             {
                 return String.Empty;
             }
-            string values = string.Join(",", t.GetType().GetProperties().Select(p => string.Format("'{0}'", Convert.ToString(p.GetValue(t)).Replace("'", "''"))).ToArray());
+            string values = string.Join(",", t.GetType().GetProperties().Select(p => p.GetValue(t) == null ? "null" : string.Format("'{0}'", Convert.ToString(p.GetValue(t)).Replace("'", "''"))).ToArray());
             return values;
         }
     }
