@@ -62,7 +62,7 @@ namespace Libraries.SystemBase
                 {
                 }
             }
-            return objModel.ToString();
+            return objModel == null ? string.Empty : objModel.ToString();
         }
 
         /// <summary>
