@@ -198,7 +198,7 @@ namespace Libraries
                 sb.Append(" AND IsExpiration = '" + Row["IsExpiration"].ToString().Replace("'", "''") + "'");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_Professional", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -224,7 +224,7 @@ namespace Libraries
                 sb.Append(" AND IsExpiration = '" + Row["IsExpiration"].ToString().Replace("'", "''") + "'");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskDetailedTable_User", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -328,7 +328,7 @@ namespace Libraries
                 sb.Append(" AND YearMonth BETWEEN '" + dt.ToString("yyyy-MM-dd 00:00:00") + "' AND '" + dtLastDay.ToString("yyyy-MM-dd 23:59:59") + "' ");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_ToMonthCompleteTaskSummaryTable_TaskType", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -371,11 +371,16 @@ namespace Libraries
             {
                 sb.Append(" And (charindex(CommID,'" + Row["CommIDs"].ToString().Replace("'", "''") + "')>0 )");
             }
-            // This monthly detail method filters by IsExpiration, not by YearMonth, so no month
-            // window is applied.
+            // This monthly detail method filters by IsExpiration and by the YearMonth window.
             if (Row.Table.Columns.Contains("IsExpiration") && Row["IsExpiration"].ToString() != "")
             {
                 sb.Append(" AND IsExpiration = '" + Row["IsExpiration"].ToString().Replace("'", "''") + "'");
+            }
+            if (Row.Table.Columns.Contains("YearMonth") && Row["YearMonth"].ToString() != "")
+            {
+                DateTime dt = Convert.ToDateTime(Row["YearMonth"].ToString() + "-01");
+                DateTime dtLastDay = dt.AddMonths(1).AddDays(-1);
+                sb.Append(" AND YearMonth BETWEEN '" + dt.ToString("yyyy-MM-dd 00:00:00") + "' AND '" + dtLastDay.ToString("yyyy-MM-dd 23:59:59") + "' ");
             }
             Bp.LoginExcelSQL = sb.ToString();
             DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
