@@ -323,7 +323,7 @@ namespace Libraries
                         whereSql.Append(" AND CorpCostID in(" + ToIdList(dr["CorpCostID"].ToString().Trim()) + ")");
                     else if (dr["Type"].ToString().Trim() == "GetAdd")
                     {
-                        whereSql.Append(" AND TaxRateSettingID in (" + AppGlobal.StrToStr(dr["CorpCostID"].ToString().Trim()) + ") ");
+                        whereSql.Append(" AND TaxRateSettingID in (" + ToQuotedList(AppGlobal.StrToStr(dr["CorpCostID"].ToString().Trim())) + ") ");
                         viewName = "View_HSPR_CorpCostItem_NEW_Filter";
                     }
                     else
@@ -436,6 +436,11 @@ namespace Libraries
         private static string ToIdList(string ids)
         {
             return string.Join(",", ids.Split(',').Select(id => AppGlobal.StrToLong(id.Trim()).ToString()));
+        }
+
+        private static string ToQuotedList(string ids)
+        {
+            return string.Join(",", ids.Split(',').Select(id => "'" + id.Trim().Trim('\'').Replace("'", "''") + "'"));
         }
 
         private Tb_HSPR_TaxRateSetting Model = new Tb_HSPR_TaxRateSetting();
