@@ -110,7 +110,7 @@ namespace Libraries
             if (Data.Columns.Contains("GPeriodName")) { GPeriodName = dr["GPeriodName"].ToString(); }
            
             string ConditionStr = " ";
-            string OrganCode = Bp.LoginOrganCorp;
+            string OrganCode = Bp.LoginOrganCode;
             int CommID_I = this.CommID;
             if (CommID_I > 0)
             {

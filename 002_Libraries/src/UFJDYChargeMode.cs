@@ -59,9 +59,7 @@ namespace Libraries
                 case "add":
                     try
                     {
-                        // Insert stores LoginOrganCode, while List filters on LoginOrganCorp. A
-                        // row is listed only when the two values are equal.
-                        string OrganCode = Bp.LoginOrganCode;
+                        string OrganCode = Bp.LoginOrganCorp;
                         string ChargeModeCode = ""; if (Data.Columns.Contains("ChargeModeCode") == true) { ChargeModeCode = dr["ChargeModeCode"].ToString(); }
                         string ChargeModeName = ""; if (Data.Columns.Contains("ChargeModeName") == true) { ChargeModeName = dr["ChargeModeName"].ToString(); }
 

@@ -66,7 +66,7 @@ namespace Libraries
                 case "add":
                     try
                     {
-                        string sOrganCode = Bp.LoginOrganCode;
+                        string sOrganCode = Bp.LoginOrganCorp;
 
                         string sSubjectSetType = "";
                         if (Data.Columns.Contains("SubjectSetType")) { sSubjectSetType = mDr["SubjectSetType"].ToString(); }
