@@ -150,7 +150,7 @@ namespace Libraries
             }
             if (sSearch_CostName.ToString().Trim() != "")
             {
-                mSqlWhere += " And CostName like '%" + AppGlobal.ToWildcard(sSearch_CostName.ToString().Trim()) + "%'";
+                mSqlWhere += " And CostName like '%" + AppGlobal.ToWildcard(sSearch_CostName.ToString().Trim()).Replace("'", "''") + "%'";
             }
             DataSet ds = BaseGetData.GetList(ContionString, out mRecordCount, out mAllPageCount, mSqlWhere.ToString(),
                 Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SubjectSetType,CorpCostID", 0,
