@@ -203,7 +203,7 @@ namespace Libraries
 
                 StringBuilder sb = new StringBuilder();
 
-                if (Surr != null && Surr.Rows.Count > 0) {
+                if (Surr != null && Surr.Rows.Count > 0 && Merchant != null && Merchant.Rows.Count > 0) {
 
                     DataRow drSurr = Surr.Rows[0];
                     DataRow drMerchant = Merchant.Rows[0];
@@ -230,7 +230,7 @@ namespace Libraries
                                                 ));
  
 
-                    string Itemsql = " SELECT * FROM Tb_HSPR_BankRecordBatch WHERE SurrID = " + SqlIdList(drdata["SurrID"]);
+                    string Itemsql = " SELECT * FROM [" + DBName + "]..Tb_HSPR_BankRecordBatch WHERE SurrID = " + SqlIdList(drdata["SurrID"]);
 
                     DataTable Item = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(Itemsql).Tables[0];
 
@@ -269,7 +269,7 @@ namespace Libraries
                     if (rn > 0) {
 
 
-                        string updsql = " UPDATE Tb_HSPR_BankSurr SET IsAudit = 1 WHERE SurrID = " + SqlIdList(drdata["SurrID"]);
+                        string updsql = " UPDATE [" + DBName + "]..Tb_HSPR_BankSurr SET IsAudit = 1 WHERE SurrID = " + SqlIdList(drdata["SurrID"]);
 
                         new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(updsql);
 
