@@ -84,7 +84,13 @@ namespace Libraries
             {
                 FBitmap.Save(ADestFileName, FEncoder, FEncoderParams);
             }
-            catch { /* 此处不需处理 */}
+            catch
+            {
+                FGraphics.Dispose();
+                FBitmap.Dispose();
+                FImage.Dispose();
+                throw;
+            }
             #endregion
 
             //释放资源
