@@ -481,7 +481,7 @@ namespace Libraries
             if (!string.IsNullOrEmpty(strFeeEnd))
                 strSql.AppendFormat(" and FeesEndDate>'{0}'", strFeeEnd.Replace("'", "''"));
             if (!string.IsNullOrEmpty(CostIDs))
-                strSql.AppendFormat(" and CostID in('{0}')", CostIDs.Replace("'", "''"));
+                strSql.AppendFormat(" and CostID in('{0}')", CostIDs.Replace("'", "''").Replace(",", "','"));
             if (!string.IsNullOrEmpty(CustID))
                 strSql.AppendFormat(" and CustID in('{0}')", CustID.Replace("'", "''"));
             if (!string.IsNullOrEmpty(RoomID))
@@ -512,7 +512,7 @@ namespace Libraries
             if (Data.Columns.Contains("clickFollowUpCode")) { clickFollowUpCode = dr["clickFollowUpCode"].ToString(); }
             if (!string.IsNullOrEmpty(clickFollowUpCode))
             {
-                strSql.AppendFormat(" and   CHARINDEX(Convert(nvarchar(50),ArrearsID), '{0}') > 0  ", AppGlobal.StrToStr(clickFollowUpCode));
+                strSql.AppendFormat(" and   CHARINDEX(',' + Convert(nvarchar(50),ArrearsID) + ',', ',' + '{0}' + ',') > 0  ", AppGlobal.StrToStr(clickFollowUpCode));
             }
             Bp.LoginExcelSQL = strSql.ToString();
             DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageSize, out pageIndex, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_UrgeFeesFollowUpDetail", "IID");
