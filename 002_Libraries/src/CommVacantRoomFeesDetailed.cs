@@ -71,9 +71,9 @@ namespace Libraries
             string sqlwhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
             {
-                // CHARINDEX is a substring test against the raw CommIDs text, not a list match, so
-                // an ID that is contained in another listed ID also matches.
-                sqlwhere += " and CHARINDEX (CAST(CommID AS VARCHAR(36)),'" + Data.Rows[0]["CommIDs"].ToString().Replace("'", "''") + "')>0";
+                // CHARINDEX matches CommID as a whole comma-delimited entry of the list, so an ID
+                // contained in another listed ID does not match.
+                sqlwhere += " and CHARINDEX (',' + CAST(CommID AS VARCHAR(36)) + ',',',' + '" + Data.Rows[0]["CommIDs"].ToString().Replace(" ", "").Replace("'", "''") + "' + ',')>0";
             }
             DataSet ds = BaseGetData.GetList(
                         Bp.LoginSQLRpConnStr,
@@ -102,7 +102,7 @@ namespace Libraries
             string sqlwhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
             {
-                sqlwhere += " and CHARINDEX (CAST(CommID AS VARCHAR(36)),'" + Data.Rows[0]["CommIDs"].ToString().Replace("'", "''") + "')>0";
+                sqlwhere += " and CHARINDEX (',' + CAST(CommID AS VARCHAR(36)) + ',',',' + '" + Data.Rows[0]["CommIDs"].ToString().Replace(" ", "").Replace("'", "''") + "' + ',')>0";
             }
             // Page 1 with size 1, because the aggregate query always yields exactly one row.
             DataSet ds = BaseGetData.GetDefinitionList(

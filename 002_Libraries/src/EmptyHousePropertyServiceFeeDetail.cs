@@ -160,7 +160,7 @@ namespace Libraries
             string where = " AND UserCode='" + 999999.ToString() + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
             {
-                where = where + " and CHARINDEX (CAST(CommID AS VARCHAR(36)),'" + Data.Rows[0]["CommIDs"].ToString().Replace("'", "''") + "')>0";
+                where = where + " and CHARINDEX (',' + CAST(CommID AS VARCHAR(36)) + ',',',' + '" + Data.Rows[0]["CommIDs"].ToString().Replace(" ", "").Replace("'", "''") + "' + ',')>0";
             }
 
             if (Data.Columns.Contains("StartDate") && Data.Rows[0]["StartDate"].ToString() != "")
@@ -185,7 +185,7 @@ namespace Libraries
             string where = " AND UserCode='" + 999999.ToString() + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
             {
-                where = where + " and CHARINDEX (CAST(CommID AS VARCHAR(36)),'" + Data.Rows[0]["CommIDs"].ToString().Replace("'", "''") + "')>0";
+                where = where + " and CHARINDEX (',' + CAST(CommID AS VARCHAR(36)) + ',',',' + '" + Data.Rows[0]["CommIDs"].ToString().Replace(" ", "").Replace("'", "''") + "' + ',')>0";
             }
 
             if (Data.Columns.Contains("StartDate") && Data.Rows[0]["StartDate"].ToString() != "")

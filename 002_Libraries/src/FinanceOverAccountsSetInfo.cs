@@ -158,7 +158,7 @@ namespace Libraries
             }
             if (!string.IsNullOrEmpty(CommIDs))
             {
-                sbWhere.Append(" AND CHARINDEX(CAST(CommID AS VARCHAR(20)),'" + CommIDs.Replace("'", "''") + "')>0 ");
+                sbWhere.Append(" AND CHARINDEX(',' + CAST(CommID AS VARCHAR(20)) + ',',',' + '" + CommIDs.Replace(" ", "").Replace("'", "''") + "' + ',')>0 ");
             }
             if (!string.IsNullOrEmpty(ReverseOverAccountPerson))
             {

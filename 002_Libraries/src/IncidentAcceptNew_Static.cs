@@ -549,7 +549,7 @@ namespace Libraries
             }
             if (thisRow.Table.Columns.Contains("CommIDs") && !string.IsNullOrEmpty(thisRow["CommIDs"].ToString()))
             {
-                defineSQL += " AND CHARINDEX(CAST(CommID AS VARCHAR(20)),'" + thisRow["CommIDs"].ToString().Replace("'", "''") + "')>0 ";
+                defineSQL += " AND CHARINDEX(',' + CAST(CommID AS VARCHAR(20)) + ',',',' + '" + thisRow["CommIDs"].ToString().Replace(" ", "").Replace("'", "''") + "' + ',')>0 ";
             }
             else { }
             Bp.LoginExcelSQL = defineSQL;

@@ -148,9 +148,9 @@ namespace Libraries
             string strSql = " AND UserCode='" + "999999" + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
             {
-                // CHARINDEX matches CommId as a substring of the list, so an id that is contained
-                // inside a longer id in the list also matches.
-                strSql = strSql + " and CHARINDEX (CAST(CommId AS VARCHAR(36)),'" + Data.Rows[0]["CommIDs"].ToString().Replace("'", "''") + "')>0";
+                // CHARINDEX matches CommId as a whole comma-delimited entry of the list, so an id
+                // contained inside a longer id in the list does not match.
+                strSql = strSql + " and CHARINDEX (',' + CAST(CommId AS VARCHAR(36)) + ',',',' + '" + Data.Rows[0]["CommIDs"].ToString().Replace(" ", "").Replace("'", "''") + "' + ',')>0";
             }
             DataSet dsWork = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out dataLimitCount, strSql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), " DictionaryCode ", 0, "Tb_StatisReport_VacantHousePropertyServiceFeeConfirmation", "TID");
             string strReuslt = JSONHelper.ToEasyUiGrid(dsWork);

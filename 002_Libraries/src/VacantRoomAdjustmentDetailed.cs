@@ -165,7 +165,7 @@ namespace Libraries
             string strSql = " AND UserCode='" + "999999" + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
             {
-                strSql = strSql + " and CHARINDEX (CAST(CommID AS VARCHAR(36)),'" + Data.Rows[0]["CommIDs"].ToString().Replace("'", "''") + "')>0";
+                strSql = strSql + " and CHARINDEX (',' + CAST(CommID AS VARCHAR(36)) + ',',',' + '" + Data.Rows[0]["CommIDs"].ToString().Replace(" ", "").Replace("'", "''") + "' + ',')>0";
             }
             if (Data.Columns.Contains("StartDate") && Data.Rows[0]["StartDate"].ToString() != "")
             {
@@ -196,7 +196,7 @@ namespace Libraries
             string strSql = " AND UserCode='" + "999999" + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
             {
-                strSql = strSql + " and CHARINDEX (CAST(CommID AS VARCHAR(36)),'" + Data.Rows[0]["CommIDs"].ToString().Replace("'", "''") + "')>0";
+                strSql = strSql + " and CHARINDEX (',' + CAST(CommID AS VARCHAR(36)) + ',',',' + '" + Data.Rows[0]["CommIDs"].ToString().Replace(" ", "").Replace("'", "''") + "' + ',')>0";
             }
             if (Data.Columns.Contains("StartDate") && Data.Rows[0]["StartDate"].ToString() != "")
             {
