@@ -79,16 +79,17 @@ namespace Libraries
             // keeps unreturned rows issued in any other month. Any other value adds nothing.
             if (vatState != "")
             {
-                // Only the month number is compared, not the year. In month 5, "1" matches _kprq
-                // in May of every year.
+                // Both the month and the year are compared, so "1" matches only the current
+                // month of the current year.
                 int month = DateTime.Now.Month;
+                int year = DateTime.Now.Year;
                 switch (vatState)
                 {
                     case "1":
-                        strWhere += " and MONTH(_kprq)=" + month + " and vatState=0 ";
+                        strWhere += " and MONTH(_kprq)=" + month + " and YEAR(_kprq)=" + year + " and vatState=0 ";
                         break;
                     case "2":
-                        strWhere += " and MONTH(_kprq)!=" + month + " and vatState=0 ";
+                        strWhere += " and (MONTH(_kprq)!=" + month + " or YEAR(_kprq)!=" + year + ") and vatState=0 ";
                         break;
                 }
             }
