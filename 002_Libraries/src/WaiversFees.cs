@@ -170,7 +170,7 @@ namespace Libraries
                 case "searchcorpwaiversfeereason":
                     if (Data.Columns.Contains("IsPolicyName") && Row["IsPolicyName"] != null && Row["IsPolicyName"].ToString() != "")
                     {
-                        sb.Append(" and IsPolicy = " + AppGlobal.ChkStr(Row["IsPolicyName"].ToString()));
+                        sb.Append(" and IsPolicy = '" + EscapeSql(Row["IsPolicyName"].ToString()) + "'");
                     }
                     if (Data.Columns.Contains("WaivReason") && Row["WaivReason"] != null && Row["WaivReason"].ToString() != "")
                     {
