@@ -148,7 +148,7 @@ namespace Libraries
                         sql += " AND ( 1 <> 1 ";
                         foreach (string value in strTypeArray)
                         {
-                            sql += "OR TypeID like '%" + value.Replace("'", "''") + "%'";
+                            sql += "OR TypeID = '" + value.Replace("'", "''") + "'";
                         }
                         sql += ")";
                     }
