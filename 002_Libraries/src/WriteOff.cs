@@ -114,7 +114,7 @@ namespace Libraries
         {
             int rValue;
             SqlParameter[] parameter = {
-                new SqlParameter("@KeyIDs",SqlDbType.VarChar,50),
+                new SqlParameter("@KeyIDs",SqlDbType.VarChar),
                 new SqlParameter("@SubmitterUserCode",SqlDbType.NVarChar,50),
                 new SqlParameter("@ReferReason",SqlDbType.VarChar,200)
       };
