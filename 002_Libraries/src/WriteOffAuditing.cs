@@ -69,24 +69,24 @@ public class WriteOffAuditing:PubInfo
                     {
                         System.Data.DataRow orderRow = dt.Rows[0];
 
-                        result = "{\"DuringDate\":\"" + orderRow["WaivStateDuring"].ToString() + "-" + orderRow["WaivEndDuring"].ToString() + "\""
-                            + ",\"CustName\":\"" + orderRow["CustName"].ToString() + "\""
-                            + ",\"RoomSign\":\"" + orderRow["RoomSign"].ToString() + "\""
-                            + ",\"WaiversCategory\":\"" + orderRow["WaiversCategory"].ToString() + "\""
-                            + ",\"CostName\":\"" + orderRow["CostName"].ToString() + "\""
-                            + ",\"WaivReason\":\"" + orderRow["WaivReason"].ToString() + "\""
-                            + ",\"WaivDate\":\"" + orderRow["WaivDate"].ToString() + "\""
-                            + ",\"WaivTypeName\":\"" + orderRow["WaivTypeName"].ToString() + "\""
-                            + ",\"WriteAmount\":\"" + orderRow["WriteAmount"].ToString() + "\""
-                            + ",\"ReferReason\":\"" + orderRow["ReferReason"].ToString() + "\""
-                            + ",\"WaivAmount\":\"" + orderRow["WaivAmount"].ToString() + "\""
-                            + ",\"SubmitterUserName\":\"" + orderRow["SubmitterUserName"].ToString() + "\""
-                            + ",\"SubmitterDate\":\"" + orderRow["SubmitterDate"].ToString() + "\""
-                            + ",\"IID\":\"" + orderRow["IID"].ToString() + "\""
-                            + ",\"IsAudit\":\"" + orderRow["IsAudit"].ToString() + "\""
-                            + ",\"IsWriteOffID\":\"" + orderRow["IsWriteOffID"].ToString() + "\""
-                            + ",\"SourceID\":\"" + orderRow["SourceID"].ToString() + "\""
-                            + ",\"FeesRoleCodes\":\"" + orderRow["FeesRoleCodes"].ToString() + "\""
+                        result = "{\"DuringDate\":\"" + JsonEscape(orderRow["WaivStateDuring"].ToString()) + "-" + JsonEscape(orderRow["WaivEndDuring"].ToString()) + "\""
+                            + ",\"CustName\":\"" + JsonEscape(orderRow["CustName"].ToString()) + "\""
+                            + ",\"RoomSign\":\"" + JsonEscape(orderRow["RoomSign"].ToString()) + "\""
+                            + ",\"WaiversCategory\":\"" + JsonEscape(orderRow["WaiversCategory"].ToString()) + "\""
+                            + ",\"CostName\":\"" + JsonEscape(orderRow["CostName"].ToString()) + "\""
+                            + ",\"WaivReason\":\"" + JsonEscape(orderRow["WaivReason"].ToString()) + "\""
+                            + ",\"WaivDate\":\"" + JsonEscape(orderRow["WaivDate"].ToString()) + "\""
+                            + ",\"WaivTypeName\":\"" + JsonEscape(orderRow["WaivTypeName"].ToString()) + "\""
+                            + ",\"WriteAmount\":\"" + JsonEscape(orderRow["WriteAmount"].ToString()) + "\""
+                            + ",\"ReferReason\":\"" + JsonEscape(orderRow["ReferReason"].ToString()) + "\""
+                            + ",\"WaivAmount\":\"" + JsonEscape(orderRow["WaivAmount"].ToString()) + "\""
+                            + ",\"SubmitterUserName\":\"" + JsonEscape(orderRow["SubmitterUserName"].ToString()) + "\""
+                            + ",\"SubmitterDate\":\"" + JsonEscape(orderRow["SubmitterDate"].ToString()) + "\""
+                            + ",\"IID\":\"" + JsonEscape(orderRow["IID"].ToString()) + "\""
+                            + ",\"IsAudit\":\"" + JsonEscape(orderRow["IsAudit"].ToString()) + "\""
+                            + ",\"IsWriteOffID\":\"" + JsonEscape(orderRow["IsWriteOffID"].ToString()) + "\""
+                            + ",\"SourceID\":\"" + JsonEscape(orderRow["SourceID"].ToString()) + "\""
+                            + ",\"FeesRoleCodes\":\"" + JsonEscape(orderRow["FeesRoleCodes"].ToString()) + "\""
                             + "}";
                     }
                     else
@@ -102,6 +102,18 @@ public class WriteOffAuditing:PubInfo
         }
 
         return result;
+    }
+
+    private static string JsonEscape(string value)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (char c in value)
+        {
+            if (c == '"' || c == '\\') sb.Append('\\').Append(c);
+            else if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
+            else sb.Append(c);
+        }
+        return sb.ToString();
     }
 
     private string GetDetail(System.Data.DataTable Data)
@@ -216,6 +228,7 @@ public class WriteOffAuditing:PubInfo
 
                             }
                             string strSql = "update PMS_Base..Tb_HSPR_AuditCorpCostItemFeesAuditing set AuditUserCode=@AuditUserCode,AuditDate=@AuditDate,IsAudit=@IsAudit where SourceID in(@SourceID) and audittype='16' and rolecode=@RoleCode ";
+                            if (Result != "False")
                             using (System.Data.IDbConnection auditConnection = new System.Data.SqlClient.SqlConnection(Bp.LoginSQLConnStr))
                             {
                                 auditConnection.Execute(strSql, new
@@ -533,7 +546,7 @@ public class WriteOffAuditing:PubInfo
         //处理审核时间
         if (!string.IsNullOrEmpty(dr["AuditBeginDate"].ToString()) && !string.IsNullOrEmpty(dr["AuditEndDate"].ToString()))
         {
-            strWhere.Append(" AND AuditDate between '" + dr["AuditBeginDate"].ToString().Replace("'", "''") + "' and '" + dr["AuditEndDate"].ToString().Replace("'", "''") + "'");
+            strWhere.Append(" AND AuditDate between '" + dr["AuditBeginDate"].ToString().Replace("'", "''") + "' and '" + dr["AuditEndDate"].ToString().Replace("'", "''") + " 23:59:59'");
         }
         ds = BaseGetData.GetList(Base_ContionString, out count, out pagecount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderstr, 1, "view_HSPR_OffsetWaivDetailWriteOff_Filter", "IID");
         Bp.LoginExcelSQL = strWhere.ToString();

@@ -727,7 +727,7 @@ namespace Libraries
                 }
                 if (!string.IsNullOrEmpty(dr["AuditBeginDate"].ToString()) && !string.IsNullOrEmpty(dr["AuditEndDate"].ToString()))
                 {
-                    strsql.Append(" AND AuditDate between '" + SqlText(dr["AuditBeginDate"]) + "' and '" + SqlText(dr["AuditEndDate"]) + "'");
+                    strsql.Append(" AND AuditDate between '" + SqlText(dr["AuditBeginDate"]) + "' and '" + SqlText(dr["AuditEndDate"]) + " 23:59:59'");
                 }
 
                 ds = BaseGetData.GetList(myContionString_Main, out totalCount, out totalPages, strsql.ToString(),
@@ -776,7 +776,7 @@ namespace Libraries
                 }
                 if (!string.IsNullOrEmpty(dr["AuditBeginDate"].ToString()) && !string.IsNullOrEmpty(dr["AuditEndDate"].ToString()))
                 {
-                    strsql.Append(" AND AuditDate between '" + SqlText(dr["AuditBeginDate"]) + "' and '" + SqlText(dr["AuditEndDate"]) + "'");
+                    strsql.Append(" AND AuditDate between '" + SqlText(dr["AuditBeginDate"]) + "' and '" + SqlText(dr["AuditEndDate"]) + " 23:59:59'");
                 }
                 strsql.Append(" GROUP BY CommId,CommName ");
                 string orderby = "CommID,CommName,COUNT(*) as Counts";
