@@ -53,6 +53,17 @@ namespace Libraries
         }
 
         /// <summary>
+        /// 转义JSON字符串内容
+        /// </summary>
+        /// <param name="value"></param>
+        /// <returns></returns>
+        private static string JsonText(object value)
+        {
+            string s = Newtonsoft.Json.JsonConvert.ToString(value == null ? "" : value.ToString());
+            return s.Substring(1, s.Length - 2);
+        }
+
+        /// <summary>
         /// 查询核销申请单明细
         /// </summary>
         /// <param name="Data"></param>
@@ -84,24 +95,24 @@ namespace Libraries
                     if (list1.Rows.Count > 0)
                     {
                         DataRow dr1 = list1.Rows[0];
-                        ResultStr = "{\"DuringDate\":\"" + dr1["WaivStateDuring"].ToString() + "-" + dr1["WaivEndDuring"].ToString() + "\"" +
-                            ",\"CustName\":\"" + dr1["CustName"].ToString() + "\"" +
-                            ",\"RoomSign\":\"" + dr1["RoomSign"].ToString() + "\"" +
-                            ",\"WaiversCategory\":\"" + dr1["WaiversCategory"].ToString() + "\"" +
-                            ",\"CostName\":\"" + dr1["CostName"].ToString() + "\"" +
-                            ",\"WaivReason\":\"" + dr1["WaivReason"].ToString() + "\"" +
-                            ",\"WaivDate\":\"" + dr1["WaivDate"].ToString() + "\"" +
-                            ",\"WaivTypeName\":\"" + dr1["WaivTypeName"].ToString() + "\"" +
-                            ",\"WriteAmount\":\"" + dr1["WriteAmount"].ToString() + "\"" +
-                            ",\"ReferReason\":\"" + dr1["ReferReason"].ToString() + "\"" +
-                            ",\"WaivAmount\":\"" + dr1["WaivAmount"].ToString() + "\"" +
-                            ",\"SubmitterUserName\":\"" + dr1["SubmitterUserName"].ToString() + "\"" +
-                            ",\"SubmitterDate\":\"" + dr1["SubmitterDate"].ToString() + "\"" +
-                            ",\"IID\":\"" + dr1["IID"].ToString() + "\"" +
-                            ",\"IsAudit\":\"" + dr1["IsAudit"].ToString() + "\"" +
-                            ",\"IsWriteOffID\":\"" + dr1["IsWriteOffID"].ToString() + "\"" +
-                            ",\"SourceID\":\"" + dr1["SourceID"].ToString() + "\"" +
-                            ",\"FeesRoleCodes\":\"" + dr1["FeesRoleCodes"].ToString() + "\"" +
+                        ResultStr = "{\"DuringDate\":\"" + JsonText(dr1["WaivStateDuring"]) + "-" + JsonText(dr1["WaivEndDuring"]) + "\"" +
+                            ",\"CustName\":\"" + JsonText(dr1["CustName"]) + "\"" +
+                            ",\"RoomSign\":\"" + JsonText(dr1["RoomSign"]) + "\"" +
+                            ",\"WaiversCategory\":\"" + JsonText(dr1["WaiversCategory"]) + "\"" +
+                            ",\"CostName\":\"" + JsonText(dr1["CostName"]) + "\"" +
+                            ",\"WaivReason\":\"" + JsonText(dr1["WaivReason"]) + "\"" +
+                            ",\"WaivDate\":\"" + JsonText(dr1["WaivDate"]) + "\"" +
+                            ",\"WaivTypeName\":\"" + JsonText(dr1["WaivTypeName"]) + "\"" +
+                            ",\"WriteAmount\":\"" + JsonText(dr1["WriteAmount"]) + "\"" +
+                            ",\"ReferReason\":\"" + JsonText(dr1["ReferReason"]) + "\"" +
+                            ",\"WaivAmount\":\"" + JsonText(dr1["WaivAmount"]) + "\"" +
+                            ",\"SubmitterUserName\":\"" + JsonText(dr1["SubmitterUserName"]) + "\"" +
+                            ",\"SubmitterDate\":\"" + JsonText(dr1["SubmitterDate"]) + "\"" +
+                            ",\"IID\":\"" + JsonText(dr1["IID"]) + "\"" +
+                            ",\"IsAudit\":\"" + JsonText(dr1["IsAudit"]) + "\"" +
+                            ",\"IsWriteOffID\":\"" + JsonText(dr1["IsWriteOffID"]) + "\"" +
+                            ",\"SourceID\":\"" + JsonText(dr1["SourceID"]) + "\"" +
+                            ",\"FeesRoleCodes\":\"" + JsonText(dr1["FeesRoleCodes"]) + "\"" +
                             "}";
                     }
                     else
@@ -413,7 +424,7 @@ namespace Libraries
                 newDs.Merge(ds);
             }
 
-            return JSONHelper.ToEasyUiGrid(ds);
+            return JSONHelper.ToEasyUiGrid(newDs);
         }
 
         /// <summary>
@@ -463,7 +474,7 @@ namespace Libraries
                         Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Counts", 1, "view_HSPR_PreCostsReceiptsWriteOff_Filter", "IID",orderby);
                 newDs.Merge(ds);
             }
-            return JSONHelper.ToEasyUiGrid(ds);
+            return JSONHelper.ToEasyUiGrid(newDs);
         }
 
         /// <summary>
@@ -518,7 +529,7 @@ namespace Libraries
                 newDs.Merge(ds);
             }
 
-            return JSONHelper.ToEasyUiGrid(ds);
+            return JSONHelper.ToEasyUiGrid(newDs);
         }
 
         /// <summary>
@@ -626,7 +637,7 @@ namespace Libraries
                 newDs.Merge(ds);
             }
 
-            return JSONHelper.ToEasyUiGrid(ds);
+            return JSONHelper.ToEasyUiGrid(newDs);
         }
 
         /// <summary>
@@ -681,7 +692,7 @@ namespace Libraries
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Counts", 1, "view_HSPR_OffsetPreDetailWriteOff_Filter", "IID", orderby);
                 newDs.Merge(ds);
             }
-            return JSONHelper.ToEasyUiGrid(ds);
+            return JSONHelper.ToEasyUiGrid(newDs);
         }
 
         /// <summary>
@@ -735,7 +746,7 @@ namespace Libraries
                 newDs.Merge(ds);
             }
 
-            return JSONHelper.ToEasyUiGrid(ds);
+            return JSONHelper.ToEasyUiGrid(newDs);
         }
 
         /// <summary>
@@ -784,7 +795,7 @@ namespace Libraries
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Counts", 1, "view_HSPR_OffsetWaivDetailWriteOff_Filter", "IID", orderby);
                 newDs.Merge(ds);
             }
-            return JSONHelper.ToEasyUiGrid(ds);
+            return JSONHelper.ToEasyUiGrid(newDs);
         }
 
 
