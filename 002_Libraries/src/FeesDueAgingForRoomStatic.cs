@@ -220,7 +220,7 @@ namespace Libraries
             string FinalSQL = "";
 
             //是否是互联网抄表的
-            if (Rs["hCommID"].ToString() != "")
+            if (Rs["hCommID"].ToString() != "" && JoinNumericIds(CorpCostIDs) != "")
             {
                 TbHSPRCostItem costItem = new TbHSPRCostItem();
                 costItem.SQLEx = " and CostID in(" + JoinNumericIds(CorpCostIDs) + ") ";

@@ -344,7 +344,7 @@ namespace Libraries
             if (Rs["hCommID"].ToString() != "")
             {
                 TbHSPRCostItem dtFeesTemp = new TbHSPRCostItem();
-                if (!string.IsNullOrEmpty(CorpCostIDs))
+                if (JoinNumericIds(CorpCostIDs) != "")
                 {
                     dtFeesTemp.SQLEx = " and CostID in(" + JoinNumericIds(CorpCostIDs) + ") ";
                     VelneRo busin = new VelneRo(Bp.ContionString_Burst_Charge_Read);

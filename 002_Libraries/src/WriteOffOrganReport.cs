@@ -158,9 +158,9 @@ namespace Libraries
             using (IDbConnection conn = new SqlConnection(Bp.LoginSQLRpConnStr))
             {
                 DynamicParameters para = new DynamicParameters();
-                // Unlike the vacant-house report, there is no check for empty CorpCostIDs here. An
-                // empty or non-numeric list produces "in()".
-                if (dr["hCommID"].ToString() != "")
+                // The cost item lookup is skipped when CorpCostIDs holds no numeric id, so no
+                // empty "in()" is produced.
+                if (dr["hCommID"].ToString() != "" && ToIdList(CorpCostIDs) != "")
                 {
                     TbHSPRCostItem tb = new TbHSPRCostItem();
                     tb.SQLEx = " and CostID in(" + ToIdList(CorpCostIDs) + ") ";
