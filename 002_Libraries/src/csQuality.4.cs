@@ -154,10 +154,10 @@ namespace Libraries
                 else
                     wherestr += " AND endDate > '" + DateTime.Now.ToShortDateString() + "'";
             }
-            // IsInTime and IsOk both come from IsInTime of the newest Tb_Qm_TaskAbarbeitung row
+            // IsInTime and IsOk come from the same columns of the newest Tb_Qm_TaskAbarbeitung row
             // for the task, and they are NULL when the task has none. IsAbar counts the rows whose
-            // CheckResult is '整改'. Alias N joins on AbarPId against the task's user rather than on
-            // the task id, so one task appears once for each matching row.
+            // CheckResult is '整改'. Alias N joins the task's newest row by task id and AddTime,
+            // so TaskTime is the AddTime of that row.
             string sql = "SELECT A.Id,"
                        + "K.UserName AS AddPId,"
                         + "A.AddDate,"
@@ -191,7 +191,7 @@ namespace Libraries
                        + "G.UserName AS AbarPId,"
                         + "(SELECT count(1) FROM dbo.Tb_Qm_TaskAbarbeitung WHERE TaskId = A.Id  and CheckResult='整改' ) AS IsAbar,"
                         + "(SELECT TOP 1 IsInTime FROM dbo.Tb_Qm_TaskAbarbeitung WHERE TaskId = A.Id ORDER BY AddTime DESC) AS IsInTime,"
-                        + "(SELECT TOP 1 IsInTime FROM dbo.Tb_Qm_TaskAbarbeitung WHERE TaskId = A.Id ORDER BY AddTime DESC) AS IsOk"
+                        + "(SELECT TOP 1 IsOk FROM dbo.Tb_Qm_TaskAbarbeitung WHERE TaskId = A.Id ORDER BY AddTime DESC) AS IsOk"
                         + "  FROM tb_qm_task A "
                         + "LEFT OUTER JOIN dbo.Tb_QM_Dictionary B ON A.TaskType = B.Id "
                         + "LEFT OUTER JOIN dbo.Tb_Qm_TaskLevel C ON A.TaskLevelId = C.Id "
@@ -202,7 +202,7 @@ namespace Libraries
                         + "LEFT OUTER JOIN dbo.Tb_Sys_Role R ON R.RoleCode = A.TaskRoleId "
                         + "LEFT OUTER JOIN dbo.Tb_Sys_Role J ON J.RoleCode = A.CheckRoleId "
                         + "LEFT OUTER JOIN dbo.Tb_Sys_User K ON K.UserCode = A.AddPId "
-                        + "LEFT OUTER JOIN dbo.Tb_Qm_TaskAbarbeitung N ON N.AbarPId = G.UserCode";
+                        + "LEFT OUTER JOIN dbo.Tb_Qm_TaskAbarbeitung N ON N.TaskId = A.Id AND N.AddTime = (SELECT MAX(AddTime) FROM dbo.Tb_Qm_TaskAbarbeitung WHERE TaskId = A.Id)";
             //对象名称
             if (Row.Table.Columns.Contains("ObjName") && Row["ObjName"].ToString() != "")
             {
@@ -331,7 +331,7 @@ namespace Libraries
                      + "LEFT OUTER JOIN dbo.Tb_Sys_Role J ON J.RoleCode = A.CheckRoleId "
                      + "LEFT OUTER JOIN dbo.Tb_Sys_User K ON K.UserCode = A.AddPId "
                      + "LEFT OUTER JOIN dbo.Tb_Qm_TaskAbarbeitung M ON M.TaskId = A.Id "
-                      + "LEFT OUTER JOIN dbo.Tb_Qm_TaskAbarbeitung N ON M.AbarPId = G.UserCode";
+                      + "LEFT OUTER JOIN dbo.Tb_Qm_TaskAbarbeitung N ON N.TaskId = M.TaskId AND N.AddTime = M.AddTime AND N.AbarPId = G.UserCode";
             // This query has no site-role filter. Without a TaskId it pages through all
             // non-deleted tasks.
             string wherestr = " WHERE ISNULL(A.IsDelete,0)=0";
