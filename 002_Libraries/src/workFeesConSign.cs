@@ -314,6 +314,8 @@ namespace Libraries
                         // Resets the per-receipt counters. Clearing strBillsSign forces the next
                         // group to fetch a fresh bill number.
                         j1 = 0;
+                        j2 = 0;
+                        Array.Clear(strSpRows, 0, strSpRows.Length);
                         dFactualmoney = 0;
                         dSurplusMoney = 0;
                         dRoundingMoney = 0;
