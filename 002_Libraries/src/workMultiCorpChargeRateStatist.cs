@@ -395,6 +395,14 @@ namespace Libraries
                                 mIsProperty = AppGlobal.StrToInt(drf["IsProperty"].ToString());
                                 if (mIsProperty == 0)
                                 {
+                                    if (iIsGather == 0)
+                                    {
+                                        mCommID = AppGlobal.StrToInt(drf["CommID"].ToString());
+                                    }
+                                    else
+                                    {
+                                        mCommID = 0;
+                                    }
                                     mCostID = AppGlobal.StrToLong(drf["CostID"].ToString());
                                     mSumOffsetAmount = AppGlobal.StrToDec(drf["SumOffsetAmount"].ToString());
                                     mIsTemp = AppGlobal.StrToInt(drf["IsAutoPrec"].ToString());
@@ -435,6 +443,14 @@ namespace Libraries
                                 mIsProperty = AppGlobal.StrToInt(drf["IsProperty"].ToString());
                                 if (mIsProperty == 0)
                                 {
+                                    if (iIsGather == 0)
+                                    {
+                                        mCommID = AppGlobal.StrToInt(drf["CommID"].ToString());
+                                    }
+                                    else
+                                    {
+                                        mCommID = 0;
+                                    }
                                     mCostID = AppGlobal.StrToLong(drf["CostID"].ToString());
                                     // Rows from the deleted-offset query are written as negative
                                     // amounts, so the accumulated value nets out offsets that were
@@ -723,10 +739,10 @@ namespace Libraries
                                 if (mCommisionCostID != 0)
                                 {
                                     // The commission part is written under cost ID 0, not its own
-                                    // cost ID. The amount written is the member amount plus the
-                                    // commission amount.
+                                    // cost ID. The amount written is the commission amount
+                                    // only.
                                     mCommisionCostID = 0;
-                                    mSumPaidAmount = mSumPaidAmount + AppGlobal.StrToDec(drf["SumCommissPaidAmount"].ToString());
+                                    mSumPaidAmount = AppGlobal.StrToDec(drf["SumCommissPaidAmount"].ToString());
                                     mSumLateFeeAmount = 0;
                                     csBusin.HSPR_FeesCorpCommissChargeRate_InsUpdateOne(mCommID, strUserCode, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, mFeeState, mCommisionCostID, mkey, mfield, mSumPaidAmount);
                                 }
