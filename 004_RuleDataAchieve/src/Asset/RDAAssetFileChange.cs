@@ -88,7 +88,7 @@ namespace RuleDataAchieve.Asset
 		{	
 			System.Text.StringBuilder Msg = new System.Text.StringBuilder("");
 			//过滤某个字段。
-			if(mItem.FCode != null)
+			if(mItem.FCode != null && mItem.FCode.ToString() != "")
 			{
 				Msg.Append(" And Tb_Asset_FileChange.FCode='" + mItem.FCode.ToString().Replace("'", "''") + "'");
 			}
