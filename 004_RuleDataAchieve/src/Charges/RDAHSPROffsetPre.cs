@@ -54,7 +54,7 @@ namespace RuleDataAchieve.Charges
                 case DbParamtersEnum.Delete:		//删除记录
                     oInputParamters.CommandText = "Proc_HSPR_OffsetPre_Delete";
                     oInputParamters.CommandType = CommandType.StoredProcedure;
-                    oInputParamters.ProcParamters = "@AuditID";
+                    oInputParamters.ProcParamters = "@OffsetID";
                     break;
                 case DbParamtersEnum.Filter:		//过滤记录
                     oInputParamters.CommandText = "Proc_HSPR_OffsetPre_Filter";
