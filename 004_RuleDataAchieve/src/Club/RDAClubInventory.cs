@@ -38,13 +38,13 @@ namespace RuleDataAchieve.Club
                 case DbParamtersEnum.Insert:
                     dPara.CommandText = "Proc_Club_Inventory_Insert";
                     dPara.CommandType = CommandType.StoredProcedure;
-                    dPara.ProcParamters = "@InventoryId,@InventoryType,@OrganCode,@CommID,@WareHouseID,@CommID,@InventoryNum,@UserCode,@InventoryDate,@RegDate,@AssassinsName,@MonitorName,@CheckUserCode,@IsCheck,@IsDelete,@IsOrgan,@Mark";
+                    dPara.ProcParamters = "@InventoryId,@InventoryType,@OrganCode,@CommID,@WareHouseID,@InventoryNum,@UserCode,@InventoryDate,@RegDate,@AssassinsName,@MonitorName,@CheckUserCode,@IsCheck,@IsDelete,@IsOrgan,@Mark";
 
                     break;
                 case DbParamtersEnum.Update:
                     dPara.CommandText = "Proc_Club_Inventory_Update";
                     dPara.CommandType = CommandType.StoredProcedure;
-                    dPara.ProcParamters = "@InventoryId,@InventoryType,@OrganCode,@CommID,@WareHouseID,@CommID,@InventoryNum,@UserCode,@InventoryDate,@RegDate,@AssassinsName,@MonitorName,@CheckUserCode,@IsCheck,@IsDelete,@IsOrgan,@Mark";
+                    dPara.ProcParamters = "@InventoryId,@InventoryType,@OrganCode,@CommID,@WareHouseID,@InventoryNum,@UserCode,@InventoryDate,@RegDate,@AssassinsName,@MonitorName,@CheckUserCode,@IsCheck,@IsDelete,@IsOrgan,@Mark";
 
                     break;
                 case DbParamtersEnum.Delete:
