@@ -105,8 +105,8 @@ namespace RuleDataAchieve.Corp
 						mDbPara.Add("IID", this.Item.IID,SqlDbType.BigInt);
 			mDbPara.Add("CorpID", this.Item.CorpID,SqlDbType.Int);
 			mDbPara.Add("WebSNum", this.Item.WebSNum,SqlDbType.Int);
-			mDbPara.Add("WebName", this.Item.WebName,50);
-			mDbPara.Add("WebAddress", this.Item.WebAddress,50);
+			mDbPara.Add("WebName", this.Item.WebName,100);
+			mDbPara.Add("WebAddress", this.Item.WebAddress,100);
 			mDbPara.Add("WebImageUrl", this.Item.WebImageUrl,1000);
 
             #endregion
