@@ -62,7 +62,7 @@ namespace RuleDataAchieve.Equipment
                 case DbParamtersEnum.Update:
                     oDbParamters.CommandText = "Proc_Equipment_Archives_Update";
                     oDbParamters.CommandType = CommandType.StoredProcedure;
-                    oDbParamters.ProcParamters = "@EquipmentCode,@TypeCode,@EquipmentName,@EquipmentSign,@Model,@FactorySign,@FactoryDate,@SetPlace,@Principal,@TotalValue,@RunDate,@AgioYear,@UseLife,@Agio,@CardNum,@ManuName,@ManuLinkMan,@ManuLinkTel,@DealerName,@DealerLinkMan,@DealerLinkTel,@ErectName,@ErectLinkMan,@ErectLinkTel,@IdentifiCon,@IdentifiCyc,@AdjunctAmount,@Remark,,@CommID";
+                    oDbParamters.ProcParamters = "@EquipmentCode,@TypeCode,@EquipmentName,@EquipmentSign,@Model,@FactorySign,@FactoryDate,@SetPlace,@Principal,@TotalValue,@RunDate,@AgioYear,@UseLife,@Agio,@CardNum,@ManuName,@ManuLinkMan,@ManuLinkTel,@DealerName,@DealerLinkMan,@DealerLinkTel,@ErectName,@ErectLinkMan,@ErectLinkTel,@IdentifiCon,@IdentifiCyc,@AdjunctAmount,@Remark,@CommID";
                     break;
                 case DbParamtersEnum.Delete:
                     oDbParamters.CommandText = "Proc_Equipment_Archives_Delete";
