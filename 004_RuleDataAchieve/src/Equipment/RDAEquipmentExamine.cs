@@ -98,7 +98,7 @@ namespace RuleDataAchieve.Equipment
         private string GetFilterFields()
         {
             StringBuilder builder = new StringBuilder("");
-            if (mItem.ExamineID.ToString() != null) builder.Append(" And ExamineID='" + mItem.ExamineID.ToString() + "'");
+            if (mItem.ExamineID != 0) builder.Append(" And ExamineID='" + mItem.ExamineID.ToString() + "'");
             if (mItem.SQLEx != null) builder.Append(mItem.SQLEx.ToString());
             return builder.ToString();
         }
