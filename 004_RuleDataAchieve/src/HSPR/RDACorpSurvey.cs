@@ -104,7 +104,7 @@ namespace RuleDataAchieve.HSPR //系统名称空间
         {
             StringBuilder where = new StringBuilder("");
 
-            if (mItem.SurveyID.ToString() != null)
+            if (mItem.SurveyID > 0)
             {
                 where.Append(" And SurveyID='" + mItem.SurveyID.ToString() + "'");
             }
