@@ -33,7 +33,7 @@ namespace RuleDataAchieve.HSPR
             switch (Type)
             {
                 case DbParamtersEnum.Delete:
-                    dbParams.CommandText = "Proc_HSPR_CommActivities_Delete";
+                    dbParams.CommandText = "Proc_HSPR_CommActivitiesMessage_Delete";
                     dbParams.CommandType = CommandType.StoredProcedure;
                     dbParams.ProcParamters = "@MsgCode";
                     break;
