@@ -81,7 +81,7 @@ namespace RuleDataAchieve.HSPR
         private string GetFilterFields()
         {
             StringBuilder sbFields = new StringBuilder("");
-            if (mItem.InfoID.ToString() != null)
+            if (mItem.InfoID != 0)
             {
                 sbFields.Append(" And InfoID='" + mItem.InfoID.ToString() + "'");
             }
