@@ -95,7 +95,7 @@ namespace RuleDataAchieve.HSPR
         private string GetFilterFields()
         {
             StringBuilder sbFields = new StringBuilder("");
-            if (mItem.BosomID.ToString() != null)
+            if (mItem.BosomID != 0)
             {
                 sbFields.Append(" And BosomID=" + mItem.BosomID.ToString());
             }
