@@ -94,7 +94,7 @@ namespace RuleDataAchieve.HSPR
         private string GetFilterFields()
         {
             System.Text.StringBuilder stringSql = new System.Text.StringBuilder("");
-            if (mItem.ReferID.ToString() != null)
+            if (mItem.ReferID != 0)
             {
                 stringSql.Append(" And ReferID=" + mItem.ReferID.ToString());
             }
