@@ -67,7 +67,7 @@ namespace RuleDataAchieve.HSPR
                     _dbParamers.CommandType = CommandType.StoredProcedure;
                     _dbParamers.ProcParamters = "@SQLEx";
                     Str = GetFilterFields();
-                    _dbParamers.Add("SQLEx", Item.SQLEx , 1000);
+                    _dbParamers.Add("SQLEx", Str , 1000);
                     break;
                 case DbParamtersEnum.UpdateState:
                     break;
