@@ -46,12 +46,12 @@ namespace RuleDataAchieve.HSPR
                 case DbParamtersEnum.Insert:
                     rdbPara.CommandText = "Proc_HSPR_PaymentConfig_Insert";
                     rdbPara.CommandType = System.Data.CommandType.StoredProcedure;
-                    rdbPara.ProcParamters = "@Id.@CommID,@Config";
+                    rdbPara.ProcParamters = "@Id,@CommID,@Config";
                     break;
                 case DbParamtersEnum.Update:
                     rdbPara.CommandText = "Proc_HSPR_PaymentConfig_Update";
                     rdbPara.CommandType = System.Data.CommandType.StoredProcedure;
-                    rdbPara.ProcParamters = "@Id.@CommID,@Config";
+                    rdbPara.ProcParamters = "@Id,@CommID,@Config";
                     break;
                 case DbParamtersEnum.Delete:
                     rdbPara.CommandText = "Proc_HSPR_PaymentConfig_Delete";
