@@ -57,7 +57,7 @@ namespace RuleDataAchieve.HSPR
                 case DbParamtersEnum.Delete: //实例化删除过程
                     dp.CommandText = "Proc_HSPR_PreCostsReceiptsAdjunct_Delete";
                     dp.CommandType = CommandType.StoredProcedure;
-                    dp.ProcParamters = "@";
+                    dp.ProcParamters = "@AdjunctCode";
                     break;
                 case DbParamtersEnum.Filter: //实例化过虑
                     dp.CommandText = "Proc_HSPR_PreCostsReceiptsAdjunct_Filter";
