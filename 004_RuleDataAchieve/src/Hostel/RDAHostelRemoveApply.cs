@@ -52,7 +52,7 @@ namespace RuleDataAchieve.Hostel
                 case DbParamtersEnum.Delete:
                     myDbParamters.CommandText = "Proc_Hostel_RemoveApply_Delete";
                     myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
-                    myDbParamters.ProcParamters = "@";
+                    myDbParamters.ProcParamters = "@ApplyID";
                     break;
                 case DbParamtersEnum.Filter:
                     myDbParamters.CommandText = "Proc_Hostel_RemoveApply_Filter";
