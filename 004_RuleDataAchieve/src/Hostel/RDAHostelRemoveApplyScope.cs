@@ -52,7 +52,7 @@ namespace RuleDataAchieve.Hostel
                 case DbParamtersEnum.Delete:
                     myDbParamters.CommandText = "Proc_Hostel_RemoveApplyScope_Delete";
                     myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
-                    myDbParamters.ProcParamters = "@@CommID,@ScopeID,@ApplyID";
+                    myDbParamters.ProcParamters = "@CommID,@ScopeID,@ApplyID";
                     break;
                 case DbParamtersEnum.Filter:
                     myDbParamters.CommandText = "Proc_Hostel_RemoveApplyScope_Filter";
