@@ -57,12 +57,12 @@ namespace RuleDataAchieve.Hostel
                 case DbParamtersEnum.Insert:
                     oDbParamters.CommandText = "Proc_Hostel_RoomAssign_Insert";
                     oDbParamters.CommandType = CommandType.StoredProcedure;
-                    oDbParamters.ProcParamters = "@AssignID,@CommID,@RoomID,@Sex,@OperateUserCode,@OperateUserCode,@OperateDate";
+                    oDbParamters.ProcParamters = "@AssignID,@CommID,@RoomID,@Sex,@OrganizeCode,@OperateUserCode,@OperateDate";
                     break;
                 case DbParamtersEnum.Update:
                     oDbParamters.CommandText = "Proc_Hostel_RoomAssign_Update";
                     oDbParamters.CommandType = CommandType.StoredProcedure;
-                    oDbParamters.ProcParamters = "@AssignID,@CommID,@RoomID,@Sex,@OperateUserCode,@OperateUserCode,@OperateDate";
+                    oDbParamters.ProcParamters = "@AssignID,@CommID,@RoomID,@Sex,@OrganizeCode,@OperateUserCode,@OperateDate";
                     break;
                 case DbParamtersEnum.Delete:
                     oDbParamters.CommandText = "Proc_Hostel_RoomAssign_Delete";
