@@ -101,7 +101,7 @@ namespace RuleDataAchieve.Management
             StringBuilder mSQLStr = new StringBuilder("");
             if (mItem.ServiceCode != null)
             {
-                mSQLStr.Append(" And ServcieCode='" + mItem.ServiceCode.ToString().Replace("'", "''") + "'");
+                mSQLStr.Append(" And ServiceCode='" + mItem.ServiceCode.ToString().Replace("'", "''") + "'");
             }
             if (mItem.SQLEx != null)
             {
