@@ -73,6 +73,7 @@ namespace RuleDataAchieve.Personnel
                     paramters.CommandText = "Proc_Personnel_Employee_JoinUpdate";
                     paramters.CommandType = System.Data.CommandType.StoredProcedure;
                     paramters.ProcParamters = "@EmployeeCode,@WorkerSign,@UserCode,@CommID,@DepCode,@DutyCode,@PayLevelCode,@WorkingDate,@JionDate,@ProbationDate,@FormalDate,@DimissionDate,@InureDate,@PraxisDate,@ChangeLog,@ExercitationDate,@TypeID";
+                    paramters.Add("PayLevelCode", Item.PayLevel, 20);
                     break;
                     case DbParamtersEnum.UpdateState:
                     break;
