@@ -57,7 +57,7 @@ namespace RuleDataAchieve.Sys
                 case DbParamtersEnum.Delete:
                     rValue.CommandText = "Proc_Sys_Maint_Delete";
                     rValue.CommandType = System.Data.CommandType.StoredProcedure;
-                    rValue.ProcParamters = "@";
+                    rValue.ProcParamters = "@MaintCode";
                     break;
 
                 case DbParamtersEnum.Filter:
