@@ -53,19 +53,19 @@ namespace RuleDataAchieve.WorkFlow
                     myPar.ProcParamters = "@GeneralMainCode,@Title,@FQR,@CBR,@BCBBM,@BCBR,@FQSJ,@CutID";
                     break;
                 case DbParamtersEnum.Update:
-                    myPar.CommandText = "Proc_WorkFlow_GeneralMain_Update";
+                    myPar.CommandText = "Proc_WorkFlow_GeneralMain_Hasten_Update";
                     myPar.CommandType = System.Data.CommandType.StoredProcedure;
                     myPar.ProcParamters = "@GeneralMainCode,@Title,@FQR,@CBR,@BCBBM,@BCBR,@FQSJ,@ZXBLR,@ZXBLSJ,@CutID";
                     break;
                 case DbParamtersEnum.Delete:
-                    myPar.CommandText = "Proc_WorkFlow_GeneralMain_Delete";
+                    myPar.CommandText = "Proc_WorkFlow_GeneralMain_Hasten_Delete";
                     myPar.CommandType = System.Data.CommandType.StoredProcedure;
                     myPar.ProcParamters = "@GeneralMainCode";
                     break;
                 case DbParamtersEnum.Filter://简单自定义条件查询
                     #region SQL语句支持
                     //拼写实体属性过滤条件
-                    myPar.CommandText = "Proc_WorkFlow_GeneralMain_Filter";
+                    myPar.CommandText = "Proc_WorkFlow_GeneralMain_Hasten_Filter";
                     myPar.CommandType = System.Data.CommandType.StoredProcedure;
                     myPar.ProcParamters = "@SQLEx";
 
