@@ -26,6 +26,8 @@ namespace M_Main.ChargesNew
         public string tmpwj;
         public string tmpet;
 
+        private static readonly object ReceiptPrintLock = new object();
+
         public static string AppWebSettings(string Key)
         {
             System.Configuration.AppSettingsReader appRead = new System.Configuration.AppSettingsReader();
@@ -157,6 +159,8 @@ namespace M_Main.ChargesNew
 
                     ReceiveService tmpRepSvr = new ReceiveService();
                     tmpRepSvr.Url = this.LoginReportWebServiceUrl;
+                    lock (ReceiptPrintLock)
+                    {
                     tmpRepSvr.SetRepName(iBsPage.ContionString_Burst_Charge_Main, tmpInNum, CommTerm.ToString(), UserID_S, RNameRead, PubReceID, PubRepType_hs, EvenIsCompRece, stype);
 
                     string SqlWhere_Temp = " and CommID = " + CommTerm + " and UserCode = '" + UserID_S + "' ";
@@ -176,6 +180,7 @@ namespace M_Main.ChargesNew
                     tmpet = appPrint.ETFile;
 
                     ReceTable.Dispose();
+                    }
 
                     #endregion
                 }
