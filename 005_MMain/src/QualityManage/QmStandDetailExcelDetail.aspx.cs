@@ -62,6 +62,7 @@ namespace M_Main.QualityManage
                     strFileName = System.Web.HttpUtility.UrlDecode(strFileName);
                 Response.AddHeader("Content-Disposition", "attachment;fileName=" + System.Web.HttpUtility.UrlEncode(strFileName));
                 Response.BinaryWrite(ns.ToArray());
+                Response.End();
             } 
         }
 

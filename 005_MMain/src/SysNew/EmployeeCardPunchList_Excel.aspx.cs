@@ -133,6 +133,7 @@ namespace M_Main.SysNew
                     FileName = HttpUtility.UrlDecode(FileName);
                 Response.AddHeader("Content-Disposition", "attachment;fileName=" + FileName);
                 Response.BinaryWrite(ms.ToArray());
+                Response.End();
             }
         }
     }

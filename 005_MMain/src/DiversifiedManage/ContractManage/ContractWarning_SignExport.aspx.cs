@@ -179,6 +179,7 @@ namespace M_Main.DiversifiedManage.ContractManage
                 Response.AddHeader("Content-Disposition", "attachment;fileName=" + excelRealName);
                 Response.ContentType = "application/ms-excel";
                 Response.BinaryWrite(memoryFile.ToArray());
+                Response.End();
             }
             #endregion
         }

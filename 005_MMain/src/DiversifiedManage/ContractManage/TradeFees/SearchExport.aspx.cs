@@ -114,6 +114,7 @@ namespace M_Main.DiversifiedManage.ContractManage.TradeFees
                 Response.AddHeader("Content-Disposition", "attachment;fileName=" + excelRealName);
                 Response.ContentType = "application/ms-excel";
                 Response.BinaryWrite(memoryFile.ToArray());
+                Response.End();
             }
             #endregion
 
