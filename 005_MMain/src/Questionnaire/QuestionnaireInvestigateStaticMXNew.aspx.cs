@@ -20,7 +20,7 @@ namespace M_Main.Questionnaire
                 // int.
                 if (this.LoginOrganCode != "01")
                 {
-                    this.CommNames.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), this.LoginSQLConnStr);//获取社区名称
+                    this.CommNames.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(this.LoginCommID), this.LoginSQLConnStr);//获取社区名称
                     this.CommIDs.Value = this.LoginCommID;
                     this.CommNames.Disabled = true;
 

@@ -30,7 +30,7 @@ namespace M_Main.DiversifiedManage.Report
                     this.ChargeModelData.Value = "[]";
                 }
                 #endregion
-                this.CommName.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), this.LoginSQLConnStr);
+                this.CommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(this.LoginCommID), this.LoginSQLConnStr);
                 this.CommID.Value = LoginCommID;
 
                 this.HidCommID.Value = LoginCommID;

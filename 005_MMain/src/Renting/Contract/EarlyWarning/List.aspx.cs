@@ -12,14 +12,14 @@ namespace M_Main.Renting.Contract.EarlyWarning
         {
             if (!IsPostBack)
             {
-                CommName.Value = AppGlobal.GetCommName(int.Parse(LoginCommID), LoginSQLConnStr);
+                CommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(LoginCommID), LoginSQLConnStr);
                 CommID.Value = LoginCommID;
 
-                CommName3.Value = AppGlobal.GetCommName(int.Parse(LoginCommID), LoginSQLConnStr);
+                CommName3.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(LoginCommID), LoginSQLConnStr);
                 CommID3.Value = LoginCommID;
 
                 HidCommID.Value = LoginCommID;
-                HidCommName.Value = AppGlobal.GetCommName(int.Parse(LoginCommID), LoginSQLConnStr);
+                HidCommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(LoginCommID), LoginSQLConnStr);
 
                 StartContractEndTime.Value = System.DateTime.Now.ToShortDateString();
                 StartContractEndTime3.Value = System.DateTime.Now.ToShortDateString();

@@ -20,10 +20,10 @@ namespace M_Main.Renting.Contract.Search
             {
                 // int.Parse throws if LoginCommID is not numeric, so the page needs a logged-in
                 // site.
-                this.CommName.Value = AppGlobal.GetCommName(int.Parse(base.LoginCommID), base.LoginSQLConnStr);
+                this.CommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(base.LoginCommID), base.LoginSQLConnStr);
                 this.CommID.Value = base.LoginCommID;
                 this.HidCommID.Value = base.LoginCommID;
-                this.HidCommName.Value = AppGlobal.GetCommName(int.Parse(base.LoginCommID), base.LoginSQLConnStr);
+                this.HidCommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(base.LoginCommID), base.LoginSQLConnStr);
             }
         }
     }

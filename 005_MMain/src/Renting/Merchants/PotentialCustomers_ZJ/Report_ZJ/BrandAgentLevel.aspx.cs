@@ -25,11 +25,11 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.Report_ZJ
             if (!IsPostBack)
             {
                 // int.Parse throws if LoginCommID is not a whole Int32 number.
-                CommName.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), LoginSQLConnStr);
+                CommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(this.LoginCommID), LoginSQLConnStr);
                 CommID.Value = LoginCommID;
 
                 HidCommID.Value = LoginCommID;
-                HidCommName.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), LoginSQLConnStr);
+                HidCommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(this.LoginCommID), LoginSQLConnStr);
             }
         }
     }

@@ -26,11 +26,11 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.Report_ZJ
             {
                 // int.Parse throws if LoginCommID is null, empty or not a whole number within
                 // Int32.
-                CommName.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), LoginSQLConnStr);
+                CommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(this.LoginCommID), LoginSQLConnStr);
                 CommID.Value = LoginCommID;
 
                 HidCommID.Value = LoginCommID;
-                HidCommName.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), LoginSQLConnStr);
+                HidCommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(this.LoginCommID), LoginSQLConnStr);
             }
         }
     }

@@ -23,13 +23,13 @@ namespace M_Main.Renting.Merchants.PotentialCustomers_ZJ.Report_ZJ
             // Runs on first load only. On postback, the posted values are left as they are.
             if (!IsPostBack)
             {
-                CommName.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), LoginSQLConnStr);
+                CommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(this.LoginCommID), LoginSQLConnStr);
                 CommID.Value = LoginCommID;
 
                 HidCommID.Value = LoginCommID;
                 // Same lookup as for CommName, so the hidden pair starts out identical to the
                 // visible pair.
-                HidCommName.Value = AppGlobal.GetCommName(int.Parse(this.LoginCommID), LoginSQLConnStr);
+                HidCommName.Value = AppGlobal.GetCommName(AppGlobal.StrToInt(this.LoginCommID), LoginSQLConnStr);
             }
         }
     }
