@@ -108,9 +108,11 @@ namespace M_Main.DiversifiedManage.Report
                 if (Request.Browser.Browser == "IE" || Request.Browser.Browser == "InternetExplorer")
                     excelRealName = HttpUtility.UrlEncode(excelRealName);
 
+                Response.Clear();
                 Response.AddHeader("Content-Disposition", "attachment;fileName=" + excelRealName);
                 Response.ContentType = "application/ms-excel";
                 Response.BinaryWrite(memoryFile.ToArray());
+                Response.End();
             }
         }
         #endregion
