@@ -188,6 +188,8 @@ namespace M_Main.House
             string strSQL = " and Isdelete = 0  and IsSplitUnite <> 1 and IsSplitUnite <> 3";
 
             int iCommID = AppGlobal.StrToInt(CommID.Value.ToString());
+            if (SType.Value != "1" && AppGlobal.StrToInt(LoginCommID) != 0)
+                iCommID = AppGlobal.StrToInt(LoginCommID);
             if (iCommID != 0)
                 strSQL += " and CommID = " + iCommID.ToString() + " ";
             else
