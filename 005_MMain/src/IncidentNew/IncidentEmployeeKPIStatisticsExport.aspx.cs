@@ -100,8 +100,11 @@ namespace M_Main.IncidentNew
                 ms.Position = 0;
                 if (Request.Browser.Browser == "IE" || Request.Browser.Browser == "InternetExplorer")//判断是否是IE
                     ExcelName = HttpUtility.UrlEncode(ExcelName);
+                Response.Clear();
+                Response.ContentType = "application/vnd.ms-excel";
                 Response.AddHeader("Content-Disposition", "attachment;fileName=" + ExcelName);
                 Response.BinaryWrite(ms.ToArray());
+                Response.End();
             }
         }
     }
