@@ -7,6 +7,7 @@ namespace M_Main.InformationManage
 {
     public partial class UploadFile : System.Web.UI.Page
     {
+        private static readonly string[] BlockedTypes = { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".svc", ".cshtml", ".vbhtml", ".asa", ".cer", ".cdx", ".shtml", ".shtm", ".stm", ".soap", ".rem", ".master", ".config", ".php" };
         protected void Page_Load(object sender, EventArgs e)
         {
             HttpFileCollection myfiles = Request.Files;
@@ -26,6 +27,13 @@ namespace M_Main.InformationManage
                 string getfilename = System.IO.Path.GetFileName(myfiles[0].FileName);
                 //获取文件的类型
                 string filetype = System.IO.Path.GetExtension(myfiles[0].FileName);
+                if (Array.IndexOf(BlockedTypes, filetype.Trim().TrimEnd('.', ' ').ToLowerInvariant()) >= 0)
+                {
+                    error = "不允许上传该类型的文件";
+                    Response.Write("{ error:'" + error + "', msg:'',imgurl:'',filename:'',filetype:'',filesize:''}");
+                    Response.End();
+                    return;
+                }
                 //获得文件的大小
                 string filesize = ((float)myfiles[0].ContentLength / (1024f * 1024f)).ToString("0.00") + "MB";
                 //给文件重起名字
