@@ -10,6 +10,12 @@ namespace M_Main.IntroductionManage
 {
     public partial class UploadFile : System.Web.UI.Page
     {
+        private static readonly string[] BlockedExtensions = new string[] {
+            ".aspx", ".asp", ".asa", ".ashx", ".asmx", ".ascx", ".axd", ".svc", ".soap", ".rem", ".xamlx",
+            ".master", ".cshtml", ".vbhtml", ".cs", ".vb", ".config", ".cer", ".cdx", ".shtml", ".shtm", ".stm",
+            ".php", ".jsp", ".exe", ".dll", ".bat", ".cmd", ".com", ".htr", ".idc", ".printer"
+        };
+
         protected void Page_Load(object sender, EventArgs e)
         {
             HttpFileCollection files = Request.Files;
@@ -20,7 +26,16 @@ namespace M_Main.IntroductionManage
             {
                 string dic = Server.MapPath("/") + "HM\\M_Main\\UploadFiles\\IntroductionManage\\";
                 if (!Directory.Exists(dic)) { Directory.CreateDirectory(dic); }
-                string fileName = System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + Path.GetExtension(Path.GetFileName(files[0].FileName) ?? string.Empty);
+                string ext = Path.GetExtension(Path.GetFileName(files[0].FileName) ?? string.Empty) ?? string.Empty;
+                string extCheck = ext.TrimEnd('.', ' ').ToLowerInvariant();
+                if (extCheck.IndexOf(':') >= 0 || Array.IndexOf(BlockedExtensions, extCheck) >= 0)
+                {
+                    error = "不允许上传该类型的文件";
+                    Response.Write("{ error:'" + error + "', msg:'',imgurl:''}");
+                    Response.End();
+                    return;
+                }
+                string fileName = System.DateTime.Now.ToString("yyyyMMddHHmmssfff") + ext;
 
                 files[0].SaveAs(dic + fileName);
 
