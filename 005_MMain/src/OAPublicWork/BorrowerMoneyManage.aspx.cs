@@ -154,11 +154,11 @@ namespace M_Main.OAPublicWork
 			{
 				if (row["IsCanDown"].ToString() == "是")
 				{
-					FileList.InnerHtml = this.FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + row["AdjunctName"].ToString() + "&AdjunctFile=" + row["FilPath"].ToString() + "'><font color='#000000'>" + row["AdjunctName"].ToString() + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + row["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+					FileList.InnerHtml = this.FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + HttpUtility.UrlEncode(row["AdjunctName"].ToString(), Request.ContentEncoding) + "&AdjunctFile=" + HttpUtility.UrlEncode(row["FilPath"].ToString(), Request.ContentEncoding) + "'><font color='#000000'>" + HttpUtility.HtmlEncode(row["AdjunctName"].ToString()) + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.UrlEncode(row["FilPath"].ToString(), Request.ContentEncoding) + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
 				}
 				else
 				{
-					FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + row["AdjunctName"].ToString() + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + row["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+					FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + HttpUtility.HtmlEncode(row["AdjunctName"].ToString()) + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.UrlEncode(row["FilPath"].ToString(), Request.ContentEncoding) + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
 				}
 			}
 		}
