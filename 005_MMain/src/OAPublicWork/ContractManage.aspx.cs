@@ -136,11 +136,11 @@ namespace M_Main.OAPublicWork
             {
                 if (row["IsCanDown"].ToString() == "是")
                 {
-                    FileList.InnerHtml = FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + row["AdjunctName"].ToString() + "&AdjunctFile=" + row["FilPath"].ToString() + "'><font color='#000000'>" + row["AdjunctName"].ToString() + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + row["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+                    FileList.InnerHtml = FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(row["AdjunctName"].ToString())) + "&amp;AdjunctFile=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(row["FilPath"].ToString())) + "'><font color='#000000'>" + HttpUtility.HtmlEncode(row["AdjunctName"].ToString()) + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(row["FilPath"].ToString())) + "&amp;oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
                 }
                 else
                 {
-                    FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + row["AdjunctName"].ToString() + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + row["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+                    FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + HttpUtility.HtmlEncode(row["AdjunctName"].ToString()) + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(row["FilPath"].ToString())) + "&amp;oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
                 }
             }
         }
@@ -353,6 +353,7 @@ namespace M_Main.OAPublicWork
         {
             TWOAWorkFlow Bll = new TWOAWorkFlow(LoginSQLConnStr);
             TbOAPublicWorkContractInfo ETable = new TbOAPublicWorkContractInfo();
+            HiddenUserCode.Value = Request["InfoId"] == null ? LoginUserCode.ToString() : GetStoredUserCode();
             ETable.UserCode = HiddenUserCode.Value.ToString();
             ETable.Tb_WorkFlow_FlowSort_InfoId = AppGlobal.StrToInt(WorkFlowTypeId.Value.ToString());
             ETable.ContractCode = ContractCode.Value.ToString();
@@ -386,6 +387,17 @@ namespace M_Main.OAPublicWork
             return ETable;
         }
 
+
+        private string GetStoredUserCode()
+        {
+            TWOAWorkFlow BLL = new TWOAWorkFlow(LoginSQLConnStr);
+            TbOAPublicWorkContractInfo ETable = new TbOAPublicWorkContractInfo();
+            ETable.SQLEx = " AND InfoID=" + AppGlobal.StrToInt(Request["InfoId"].ToString()).ToString();
+            DataTable table = BLL.OAPublicWork_ContractInfo_Filter(ref ETable);
+            string code = table.Rows.Count > 0 ? table.Rows[0]["UserCode"].ToString() : LoginUserCode.ToString();
+            table.Dispose();
+            return code;
+        }
 
         /// <summary>
         /// 保存数据并生成工作流审批信息
