@@ -152,7 +152,7 @@ namespace M_Main.OAPublicWork
 			if (e.Item.ItemType == ListItemType.AlternatingItem ||e.Item.ItemType == ListItemType.Item)
 			{
                 e.Item.Style.Add("cursor", "hand");
-                e.Item.Attributes.Add("onclick", "window.location.href='FixedAssetsLossTableBrowseDetail.aspx?From=FixedAssetsLossTableBrowseDetail.aspx&SelValue=" + GetSelValue().ToString() + "&InfoId=" + strid + "';");
+                e.Item.Attributes.Add("onclick", "window.location.href='FixedAssetsLossTableBrowseDetail.aspx?From=FixedAssetsLossTableBrowse.aspx&SelValue=" + GetSelValue().ToString() + "&InfoId=" + strid + "';");
 			}
 		}
 
