@@ -146,11 +146,11 @@ namespace M_Main.OAPublicWork
             {
                 if (dr["IsCanDown"].ToString() == "是")
                 {
-                    FileList.InnerHtml = FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + dr["AdjunctName"].ToString() + "&AdjunctFile=" + dr["FilPath"].ToString() + "'><font color='#000000'>" + dr["AdjunctName"].ToString() + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + dr["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+                    FileList.InnerHtml = FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(dr["AdjunctName"].ToString())) + "&AdjunctFile=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(dr["FilPath"].ToString())) + "'><font color='#000000'>" + HttpUtility.HtmlEncode(dr["AdjunctName"].ToString()) + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(dr["FilPath"].ToString())) + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
                 }
                 else
                 {
-                    FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + dr["AdjunctName"].ToString() + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + dr["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+                    FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + HttpUtility.HtmlEncode(dr["AdjunctName"].ToString()) + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.HtmlEncode(HttpUtility.UrlEncode(dr["FilPath"].ToString())) + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
                 };
             }
         }
@@ -579,14 +579,14 @@ namespace M_Main.OAPublicWork
             foreach (DataRow dr in dt.Rows)
             {
                 strInfo += "<tr>";
-                strInfo = strInfo + "<td bgcolor='#f0f8ff'>" + dr["PName"].ToString() + "</td>";
-                strInfo = strInfo + "<td bgcolor='#f0f8ff'>" + dr["Model"].ToString() + "</td>";
-                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='center'>" + dr["Unit"].ToString() + "</td>";
-                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='center'>" + dr["Price"].ToString() + "</td>";
-                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='right'>" + dr["Quantity"].ToString() + "</td>";
-                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='right'>" + dr["OriginalValue"].ToString() + "</td>";
-                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='center'>" + dr["NetWorth"].ToString() + "</td>";
-                strInfo = strInfo + "<td align='center' valign='middle' bgcolor='#ffffff'><img style='cursor:hand' onclick=\"OpenDetail('" + dr["RandCode"].ToString() + "')\" src='../images/OAWorkFlow/edit.gif'></td>";
+                strInfo = strInfo + "<td bgcolor='#f0f8ff'>" + HttpUtility.HtmlEncode(dr["PName"].ToString()) + "</td>";
+                strInfo = strInfo + "<td bgcolor='#f0f8ff'>" + HttpUtility.HtmlEncode(dr["Model"].ToString()) + "</td>";
+                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='center'>" + HttpUtility.HtmlEncode(dr["Unit"].ToString()) + "</td>";
+                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='center'>" + HttpUtility.HtmlEncode(dr["Price"].ToString()) + "</td>";
+                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='right'>" + HttpUtility.HtmlEncode(dr["Quantity"].ToString()) + "</td>";
+                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='right'>" + HttpUtility.HtmlEncode(dr["OriginalValue"].ToString()) + "</td>";
+                strInfo = strInfo + "<td bgcolor='#f0f8ff' align='center'>" + HttpUtility.HtmlEncode(dr["NetWorth"].ToString()) + "</td>";
+                strInfo = strInfo + "<td align='center' valign='middle' bgcolor='#ffffff'><img style='cursor:hand' onclick=\"OpenDetail('" + HttpUtility.HtmlEncode(HttpUtility.JavaScriptStringEncode(dr["RandCode"].ToString())) + "')\" src='../images/OAWorkFlow/edit.gif'></td>";
                 strInfo += "</tr>";
             }
             strInfo += "</table>";
