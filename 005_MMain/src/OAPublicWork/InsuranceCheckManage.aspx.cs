@@ -211,11 +211,11 @@ namespace M_Main.OAPublicWork
             {
                 if (drFileAdjunct["IsCanDown"].ToString() == "是")//是否允许下载
                 {
-                    FileList.InnerHtml += "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + drFileAdjunct["AdjunctName"].ToString() + "&AdjunctFile=" + drFileAdjunct["FilPath"].ToString() + "'><font color='#000000'>" + drFileAdjunct["AdjunctName"].ToString() + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + drFileAdjunct["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+                    FileList.InnerHtml += "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + HttpUtility.HtmlAttributeEncode(drFileAdjunct["AdjunctName"].ToString()) + "&AdjunctFile=" + HttpUtility.HtmlAttributeEncode(drFileAdjunct["FilPath"].ToString()) + "'><font color='#000000'>" + HttpUtility.HtmlEncode(drFileAdjunct["AdjunctName"].ToString()) + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.HtmlAttributeEncode(drFileAdjunct["FilPath"].ToString()) + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
                 }
                 else
                 {
-                    FileList.InnerHtml += "<font color='#000000'>" + drFileAdjunct["AdjunctName"].ToString() + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + drFileAdjunct["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+                    FileList.InnerHtml += "<font color='#000000'>" + HttpUtility.HtmlEncode(drFileAdjunct["AdjunctName"].ToString()) + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.HtmlAttributeEncode(drFileAdjunct["FilPath"].ToString()) + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
                 }
             }
         }
