@@ -134,11 +134,11 @@ namespace M_Main.OAPublicWork
             {
                 if (dr["IsCanDown"].ToString() == "是")
                 {
-                    FileList.InnerHtml = FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + dr["AdjunctName"].ToString() + "&AdjunctFile=" + dr["FilPath"].ToString() + "'><font color='#000000'>" + dr["AdjunctName"].ToString() + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + dr["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+                    FileList.InnerHtml = FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName=" + HttpUtility.HtmlAttributeEncode(dr["AdjunctName"].ToString()) + "&AdjunctFile=" + HttpUtility.HtmlAttributeEncode(dr["FilPath"].ToString()) + "'><font color='#000000'>" + HttpUtility.HtmlEncode(dr["AdjunctName"].ToString()) + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.HtmlAttributeEncode(dr["FilPath"].ToString()) + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
                 }
                 else
                 {
-                    FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + dr["AdjunctName"].ToString() + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + dr["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+                    FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + HttpUtility.HtmlEncode(dr["AdjunctName"].ToString()) + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + HttpUtility.HtmlAttributeEncode(dr["FilPath"].ToString()) + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
                 }
             }
         }
