@@ -42,8 +42,8 @@ namespace M_Main.OAPublicWork
             {
                 mOperatTitle.FunName = "公共办公";
                 mOperatTitle.OperName = "会议管理";
-                InitValue();
                 Bindata();
+                InitValue();
             }
         }
         #region 初始化选择模式
