@@ -247,7 +247,7 @@ namespace M_Main.OAPublicWork
             ANPCut.RecordCount = TotalCount;
             ANPCut.CustomInfoText = "共查询到 <font color=red>" + ANPCut.RecordCount.ToString() + "</font> 条记录, 当前第 <font color=red>" + ANPCut.CurrentPageIndex.ToString() + "</font> 页";
             mSelSendCar.Dispose();
-            ANPCut.Visible = false;
+            ANPCut.Visible = true;
         }
 
         private void btnFilter_ServerClick(object sender, System.EventArgs e)
