@@ -158,12 +158,12 @@ namespace M_Main.OAPublicWork
 			{
 				if( dr["IsCanDown"].ToString() == "是" )
 				{
-					FileList.InnerHtml = FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName="+dr["AdjunctName"].ToString()+"&AdjunctFile="+dr["FilPath"].ToString()+"'><font color='#000000'>" + dr["AdjunctName"].ToString() + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + dr["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+					FileList.InnerHtml = FileList.InnerHtml + "<a href='OAPublicWorkDownLoadFile.aspx?FileName="+HttpUtility.HtmlEncode(dr["AdjunctName"].ToString())+"&AdjunctFile="+dr["FilPath"].ToString()+"'><font color='#000000'>" + HttpUtility.HtmlEncode(dr["AdjunctName"].ToString()) + "</a> <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + dr["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
 
 				}
 				else
 				{
-					FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + dr["AdjunctName"].ToString() + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + dr["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
+					FileList.InnerHtml = FileList.InnerHtml + "<font color='#000000'>" + HttpUtility.HtmlEncode(dr["AdjunctName"].ToString()) + " <a target='_blank' href='../OAWebOffice/ReadWebOffice.aspx?FileName=" + dr["FilPath"].ToString() + "&oprType=1'>[阅读]</a></font>&nbsp;&nbsp;";
 				}
 
 			}
@@ -601,6 +601,7 @@ namespace M_Main.OAPublicWork
 		private void InitializeComponent()
 		{    
 
+			this.btnRemind.ServerClick += new System.EventHandler(this.btnRemind_ServerClick);
 			this.btnJump.ServerClick += new System.EventHandler(this.btnJump_ServerClick);
 			this.BtnCompleteCheckLevel.ServerClick += new System.EventHandler(this.BtnCompleteCheckLevel_ServerClick);
 			this.BtnReadOver.ServerClick += new System.EventHandler(this.BtnReadOver_ServerClick);
