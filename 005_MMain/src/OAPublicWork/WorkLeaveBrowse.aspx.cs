@@ -137,6 +137,7 @@ namespace M_Main.OAPublicWork
 
 		private void btnFilter_ServerClick(object sender, System.EventArgs e)
 		{
+			ANPCut.CurrentPageIndex=1;
 			Bindata();
 		}
 
