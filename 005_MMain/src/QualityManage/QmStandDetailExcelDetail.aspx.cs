@@ -89,7 +89,7 @@ namespace M_Main.QualityManage
             DataTable dtCheck = bl.GetList(" DType='核查频率' and  ISNULL(IsDelete,0)=0 ").Tables[0];
             if (dtCheck.Rows.Count > 0)
             {
-                string[] str = new string[dtCheck.Rows.Count];
+                string[] str = new string[Math.Min(dtCheck.Rows.Count, 31)];
                 for (int idc = 0; idc < dtCheck.Rows.Count; idc++)
                 {
                     str[idc] = dtCheck.Rows[idc]["Name"].ToString();
