@@ -14,7 +14,7 @@ namespace M_Main.Questionnaire
 {
     public partial class QuestionWarehouseInFo : Libraries.BasePage
     {
-        static string strQuestionID = "";
+        string strQuestionID = "";
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -27,7 +27,7 @@ namespace M_Main.Questionnaire
                 }
                 if (Request["QuestionID"] != null)
                 {
-                    // The ID is stored in a static field shared by every request, and UpdateInit
+                    // The ID is stored in a field of this page instance, and UpdateInit
                     // reads it from there.
                     strQuestionID = Request["QuestionID"].ToString();
                     this.QuestionID.Value = strQuestionID;
