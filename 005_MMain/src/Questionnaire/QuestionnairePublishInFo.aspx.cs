@@ -14,7 +14,7 @@ namespace M_Main.Questionnaire
 {
     public partial class QuestionnairePublishInFo : Libraries.BasePage
     {
-        static string strQPID = "";
+        string strQPID = "";
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -32,7 +32,7 @@ namespace M_Main.Questionnaire
                 }
                 if (Request["QPID"] != null)
                 {
-                    // The ID is stored in a static field shared by every request, and UpdateInit
+                    // The ID is stored in a field of this page instance, and UpdateInit
                     // reads it from there.
                     strQPID = Request["QPID"].ToString();
                     QPID.Value = strQPID;
