@@ -54,6 +54,12 @@ namespace M_Main.RALLETORVoucher
 
             //组团区域
             string filename = SaveAsFile();
+            if (string.IsNullOrEmpty(filename))
+            {
+                string scriptext = "<script>javascript:HDialog.Info('文件格式不正确！请选择Excel文件。');</script>";
+                ClientScript.RegisterStartupScript(this.ClientScript.GetType(), "onnotexist", scriptext);
+                return;
+            }
             DataTable table = new DataTable();
             string SheetName = "";
             Comm.AsposeCellHelper.ExcelFileToDataTableSec(filename, out table, out SheetName);
@@ -144,6 +150,10 @@ namespace M_Main.RALLETORVoucher
 
             // 后缀名
             strExtName = System.IO.Path.GetExtension(file.PostedFile.FileName).ToUpper();
+            if (strExtName != ".XLS" && strExtName != ".XLSX" && strExtName != ".XLSM" && strExtName != ".XLSB" && strExtName != ".CSV")
+            {
+                return "";
+            }
             // 文件目录
             strFilePath = settingpath + System.DateTime.Now.Year.ToString() + "\\" + System.DateTime.Now.Month.ToString().PadLeft(2, '0') + "\\";
             sFileSize = file.PostedFile.ContentLength / 1024d;
