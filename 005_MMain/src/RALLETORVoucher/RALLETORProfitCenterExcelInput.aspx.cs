@@ -49,6 +49,11 @@ namespace M_Main.RALLETORVoucher
             VelneRo BLL = new VelneRo(LoginSQLConnStr);
             //利润中心
             string filename = SaveAsFile();
+            if (string.IsNullOrEmpty(filename))
+            {
+                ClientScript.RegisterStartupScript(this.ClientScript.GetType(), "onnotexist", "<script>javascript:HDialog.Info('请选择Excel文件！');</script>");
+                return;
+            }
             DataTable table = new DataTable();
             string SheetName = "";
             Comm.AsposeCellHelper.ExcelFileToDataTableSec(filename, out table, out SheetName);
@@ -142,6 +147,10 @@ namespace M_Main.RALLETORVoucher
 
             // 后缀名
             strExtName = System.IO.Path.GetExtension(file.PostedFile.FileName).ToUpper();
+            if (strExtName != ".XLS" && strExtName != ".XLSX" && strExtName != ".XLSM" && strExtName != ".XLSB" && strExtName != ".CSV")
+            {
+                return "";
+            }
             // 文件目录
             strFilePath = settingpath + System.DateTime.Now.Year.ToString() + "\\" + System.DateTime.Now.Month.ToString().PadLeft(2, '0') + "\\";
             sFileSize = file.PostedFile.ContentLength / 1024d;
