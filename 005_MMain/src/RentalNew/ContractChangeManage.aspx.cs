@@ -257,12 +257,15 @@ namespace M_Main.RentalNew
             if (dTable == null)
             {
                 dTable = new DataTable();
-                dTable.Columns.Add("IID", typeof(Int64));
+                dTable.Columns.Add("IID", typeof(string));
+                dTable.Columns.Add("SetID", typeof(Int64));
+                dTable.Columns.Add("SerialNum", typeof(int));
                 dTable.Columns.Add("ContID", typeof(Int64));
                 dTable.Columns.Add("CommID", typeof(int));
                 dTable.Columns.Add("CustID", typeof(Int64));
                 dTable.Columns.Add("RoomID", typeof(Int64));
                 dTable.Columns.Add("CostID", typeof(Int64));
+                dTable.Columns.Add("CostName", typeof(string));
                 dTable.Columns.Add("RoomSign", typeof(string));
                 dTable.Columns.Add("CustName", typeof(string));
                 dTable.Columns.Add("CalcType", typeof(int));
