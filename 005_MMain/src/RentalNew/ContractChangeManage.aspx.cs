@@ -425,8 +425,9 @@ namespace M_Main.RentalNew
         protected void btnDridContUpdate_ServerClick(object sender, EventArgs e)
         {
             VelneRo twBr = new VelneRo(LoginSQLConnStr);
-            twBr.HSPR_LeaseContractSetting_UpdateDueDate(AppGlobal.StrToLong(hiOriginalContID.Value.ToString()));
-            LoadSetting(hiOriginalContID.Value.ToString());
+            string settingContID = hiNowContID.Value.ToString() != "" ? hiNowContID.Value.ToString() : hiOriginalContID.Value.ToString();
+            twBr.HSPR_LeaseContractSetting_UpdateDueDate(AppGlobal.StrToLong(settingContID));
+            LoadSetting(settingContID);
             this.ClientScript.RegisterStartupScript(this.ClientScript.GetType(), "BindDataGrid3", "<script>" + "" + "</script>");
         }
 

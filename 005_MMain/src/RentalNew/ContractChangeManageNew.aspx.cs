@@ -441,8 +441,9 @@ namespace M_Main.RentalNew
         {
             VelneRo ht = new VelneRo(base.LoginSQLConnStr);
 
-            ht.HSPR_LeaseContractSetting_UpdateDueDate(AppGlobal.StrToLong(this.hiOriginalContID.Value.ToString()));
-            LoadSetting(this.hiOriginalContID.Value.ToString());
+            string settingContID = this.hiNowContID.Value.ToString() != "" ? this.hiNowContID.Value.ToString() : this.hiOriginalContID.Value.ToString();
+            ht.HSPR_LeaseContractSetting_UpdateDueDate(AppGlobal.StrToLong(settingContID));
+            LoadSetting(settingContID);
 
             ClientScript.RegisterStartupScript(ClientScript.GetType(), "BindDataGrid3", "<script></script>");
         }
