@@ -256,6 +256,7 @@ namespace M_Main.RentalNew
                 }
                 NewCustID.Value = dr["NewCustID"].ToString();
                 InitRecord(NewCustID.Value.ToString());
+                LoadAdjunctData(NewCustID.Value.ToString());
                 hiNewCustName.Value = NewCustName.Value;
             }
             MyTable.Dispose();
@@ -440,6 +441,12 @@ namespace M_Main.RentalNew
 
             strAdjunctCode = new BusinessRule.VelneRo().BulidAutoDateCode(3);
             strFileExName = System.IO.Path.GetExtension(btnFile.PostedFile.FileName).ToUpper();
+            string[] strDenyExNames = { ".ASPX", ".ASP", ".ASMX", ".ASHX", ".ASAX", ".ASCX", ".AXD", ".CONFIG", ".CSHTML", ".VBHTML", ".SVC", ".SOAP", ".REM", ".ASA", ".CER", ".CDX", ".SHTML", ".SHTM", ".STM", ".PHP", ".JSP", ".EXE", ".DLL", ".BAT", ".CMD" };
+            if (strFileExName.IndexOf(':') >= 0 || Array.IndexOf(strDenyExNames, strFileExName.TrimEnd(' ', '.')) >= 0)
+            {
+                this.ClientScript.RegisterStartupScript(this.ClientScript.GetType(), "onHit", "<script>HDialog.Info(\"不允许上传该类型的附件！\");</script>");
+                return;
+            }
             strRetPath = AppGlobal.CustFilePath + DateTime.Now.Year.ToString() + @"\" + DateTime.Now.Month.ToString().PadLeft(2, '0') + @"\";
             double dataLen = btnFile.PostedFile.ContentLength / 1024d;
             string sFile = Server.UrlDecode(Server.MapPath(Request.ApplicationPath) + strRetPath);
@@ -449,6 +456,10 @@ namespace M_Main.RentalNew
             }
             sFile = Server.UrlDecode(Server.MapPath(Request.ApplicationPath) + strRetPath + strAdjunctCode + strFileExName);
             btnFile.PostedFile.SaveAs(sFile);
+            if (this.ViewState["TbHSPRCustomerAdjunct"] == null)
+            {
+                LoadAdjunctData(this.NewCustID.Value.ToString());
+            }
             DataTable MyTable = (DataTable)this.ViewState["TbHSPRCustomerAdjunct"];
             if (MyTable != null)
             {
