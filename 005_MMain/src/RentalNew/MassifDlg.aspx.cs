@@ -124,7 +124,8 @@ namespace M_Main.RentalNew
                     BuildingArea.Value = row["BuildingArea"].ToString();                  
                     StructureArea.Value = row["StructureArea"].ToString();
 
-                    BuildSNum.SelectedValue = row["BuildingName"].ToString();
+                    if (BuildSNum.Items.FindByValue(row["BuildingName"].ToString()) != null)
+                        BuildSNum.SelectedValue = row["BuildingName"].ToString();
                     hiNum.Value = row["Num"].ToString();
                     hiStructureArea.Value = row["StructureArea"].ToString();
                     
