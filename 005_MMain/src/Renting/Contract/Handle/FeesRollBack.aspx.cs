@@ -167,10 +167,10 @@ namespace M_Main.Renting.Contract.Handle
                 RoomID.Value = dr["RoomID"].ToString();
                 MasterID.Value = dr["MasterID"].ToString();
 
-                CustName.InnerHtml = dr["CustName"].ToString();
-                MasterName.InnerHtml = dr["MasterName"].ToString();
-                RoomSign.InnerHtml = dr["RoomSign"].ToString();
-                ChargeTime.InnerHtml = dr["CheckInTime"].ToString();
+                CustName.InnerHtml = HttpUtility.HtmlEncode(dr["CustName"].ToString());
+                MasterName.InnerHtml = HttpUtility.HtmlEncode(dr["MasterName"].ToString());
+                RoomSign.InnerHtml = HttpUtility.HtmlEncode(dr["RoomSign"].ToString());
+                ChargeTime.InnerHtml = HttpUtility.HtmlEncode(dr["CheckInTime"].ToString());
             }
         }
 
