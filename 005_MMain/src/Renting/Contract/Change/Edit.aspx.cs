@@ -360,6 +360,7 @@ namespace M_Main.Renting.Contract.Change
         {
                         
                 SaveData();
+                if (Page.ClientScript.IsStartupScriptRegistered(GetType(), "onError")) return;
                 WorkFlowManage.SaveWorkFlow();
 						   
                 Response.Redirect("/ELBELIA/M_Main/Renting/Contract/Change/Edit.aspx?OpType=edit&ID=" + ID.Value.ToString());                               
@@ -371,6 +372,7 @@ namespace M_Main.Renting.Contract.Change
         {            
             
                 SaveData();
+                if (Page.ClientScript.IsStartupScriptRegistered(GetType(), "onError")) return;
                 WorkFlowManage.SaveWorkFlow();
                 string regScript = "<script language=\"javascript\" >HDialog.Info('保存租赁合同成功');HDialog.Close('1');</script>";
                 this.Page.ClientScript.RegisterStartupScript(this.GetType(), "onSave", regScript);  
@@ -382,6 +384,7 @@ namespace M_Main.Renting.Contract.Change
         {
                         
                 SaveData(); 
+                if (Page.ClientScript.IsStartupScriptRegistered(GetType(), "onError")) return;
                 WorkFlowManage.SaveWorkFlow();
                 WorkFlowManage.StartWorkFlow(); 
                 PageRegisUrl();                                

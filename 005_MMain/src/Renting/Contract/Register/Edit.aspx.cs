@@ -330,6 +330,7 @@ namespace M_Main.Renting.Contract.Register
         protected void BtnSave_ServerClick(object sender, System.EventArgs e)
         {
             SaveData();
+            if (Page.ClientScript.IsStartupScriptRegistered(GetType(), "onError")) return;
 
             WorkFlowManage.SaveWorkFlow();
 
@@ -340,6 +341,7 @@ namespace M_Main.Renting.Contract.Register
         protected void BtnSaveAndClose_ServerClick(object sender, System.EventArgs e)
         {
             SaveData();
+            if (Page.ClientScript.IsStartupScriptRegistered(GetType(), "onError")) return;
             WorkFlowManage.SaveWorkFlow();
             string url = @"<script language=""javascript"" >HDialog.Info('保存租赁合同成功');HDialog.Close('1');</script>";
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "onSave", url);
@@ -350,6 +352,7 @@ namespace M_Main.Renting.Contract.Register
             // Order matters: the contract is saved, then the workflow record, and only then the
             // flow is started.
             SaveData();
+            if (Page.ClientScript.IsStartupScriptRegistered(GetType(), "onError")) return;
             WorkFlowManage.SaveWorkFlow();
             WorkFlowManage.StartWorkFlow();
             PageRegisUrl();

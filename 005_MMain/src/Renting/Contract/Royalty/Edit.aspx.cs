@@ -348,6 +348,10 @@ namespace M_Main.Renting.Contract.Royalty
             // The record and the workflow entry are saved before the workflow state, so
             // SaveWorkFlow has an instance id.
             this.SaveData();
+            if (this.Page.ClientScript.IsStartupScriptRegistered(this.GetType(), "onError"))
+            {
+                return;
+            }
             WorkFlowManage.SaveWorkFlow();
             string script = "<script language=\"javascript\" >HDialog.Info('保存租赁合同提成成功');HDialog.Close('1');</script>";
             this.Page.ClientScript.RegisterStartupScript(this.GetType(), "onSave", script);
@@ -357,6 +361,10 @@ namespace M_Main.Renting.Contract.Royalty
         {
             // Saving first gives StartWorkFlow a real instance id instead of -1.
             this.SaveData();
+            if (this.Page.ClientScript.IsStartupScriptRegistered(this.GetType(), "onError"))
+            {
+                return;
+            }
             this.WorkFlowManage.SaveWorkFlow();
             this.WorkFlowManage.StartWorkFlow();
             this.PageRegisUrl();
