@@ -133,6 +133,7 @@ namespace M_Main.Renting.Merchants.RentSubscription
         protected HtmlInputHidden AuditStatus;
 
         BasePage Bp = new BasePage();
+        private bool saveFailed = false;
         protected void Page_Load(object sender, EventArgs e)
         {
             WorkFlowManage.ClassName = "Renting_RentalContractCallBack";
@@ -317,6 +318,7 @@ namespace M_Main.Renting.Merchants.RentSubscription
             }
             catch (Exception ERR)
             {
+                saveFailed = true;
                 string ErrorInfo = "<script language=\"javascript\" >HDialog.Info('" + HttpUtility.JavaScriptStringEncode(ERR.Message) + "');</script>";
                 Page.ClientScript.RegisterStartupScript(GetType(), "onError", ErrorInfo);
             }
@@ -439,6 +441,7 @@ namespace M_Main.Renting.Merchants.RentSubscription
         protected void BtnSave_ServerClick(object sender, EventArgs e)
         {
             SaveData();
+            if (saveFailed) return;
             this.WorkFlowManage.SaveWorkFlow();
             Response.Redirect("/ELBELIA/M_Main/Renting/Merchants/RentSubscription/Edit.aspx?OpType=edit&ID=" + ID.Value.ToString());
         }
@@ -450,6 +453,7 @@ namespace M_Main.Renting.Merchants.RentSubscription
         protected void BtnSaveAndClose_ServerClick(object sender, EventArgs e)
         {
             SaveData();
+            if (saveFailed) return;
             WorkFlowManage.SaveWorkFlow();
             string JavaScriptString = "<script language=\"javascript\" >HDialog.Info('保存认租签约成功');HDialog.Close('1');</script>";
             Page.ClientScript.RegisterStartupScript(GetType(), "onSave", JavaScriptString);
@@ -463,6 +467,7 @@ namespace M_Main.Renting.Merchants.RentSubscription
         protected void BtnSaveStartWorkFlow_ServerClick(object sender, EventArgs e)
         {
             SaveData();
+            if (saveFailed) return;
             this.WorkFlowManage.SaveWorkFlow();
             this.WorkFlowManage.StartWorkFlow();
             PageRegisUrl();
