@@ -327,9 +327,15 @@ namespace M_Main.Renting.Programming.TreatyPlaning
         //保存
         protected void BtnSave_ServerClick(object sender, EventArgs e)
         {
-            this.SaveData();
+            string res = this.SaveData();
+            if (res != "")
+            {
+                string url = "<script language=\"javascript\" >HDialog.Info('" + HttpUtility.JavaScriptStringEncode(res) + "');</script>";
+                this.Page.ClientScript.RegisterStartupScript(this.GetType(), "onSave", url);
+                return;
+            }
             WorkFlowManage.SaveWorkFlow();          
-            Response.Redirect("/HM/M_Main/Renting/Contract/Register/Edit.aspx?OpType=edit&ID=" + ID.Value.ToString());//跳转方法
+            Response.Redirect(Request.Path + "?OpType=edit&ID=" + HttpUtility.UrlEncode(ID.Value.ToString()));//跳转方法
         }
 
         //保存并关闭
