@@ -21,8 +21,8 @@ namespace M_Main.Supervision
     {
         /// <summary>
         /// Builds the inspection Word report from Template.docx, filling bookmarks and tables from
-        /// the result sets of one stored procedure. Any exception is written to the response as
-        /// text instead of a file.
+        /// the result sets of one stored procedure. Any exception is logged and a short message is
+        /// written to the response instead of a file.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -415,9 +415,14 @@ namespace M_Main.Supervision
                     // not affected by this.
                     Response.End();
                 }
+                catch (System.Threading.ThreadAbortException)
+                {
+                    throw;
+                }
                 catch (Exception ex)
                 {
-                    Response.Write("错误信息:" + ex.ToString());
+                    AppGlobal.LogError(ex, Request.Path);
+                    Response.Write("错误信息:生成报告失败");
                 }
             }
         }
