@@ -207,7 +207,7 @@ namespace M_Main.TorroTix
                         Session["workIncidentAcceptNew4"] = null;
                         Session.Remove("workIncidentAcceptNew4");
                     }
-                    ClientScript.RegisterStartupScript(ClientScript.GetType(), "onCheck", "<script>HDialog.Close(\"保存成功!\");</script>");
+                    ClientScript.RegisterStartupScript(ClientScript.GetType(), "onCheck", "<script>HDialog.Close(\"报事受理失败!\");</script>");
                     break;
             }
             //来自工单跳转过来的请求
