@@ -350,7 +350,7 @@ namespace M_Main.TorroTix
                 string curOrderID = string.Empty;
                 if (Jobtask.Length == 1)
                 {
-                    isExists_RoleCode = LoginRoles.IndexOf(Jobtask[0]) > -1;
+                    isExists_RoleCode = LoginRoles.Split(',').Any(r => r.Replace("'", "") == Jobtask[0].Split('|')[0]);
 
                     isMaxStep = Jobtask.Length == 1 ? true : false;
                     curOrderID = Jobtask[0].Split('|')[1];
