@@ -408,11 +408,8 @@ namespace M_Main.TorroTix
                     }
                     else
                     {
-                        if (isMaxStep)
-                        {
-                            strSql = "update Tb_HSPR_IncidentFreeApply set AuditState='审核不通过',AuditUser='" + LoginUserCode + "' where IID='" + SqlText(IID.Value.ToString()) + "'";
-                            new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
-                        }
+                        strSql = "update Tb_HSPR_IncidentFreeApply set AuditState='审核不通过',AuditUser='" + LoginUserCode + "' where IID='" + SqlText(IID.Value.ToString()) + "'";
+                        new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strSql);
                     }
 
                     //当前步骤

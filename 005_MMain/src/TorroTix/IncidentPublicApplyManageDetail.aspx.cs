@@ -285,6 +285,23 @@ namespace M_Main.TorroTix
             return (obj == null || obj == DBNull.Value) ? string.Empty : obj.ToString();
         }
 
+        private void LoadIncidentKeys(string strIID)
+        {
+            string strSql = "select top 1 IncidentID,CommID from Tb_HSPR_IncidentPublicApply where IID=@IID";
+            System.Data.DataTable dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(strSql, NewParam("@IID", strIID)).Tables[0];
+            if (dt.Rows.Count > 0)
+            {
+                IncidentID.Value = dt.Rows[0]["IncidentID"].ToString();
+                CommID.Value = dt.Rows[0]["CommID"].ToString();
+            }
+            else
+            {
+                IncidentID.Value = string.Empty;
+                CommID.Value = string.Empty;
+            }
+            dt.Dispose();
+        }
+
         private bool AuditRecord(string type)
         {
 
@@ -292,6 +309,7 @@ namespace M_Main.TorroTix
             string strIID = "";
 
             FeesRoleCodes_Order.Value = LoadFeesRoleCodesOrder(IID.Value);
+            LoadIncidentKeys(IID.Value);
 
             string ordernum = string.Empty;
             if (!string.IsNullOrEmpty((FeesRoleCodes_Order.Value.ToString())))
@@ -356,7 +374,6 @@ namespace M_Main.TorroTix
                     }
                     else
                     {
-                        if (IsSubmit)
                         {
                             strUpdate = "update Tb_HSPR_IncidentPublicApply set AuditState='审核不通过',AuditUser=@AuditUser,[RatedWorkHourNumber]="
 
