@@ -52,7 +52,7 @@ namespace M_Main.TorroTix
 
             string strSql =
            @" select 区域,项目,预警岗位,分派超时量,接单超时量,处理超时量,关闭超时量 from Tb_HSPR_Incident_BaoBiaoYuJinTongJi_Report_12 where 1>0  " + sbStr.ToString() +
-           "order by Organcode,Commid ";           
+           " order by Organcode,Commid ";           
             DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql, new SqlParameter("@UserCode", Bp.LoginUserCode ?? string.Empty)).Tables[0];
 
 
@@ -89,8 +89,11 @@ namespace M_Main.TorroTix
                 if (Request.Browser.Browser == "IE" || Request.Browser.Browser == "InternetExplorer")
                     fileName = HttpUtility.UrlEncode(fileName);
 
+                Response.Clear();
+                Response.ContentType = "application/vnd.ms-excel";
                 Response.AddHeader("Content-Disposition", "attachment;fileName=" + fileName);
                 Response.BinaryWrite(ms.ToArray());
+                Response.End();
             }
         }
     }
