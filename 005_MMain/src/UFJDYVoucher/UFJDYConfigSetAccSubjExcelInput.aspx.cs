@@ -113,6 +113,7 @@ namespace M_Main.UFJDYVoucher
                     foreach (DataRow row in dt.Rows)
                     {
                         numRow += 1;
+                        strRegionSNum = ""; numteamRegion = 0; strBusinessCode = ""; strPayCode = ""; strDeptCode = ""; strTeamAreaCode = "";
 
                         // Cells are read by position, Column1 to Column7. The column order in the
                         // sheet decides what each value means, not the header text.
@@ -224,10 +225,10 @@ namespace M_Main.UFJDYVoucher
                                 numCorpCostID = AppGlobal.StrToLong(rowCorpCostItem["CorpCostID"].ToString());
 
                                 new VelneRo(sqlConnStr).UFJDYVoucher_ConfigAccSubj_Insert(strOrganCode, numCommID, numVType, numCorpCostID, numteamRegion, decTaxRate, strBusinessCode, strBusinessName, strPayCode, strPayName, strDeptCode, strDeptName, strTeamAreaCode, strTeamAreaName, strIsGRawDictCode, strIsGCredDictCode, strIsWBudgetCode, strIsWCollectCode);
+                                successNum += 1;
                             }
 
                             tableCorpCostItem.Dispose();
-                            successNum += 1;
 
                         }
                         else
