@@ -54,6 +54,11 @@ namespace M_Main.UFJDYVoucher
             VelneRo BLL = new VelneRo(LoginSQLConnStr);
             //客商档案对应设置
             string filename = SaveAsFile();
+            if (string.IsNullOrEmpty(filename))
+            {
+                ClientScript.RegisterStartupScript(this.ClientScript.GetType(), "onnotexist", "<script>javascript:HDialog.Info('只能导入Excel文件！');</script>");
+                return;
+            }
             DataTable table = new DataTable();
             string SheetName = "";
             Comm.AsposeCellHelper.ExcelFileToDataTableSec(filename, out table, out SheetName);
@@ -158,6 +163,10 @@ namespace M_Main.UFJDYVoucher
 
             // 后缀名
             strExtName = System.IO.Path.GetExtension(file.PostedFile.FileName).ToUpper();
+            if (strExtName != ".XLS" && strExtName != ".XLSX")
+            {
+                return "";
+            }
             // 文件目录
             strFilePath = settingpath + System.DateTime.Now.Year.ToString() + "\\" + System.DateTime.Now.Month.ToString().PadLeft(2, '0') + "\\";
             sFileSize = file.PostedFile.ContentLength / 1024d;
