@@ -124,11 +124,16 @@ public class FENLEREX_NCConfigSetAccountItemExcelInput : Libraries.BasePage
                         VelneRo _VelneRo = new VelneRo(strSQLConnStr);
                         _VelneRo.FENLEREX_NCVoucher_ConfigAccountItem_Insert(strOrganCorp, iCommID, lFeeItemID,
                             sBusinID, sProjID, sCentionID);
+                        iImpCount += 1;
+                    }
+                    else
+                    {
+                        blErr = true;
+                        sbErr.Append(string.Format("第{0}行： 费用不存在！&nbsp;&nbsp;<br/>", i + 1));
                     }
                     dtFEEItem.Dispose();
                     //-------通过费用名称查费用ID结束-------
 
-                    iImpCount += 1;
                 }
                 else
                 {
