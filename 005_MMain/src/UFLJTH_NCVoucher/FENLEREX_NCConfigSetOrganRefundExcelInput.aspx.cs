@@ -115,7 +115,7 @@ namespace M_Main.UFLJTH_NCVoucher
                                 dtTbHSPRCommunity.Dispose();
                                 #endregion
                             }
-                            else if ((CommName == "" && OrganizationName == "") || OrganizationCode == "")
+                            else if (CommName == "" || OrganizationName == "" || OrganizationCode == "")
                             {
                                 // rows + 1 gives the sheet row number, assuming one header row.
                                 // For example, the first data row is reported as row 2.
