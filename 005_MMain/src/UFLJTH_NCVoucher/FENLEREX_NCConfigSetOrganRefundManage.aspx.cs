@@ -83,9 +83,8 @@ namespace M_Main.UFLJTH_NCVoucher
                 // filter text.
                 tbComm.SQLEx = " and CommID = " + AppGlobal.StrToInt(strLoginCommID).ToString(); ;
                 DataTable dtComm = new VelneRo(LoginSQLConnStr).HSPR_Community_Base_Filter(ref tbComm);
-                // Reads row 0 without a count check, so a login community with no matching row
-                // throws here.
-                string strCommName = dtComm.Rows[0]["CommName"].ToString();
+                // A login community with no matching row leaves the community name empty.
+                string strCommName = dtComm.Rows.Count > 0 ? dtComm.Rows[0]["CommName"].ToString() : "";
                 // Insert mode defaults the community to the login community. Update mode then
                 // replaces it with the stored record's community in InitRecord.
                 CommID.Value = strLoginCommID;

@@ -68,11 +68,11 @@ namespace M_Main.UFLJTH_NCVoucher
                 #region 从系统取管理的核算主体
                 string strCommID = LoginCommID;
                 TbHSPRCommunity TbHSPRCommunity = new TbHSPRCommunity();
-                // Rows[0] throws if LoginCommID matches no community, and StrToInt turns a
-                // non-numeric ID into a number first.
+                // A login community with no matching row leaves the community name empty, and
+                // StrToInt turns a non-numeric ID into a number first.
                 TbHSPRCommunity.SQLEx = " and CommID = " + AppGlobal.StrToInt(LoginCommID).ToString() ;
                 DataTable dtTbHSPRCommunity = new VelneRo(LoginSQLConnStr).HSPR_Community_Base_Filter(ref TbHSPRCommunity);
-                string strCommName = dtTbHSPRCommunity.Rows[0]["CommName"].ToString();
+                string strCommName = dtTbHSPRCommunity.Rows.Count > 0 ? dtTbHSPRCommunity.Rows[0]["CommName"].ToString() : "";
                 CommID.Value = strCommID;
                 CommName.Value = strCommName;
                 hiCommName.Value = strCommName;
