@@ -117,7 +117,7 @@ namespace M_Main.UFLJTH_NCVoucher
                                 dtTbHSPRCommunity.Dispose();
                                 #endregion
                             }
-                            else if ((CommName == "" && OrganizationName == "") || OrganizationCode == "")
+                            else
                             {
                                 // rows + 1 gives the sheet row number, assuming one header row
                                 // above the data. For example, the first data row is reported as
