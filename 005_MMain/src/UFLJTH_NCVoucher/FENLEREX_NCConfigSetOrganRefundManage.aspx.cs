@@ -122,9 +122,9 @@ namespace M_Main.UFLJTH_NCVoucher
             string strWhereEx = " and ConfigID = " + AppGlobal.StrToLong(strConfigID).ToString()+ " ";
             VelneRo bll = new VelneRo(LoginSQLConnStr);
             DataTable dt = bll.FENLEREX_NCVoucher_ConfigOrganRefund_Filter(strWhereEx);
-            // If no row matches, the form keeps the insert defaults but the page still runs in
-            // update mode.
-            if (dt.Rows.Count > 0)
+            // If no row of the login organization matches, the form keeps the insert defaults
+            // but the page still runs in update mode.
+            if (dt.Rows.Count > 0 && dt.Rows[0]["OrganCode"].ToString().StartsWith(LoginOrganCode ?? "", StringComparison.OrdinalIgnoreCase))
             {
                 DataRow dr = dt.Rows[0];
                 ConfigID.Value = dr["ConfigID"].ToString();

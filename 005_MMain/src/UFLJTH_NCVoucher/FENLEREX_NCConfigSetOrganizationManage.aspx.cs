@@ -111,14 +111,13 @@ namespace M_Main.UFLJTH_NCVoucher
             string SQLEx = " and ConfigID = " + AppGlobal.StrToLong(strConfigID).ToString() + " ";
             VelneRo BusinRule = new VelneRo(this.LoginSQLConnStr);
             DataTable dtCTOut = BusinRule.FENLEREX_NCVoucher_ConfigOrganization_Filter(SQLEx);
-            if (dtCTOut.Rows.Count > 0)
+            if (dtCTOut.Rows.Count > 0 && dtCTOut.Rows[0]["OrganCode"].ToString().StartsWith(LoginOrganCode ?? "", StringComparison.OrdinalIgnoreCase))
             {
                 DataRow dr = dtCTOut.Rows[0];
                 #region  赋值
                 ConfigID.Value = dr["ConfigID"].ToString();
                 string strOrganCode = dr["OrganCode"].ToString();
-                // A stored organization outside the user's prefix is not in the list, so the login
-                // organization stays selected.
+                // The stored organization is selected when the list holds it.
                 if (OrganCode.Items.FindByValue(strOrganCode) != null)
                 {
                     OrganCode.SelectedValue = strOrganCode;
