@@ -150,6 +150,8 @@ namespace M_Main.UFLJTH_NCVoucher
             //保存文件名的随机码
             newfilename = new VelneRo().BulidAutoDateCode(3);
             strexc = System.IO.Path.GetExtension(file.PostedFile.FileName).ToUpper();
+            if (strexc != ".XLS" && strexc != ".XLSX")
+                return "";
             
             path = strRootPath + DateTime.Now.Year.ToString() + "\\" + DateTime.Now.Month.ToString().PadLeft(2, '0') + "\\";
             
