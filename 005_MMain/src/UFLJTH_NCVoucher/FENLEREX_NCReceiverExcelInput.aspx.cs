@@ -155,6 +155,9 @@ namespace M_Main.UFLJTH_NCVoucher
             //保存文件名的随机码
             newfilename = new VelneRo().BulidAutoDateCode(3);
             strexc = System.IO.Path.GetExtension(file.PostedFile.FileName).ToUpper();
+            // Only spreadsheet extensions are kept; any other file is stored as .XLS.
+            if (!new[] { ".XLS", ".XLSX", ".CSV" }.Contains(strexc))
+                strexc = ".XLS";
             
             // Files are saved in year and zero-padded month folders, for example ...\2024\03\.
             path = strRootPath + DateTime.Now.Year.ToString() + "\\" + DateTime.Now.Month.ToString().PadLeft(2, '0') + "\\";
