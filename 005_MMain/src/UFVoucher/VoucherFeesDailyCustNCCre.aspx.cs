@@ -171,7 +171,7 @@ namespace M_Main.UFVoucher
             }
             catch
             {
-
+                throw;
             }
         }
     }
