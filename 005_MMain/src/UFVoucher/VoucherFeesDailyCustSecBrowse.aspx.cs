@@ -299,6 +299,15 @@ namespace M_Main.UFVoucher
 
             string strWhere = " and VID = " + cVID.ToString() + " ";
 
+            string strOwnWhere = strWhere + " and isnull(OrganCode,'') = '" + SqlQuote(LoginOrganCorp) + "' and UserCode = '" + SqlQuote(LoginUserCode) + "' ";
+            int nOwnPageCount; int nOwnRecordCount;
+            DataTable dtOwn = (new VelneRo(LoginSQLConnStr)).UFVoucher_Entry_CutPage(out nOwnPageCount, out nOwnRecordCount, strOwnWhere, 1, 1, 0);
+            dtOwn.Dispose();
+            if (nOwnRecordCount == 0)
+            {
+                return;
+            }
+
             DataTable dt = (new VelneRo(LoginSQLConnStr).UFVoucher_Head_Filter(strWhere, ""));
             if (dt.Rows.Count > 0)
             {
