@@ -358,7 +358,7 @@ namespace M_Main.UFVoucher
                 // FAmountFor is debit plus credit, e.g. debit 150 and credit 0 give 150.
                 decimal zPrimary_Amount = dPrimary_Debit_Amount + dPrimary_Credit_Amount;
                 ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drV["Account_Code"].ToString() + "</Data></Cell>");
-                ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drV["SubjName"].ToString() + "</Data></Cell>");
+                ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drV["SubjName"].ToString()) + "</Data></Cell>");
                 // The currency is written as RMB on every line.
                 ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                 ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
@@ -374,7 +374,7 @@ namespace M_Main.UFVoucher
                 ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
                 ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
-                ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drV["Abstract"].ToString() + "</Data></Cell>");
+                ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drV["Abstract"].ToString()) + "</Data></Cell>");
                 ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drV["Credit_Quantity"].ToString() + "</Data></Cell>");
                 ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 ExportResponse.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drV["Unit_Price"].ToString() + "</Data></Cell>");

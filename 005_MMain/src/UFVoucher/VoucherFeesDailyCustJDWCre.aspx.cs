@@ -417,7 +417,7 @@ namespace M_Main.UFVoucher
                 decimal deAmountFor = dePrimaryDebit + dePrimaryCredit;
 
                 rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drEntry["Account_Code"].ToString() + "</Data></Cell>");
-                rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drEntry["SubjName"].ToString() + "</Data></Cell>");
+                rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drEntry["SubjName"].ToString()) + "</Data></Cell>");
                 rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                 rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
                 rs.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + deAmountFor.ToString() + "</Data></Cell>");
@@ -432,7 +432,7 @@ namespace M_Main.UFVoucher
                 rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
 
-                rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drEntry["Abstract"].ToString() + "</Data></Cell>");
+                rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drEntry["Abstract"].ToString()) + "</Data></Cell>");
                 rs.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drEntry["Credit_Quantity"].ToString() + "</Data></Cell>");
                 rs.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 rs.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drEntry["Unit_Price"].ToString() + "</Data></Cell>");

@@ -453,7 +453,7 @@ namespace M_Main.UFVoucher
                 decimal mAmount = mDebit + mCredit;
 
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + dr["Account_Code"].ToString() + "</Data></Cell>");
-                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + dr["SubjName"].ToString() + "</Data></Cell>");
+                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(dr["SubjName"].ToString()) + "</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + mAmount.ToString() + "</Data></Cell>");
@@ -468,7 +468,7 @@ namespace M_Main.UFVoucher
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
-                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + dr["Abstract"].ToString() + "</Data></Cell>");
+                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(dr["Abstract"].ToString()) + "</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + dr["Credit_Quantity"].ToString() + "</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + dr["Unit_Price"].ToString() + "</Data></Cell>");

@@ -317,8 +317,8 @@ namespace M_Main.UFVoucher
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + UFVoucher_Head_Accounting_Period + "</Data></Cell>");//月
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + UFVoucher_Head_Voucher_Type + "</Data></Cell>");//凭证字
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + UFVoucher_Head_Voucher_ID + "</Data></Cell>");//凭证编号
-                            resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drEntry["Account_Code"].ToString() + "</Data></Cell>");//科目编码
-                            resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drEntry["SubjName"].ToString() + "</Data></Cell>");//科目名称
+                            resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drEntry["Account_Code"].ToString()) + "</Data></Cell>");//科目编码
+                            resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drEntry["SubjName"].ToString()) + "</Data></Cell>");//科目名称
                             
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
@@ -333,7 +333,7 @@ namespace M_Main.UFVoucher
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drEntry["Primary_Debit_Amount"].ToString() + "</Data></Cell>");//借方
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drEntry["Primary_Credit_Amount"].ToString() + "</Data></Cell>"); //贷方
 
-                            resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + UFVoucher_Head_Enter + "</Data></Cell>");//制单
+                            resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(UFVoucher_Head_Enter) + "</Data></Cell>");//制单
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>NONE</Data></Cell>");//审核
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>NONE</Data></Cell>");//核准
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>NONE</Data></Cell>");//出纳
@@ -343,7 +343,7 @@ namespace M_Main.UFVoucher
 
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
 
-                            resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drEntry["Abstract"].ToString() + "</Data></Cell>");
+                            resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drEntry["Abstract"].ToString()) + "</Data></Cell>");
 
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drEntry["Credit_Quantity"].ToString() + "</Data></Cell>");
                             resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");

@@ -417,7 +417,7 @@ namespace M_Main.UFVoucherCommNew
                 // credit 0 give 250.00.
                 decimal decAmountFor = decDebit + decCredit;
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drBody["Account_Code"].ToString() + "</Data></Cell>");
-                reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drBody["SubjName"].ToString() + "</Data></Cell>");
+                reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drBody["SubjName"].ToString()) + "</Data></Cell>");
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + decAmountFor.ToString() + "</Data></Cell>");
@@ -432,7 +432,7 @@ namespace M_Main.UFVoucherCommNew
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
-                reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drBody["Abstract"].ToString() + "</Data></Cell>");
+                reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drBody["Abstract"].ToString()) + "</Data></Cell>");
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drBody["Credit_Quantity"].ToString() + "</Data></Cell>");
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 reps.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drBody["Unit_Price"].ToString() + "</Data></Cell>");

@@ -311,7 +311,7 @@ namespace M_Main.UFVoucherCommNew
 
 
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + row2["Account_Code"].ToString() + "</Data></Cell>");
-                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + row2["SubjName"].ToString() + "</Data></Cell>");
+                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(row2["SubjName"].ToString()) + "</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + ddg.ToString() + "</Data></Cell>");
@@ -330,7 +330,7 @@ namespace M_Main.UFVoucherCommNew
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
 
-                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + row2["Abstract"].ToString() + "</Data></Cell>");
+                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(row2["Abstract"].ToString()) + "</Data></Cell>");
 
                 //数量
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + row2["Credit_Quantity"].ToString() + "</Data></Cell>");

@@ -444,7 +444,7 @@ namespace M_Main.UFVoucherNew
                 decimal decFAmountFor = decFAmountFor1 + decFAmountFor2;
 
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drUFVoucher["Account_Code"].ToString() + "</Data></Cell>");
-                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drUFVoucher["SubjName"].ToString() + "</Data></Cell>");
+                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drUFVoucher["SubjName"].ToString()) + "</Data></Cell>");
                 // The currency is always written as RMB, whatever the entry holds.
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
@@ -459,7 +459,7 @@ namespace M_Main.UFVoucherNew
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");  //经办
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");  //结算方式
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");  //结算号
-                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + drUFVoucher["Abstract"].ToString() + "</Data></Cell>");
+                Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(drUFVoucher["Abstract"].ToString()) + "</Data></Cell>");
 
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + drUFVoucher["Credit_Quantity"].ToString() + "</Data></Cell>");  //数量
                 Resp.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");  //数量单位

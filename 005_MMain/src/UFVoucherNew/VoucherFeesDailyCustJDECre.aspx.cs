@@ -224,7 +224,7 @@ namespace M_Main.UFVoucherNew
                 // these parsed values.
                 decimal amounts = debits + credits;
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'>" + row1["Account_Code"].ToString() + "</Data></Cell>");
-                resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'>" + row1["SubjName"].ToString() + "</Data></Cell>");
+                resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(row1["SubjName"].ToString()) + "</Data></Cell>");
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='Number'>" + amounts.ToString() + "</Data></Cell>");
@@ -238,7 +238,7 @@ namespace M_Main.UFVoucherNew
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
-                resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'>" + row1["Abstract"].ToString() + "</Data></Cell>");
+                resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(row1["Abstract"].ToString()) + "</Data></Cell>");
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='Number'>" + row1["Credit_Quantity"].ToString() + "</Data></Cell>");
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 resp.Write(@"<Cell ss:StyleID='border'><Data ss:Type='Number'>" + row1["Unit_Price"].ToString() + "</Data></Cell>");

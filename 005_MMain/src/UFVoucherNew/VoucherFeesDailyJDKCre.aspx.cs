@@ -379,7 +379,7 @@ namespace M_Main.UFVoucherNew
                 //原币金额
                 decimal nAmount = AppGlobal.StrToDec(dr["Primary_Debit_Amount"].ToString()) + AppGlobal.StrToDec(dr["Primary_Credit_Amount"].ToString());
                 ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + dr["Account_Code"].ToString() + "</Data></Cell>");
-                ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + dr["SubjName"].ToString() + "</Data></Cell>");
+                ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(dr["SubjName"].ToString()) + "</Data></Cell>");
                 ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                 ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
                 // The original amount is debit plus credit, for example 100 + 0 = 100 for a debit
@@ -404,7 +404,7 @@ namespace M_Main.UFVoucherNew
                 ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
                 ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
-                ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + dr["Abstract"].ToString() + "</Data></Cell>");
+                ExportFile.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(dr["Abstract"].ToString()) + "</Data></Cell>");
                 //数量
                 //数量单位
                 //单价
