@@ -360,21 +360,21 @@ namespace M_Main.UFVoucherComm
                 // column text, not these parsed values.
                 decimal dcFAmountFor = dcFDebit + dcFCredit;
 
-                response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + dr1["Account_Code"].ToString() + "</Data></Cell>");
-                response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + dr1["SubjName"].ToString() + "</Data></Cell>");
+                response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(dr1["Account_Code"].ToString()) + "</Data></Cell>");
+                response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(dr1["SubjName"].ToString()) + "</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>RMB</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>人民币</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + dcFAmountFor.ToString() + "</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + dr1["Primary_Debit_Amount"].ToString() + "</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + dr1["Primary_Credit_Amount"].ToString() + "</Data></Cell>");
-                response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + strFPrepared + "</Data></Cell>");
+                response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(strFPrepared) + "</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>NONE</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>NONE</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>NONE</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'></Data></Cell>");
-                response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + dr1["Abstract"].ToString() + "</Data></Cell>");
+                response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>" + System.Security.SecurityElement.Escape(dr1["Abstract"].ToString()) + "</Data></Cell>");
                 // The quantity column is taken from Credit_Quantity.
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='Number'>" + dr1["Credit_Quantity"].ToString() + "</Data></Cell>");
                 response.Write("<Cell ss:StyleID='border'><Data ss:Type='String'>*</Data></Cell>");
