@@ -57,7 +57,7 @@ namespace M_Main.UFVoucherComm
 
 				GetUFVoucher_Xml(strSQL,strVoucherID,mFile);
 
-				// GetUFVoucher_Xml catches every exception, so this redirect runs even when no
+				// GetUFVoucher_Xml rethrows any failure, so this redirect runs only when the
 				// file was written.
 				Response.Redirect("XmlDownLoad.aspx?XmlFile=" + mXmlFileName);
 			}
@@ -198,6 +198,7 @@ namespace M_Main.UFVoucherComm
 			}
 			catch 
 			{
+				throw;
 			}
 		}
 		#endregion
