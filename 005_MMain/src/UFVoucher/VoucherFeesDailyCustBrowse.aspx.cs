@@ -309,12 +309,17 @@ namespace M_Main.UFVoucher
                 DayProccess = 1;
             }
             string strWhere = " and VID = " + VID.ToString() + " ";
-            DataTable Head_DT = new BusinessRule.VelneRo(LoginSQLConnStr).UFVoucher_Head_Filter(strWhere, "");
+            DataTable Head_DT = new BusinessRule.VelneRo(LoginSQLConnStr).UFVoucher_Head_Filter(strWhere + " and isnull(OrganCode,'') = '" + (LoginOrganCorp ?? "").Replace("'", "''") + "' and UserCode = '" + (LoginUserCode ?? "").Replace("'", "''") + "' ", "");
             if (Head_DT.Rows.Count > 0)
             {
                 DataRow Head_Row = Head_DT.Rows[0];
                 mVoucherID = Head_Row["VoucherID"].ToString();
                 UFCorpCode = Head_Row["UFCorpCode"].ToString();
+            }
+            else
+            {
+                Head_DT.Dispose();
+                return;
             }
             Head_DT.Dispose();
             string UFV = VouVersionSec.SelectedValue.ToString().ToUpper();

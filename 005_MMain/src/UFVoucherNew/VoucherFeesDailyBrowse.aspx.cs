@@ -180,14 +180,21 @@ namespace M_Main.UFVoucherNew
 			}
 
 			string sWhere     = " and VID = " + lVID.ToString() + " ";
+			string sOwnWhere  = sWhere + " and isnull(OrganCode,'') = '" + (LoginOrganCorp ?? "").Replace("'", "''") + "' "
+				+ " and UserCode = '" + (LoginUserCode ?? "").Replace("'", "''") + "' ";
 
-			DataTable dt = new BusinessRule.VelneRo(this.LoginSQLConnStr).UFVoucher_Head_Filter(sWhere,"");
+			DataTable dt = new BusinessRule.VelneRo(this.LoginSQLConnStr).UFVoucher_Head_Filter(sOwnWhere,"");
 			if(dt.Rows.Count > 0)
 			{
 				DataRow dr    = dt.Rows[0];
 
 				sVoucherID    = dr["VoucherID"].ToString();
 				sUFCorpCode   = dr["UFCorpCode"].ToString();
+			}
+			else
+			{
+				dt.Dispose();
+				return;
 			}
 			dt.Dispose();
 

@@ -276,13 +276,18 @@ namespace M_Main.UFVoucherNew
 
             string sFilter2 = " and VID = " + AppVID.ToString() + " ";
             VelneRo TWRule = new VelneRo(LoginSQLConnStr);
-            DataTable dtUV = TWRule.UFVoucher_Head_Filter(sFilter2, "");
-            // With no head row for this VID, the voucher id and corp code stay empty.
+            DataTable dtUV = TWRule.UFVoucher_Head_Filter(sFilter2 + " and isnull(OrganCode,'') = '" + SqlText(LoginOrganCorp) + "' and UserCode = '" + SqlText(LoginUserCode) + "' ", "");
+            // Only a voucher of the login organisation and user is sent.
             if (dtUV.Rows.Count > 0)
             {
                 DataRow dr = dtUV.Rows[0];
                 AppVoucherID = dr["VoucherID"].ToString();
                 AppUFCorpCode = dr["UFCorpCode"].ToString();
+            }
+            else
+            {
+                dtUV.Dispose();
+                return;
             }
             dtUV.Dispose();
 
