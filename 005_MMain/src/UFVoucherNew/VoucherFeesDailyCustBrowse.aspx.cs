@@ -226,6 +226,8 @@ namespace M_Main.UFVoucherNew
             }
 
             string sqlFilter = " and VID = " + nVID.ToString() + " ";
+            sqlFilter += " and isnull(OrganCode,'') = '" + LoginOrganCorp + "' ";
+            sqlFilter += " and UserCode = '" + LoginUserCode + "' ";
 
             DataTable dataHead = new BusinRule.VelneRo(LoginSQLConnStr).UFVoucher_Head_Filter(sqlFilter, "");
             if (dataHead.Rows.Count > 0)
@@ -233,6 +235,11 @@ namespace M_Main.UFVoucherNew
                 DataRow rowHead = dataHead.Rows[0];
                 sVoucherID = rowHead["VoucherID"].ToString();
                 sUFCorpCode = rowHead["UFCorpCode"].ToString();
+            }
+            else
+            {
+                dataHead.Dispose();
+                return;
             }
             dataHead.Dispose();
 
