@@ -675,6 +675,11 @@ namespace M_Main.sys
             //生成文件编码 
             strFileCode=new VelneRo().BulidAutoDateCode(TypeRule.AutoDateCodeType.ArchiveFile);
             strFileExName=System.IO.Path.GetExtension(this.btnFile.PostedFile.FileName).ToUpper();
+            if (IsServerPageExtension(strFileExName))
+            {
+                this.Page.ClientScript.RegisterStartupScript(this.GetType(),"strFileJS","<script>alert(\"不允许上传该类型的文件！\");</script>");
+                return;
+            }
             strFilePath=AppGlobal.RoomFilePath + System.DateTime.Now.Year.ToString() + "\\" + System.DateTime.Now.Month.ToString().PadLeft(2,'0') + "\\";
             //获取附件大小
             dblFileSize=this.btnFile.PostedFile.ContentLength/1024d;
@@ -704,6 +709,16 @@ namespace M_Main.sys
                 this.ViewState["TbHSPRRoomAdjunct"]=dtTemp;
             }
             this.AdjunctName.Value="";
+        }
+
+        private static bool IsServerPageExtension(string strExName)
+        {
+            string strTemp = strExName.TrimStart('.');
+            int iEnd = 0;
+            while (iEnd < strTemp.Length && char.IsLetterOrDigit(strTemp[iEnd])) { iEnd++; }
+            strTemp = strTemp.Substring(0, iEnd).ToUpper();
+            string[] strBlocked = new string[] { "ASPX", "ASP", "ASA", "ASAX", "ASCX", "ASHX", "ASMX", "AXD", "CER", "CDX", "CONFIG", "CSHTML", "VBHTML", "MASTER", "SVC", "SOAP", "REM", "RESX", "SHTML", "SHTM", "STM", "IDC", "PHP", "JSP", "EXE", "DLL" };
+            return Array.IndexOf(strBlocked, strTemp) >= 0;
         }
 
         private void DGrid_ItemCommand(object source, System.Web.UI.WebControls.DataGridCommandEventArgs e)
