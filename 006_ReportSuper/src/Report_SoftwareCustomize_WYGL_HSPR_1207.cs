@@ -66,9 +66,11 @@ namespace ReportSuper
                         xls.SetCell(8, 2, dr["IncidentContent"].ToString());
                         xls.SetCell(15, 17, dr["DealMan"].ToString());
                         xls.SetCell(9, 11, dr["AdmiMan"].ToString());
-                        // PrintRow is handed the incident table itself, not the coordination rows,
-                        // so entries are not listed in this layout.
-                        ExportFileName = xls.PrintRow(ref mdt, AppGlobal.StrToInt(LoginCommID), "报事协调单B");
+                        // The coordination entries fill template B's rows {xtr} {xtsj} {xtnr}.
+                        coordinateDataTable.Columns["CoordinateMan"].ColumnName = "xtr";
+                        coordinateDataTable.Columns["CoordinateDate"].ColumnName = "xtsj";
+                        coordinateDataTable.Columns["CoordinateContent"].ColumnName = "xtnr";
+                        ExportFileName = xls.Print(ref coordinateDataTable, AppGlobal.StrToInt(LoginCommID), "报事协调单B");
                     }
                     else
                     {
