@@ -69,11 +69,10 @@ namespace ReportSuper
                         for (int m = 0; m < coordinateDataTable.Rows.Count; m++)
                         {
                             keepSBuilder.Append("<Row>");
-                            // Values are appended without XML escaping, so text containing markup
-                            // characters lands directly in the row XML.
-                            keepSBuilder.Append("<xtr>" + coordinateDataTable.Rows[m]["CoordinateMan"].ToString() + "</xtr>");
-                            keepSBuilder.Append("<xtsj>" + coordinateDataTable.Rows[m]["CoordinateDate"].ToString() + "</xtsj>");
-                            keepSBuilder.Append("<xtnr>" + coordinateDataTable.Rows[m]["CoordinateContent"].ToString() + "</xtnr>");
+                            // Values are XML-escaped before being appended to the row XML.
+                            keepSBuilder.Append("<xtr>" + System.Security.SecurityElement.Escape(coordinateDataTable.Rows[m]["CoordinateMan"].ToString()) + "</xtr>");
+                            keepSBuilder.Append("<xtsj>" + System.Security.SecurityElement.Escape(coordinateDataTable.Rows[m]["CoordinateDate"].ToString()) + "</xtsj>");
+                            keepSBuilder.Append("<xtnr>" + System.Security.SecurityElement.Escape(coordinateDataTable.Rows[m]["CoordinateContent"].ToString()) + "</xtnr>");
                             keepSBuilder.Append("</Row>");
                         }
 

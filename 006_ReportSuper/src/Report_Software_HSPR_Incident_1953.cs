@@ -67,9 +67,9 @@ namespace ReportSuper
                         for (int m = 0; m < coordinateDataTable.Rows.Count; m++)
                         {
                             keepSBuilder.Append("<Row>");
-                            keepSBuilder.Append("<xtr>" + coordinateDataTable.Rows[m]["CoordinateMan"].ToString() + "</xtr>");
-                            keepSBuilder.Append("<xtsj>" + coordinateDataTable.Rows[m]["CoordinateDate"].ToString() + "</xtsj>");
-                            keepSBuilder.Append("<xtnr>" + coordinateDataTable.Rows[m]["CoordinateContent"].ToString() + "</xtnr>");
+                            keepSBuilder.Append("<xtr>" + System.Security.SecurityElement.Escape(coordinateDataTable.Rows[m]["CoordinateMan"].ToString()) + "</xtr>");
+                            keepSBuilder.Append("<xtsj>" + System.Security.SecurityElement.Escape(coordinateDataTable.Rows[m]["CoordinateDate"].ToString()) + "</xtsj>");
+                            keepSBuilder.Append("<xtnr>" + System.Security.SecurityElement.Escape(coordinateDataTable.Rows[m]["CoordinateContent"].ToString()) + "</xtnr>");
                             keepSBuilder.Append("</Row>");
                         }
 
