@@ -43,7 +43,7 @@ namespace ReportSuper
                     DataTable coordinateDataTable = new BusinessRule.VelneRo(LoginSQLConnStr).HSPR_IncidentCoordinate_Filter(ref keepCoordinate);
 
                     // Both branches fill the same cells. Only template A writes the StayTime cell,
-                    // and B uses PrintRow on the incident table.
+                    // and B lists the coordination entries in its rows {xtr} {xtsj} {xtnr}.
                     if (coordinateDataTable.Rows.Count > 0)
                     {
                         // The date-only form of IncidentDate goes in the header cell, while the
@@ -64,7 +64,10 @@ namespace ReportSuper
                         xls.SetCell(11, 9, dr["AdmiMan"].ToString());
                         xls.SetCell(11, 10, dr["IncidentDate"].ToString());
 
-                        ExportFileName = xls.PrintRow(ref mdt, AppGlobal.StrToInt(LoginCommID), "报事协调单B");
+                        coordinateDataTable.Columns["CoordinateMan"].ColumnName = "xtr";
+                        coordinateDataTable.Columns["CoordinateDate"].ColumnName = "xtsj";
+                        coordinateDataTable.Columns["CoordinateContent"].ColumnName = "xtnr";
+                        ExportFileName = xls.Print(ref coordinateDataTable, AppGlobal.StrToInt(LoginCommID), "报事协调单B");
                     }
                     else
                     {
