@@ -102,6 +102,7 @@ namespace UnionPayService
 		// 此方法的代码执行停止服务时要执行的操作。
 		protected override void OnStop()
 		{
+			IsStopThread = true;
 			new Logger().WriteLog("天问银联批量代扣", "服务停止");
 		}
 
