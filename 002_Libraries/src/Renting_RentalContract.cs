@@ -72,20 +72,19 @@ namespace Libraries
             string sql = string.Empty;
             try
             {
-                string idList = dr["idList"].ToString();
+                List<SqlParameter> parameters = new List<SqlParameter> { new SqlParameter("@UserCode", LoginUserCode) };
+                string idList = IdParams(dr["idList"].ToString(), parameters);
                 //认租主表软删除,认租合同房屋表软删除,附件软删除
                 sql = @" UPDATE dbo.Tb_Renting_RentalContract SET IsDelete=1,DelUserId=@UserCode,DelTime=GETDATE() " +
-                        "WHERE ISNULL(IsDelete,0)=0 AND ID in (@IdList); " +
+                        "WHERE ISNULL(IsDelete,0)=0 AND ID in (" + idList + "); " +
 
                         "UPDATE dbo.Tb_Renting_RentalContractRoom SET IsDelete=1,DelUserId=@UserCode,DelTime=GETDATE() " +
-                        "WHERE ISNULL(IsDelete,0)=0 AND RentalContractID =@IdList; " +
+                        "WHERE ISNULL(IsDelete,0)=0 AND RentalContractID IN (" + idList + "); " +
 
                         "UPDATE dbo.Tb_Renting_FileAnnex SET IsDelete=1,DelUserId=@UserCode,DelTime=GETDATE() " +
-                        "WHERE ISNULL(IsDelete,0)=0 AND AttachedID =@IdList;";
+                        "WHERE ISNULL(IsDelete,0)=0 AND AttachedID IN (" + idList + ");";
 
-                result.result = new DbHelperSQLP(LoginSQLConnStr).ExecuteSql(sql,
-                    new SqlParameter("@UserCode", LoginUserCode),
-                    new SqlParameter("@IdList", idList)) > 0;
+                result.result = new DbHelperSQLP(LoginSQLConnStr).ExecuteSql(sql, parameters.ToArray()) > 0;
             }
             catch (Exception ex)
             {
@@ -108,14 +107,13 @@ namespace Libraries
             string sql = string.Empty;
             try
             {
-                string idList = dr["idList"].ToString();
+                List<SqlParameter> parameters = new List<SqlParameter> { new SqlParameter("@UserCode", LoginUserCode) };
+                string idList = IdParams(dr["idList"].ToString(), parameters);
 
                 sql = @" UPDATE dbo.Tb_Renting_RentalContract SET AuditStatus='审核不通过',UpdateUserId=@UserCode,UpdateTime=GETDATE() " +
-                       "WHERE ISNULL(IsDelete,0)=0 AND ID in (@IdList)";
+                       "WHERE ISNULL(IsDelete,0)=0 AND ID in (" + idList + ")";
 
-                result.result = new DbHelperSQLP(LoginSQLConnStr).ExecuteSql(sql,
-                    new SqlParameter("@UserCode", LoginUserCode),
-                    new SqlParameter("@IdList", idList)) > 0;
+                result.result = new DbHelperSQLP(LoginSQLConnStr).ExecuteSql(sql, parameters.ToArray()) > 0;
             }
             catch (Exception ex)
             {
@@ -124,6 +122,19 @@ namespace Libraries
                 result.data = ex.ToString();
             }
             return result.ToJson();
+        }
+
+        /// <summary>
+        /// 逗号分隔的ID各成一个参数 @Id0,@Id1…,返回参数名列表
+        /// </summary>
+        private static string IdParams(string idList, List<SqlParameter> parameters)
+        {
+            string[] ids = idList.Split(',');
+            for (int i = 0; i < ids.Length; i++)
+            {
+                parameters.Add(new SqlParameter("@Id" + i, ids[i].Trim()));
+            }
+            return string.Join(",", ids.Select((id, i) => "@Id" + i));
         }
 
         /// <summary>
