@@ -149,11 +149,11 @@ namespace Libraries
             }
             if (Bp.LoginOrganCode != TypeRule.GardaLio.BlocCode && Bp.LoginOrganCode != "")
             {//非总行用户，只能查看本机构的角色及系统内置角色
-                where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'''')='''')";
+                where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
             }
             else if (Bp.LoginCommID != "0")
             {//非管理员，只能查看自身角色分配的机构内置角色
-                where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'''')='''')";
+                where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
             }
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out TotalPage, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DepCode", 0, "view_Sys_Role_Filter", "RoleCode");
             string EasyUIJsonStr = JSONHelper.ToEasyUiGrid(ds);

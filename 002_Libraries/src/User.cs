@@ -804,9 +804,9 @@ public class User:PubInfo
             strSQL += " and UserCode IN (SELECT UserCode FROM dbo.Tb_Sys_UserRole WHERE CHARINDEX(RoleCode,'" + SqlStr(dr["RoleCodes"].ToString()) + "')>0)";
         //按角色判断权限
         if (Bp.LoginOrganCode != TypeRule.GardaLio.BlocCode && Bp.LoginOrganCode != "")
-            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'''')='''')";
+            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
         else if (Bp.LoginCommID != "0")
-            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'''')='''')";
+            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
         DataSet ds = BaseGetData.GetList(
                     Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
             Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
@@ -920,9 +920,9 @@ public class User:PubInfo
 
          //按照角色判断权限
         if (Bp.LoginOrganCode != TypeRule.GardaLio.BlocCode && Bp.LoginOrganCode != "")
-            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'''')='''')";
+            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
         else if (Bp.LoginCommID != "0")
-            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'''')='''')";
+            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
         DataSet ds = BaseGetData.GetList(
             Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
             Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
@@ -1018,9 +1018,9 @@ public class User:PubInfo
             strSQL += " AND CommID=" + Bp.LoginCommID.ToString();
        //按角色判断权限
         if (Bp.LoginOrganCode != TypeRule.GardaLio.BlocCode && Bp.LoginOrganCode != "")
-            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'''')='''')";
+            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
         else if (Bp.LoginCommID != "0")
-            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'''')='''')";
+            strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
         Bp.LoginExcelSQL = strSQL;
 
