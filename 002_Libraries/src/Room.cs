@@ -67,11 +67,11 @@ namespace Libraries
             }
             int CommID = AppGlobal.StrToInt(Bp.LoginCommID.ToString());
             string GridData = Row["GridData3"].ToString();
-            if (GridData != "" && GridData != "[]")
+            if (GridData != "")
             {
                 string sql = "DELETE FROM Tb_HSPR_RoomSupplementInfoPayer WHERE CommID=" + CommID + " AND RoomID=" + RoomID + "";
                 new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
-                DataTable dt1 = JSONHelper.JsonToDataTable(GridData);
+                DataTable dt1 = JSONHelper.JsonToDataTable(GridData) ?? new DataTable();
                 foreach (DataRow Row1 in dt1.Rows)
                 {
                     string Payer = Row1["Payer"].ToString();//代缴费人
