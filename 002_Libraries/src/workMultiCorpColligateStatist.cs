@@ -967,7 +967,7 @@ namespace Libraries
                                     if (iCommisionCostID != 0)
                                     {
                                         SumPaidAmount = Math.Abs(AppGlobal.StrToDec(drPrecRefund["SumCommissPaidAmount"].ToString()));
-                                        new BusinessRule.VelneRo(SQLConnStr).HSPR_FeesCommissColligateStatist_MultiInsUpdate(
+                                        new BusinessRule.VelneRo(SQLConnStr).HSPR_FeesCorpCommissColligateStatist_MultiInsUpdate(
                                             iDataCommID, strUserCode, strFeeDueDate1, strFeeDueDate2, strChargeDate1, strChargeDate2, icTableType, iCommisionCostID, 0,
                                             strFieldDueAmount, strFieldSuffix + "1", SumPaidAmount);
                                     }
