@@ -78,9 +78,7 @@ namespace Libraries
             int Pages;
             DataRow dr = Data.Rows[0];
           
-            // Limits rows to warehouses granted to any of the login's roles. CHARINDEX finds each
-            // RoleCode as a substring of the role list, so a code contained inside a longer code
-            // also matches.
+            // Limits rows to warehouses granted to any of the login's roles.
             string WhereString = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             if (dr["ReceiptStartDate"].ToString() != "")
             {
