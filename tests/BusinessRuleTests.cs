@@ -55,5 +55,52 @@ namespace Tests
                 Assert.Single(sql.LogLines().Where(l => l.Contains("MultiInsUpdate")));
             }
         }
+
+        [Fact]
+        public void DeletesCallTheirOwnProcedureWithTheRecordKey()
+        {
+            using (var sql = new SqlStub())
+            {
+                new VelneRo(sql.ConnectionString).HSPR_OffsetPre_Base_Delete(31);
+                new VelneRo(sql.ConnectionString).HSPR_PreCostsReceiptsAdjunct_Delete("ADJ-7");
+                new VelneRo(sql.ConnectionString).Hostel_RemoveApply_Delete(42);
+                new VelneRo(sql.ConnectionString).Hostel_RemoveApplyScope_Delete(7, 42, 3);
+                new VelneRo(sql.ConnectionString).HSPR_CommActivitiesMessage_Delete("MSG-5");
+                var log = sql.LogLines();
+
+                Assert.Contains("@OffsetID=31", log.Single(l => l.Contains("Proc_HSPR_OffsetPre_Delete")));
+                Assert.Contains("@AdjunctCode='ADJ-7'", log.Single(l => l.Contains("Proc_HSPR_PreCostsReceiptsAdjunct_Delete")));
+                Assert.Contains("@ApplyID=42", log.Single(l => l.Contains("Proc_Hostel_RemoveApply_Delete")));
+                Assert.Contains("@CommID=7", log.Single(l => l.Contains("Proc_Hostel_RemoveApplyScope_Delete")));
+                Assert.Contains("@MsgCode='MSG-5'", log.Single(l => l.Contains("Proc_HSPR_CommActivitiesMessage_Delete")));
+            }
+        }
+
+        [Fact]
+        public void PaymentConfigSaveSendsItsIdAndCommunity()
+        {
+            using (var sql = new SqlStub())
+            {
+                var item = new TbPaymentConfig { Id = 5, CommID = 1001001, Config = "{}" };
+                new VelneRo(sql.ConnectionString).HSPR_PaymentConfig_Base_Update(ref item);
+                var call = sql.LogLines().Single(l => l.Contains("Proc_HSPR_PaymentConfig_Update"));
+
+                Assert.Contains("@Id=5", call);
+                Assert.Contains("@CommID=1001001", call);
+            }
+        }
+
+        [Fact]
+        public void FriendlyLinkKeepsASiteAddressLongerThanFiftyCharacters()
+        {
+            using (var sql = new SqlStub())
+            {
+                var url = "http://www.example.com/community/services/links/friendly-site-index.html";
+                var item = new DBComTables.Corp.TbCorpRelationConnect { CorpID = 1001, WebAddress = url };
+                new VelneRo(sql.ConnectionString).Corp_RelationConnect_Insert(ref item);
+
+                Assert.Contains("@WebAddress='" + url + "'", sql.LogLines().Single(l => l.Contains("Proc_Corp_RelationConnect_Insert")));
+            }
+        }
     }
 }

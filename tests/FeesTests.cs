@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -269,6 +270,47 @@ namespace Tests
                 var fields = new Dictionary<string, string> { ["IID"] = "1", ["DataType"] = "1", ["IsActualSub"] = "0", ["CorpCostIDs"] = "5", ["hiIsSQLData"] = "0", ["page"] = "1", ["rows"] = "10" };
                 await web.Handler("FeesCommissCorpPropertyChargeRate_BRATAREN_New", "LoadDataDetail", fields);
                 Assert.Contains("Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_New_BRATAREN", web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage")));
+            }
+        }
+
+        [Fact]
+        public async Task WriteOffOfManyOffsetRecordsPassesEveryChosenRecord()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var ids = string.Join(",", Enumerable.Range(101, 8).Select(i => "1001001000" + i));
+                await web.Handler("WriteOff", "AddOffsetPreDetailWriteOff", new Dictionary<string, string> { ["OffsetPreDetailIIDs"] = ids, ["ReferReason"] = "月结" });
+                Assert.Contains(ids, web.SqlLog().Single(l => l.Contains("Proc_HSPR_Add_OffsetPreDetail_WriteOff")));
+            }
+        }
+
+        [Fact]
+        public async Task UrgeFeesListOverSeveralCostItemsAsksForEachItem()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                await web.Handler("UrgeFeesNew", "LoadCorpData", new Dictionary<string, string> { ["CostIDs"] = "11,12", ["page"] = "1", ["rows"] = "10" });
+                Assert.Contains("CostID in('11','12')", web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage")));
+            }
+        }
+
+        [Fact]
+        public async Task WriteOffAuditListsOfAUserWithTwoCommunitiesShowBoth()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "view_Sys_User_RoleData_Filter", columns = new[] { "CommID:int", "OrganCode:nvarchar" }, rows = new[] { new object[] { 1001001, "01" }, new object[] { 1001002, "01" } } },
+                    new { match = "Proc_System_TurnPage", columns = new[] { "IID:bigint", "CustName:nvarchar" }, rows = new[] { new object[] { 7, "王小明" } },
+                        then = new { columns = new[] { "TotalSize:int" }, rows = new[] { new object[] { 1 } } }, outputs = new { PageCount = 1, Counts = 1 } });
+                var fields = new Dictionary<string, string> { ["IsAudit"] = "", ["AuditUser"] = "", ["AuditBeginDate"] = "", ["AuditEndDate"] = "", ["page"] = "1", ["rows"] = "10" };
+                foreach (var list in new[] { "WriteoffPreCostsReceiptsAudit", "WriteoffFeesReceiptsAudit", "WriteoffPreCostsOffsetAudit", "WriteoffWaiversFeeOffsetAudit" })
+                {
+                    fields["ListType"] = list;
+                    Assert.Equal(2, Regex.Matches(await web.Handler("WriteOffAuditingIndex", "GetList", fields), "王小明").Count);
+                }
             }
         }
     }

@@ -605,5 +605,53 @@ namespace Tests
                 Assert.Contains("WhatThing LIKE '%探亲%'", web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage")));
             }
         }
+
+        [Fact]
+        public async Task PotentialCustomerDeleteOfSeveralSelectedPassesTheWholeIdList()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var ids = "6f9619ff-8b86-d011-b42d-00c04fc964f1,6f9619ff-8b86-d011-b42d-00c04fc964f2";
+                foreach (var handler in new[] { "Renting_PotentialCustomers", "Renting_PotentialCustomers_ZJ", "Renting_PotentialCustomers_Organ_ZJ" })
+                    await web.Handler(handler, "Del", new Dictionary<string, string> { ["idList"] = ids });
+
+                var calls = web.SqlLog().Where(l => l.Contains("PotentialCustomers") && l.Contains("@idList")).ToArray();
+                Assert.Equal(3, calls.Length);
+                Assert.All(calls, c => Assert.Contains("'" + ids + "'", c));
+            }
+        }
+
+        [Fact]
+        public async Task FollowUpDeleteOfSeveralRecordsIsRefusedWhenOneIsAnotherUsers()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "WHERE ID IN ('f-1','f-2') AND FollowUpUserCode <>'admin'", columns = new[] { "N:int" }, rows = new[] { new object[] { 1 } } });
+                var answer = await web.Handler("Renting_PotentialCustomers_FollowUp", "Del", new Dictionary<string, string> { ["idList"] = "f-1,f-2" });
+
+                Assert.Contains("不是本人跟进", answer);
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("SET IsDelete=1"));
+            }
+        }
+
+        [Fact]
+        public async Task SmsSplitIntoNumberedPartsKeepsEachPartWithinTheLimit()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var text = "Dear owner, the property fee is now due";
+                web.SetRules(new { match = "Proc_Sms_MaySend_UpdateMsg", columns = new[] { "Message" }, rows = new[] { new object[] { text } } });
+                await web.Handler("SMS", "MaySendCre", new Dictionary<string, string> { ["CustIDs"] = "5501", ["Message"] = text, ["hiIsMul"] = "1", ["LimitNum"] = "20" });
+
+                var parts = web.SqlLog().Where(l => l.Contains("Proc_Sms_MaySend_Insert"))
+                    .Select(l => System.Text.RegularExpressions.Regex.Match(l, "@Message='([^']*)'").Groups[1].Value).ToArray();
+                Assert.Equal(new[] { "(3-1)", "(3-2)", "(3-3)" }, parts.Select(p => p.Substring(p.Length - 5)));
+                Assert.All(parts, p => Assert.True(p.Length <= 20, p));
+                Assert.Equal(text, string.Concat(parts.Select(p => p.Substring(0, p.Length - 5))));
+            }
+        }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -175,6 +176,21 @@ namespace Tests
                 var call = web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage"));
                 Assert.DoesNotContain("CommID in()", call);
                 Assert.Contains("1 = 0", call);
+            }
+        }
+
+        [Fact]
+        public async Task WarningStatisticsExportIsTheWorkbookAloneOfTheUsersRows()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(userCode: "u1");
+                web.SetRules(new { match = "Tb_HSPR_Incident_BaoBiaoYuJinTongJi_Report_12", columns = new[] { "区域", "项目", "预警岗位", "分派超时量:int" },
+                    rows = new[] { new object[] { "华东", "阳光花园", "客服", 3 } } });
+                var r = await web.Http.GetAsync(WebApp.Root + "/TorroTix/Incident_BaoBiaoYuJinTongJi_Report_12_Excel.aspx");
+                Assert.Equal("application/vnd.ms-excel", r.Content.Headers.ContentType.MediaType);
+                Assert.DoesNotContain("</html>", Encoding.UTF8.GetString(await r.Content.ReadAsByteArrayAsync()));
+                Assert.Contains("UserCode=@UserCode order by", web.SqlLog().Single(l => l.Contains("BaoBiaoYuJinTongJi_Report_12")));
             }
         }
     }

@@ -72,5 +72,115 @@ namespace Tests
                 Assert.Contains(log, l => l.Contains("AuditState='已审核'"));
             }
         }
+
+        [Fact]
+        public async Task ExportPagesSendTheWorkbookWithoutThePageMarkup()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                foreach (var path in new[] { "/DiversifiedManage/ContractManage/ContractWarning_SignExport.aspx?CommID=1001001",
+                    "/DiversifiedManage/Report/TradeFeesReportReportExport.aspx", "/IncidentNew/IncidentEmployeeKPIStatisticsExport.aspx" })
+                {
+                    var r = await web.Http.GetAsync(WebApp.Root + path);
+                    Assert.True(r.IsSuccessStatusCode, path + ": " + r.StatusCode);
+                    var body = await r.Content.ReadAsByteArrayAsync();
+                    Assert.DoesNotContain("</html>", System.Text.Encoding.ASCII.GetString(body));
+                    Assert.Equal(1, NPOI.SS.UserModel.WorkbookFactory.Create(new System.IO.MemoryStream(body)).NumberOfSheets);
+                }
+            }
+        }
+
+        [Fact]
+        public async Task TradeFeesReportOpensForAUserSignedInWithoutACommunity()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "");
+                Assert.Contains("StartFeesDate", await web.Page("/DiversifiedManage/Report/TradeFeesReport.aspx"));
+            }
+        }
+
+        [Fact]
+        public async Task ContractChangeDueDateUpdateWhileEditingWorksOnTheNewContractsFees()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_HSPR_LeaseContractSetting_Filter", columns = new[] { "SetID:bigint", "IsDelete:int" }, rows = new[] { new object[] { 21, 0 } } });
+                const string path = "/RentalNew/ContractChangeManageNew.aspx?OpType=Edit&OriginalContID=1&NowContID=2&ID=3";
+                await web.PostBack(path, await web.Page(path), "btnDridContUpdate", "", new Dictionary<string, string>());
+                var log = web.SqlLog();
+                Assert.Contains("@ContID=2", log.Single(l => l.Contains("Proc_HSPR_LeaseContractSetting_UpdateDueDate")));
+                Assert.Contains("ContID = 2", log.Last(l => l.Contains("Proc_HSPR_LeaseContractSetting_Filter")));
+            }
+        }
+
+        [Fact]
+        public async Task LeaseFromAReservationKeepsTheCustomersAttachments()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_HSPR_Destine_Filter", columns = new[] { "DestID:bigint", "NewCustID:bigint", "RoomID:bigint", "DestDate", "DestCustName",
+                    "DestLinkMan", "DestLinkTel", "DestDealPurpose", "DestRoomName", "DestArea", "DestAmount", "DestPrice", "DestPromise", "DestMemo" },
+                    rows = new[] { new object[] { 9, 5501, 6601, "2026-01-01", "李租户", "", "", "", "A-0101", "", "", "", "", "" } } },
+                    new { match = "Proc_HSPR_CustomerAdjunct_Filter", columns = new[] { "AdjunctCode", "AdjunctName", "FilPath", "FileExName", "FileSize:float" },
+                    rows = new[] { new object[] { "ADJ-1", "营业执照", "UploadFiles/", ".PDF", 12.5 } } });
+                const string path = "/RentalNew/LeaseRoomThdCreManage.aspx?DestID=9";
+                await web.PostBack(path, await web.Page(path), "btnOK", "", new Dictionary<string, string> { ["StartDate"] = "2026-01-01", ["EndDate"] = "2026-12-31" });
+                Assert.Contains("@AdjunctCode='ADJ-1'", web.SqlLog().Single(l => l.Contains("Proc_HSPR_CustomerAdjunct_Insert")));
+            }
+        }
+
+        [Fact]
+        public async Task RentSubscriptionSaveOfAnImpossibleDateReportsTheErrorNotSuccess()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                const string path = "/Renting/Merchants/RentSubscription/Edit.aspx?OpType=add";
+                var answer = await web.PostBack(path, await web.Page(path), "BtnSaveAndClose", "", new Dictionary<string, string> { ["RentBeginTime"] = "2026-02-30" });
+                Assert.Contains("HDialog.Info(", answer);
+                Assert.DoesNotContain("保存认租签约成功", answer);
+            }
+        }
+
+        // An application (IID a1) of incident 55 in community 1001001 under audit in the given ordered steps, e.g. "R01|1,R02|2".
+        static object[] ApplyUnderAudit(string view, string reasonColumn, string steps) => new object[]
+        {
+            new { match = view, columns = new[] { "FeesRoleCodes_Order", "FeesRoleCodes", "WorkStartDate:datetime", "UserName", "UserCode", "CommName", "Title",
+                "AuditState", "IncidentNum", reasonColumn, "RatedWorkHourNumber", "CommID:int", "IncidentID:int" },
+                rows = new[] { new object[] { steps, "", "2026-11-30", "张三", "u1", "阳光花园", "申请", "审核中", "BS-0055", "原因", "2", 1001001, 55 } } },
+            new { match = "select top 1 IncidentID", columns = new[] { "IncidentID:int", "CommID:int" }, rows = new[] { new object[] { 55, 1001001 } } },
+        };
+
+        [Fact]
+        public async Task PublicApplyRejectedAtTheFirstOfTwoStepsIsMarkedNotPassed()
+        {
+            using (var web = new WebApp())
+            {
+                Assert.True((await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&UserName=admin&Roles='R01'")).IsSuccessStatusCode);
+                web.SetRules(ApplyUnderAudit("View_HSPR_IncidentPublicApplyList", "PublicReason", "R01|1,R02|2"));
+                const string path = "/TorroTix/IncidentPublicApplyManageDetail.aspx?OPType=edit&id=a1";
+                await web.PostBack(path, await web.Page(path), "BtnCheckNoPass", "", new Dictionary<string, string>());
+                var log = web.SqlLog();
+                Assert.Contains(log, l => l.Contains("AuditState='审核不通过'"));
+                Assert.Contains(log, l => l.Contains("Tb_HSPR_IncidentAccept_Temp") && l.Contains("@IncidentID='55'"));
+            }
+        }
+
+        [Fact]
+        public async Task FreeApplyOfOneStepIsApprovedByAHolderOfItsRole()
+        {
+            using (var web = new WebApp())
+            {
+                Assert.True((await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&UserName=admin&Roles='R01'")).IsSuccessStatusCode);
+                web.SetRules(ApplyUnderAudit("View_HSPR_IncidentFreeApplyList", "FreeReason", "R01|1"));
+                const string path = "/TorroTix/IncidentFreeApplyManageDetail.aspx?OPType=edit&id=a1";
+                await web.PostBack(path, await web.Page(path), "BtnCheckPass", "", new Dictionary<string, string>());
+                Assert.Contains(web.SqlLog(), l => l.Contains("update Tb_HSPR_IncidentFreeApply set AuditState='已审核'"));
+            }
+        }
     }
 }

@@ -81,5 +81,44 @@ namespace Tests
                 Assert.Contains("ContractID IN ('ct-1','ct-2')", delete);
             }
         }
+
+        [Fact]
+        public async Task RentalContractDeleteOfSeveralSelectedContractsPassesEachOne()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(new { match = "UPDATE dbo.Tb_Renting_RentalContract ", rowcount = 1 });
+                Assert.Contains("\"result\":true", await web.Handler("Renting_RentalContract", "Del", new Dictionary<string, string> { ["idList"] = "rc-1,rc-2" }));
+                var delete = web.SqlLog().Single(l => l.Contains("UPDATE dbo.Tb_Renting_RentalContract "));
+                Assert.Contains("RentalContractID IN (@Id0,@Id1)", delete);
+                Assert.Contains("@Id0='rc-1', @Id1='rc-2'", delete);
+            }
+        }
+
+        [Fact]
+        public async Task LeaseConFeesCalcStoresAOneOffFixedPriceOnceWhetherPaidByMonthPartsOrContinuous()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                foreach (var (payType, continuous) in new[] { (1, 0), (0, 1) })
+                {
+                    web.SetRules(new object[] {
+                        new { match = "Proc_HSPR_LeaseContract_FilterAuditing", columns = new[] { "IsAuditing:int" }, rows = new[] { new object[] { 0 } } },
+                        new { match = "Proc_HSPR_LeaseContract_Filter", columns = new[] { "ContID:bigint", "LeaseBeginDate", "LeaseEndDate", "FavBeginDate", "FavEndDate", "PostponeDate",
+                            "PayPeriod:int", "PayType:int", "IsContinueTime:int" }, rows = new[] { new object[] { 8801, "2026-01-16", "2026-03-31", "", "", "", 1, payType, continuous } } },
+                        new { match = "Proc_HSPR_LeaseContractSetting_FilterCust", columns = new[] { "CustID:bigint", "RoomID:bigint", "CostID:bigint" }, rows = new[] { new object[] { 5501, 6601, 7701 } } },
+                        new { match = "Proc_HSPR_LeaseContractSetting_FilterContinue", columns = new[] { "BeginDate", "EndDate", "DueDate" }, rows = new[] { new object[] { "2026-01-16", "2026-03-31", "2026-01-16" } } },
+                        // one-off (ContPeriod 0) at the fixed price (CalcType 1) of 1000
+                        new { match = "Proc_HSPR_LeaseContractSetting_Filter", columns = new[] { "SetID:bigint", "CustID:bigint", "RoomID:bigint", "CostID:bigint", "RoundingNum:int", "ContPeriod:int",
+                            "ContNum:decimal", "CalcType:int", "ContPrice:decimal", "IncreType:int", "IncreRate:decimal", "IncrePeriod:int", "DueDate", "BeginDate", "EndDate", "IsWaiv:int", "WaivBeginDate", "WaivEndDate" },
+                            rows = new[] { new object[] { 9901, 5501, 6601, 7701, 2, 0, 1, 1, 1000, 0, 0, 0, "2026-01-16", "2026-01-16", "2026-03-31", 0, "", "" } } } });
+                    var before = web.SqlLog().Length;
+                    Assert.Equal("true|合同费用计算成功！", await web.Handler("RoomRental", "LeaseConFeesCalc", new Dictionary<string, string> { ["ContID"] = "8801" }));
+                    Assert.Matches(@"@DueAmount=1000(\.00)?,", Assert.Single(web.SqlLog().Skip(before), l => l.Contains("Proc_HSPR_AuditingLeaseConFeesNew_Insert")));
+                }
+            }
+        }
     }
 }

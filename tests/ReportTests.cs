@@ -13,11 +13,11 @@ namespace Tests
     /// <summary>Part 006: each report, loaded by class name as the report host does, writes its workbook from the seeded rows.</summary>
     public class ReportTests
     {
-        static List<string> RunReport(string reportClass, string seedFile)
+        static List<string> RunReport(string reportClass, string seedFile, string rules = null)
         {
             using (var sql = new SqlStub())
             {
-                sql.SetRules(File.ReadAllText(Repo.Path_("006_ReportSuper", "example", seedFile)));
+                sql.SetRules(rules ?? File.ReadAllText(Repo.Path_("006_ReportSuper", "example", seedFile)));
                 var app = Path.Combine(Path.GetTempPath(), "report-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(Path.Combine(app, "Template"));
                 foreach (var t in Directory.GetFiles(Repo.Path_("006_ReportSuper", "Template")))
@@ -44,11 +44,11 @@ namespace Tests
             }
         }
 
-        // an incident with coordination entries takes layout B (报事协调单B); 1813 lists the entries in it, 1207 and 1922 do not
+        // an incident with coordination entries takes layout B (报事协调单B), which lists the entries
         [Theory]
-        [InlineData("Report报事派工协调单1207", false)]
+        [InlineData("Report报事派工协调单1207", true)]
         [InlineData("Report报事派工协调单1813", true)]
-        [InlineData("Report报事派工协调单1922", false)]
+        [InlineData("Report报事派工协调单1922", true)]
         public void CoordinationReportHoldsTheIncidentInLayoutB(string reportClass, bool listsEntries)
         {
             var cells = RunReport(reportClass, "seed-coordinate.json");
@@ -64,6 +64,16 @@ namespace Tests
             Assert.Contains(cells, c => c.Contains("厨房水管漏水"));
             Assert.Contains(cells, c => c.Contains("水管") && !c.Contains("漏水"));
             Assert.Contains(cells, c => c.Contains("维修服务费"));
+        }
+
+        // a coordination entry holding an ampersand is listed as written
+        [Theory]
+        [InlineData("Report报事派工协调单1813")]
+        [InlineData("Report报事派工协调单1953")]
+        public void CoordinationEntryWithAmpersandIsListed(string reportClass)
+        {
+            var rules = File.ReadAllText(Repo.Path_("006_ReportSuper", "example", "seed-coordinate.json")).Replace("关闭总阀后维修", "关闭总阀&更换三通");
+            Assert.Contains("关闭总阀&更换三通", RunReport(reportClass, null, rules));
         }
     }
 }

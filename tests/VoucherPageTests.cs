@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
+using System.Web.Script.Serialization;
 using System.Xml.Linq;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
@@ -181,6 +182,48 @@ namespace Tests
                 Assert.Contains("停车费", cells);
                 Assert.Contains(cells, c => c.StartsWith("1234.56"));
                 Assert.Contains(web.SqlLog(), l => l.Contains("view_FENLEREX_NCVoucher_PushEntry_Filter") && l.Contains("PushID = 7"));
+            }
+        }
+
+        [Theory]
+        [InlineData("/UFVoucher/VoucherFeesDailyJDKCre.aspx")]
+        [InlineData("/UFVoucherComm/VoucherFeesDailyCustJDECre.aspx")]
+        public async Task JdExportKeepsASummaryWithAnAmpersand(string path)
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var json = new JavaScriptSerializer();
+                web.SetRules((object[])json.DeserializeObject(json.Serialize(VoucherOf7).Replace("物业服务费", "水费&电费")));
+                Assert.Contains("收1-2-301水费&电费", await SpreadsheetCells(await web.Http.GetAsync(WebApp.Root + path + "?VID=7")));
+            }
+        }
+
+        [Fact]
+        public async Task AccSubjInputGivesARowWithoutARegionNoRegionOfTheRowBefore()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_HSPR_Region_Filter", columns = new[] { "RegionSNum" }, rows = new[] { new object[] { "5" } } },
+                    new { match = "Proc_HSPR_CorpCostItem_Filter", columns = new[] { "CorpCostID:bigint" }, rows = new[] { new object[] { 31 } } });
+                var book = new XSSFWorkbook();
+                var sheet = book.CreateSheet("Sheet1");
+                var rows = new[] { new[] { "组团区域", "费用", "税率", "业务类型", "收费项目", "部门", "区域" }, new[] { "一区", "物业费", "6" }, new[] { "", "物业费", "6" } };
+                for (int i = 0; i < rows.Length; i++)
+                {
+                    var row = sheet.CreateRow(i);
+                    for (int j = 0; j < rows[i].Length; j++) row.CreateCell(j).SetCellValue(rows[i][j]);
+                }
+                var file = new MemoryStream();
+                book.Write(file);
+
+                const string path = "/UFJDYVoucher/UFJDYConfigSetAccSubjExcelInput.aspx";
+                await web.PostBackFile(path, await web.Page(path), "btnImport", "file", "subjects.xlsx", file.ToArray());
+                var inserts = web.SqlLog().Where(l => l.Contains("Proc_UFJDYVoucher_ConfigAccSubj_Insert")).ToList();
+                Assert.Equal(2, inserts.Count);
+                Assert.Contains("@numteamRegion=5", inserts[0]);
+                Assert.Contains("@numteamRegion=0", inserts[1]);
             }
         }
     }

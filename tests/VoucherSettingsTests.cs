@@ -57,5 +57,16 @@ namespace Tests
                 Assert.Contains("like '%St John''s%'", web.SqlLog().Single(l => l.Contains("view_RALLETORVoucher_CostCenter_Filter")));
             }
         }
+
+        [Fact]
+        public async Task OrganRefundSettingOpensForALoginCommunityWithoutACommunityRow()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "0");
+                var html = await web.Page("/UFLJTH_NCVoucher/FENLEREX_NCConfigSetOrganRefundManage.aspx?OPType=Insert");
+                Assert.Contains("id=\"CommName\" type=\"text\" value=\"\"", html);
+            }
+        }
     }
 }
