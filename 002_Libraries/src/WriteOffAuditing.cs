@@ -106,14 +106,7 @@ public class WriteOffAuditing:PubInfo
 
     private static string JsonEscape(string value)
     {
-        StringBuilder sb = new StringBuilder();
-        foreach (char c in value)
-        {
-            if (c == '"' || c == '\\') sb.Append('\\').Append(c);
-            else if (c < ' ') sb.Append("\\u").Append(((int)c).ToString("x4"));
-            else sb.Append(c);
-        }
-        return sb.ToString();
+        return System.Web.HttpUtility.JavaScriptStringEncode(value);
     }
 
     private string GetDetail(System.Data.DataTable Data)

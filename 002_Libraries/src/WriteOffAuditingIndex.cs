@@ -59,8 +59,7 @@ namespace Libraries
         /// <returns></returns>
         private static string JsonText(object value)
         {
-            string s = Newtonsoft.Json.JsonConvert.ToString(value == null ? "" : value.ToString());
-            return s.Substring(1, s.Length - 2);
+            return System.Web.HttpUtility.JavaScriptStringEncode(Convert.ToString(value));
         }
 
         /// <summary>
