@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # The web application's start: ./start.sh [start|stop]
 # Builds M_Main, starts the SQL Server stand-in (stubs/SqlServer), the stand-in of the outside HTTP services
-# (stubs/HttpServices), Mono's fastcgi-mono-server4 serving 005_MMain/src (and the report web service's stand-in
+# (stubs/HttpServices), Mono's fastcgi-mono-server4 serving M_Main/src (and the report web service's stand-in
 # stubs/RepService under /RepService) and nginx in front of it, all on 127.0.0.1. WEB_PORT (8080), FCGI_PORT (9000),
 # SQL_PORT (14330, the port Web.config names), SQL_RULES (seed rules file), HTTP_PORTS (the ports of Web.config's
 # TWInterfaceUrl and AllinPayInterfaceUrl, SmsSendUrl, MURL, FHHMURL, YBURL, ZKEcoUrl, yjthost, identityAudited and
@@ -28,7 +28,7 @@ wait_port() {
 if [ "${1:-start}" = stop ]; then stop; exit 0; fi
 stop
 mkdir -p "$run/tmp"
-dotnet build 005_MMain/M_Main.csproj -v q -nologo -clp:NoSummary
+dotnet build M_Main/M_Main.csproj -v q -nologo -clp:NoSummary
 dotnet build stubs/SqlServer/SqlServer.csproj -v q -nologo -clp:NoSummary
 dotnet build stubs/HttpServices/HttpServices.csproj -v q -nologo -clp:NoSummary
 [ -f "${SQL_RULES:=$run/rules.json}" ] || echo '[]' > "$SQL_RULES"
@@ -39,7 +39,7 @@ nohup mono "stubs/HttpServices/bin/${BUILDTAG:+$BUILDTAG/}HttpServices.exe" $(pr
   --des-key "$DES_KEY" --des-iv "$DES_IV" --log "$run/interface.log" > "$run/interface.out" 2>&1 &
 echo $! > "$run/interface.pid"
 for p in $HTTP_PORTS; do wait_port "$p"; done
-nohup fastcgi-mono-server4 /applications=/:"$top/005_MMain/src",/RepService:"$top/stubs/RepService" /socket=tcp:127.0.0.1:$FCGI_PORT > "$run/fastcgi.log" 2>&1 &
+nohup fastcgi-mono-server4 /applications=/:"$top/M_Main/src",/RepService:"$top/stubs/RepService" /socket=tcp:127.0.0.1:$FCGI_PORT > "$run/fastcgi.log" 2>&1 &
 echo $! > "$run/fastcgi.pid"
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;
@@ -52,7 +52,7 @@ http {
   uwsgi_temp_path $run/tmp/uwsgi; scgi_temp_path $run/tmp/scgi;
   server {
     listen 127.0.0.1:$WEB_PORT;
-    root $top/005_MMain/src;
+    root $top/M_Main/src;
     location / {
       include /etc/nginx/fastcgi_params;
       fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;

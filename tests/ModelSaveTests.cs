@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Saves whose table models (010_ELBELIA Model) are filled from the request by column name, through Service.ashx or the page's postback.</summary>
+    /// <summary>Saves whose table models (ELBELIA Model) are filled from the request by column name, through Service.ashx or the page's postback.</summary>
     [Collection("web")]
     public class ModelSaveTests
     {

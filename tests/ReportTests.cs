@@ -17,10 +17,10 @@ namespace Tests
         {
             using (var sql = new SqlStub())
             {
-                sql.SetRules(rules ?? File.ReadAllText(Repo.Path_("006_ReportSuper", "example", seedFile)));
+                sql.SetRules(rules ?? File.ReadAllText(Repo.Path_("ReportSuper", "example", seedFile)));
                 var app = Path.Combine(Path.GetTempPath(), "report-" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(Path.Combine(app, "Template"));
-                foreach (var t in Directory.GetFiles(Repo.Path_("006_ReportSuper", "Template")))
+                foreach (var t in Directory.GetFiles(Repo.Path_("ReportSuper", "Template")))
                     File.Copy(t, Path.Combine(app, "Template", Path.GetFileName(t)));
                 var attribute = new XElement("Attribute",
                     new XElement("LoginSQLConnStr", sql.ConnectionString), new XElement("LoginCommID", "7"), new XElement("LoginCorpID", "1"),
@@ -72,7 +72,7 @@ namespace Tests
         [InlineData("Report报事派工协调单1953")]
         public void CoordinationEntryWithAmpersandIsListed(string reportClass)
         {
-            var rules = File.ReadAllText(Repo.Path_("006_ReportSuper", "example", "seed-coordinate.json")).Replace("关闭总阀后维修", "关闭总阀&更换三通");
+            var rules = File.ReadAllText(Repo.Path_("ReportSuper", "example", "seed-coordinate.json")).Replace("关闭总阀后维修", "关闭总阀&更换三通");
             Assert.Contains("关闭总阀&更换三通", RunReport(reportClass, null, rules));
         }
     }

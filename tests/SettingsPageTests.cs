@@ -197,7 +197,7 @@ namespace Tests
                 var file = Regex.Match(html, "id=\"tmpwj\" value=\"([^\"]+)\"").Groups[1].Value;
                 Assert.StartsWith("收款收据_1001001_", file.Split('/').Last());
                 Assert.Contains("id=\"tmpet\" value=\"收款收据\"", html);
-                var path = Repo.Path_("005_MMain", "src", "Report", file);
+                var path = Repo.Path_("M_Main", "src", "Report", file);
                 Assert.Contains("<CustName>张三</CustName>", File.ReadAllText(path));
                 File.Delete(path);
             }

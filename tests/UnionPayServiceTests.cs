@@ -7,12 +7,12 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 007 started as README says (007_UnionPayService/start.sh: mono-service with the SQL Server and gateway stand-ins).</summary>
+    /// <summary>Part 007 started as README says (UnionPayService/start.sh: mono-service with the SQL Server and gateway stand-ins).</summary>
     public class UnionPayServiceTests
     {
         static void Script(string arg)
         {
-            var p = Process.Start(new ProcessStartInfo("bash", $"\"{Repo.Path_("007_UnionPayService", "start.sh")}\" {arg}") { UseShellExecute = false });
+            var p = Process.Start(new ProcessStartInfo("bash", $"\"{Repo.Path_("UnionPayService", "start.sh")}\" {arg}") { UseShellExecute = false });
             p.WaitForExit();
             Assert.Equal(0, p.ExitCode);
         }

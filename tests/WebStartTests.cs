@@ -32,8 +32,8 @@ namespace Tests
         [Fact]
         public async Task EveryPageParsesAndFindsItsClass()
         {
-            var src = Repo.Path_("005_MMain", "src");
-            var outOfBuild = System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Repo.Path_("005_MMain", "M_Main.csproj")), "Compile Remove=\"src/([^\"]+)\\.cs\"")
+            var src = Repo.Path_("M_Main", "src");
+            var outOfBuild = System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(Repo.Path_("M_Main", "M_Main.csproj")), "Compile Remove=\"src/([^\"]+)\\.cs\"")
                 .Cast<System.Text.RegularExpressions.Match>().Select(m => "/" + m.Groups[1].Value).ToList();
             using (var web = new WebApp())
             {

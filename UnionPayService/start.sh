@@ -1,15 +1,15 @@
 #!/usr/bin/env bash
 # Starts (default) or stops the UnionPay batch service with its stand-ins:
-#   stubs/SqlServer        on 127.0.0.1,14338, seed rules from 007_UnionPayService/seed-rules.json (one new batch row)
+#   stubs/SqlServer        on 127.0.0.1,14338, seed rules from UnionPayService/seed-rules.json (one new batch row)
 #   stubs/UnionPayGateway  on http://127.0.0.1:18091/ (SERVER_URL), checks signatures with tests/data/unionpay-test.cer
-#   UnionPayService.exe    under mono-service, run from 007_UnionPayService/src/bin/Debug (its App.config's paths are from there)
+#   UnionPayService.exe    under mono-service, run from UnionPayService/src/bin/Debug (its App.config's paths are from there)
 # Everything it writes goes to run/unionpay/: sql.log, gateway.log, XML/ (XMLAdd: messages, and the service log in XML/Log/).
-# Usage: 007_UnionPayService/start.sh [start|stop]
+# Usage: UnionPayService/start.sh [start|stop]
 set -euo pipefail
 cd "$(dirname "$0")/.."
 root=$PWD
 run=$root/run/unionpay
-out=$root/007_UnionPayService/src/bin/Debug
+out=$root/UnionPayService/src/bin/Debug
 tag=${BUILDTAG:-}
 export MONO_IOMAP=all
 
@@ -35,11 +35,11 @@ case "${1:-start}" in
   start)
     stop
     mkdir -p "$run/XML" "$out"
-    for p in stubs/SqlServer/SqlServer.csproj stubs/UnionPayGateway/UnionPayGateway.csproj 007_UnionPayService/UnionPayService.csproj; do
+    for p in stubs/SqlServer/SqlServer.csproj stubs/UnionPayGateway/UnionPayGateway.csproj UnionPayService/UnionPayService.csproj; do
       dotnet build "$p" -nologo -v q -clp:NoSummary
     done
-    cp -r "007_UnionPayService/bin/${tag:+$tag/}Debug/net48/." "$out/"
-    sed "s/@DATE@/$(date +%Y%m%d)/g" 007_UnionPayService/seed-rules.json > "$run/rules.json"
+    cp -r "UnionPayService/bin/${tag:+$tag/}Debug/net48/." "$out/"
+    sed "s/@DATE@/$(date +%Y%m%d)/g" UnionPayService/seed-rules.json > "$run/rules.json"
 
     nohup mono "stubs/SqlServer/bin/${tag:+$tag/}SqlServerStub.exe" --port 14338 --log "$run/sql.log" --rules "$run/rules.json" >"$run/sql.out" 2>&1 &
     echo $! > "$run/sql.pid"
