@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 002's writes through SqlBulkCopy (BatchOperate.InsertSingleTable), reached through 005's Service.ashx.</summary>
+    /// <summary>Libraries' writes through SqlBulkCopy (BatchOperate.InsertSingleTable), reached through M_Main's Service.ashx.</summary>
     [Collection("web")]
     public class BulkCopyTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 001's business calls against the SQL Server stand-in.</summary>
+    /// <summary>BusinessRule's business calls against the SQL Server stand-in.</summary>
     public class BusinessRuleTests
     {
         [Fact]

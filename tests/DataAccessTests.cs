@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 004's parameter sets run through KernelDev.DataAccess against the SQL Server stand-in.</summary>
+    /// <summary>RuleDataAchieve's parameter sets run through KernelDev.DataAccess against the SQL Server stand-in.</summary>
     public class DataAccessTests
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 002's handlers that derive a BaseClass (no PubInfo), reached through 005's Service.ashx: Command names the public method that takes the row.</summary>
+    /// <summary>Libraries' handlers that derive a BaseClass (no PubInfo), reached through M_Main's Service.ashx: Command names the public method that takes the row.</summary>
     [Collection("web")]
     public class DispatcherTests
     {

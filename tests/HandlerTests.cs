@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 002's handlers reached through 005's Service.ashx after the sign-in stand-in, against the SQL Server stand-in.</summary>
+    /// <summary>Libraries' handlers reached through M_Main's Service.ashx after the sign-in stand-in, against the SQL Server stand-in.</summary>
     [Collection("web")]
     public class HandlerTests
     {

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Part 002's calls to the outside HTTP services through 005's Service.ashx, against their stand-in that start.sh runs
+    /// Libraries' calls to the outside HTTP services through M_Main's Service.ashx, against their stand-in that start.sh runs
     /// (stubs/HttpServices, run/interface.log): what the handler sends, and what it makes of the answer.
     /// </summary>
     [Collection("web")]

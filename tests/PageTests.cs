@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 005's pages served by the web start after the sign-in stand-in, against the SQL Server stand-in.</summary>
+    /// <summary>M_Main's pages served by the web start after the sign-in stand-in, against the SQL Server stand-in.</summary>
     [Collection("web")]
     public class PageTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 002's lease-contract fee calculation (RoomRental LeaseConFeesCalc -> CaluFee) through 005's Service.ashx.</summary>
+    /// <summary>Libraries' lease-contract fee calculation (RoomRental LeaseConFeesCalc -> CaluFee) through M_Main's Service.ashx.</summary>
     [Collection("web")]
     public class RentalTests
     {

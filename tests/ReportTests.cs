@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 006: each report, loaded by class name as the report host does, writes its workbook from the seeded rows.</summary>
+    /// <summary>ReportSuper: each report, loaded by class name as the report host does, writes its workbook from the seeded rows.</summary>
     public class ReportTests
     {
         static List<string> RunReport(string reportClass, string seedFile, string rules = null)

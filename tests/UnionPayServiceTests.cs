@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>Part 007 started as README says (UnionPayService/start.sh: mono-service with the SQL Server and gateway stand-ins).</summary>
+    /// <summary>UnionPayService started as README says (UnionPayService/start.sh: mono-service with the SQL Server and gateway stand-ins).</summary>
     public class UnionPayServiceTests
     {
         static void Script(string arg)

@@ -28,7 +28,7 @@ namespace Tests
             }
         }
 
-        /// <summary>Every page of part 005 in the build is served with its markup and class: none answers with the host's parser or compilation error.</summary>
+        /// <summary>Every page of M_Main in the build is served with its markup and class: none answers with the host's parser or compilation error.</summary>
         [Fact]
         public async Task EveryPageParsesAndFindsItsClass()
         {
