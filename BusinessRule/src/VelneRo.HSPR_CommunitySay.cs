@@ -13,7 +13,7 @@ namespace BusinessRule
             dbp.CommandText = "Proc_HSPR_CommunitySayDelete";
             dbp.CommandType = CommandType.StoredProcedure;
             dbp.ProcParamters = "@MsgCode";
-            dbp.Add("MsgCode", (object)MsgCode, 36);
+            dbp.Add("MsgCode", MsgCode, 36);
             DataTable dtbl = DAccess.DataTable(dbp);
             this.Dispose();
             return dtbl;

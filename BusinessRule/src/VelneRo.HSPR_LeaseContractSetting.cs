@@ -91,8 +91,7 @@ namespace BusinessRule
             oPar.ProcParamters = "@ContID";
 
             oPar.Add("ContID", ContID, SqlDbType.BigInt);
-            DataTable dt = DAccess.DataTable(oPar);
-            return dt;
+            return DAccess.DataTable(oPar);
         }
         /// <summary>
         /// 计算租约明细到期算账日期

@@ -1004,8 +1004,7 @@ namespace BusinessRule
             param.CommandType = CommandType.StoredProcedure;
             param.ProcParamters = "@Phone";
             param.Add("Phone", Phone, 4000);
-            DataTable dt = DAccess.DataTable(param);
-            return dt;
+            return DAccess.DataTable(param);
         }
         #endregion
 

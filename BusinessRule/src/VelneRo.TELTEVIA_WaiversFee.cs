@@ -121,8 +121,7 @@ namespace BusinessRule
             DAccess.RegisterOutParameter("@WaivAgreement", SqlDbType.NVarChar, 50);
             DataTable DT = DAccess.DataTable();
 
-            string Result = DAccess.GetString("WaivAgreement");
-            return Result;
+            return DAccess.GetString("WaivAgreement");
         }
 
         /// <summary>
