@@ -599,7 +599,7 @@ namespace BusinessRule
             SQLstr = " ";
             SQLstr += SQLEx;
             dt = GetProcCutPages(out Counts, out pageCount, tablename, fildstr, PageSize, PageNo, pkname, OrderType, SQLstr, xzkey, flag);
-            int ss = dt.Rows.Count;
+            int rowCount = dt.Rows.Count;
             return dt;
         }
         #endregion

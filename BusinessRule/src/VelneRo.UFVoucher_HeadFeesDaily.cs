@@ -14,7 +14,7 @@ namespace BusinessRule
         public Int64 UFVoucher_Head_InsUpdateFeesDaily(string OrganCode, int CommID, string UserCode, string StartDate, string EndDate, string Company, string Voucher_Type,
             string Fiscal_Year, string Accounting_Period, Int64 Voucher_ID, string Enter, string VouKind, int IsComm)
         {
-            Int64 Voucher_ID2 = 0;
+            Int64 ResultVoucherID = 0;
             DbParamters ProcPara = new DbParamters();
             ProcPara.CommandText = "Proc_UFVoucher_Head_InsUpdateFeesDaily";
             ProcPara.CommandType = CommandType.StoredProcedure;
@@ -36,9 +36,9 @@ namespace BusinessRule
             DAccess.PrepareCall(ProcPara);
             DAccess.RegisterOutParameter("@VID", SqlDbType.BigInt, 0);
             DAccess.DataTable();
-            Voucher_ID2 = DAccess.GetInt64("VID");
+            ResultVoucherID = DAccess.GetInt64("VID");
             Dispose();
-            return Voucher_ID2;
+            return ResultVoucherID;
         }
 
     }
