@@ -128,9 +128,7 @@ namespace BusinessRule
             pars.ProcParamters = "@ReceiptID";
             pars.Add("ReceiptID", ReceiptID, 50);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         #endregion
@@ -513,9 +511,7 @@ namespace BusinessRule
             pars.Add("MerchName", MerchName, 100);
             pars.Add("IsInOut", IsInOut, 10);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         /// <summary>
@@ -543,9 +539,7 @@ namespace BusinessRule
             pars.Add("MerchName", MerchName, 100);
             pars.Add("IsInOut", IsInOut, 20);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         /// <summary>
@@ -570,9 +564,7 @@ namespace BusinessRule
             pars.Add("MerchName", MerchName, 100);
             pars.Add("IsInOut", IsInOut, 10);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         /// <summary>
@@ -597,9 +589,7 @@ namespace BusinessRule
             pars.Add("MerchName", MerchName, 100);
             pars.Add("IsInOut", IsInOut, 10);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         #endregion
@@ -622,9 +612,7 @@ namespace BusinessRule
 
             pars.Add("CommName", CommName, 100);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         /// <summary>
@@ -705,9 +693,7 @@ namespace BusinessRule
             pars.ProcParamters = "@OrganCode";
             pars.Add("OrganCode", OrganCode, 20);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         /// <summary>
@@ -725,9 +711,7 @@ namespace BusinessRule
             pars.Add("OrganCode", OrganCode, 20);
             pars.Add("CommID", CommID, 20);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         #endregion
@@ -827,9 +811,7 @@ namespace BusinessRule
             pars.Add("MerchCode", MerchCode, 100);
             pars.Add("MerchID", MerchID, SqlDbType.BigInt);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         /// <summary>  —— 代码已生成（勿修改） —— 
@@ -922,9 +904,7 @@ namespace BusinessRule
             pars.Add("OrganCode", OrganCode,20);
             pars.Add("MerchTypeCode", MerchTypeCode, 100);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         /// <summary>
@@ -1077,9 +1057,7 @@ namespace BusinessRule
             pars.Add("OprType", OprType, 100);
             pars.Add("DepCode", DepCode, 100);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
 
         /// <summary>
@@ -1103,9 +1081,7 @@ namespace BusinessRule
             pars.Add("EndDate", EndDate, 20);
             pars.Add("WareHouseID", WareHouseID, 100);
 
-            DataTable dt = DAccess.DataTable(pars);
-
-            return dt;
+            return DAccess.DataTable(pars);
         }
     }
 }

@@ -115,7 +115,7 @@ namespace BusinessRule
             _DataTable.Columns.Add(dc);
             foreach (DataRow row in _DataTable.Rows)
             {
-                row["RandCode"] = (string)row["RecordID"].ToString();
+                row["RandCode"] = row["RecordID"].ToString();
             }
             dc = new DataColumn();
             dc.ColumnName = "IsTempDelete";
@@ -123,7 +123,7 @@ namespace BusinessRule
             _DataTable.Columns.Add(dc);
             foreach (DataRow row in _DataTable.Rows)
             {
-                row["IsTempDelete"] = (int)0;
+                row["IsTempDelete"] = 0;
             }
             
             TbClubReceipt.SessionTbClubReceiptDetail=_DataTable;
@@ -538,9 +538,7 @@ namespace BusinessRule
             Params.ProcParamters = "@OrganCode,@MerchID";
             Params.Add("OrganCode", OrganCode, 50);
             Params.Add("MerchID", MerchID, SqlDbType.BigInt);
-            DataTable _DataTable = DAccess.DataTable(Params);
-
-            return _DataTable;
+            return DAccess.DataTable(Params);
         }
 
         #region
@@ -552,9 +550,7 @@ namespace BusinessRule
 
             Params.ProcParamters = "@CommID";
             Params.Add("CommID", CommID, SqlDbType.Int);
-            DataTable _DataTable = DAccess.DataTable(Params);
-
-            return _DataTable;
+            return DAccess.DataTable(Params);
         }
         #endregion
 
@@ -670,7 +666,7 @@ namespace BusinessRule
             _DataTable.Columns.Add(dc);
             foreach (DataRow row in _DataTable.Rows)
             {
-                row["RandCode"] = (string)row["RecordID"].ToString();
+                row["RandCode"] = row["RecordID"].ToString();
             }
             dc = new DataColumn();
             dc.ColumnName = "IsTempDelete";
@@ -678,7 +674,7 @@ namespace BusinessRule
             _DataTable.Columns.Add(dc);
             foreach (DataRow row in _DataTable.Rows)
             {
-                row["IsTempDelete"] = (int)0;
+                row["IsTempDelete"] = 0;
             }
 
             TbClubAskForReceipt.SessionTbClubAskForReceiptDetail = _DataTable;

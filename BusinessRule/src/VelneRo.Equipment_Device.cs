@@ -145,8 +145,7 @@ namespace BusinessRule
             dbParams.CommandType = CommandType.StoredProcedure;
             dbParams.ProcParamters = "@CommID";
             dbParams.Add("CommID", CommID, SqlDbType.Int);
-            DataTable dt = DAccess.DataTable(dbParams);
-            return dt;
+            return DAccess.DataTable(dbParams);
         }
 
         public void Equipment_Type_DeleteEx(int CommID, long CorpTypeID)
@@ -462,7 +461,7 @@ namespace BusinessRule
         /// <returns>true或者false(为true可以删除，为false不能删除）</returns>
         public bool Equipment_DeviceType_IsDelCheck(int CommID, long DeviceTypeID)
         {
-            bool flag = true;
+            bool canDelete = true;
             DbParamters dbParams = new DbParamters();
             dbParams.CommandText = "Proc_Equipment_DeviceType_IsDelCheck";
             dbParams.CommandType = CommandType.StoredProcedure;
@@ -474,15 +473,15 @@ namespace BusinessRule
             {
                 if (dt.Rows[0][0].ToString() == "1")
                 {//可以删除
-                    flag = true;
+                    canDelete = true;
                 }
                 else
                 {//不能删除
-                    flag = false;
+                    canDelete = false;
                 }
             }
             Dispose();
-            return flag;
+            return canDelete;
         }
         #endregion 验证设备配备类型是否已经被引用过
 
@@ -612,7 +611,7 @@ namespace BusinessRule
         /// <returns>true或者false(为true可以删除，为false不能删除）</returns>
         public bool Equipment_Device_IsDelCheck(int CommID, long DeviceID)
         {
-            bool flag = true;
+            bool canDelete = true;
             DbParamters dbParams = new DbParamters();
             dbParams.CommandText = "Proc_Equipment_Device_IsDelCheck";
             dbParams.CommandType = CommandType.StoredProcedure;
@@ -624,15 +623,15 @@ namespace BusinessRule
             {
                 if (dt.Rows[0][0].ToString() == "1")
                 {//可以删除
-                    flag = true;
+                    canDelete = true;
                 }
                 else
                 {//不能删除
-                    flag = false;
+                    canDelete = false;
                 }
             }
             Dispose();
-            return flag;
+            return canDelete;
         }
         #endregion 验证设备是否已经被引用过
 

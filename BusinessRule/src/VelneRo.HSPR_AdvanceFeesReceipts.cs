@@ -375,7 +375,7 @@ namespace BusinessRule
 
         private long HSPR_AdvanceFeesReceipts_GetMaxNum(int CommID, string strSQL)
         {
-            long num = 0;
+            long maxNum = 0;
             RDAHSPRAdvanceFeesReceipts RDABase = new RDAHSPRAdvanceFeesReceipts();
             RDABase.Item.CommID = CommID;
             RDABase.Item.SQLEx = strSQL;
@@ -386,12 +386,12 @@ namespace BusinessRule
             {
                 try
                 {
-                    num = Convert.ToInt64(tb.Rows[0][0].ToString());
+                    maxNum = Convert.ToInt64(tb.Rows[0][0].ToString());
                 }
                 catch { }
             }
             tb.Dispose();
-            return num;
+            return maxNum;
         }
 
         /// <summary>

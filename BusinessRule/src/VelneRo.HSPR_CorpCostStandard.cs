@@ -412,9 +412,7 @@ namespace BusinessRule
             DbPar.ProcParamters = "@CommID";
             DbPar.Add("CommID", CommID, SqlDbType.Int);
 
-            DataTable dt = DAccess.DataTable(DbPar);
-
-            return dt;
+            return DAccess.DataTable(DbPar);
         }
 
         /// <summary>
@@ -731,9 +729,7 @@ namespace BusinessRule
             DbPar.Add("CorpCostID", CorpCostID, SqlDbType.BigInt);
             DbPar.Add("CommID", CommID, SqlDbType.BigInt);
 
-            DataTable dt = DAccess.DataTable(DbPar);
-
-            return dt;
+            return DAccess.DataTable(DbPar);
         }
         /// <summary>
         /// 获取机构统一标准对应的机构列表
@@ -746,9 +742,7 @@ namespace BusinessRule
             DbPar.ProcParamters = "@CorpStanID";
             DbPar.Add("CorpStanID", CorpStanID, SqlDbType.BigInt);
 
-            DataTable dt = DAccess.DataTable(DbPar);
-
-            return dt;
+            return DAccess.DataTable(DbPar);
         }
 
         /// <summary>

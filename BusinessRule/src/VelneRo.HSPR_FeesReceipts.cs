@@ -840,7 +840,7 @@ namespace BusinessRule
             //返回值
             Boolean outResult = false; ;
 
-            int tmp = 0;
+            int checkResult = 0;
 
             //打开数据库连接池
             DbParamters myParam = new DbParamters();
@@ -858,7 +858,7 @@ namespace BusinessRule
             {
                 try
                 {
-                    tmp = Convert.ToInt32(DT.Rows[0][0].ToString());
+                    checkResult = Convert.ToInt32(DT.Rows[0][0].ToString());
                 }
                 catch { }
             }
@@ -867,7 +867,7 @@ namespace BusinessRule
             //关闭数据库连接池
             Dispose();
 
-            if (tmp == 1)
+            if (checkResult == 1)
             {
                 outResult = true;
             }
@@ -953,7 +953,7 @@ namespace BusinessRule
             //返回值
             Boolean outResult = false; ;
 
-            int tmp = 1;
+            int checkResult = 1;
 
             //打开数据库连接池
             DbParamters myParam = new DbParamters();
@@ -971,7 +971,7 @@ namespace BusinessRule
             {
                 try
                 {
-                    tmp = Convert.ToInt32(DT.Rows[0][0].ToString());
+                    checkResult = Convert.ToInt32(DT.Rows[0][0].ToString());
                 }
                 catch { }
             }
@@ -980,7 +980,7 @@ namespace BusinessRule
             //关闭数据库连接池
             Dispose();
 
-            if (tmp == 1)
+            if (checkResult == 1)
             {
                 outResult = true;
             }

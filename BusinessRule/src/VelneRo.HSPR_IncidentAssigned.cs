@@ -30,13 +30,13 @@ namespace BusinessRule
             parm.Add("IncidentType", IncidentType, SqlDbType.Int);
             parm.Add("IncidentHead", IncidentHead, SqlDbType.NVarChar);
             DataTable dt = DAccess.DataTable(parm);
-            string str = "";
+            string coordinateNum = "";
             if (dt.Rows.Count > 0)
             {
-                str = dt.Rows[0][0].ToString();
+                coordinateNum = dt.Rows[0][0].ToString();
             }
             Dispose();
-            return str;
+            return coordinateNum;
         }
 
         /// <summary>
@@ -57,13 +57,13 @@ namespace BusinessRule
             parm.Add("IncidentType", IncidentType, SqlDbType.Int);
             parm.Add("IncidentHead", IncidentHead, SqlDbType.NVarChar);
             DataTable dt = DAccess.DataTable(parm);
-            string str = "";
+            string coordinateNum = "";
             if (dt.Rows.Count > 0)
             {
-                str = dt.Rows[0][0].ToString();
+                coordinateNum = dt.Rows[0][0].ToString();
             }
             Dispose();
-            return str;
+            return coordinateNum;
         }
 
         /// <summary>
@@ -493,7 +493,7 @@ namespace BusinessRule
             parm.ProcParamters = "@SQL,@UserCode,@Count";
             parm.Add("@SQL", Sql, SqlDbType.VarChar);
             parm.Add("@UserCode", UserCode, 50);
-            parm.Add("@Count", (object)Num, SqlDbType.Int);
+            parm.Add("@Count", Num, SqlDbType.Int);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
             return dt;
@@ -509,7 +509,7 @@ namespace BusinessRule
             parm.ProcParamters = "@SQL,@UserCode,@Count";
             parm.Add("@SQL", Sql, SqlDbType.VarChar);
             parm.Add("@UserCode", UserCode, 50);
-            parm.Add("@Count", (object)Num, SqlDbType.Int);
+            parm.Add("@Count", Num, SqlDbType.Int);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
             return dt;
@@ -527,7 +527,7 @@ namespace BusinessRule
             parm.ProcParamters = "@SQL,@UserCode,@Count";
             parm.Add("@SQL", Sql, SqlDbType.VarChar);
             parm.Add("@UserCode", UserCode, 50);
-            parm.Add("@Count", (object)Num, SqlDbType.Int);
+            parm.Add("@Count", Num, SqlDbType.Int);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
             return dt;
@@ -543,7 +543,7 @@ namespace BusinessRule
             parm.ProcParamters = "@SQL,@UserCode,@Count";
             parm.Add("@SQL", Sql, SqlDbType.VarChar);
             parm.Add("@UserCode", UserCode, 50);
-            parm.Add("@Count", (object)Num, SqlDbType.Int);
+            parm.Add("@Count", Num, SqlDbType.Int);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
             return dt;
@@ -559,7 +559,7 @@ namespace BusinessRule
             parm.ProcParamters = "@SQL,@UserCode,@Count";
             parm.Add("@SQL", Sql, SqlDbType.VarChar);
             parm.Add("@UserCode", UserCode, 50);
-            parm.Add("@Count", (object)Num, SqlDbType.Int);
+            parm.Add("@Count", Num, SqlDbType.Int);
             DataTable dt = DAccess.DataTable(parm);
             Dispose();
             return dt;

@@ -276,9 +276,7 @@ namespace BusinessRule
             para.ProcParamters = "@CommID";
             para.Add("CommID", CommID, SqlDbType.Int);
 
-            DataTable dt_In = DAccess.DataTable(para);
-
-            return dt_In;
+            return DAccess.DataTable(para);
         }
         #endregion
 

@@ -112,7 +112,7 @@ namespace BusinessRule
         /// <param name="CommID">物业ID</param>
         private long HSPR_Parking_Base_GetMaxNum(int CommID, string strSQL)
         {
-            long num = 0;
+            long maxNum = 0;
             //实例化查询规则数据访问类
             RDAHSPRParking DataAchieve = new RDAHSPRParking();
 
@@ -125,12 +125,12 @@ namespace BusinessRule
             {
                 try
                 {
-                    num = Convert.ToInt64(DT.Rows[0][0].ToString());
+                    maxNum = Convert.ToInt64(DT.Rows[0][0].ToString());
                 }
                 catch { }
             }
             DT.Dispose();
-            return num;
+            return maxNum;
         }
         /// <summary>
         /// 车位导入
@@ -282,8 +282,7 @@ namespace BusinessRule
             pars.Add("EndDate", dt2, SqlDbType.DateTime);
             pars.Add("CommID", CommID, SqlDbType.Int);
 
-            DataTable DT = DAccess.DataTable(pars);
-            return DT;
+            return DAccess.DataTable(pars);
         }
         #endregion
 
@@ -337,7 +336,7 @@ namespace BusinessRule
         /// <param name="Item"></param>
         public void HSPR_ParkingCar_Base_Insert(ref DBComTables.TELTEVIA.TbHSPRParkingCar Item)
         {
-            long ID = (long)HSPR_ParkingCar_Base_GetMaxNum(Item.CommID, "");
+            long ID = HSPR_ParkingCar_Base_GetMaxNum(Item.CommID, "");
             Item.CarID = ID;
 
             RDAHSPRParkingCar DataAchieve = new RDAHSPRParkingCar();
@@ -396,7 +395,7 @@ namespace BusinessRule
         /// <param name="CommID">物业ID</param>
         private long HSPR_ParkingCar_Base_GetMaxNum(int CommID, string strSQL)
         {
-            long num = 0;
+            long maxNum = 0;
             //实例化查询规则数据访问类
             RDAHSPRParkingCar DataAchieve = new RDAHSPRParkingCar();
 
@@ -409,12 +408,12 @@ namespace BusinessRule
             {
                 try
                 {
-                    num = Convert.ToInt64(DT.Rows[0][0].ToString());
+                    maxNum = Convert.ToInt64(DT.Rows[0][0].ToString());
                 }
                 catch { }
             }
             DT.Dispose();
-            return num;
+            return maxNum;
         }
         #endregion
 
@@ -425,7 +424,7 @@ namespace BusinessRule
         /// <param name="Item"></param>
         public void HSPR_ParkingHand_Base_Insert(ref DBComTables.TELTEVIA.TbHSPRParkingHand Item, int ChargeCycle, int PayType)
         {
-            long ID = (long)m_HSPR_ParkingHand_Base_GetMaxNum(Item.CommID, "");
+            long ID = m_HSPR_ParkingHand_Base_GetMaxNum(Item.CommID, "");
             Item.HandID = ID;
 
             RDAHSPRParkingHand DataAchieve = new RDAHSPRParkingHand();
@@ -441,7 +440,7 @@ namespace BusinessRule
         /// <param name="Item"></param>
         public void HSPR_ParkingHandLend_Base_Insert(ref DBComTables.TELTEVIA.TbHSPRParkingHandLend Item, int ChargeCycle, int PayType)
         {
-            long ID = (long)m_HSPR_ParkingHandLend_Base_GetMaxNum(Item.CommID, "");
+            long ID = m_HSPR_ParkingHandLend_Base_GetMaxNum(Item.CommID, "");
             Item.HandID = ID;
 
             RDAHSPRParkingHandLend DataAchieve = new RDAHSPRParkingHandLend();
@@ -581,7 +580,7 @@ namespace BusinessRule
         /// <param name="CommID">物业ID</param>
         private long m_HSPR_ParkingHand_Base_GetMaxNum(int CommID, string strSQL)
         {
-            long num = 0;
+            long maxNum = 0;
             //实例化查询规则数据访问类
             RDAHSPRParkingHand DataAchieve = new RDAHSPRParkingHand();
 
@@ -594,12 +593,12 @@ namespace BusinessRule
             {
                 try
                 {
-                    num = Convert.ToInt64(DT.Rows[0][0].ToString());
+                    maxNum = Convert.ToInt64(DT.Rows[0][0].ToString());
                 }
                 catch { }
             }
             DT.Dispose();
-            return num;
+            return maxNum;
         }
         /// <summary>
         /// 获取最大编号
@@ -607,7 +606,7 @@ namespace BusinessRule
         /// <param name="CommID">物业ID</param>
         private long m_HSPR_ParkingHandLend_Base_GetMaxNum(int CommID, string strSQL)
         {
-            long num = 0;
+            long maxNum = 0;
             //实例化查询规则数据访问类
             RDAHSPRParkingHandLend DataAchieve = new RDAHSPRParkingHandLend();
 
@@ -620,12 +619,12 @@ namespace BusinessRule
             {
                 try
                 {
-                    num = Convert.ToInt64(DT.Rows[0][0].ToString());
+                    maxNum = Convert.ToInt64(DT.Rows[0][0].ToString());
                 }
                 catch { }
             }
             DT.Dispose();
-            return num;
+            return maxNum;
         }
         #endregion
 

@@ -198,8 +198,7 @@ namespace BusinessRule
             long CostID = 0;
             int YearMonth = 0;
             int IsShieldPrec = 0;
-            DataTable iBack = HSPR_Fees_YearMonth(CommID, CustID, RoomID, HandID, CostID, YearMonth, IsShieldPrec);
-            return iBack;
+            return HSPR_Fees_YearMonth(CommID, CustID, RoomID, HandID, CostID, YearMonth, IsShieldPrec);
         }
         #endregion
 
@@ -238,8 +237,7 @@ namespace BusinessRule
             long CostID = 0;
             int YearMonth = 0;
             int IsShieldPrec = 0;
-            DataTable iBack = HSPR_Fees_CostItem(CommID, CustID, RoomID, HandID, CostID, YearMonth, IsShieldPrec);
-            return iBack;
+            return HSPR_Fees_CostItem(CommID, CustID, RoomID, HandID, CostID, YearMonth, IsShieldPrec);
         }
         #endregion
 

@@ -257,7 +257,7 @@ namespace BusinessRule
             dbp.CommandText = "Proc_System_Affiche_FilterTop";
             dbp.CommandType = System.Data.CommandType.StoredProcedure;
             dbp.ProcParamters = "@SQLEx";
-            dbp.Add("SQLEx", (object)SQLEx, 1000);
+            dbp.Add("SQLEx", SQLEx, 1000);
             System.Data.DataTable dttable = DAccess.DataTable(dbp);
             this.Dispose();
             return dttable;
@@ -268,7 +268,7 @@ namespace BusinessRule
             dbp.CommandText = "Proc_System_Affiche_FilterTopInfo";
             dbp.CommandType = System.Data.CommandType.StoredProcedure;
             dbp.ProcParamters = "@SQLEx";
-            dbp.Add("SQLEx", (object)SQLEx, 1000);
+            dbp.Add("SQLEx", SQLEx, 1000);
             System.Data.DataTable dttable = DAccess.DataTable(dbp);
             this.Dispose();
             return dttable;

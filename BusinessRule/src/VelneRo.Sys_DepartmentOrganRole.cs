@@ -866,8 +866,7 @@ namespace BusinessRule
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
             DbParamters.Add("RoleCode", RoleCode, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_DepartmentRole_Add(string DepCode, string RoleCode)
@@ -878,8 +877,7 @@ namespace BusinessRule
             DbParamters.ProcParamters = "@DepCode,@RoleCode";
             DbParamters.Add("DepCode", DepCode, 0xf9f);
             DbParamters.Add("RoleCode", RoleCode, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_DepartmentRoleList_GetData(string RoleCode)
@@ -889,8 +887,7 @@ namespace BusinessRule
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
             DbParamters.Add("RoleCode", RoleCode, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_DepartmentRolePope_GetData(string DepName)
@@ -900,8 +897,7 @@ namespace BusinessRule
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@DepName";
             DbParamters.Add("DepName", DepName, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_RoleRolePope_Del(string RoleCode)
@@ -911,8 +907,7 @@ namespace BusinessRule
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
             DbParamters.Add("RoleCode", RoleCode, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_RoleRolePope_GetData(string RoleName)
@@ -922,8 +917,7 @@ namespace BusinessRule
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleName";
             DbParamters.Add("RoleName", RoleName, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_RoleRolePope_GetRoleRolePopeList(string RoleCode)
@@ -933,8 +927,7 @@ namespace BusinessRule
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
             DbParamters.Add("RoleCode", RoleCode, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_RoleRole_Add(string FunCode, string RoleCode)
@@ -945,8 +938,7 @@ namespace BusinessRule
             DbParamters.ProcParamters = "@CRoleCode,@RoleCode";
             DbParamters.Add("CRoleCode", FunCode, 0xf9f);
             DbParamters.Add("RoleCode", RoleCode, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_RoleLevelPope_Del(string RoleCode)
@@ -956,8 +948,7 @@ namespace BusinessRule
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
             DbParamters.Add("RoleCode", RoleCode, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_RoleLevelPope_GetData(string RoleName)
@@ -967,8 +958,7 @@ namespace BusinessRule
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleName";
             DbParamters.Add("RoleName", RoleName, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
 
         public DataTable Sys_RoleLevelPope_GetRoleLevelPopeList(string RoleCode)
@@ -978,8 +968,7 @@ namespace BusinessRule
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
             DbParamters.Add("RoleCode", RoleCode, 0xf9f);
-            DataTable table = this.DAccess.DataTable(DbParamters);
-            return table;
+            return this.DAccess.DataTable(DbParamters);
         }
     }
 }

@@ -89,8 +89,7 @@ namespace BusinessRule
             dbParamters.Add("TypeCode",TypeCode, SqlDbType.Int);
 
             DAccess.PrepareCall(dbParamters);
-            DataTable _DataTable = DAccess.DataTable(dbParamters);
-            return _DataTable;
+            return DAccess.DataTable(dbParamters);
         }
 
         public DataTable Personnel_GetWorkerSign_Filter()
@@ -102,8 +101,7 @@ namespace BusinessRule
 
 
             DAccess.PrepareCall(dbParamters);
-            DataTable _DataTable = DAccess.DataTable(dbParamters);
-            return _DataTable;
+            return DAccess.DataTable(dbParamters);
         }
         #endregion
 
@@ -549,8 +547,7 @@ namespace BusinessRule
             dbParamters.ProcParamters = "@TopNum,@SQLEx";
             dbParamters.Add("TopNum", TopNum, SqlDbType.SmallInt);
             dbParamters.Add("SQLEx", SQLEx, 1000);
-            DataTable _DataTable = DAccess.DataTable(dbParamters);
-            return _DataTable;
+            return DAccess.DataTable(dbParamters);
         }
 
 
@@ -683,8 +680,7 @@ namespace BusinessRule
             dbParamters.ProcParamters = "@TopNum,@SQLEx";
             dbParamters.Add("TopNum", TopNum, SqlDbType.SmallInt);
             dbParamters.Add("SQLEx", SQLEx, 1000);
-            DataTable _DataTable = DAccess.DataTable(dbParamters);
-            return _DataTable;
+            return DAccess.DataTable(dbParamters);
         }
 
 
@@ -765,8 +761,7 @@ namespace BusinessRule
             dbParamters.ProcParamters = "@TopNum,@SQLEx";
             dbParamters.Add("TopNum", TopNum, SqlDbType.Int);
             dbParamters.Add("SQLEx", SQLEx, 1000);
-            DataTable _DataTable = DAccess.DataTable(dbParamters);
-            return _DataTable;
+            return DAccess.DataTable(dbParamters);
         }
         #endregion
 

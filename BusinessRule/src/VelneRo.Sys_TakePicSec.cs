@@ -164,8 +164,7 @@ namespace BusinessRule
             DPara.ProcParamters = "@TopNum,@SQLEx";
             DPara.Add("TopNum", TopNum, SqlDbType.VarChar);
             DPara.Add("SQLEx", Sql, SqlDbType.VarChar);
-            DataTable DT = DAccess.DataTable(DPara);
-            return DT;
+            return DAccess.DataTable(DPara);
         }
 
         /// <summary>
@@ -179,8 +178,7 @@ namespace BusinessRule
             DPara.ProcParamters = "@TopNum,@SQLEx";
             DPara.Add("TopNum", TopNum, SqlDbType.SmallInt);
             DPara.Add("SQLEx", SQLEx, 1000);
-            DataTable DT = DAccess.DataTable(DPara);
-            return DT;
+            return DAccess.DataTable(DPara);
         }
 
         #endregion 通信地址表

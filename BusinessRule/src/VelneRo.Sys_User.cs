@@ -28,8 +28,7 @@ namespace BusinessRule
             mPars.Add("Id", Guid.NewGuid(), 16);
             mPars.Add("RoleCode", RoleCode, 3999);
             mPars.Add("CLevelCode", FunCode, 3999);
-            DataTable myTab = DAccess.DataTable(mPars);
-            return myTab;
+            return DAccess.DataTable(mPars);
         }
 
 
@@ -45,8 +44,7 @@ namespace BusinessRule
             mPars.CommandType = CommandType.StoredProcedure;
             mPars.ProcParamters = "@RoleCode";
             mPars.Add("RoleCode", RoleCode, 3999);
-            DataTable myTab = DAccess.DataTable(mPars);
-            return myTab;
+            return DAccess.DataTable(mPars);
         }
 
         /// <summary>
@@ -60,8 +58,7 @@ namespace BusinessRule
             mPars.CommandType = CommandType.StoredProcedure;
             mPars.ProcParamters = "@FunName";
             mPars.Add("FunName", FunName, 3999);
-            DataTable myTab = DAccess.DataTable(mPars);
-            return myTab;
+            return DAccess.DataTable(mPars);
         }
 
 
@@ -77,8 +74,7 @@ namespace BusinessRule
             mPars.ProcParamters = "@FunName,@SortCode";
             mPars.Add("FunName", FunName, 3999);
             mPars.Add("SortCode", SortCode, 3999);
-            DataTable myTab = DAccess.DataTable(mPars);
-            return myTab;
+            return DAccess.DataTable(mPars);
         }
 
         /// <summary>
@@ -92,8 +88,7 @@ namespace BusinessRule
             mPars.CommandType = CommandType.StoredProcedure;
             mPars.ProcParamters = "@RoleCode";
             mPars.Add("RoleCode", RoleCode, 3999);
-            DataTable myTab = DAccess.DataTable(mPars);
-            return myTab;
+            return DAccess.DataTable(mPars);
         }
 
         /// <summary>
@@ -109,8 +104,7 @@ namespace BusinessRule
             mPars.ProcParamters = "@FunCode,@RoleCode";
             mPars.Add("RoleCode", FunCode, 3999);
             mPars.Add("FunCode", RoleCode, 3999);
-            DataTable myTab = DAccess.DataTable(mPars);
-            return myTab;
+            return DAccess.DataTable(mPars);
         }
 
         /// <summary>
@@ -126,8 +120,7 @@ namespace BusinessRule
             mPars.ProcParamters = "@FunCode,@RoleCode";
             mPars.Add("RoleCode", RoleCode, 3999);
             mPars.Add("FunCode", FunCode, 3999);
-            DataTable myTab = DAccess.DataTable(mPars);
-            return myTab;
+            return DAccess.DataTable(mPars);
         }
 
         #region 用户角色
@@ -519,8 +512,7 @@ namespace BusinessRule
             mPars.CommandType = CommandType.StoredProcedure;
             mPars.ProcParamters = "@DepCode";
             mPars.Add("DepCode", DepCode, System.Data.SqlDbType.VarChar);
-            DataTable myTab = DAccess.DataTable(mPars);
-            return myTab;
+            return DAccess.DataTable(mPars);
 
         }
 
@@ -865,8 +857,7 @@ namespace BusinessRule
             mPars.CommandType = CommandType.StoredProcedure;
             mPars.ProcParamters = "@IsDefault";
             mPars.Add("IsDefault", IsDefault, System.Data.SqlDbType.Int);
-            DataTable myTab = DAccess.DataTable(mPars);
-            return myTab;
+            return DAccess.DataTable(mPars);
         }
        
         /// <summary>
