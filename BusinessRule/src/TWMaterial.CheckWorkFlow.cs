@@ -280,8 +280,7 @@ namespace BusinessRule
             pas.CommandType = CommandType.StoredProcedure;
             pas.ProcParamters = "@PlanId,@CommID";
             pas.Add("PlanId", PlanId, 36);
-            DataTable TB = DAccess.DataTable(pas);
-            return TB;
+            return DAccess.DataTable(pas);
         }
 
     }

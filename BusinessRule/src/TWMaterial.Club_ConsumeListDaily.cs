@@ -16,7 +16,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Club.RDAClubReportUse rda = new RuleDataAchieve.Club.RDAClubReportUse();
             rda.Item.UseRepID = UseRepID;
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.Delete);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(dbParamters);
             Dispose();
         }
@@ -31,7 +31,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Club.RDAClubReportUse rda = new RuleDataAchieve.Club.RDAClubReportUse();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.Filter);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             DataTable tab = DAccess.DataTable(dbParamters);
             Dispose();
             return tab;
@@ -75,7 +75,7 @@ namespace BusinessRule
             RuleDataAchieve.Club.RDAClubReportUse rda = new RuleDataAchieve.Club.RDAClubReportUse();
             rda.Item.RepID = RepID;
             rda.Item.CommID = CommID;
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.DeleteMain);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(dbParamters);
             Dispose();
         }
@@ -647,7 +647,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCustDaily rda = new RuleDataAchieve.Charges.RDAHSPRCustDaily();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.Insert);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);
             DAccess.Excute(dbParamters);
             Dispose();
         }
@@ -664,7 +664,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCustDaily rda = new RuleDataAchieve.Charges.RDAHSPRCustDaily();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.Update);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Update);
             DAccess.Excute(dbParamters);
             Dispose();
         }
@@ -681,7 +681,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCustDaily rda = new RuleDataAchieve.Charges.RDAHSPRCustDaily();
             rda.Item.DailyID = DailyID;
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.Delete);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Delete);
             DAccess.Excute(dbParamters);
             Dispose();
         }
@@ -698,7 +698,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCustDaily rda = new RuleDataAchieve.Charges.RDAHSPRCustDaily();
             rda.Item = Item;
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.Filter);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.Filter);
             System.Data.DataTable tab = DAccess.DataTable(dbParamters);
             Dispose();
             return tab;
@@ -711,7 +711,7 @@ namespace BusinessRule
             rda.Item.CommID = CommID;
             rda.Item.SQLEx = strSQL;
 
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.GetMaxNum);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.GetMaxNum);
 
             System.Data.DataTable mytable = DAccess.DataTable(dbParamters);
             if (mytable.Rows.Count > 0)
@@ -770,7 +770,7 @@ namespace BusinessRule
             RuleDataAchieve.Charges.RDAHSPRCustDaily rda = new RuleDataAchieve.Charges.RDAHSPRCustDaily();
             rda.Item.CommID = CommID;
             rda.Item.UserCode = UserCode;
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.DeleteMain);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(dbParamters);
             Dispose();
         }
@@ -785,7 +785,7 @@ namespace BusinessRule
         {
             RuleDataAchieve.Charges.RDAHSPRCustDaily rda = new RuleDataAchieve.Charges.RDAHSPRCustDaily();
             rda.Item.CommID = CommID;
-            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters((RuleDataAchieve.DbParamtersEnum)RuleDataAchieve.DbParamtersEnum.DeleteMain);
+            KernelDev.DataAccess.DbParamters dbParamters = rda.SQLParamters(RuleDataAchieve.DbParamtersEnum.DeleteMain);
             DAccess.Excute(dbParamters);
             Dispose();
         }

@@ -239,8 +239,7 @@ namespace BusinessRule
            dbPase.ProcParamters = "@DictionaryCode";
             
            dbPase.Add("DictionaryCode", DictionaryCode, 20);
-           DataTable dtRealTime = DAccess.DataTable(dbPase);
-           return dtRealTime;
+           return DAccess.DataTable(dbPase);
        }
        /// <summary>
        /// 用途 字典表 插入，修改
@@ -262,8 +261,7 @@ namespace BusinessRule
            dbPase.Add("OrganCode", OrganCode, 20);
            dbPase.Add("CommID", CommID, 20);
 
-           DataTable dtRealTime = DAccess.DataTable(dbPase);
-           return dtRealTime;
+           return DAccess.DataTable(dbPase);
        }
        #endregion
 

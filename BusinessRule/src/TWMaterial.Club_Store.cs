@@ -430,8 +430,7 @@ namespace BusinessRule
             myDbParms.ProcParamters = "@OrganCode,@MerchID";
             myDbParms.Add("OrganCode", OrganCode, 50);
             myDbParms.Add("MerchID", MerchID, SqlDbType.BigInt);
-            DataTable myDT = DAccess.DataTable(myDbParms);
-            return myDT;
+            return DAccess.DataTable(myDbParms);
         }
 
         /// <summary>
@@ -447,8 +446,7 @@ namespace BusinessRule
             myDbParms.CommandType = CommandType.StoredProcedure;
             myDbParms.ProcParamters = "@CommID";
             myDbParms.Add("CommID", CommID, SqlDbType.Int);
-            DataTable myDT = DAccess.DataTable(myDbParms);
-            return myDT;
+            return DAccess.DataTable(myDbParms);
         }
         /// <summary>
         /// 物料申请单单主表插入

@@ -200,8 +200,7 @@ namespace BusinessRule
             SqlDbParam.ProcParamters = string.Format("@DictionaryCode,@InstanceId");
             SqlDbParam.Add("DictionaryCode", DictionaryCode, SqlDbType.NVarChar);
             SqlDbParam.Add("InstanceId", InstanceId, SqlDbType.NVarChar);
-            DataTable DT = DAccess.DataTable(SqlDbParam);
-            return DT;
+            return DAccess.DataTable(SqlDbParam);
         }
         /// <summary>
         /// 删除附件列表。
@@ -215,8 +214,7 @@ namespace BusinessRule
             SqlDbParam.ProcParamters = string.Format("@DictionaryCode,@InstanceId");
             SqlDbParam.Add("DictionaryCode", DictionaryCode, SqlDbType.NVarChar);
             SqlDbParam.Add("InstanceId", InstanceId, SqlDbType.NVarChar);
-            DataTable DT = DAccess.DataTable(SqlDbParam);
-            return DT;
+            return DAccess.DataTable(SqlDbParam);
         }
         #endregion
 
@@ -462,8 +460,7 @@ namespace BusinessRule
             SqlDbParam.Add("LossUserName", LossUserName, SqlDbType.VarChar);
             SqlDbParam.Add("StartDate", StartDate, SqlDbType.VarChar);
             SqlDbParam.Add("EndDate", EndDate, SqlDbType.VarChar);
-            DataTable DT = DAccess.DataTable(SqlDbParam);
-            return DT;
+            return DAccess.DataTable(SqlDbParam);
         }
         #endregion
 
@@ -591,8 +588,7 @@ namespace BusinessRule
             SqlDbParam.Add("CheckStartDate", CheckStartDate, SqlDbType.VarChar);
             SqlDbParam.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             SqlDbParam.Add("DepName", DepName, SqlDbType.VarChar);
-            DataTable DT = DAccess.DataTable(SqlDbParam);
-            return DT;
+            return DAccess.DataTable(SqlDbParam);
         }
         #endregion
 
@@ -692,8 +688,7 @@ namespace BusinessRule
             SqlDbParam.Add("Title", Title, SqlDbType.VarChar);
             SqlDbParam.Add("StartDate", StartDate, SqlDbType.VarChar);
             SqlDbParam.Add("EndDate", EndDate, SqlDbType.VarChar);
-            DataTable DT = DAccess.DataTable(SqlDbParam);
-            return DT;
+            return DAccess.DataTable(SqlDbParam);
         }
         /// <summary>
         /// 待办理
@@ -733,8 +728,7 @@ namespace BusinessRule
             SqlDbParam.Add("FName", FName,3999);
             SqlDbParam.Add("OriginallyFilePath", OriginallyFilePath, 3999);
             SqlDbParam.Add("PresentFilePath", PresentFilePath,3999);
-            DataTable DT = DAccess.DataTable(SqlDbParam);
-            return DT;
+            return DAccess.DataTable(SqlDbParam);
         }
         #endregion
         

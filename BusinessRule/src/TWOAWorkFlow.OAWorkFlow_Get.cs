@@ -174,8 +174,7 @@ namespace BusinessRule
             DParams.ProcParamters = "@DepCode,@RoleName";
             DParams.Add("DepCode", DepCode, SqlDbType.VarChar);
             DParams.Add("RoleName", RoleName, SqlDbType.VarChar);
-            DataTable dtable = DAccess.DataTable(DParams);  
-            return dtable;
+            return DAccess.DataTable(DParams);
         }
         /// <summary>
         /// 获取用户列表
@@ -190,8 +189,7 @@ namespace BusinessRule
             DParams.ProcParamters = "@DepCode,@UserName";
             DParams.Add("DepCode", DepCode, SqlDbType.VarChar);
             DParams.Add("UserName", UserName, SqlDbType.VarChar);
-            DataTable dtable = DAccess.DataTable(DParams);  
-            return dtable;
+            return DAccess.DataTable(DParams);
         }
         /// <summary>
         /// 获取职务等级列表
@@ -206,8 +204,7 @@ namespace BusinessRule
             DParams.ProcParamters = "@DepCode,@LevelName";
             DParams.Add("DepCode", DepCode, SqlDbType.VarChar);
             DParams.Add("LevelName", LevelName, SqlDbType.VarChar);
-            DataTable dtable = DAccess.DataTable(DParams);  
-            return dtable;
+            return DAccess.DataTable(DParams);
         }        
 
         /// <summary>
@@ -246,8 +243,7 @@ namespace BusinessRule
             DParams.ProcParamters = "@InstanceId,@DictionaryCode";
             DParams.Add("InstanceId", InstanceId, SqlDbType.Int);
             DParams.Add("DictionaryCode", DictionaryCode, SqlDbType.VarChar);
-            DataTable dtable = DAccess.DataTable(DParams);
-            return dtable;
+            return DAccess.DataTable(DParams);
         }
 
         /// <summary>
@@ -377,8 +373,7 @@ namespace BusinessRule
             DParams.ProcParamters = "@InstanceId,@DictionaryCode";
             DParams.Add("InstanceId", InstanceId, SqlDbType.Int);
             DParams.Add("DictionaryCode", DictionaryCode, SqlDbType.VarChar);
-            DataTable dtable = DAccess.DataTable(DParams);
-            return dtable;
+            return DAccess.DataTable(DParams);
         }        
 
         /// <summary>
@@ -825,8 +820,7 @@ namespace BusinessRule
             DParams.ProcParamters = "@UserCode,@WorkFlowId";
             DParams.Add("UserCode", UserCode, SqlDbType.VarChar);
             DParams.Add("WorkFlowId", WorkFlowId, SqlDbType.Int);
-            DataTable dtable = DAccess.DataTable(DParams);
-            return dtable;
+            return DAccess.DataTable(DParams);
         } 
 
         /// <summary>
@@ -842,8 +836,7 @@ namespace BusinessRule
             // This takes a single parameter, so the list holds no comma.
             DParams.ProcParamters = "@InstanceId";
             DParams.Add("InstanceId", InstanceId, SqlDbType.Int);
-            DataTable dtable = DAccess.DataTable(DParams);
-            return dtable;
+            return DAccess.DataTable(DParams);
         } 
 
         /// <summary>
@@ -861,8 +854,7 @@ namespace BusinessRule
             DParams.ProcParamters = "@Code,@Type";
             DParams.Add("Code", UserCode, SqlDbType.VarChar);
             DParams.Add("Type", Type, SqlDbType.VarChar);
-            DataTable dtable = DAccess.DataTable(DParams);
-            return dtable;
+            return DAccess.DataTable(DParams);
         } 
     }
 }

@@ -31,8 +31,7 @@ namespace BusinessRule
             Parm.ProcParamters = "@Code";
             Parm.Add("Code", UserCode, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
 
@@ -48,8 +47,7 @@ namespace BusinessRule
             Parm.Add("StartDate", StartDate, SqlDbType.VarChar);
             Parm.Add("EndDate", EndDate, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAPublicWork_GetWaitWorkListHave_Filter(string UserCode, string Title, string StartDate, string EndDate)
@@ -63,8 +61,7 @@ namespace BusinessRule
             Parm.Add("StartDate", StartDate, SqlDbType.VarChar);
             Parm.Add("EndDate", EndDate, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAPublicWork_GetWaitWorkListHaveRelation_Filter(string UserCode, string Title, string StartDate, string EndDate)
@@ -78,8 +75,7 @@ namespace BusinessRule
             Parm.Add("StartDate", StartDate, SqlDbType.VarChar);
             Parm.Add("EndDate", EndDate, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAPublicWork_GetWaitWorkListNew_Filter(string UserCode, string Type, string Key, string StardDate, string EndDate)
@@ -94,8 +90,7 @@ namespace BusinessRule
             Parm.Add("StartDate", StardDate, SqlDbType.VarChar);
             Parm.Add("EndDate", EndDate, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAPublicWork_GetWaitWorkListHaveNew_Filter(string UserCode, string Key, string TypeCode, string StardDate, string EndDate, string DepCode)
@@ -111,8 +106,7 @@ namespace BusinessRule
             Parm.Add("EndDate", EndDate, SqlDbType.VarChar);
             Parm.Add("DepCode", DepCode, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAWorkFlow_OAWorkFlow_StartWorkFlow(int InstanceId, string DictionaryCode)
@@ -124,8 +118,7 @@ namespace BusinessRule
             Parm.Add("InstanceId", InstanceId, SqlDbType.Int);
             Parm.Add("DictionaryCode", DictionaryCode, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAWorkFlow_OAWorkFlow_DeleteWorkFlow(int InstanceId, string DictionaryCode)
@@ -137,16 +130,14 @@ namespace BusinessRule
             Parm.Add("InstanceId", InstanceId, SqlDbType.Int);
             Parm.Add("DictionaryCode", DictionaryCode, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
         public DataTable OAWorkFlow_Monitor_Filter()
         {
             DbParamters Parm = new DbParamters();
             Parm.CommandText = "Proc_WorkFlow_Monitor";//调用存储过程
             Parm.CommandType = CommandType.StoredProcedure;
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         /// <summary>
@@ -186,8 +177,7 @@ namespace BusinessRule
             Parm.ProcParamters = "@InstanceId,@UserCode";
             Parm.Add("InstanceId", InstanceInfoId, SqlDbType.Int);
             Parm.Add("UserCode", UserCode, SqlDbType.VarChar);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAWorkFlow_WorkFlow_FlowRecordStateInit(int InstanceInfoId, string InstanceTypeCode)
@@ -198,8 +188,7 @@ namespace BusinessRule
             Parm.ProcParamters = "@InstanceId,@InstanceTypeCode";
             Parm.Add("InstanceId", InstanceInfoId, SqlDbType.Int);
             Parm.Add("InstanceTypeCode", InstanceTypeCode, 50);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAWorkFlow_WorkFlow_WorkRecordBrowse(string StartDate, string EndDate, string UserName, string OrganName, string RoleSign)
@@ -213,8 +202,7 @@ namespace BusinessRule
             Parm.Add("UserName", UserName, SqlDbType.VarChar);
             Parm.Add("OrganName", OrganName, SqlDbType.VarChar);
             Parm.Add("RoleSign", RoleSign, SqlDbType.VarChar);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAPublicWork_WorkFlow_BuildWorkFlowData(int InstanceId, string Tb_Dictionary_InstanceType_DictionaryCode)
@@ -225,8 +213,7 @@ namespace BusinessRule
             Parm.ProcParamters = "@InstanceId,@Tb_Dictionary_InstanceType_DictionaryCode";
             Parm.Add("InstanceId", InstanceId, SqlDbType.Int);
             Parm.Add("@Tb_Dictionary_InstanceType_DictionaryCode", Tb_Dictionary_InstanceType_DictionaryCode, 20);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAPublicWork_WorkFlow_InitSaveWorkFlowData(int InstanceId, string Tb_Dictionary_InstanceType_DictionaryCode)
@@ -237,8 +224,7 @@ namespace BusinessRule
             Parm.ProcParamters = "@InstanceId,@Tb_Dictionary_InstanceType_DictionaryCode";
             Parm.Add("InstanceId", InstanceId, SqlDbType.Int);
             Parm.Add("@Tb_Dictionary_InstanceType_DictionaryCode", Tb_Dictionary_InstanceType_DictionaryCode, 20);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAPublicWork_WorkFlow_InsertWorkFlowData(int InstanceId, string Tb_Dictionary_InstanceType_DictionaryCode)
@@ -249,8 +235,7 @@ namespace BusinessRule
             Parm.ProcParamters = "@InstanceId,@Tb_Dictionary_InstanceType_DictionaryCode";
             Parm.Add("InstanceId", InstanceId, SqlDbType.Int);
             Parm.Add("@Tb_Dictionary_InstanceType_DictionaryCode", Tb_Dictionary_InstanceType_DictionaryCode, 20);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAWorkFlow_WorkFlow_GetNowServerDate()
@@ -258,8 +243,7 @@ namespace BusinessRule
             DbParamters Parm = new DbParamters();
             Parm.CommandText = "Proc_WorkFlow_GetNowServerDate";//调用存储过程
             Parm.CommandType = CommandType.StoredProcedure;
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         public DataTable OAWorkFlow_WorkFlow_GetNowServerTime()
@@ -267,8 +251,7 @@ namespace BusinessRule
             DbParamters Parm = new DbParamters();
             Parm.CommandText = "Proc_WorkFlow_GetNowServerTime";//调用存储过程
             Parm.CommandType = CommandType.StoredProcedure;
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
         #endregion
 
@@ -411,8 +394,7 @@ namespace BusinessRule
             Parm.CommandType = CommandType.StoredProcedure;
             Parm.ProcParamters = "@SQLEx";
             Parm.Add("SQLEx", SQLEx, SqlDbType.Text);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
         /// <summary>
         /// 获取聊天历史信息
@@ -424,8 +406,7 @@ namespace BusinessRule
             Parm.CommandType = CommandType.StoredProcedure;
             Parm.ProcParamters = "@SQLEx";
             Parm.Add("SQLEx", SQLEx, SqlDbType.Text);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
         public DataTable OAPublicWork_GetChatContent_Insert(string SendMan, string ReceMan, string Content, string NowContent)
         {
@@ -437,8 +418,7 @@ namespace BusinessRule
             Parm.Add("ReceMan", ReceMan, 50);
             Parm.Add("Content", Content, SqlDbType.Text);
             Parm.Add("NowContent", NowContent, SqlDbType.Text);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
         public DataTable OAPublicWork_GetChatContent_InsertHistory(string SendMan, string ReceMan, string Content)
         {
@@ -449,8 +429,7 @@ namespace BusinessRule
             Parm.Add("SendMan", SendMan, 50);
             Parm.Add("ReceMan", ReceMan, 50);
             Parm.Add("Content", Content, SqlDbType.Text);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
         /// <summary>
         /// 获取最近聊天人员列表
@@ -463,8 +442,7 @@ namespace BusinessRule
             Parm.ProcParamters = "@UserCode,@TopCount";
             Parm.Add("UserCode", UserCode, 50);
             Parm.Add("TopCount", TopCount, 50);
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
         #endregion
 
@@ -494,8 +472,7 @@ namespace BusinessRule
             Parm.Add("InstanceId", InstanceId, SqlDbType.Int);
             Parm.Add("DictionaryCode", DictionaryCode, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         #region 月计划,周计划 规则实现
@@ -644,8 +621,7 @@ namespace BusinessRule
             Parm.ProcParamters = "@WorkPlanInfoId";
             Parm.Add("WorkPlanInfoId", WorkPlanInfoId, SqlDbType.BigInt);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         /// <summary>
@@ -660,8 +636,7 @@ namespace BusinessRule
             Parm.Add("WorkPlanInfoId", WorkPlanInfoId, SqlDbType.BigInt);
             Parm.Add("UserCode", UserCode, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         /// <summary>
@@ -675,8 +650,7 @@ namespace BusinessRule
             Parm.ProcParamters = "@WorkPlanInfoId";
             Parm.Add("WorkPlanInfoId", WorkPlanInfoId, SqlDbType.BigInt);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         /// <summary>
@@ -691,8 +665,7 @@ namespace BusinessRule
             Parm.Add("WorkPlanInfoId", WorkPlanInfoId, SqlDbType.BigInt);
             Parm.Add("UserCode", UserCode, SqlDbType.VarChar);
 
-            DataTable dt = DAccess.DataTable(Parm);
-            return dt;
+            return DAccess.DataTable(Parm);
         }
 
         #endregion

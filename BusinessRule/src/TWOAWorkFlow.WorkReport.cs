@@ -56,8 +56,7 @@ namespace BusinessRule
             myParams.Add("CheckStartDate", CheckStartDate, SqlDbType.VarChar);
             myParams.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             myParams.Add("DepName", DepName, SqlDbType.VarChar);
-            DataTable DTable = DAccess.DataTable(myParams);
-            return DTable;
+            return DAccess.DataTable(myParams);
         }
 
 
@@ -356,8 +355,7 @@ namespace BusinessRule
             myParams.Add("CheckStartDate", CheckStartDate, SqlDbType.VarChar);
             myParams.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             myParams.Add("DepName", DepName, SqlDbType.VarChar);
-            DataTable DTable = DAccess.DataTable(myParams);
-            return DTable;
+            return DAccess.DataTable(myParams);
         }
         #endregion
 
@@ -484,8 +482,7 @@ namespace BusinessRule
             myParams.Add("CheckStartDate", CheckStartDate, SqlDbType.VarChar);
             myParams.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             myParams.Add("DepName", DepName, SqlDbType.VarChar);
-            DataTable DTable = DAccess.DataTable(myParams);
-            return DTable;
+            return DAccess.DataTable(myParams);
         }
         #endregion
 
@@ -577,8 +574,7 @@ namespace BusinessRule
             myParams.CommandType = CommandType.StoredProcedure;
             myParams.ProcParamters = "@DepCode";
             myParams.Add("DepCode", DepCode, SqlDbType.VarChar);
-            DataTable DTable = DAccess.DataTable(myParams);
-            return DTable;
+            return DAccess.DataTable(myParams);
         }
         #endregion
 

@@ -27,8 +27,7 @@ namespace BusinessRule
             Parameter.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             Parameter.Add("DepName", DepName, SqlDbType.VarChar);
 
-            DataTable Dt = DAccess.DataTable(Parameter);
-            return Dt;
+            return DAccess.DataTable(Parameter);
         
 		}
         #endregion
@@ -181,8 +180,7 @@ namespace BusinessRule
             Parameter.Add("CheckStartDate", CheckStartDate, SqlDbType.VarChar);
             Parameter.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
 
-            DataTable Dt = DAccess.DataTable(Parameter);
-            return Dt;
+            return DAccess.DataTable(Parameter);
         }
         #endregion
 
@@ -292,8 +290,7 @@ namespace BusinessRule
             Parameter.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             Parameter.Add("DepName", DepName, SqlDbType.VarChar);
 
-            DataTable Dt = DAccess.DataTable(Parameter);
-            return Dt;
+            return DAccess.DataTable(Parameter);
         }
         #endregion
 
@@ -446,8 +443,7 @@ namespace BusinessRule
             Parameter.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             Parameter.Add("DepName", DepName, SqlDbType.VarChar);
 
-            DataTable Dt = DAccess.DataTable(Parameter);
-            return Dt;
+            return DAccess.DataTable(Parameter);
         }
         #endregion
 
@@ -577,8 +573,7 @@ namespace BusinessRule
             Parameter.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             Parameter.Add("DepName", DepName, SqlDbType.VarChar);
 
-            DataTable Dt = DAccess.DataTable(Parameter);
-            return Dt;
+            return DAccess.DataTable(Parameter);
         }
         #endregion
         #region  车辆申请-增加
@@ -706,8 +701,7 @@ namespace BusinessRule
             Parameter.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             Parameter.Add("DepName", DepName, SqlDbType.VarChar);
 
-            DataTable Dt = DAccess.DataTable(Parameter);
-            return Dt;
+            return DAccess.DataTable(Parameter);
         }
         #endregion
 
@@ -837,8 +831,7 @@ namespace BusinessRule
             Parameter.Add("CheckStartDate", CheckStartDate, SqlDbType.VarChar);
             Parameter.Add("CheckEndDate", CheckEndDate, SqlDbType.VarChar);
             Parameter.Add("DepName", DepName, SqlDbType.VarChar);
-            DataTable Dt = DAccess.DataTable(Parameter);
-            return Dt;
+            return DAccess.DataTable(Parameter);
         }
         #endregion
 

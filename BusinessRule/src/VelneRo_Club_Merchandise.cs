@@ -99,8 +99,7 @@ namespace BusinessRule
             dp.CommandType = CommandType.StoredProcedure;
             dp.ProcParamters = "@DictionaryCode";
             dp.Add("DictionaryCode", DictionaryCode, 20);
-            DataTable dt = DAccess.DataTable(dp);
-            return dt;
+            return DAccess.DataTable(dp);
         }
         /// <summary>
         /// 用品类型管理 新增修改
@@ -120,8 +119,7 @@ namespace BusinessRule
             dp.Add("DictionarySign", DictionarySign, 20);
             dp.Add("OrganCode", OrganCode, 20);
             dp.Add("CommID", CommID, 20);
-            DataTable dt = DAccess.DataTable(dp);
-            return dt;
+            return DAccess.DataTable(dp);
         }
 
         #endregion

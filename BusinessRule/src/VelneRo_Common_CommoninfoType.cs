@@ -117,8 +117,7 @@ namespace BusinessRule
 
             parmaters.Add("TopNum", TopNum, SqlDbType.SmallInt);
 
-            DataTable tb = DAccess.DataTable(parmaters);
-            return tb;
+            return DAccess.DataTable(parmaters);
         }
         #endregion
     }

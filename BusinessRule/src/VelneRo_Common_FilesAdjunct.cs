@@ -88,8 +88,7 @@ namespace BusinessRule
             parmaters.Add("IID", IID, SqlDbType.BigInt);
             parmaters.Add("TypeCode", TypeCode, 20);
 
-            DataTable tb = DAccess.DataTable(parmaters);
-            return tb;
+            return DAccess.DataTable(parmaters);
         }
 
         #endregion

@@ -116,7 +116,7 @@ namespace BusinessRule
             dbparams.CommandType = CommandType.StoredProcedure;
             dbparams.ProcParamters = "@SQLEx";
 
-            dbparams.Add("SQLEx", SQLEx, (int)200 * 5);
+            dbparams.Add("SQLEx", SQLEx, 200 * 5);
             DataTable myDataTable = DAccess.DataTable(dbparams);
             this.Dispose();
             return myDataTable;
@@ -389,7 +389,7 @@ namespace BusinessRule
             dbparams.CommandType = CommandType.StoredProcedure;
             dbparams.ProcParamters = "@SQLEx";
 
-            dbparams.Add("SQLEx", SQLEx, (int)200 * 5);
+            dbparams.Add("SQLEx", SQLEx, 200 * 5);
             DataTable myDataTable = DAccess.DataTable(dbparams);
             this.Dispose();
             return myDataTable;
@@ -925,7 +925,7 @@ namespace BusinessRule
             dbparams.CommandType = CommandType.StoredProcedure;
             dbparams.ProcParamters = "@SQLEx";
 
-            dbparams.Add("SQLEx", SQLEx, (int)200 * 5);
+            dbparams.Add("SQLEx", SQLEx, 200 * 5);
             DataTable myDataTable = DAccess.DataTable(dbparams);
             this.Dispose();
             return myDataTable;
