@@ -43,8 +43,7 @@ namespace BusinessRule
             procParamters.CommandType = CommandType.StoredProcedure;
             procParamters.ProcParamters = "@ReceiptID";
             procParamters.Add("ReceiptID", ReceiptID, 50);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         #region 盘点表
         /// <summary>
@@ -111,15 +110,15 @@ namespace BusinessRule
 
             DataTable dt = null;
             string view_Name = "view_Club_Inventory_Filter";
-            string kxh = "*";
-            string kzm = "InventoryId";
-            int iisOrderByEx = 0;
-            string ssOrderEx = "";
-            string ddOrderEx = "InventoryId";
-            int bbSelectByEx = 0;
-            ssOrderEx = " ";
-            ssOrderEx += SQLEx;
-            dt = GetProcCutPages(out Counts, out pageCount, view_Name, kxh, PageSize, PageNo, kzm, iisOrderByEx, ssOrderEx, ddOrderEx, bbSelectByEx);
+            string fldName = "*";
+            string fldSort = "InventoryId";
+            int sort = 0;
+            string sqlWhere = "";
+            string keyField = "InventoryId";
+            int flag = 0;
+            sqlWhere = " ";
+            sqlWhere += SQLEx;
+            dt = GetProcCutPages(out Counts, out pageCount, view_Name, fldName, PageSize, PageNo, fldSort, sort, sqlWhere, keyField, flag);
             return dt;
         }
         #endregion
@@ -295,8 +294,7 @@ namespace BusinessRule
             procParamters.Add("WareHouseID", WareHouseID, 100);
             procParamters.Add("MerchName", MerchName, 100);
             procParamters.Add("IsInOut", IsInOut, 10);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         /// <summary>
         /// 获取物品出入库单表
@@ -315,8 +313,7 @@ namespace BusinessRule
             procParamters.Add("WareHouseID", WareHouseID, 100);
             procParamters.Add("MerchName", MerchName, 100);
             procParamters.Add("IsInOut", IsInOut, 20);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         /// <summary>
         /// 汇总出入库情况
@@ -334,8 +331,7 @@ namespace BusinessRule
             procParamters.Add("EndDate", EndDate, 20);
             procParamters.Add("MerchName", MerchName, 100);
             procParamters.Add("IsInOut", IsInOut, 10);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         public DataTable Club_Receipt_StoreStaticsOrganCommIDsDepart(string CommOrganCodes, string CommIDs,
         string StartDate, string EndDate, string MerchName, int IsInOut)
@@ -350,8 +346,7 @@ namespace BusinessRule
             procParamters.Add("EndDate", EndDate, 20);
             procParamters.Add("MerchName", MerchName, 100);
             procParamters.Add("IsInOut", IsInOut, 10);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         public DataTable Club_Receipt_StoreStaticsOrganCommIDs(string CommOrganCodes, string CommIDs,
         string StartDate, string EndDate, string MerchName, int IsInOut)
@@ -366,8 +361,7 @@ namespace BusinessRule
             procParamters.Add("EndDate", EndDate, 20);
             procParamters.Add("MerchName", MerchName, 100);
             procParamters.Add("IsInOut", IsInOut, 10);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         /// <param name="CommOrganCodes"></param>
         /// <param name="CommIDs"></param>
@@ -389,8 +383,7 @@ namespace BusinessRule
             procParamters.Add("EndDate", EndDate, 20);
             procParamters.Add("MerchName", MerchName, 100);
             procParamters.Add("IsInOut", IsInOut, 10);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         /// <summary>
         /// 店面自定义编号
@@ -415,8 +408,7 @@ namespace BusinessRule
             procParamters.Add("EndDate", EndDate, 20);
             procParamters.Add("MerchName", MerchName, 100);
             procParamters.Add("IsInOut", IsInOut, 10);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
 
          #region 采购计划单金额
@@ -428,8 +420,7 @@ namespace BusinessRule
             procParamters.ProcParamters = "@OrganCode,@CommName";
             procParamters.Add("OrganCode", OrganCode, 20);
             procParamters.Add("CommName", CommName, 100);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         public void Club_BuyPlanLimitMoney_InsUpdate(string OrganCode, int CommID, decimal LimitMoney, int StoreCount)
         {
@@ -480,8 +471,7 @@ namespace BusinessRule
             procParamters.CommandType = CommandType.StoredProcedure;
             procParamters.ProcParamters = "@OrganCode";
             procParamters.Add("OrganCode", OrganCode, 20);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         #endregion
 
@@ -494,8 +484,7 @@ namespace BusinessRule
             procParamters.ProcParamters = "@OrganCode,@CommID";
             procParamters.Add("OrganCode", OrganCode, 20);
             procParamters.Add("CommID", CommID, 20);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         #endregion
         #region 物品基础信息
@@ -558,8 +547,7 @@ namespace BusinessRule
             procParamters.Add("OrganCode", OrganCode, 20);
             procParamters.Add("MerchCode", MerchCode, 100);
             procParamters.Add("MerchID", MerchID, SqlDbType.BigInt);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         #endregion
         #region 物品排列表
@@ -624,8 +612,7 @@ namespace BusinessRule
             procParamters.ProcParamters = "@OrganCode,@MerchTypeCode";
             procParamters.Add("OrganCode", OrganCode, 20);
             procParamters.Add("MerchTypeCode", MerchTypeCode, 100);
-            DataTable dt = DAccess.DataTable(procParamters);
-            return dt;
+            return DAccess.DataTable(procParamters);
         }
         /// <summary>
         /// 根据查询信息进行分页处理
@@ -642,15 +629,15 @@ namespace BusinessRule
 
             DataTable dt = null;
             string view_Name = "view_Club_Material_Filter";
-            string kxh = "*";
-            string kzm = "CommID,MerchTypeCode,MerchCode";
-            int iisOrderByEx = 0;
-            string ssOrderEx = "";
-            string ddOrderEx = "MerchID";
-            int bbSelectByEx = 0;
-            ssOrderEx = " ";
-            ssOrderEx = "SELECT * FROM view_Club_Material_Filter WHERE 1=1 " + SQLEx;
-            dt = GetProcCutPagesPage(out Counts, out pageCount, view_Name, kxh, PageSize, PageNo, kzm, iisOrderByEx, ssOrderEx, ddOrderEx, bbSelectByEx);
+            string fldName = "*";
+            string fldSort = "CommID,MerchTypeCode,MerchCode";
+            int sort = 0;
+            string sqlSelect = "";
+            string keyField = "MerchID";
+            int flag = 0;
+            sqlSelect = " ";
+            sqlSelect = "SELECT * FROM view_Club_Material_Filter WHERE 1=1 " + SQLEx;
+            dt = GetProcCutPagesPage(out Counts, out pageCount, view_Name, fldName, PageSize, PageNo, fldSort, sort, sqlSelect, keyField, flag);
             return dt;
         }
         public DataTable Club_MaterialDetail_CutPage(out int pageCount, out int Counts, string SQLEx, int PageNo, int PageSize)
@@ -658,15 +645,15 @@ namespace BusinessRule
 
             DataTable dt = null;
             string view_Name = "view_Club_MaterialDetail_Filter";
-            string kxh = "*";
-            string kzm = "CommID,MerchTypeCode,MerchID";
-            int iisOrderByEx = 0;
-            string ssOrderEx = "";
-            string ddOrderEx = "InfoId";
-            int bbSelectByEx = 0;
-            ssOrderEx = " ";
-            ssOrderEx = "SELECT * FROM view_Club_MaterialDetail_Filter WHERE 1=1 " + SQLEx;
-            dt = GetProcCutPagesPage(out Counts, out pageCount, view_Name, kxh, PageSize, PageNo, kzm, iisOrderByEx, ssOrderEx, ddOrderEx, bbSelectByEx);
+            string fldName = "*";
+            string fldSort = "CommID,MerchTypeCode,MerchID";
+            int sort = 0;
+            string sqlSelect = "";
+            string keyField = "InfoId";
+            int flag = 0;
+            sqlSelect = " ";
+            sqlSelect = "SELECT * FROM view_Club_MaterialDetail_Filter WHERE 1=1 " + SQLEx;
+            dt = GetProcCutPagesPage(out Counts, out pageCount, view_Name, fldName, PageSize, PageNo, fldSort, sort, sqlSelect, keyField, flag);
             return dt;
         }
 
@@ -675,15 +662,15 @@ namespace BusinessRule
 
             DataTable dt = null;
             string view_Name = "view_Club_MaterialDetail_Filter";
-            string kxh = "*";
-            string kzm = "CommID,MerchTypeCode,MerchID";
-            int iisOrderByEx = 0;
-            string ssOrderEx = "";
-            string ddOrderEx = "InfoId";
-            int bbSelectByEx = 0;
-            ssOrderEx = " ";
-            ssOrderEx = SQLEx;
-            dt = GetProcCutPagesPage(out Counts, out pageCount, view_Name, kxh, PageSize, PageNo, kzm, iisOrderByEx, ssOrderEx, ddOrderEx, bbSelectByEx);
+            string fldName = "*";
+            string fldSort = "CommID,MerchTypeCode,MerchID";
+            int sort = 0;
+            string sqlSelect = "";
+            string keyField = "InfoId";
+            int flag = 0;
+            sqlSelect = " ";
+            sqlSelect = SQLEx;
+            dt = GetProcCutPagesPage(out Counts, out pageCount, view_Name, fldName, PageSize, PageNo, fldSort, sort, sqlSelect, keyField, flag);
             return dt;
         }
 

@@ -85,8 +85,7 @@ namespace BusinessRule
             Params.Add("DepCode", DepCode, 100);
             Params.Add("PurposeCode", PurposeCode, 100);
 
-            DataTable myDataTable = DAccess.DataTable(Params);
-            return myDataTable;
+            return DAccess.DataTable(Params);
         }
 
 
@@ -107,8 +106,7 @@ namespace BusinessRule
             Params.Add("EndDate", EndDate, 20);
             Params.Add("WareHouseID", WareHouseID, 100);
 
-            DataTable myDataTable = DAccess.DataTable(Params);
-            return myDataTable;
+            return DAccess.DataTable(Params);
         }
 
         /// <summary>
@@ -128,8 +126,7 @@ namespace BusinessRule
             Params.Add("EndDate", EndDate, 20);
             Params.Add("WareHouseID", WareHouseID, 100);
 
-            DataTable myDataTable = DAccess.DataTable(Params);
-            return myDataTable;
+            return DAccess.DataTable(Params);
         }
 
         /// <summary>
@@ -153,8 +150,7 @@ namespace BusinessRule
             Params.Add("MerchTypeCode", MerchTypeCode, 100);
             Params.Add("OprType", OprType, 100);
 
-            DataTable myDataTable = DAccess.DataTable(Params);
-            return myDataTable;
+            return DAccess.DataTable(Params);
         }
 
         /// <summary>
@@ -180,8 +176,7 @@ namespace BusinessRule
             Params.Add("DepCode", DepCode, 100);
             Params.Add("PurposeCode", PurposeCode, 100);
 
-            DataTable myDataTable = DAccess.DataTable(Params);
-            return myDataTable;
+            return DAccess.DataTable(Params);
         }
 
         /// <summary>
@@ -205,8 +200,7 @@ namespace BusinessRule
             Params.Add("MerchTypeCode", MerchTypeCode, 100);
             Params.Add("OprType", OprType, 100);
 
-            DataTable myDataTable = DAccess.DataTable(Params);
-            return myDataTable;
+            return DAccess.DataTable(Params);
         }
 
         /// <summary>
@@ -262,8 +256,7 @@ namespace BusinessRule
             Params.Add("OrganCode", OrganCode, 50);
 
 
-            DataTable dt = DAccess.DataTable(Params);
-            return dt;
+            return DAccess.DataTable(Params);
 
         }
 
@@ -415,9 +408,7 @@ namespace BusinessRule
             Params.CommandType = CommandType.StoredProcedure;
             Params.ProcParamters = "";
 
-            DataTable dt = DAccess.DataTable(Params);
-
-            return dt;
+            return DAccess.DataTable(Params);
 
         }
 
@@ -441,9 +432,7 @@ namespace BusinessRule
             Params.Add("OutStoreMethodCode", OutStoreMethodCode, 20);
             Params.Add("DecimalPoint", DecimalPoint, SqlDbType.Int);
 
-            DataTable dt = DAccess.DataTable(Params);
-
-            return dt;
+            return DAccess.DataTable(Params);
 
         }
         
@@ -546,8 +535,7 @@ namespace BusinessRule
             Params.Add("Type", Type, 50);
              
 
-            DataTable myDataTable = DAccess.DataTable(Params);
-            return myDataTable;
+            return DAccess.DataTable(Params);
         }
 
 
@@ -565,8 +553,7 @@ namespace BusinessRule
 
             Params.Add("InfoId", PlanId, 50); 
 
-            DataTable myDataTable = DAccess.DataTable(Params);
-            return myDataTable;
+            return DAccess.DataTable(Params);
         }
 
         /// <summary>
@@ -677,8 +664,7 @@ namespace BusinessRule
 
             Params.Add("ReceiptID", ReceiptID,50); 
              
-            DataTable myDataTable = DAccess.DataTable(Params);
-            return myDataTable;
+            return DAccess.DataTable(Params);
         }
 
         #endregion
@@ -691,8 +677,8 @@ namespace BusinessRule
         /// <param name="Item">实体类</param>
         public void HSPR_MaterialNewSupply_Insert(ref DBComTables.TELTEVIA.TbMaterialNewSupply Item)
         {
-            long x = HSPR_MaterialNewSupply_GetMaxNum(Item.CommID, "");
-            Item.SupplyID = x;
+            long supplyId = HSPR_MaterialNewSupply_GetMaxNum(Item.CommID, "");
+            Item.SupplyID = supplyId;
              
             RuleDataAchieve.HSPR.RDAMaterialNewSupply objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewSupply();
             objRDA.Item = Item;
@@ -801,11 +787,11 @@ namespace BusinessRule
         /// <param name="Item">实体类</param>
         public void HSPR_MaterialNewArchivesType_Insert(ref DBComTables.TELTEVIA.TbMaterialNewArchivesType Item)
         {
-            long x = HSPR_NewArchivesType_GetMaxNum(Item.CommID, "");
+            long typeId = HSPR_NewArchivesType_GetMaxNum(Item.CommID, "");
             string TypeCode = HSPR_MaterialNewArchivesType_GetTreeNodeMaxChildNum(Item.TypeCode);
             TypeCode = BulidTreeNumNext(TypeCode, Item.TypeCode, 4);
 
-            Item.TypeID = x;
+            Item.TypeID = typeId;
             Item.TypeCode = TypeCode;
             RuleDataAchieve.HSPR.RDAMaterialNewArchivesType objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewArchivesType();
             objRDA.Item = Item;
@@ -930,8 +916,8 @@ namespace BusinessRule
         /// <param name="Item">实体类</param>
         public void HSPR_MaterialNewArchives_Insert(ref DBComTables.TELTEVIA.TbMaterialNewArchives Item)
         {
-            long x = HSPR_MaterialNewArchives_GetMaxNum(Item.CommID, "");
-            Item.AhvID = x;
+            long ahvId = HSPR_MaterialNewArchives_GetMaxNum(Item.CommID, "");
+            Item.AhvID = ahvId;
 
             RuleDataAchieve.HSPR.RDAMaterialNewArchives objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewArchives();
             objRDA.Item = Item;
@@ -1042,8 +1028,8 @@ namespace BusinessRule
         /// <param name="Item">实体类</param>
         public void HSPR_MaterialNewBatchIn_Insert(ref DBComTables.TELTEVIA.TbMaterialNewBatchIn Item)
         {
-            long x = HSPR_MaterialNewBatchIn_GetMaxBatchID(Item.CommID, "");
-            Item.BatchID = x; 
+            long batchId = HSPR_MaterialNewBatchIn_GetMaxBatchID(Item.CommID, "");
+            Item.BatchID = batchId; 
             RuleDataAchieve.HSPR.RDAMaterialNewBatchIn objRDA = new RuleDataAchieve.HSPR.RDAMaterialNewBatchIn();
             objRDA.Item = Item;
             DbParamters Params = objRDA.SQLParamters(RuleDataAchieve.DbParamtersEnum.Insert);

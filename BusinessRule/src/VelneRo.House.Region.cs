@@ -18,8 +18,8 @@ namespace BusinessRule
         public void HSPR_Region_Base_Insert(ref TbHSPRRegion Item)
         {
             #region 先检索获取自增长ID
-            long intH = HSPR_Region_GetMaxNum(Item.CommID, "");
-            Item.RegionID = intH;
+            long regionId = HSPR_Region_GetMaxNum(Item.CommID, "");
+            Item.RegionID = regionId;
             #endregion
 
             RDAHSPRRegion DataAchi = new RDAHSPRRegion();

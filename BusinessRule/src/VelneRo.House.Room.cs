@@ -67,7 +67,7 @@ namespace BusinessRule
         /// <returns></returns>
         public bool HSPR_Room_CheckDel_Fees(long RoomID)
         {
-            bool YN = true;
+            bool canDelete = true;
             DbParamters SQLParamters = new DbParamters();
             SQLParamters.CommandText = "Proc_HSPR_Room_CheckDel_Fees";
             SQLParamters.CommandType = CommandType.StoredProcedure;
@@ -77,10 +77,10 @@ namespace BusinessRule
             DataTable DT = DAccess.DataTable(SQLParamters);
             if (DT.Rows.Count > 0)
             {
-                YN = false;//满足则不能删除
+                canDelete = false;//满足则不能删除
             }
             this.Dispose();
-            return YN;
+            return canDelete;
         }
         /// <summary>
         /// 物业资料的删除判断------锁房
@@ -89,7 +89,7 @@ namespace BusinessRule
         /// <returns></returns>
         public bool HSPR_Room_CheckDel_Lock(long RoomID)
         {
-            bool YN = true;
+            bool canDelete = true;
 
             DbParamters SQLParamters = new DbParamters();
             SQLParamters.CommandText = "Proc_HSPR_Room_CheckDel_Lock";
@@ -100,10 +100,10 @@ namespace BusinessRule
             DataTable DT = DAccess.DataTable(SQLParamters);
             if (DT.Rows.Count > 0)
             {
-                YN = false;//满足则不能删除
+                canDelete = false;//满足则不能删除
             }
             this.Dispose();
-            return YN;
+            return canDelete;
         }
         /// <summary>
         /// 物业资料的删除判断------客户 
@@ -112,7 +112,7 @@ namespace BusinessRule
         /// <returns></returns>
         public bool HSPR_Room_CheckDel_Customer(long RoomID)
         {
-            bool YN = true;
+            bool canDelete = true;
 
             DbParamters SQLParamters = new DbParamters();
             SQLParamters.CommandText = "Proc_HSPR_Room_CheckDel_Customer";
@@ -123,10 +123,10 @@ namespace BusinessRule
             DataTable DT = DAccess.DataTable(SQLParamters);
             if (DT.Rows.Count > 0)
             {
-                YN = false;//满足则不能删除
+                canDelete = false;//满足则不能删除
             }
             this.Dispose();
-            return YN;
+            return canDelete;
         }
         /// <summary>
         /// 物业资料的删除判断------租约
@@ -135,7 +135,7 @@ namespace BusinessRule
         /// <returns></returns>
         public bool HSPR_Room_CheckDel_Relet(long RoomID)
         {
-            bool YN = true;
+            bool canDelete = true;
 
             DbParamters SQLParamters = new DbParamters();
             SQLParamters.CommandText = "Proc_HSPR_Room_CheckDel_Relet";
@@ -146,10 +146,10 @@ namespace BusinessRule
             DataTable DT = DAccess.DataTable(SQLParamters);
             if (DT.Rows.Count > 0)
             {
-                YN = false;//满足则不能删除
+                canDelete = false;//满足则不能删除
             }
             this.Dispose();
-            return YN;
+            return canDelete;
         }
         /// <summary>
         /// 房屋合同资料的删除判断------存在费用单
@@ -158,7 +158,7 @@ namespace BusinessRule
         /// <returns></returns>
         public bool HSPR_Contract_CheckDel_Fee(long ContID)
         {
-            bool YN = true;
+            bool canDelete = true;
 
             DbParamters SQLParamters = new DbParamters();
             SQLParamters.CommandText = "Proc_HSPR_Contract_CheckFee";
@@ -169,10 +169,10 @@ namespace BusinessRule
             DataTable DT = DAccess.DataTable(SQLParamters);
             if (DT.Rows.Count > 0)
             {
-                YN = false;//满足则不能删除
+                canDelete = false;//满足则不能删除
             }
             this.Dispose();
-            return YN;
+            return canDelete;
         }
         /// <summary>
         /// 租约合同资料的删除判断------存在费用单
@@ -181,7 +181,7 @@ namespace BusinessRule
         /// <returns></returns>
         public bool HSPR_LeaseContract_CheckDel_Fee(long LeaseContID)
         {
-            bool YN = true;
+            bool canDelete = true;
 
             DbParamters SQLParamters = new DbParamters();
             SQLParamters.CommandText = "Proc_HSPR_LeaseContract_CheckFee";
@@ -192,10 +192,10 @@ namespace BusinessRule
             DataTable DT = DAccess.DataTable(SQLParamters);
             if (DT.Rows.Count > 0)
             {
-                YN = false;//满足则不能删除
+                canDelete = false;//满足则不能删除
             }
             this.Dispose();
-            return YN;
+            return canDelete;
         }
         #endregion
 

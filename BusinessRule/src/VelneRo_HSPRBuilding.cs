@@ -440,7 +440,7 @@ namespace BusinessRule
         //检验是否可删除
         public Boolean HSPR_Building_CheckDel(Int64 BuildID)
         {
-            Boolean flag = true;
+            Boolean canDelete = true;
 
             DbParamters Param = new DbParamters();
             Param.CommandText = "Proc_HSPR_Building_CheckDel";
@@ -450,10 +450,10 @@ namespace BusinessRule
             DataTable dt = DAccess.DataTable(Param);
 
             if (dt.Rows.Count > 0)
-                flag = false;
+                canDelete = false;
             Dispose();
 
-            return flag;
+            return canDelete;
         }
         #endregion
 	  #region 楼宇资料(工具式)
@@ -469,8 +469,7 @@ namespace BusinessRule
             Param.CommandType = CommandType.StoredProcedure;
             Param.ProcParamters = "@SQLEx";
             Param.Add("SQLEx", sql, 1000);
-            DataTable dt = DAccess.DataTable(Param);
-            return dt;
+            return DAccess.DataTable(Param);
         }
       #endregion
     }
