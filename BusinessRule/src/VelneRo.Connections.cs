@@ -6,7 +6,7 @@ using KernelDev.DataAccess;
 namespace BusinessRule
 {
     /// <summary>
-    /// 调用方(002/005)用到的构造与公共方法
+    /// 支付平台连接的构造、按时间生成的编码与企业数据库的连接串
     /// </summary>
     public partial class VelneRo
     {

@@ -5,7 +5,7 @@ using KernelDev.DataAccess;
 namespace BusinessRule
 {
     /// <summary>
-    /// 预交收款方式、减免与清欠查询（002 处理程序调用）：HSPR_ 与 TELTEVIA_ 同名方法是同一操作
+    /// 预交收款方式、减免与清欠查询：HSPR_ 与 TELTEVIA_ 同名方法是同一操作
     /// </summary>
     public partial class VelneRo
     {

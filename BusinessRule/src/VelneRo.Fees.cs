@@ -8,7 +8,7 @@ using RuleDataAchieve.Charges;
 namespace BusinessRule
 {
     /// <summary>
-    /// 费用审核、滞纳金豁免、减免审核、NC凭证（002 AuditManage、AuditManageIndex、NCVoucher、UnionPay 调用）
+    /// 费用审核、滞纳金豁免、减免审核、NC凭证（Libraries 的 AuditManage、AuditManageIndex、NCVoucher、UnionPay 调用）
     /// </summary>
     public partial class VelneRo
     {
@@ -270,10 +270,10 @@ namespace BusinessRule
         {
             if (str.StartsWith("[") && str.EndsWith("]"))
             {
-                string txt2 = str.Trim();
-                txt2 = txt2.Substring(0, txt2.Length - 1);
-                txt2 = txt2.Substring(1);
-                return txt2;
+                string dbName = str.Trim();
+                dbName = dbName.Substring(0, dbName.Length - 1);
+                dbName = dbName.Substring(1);
+                return dbName;
             }
             return str;
         }

@@ -1,6 +1,6 @@
 namespace TypeRule
 {
-    // Codes read by the 002 handlers: 入账方式, 居住类型, 审核类别, 账务类型 and the like.
+    // Codes read by the Libraries handlers: 入账方式, 居住类型, 审核类别, 账务类型 and the like.
 
     /// <summary>
     /// 入账方式
