@@ -34,7 +34,7 @@ namespace DBComTables.TELTEVIA
                 // An empty string is treated like a missing value, so callers only ever see null
                 // for "no IID", never "".
                 if (GetValue("IID") != null && GetValue("IID") != "")
-                    return (string)GetValue("IID");
+                    return GetValue("IID");
                 else
                     return null;
             }
@@ -48,7 +48,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("AreaName") != null && GetValue("AreaName") != "")
-                    return (string)GetValue("AreaName");
+                    return GetValue("AreaName");
                 else
                     return null;
             }
@@ -59,7 +59,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("EntryName") != null && GetValue("EntryName") != "")
-                    return (string)GetValue("EntryName");
+                    return GetValue("EntryName");
                 else
                     return null;
             }
@@ -71,7 +71,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("CorporateName") != null && GetValue("CorporateName") != "")
-                    return (string)GetValue("CorporateName");
+                    return GetValue("CorporateName");
                 else
                     return null;
             }
@@ -84,7 +84,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("HouseNo") != null && GetValue("HouseNo") != "")
-                    return (string)GetValue("HouseNo");
+                    return GetValue("HouseNo");
                 else
                     return null;
             }
@@ -96,7 +96,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("DepartmentName") != null && GetValue("DepartmentName") != "")
-                    return (string)GetValue("DepartmentName");
+                    return GetValue("DepartmentName");
                 else
                     return null;
             }
@@ -108,7 +108,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("Title") != null && GetValue("Title") != "") //标题
-                    return (string)GetValue("Title");
+                    return GetValue("Title");
                 else
                     return null;
             }
@@ -120,7 +120,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("CustomerName") != null && GetValue("CustomerName") != "")
-                    return (string)GetValue("CustomerName");
+                    return GetValue("CustomerName");
                 else
                     return null;
             }
@@ -132,7 +132,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("IdentificationNumber") != null && GetValue("IdentificationNumber") != "") //身份证号码
-                    return (string)GetValue("IdentificationNumber");
+                    return GetValue("IdentificationNumber");
                 else
                     return null;
             }
@@ -144,7 +144,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("Sex") != null && GetValue("Sex") != "") //性别
-                    return (string)GetValue("Sex");
+                    return GetValue("Sex");
                 else
                     return null;
             }
@@ -158,7 +158,7 @@ namespace DBComTables.TELTEVIA
                 // OverflowException outside Int32 range. Empty or absent reads 0, so an unset age
                 // cannot be told apart from an age of 0.
                 if (GetValue("Age") != null && GetValue("Age") != "") //年龄
-                    return Convert.ToInt32((string)GetValue("Age").ToString());
+                    return Convert.ToInt32(GetValue("Age").ToString());
                 else
                     return 0;
             }
@@ -172,7 +172,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("ContactNumber") != null && GetValue("ContactNumber") != "") //联系电话
-                    return (string)GetValue("ContactNumber");
+                    return GetValue("ContactNumber");
                 else
                     return null;
             }
@@ -185,7 +185,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("CurrentAddress") != null && GetValue("CurrentAddress") != "") //现居地址
-                    return (string)GetValue("CurrentAddress");
+                    return GetValue("CurrentAddress");
                 else
                     return null;
             }
@@ -197,7 +197,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("OnlineState") != null && GetValue("OnlineState") != "")
-                    return (string)GetValue("OnlineState");
+                    return GetValue("OnlineState");
                 else
                     return null;
             }
@@ -210,7 +210,7 @@ namespace DBComTables.TELTEVIA
                 // The time is kept as plain text with no parsing or format check. Its ordering and
                 // format depend entirely on whatever string the caller stores.
                 if (GetValue("RegistrationTime") != null && GetValue("RegistrationTime") != "")
-                    return (string)GetValue("RegistrationTime");
+                    return GetValue("RegistrationTime");
                 else
                     return null;
             }
@@ -221,7 +221,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("Remarks") != null && GetValue("Remarks") != "")
-                    return (string)GetValue("Remarks");
+                    return GetValue("Remarks");
                 else
                     return null;
             }
@@ -232,7 +232,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("Details") != null && GetValue("Details") != "")
-                    return (string)GetValue("Details");
+                    return GetValue("Details");
                 else
                     return null;
             }
@@ -243,7 +243,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("OrganCode") != null && GetValue("OrganCode") != "")
-                    return (string)GetValue("OrganCode");
+                    return GetValue("OrganCode");
                 else
                     return null;
             }
@@ -257,7 +257,7 @@ namespace DBComTables.TELTEVIA
                 // As with Age, a missing or empty CommID reads 0. Any code testing for "no CommID"
                 // must treat 0 as unset. Text that does not parse throws instead of returning 0.
                 if (GetValue("CommID") != null && GetValue("CommID") != "")
-                    return Convert.ToInt32(((string)GetValue("CommID").ToString()));
+                    return Convert.ToInt32(GetValue("CommID").ToString());
                 else
                     return 0;
             }
@@ -270,7 +270,7 @@ namespace DBComTables.TELTEVIA
                 // Any numeric text is accepted here, not just 0 or 1. An empty or absent flag
                 // reads 0, so a record with no flag set reads the same as one stored with "0".
                 if (GetValue("IsDelete") != null && GetValue("IsDelete") != "") //判断删除状态
-                    return Convert.ToInt32(((string)GetValue("IsDelete").ToString()));
+                    return Convert.ToInt32(GetValue("IsDelete").ToString());
                 else
                     return 0;
             }
@@ -286,7 +286,7 @@ namespace DBComTables.TELTEVIA
                 // This is text, not a DateTime. Comparing two values to tell old from new data is
                 // a string comparison unless the caller parses them.
                 if (GetValue("AddTime") != null && GetValue("AddTime") != "") //数据的新增时间，以区分数据的新旧程度
-                    return (string)GetValue("AddTime");
+                    return GetValue("AddTime");
                 else
                     return null;
             }
@@ -302,7 +302,7 @@ namespace DBComTables.TELTEVIA
             get
             {
                 if (GetValue("SQLEx") != null && GetValue("SQLEx").Trim() != "")
-                    return (string)GetValue("SQLEx");
+                    return GetValue("SQLEx");
                 else
                     return null;
             }

@@ -29,7 +29,7 @@ namespace KernelDev.DataAccess
         public void Add(string name, object value, int size)
         {
             SqlParameter p = new SqlParameter(FullName(name), SqlDbType.NVarChar, size);
-            p.Value = value ?? (object)DBNull.Value;
+            p.Value = value ?? DBNull.Value;
             Put(p);
         }
 

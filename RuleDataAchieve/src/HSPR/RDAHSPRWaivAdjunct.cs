@@ -101,7 +101,7 @@ namespace RuleDataAchieve.HSPR
         private string GetFilterFields()
         {
             StringBuilder strMsg = new StringBuilder("");
-            if ((object)this.mItem.AdjunctCode != null)
+            if (this.mItem.AdjunctCode != null)
             {
                 strMsg.Append(" And Tb_HSPR_WaivAdjunct.AdjunctCode='" + this.mItem.AdjunctCode.ToString() + "'");
             }

@@ -59,7 +59,7 @@ namespace RuleDataAchieve.Hostel
                     myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
                     myDbParamters.ProcParamters = "@SQLEx";
                     strFilterFields = GetFilterFields();   
-                    myDbParamters.Add("SQLEx", (object)strFilterFields , 1000);
+                    myDbParamters.Add("SQLEx", strFilterFields , 1000);
                     break;
                  case DbParamtersEnum.GetSNum:
                     myDbParamters.CommandText = "Proc_Hostel_LiveReason_GetSNum";
@@ -72,11 +72,11 @@ namespace RuleDataAchieve.Hostel
                     break;
             }
 
-			myDbParamters.Add ("ReasonCode", (Object)Item.ReasonCode , 10 );
-			myDbParamters.Add ("CommID", (Object)Item.CommID , System.Data.SqlDbType.Int );
-			myDbParamters.Add ("ReasonName", (Object)Item.ReasonName , 20 );
-			myDbParamters.Add ("ResonSNum", (Object)Item.ResonSNum , System.Data.SqlDbType.Int );
-			myDbParamters.Add ("ReasonMemo", (Object)Item.ReasonMemo , 50 );
+			myDbParamters.Add ("ReasonCode", Item.ReasonCode , 10 );
+			myDbParamters.Add ("CommID", Item.CommID , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("ReasonName", Item.ReasonName , 20 );
+			myDbParamters.Add ("ResonSNum", Item.ResonSNum , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("ReasonMemo", Item.ReasonMemo , 50 );
 
 			return myDbParamters;
         }

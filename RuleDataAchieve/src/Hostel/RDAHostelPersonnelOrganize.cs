@@ -72,7 +72,7 @@ namespace RuleDataAchieve.Hostel
                     myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
                     myDbParamters.ProcParamters = "@SQLEx";
                     strFilterFields = GetFilterFields();   
-                    myDbParamters.Add("SQLEx", (object)strFilterFields , 1000);
+                    myDbParamters.Add("SQLEx", strFilterFields , 1000);
                     break;
                 case DbParamtersEnum.GetTreeNodeMaxChildNum:
                     myDbParamters.CommandText = "Proc_Hostel_PersonnelOrganize_GetMaxChildNum";
@@ -82,7 +82,7 @@ namespace RuleDataAchieve.Hostel
                     intCode = intLeftBit + 4 ;
                     strFilterFields = " And (SUBSTRING(OrganizeCode,1,"+ intLeftBit.ToString()+ ") = '"+(Item.OrganizeCode == null ? null : Item.OrganizeCode.Replace("'", "''"))+"') AND (LEN(OrganizeCode) = "+ intCode.ToString()+")";                    
                     _SBChild.Append(strFilterFields);                    
-                    myDbParamters.Add("SQLEx", (object)_SBChild.ToString(), 1000);
+                    myDbParamters.Add("SQLEx", _SBChild.ToString(), 1000);
                     break;
                 case DbParamtersEnum.UpdateState:
                     break;
@@ -90,12 +90,12 @@ namespace RuleDataAchieve.Hostel
                     break;
             }
 
-			myDbParamters.Add ("OrganizeCode", (Object)Item.OrganizeCode , 100 );
-			myDbParamters.Add ("CommID", (Object)Item.CommID , System.Data.SqlDbType.Int );
-			myDbParamters.Add ("OrganizeName", (Object)Item.OrganizeName , 100 );
-			myDbParamters.Add ("IsUse", (Object)Item.IsUse , System.Data.SqlDbType.Int );
-			myDbParamters.Add ("Memo", (Object)Item.Memo , 1000 );
-			myDbParamters.Add ("IsDelete", (Object)Item.IsDelete , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("OrganizeCode", Item.OrganizeCode , 100 );
+			myDbParamters.Add ("CommID", Item.CommID , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("OrganizeName", Item.OrganizeName , 100 );
+			myDbParamters.Add ("IsUse", Item.IsUse , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("Memo", Item.Memo , 1000 );
+			myDbParamters.Add ("IsDelete", Item.IsDelete , System.Data.SqlDbType.Int );
 
 			return myDbParamters;
         }

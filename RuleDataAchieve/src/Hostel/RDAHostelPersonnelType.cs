@@ -59,7 +59,7 @@ namespace RuleDataAchieve.Hostel
                     myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
                     myDbParamters.ProcParamters = "@SQLEx";
                     strFilterFields = GetFilterFields();   
-                    myDbParamters.Add("SQLEx", (object)strFilterFields , 1000);
+                    myDbParamters.Add("SQLEx", strFilterFields , 1000);
                     break;
                 case DbParamtersEnum.UpdateState:
                     break;
@@ -67,14 +67,14 @@ namespace RuleDataAchieve.Hostel
                     break;
             }
 
-			myDbParamters.Add ("PersonTypeId", (Object)Item.PersonTypeId , System.Data.SqlDbType.BigInt );
-			myDbParamters.Add ("CommID", (Object)Item.CommID , System.Data.SqlDbType.Int );
-			myDbParamters.Add ("PersonTypeCode", (Object)Item.PersonTypeCode , 20 );
-			myDbParamters.Add ("PersonTypeSign", (Object)Item.PersonTypeSign , 20 );
-			myDbParamters.Add ("PersonTypeName", (Object)Item.PersonTypeName , 50 );
-			myDbParamters.Add ("OrderId", (Object)Item.OrderId , System.Data.SqlDbType.Int );
-			myDbParamters.Add ("Memo", (Object)Item.Memo , 1000 );
-			myDbParamters.Add ("IsDelete", (Object)Item.IsDelete , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("PersonTypeId", Item.PersonTypeId , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("CommID", Item.CommID , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("PersonTypeCode", Item.PersonTypeCode , 20 );
+			myDbParamters.Add ("PersonTypeSign", Item.PersonTypeSign , 20 );
+			myDbParamters.Add ("PersonTypeName", Item.PersonTypeName , 50 );
+			myDbParamters.Add ("OrderId", Item.OrderId , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("Memo", Item.Memo , 1000 );
+			myDbParamters.Add ("IsDelete", Item.IsDelete , System.Data.SqlDbType.Int );
 
 			return myDbParamters;
         }

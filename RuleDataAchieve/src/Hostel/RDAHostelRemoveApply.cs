@@ -59,14 +59,14 @@ namespace RuleDataAchieve.Hostel
                     myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
                     myDbParamters.ProcParamters = "@SQLEx";
                     strFilterFields = GetFilterFields();   
-                    myDbParamters.Add("SQLEx", (object)strFilterFields , 1000);
+                    myDbParamters.Add("SQLEx", strFilterFields , 1000);
                     break;
                  case DbParamtersEnum.GetMaxNum:
                     myDbParamters.CommandText = "Proc_Hostel_RemoveApply_GetMaxNum";
                     myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
                     myDbParamters.ProcParamters = "@CommID,@SQLEx";
                     strFilterFields = GetFilterFields();   
-                    myDbParamters.Add("SQLEx", (object)strFilterFields , 1000);
+                    myDbParamters.Add("SQLEx", strFilterFields , 1000);
                     break;
                 case DbParamtersEnum.UpdateState:
                     break;
@@ -74,12 +74,12 @@ namespace RuleDataAchieve.Hostel
                     break;
             }
 
-			myDbParamters.Add ("ApplyID", (Object)Item.ApplyID , System.Data.SqlDbType.BigInt );
-			myDbParamters.Add ("CommID", (Object)Item.CommID , System.Data.SqlDbType.Int );
-			myDbParamters.Add ("ApplySign", (Object)Item.ApplySign , 20 );
-			myDbParamters.Add ("ApplyUserCode", (Object)Item.ApplyUserCode , 20 );
-			myDbParamters.Add ("ApplyDate", (Object)Item.ApplyDate , System.Data.SqlDbType.DateTime );
-			myDbParamters.Add ("IsDelete", (Object)Item.IsDelete , System.Data.SqlDbType.SmallInt );
+			myDbParamters.Add ("ApplyID", Item.ApplyID , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("CommID", Item.CommID , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("ApplySign", Item.ApplySign , 20 );
+			myDbParamters.Add ("ApplyUserCode", Item.ApplyUserCode , 20 );
+			myDbParamters.Add ("ApplyDate", Item.ApplyDate , System.Data.SqlDbType.DateTime );
+			myDbParamters.Add ("IsDelete", Item.IsDelete , System.Data.SqlDbType.SmallInt );
 
 			return myDbParamters;
         }

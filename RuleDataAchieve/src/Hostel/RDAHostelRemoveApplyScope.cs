@@ -59,7 +59,7 @@ namespace RuleDataAchieve.Hostel
                     myDbParamters.CommandType = System.Data.CommandType.StoredProcedure;
                     myDbParamters.ProcParamters = "@SQLEx";
                     strFilterFields = GetFilterFields();   
-                    myDbParamters.Add("SQLEx", (object)strFilterFields , 1000);
+                    myDbParamters.Add("SQLEx", strFilterFields , 1000);
                     break;
                 case DbParamtersEnum.UpdateState:
                     break;
@@ -67,21 +67,21 @@ namespace RuleDataAchieve.Hostel
                     break;
             }
 
-			myDbParamters.Add ("ScopeID", (Object)Item.ScopeID , System.Data.SqlDbType.BigInt );
-			myDbParamters.Add ("CommID", (Object)Item.CommID , System.Data.SqlDbType.Int );
-			myDbParamters.Add ("ApplyID", (Object)Item.ApplyID , System.Data.SqlDbType.BigInt );
-			myDbParamters.Add ("CustID", (Object)Item.CustID , System.Data.SqlDbType.BigInt );
-			myDbParamters.Add ("BedTypeID", (Object)Item.BedTypeID , System.Data.SqlDbType.BigInt );
-			myDbParamters.Add ("PreRemoveDate", (Object)Item.PreRemoveDate , System.Data.SqlDbType.DateTime );
-			myDbParamters.Add ("ReasonCode", (Object)Item.ReasonCode , 20 );
-			myDbParamters.Add ("Memo", (Object)Item.Memo , 200 );
-			myDbParamters.Add ("AuditState", (Object)Item.AuditState , System.Data.SqlDbType.SmallInt );
-			myDbParamters.Add ("IsArrange", (Object)Item.IsArrange , System.Data.SqlDbType.SmallInt );
-			myDbParamters.Add ("ArrangeUserCode", (Object)Item.ArrangeUserCode , 20 );
-			myDbParamters.Add ("ArrangeDate", (Object)Item.ArrangeDate , System.Data.SqlDbType.DateTime );
-			myDbParamters.Add ("AuditDate", (Object)Item.AuditDate , System.Data.SqlDbType.DateTime );
-			myDbParamters.Add ("AuditUserCode", (Object)Item.AuditUserCode , 50 );
-			myDbParamters.Add ("IsDelete", (Object)Item.IsDelete , System.Data.SqlDbType.SmallInt );
+			myDbParamters.Add ("ScopeID", Item.ScopeID , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("CommID", Item.CommID , System.Data.SqlDbType.Int );
+			myDbParamters.Add ("ApplyID", Item.ApplyID , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("CustID", Item.CustID , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("BedTypeID", Item.BedTypeID , System.Data.SqlDbType.BigInt );
+			myDbParamters.Add ("PreRemoveDate", Item.PreRemoveDate , System.Data.SqlDbType.DateTime );
+			myDbParamters.Add ("ReasonCode", Item.ReasonCode , 20 );
+			myDbParamters.Add ("Memo", Item.Memo , 200 );
+			myDbParamters.Add ("AuditState", Item.AuditState , System.Data.SqlDbType.SmallInt );
+			myDbParamters.Add ("IsArrange", Item.IsArrange , System.Data.SqlDbType.SmallInt );
+			myDbParamters.Add ("ArrangeUserCode", Item.ArrangeUserCode , 20 );
+			myDbParamters.Add ("ArrangeDate", Item.ArrangeDate , System.Data.SqlDbType.DateTime );
+			myDbParamters.Add ("AuditDate", Item.AuditDate , System.Data.SqlDbType.DateTime );
+			myDbParamters.Add ("AuditUserCode", Item.AuditUserCode , 50 );
+			myDbParamters.Add ("IsDelete", Item.IsDelete , System.Data.SqlDbType.SmallInt );
 
 			return myDbParamters;
         }

@@ -93,7 +93,7 @@ namespace RuleDataAchieve.Sys
            			Paramters.ProcParamters="@SQLEx";
 
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
            			break;
 
 
@@ -112,7 +112,7 @@ namespace RuleDataAchieve.Sys
            			SQLEx=" And (SUBSTRING(OrganCode,1," + OrganCodeLen.ToString() +") = '" + (Item.OrganCode ?? "").Replace("'","''") + "') AND (LEN(OrganCode) = " + ChildLen.ToString() + ")";
            			SqlParText.Append(SQLEx);
 
-           			Paramters.Add("SQLEx",(object)SqlParText.ToString(),1000);
+           			Paramters.Add("SQLEx",SqlParText.ToString(),1000);
 
            			break;
 				case DbParamtersEnum.UpdateState:
@@ -122,11 +122,11 @@ namespace RuleDataAchieve.Sys
 
            	#region 二、添加参数
 
-           	Paramters.Add("OrganCode",(object)Item.OrganCode,20);
-           	Paramters.Add("OrganName",(object)Item.OrganName,50);
-           	Paramters.Add("IsDelete",(object)Item.IsDelete,SqlDbType.SmallInt);
-           	Paramters.Add("IsComp",(object)Item.IsComp,SqlDbType.SmallInt);
-           	Paramters.Add("Num",(object)Item.Num,SqlDbType.SmallInt);
+           	Paramters.Add("OrganCode",Item.OrganCode,20);
+           	Paramters.Add("OrganName",Item.OrganName,50);
+           	Paramters.Add("IsDelete",Item.IsDelete,SqlDbType.SmallInt);
+           	Paramters.Add("IsComp",Item.IsComp,SqlDbType.SmallInt);
+           	Paramters.Add("Num",Item.Num,SqlDbType.SmallInt);
 
 
            	#endregion

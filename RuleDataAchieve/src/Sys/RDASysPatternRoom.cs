@@ -80,7 +80,7 @@ namespace RuleDataAchieve.Sys
            			Paramters.ProcParamters="@SQLEx";
 
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
            			break;
 
 
@@ -95,7 +95,7 @@ namespace RuleDataAchieve.Sys
 
            			//过滤条件
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
 
            			break;
 				case DbParamtersEnum.UpdateState:
@@ -105,22 +105,22 @@ namespace RuleDataAchieve.Sys
 
            	#region 二、添加参数
 
-           	Paramters.Add("PatternCode",(object)Item.PatternCode,20);
-           	Paramters.Add("CommID",(object)Item.CommID,SqlDbType.Int);
-           	Paramters.Add("PatternName",(object)Item.PatternName,50);
-           	Paramters.Add("Interval1",(object)Item.Interval1,10);
-           	Paramters.Add("Interval2",(object)Item.Interval2,10);
-           	Paramters.Add("Interval3",(object)Item.Interval3,10);
-           	Paramters.Add("Interval4",(object)Item.Interval4,10);
-           	Paramters.Add("Interval5",(object)Item.Interval5,10);
-           	Paramters.Add("BuildWidth",(object)Item.BuildWidth,SqlDbType.Int);
-           	Paramters.Add("UnitWidth",(object)Item.UnitWidth,SqlDbType.Int);
-           	Paramters.Add("FloorWidth",(object)Item.FloorWidth,SqlDbType.Int);
-           	Paramters.Add("RoomWidth",(object)Item.RoomWidth,SqlDbType.Int);
-           	Paramters.Add("BuildSNumCode",(object)Item.BuildSNumCode,10);
-           	Paramters.Add("UnitSNumCode",(object)Item.UnitSNumCode,10);
-           	Paramters.Add("FloorSNumCode",(object)Item.FloorSNumCode,10);
-           	Paramters.Add("RoomSNumCode",(object)Item.RoomSNumCode,10);
+           	Paramters.Add("PatternCode",Item.PatternCode,20);
+           	Paramters.Add("CommID",Item.CommID,SqlDbType.Int);
+           	Paramters.Add("PatternName",Item.PatternName,50);
+           	Paramters.Add("Interval1",Item.Interval1,10);
+           	Paramters.Add("Interval2",Item.Interval2,10);
+           	Paramters.Add("Interval3",Item.Interval3,10);
+           	Paramters.Add("Interval4",Item.Interval4,10);
+           	Paramters.Add("Interval5",Item.Interval5,10);
+           	Paramters.Add("BuildWidth",Item.BuildWidth,SqlDbType.Int);
+           	Paramters.Add("UnitWidth",Item.UnitWidth,SqlDbType.Int);
+           	Paramters.Add("FloorWidth",Item.FloorWidth,SqlDbType.Int);
+           	Paramters.Add("RoomWidth",Item.RoomWidth,SqlDbType.Int);
+           	Paramters.Add("BuildSNumCode",Item.BuildSNumCode,10);
+           	Paramters.Add("UnitSNumCode",Item.UnitSNumCode,10);
+           	Paramters.Add("FloorSNumCode",Item.FloorSNumCode,10);
+           	Paramters.Add("RoomSNumCode",Item.RoomSNumCode,10);
 
 
            	#endregion

@@ -93,7 +93,7 @@ namespace RuleDataAchieve.Sys
            			Paramters.ProcParamters="@SQLEx";
 
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
            			break;
 
 
@@ -108,7 +108,7 @@ namespace RuleDataAchieve.Sys
 
            			//过滤条件
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
 
            			break;
 
@@ -127,7 +127,7 @@ namespace RuleDataAchieve.Sys
            			SQLEx=" And (SUBSTRING(RoleCode,1," + RoleCodeLen.ToString() +") = '" + (Item.RoleCode ?? "").Replace("'","''") + "') AND (LEN(RoleCode) = " + ChildLen.ToString() + ")";
            			SqlParText.Append(SQLEx);
 
-           			Paramters.Add("SQLEx",(object)SqlParText.ToString(),1000);
+           			Paramters.Add("SQLEx",SqlParText.ToString(),1000);
 
            			break;
 
@@ -135,13 +135,13 @@ namespace RuleDataAchieve.Sys
 
            	#region 二、添加参数
 
-           	Paramters.Add("RoleCode",(object)Item.RoleCode,20);
-           	Paramters.Add("RoleName",(object)Item.RoleName,50);
-           	Paramters.Add("RoleDescribe",(object)Item.RoleDescribe,1000);
-           	Paramters.Add("IsSysRole",(object)Item.IsSysRole,SqlDbType.SmallInt);
-           	Paramters.Add("CommID",(object)Item.CommID,SqlDbType.Int);
-           	Paramters.Add("DepCode",(object)Item.DepCode,36);
-           	Paramters.Add("SysRoleCode",(object)Item.SysRoleCode,20);
+           	Paramters.Add("RoleCode",Item.RoleCode,20);
+           	Paramters.Add("RoleName",Item.RoleName,50);
+           	Paramters.Add("RoleDescribe",Item.RoleDescribe,1000);
+           	Paramters.Add("IsSysRole",Item.IsSysRole,SqlDbType.SmallInt);
+           	Paramters.Add("CommID",Item.CommID,SqlDbType.Int);
+           	Paramters.Add("DepCode",Item.DepCode,36);
+           	Paramters.Add("SysRoleCode",Item.SysRoleCode,20);
 
 
            	#endregion

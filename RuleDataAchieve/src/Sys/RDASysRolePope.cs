@@ -80,7 +80,7 @@ namespace RuleDataAchieve.Sys
            			Paramters.ProcParamters="@SQLEx";
 
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
            			break;
 				case DbParamtersEnum.UpdateState:
 				    break;
@@ -89,10 +89,10 @@ namespace RuleDataAchieve.Sys
 
            	#region 二、添加参数
 
-           	Paramters.Add("IID",(object)Item.IID,SqlDbType.BigInt);
-           	Paramters.Add("RoleCode",(object)Item.RoleCode,20);
-           	Paramters.Add("PNodeCode",(object)Item.PNodeCode,20);
-           	Paramters.Add("Functions",(object)Item.Functions,200);
+           	Paramters.Add("IID",Item.IID,SqlDbType.BigInt);
+           	Paramters.Add("RoleCode",Item.RoleCode,20);
+           	Paramters.Add("PNodeCode",Item.PNodeCode,20);
+           	Paramters.Add("Functions",Item.Functions,200);
 
 
            	#endregion

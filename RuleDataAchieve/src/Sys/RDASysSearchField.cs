@@ -80,7 +80,7 @@ namespace RuleDataAchieve.Sys
            			Paramters.ProcParamters="@SQLEx";
 
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
            			break;
 				case DbParamtersEnum.UpdateState:
 				    break;
@@ -89,10 +89,10 @@ namespace RuleDataAchieve.Sys
 
            	#region 二、添加参数
 
-           	Paramters.Add("IID",(object)Item.IID,SqlDbType.BigInt);
-           	Paramters.Add("FieldCode",(object)Item.FieldCode,SqlDbType.UniqueIdentifier);
-           	Paramters.Add("UserCode",(object)Item.UserCode,20);
-           	Paramters.Add("SFieldOrderID",(object)Item.SFieldOrderID,SqlDbType.Int);
+           	Paramters.Add("IID",Item.IID,SqlDbType.BigInt);
+           	Paramters.Add("FieldCode",Item.FieldCode,SqlDbType.UniqueIdentifier);
+           	Paramters.Add("UserCode",Item.UserCode,20);
+           	Paramters.Add("SFieldOrderID",Item.SFieldOrderID,SqlDbType.Int);
 
 
            	#endregion

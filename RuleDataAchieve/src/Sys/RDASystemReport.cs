@@ -80,7 +80,7 @@ namespace RuleDataAchieve.Sys
            			Paramters.ProcParamters="@SQLEx";
 
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
            			break;
 
 
@@ -95,7 +95,7 @@ namespace RuleDataAchieve.Sys
 
            			//过滤条件
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
 
            			break;
 				case DbParamtersEnum.UpdateState:
@@ -105,18 +105,18 @@ namespace RuleDataAchieve.Sys
 
            	#region 二、添加参数
 
-           	Paramters.Add("RepID",(object)Item.RepID,SqlDbType.BigInt);
-           	Paramters.Add("RepType",(object)Item.RepType,50);
-           	Paramters.Add("RepName",(object)Item.RepName,50);
-           	Paramters.Add("RepEtCell",(object)Item.RepEtCell,50);
-           	Paramters.Add("PerRowCount",(object)Item.PerRowCount,SqlDbType.Int);
-           	Paramters.Add("IsComplement",(object)Item.IsComplement,SqlDbType.SmallInt);
-           	Paramters.Add("HeadRowNum",(object)Item.HeadRowNum,SqlDbType.Int);
-           	Paramters.Add("LastRowNum",(object)Item.LastRowNum,SqlDbType.Int);
-           	Paramters.Add("IsPublic",(object)Item.IsPublic,SqlDbType.SmallInt);
-           	Paramters.Add("CommandData",(object)Item.CommandData,SqlDbType.NText);
-           	Paramters.Add("CellData",(object)Item.CellData,SqlDbType.NText);
-           	Paramters.Add("ColData",(object)Item.ColData,SqlDbType.NText);
+           	Paramters.Add("RepID",Item.RepID,SqlDbType.BigInt);
+           	Paramters.Add("RepType",Item.RepType,50);
+           	Paramters.Add("RepName",Item.RepName,50);
+           	Paramters.Add("RepEtCell",Item.RepEtCell,50);
+           	Paramters.Add("PerRowCount",Item.PerRowCount,SqlDbType.Int);
+           	Paramters.Add("IsComplement",Item.IsComplement,SqlDbType.SmallInt);
+           	Paramters.Add("HeadRowNum",Item.HeadRowNum,SqlDbType.Int);
+           	Paramters.Add("LastRowNum",Item.LastRowNum,SqlDbType.Int);
+           	Paramters.Add("IsPublic",Item.IsPublic,SqlDbType.SmallInt);
+           	Paramters.Add("CommandData",Item.CommandData,SqlDbType.NText);
+           	Paramters.Add("CellData",Item.CellData,SqlDbType.NText);
+           	Paramters.Add("ColData",Item.ColData,SqlDbType.NText);
 
 
            	#endregion

@@ -80,7 +80,7 @@ namespace RuleDataAchieve.Sys
            			Paramters.ProcParamters="@SQLEx";
 
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
            			break;
 				case DbParamtersEnum.UpdateState:
 				    break;
@@ -89,9 +89,9 @@ namespace RuleDataAchieve.Sys
 
            	#region 二、添加参数
 
-           	Paramters.Add("ServerIPID",(object)Item.ServerIPID,SqlDbType.BigInt);
-           	Paramters.Add("IPName",(object)Item.IPName,50);
-           	Paramters.Add("IPAddRess",(object)Item.IPAddRess,20);
+           	Paramters.Add("ServerIPID",Item.ServerIPID,SqlDbType.BigInt);
+           	Paramters.Add("IPName",Item.IPName,50);
+           	Paramters.Add("IPAddRess",Item.IPAddRess,20);
 
 
            	#endregion

@@ -80,7 +80,7 @@ namespace RuleDataAchieve.Sys
            			Paramters.ProcParamters="@SQLEx";
 
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
            			break;
 				case DbParamtersEnum.UpdateState:
 				    break;
@@ -89,10 +89,10 @@ namespace RuleDataAchieve.Sys
 
            	#region 二、添加参数
 
-           	Paramters.Add("IID",(object)Item.IID,SqlDbType.BigInt);
-           	Paramters.Add("CorpSID",(object)Item.CorpSID,SqlDbType.BigInt);
-           	Paramters.Add("CorpID",(object)Item.CorpID,SqlDbType.Int);
-           	Paramters.Add("ServerIPID",(object)Item.ServerIPID,SqlDbType.BigInt);
+           	Paramters.Add("IID",Item.IID,SqlDbType.BigInt);
+           	Paramters.Add("CorpSID",Item.CorpSID,SqlDbType.BigInt);
+           	Paramters.Add("CorpID",Item.CorpID,SqlDbType.Int);
+           	Paramters.Add("ServerIPID",Item.ServerIPID,SqlDbType.BigInt);
 
 
            	#endregion

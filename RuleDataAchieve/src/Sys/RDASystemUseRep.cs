@@ -80,7 +80,7 @@ namespace RuleDataAchieve.Sys
            			Paramters.ProcParamters="@SQLEx";
 
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
            			break;
 
 
@@ -95,7 +95,7 @@ namespace RuleDataAchieve.Sys
 
            			//过滤条件
            			SQLEx=GetFilterFields();
-           			Paramters.Add("SQLEx",(object)SQLEx,1000);
+           			Paramters.Add("SQLEx",SQLEx,1000);
 
            			break;
 
@@ -111,12 +111,12 @@ namespace RuleDataAchieve.Sys
 
            	#region 二、添加参数
 
-           	Paramters.Add("UseRepID",(object)Item.UseRepID,SqlDbType.BigInt);
-           	Paramters.Add("RepID",(object)Item.RepID,SqlDbType.BigInt);
-           	Paramters.Add("CommID",(object)Item.CommID,SqlDbType.Int);
-           	Paramters.Add("UseCommandData",(object)Item.UseCommandData,SqlDbType.NText);
-           	Paramters.Add("UseCellData",(object)Item.UseCellData,SqlDbType.NText);
-           	Paramters.Add("UseColData",(object)Item.UseColData,SqlDbType.NText);
+           	Paramters.Add("UseRepID",Item.UseRepID,SqlDbType.BigInt);
+           	Paramters.Add("RepID",Item.RepID,SqlDbType.BigInt);
+           	Paramters.Add("CommID",Item.CommID,SqlDbType.Int);
+           	Paramters.Add("UseCommandData",Item.UseCommandData,SqlDbType.NText);
+           	Paramters.Add("UseCellData",Item.UseCellData,SqlDbType.NText);
+           	Paramters.Add("UseColData",Item.UseColData,SqlDbType.NText);
 
 
            	#endregion
