@@ -817,8 +817,7 @@ namespace UnionPayService
 
 		public long currentTimeMillis()
 		{
-			var unixTime = (long)(DateTime.UtcNow - Jan1st1970).TotalMilliseconds;
-			return unixTime;
+			return (long)(DateTime.UtcNow - Jan1st1970).TotalMilliseconds;
 		}
 
 		private string GetTransactionQueryRet(string returnXml)
@@ -967,8 +966,7 @@ namespace UnionPayService
 				return null;
 			else
 			{
-				DataTable dt = row.Table.Clone();
-				return dt;
+				return row.Table.Clone();
 			}
 		}
 
@@ -979,8 +977,7 @@ namespace UnionPayService
 		private DataTable GetMerchantIDInfo(string CommID)
 		{
 			string sql = " SELECT * FROM [dbo].[Tb_HSPR_UnionMerchantID] WHERE CommID = @CommID ";
-			DataTable dt = new DbHelperSQLP(SQLContionString).Query(sql, new SqlParameter("@CommID", CommID)).Tables[0];
-			return dt;
+			return new DbHelperSQLP(SQLContionString).Query(sql, new SqlParameter("@CommID", CommID)).Tables[0];
 		}
 
 		/// <summary>

@@ -126,8 +126,7 @@ namespace M_Main.Plan
                 sql = sql + " and IssueId = '" + Row["IssueId"].ToString().Replace("'", "''") + "'";
             }
             System.Data.DataSet ds = ELBELIA.DBUtility.DbHelperSQL.Query(sql);
-            string Search = JSONHelper.FromDataTable(ds.Tables[0]);
-            return Search;
+            return JSONHelper.FromDataTable(ds.Tables[0]);
         }
         #endregion
 

@@ -25,8 +25,7 @@ namespace M_Main.frame
         {
             System.Configuration.AppSettingsReader app2 = new System.Configuration.AppSettingsReader();
             string ret = "";
-            string ssss = Convert.ToString(app2.GetValue(Key, ret.GetType()));
-            return ssss;
+            return Convert.ToString(app2.GetValue(Key, ret.GetType()));
         }
         protected HtmlForm form1;
         protected HtmlInputHidden hiPhone;

@@ -430,8 +430,7 @@ namespace M_Main.frame
                             (select count(1) from View_Tb_Pm_PersonList_Filter  where WorkDimissionDate Between DATEADD(mm, DATEDIFF(mm,0,getdate()), 0) and  DATEADD(ms,-3,DATEADD(mm, DATEDIFF(m,0,getdate())+1, 0)) and ISNULL(IsDelete,0)=0) as WorkDimissionNum,
                             cast((nullif(cast((select count(1) from View_Tb_Pm_PersonList_Filter  where WorkDimissionDate Between DATEADD(mm, DATEDIFF(mm,0,getdate()), 0) and  DATEADD(ms,-3,DATEADD(mm, DATEDIFF(m,0,getdate())+1, 0)) and ISNULL(IsDelete,0)=0) as DECIMAL(18,2)),0)/nullif(cast((select COUNT(1) from View_Tb_Pm_PersonList_Filter where PersonState<>'已离职' AND ISNULL(IsDelete,0)=0) as DECIMAL(18,2)),0)*100) as DECIMAL(18,2)) as Quit
                             from View_Tb_Pm_PersonList_Filter";
-            DataTable dt = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(sSql).Tables[0];
-            return dt;
+            return new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(sSql).Tables[0];
         }
 
         /// <summary>
