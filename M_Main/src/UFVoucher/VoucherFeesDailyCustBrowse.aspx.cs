@@ -174,7 +174,7 @@ namespace M_Main.UFVoucher
 
             if (!this.Page.IsPostBack)
             {
-                mOperatTitle.FunType = 4;
+                mOperatTitle.FunType = GlobalNS.EFunctionType.财务接口;
                 mOperatTitle.FunName = "财务接口";
                 mOperatTitle.OperName = "收款明细输出";
 

@@ -160,7 +160,7 @@ namespace M_Main.UFVoucher
             }
             if (!Page.IsPostBack)
             {
-                mOperatTitle.FunType = 4;
+                mOperatTitle.FunType = GlobalNS.EFunctionType.财务接口;
                 mOperatTitle.FunName = "财务接口";
                 mOperatTitle.OperName = "收款合计输出";
                 mOperatMenu.SelChecked = "4";

@@ -159,7 +159,7 @@ namespace M_Main.UFVoucherComm
 
             if (!Page.IsPostBack)	//回调出发  false
             {
-                mOperatTitle.FunType = 4;
+                mOperatTitle.FunType = GlobalNS.EFunctionType.财务接口;
                 mOperatTitle.FunName = "财务接口";
                 mOperatTitle.OperName = "收款明细输出";
                 mOperatMenu.SelChecked = "3";

@@ -57,7 +57,7 @@ namespace M_Main.UFVoucherComm
             if (!this.Page.IsPostBack)
             {
                 //------ 操作员的所有功能列表 ------
-                this.mOperatTitle.FunType = 4;
+                this.mOperatTitle.FunType = GlobalNS.EFunctionType.财务接口;
                 this.mOperatTitle.FunName = "财务接口";
                 this.mOperatTitle.OperName = "交款凭证输出";
 

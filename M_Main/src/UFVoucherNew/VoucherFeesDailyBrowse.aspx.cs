@@ -77,7 +77,7 @@ namespace M_Main.UFVoucherNew
 		{  
 			if(!Page.IsPostBack)
 			{
-				mOperatTitle.FunType	  	 = 4;
+				mOperatTitle.FunType	  	 = GlobalNS.EFunctionType.财务接口;
 				mOperatTitle.FunName      	 = "财务接口";
 				mOperatTitle.OperName     	 = "缴款报表输出";
 				mOperatMenu.SelChecked    	 = "2";

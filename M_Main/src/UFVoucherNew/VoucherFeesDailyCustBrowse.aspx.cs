@@ -74,7 +74,7 @@ namespace M_Main.UFVoucherNew
         {
             if (!IsPostBack)
             {
-                mOperatTitle.FunType = 4;
+                mOperatTitle.FunType = GlobalNS.EFunctionType.财务接口;
                 mOperatTitle.FunName = "财务接口";
                 mOperatTitle.OperName = "收款明细输出";
                 mOperatMenu.SelChecked = "3";

@@ -77,7 +77,7 @@ namespace M_Main.UFVoucherNew
             if (!this.Page.IsPostBack)
             {
                 //菜单标记
-                mOperatTitle.FunType = 4;
+                mOperatTitle.FunType = GlobalNS.EFunctionType.财务接口;
                 mOperatTitle.FunName = "财务接口";
                 mOperatTitle.OperName = "收款合计输出";
                 mOperatMenu.SelChecked = "4";

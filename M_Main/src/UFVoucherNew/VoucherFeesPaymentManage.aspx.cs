@@ -75,7 +75,7 @@ namespace M_Main.UFVoucherNew
 			if (!Page.IsPostBack)
 			{
 				//--页面标题
-				mOperatTitle.FunType = 4; //(2)帐务；(3)预算；(4)财务接口
+				mOperatTitle.FunType = GlobalNS.EFunctionType.财务接口; //(2)帐务；(3)预算；(4)财务接口
 				mOperatTitle.FunName = "财务接口";
 				mOperatTitle.OperName = "交款凭证输出";
 				
