@@ -84,9 +84,9 @@ namespace ReportSuper
                         #region 插入图片
                         // Each entry is assumed to take four sheet rows starting at row 18, so the
                         // merge ends at 21 for one entry and at 29 for three. The count is at
-                        // least 1 here, so zz is never below 21.
-                        int zz = 21 + (coordinateDataTable.Rows.Count - 1) * 4;
-                        xls.SetCommand("MergeCells 18,2," + zz.ToString() + ",2", true);
+                        // least 1 here, so mergeEndRow is never below 21.
+                        int mergeEndRow = 21 + (coordinateDataTable.Rows.Count - 1) * 4;
+                        xls.SetCommand("MergeCells 18,2," + mergeEndRow.ToString() + ",2", true);
                         // The logo is placed at cell (2,2). The trailing 402 is passed through to
                         // the command unchanged.
                         xls.SetCommand("InsertCellImage 2,2,\"" + LoginImgLogo1 + "\",402", true);

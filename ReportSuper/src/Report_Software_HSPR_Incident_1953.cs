@@ -81,8 +81,8 @@ namespace ReportSuper
                         #region 插入图片
                         // Each coordination entry is assumed to take four sheet rows starting at
                         // row 18. For two entries the merge spans rows 18 to 25.
-                        int zz = 21 + (coordinateDataTable.Rows.Count - 1) * 4;
-                        xls.SetCommand("MergeCells 18,2," + zz.ToString() + ",2", true);
+                        int mergeEndRow = 21 + (coordinateDataTable.Rows.Count - 1) * 4;
+                        xls.SetCommand("MergeCells 18,2," + mergeEndRow.ToString() + ",2", true);
                         xls.SetCommand("InsertCellImage 2,2,\"" + LoginImgLogo1 + "\",402", true);
                         #endregion
 

@@ -109,8 +109,8 @@ namespace M_Main.OAPublicWork
         /// </summary>
         private void Bindata()
         {
-            int num;
-            int num2;
+            int pageCount;
+            int recordCount;
 
             string strSqlEx = " AND UserCode='" + base.LoginUserCode + "'";
             if (this.WorkFlowTypeId.Value.ToString() != "")
@@ -163,13 +163,13 @@ namespace M_Main.OAPublicWork
             {
                 strSqlEx = strSqlEx + " AND Days <=" + SqlNumber(this.EDays.Value.ToString());
             }
-            // Rows are sorted by IsComplete and then WorkDays. num2 is the total row count used by
+            // Rows are sorted by IsComplete and then WorkDays. recordCount is the total row count used by
             // the pager.
-            DataTable table = new BusinessRule.TWOAWorkFlow(LoginSQLConnStr).OAPublicWork_AskForLeave_CutPage(out num, out num2, strSqlEx, this.ANPCut.CurrentPageIndex, this.ANPCut.PageSize, "IsComplete ASC,WorkDays", 0);
+            DataTable table = new BusinessRule.TWOAWorkFlow(LoginSQLConnStr).OAPublicWork_AskForLeave_CutPage(out pageCount, out recordCount, strSqlEx, this.ANPCut.CurrentPageIndex, this.ANPCut.PageSize, "IsComplete ASC,WorkDays", 0);
 
             this.DGrid.DataSource = table.DefaultView;
             this.DGrid.DataBind();
-            this.ANPCut.RecordCount = num2;
+            this.ANPCut.RecordCount = recordCount;
             // The info text shows CurrentPageIndex exactly as the pager holds it.
             this.ANPCut.CustomInfoText = "共查询到 <font color=red>" + this.ANPCut.RecordCount.ToString() + "</font> 条记录, 当前第 <font color=red>" + this.ANPCut.CurrentPageIndex.ToString() + "</font> 页";
             table.Dispose();
@@ -320,8 +320,8 @@ namespace M_Main.OAPublicWork
         {
             string str = "0007";
 
-            int num;
-            int num2;
+            int pageCount;
+            int recordCount;
 
             string strSqlEx = "SELECT * FROM view_OAPublicWork_AskForLeave_Filter WHERE WhatThing LIKE '%" + AppGlobal.ChkStr(this.WhatThing.Value.ToString()) + "%' AND Nature LIKE '%" + AppGlobal.ChkStr(this.NatureList.SelectedValue.ToString()) + "%'";
             strSqlEx = strSqlEx + " AND Tb_Dictionary_InstanceType_DictionaryCode='" + str + "'";
@@ -378,12 +378,12 @@ namespace M_Main.OAPublicWork
             // nodes. These are the requests the user has taken part in handling.
             strSqlEx = strSqlEx + " AND '" + base.LoginUserCode + "' IN (SELECT UserCode FROM Tb_WorkFlow_FlowRecord A INNER JOIN Tb_WorkFlow_FlowNode B ON A.Tb_WorkFlow_FlowNode_InfoId=B.InfoId AND B.Tb_WorkFlow_Instance_InfoId=view_OAPublicWork_AskForLeave_Filter.InstanceInfoId WHERE A.UserCode='" + base.LoginUserCode + "')";
 
-            DataTable table = new BusinessRule.TWOAWorkFlow(LoginSQLConnStr).OAPublicWork_AskForLeave_WaitWorkInfoCutPage(out num, out num2, strSqlEx, this.ANPCut.CurrentPageIndex, this.ANPCut.PageSize);
+            DataTable table = new BusinessRule.TWOAWorkFlow(LoginSQLConnStr).OAPublicWork_AskForLeave_WaitWorkInfoCutPage(out pageCount, out recordCount, strSqlEx, this.ANPCut.CurrentPageIndex, this.ANPCut.PageSize);
 
 
             this.DGrid.DataSource = table.DefaultView;
             this.DGrid.DataBind();
-            this.ANPCut.RecordCount = num2;
+            this.ANPCut.RecordCount = recordCount;
             this.ANPCut.CustomInfoText = "共查询到 <font color=red>" + this.ANPCut.RecordCount.ToString() + "</font> 条记录, 当前第 <font color=red>" + this.ANPCut.CurrentPageIndex.ToString() + "</font> 页";
             table.Dispose();
             this.ANPCut.Visible = true;

@@ -146,30 +146,30 @@ namespace M_Main.UFJDYVoucher
             {
             }
 
-            string obj = "";
+            string fUploadName = "";
             string strUrl = "";
             string extension = "";
-            string str2 = "";
-            double num = 0;
+            string savePath = "";
+            double fileSize = 0;
             if (!IsExcelFile())
             {
                 throw new InvalidOperationException("只能导入Excel文件（.xls 或 .xlsx）。");
             }
-            obj = new VelneRo().BulidAutoDateCode(3);
+            fUploadName = new VelneRo().BulidAutoDateCode(3);
             extension = Path.GetExtension(file.PostedFile.FileName).ToUpper();
             
             strUrl = uploadUrl + System.DateTime.Now.Year.ToString() + "\\" + System.DateTime.Now.Month.ToString().PadLeft(2, '0') + "\\";
-            num = ((double)(file.PostedFile.ContentLength)) / 1024.0;
-            str2 = Server.UrlDecode(Server.MapPath(this.Request.ApplicationPath) + strUrl);
+            fileSize = ((double)(file.PostedFile.ContentLength)) / 1024.0;
+            savePath = Server.UrlDecode(Server.MapPath(this.Request.ApplicationPath) + strUrl);
            
             // The year\month folder is created by the first upload of that month.
-            if (!Directory.Exists(str2))
+            if (!Directory.Exists(savePath))
             {
-                Directory.CreateDirectory(str2);
+                Directory.CreateDirectory(savePath);
             }
-            str2 = Server.UrlDecode(Server.MapPath(this.Request.ApplicationPath) + strUrl + obj + extension);
-            file.PostedFile.SaveAs(str2);
-            return str2;
+            savePath = Server.UrlDecode(Server.MapPath(this.Request.ApplicationPath) + strUrl + fUploadName + extension);
+            file.PostedFile.SaveAs(savePath);
+            return savePath;
         }
 
         /// <summary>

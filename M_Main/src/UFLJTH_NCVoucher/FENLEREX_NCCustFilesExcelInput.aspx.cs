@@ -74,12 +74,12 @@ namespace M_Main.UFLJTH_NCVoucher
                     string strColumn2 = "";//Column2 CODE
                     string strColumn3 = "";//Column3 NAME
                     string strColumn4 = "";//Column4 NULL
-                    int num = 0;
+                    int rowNum = 0;
                     foreach (DataRow dr in dtExcel.Rows)
                     {
-                        // num counts data rows from 1. The message adds 1 more, which fits a sheet
+                        // rowNum counts data rows from 1. The message adds 1 more, which fits a sheet
                         // with one heading row: the first data row is shown as row 2.
-                        num++;
+                        rowNum++;
                         strColumn1 = dr["Column1"].ToString();
                         strColumn2 = dr["Column2"].ToString();
                         strColumn3 = dr["Column3"].ToString();
@@ -99,7 +99,7 @@ namespace M_Main.UFLJTH_NCVoucher
                             // rows do not count as errors.
                             if (!((strColumn1 == "") && (strColumn2 == "") && (strColumn3 == "")))
                             {
-                                strbError.Append(string.Format("第{0}行：", (num + 1)));
+                                strbError.Append(string.Format("第{0}行：", (rowNum + 1)));
                                 if (strColumn1 == "")
                                 {
                                     isError = true;

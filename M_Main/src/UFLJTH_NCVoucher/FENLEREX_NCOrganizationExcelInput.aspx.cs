@@ -74,10 +74,10 @@ namespace M_Main.UFLJTH_NCVoucher
                     string strColumn2 = "";//Column2 CODE
                     string strColumn3 = "";//Column3 NAME
                     string strColumn5 = "";//Column5 NULL
-                    int num = 0;
+                    int rowNum = 0;
                     foreach (DataRow dr in dtExcel.Rows)
                     {
-                        num++;
+                        rowNum++;
                         strColumn1 = dr["Column1"].ToString();
                         strColumn2 = dr["Column2"].ToString();
                         strColumn3 = dr["Column3"].ToString();
@@ -98,9 +98,9 @@ namespace M_Main.UFLJTH_NCVoucher
                             // Fully blank rows are skipped without a message.
                             if (!((strColumn1 == "") && (strColumn2 == "") && (strColumn3 == "")))
                             {
-                                // num + 1 fits a sheet with one heading row, so the first data row
+                                // rowNum + 1 fits a sheet with one heading row, so the first data row
                                 // is shown as row 2.
-                                strbError.Append(string.Format("第{0}行：", (num + 1)));
+                                strbError.Append(string.Format("第{0}行：", (rowNum + 1)));
                                 if (strColumn1 == "")
                                 {
                                     isError = true;

@@ -73,10 +73,10 @@ namespace M_Main.UFLJTH_NCVoucher
                     string strColumn2 = "";//Column2 CODE
                     string strColumn3 = "";//Column3 NAME
                     string strColumn4 = "";//Column4 NULL
-                    int num = 0;
+                    int rowNum = 0;
                     foreach (DataRow dr in dtExcel.Rows)
                     {
-                        num++;
+                        rowNum++;
                         strColumn1 = dr["Column1"].ToString();
                         strColumn2 = dr["Column2"].ToString();
                         strColumn3 = dr["Column3"].ToString();
@@ -94,8 +94,8 @@ namespace M_Main.UFLJTH_NCVoucher
                             // Fully blank rows are skipped without a message.
                             if (!((strColumn1 == "") && (strColumn2 == "") && (strColumn3 == "")))
                             {
-                                // num + 1 fits a sheet with one heading row.
-                                strbError.Append(string.Format("第{0}行：", (num + 1)));
+                                // rowNum + 1 fits a sheet with one heading row.
+                                strbError.Append(string.Format("第{0}行：", (rowNum + 1)));
                                 if (strColumn1 == "")
                                 {
                                     isError = true;

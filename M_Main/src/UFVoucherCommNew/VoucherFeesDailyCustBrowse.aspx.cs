@@ -80,20 +80,20 @@ namespace M_Main.UFVoucherCommNew
         {
             if (this.w.State != 1)
             {
-                string s = "";
-                string str2 = "";
-                int num = AppGlobal.StrToInt(this.nYear1.Value.ToString());
-                int num2 = AppGlobal.StrToInt(this.nMonth1.Value.ToString());
-                int num3 = AppGlobal.StrToInt(this.nDay1.Value.ToString());
-                int num4 = AppGlobal.StrToInt(this.nHour1.Value.ToString());
-                int num5 = AppGlobal.StrToInt(this.nMinute1.Value.ToString());
-                s = AppGlobal.CheckDateTime(num.ToString(), num2.ToString(), num3.ToString(), num4.ToString(), num5.ToString(), "0");
-                num = AppGlobal.StrToInt(this.nYear2.Value.ToString());
-                num2 = AppGlobal.StrToInt(this.nMonth2.Value.ToString());
-                num3 = AppGlobal.StrToInt(this.nDay2.Value.ToString());
-                num4 = AppGlobal.StrToInt(this.nHour2.Value.ToString());
-                num5 = AppGlobal.StrToInt(this.nMinute2.Value.ToString());
-                str2 = AppGlobal.CheckDateTime(num.ToString(), num2.ToString(), num3.ToString(), num4.ToString(), num5.ToString(), "0");
+                string strStartDate = "";
+                string strEndDate = "";
+                int nYear = AppGlobal.StrToInt(this.nYear1.Value.ToString());
+                int nMonth = AppGlobal.StrToInt(this.nMonth1.Value.ToString());
+                int nDay = AppGlobal.StrToInt(this.nDay1.Value.ToString());
+                int nHour = AppGlobal.StrToInt(this.nHour1.Value.ToString());
+                int nMinute = AppGlobal.StrToInt(this.nMinute1.Value.ToString());
+                strStartDate = AppGlobal.CheckDateTime(nYear.ToString(), nMonth.ToString(), nDay.ToString(), nHour.ToString(), nMinute.ToString(), "0");
+                nYear = AppGlobal.StrToInt(this.nYear2.Value.ToString());
+                nMonth = AppGlobal.StrToInt(this.nMonth2.Value.ToString());
+                nDay = AppGlobal.StrToInt(this.nDay2.Value.ToString());
+                nHour = AppGlobal.StrToInt(this.nHour2.Value.ToString());
+                nMinute = AppGlobal.StrToInt(this.nMinute2.Value.ToString());
+                strEndDate = AppGlobal.CheckDateTime(nYear.ToString(), nMonth.ToString(), nDay.ToString(), nHour.ToString(), nMinute.ToString(), "0");
                 int cid = AppGlobal.StrToInt(this.CommID.Value.ToString());
                 if (cid == 0)
                 {
@@ -116,8 +116,8 @@ namespace M_Main.UFVoucherCommNew
                 this.w.strCommID = strCommID;
                 this.w.strCommName = strCommName;
                 this.w.strUserCode = strUserCode;
-                this.w.strStartDate = s;
-                this.w.strEndDate = str2;
+                this.w.strStartDate = strStartDate;
+                this.w.strEndDate = strEndDate;
                 this.w.strOrganCode = strOrganCode;
                 this.w.strCompany = strCompany;
                 this.w.strVoucher_Type = strVoucher_Type;
@@ -170,13 +170,13 @@ namespace M_Main.UFVoucherCommNew
             long lVID = AppGlobal.StrToLong(this.VID.Value.ToString());
             string strWhere = " ";
             strWhere = ((strWhere + " and VID = " + lVID.ToString() + " ") + " and isnull(OrganCode,'') = '" + SqlText(LoginOrganCorp) + "' ") + " and UserCode = '" + SqlText(LoginUserCode) + "' ";
-            int num3 = 1;
-            DataTable table = new BusinessRule.VelneRo(LoginSQLConnStr).UFVoucher_Entry_CutPage(out int num2, out int num, strWhere, this.ANPCut.CurrentPageIndex, this.ANPCut.PageSize, num3);
+            int isComm = 1;
+            DataTable table = new BusinessRule.VelneRo(LoginSQLConnStr).UFVoucher_Entry_CutPage(out int pageCount, out int recordCount, strWhere, this.ANPCut.CurrentPageIndex, this.ANPCut.PageSize, isComm);
             DataView view = table.DefaultView;
             this.DGrid.DataSource = view;
             this.DGrid.DataBind();
-            this.ANPCut.RecordCount = num;
-            this.ANPCut.CustomInfoText = string.Concat(new object[] { "共查询到 <font color=red>", this.ANPCut.RecordCount, "</font> 条记录, 当前第 <font color=red>", this.ANPCut.CurrentPageIndex, " / ", num2.ToString(), "</font> 页" });
+            this.ANPCut.RecordCount = recordCount;
+            this.ANPCut.CustomInfoText = string.Concat(new object[] { "共查询到 <font color=red>", this.ANPCut.RecordCount, "</font> 条记录, 当前第 <font color=red>", this.ANPCut.CurrentPageIndex, " / ", pageCount.ToString(), "</font> 页" });
         }
 
         private void Page_Load(object sender, EventArgs e)

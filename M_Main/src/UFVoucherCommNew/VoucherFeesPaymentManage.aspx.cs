@@ -329,22 +329,22 @@ namespace M_Main.UFVoucherCommNew
         private void btnCreFees_ServerClick(object sender, EventArgs e)
         {
             // Each range is rebuilt from its five selectors, with seconds always "0".
-            int i1 = AppGlobal.StrToInt(nYear1.Value.ToString());
-            int i2 = AppGlobal.StrToInt(nMonth1.Value.ToString());
-            int i3 = AppGlobal.StrToInt(nDay1.Value.ToString());
-            int i4 = AppGlobal.StrToInt(nHour1.Value.ToString());
-            int i5 = AppGlobal.StrToInt(nMinute1.Value.ToString());
+            int nYear = AppGlobal.StrToInt(nYear1.Value.ToString());
+            int nMonth = AppGlobal.StrToInt(nMonth1.Value.ToString());
+            int nDay = AppGlobal.StrToInt(nDay1.Value.ToString());
+            int nHour = AppGlobal.StrToInt(nHour1.Value.ToString());
+            int nMinute = AppGlobal.StrToInt(nMinute1.Value.ToString());
 
-            string strTime1 = AppGlobal.CheckDateTime(i1.ToString(), i2.ToString(), i3.ToString(), i4.ToString(), i5.ToString(), "0");
+            string strTime1 = AppGlobal.CheckDateTime(nYear.ToString(), nMonth.ToString(), nDay.ToString(), nHour.ToString(), nMinute.ToString(), "0");
 
 
-            i1 = AppGlobal.StrToInt(nYear2.Value.ToString());
-            i2 = AppGlobal.StrToInt(nMonth2.Value.ToString());
-            i3 = AppGlobal.StrToInt(nDay2.Value.ToString());
-            i4 = AppGlobal.StrToInt(nHour2.Value.ToString());
-            i5 = AppGlobal.StrToInt(nMinute2.Value.ToString());
+            nYear = AppGlobal.StrToInt(nYear2.Value.ToString());
+            nMonth = AppGlobal.StrToInt(nMonth2.Value.ToString());
+            nDay = AppGlobal.StrToInt(nDay2.Value.ToString());
+            nHour = AppGlobal.StrToInt(nHour2.Value.ToString());
+            nMinute = AppGlobal.StrToInt(nMinute2.Value.ToString());
 
-            string strTime2 = AppGlobal.CheckDateTime(i1.ToString(), i2.ToString(), i3.ToString(), i4.ToString(), i5.ToString(), "0");
+            string strTime2 = AppGlobal.CheckDateTime(nYear.ToString(), nMonth.ToString(), nDay.ToString(), nHour.ToString(), nMinute.ToString(), "0");
 
 
 

@@ -209,28 +209,28 @@ namespace M_Main.Renting.Contract.Change
             DataTable mydt = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
             if (mydt.Rows.Count > 0)
             {
-                DataRow dr56 = mydt.Rows[0];
-                BaseControl.BindControl(frmForm, dr56);
-                if (dr56["ContractBeginTime"].ToString() != "")
-                    ContractBeginTime.Value = DateTime.Parse(dr56["ContractBeginTime"].ToString()).ToString("yyyy-MM-dd");
-                if (dr56["ContractEndTime"].ToString() != "")
-                    ContractEndTime.Value = DateTime.Parse(dr56["ContractEndTime"].ToString()).ToString("yyyy-MM-dd");
-                if ((dr56["ContractRemindOfExpiraTimetion"].ToString() != ""))
-                    ContractRemindOfExpiraTimetion.Value = DateTime.Parse(dr56["ContractRemindOfExpiraTimetion"].ToString())
+                DataRow dr = mydt.Rows[0];
+                BaseControl.BindControl(frmForm, dr);
+                if (dr["ContractBeginTime"].ToString() != "")
+                    ContractBeginTime.Value = DateTime.Parse(dr["ContractBeginTime"].ToString()).ToString("yyyy-MM-dd");
+                if (dr["ContractEndTime"].ToString() != "")
+                    ContractEndTime.Value = DateTime.Parse(dr["ContractEndTime"].ToString()).ToString("yyyy-MM-dd");
+                if ((dr["ContractRemindOfExpiraTimetion"].ToString() != ""))
+                    ContractRemindOfExpiraTimetion.Value = DateTime.Parse(dr["ContractRemindOfExpiraTimetion"].ToString())
                                                                    .ToString("yyyy-MM-dd");
-                if (dr56["RentFreeEndTime"].ToString() != "")
-                    RentFreeEndTime.Value = DateTime.Parse(dr56["RentFreeEndTime"].ToString()).ToString("yyyy-MM-dd");
+                if (dr["RentFreeEndTime"].ToString() != "")
+                    RentFreeEndTime.Value = DateTime.Parse(dr["RentFreeEndTime"].ToString()).ToString("yyyy-MM-dd");
 
-                if (dr56["PostPoneBeginTime"].ToString() != "")
-                    PostPoneBeginTime.Value = DateTime.Parse(dr56["PostPoneBeginTime"].ToString()).ToString("yyyy-MM-dd");
+                if (dr["PostPoneBeginTime"].ToString() != "")
+                    PostPoneBeginTime.Value = DateTime.Parse(dr["PostPoneBeginTime"].ToString()).ToString("yyyy-MM-dd");
 
-                if (dr56["SignUpTime"].ToString() != "")
-                    SignUpTime.Value = DateTime.Parse(dr56["SignUpTime"].ToString()).ToString("yyyy-MM-dd");
+                if (dr["SignUpTime"].ToString() != "")
+                    SignUpTime.Value = DateTime.Parse(dr["SignUpTime"].ToString()).ToString("yyyy-MM-dd");
 
 
-                if ((dr56["ContractPeriodDay"].ToString() != ""))
+                if ((dr["ContractPeriodDay"].ToString() != ""))
                 {
-                    ContractPeriodDay.Value = dr56["ContractPeriodDay"].ToString();
+                    ContractPeriodDay.Value = dr["ContractPeriodDay"].ToString();
                 }
 
             }
