@@ -462,7 +462,7 @@ namespace Libraries
             bool HadWeighted = false;
             DataRow SRow = Data.Rows[0];
             string s = "";
-            DataTable Dt = (DataTable)JSONHelper.JsonToDataTable(SRow["CalResult"].ToString());
+            DataTable Dt = JSONHelper.JsonToDataTable(SRow["CalResult"].ToString());
             if (Dt.Rows.Count > 0)
             {
                 Bll_Tb_Mt_WeightedAverage June = new Bll_Tb_Mt_WeightedAverage();

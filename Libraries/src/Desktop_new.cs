@@ -1381,7 +1381,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(@" select * from Tb_DP_IncidentKPIData ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -1424,7 +1424,7 @@ namespace Libraries
                 }
             }
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -1449,7 +1449,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(@" select * from Tb_DP_Bybslb ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -1487,7 +1487,7 @@ namespace Libraries
                 }
             }
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -1532,7 +1532,7 @@ namespace Libraries
             sbSql1.Append("  where 1=1 and UserCode = '555555' and typecode = 'hj' and  报事类别 = '区域合计' ");
             sbSql1.Append("  order by 总体满意度 desc");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -1609,7 +1609,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(" select * from tb_DP_ByCPIncident ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -1937,7 +1937,7 @@ namespace Libraries
             sbSql1.Append("  group by Province,员工数量 ");
             //执行
 
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -1997,7 +1997,7 @@ namespace Libraries
             sbSql1.Append("  where 1=1  and UserCode='999999'  and 报事类别  like '%区域合计%' and OrganCode!=0 ");
             sbSql1.Append("  group by OrganName order by 本月报事总量 desc ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -2038,7 +2038,7 @@ namespace Libraries
             sbSql1.Append("  where 1=1 and ReserveDate >=convert(nvarchar(50),'" + starTime + "') and  ReserveDate <=convert(nvarchar(50),'" + EndTime + "')");
 
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -2081,7 +2081,7 @@ namespace Libraries
             sbSql1.Append(" select MONTH(ReserveDate)as month,count(1)as count from Erp_Wygl_6008.dbo.Tb_HSPR_IncidentAccept ");
             sbSql1.Append("  where YEAR(ReserveDate) = '" + DateTime.Now.Year.ToString() + "' and (incidentSource <>'自查报事'and isnull(FineCorpTypeCOde,'')<>'000300040001') and IsDelete=0 group by MONTH(ReserveDate)  ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -2129,7 +2129,7 @@ namespace Libraries
             sbSql1.Append("  where 1=1 ");
             //执行
 
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -2160,7 +2160,7 @@ namespace Libraries
             sbSql1.Append("   and OrganCode = '01' ");
 
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -2214,7 +2214,7 @@ namespace Libraries
             }
 
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                             out PageCount,     //总页数
                             out Counts, //总计录数
                             1,         //页数 
@@ -2241,7 +2241,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(" select * from Tb_DP_Bybslb2 ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2268,7 +2268,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(" select * from Tb_DP_Bybslb3 ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2295,7 +2295,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(" select * from Tb_DP_Bybslb4 ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2338,7 +2338,7 @@ namespace Libraries
                 }
             }
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2364,7 +2364,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(" select * from Tb_DP_Finance ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2386,7 +2386,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(" select * from Tb_DP_Finance_RoomState ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2408,7 +2408,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(@" select  *    from Tb_DP_Finance_Resouce  ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2430,7 +2430,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(@" select    * from Tb_DP_Finance_Business     ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2470,7 +2470,7 @@ namespace Libraries
                 default:
                     break;
             }
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2491,7 +2491,7 @@ namespace Libraries
             StringBuilder sbSql1 = new StringBuilder();
             sbSql1.Append(@" select  * from Tb_DP_Finance_Parking   ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 
@@ -2526,7 +2526,7 @@ namespace Libraries
                 总评价量
             from   Tb_DP_365Online ");
             //执行
-            DataTable dtArchive = (DataTable)BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
+            DataTable dtArchive = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, //连接字符
                            out PageCount,     //总页数
                            out Counts, //总计录数
                            1,         //页数 

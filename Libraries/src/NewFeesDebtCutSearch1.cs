@@ -269,7 +269,7 @@ namespace Libraries
                     wherestr = wherestr + " and ChargeTypeID = " + AppGlobal.ChkStr(ChargeTypeID) + " ";
                 }
 
-                int RecState = (int)AppGlobal.StrToInt(RoomState);
+                int RecState = AppGlobal.StrToInt(RoomState);
                 if ((RecState != 0))
                 {
                     // A RoomState of 1000 or more selects the RoomState column using the value
@@ -367,12 +367,12 @@ namespace Libraries
                
                 if (IsProperty != "")
                 {
-                    int IsPropertyId = (int)AppGlobal.StrToInt(IsProperty);
+                    int IsPropertyId = AppGlobal.StrToInt(IsProperty);
                     wherestr = wherestr + " And isnull(IsProperty,0) = " + IsPropertyId.ToString() + " ";
                 }
                 if (IsPrec != "")
                 {
-                    int IsPrecId = (int)AppGlobal.StrToInt(IsPrec);
+                    int IsPrecId = AppGlobal.StrToInt(IsPrec);
                     wherestr = wherestr + " And isnull(IsPrec,0) = " + IsPrecId.ToString() + " ";
                 }
 

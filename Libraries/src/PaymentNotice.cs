@@ -724,7 +724,7 @@ namespace Libraries
             DataTable dr = new VelneRo().System_UseRep_ListFilter(AppGlobal.StrToInt(Bp.LoginCommID), "交费通知单");
             if (dr.Rows.Count > 0)
             {
-                DataRow dr1 = (DataRow)dr.Rows[0];
+                DataRow dr1 = dr.Rows[0];
                 strRepName = dr1["RepName"].ToString();
             }
             dr.Dispose();

@@ -74,7 +74,7 @@ namespace Libraries
             }
             SqlParameter[] paras = new SqlParameter[]{
                                        new SqlParameter("@Id", SqlDbType.VarChar,36)};
-            paras[0].Value = (object)Id;
+            paras[0].Value = Id;
             new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).RunProcedure("Proc_Pm_RewardPunishment_DelIns", paras);
             return "true";
         }
