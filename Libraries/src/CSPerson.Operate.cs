@@ -1790,17 +1790,17 @@ namespace Libraries
                     {
                         strDepwhere = Row["SortDepCode"].ToString();
                         string[] strArrySSD = strDepwhere.Split(',');
-                        string aaa = "";
+                        string firstDepCode = "";
                         strDepwhere = "";
                         int ii = strArrySSD.Length;
 
                         List<string> strList = new List<string>();
                         if (ii > 0)
                         {
-                            aaa = strArrySSD[0];
+                            firstDepCode = strArrySSD[0];
                             for (int i = 0; i < strArrySSD.Length; i++)
                             {
-                                if (strArrySSD[i] == aaa || strArrySSD[i].IndexOf(aaa) != 0)
+                                if (strArrySSD[i] == firstDepCode || strArrySSD[i].IndexOf(firstDepCode) != 0)
                                 {
 
                                 }
@@ -1950,17 +1950,17 @@ namespace Libraries
                     {
                         strDepwhere2 = Row["SortDepCode"].ToString();
                         string[] strArrySSD = strDepwhere2.Split(',');
-                        string aaa = "";
+                        string firstDepCode = "";
                         strDepwhere2 = "";
                         int ii = strArrySSD.Length;
 
                         List<string> strList = new List<string>();
                         if (ii > 0)
                         {
-                            aaa = strArrySSD[0];
+                            firstDepCode = strArrySSD[0];
                             for (int i = 0; i < strArrySSD.Length; i++)
                             {
-                                if (strArrySSD[i] == aaa || strArrySSD[i].IndexOf(aaa) != 0)
+                                if (strArrySSD[i] == firstDepCode || strArrySSD[i].IndexOf(firstDepCode) != 0)
                                 {
 
                                 }

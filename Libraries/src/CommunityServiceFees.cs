@@ -187,25 +187,25 @@ namespace Libraries
             {
                 //注统计开始，不提示错误了
                 string sqlM = @"SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                ELBELIA.Model.Task.Tb_Task tt = cn.Query<ELBELIA.Model.Task.Tb_Task>(sqlM, new { Id = dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
-                tt.Curr = 0;
-                tt.IsComplete = 0;
+                ELBELIA.Model.Task.Tb_Task task = cn.Query<ELBELIA.Model.Task.Tb_Task>(sqlM, new { Id = dt.Rows[0]["Id"].ToString() }).SingleOrDefault();
+                task.Curr = 0;
+                task.IsComplete = 0;
                 // A restart rebuilds SqlEx and resets start time and delete flag so the new
                 // parameters are the ones run.
-                tt.SqlEx = ExecuteStatStr(Data);
-                tt.StartDate = DateTime.Now;
-                tt.IsDelete = 0;
+                task.SqlEx = ExecuteStatStr(Data);
+                task.StartDate = DateTime.Now;
+                task.IsDelete = 0;
                 // 设置产品大管线编号
                 if (LoginGlobal.LoginOrganCode == TypeRule.GardaLio.BlocCode)//管理集团--大管线
                 {
-                    tt.PipeCode = 2;
+                    task.PipeCode = 2;
                 }
                 else //非大管线
                 {
-                    tt.PipeCode = 1;
+                    task.PipeCode = 1;
                 }
-                tt.MessageInfo = "请稍后,正在进入报表统计通道...";
-                DapperExtensions.DapperExtensions.Update(cn, tt);
+                task.MessageInfo = "请稍后,正在进入报表统计通道...";
+                DapperExtensions.DapperExtensions.Update(cn, task);
             }
             return _result;
         }

@@ -799,33 +799,33 @@ namespace Libraries
         {
             StringBuilder stringBuilder = new StringBuilder();
             string result = "";
-            string text = string.Empty;
-            string text2 = string.Empty;
+            string searchOrganCode = string.Empty;
+            string searchCommName = string.Empty;
             if (Row.Table.Columns.Contains("hiSearchOrganCode"))
             {
-                text = Row["hiSearchOrganCode"].ToString();
+                searchOrganCode = Row["hiSearchOrganCode"].ToString();
             }
 
             if (Row.Table.Columns.Contains("searchCommname"))
             {
-                text2 = Row["searchCommname"].ToString();
+                searchCommName = Row["searchCommname"].ToString();
             }
 
             stringBuilder.Append(" and isnull(community.IsDelete,0)!=1");
-            string[] source = text.Split(',');
-            if (!string.IsNullOrEmpty(text))
+            string[] organCodes = searchOrganCode.Split(',');
+            if (!string.IsNullOrEmpty(searchOrganCode))
             {
-                if (!source.Contains("01"))
+                if (!organCodes.Contains("01"))
                 {
-                    for (int i = 0; i < source.Length; i++)
+                    for (int i = 0; i < organCodes.Length; i++)
                     {
                         if (i == 0)
                         {
-                            stringBuilder.Append(" and (community.OrganCode = '" + source[i].Replace("'", "''") + "'");
+                            stringBuilder.Append(" and (community.OrganCode = '" + organCodes[i].Replace("'", "''") + "'");
                         }
                         else
                         {
-                            stringBuilder.Append(" or community.OrganCode = '" + source[i].Replace("'", "''") + "'");
+                            stringBuilder.Append(" or community.OrganCode = '" + organCodes[i].Replace("'", "''") + "'");
                         }
                     }
 
@@ -833,9 +833,9 @@ namespace Libraries
                 }
             }
 
-            if (!string.IsNullOrEmpty(text2))
+            if (!string.IsNullOrEmpty(searchCommName))
             {
-                stringBuilder.Append(" and community.CommName like '%" + text2.Replace("'", "''") + "%' ");
+                stringBuilder.Append(" and community.CommName like '%" + searchCommName.Replace("'", "''") + "%' ");
             }
 
             stringBuilder.Append(" AND community.CommId in ( select CommId from view_Sys_User_RoleData_Filter WHERE UserCode ='" +

@@ -300,31 +300,31 @@ namespace Libraries
                                 {
                                     if (week2 == 0)
                                     {
-                                        int tt = 1;
+                                        int weekDay = 1;
                                         DayOfWeek wtn = Convert.ToDateTime(BeginTime).DayOfWeek;
                                         switch (wtn)
                                         {
-                                            case DayOfWeek.Monday: tt = 1; break;
-                                            case DayOfWeek.Tuesday: tt = 2; break;
-                                            case DayOfWeek.Wednesday: tt = 3; break;
-                                            case DayOfWeek.Thursday: tt = 4; break;
-                                            case DayOfWeek.Friday: tt = 5; break;
-                                            case DayOfWeek.Saturday: tt = 6; break;
-                                            case DayOfWeek.Sunday: tt = 7; break;
+                                            case DayOfWeek.Monday: weekDay = 1; break;
+                                            case DayOfWeek.Tuesday: weekDay = 2; break;
+                                            case DayOfWeek.Wednesday: weekDay = 3; break;
+                                            case DayOfWeek.Thursday: weekDay = 4; break;
+                                            case DayOfWeek.Friday: weekDay = 5; break;
+                                            case DayOfWeek.Saturday: weekDay = 6; break;
+                                            case DayOfWeek.Sunday: weekDay = 7; break;
                                             default: break;
                                         }
-                                        if (tt <= 2)
+                                        if (weekDay <= 2)
                                         {
                                             if (rd["IsControlDate"].ToString() == "1")
                                             {
                                                 //===准备一
                                                 bll_Model.Id = Guid.NewGuid().ToString();
                                                 bll_Model.BeginDate = BeginTime;
-                                                bll_Model.endDate = BeginTime.AddDays(2 - tt).ToDateTime235959();
+                                                bll_Model.endDate = BeginTime.AddDays(2 - weekDay).ToDateTime235959();
                                                 bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                                 Connection2.Insert(bll_Model);
                                                 TaskNum++;
-                                                BeginTime = BeginTime.AddDays(3 - tt);
+                                                BeginTime = BeginTime.AddDays(3 - weekDay);
                                                 bll_Model.Id = Guid.NewGuid().ToString();
                                                 bll_Model.BeginDate = BeginTime;
                                                 bll_Model.endDate = BeginTime.AddDays(1).ToDateTime235959();
@@ -345,39 +345,39 @@ namespace Libraries
                                             {
                                                 bll_Model.Id = Guid.NewGuid().ToString();
                                                 bll_Model.BeginDate = BeginTime;
-                                                bll_Model.endDate = BeginTime.AddDays(7 - tt).ToDateTime235959();
+                                                bll_Model.endDate = BeginTime.AddDays(7 - weekDay).ToDateTime235959();
                                                 bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                                 Connection2.Insert(bll_Model);
                                                 TaskNum++;
 
                                                 bll_Model.Id = Guid.NewGuid().ToString();
                                                 bll_Model.BeginDate = BeginTime;
-                                                bll_Model.endDate = BeginTime.AddDays(7 - tt).ToDateTime235959();
+                                                bll_Model.endDate = BeginTime.AddDays(7 - weekDay).ToDateTime235959();
                                                 bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                                 Connection2.Insert(bll_Model);
                                                 TaskNum++;
 
                                                 bll_Model.Id = Guid.NewGuid().ToString();
                                                 bll_Model.BeginDate = BeginTime;
-                                                bll_Model.endDate = BeginTime.AddDays(7 - tt).ToDateTime235959();
+                                                bll_Model.endDate = BeginTime.AddDays(7 - weekDay).ToDateTime235959();
                                                 bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                                 Connection2.Insert(bll_Model);
                                                 TaskNum++;
-                                                BeginTime = BeginTime.AddDays(8 - tt);
+                                                BeginTime = BeginTime.AddDays(8 - weekDay);
                                             }
                                         }
-                                        else if (tt > 2 && tt <= 4)
+                                        else if (weekDay > 2 && weekDay <= 4)
                                         {
                                             if (rd["IsControlDate"].ToString() == "1")
                                             {
                                                 bll_Model.Id = Guid.NewGuid().ToString();
                                                 bll_Model.BeginDate = BeginTime;
-                                                bll_Model.endDate = BeginTime.AddDays(4 - tt).ToDateTime235959();
+                                                bll_Model.endDate = BeginTime.AddDays(4 - weekDay).ToDateTime235959();
                                                 bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                                 Connection2.Insert(bll_Model);
                                                 TaskNum++;
 
-                                                BeginTime = BeginTime.AddDays(5 - tt);
+                                                BeginTime = BeginTime.AddDays(5 - weekDay);
                                                 bll_Model.Id = Guid.NewGuid().ToString();
                                                 bll_Model.BeginDate = BeginTime;
                                                 bll_Model.endDate = BeginTime.AddDays(2).ToDateTime235959();
@@ -390,30 +390,30 @@ namespace Libraries
                                             {
                                                 bll_Model.Id = Guid.NewGuid().ToString();
                                                 bll_Model.BeginDate = BeginTime;
-                                                bll_Model.endDate = BeginTime.AddDays(7 - tt).ToDateTime235959();
+                                                bll_Model.endDate = BeginTime.AddDays(7 - weekDay).ToDateTime235959();
                                                 bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                                 Connection2.Insert(bll_Model);
                                                 TaskNum++;
 
                                                 bll_Model.Id = Guid.NewGuid().ToString();
                                                 bll_Model.BeginDate = BeginTime;
-                                                bll_Model.endDate = BeginTime.AddDays(7 - tt).ToDateTime235959();
+                                                bll_Model.endDate = BeginTime.AddDays(7 - weekDay).ToDateTime235959();
                                                 bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                                 Connection2.Insert(bll_Model);
                                                 TaskNum++;
-                                                BeginTime = BeginTime.AddDays(8 - tt);
+                                                BeginTime = BeginTime.AddDays(8 - weekDay);
                                             }
                                         }
-                                        else if (tt >= 5)
+                                        else if (weekDay >= 5)
                                         {
                                             bll_Model.Id = Guid.NewGuid().ToString();
                                             bll_Model.BeginDate = BeginTime;
-                                            bll_Model.endDate = BeginTime.AddDays(7 - tt).ToDateTime235959();
+                                            bll_Model.endDate = BeginTime.AddDays(7 - weekDay).ToDateTime235959();
                                             bll_Model.TaskNO = "T" + DateTime.Now.Year + DateTime.Now.Month.ToString("00") + DateTime.Now.Day.ToString("00") + (TaskNum + 1).ToString("000000");
                                             Connection2.Insert(bll_Model);
                                             TaskNum++;
 
-                                            BeginTime = BeginTime.AddDays(8 - tt);
+                                            BeginTime = BeginTime.AddDays(8 - weekDay);
                                         }
                                     }
                                     else

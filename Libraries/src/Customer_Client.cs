@@ -69,7 +69,7 @@ namespace Libraries
             int pageCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
-            string text = "";
+            string strWhere = "";
             string CustName = "";
             if (Data.Columns.Contains("CustName"))
             {
@@ -90,37 +90,37 @@ namespace Libraries
             {
                 CostName = AppGlobal.ChkStr(Attribute["CostName"].ToString());
             }
-            text += " and IsSub=0";
+            strWhere += " and IsSub=0";
             if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
             {
-                text = text + " and CommID =" + Bp.LoginCommID;
+                strWhere = strWhere + " and CommID =" + Bp.LoginCommID;
             }
             else
             {
                 if (Bp.LoginOrganCode != "01" && Bp.LoginOrganCode != "")
                 {
-                    text = text + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
+                    strWhere = strWhere + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
                 }
             }
 
             if (CustName != "")
             {
-                text = text + " and CustName like '%" + CustName + "%'";
+                strWhere = strWhere + " and CustName like '%" + CustName + "%'";
             }
 
             if (RoomSign != "")
             {
-                text = text + " and RoomSign like '%" + RoomSign + "%'";
+                strWhere = strWhere + " and RoomSign like '%" + RoomSign + "%'";
             }
             if (ParkSign != "")
             {
-                text = text + " and ParkSign like '%" + ParkSign + "%'";
+                strWhere = strWhere + " and ParkSign like '%" + ParkSign + "%'";
             }
             if (CostName != "")
             {
-                text = text + " and CostName like '%" + CostName + "%'";
+                strWhere = strWhere + " and CostName like '%" + CostName + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, text.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Prec_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Prec_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -133,7 +133,7 @@ namespace Libraries
             int pageCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
-            string text = "";
+            string strWhere = "";
             string CustName = "";
             if (Data.Columns.Contains("CustName"))
             {
@@ -149,34 +149,34 @@ namespace Libraries
             {
                 CostName = AppGlobal.ChkStr(Attribute["CostName"].ToString());
             }
-            text += " and IsSub=0";
+            strWhere += " and IsSub=0";
             if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
             {
-                text = text + " and CommID =" + Bp.LoginCommID;
+                strWhere = strWhere + " and CommID =" + Bp.LoginCommID;
             }
             else
             {
                 if (Bp.LoginOrganCode != "01" && Bp.LoginOrganCode != "")
                 {
-                    text = text + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
+                    strWhere = strWhere + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
                 }
             }
 
             if (CustName != "")
             {
-                text = text + " and CustName like '%" + CustName + "%'";
+                strWhere = strWhere + " and CustName like '%" + CustName + "%'";
             }
 
             if (RoomSign != "")
             {
-                text = text + " and RoomSign like '%" + RoomSign + "%'";
+                strWhere = strWhere + " and RoomSign like '%" + RoomSign + "%'";
             }
 
             if (CostName != "")
             {
-                text = text + " and CostName like '%" + CostName + "%'";
+                strWhere = strWhere + " and CostName like '%" + CostName + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, text.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Waiv_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Waiv_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -189,7 +189,7 @@ namespace Libraries
             int pageCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
-            string text = "";
+            string strWhere = "";
             string CustName = "";
             if (Data.Columns.Contains("CustName"))
             {
@@ -210,37 +210,37 @@ namespace Libraries
             {
                 CostName = AppGlobal.ChkStr(Attribute["CostName"].ToString());
             }
-            text += " and IsSub=0";
+            strWhere += " and IsSub=0";
             if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
             {
-                text = text + " and CommID =" + Bp.LoginCommID;
+                strWhere = strWhere + " and CommID =" + Bp.LoginCommID;
             }
             else
             {
                 if (Bp.LoginOrganCode != "01" && Bp.LoginOrganCode != "")
                 {
-                    text = text + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
+                    strWhere = strWhere + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
                 }
             }
 
             if (CustName != "")
             {
-                text = text + " and CustName like '%" + CustName + "%'";
+                strWhere = strWhere + " and CustName like '%" + CustName + "%'";
             }
 
             if (RoomSign != "")
             {
-                text = text + " and RoomSign like '%" + RoomSign + "%'";
+                strWhere = strWhere + " and RoomSign like '%" + RoomSign + "%'";
             }
             if (RefundBillSNum != "")
             {
-                text = text + " and RefundBillSNum like '%" + RefundBillSNum + "%'";
+                strWhere = strWhere + " and RefundBillSNum like '%" + RefundBillSNum + "%'";
             }
             if (CostName != "")
             {
-                text = text + " and CostName like '%" + CostName + "%'";
+                strWhere = strWhere + " and CostName like '%" + CostName + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, text.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Unreturned_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Unreturned_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -253,7 +253,7 @@ namespace Libraries
             int pageCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
-            string text = "";
+            string strWhere = "";
             string CustName = "";
             if (Data.Columns.Contains("CustName"))
             {
@@ -274,37 +274,37 @@ namespace Libraries
             {
                 CostName = AppGlobal.ChkStr(Attribute["CostName"].ToString());
             }
-            text += " and IsSub=0";
+            strWhere += " and IsSub=0";
             if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
             {
-                text = text + " and CommID =" + Bp.LoginCommID;
+                strWhere = strWhere + " and CommID =" + Bp.LoginCommID;
             }
             else
             {
                 if (Bp.LoginOrganCode != "01" && Bp.LoginOrganCode != "")
                 {
-                    text = text + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
+                    strWhere = strWhere + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
                 }
             }
 
             if (CustName != "")
             {
-                text = text + " and CustName like '%" + CustName + "%'";
+                strWhere = strWhere + " and CustName like '%" + CustName + "%'";
             }
 
             if (RoomSign != "")
             {
-                text = text + " and RoomSign like '%" + RoomSign + "%'";
+                strWhere = strWhere + " and RoomSign like '%" + RoomSign + "%'";
             }
             if (ParkSign != "")
             {
-                text = text + " and ParkSign like '%" + ParkSign + "%'";
+                strWhere = strWhere + " and ParkSign like '%" + ParkSign + "%'";
             }
             if (CostName != "")
             {
-                text = text + " and CostName like '%" + CostName + "%'";
+                strWhere = strWhere + " and CostName like '%" + CostName + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, text.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Arrears_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Arrears_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -317,7 +317,7 @@ namespace Libraries
             int pageCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
-            string text = "";
+            string strWhere = "";
             string MeterType = "";
             if (Data.Columns.Contains("MeterType"))
             {
@@ -328,27 +328,27 @@ namespace Libraries
             {
                 RoomSign = AppGlobal.ChkStr(Attribute["RoomSign"].ToString());
             }
-            text += " and IsSub=0";
+            strWhere += " and IsSub=0";
             if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
             {
-                text = text + " and CommID =" + Bp.LoginCommID;
+                strWhere = strWhere + " and CommID =" + Bp.LoginCommID;
             }
             else
             {
                 if (Bp.LoginOrganCode != "01" && Bp.LoginOrganCode != "")
                 {
-                    text = text + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
+                    strWhere = strWhere + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
                 }
             }
             if (MeterType != "")
             {
-                text = text + " and MeterType like '%" + MeterType + "%'";
+                strWhere = strWhere + " and MeterType like '%" + MeterType + "%'";
             }
             if (RoomSign != "")
             {
-                text = text + " and RoomSign like '%" + RoomSign + "%'";
+                strWhere = strWhere + " and RoomSign like '%" + RoomSign + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, text.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Meter_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Meter_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -361,7 +361,7 @@ namespace Libraries
             int pageCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
-            string text = "";
+            string strWhere = "";
             string CustName = "";
             if (Data.Columns.Contains("CustName"))
             {
@@ -382,35 +382,35 @@ namespace Libraries
             {
                 LeaseRoomSign = AppGlobal.ChkStr(Attribute["LeaseRoomSign"].ToString());
             }
-            text += " and IsSub=0";
+            strWhere += " and IsSub=0";
             if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
             {
-                text = text + " and CommID =" + Bp.LoginCommID;
+                strWhere = strWhere + " and CommID =" + Bp.LoginCommID;
             }
             else
             {
                 if (Bp.LoginOrganCode != "01" && Bp.LoginOrganCode != "")
                 {
-                    text = text + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
+                    strWhere = strWhere + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
                 }
             }
             if (CustName != "")
             {
-                text = text + " and CustName like '%" + CustName + "%'";
+                strWhere = strWhere + " and CustName like '%" + CustName + "%'";
             }
             if (RoomSign != "")
             {
-                text = text + " and RoomSign like '%" + RoomSign + "%'";
+                strWhere = strWhere + " and RoomSign like '%" + RoomSign + "%'";
             }
             if (LeaseCustName != "")
             {
-                text = text + " and LeaseCustName like '%" + LeaseCustName + "%'";
+                strWhere = strWhere + " and LeaseCustName like '%" + LeaseCustName + "%'";
             }
             if (LeaseRoomSign != "")
             {
-                text = text + " and LeaseRoomSign like '%" + LeaseRoomSign + "%'";
+                strWhere = strWhere + " and LeaseRoomSign like '%" + LeaseRoomSign + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, text.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Park_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Park_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -423,7 +423,7 @@ namespace Libraries
             int pageCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
-            string text = "";
+            string strWhere = "";
             string CustName = "";
             if (Data.Columns.Contains("CustName"))
             {
@@ -445,35 +445,35 @@ namespace Libraries
                 MobilePhone = AppGlobal.ChkStr(Attribute["MobilePhone"].ToString());
             }
 
-            text += " and IsSub=0";
+            strWhere += " and IsSub=0";
             if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
             {
-                text = text + " and CommID =" + Bp.LoginCommID;
+                strWhere = strWhere + " and CommID =" + Bp.LoginCommID;
             }
             else
             {
                 if (Bp.LoginOrganCode != "01" && Bp.LoginOrganCode != "")
                 {
-                    text = text + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
+                    strWhere = strWhere + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
                 }
             }
             if (CustName != "")
             {
-                text = text + " and CustName like '%" + CustName + "%'";
+                strWhere = strWhere + " and CustName like '%" + CustName + "%'";
             }
             if (PaperCode != "")
             {
-                text = text + " and PaperCode like '%" + PaperCode + "%'";
+                strWhere = strWhere + " and PaperCode like '%" + PaperCode + "%'";
             }
             if (HouseCustName != "")
             {
-                text = text + " and HouseCustName like '%" + HouseCustName + "%'";
+                strWhere = strWhere + " and HouseCustName like '%" + HouseCustName + "%'";
             }
             if (MobilePhone != "")
             {
-                text = text + " and MobilePhone like '%" + MobilePhone + "%'";
+                strWhere = strWhere + " and MobilePhone like '%" + MobilePhone + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, text.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Househole_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Househole_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -489,7 +489,7 @@ namespace Libraries
             int pageCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
-            string text = "";
+            string strWhere = "";
             string CustName = "";
             if (Data.Columns.Contains("CustName"))
             {
@@ -500,27 +500,27 @@ namespace Libraries
             {
                 PaperCode = AppGlobal.ChkStr(Attribute["PaperCode"].ToString());
             }
-            text += " and IsSub=0";
+            strWhere += " and IsSub=0";
             if (AppGlobal.StrToInt(Bp.LoginCommID) > 0)
             {
-                text = text + " and CommID =" + Bp.LoginCommID;
+                strWhere = strWhere + " and CommID =" + Bp.LoginCommID;
             }
             else
             {
                 if (Bp.LoginOrganCode != "01" && Bp.LoginOrganCode != "")
                 {
-                    text = text + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
+                    strWhere = strWhere + " and  OrganCode like '" + Bp.LoginOrganCode + "%'";
                 }
             }
             if (CustName != "")
             {
-                text = text + " and CustName like '%" + CustName + "%'";
+                strWhere = strWhere + " and CustName like '%" + CustName + "%'";
             }
             if (PaperCode != "")
             {
-                text = text + " and PaperCode like '%" + PaperCode + "%'";
+                strWhere = strWhere + " and PaperCode like '%" + PaperCode + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, text.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Customter_Tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Customter_Tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }

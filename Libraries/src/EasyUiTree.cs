@@ -268,22 +268,22 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
                             // The pairs go straight onto the node rather than into an attributes
                             // object, so each keeps its leading comma after "state":"open". For
                             // Attribute "code,level" this adds ,"code":"...","level":"...". Each
                             // name is used unchanged as key and column. An empty Attribute gives
                             // one empty name, and r[""] throws.
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
 
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\"" + sss);
+                            + "\",\"state\":\"open\"" + attrJson);
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)
@@ -347,30 +347,30 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            if (ss[i].ToString() == "indexselect")
+                            if (attrNames[i].ToString() == "indexselect")
                             {
                                 // indexselect is written as its integer value plus one, so 0
                                 // becomes "1". Convert.ToInt32 throws when the column holds null
                                 // or non-numeric text.
-                                sss = sss + ",\"" + ss[i].ToString() + "\":\"" + (Convert.ToInt32(r[ss[i].ToString()]) + 1).ToString() + "\"";
+                                attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + (Convert.ToInt32(r[attrNames[i].ToString()]) + 1).ToString() + "\"";
                             }
                             else
                             {
-                                sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                                attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                             }
 
                         }
                         // Drops the leading comma so the pairs can open the attributes object:
                         // ,"a":"1","b":"2" becomes "a":"1","b":"2".
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         //测试是否为子节点，一个是Parent一个是son
 
 
@@ -439,17 +439,17 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)
@@ -506,13 +506,13 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
                         // With IsClosed "1", a node is closed when IsBigClass is "1" or it has
                         // children. Any other IsClosed value leaves every node open. IsBigClass is
                         // read before the children test in that branch, so the column must exist
@@ -523,18 +523,18 @@ namespace Libraries
                             if (r["IsBigClass"].ToString().Equals("1") || tabel.Select(string.Format("{0}='{1}'", rela, r[idCol])).Length > 0)
                             {
                                 this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                              + "\",\"state\":\"closed\",\"attributes\":{" + sss + "}");
+                              + "\",\"state\":\"closed\",\"attributes\":{" + attrJson + "}");
                             }
                             else
                             {
                                 this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                              + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                              + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                             }
                         }
                         else
                         {
                             this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                             + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                             + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         }
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
@@ -595,17 +595,17 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)
@@ -649,17 +649,17 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)
@@ -704,17 +704,17 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)
@@ -757,13 +757,13 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         if (Common.DataSecurity.StrToInt(r["ChildCount"].ToString()) > 0)
@@ -772,12 +772,12 @@ namespace Libraries
                             // table are still nested under it below, and the table must have a
                             // ChildCount column.
                             this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"closed\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"closed\",\"attributes\":{" + attrJson + "}");
                         }
                         else
                         {
                             this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         }
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
@@ -823,17 +823,17 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)
@@ -877,17 +877,17 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{000}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)
@@ -936,17 +936,17 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"" + state + "\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"" + state + "\",\"attributes\":{" + attrJson + "}");
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)
@@ -1079,25 +1079,25 @@ namespace Libraries
                 foreach (DataRow r in tabel.Rows)
                 {
                     //构造健值
-                    string sss = "";
-                    string[] ss = Attribute.Split(',');
-                    for (int i = 0; i < ss.Length; i++)
+                    string attrJson = "";
+                    string[] attrNames = Attribute.Split(',');
+                    for (int i = 0; i < attrNames.Length; i++)
                     {
-                        sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                        attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                     }
-                    if (sss != "") sss = sss.Substring(1);
+                    if (attrJson != "") attrJson = attrJson.Substring(1);
 
                     // IsTreeRoot equal to 2 gives a closed node and any other value an open one.
                     // Every row of the table becomes a flat node with no nested children.
                     if (Common.DataSecurity.StrToInt(r["IsTreeRoot"].ToString()) == 2)
                     {
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                             + "\",\"state\":\"closed\",\"attributes\":{" + sss + "}");
+                             + "\",\"state\":\"closed\",\"attributes\":{" + attrJson + "}");
                     }
                     else
                     {
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                            + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                     }
                     result.Append(this.sb.ToString());
                     this.sb.Clear();
@@ -1130,13 +1130,13 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         // Only the direct children of pId are written, without nesting. ChildCount
                         // above zero marks the nodes whose children are left out of this output.
@@ -1144,13 +1144,13 @@ namespace Libraries
                         {
                             //拼好生成节点JSON字符串
                             this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                                 + "\",\"state\":\"closed\",\"attributes\":{" + sss + "}");
+                                 + "\",\"state\":\"closed\",\"attributes\":{" + attrJson + "}");
                         }
                         else
                         {
                             //拼好生成节点JSON字符串
                             this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                                + "\",\"state\":\"open\",\"attributes\":{" + sss + "}");
+                                + "\",\"state\":\"open\",\"attributes\":{" + attrJson + "}");
                         }
                         result.Append(this.sb.ToString());
                         this.sb.Clear();
@@ -1197,17 +1197,17 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"" + state + "\"," + sss);
+                            + "\",\"state\":\"" + state + "\"," + attrJson);
                         //测试是否为子节点，一个是Parent一个是son
                         filter = string.Format("{0}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)
@@ -1264,17 +1264,17 @@ namespace Libraries
                     foreach (DataRow r in rows)
                     {
                         //构造健值
-                        string sss = "";
-                        string[] ss = Attribute.Split(',');
-                        for (int i = 0; i < ss.Length; i++)
+                        string attrJson = "";
+                        string[] attrNames = Attribute.Split(',');
+                        for (int i = 0; i < attrNames.Length; i++)
                         {
-                            sss = sss + ",\"" + ss[i].ToString() + "\":\"" + JsonText(r[ss[i].ToString()]) + "\"";
+                            attrJson = attrJson + ",\"" + attrNames[i].ToString() + "\":\"" + JsonText(r[attrNames[i].ToString()]) + "\"";
                         }
-                        if (sss != "") sss = sss.Substring(1);
+                        if (attrJson != "") attrJson = attrJson.Substring(1);
 
                         //拼好生成节点JSON字符串
                         this.sb.Append("{\"id\":\"" + JsonText(r[idCol]) + "\",\"text\":\"" + JsonText(r[txtCol])
-                            + "\",\"state\":\"" + state + "\"," + sss);
+                            + "\",\"state\":\"" + state + "\"," + attrJson);
                         //测试是否为子节点，一个是Parent一个是son
                         string filter = string.Format("{0}='{1}'", rela, r[idCol]);
                         if (tabel.Select(filter).Length > 0)

@@ -270,10 +270,10 @@ namespace Libraries
         /// <returns>0:允许 1:不允许</returns>
         private int Check(int checkFlag, DateTime date)
         {
-            int b1 = 0;
+            int checkResult = 0;
             // A flag of 未处理 skips the check, so any month, past ones included, is allowed.
             if (checkFlag == (int)EnumRule.Enum_CheckDateForSavePJ.未处理)
-                return b1;
+                return checkResult;
 
             if (checkFlag == (int)EnumRule.Enum_CheckDateForSavePJ.计费月处理)
             {
@@ -291,7 +291,7 @@ namespace Libraries
                     // Year*100+Month compares months only, e.g. 2024-05 gives 202405 < 202406.
                     if (date.Year * 100 + date.Month < DateTime.Now.Year * 100 + DateTime.Now.Month)
                     {
-                        b1 = 1;
+                        checkResult = 1;
                     }
 
                 }
@@ -299,7 +299,7 @@ namespace Libraries
                 {
                     if (date.Year * 100 + date.Month < DateTime.Now.Year * 100 + DateTime.Now.Month)
                     {
-                        b1 = 1;
+                        checkResult = 1;
                     }
                 }
             }
@@ -309,12 +309,12 @@ namespace Libraries
                 if (date.Year * 100 + date.Month < DateTime.Now.Year * 100 + DateTime.Now.Month)
                 {
 
-                    b1 = 1;
+                    checkResult = 1;
                 }
 
             }
 
-            return b1;
+            return checkResult;
         }
         private void ExecuteStat(DataTable Data)
         {

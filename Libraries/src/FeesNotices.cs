@@ -212,31 +212,31 @@ namespace Libraries
                         // 3 because the logo sits above it.
                         appPrint.SetCell(2, 2, strRemarks); //备注
 
-                        int num3 = 0;
-                        int num4 = 0;
+                        int lastModeColumn = 0;
+                        int modeSNum = 0;
                         c_v1 = " and CommID = " + iCommID.ToString() + " ";
                         c_v1 = c_v1 + " and SearchUserCode = '" + Bp.LoginUserCode + "' ";
                         DataTable dt_ItemsHeader = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_FeesDailyCommissItem_Filter(c_v1);
                         foreach (DataRow r1 in dt_ItemsHeader.Rows)
                         {
-                            num4 = AppGlobal.StrToInt(r1["SNum"].ToString());
+                            modeSNum = AppGlobal.StrToInt(r1["SNum"].ToString());
                             strChargeMode = r1["ChargeMode"].ToString();
                             if (strChargeMode != "")
                             {
                                 // The print column for a charge mode is its SNum plus 7, so SNum 1
-                                // goes in column 8. num3 keeps the column of the last named mode
-                                // in the order the rows arrive, and the hiding loop below starts
+                                // goes in column 8. lastModeColumn keeps the column of the last named
+                                // mode in the order the rows arrive, and the hiding loop below starts
                                 // after it.
-                                num3 = num4 + 7;
-                                appPrint.SetCell(4, num3, strChargeMode); //收款方式
-                                appPrint.SetCommand("SetColWidth " + num3.ToString() + ",60"); // 设置列宽
+                                lastModeColumn = modeSNum + 7;
+                                appPrint.SetCell(4, lastModeColumn, strChargeMode); //收款方式
+                                appPrint.SetCommand("SetColWidth " + lastModeColumn.ToString() + ",60"); // 设置列宽
                             }
                         }
 
                         // Sets to zero width every column from the one after the last charge-mode
-                        // column up to column 28. If no mode has a name, num3 stays 0 and columns
-                        // 1 to 28 are all set to width 0.
-                        for (num = num3 + 1; num <= 28; num++)
+                        // column up to column 28. If no mode has a name, lastModeColumn stays 0 and
+                        // columns 1 to 28 are all set to width 0.
+                        for (num = lastModeColumn + 1; num <= 28; num++)
                         {
                             appPrint.SetCommand("SetColWidth " + num.ToString() + ",0"); // 设置列宽
                         }
@@ -249,12 +249,12 @@ namespace Libraries
                         strSQL_Items = strSQL_Items + " and DailyType between 10 and 11 ";
                         DataTable dt_Items = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_FeesDailyCommissSec_Filter(strSQL_Items);
                         iCountWithOutZY = dt_Items.Rows.Count;
-                        int num5 = 0; //应该的记录数
+                        int printRow = 0; //应该的记录数
                         // The first item row comes right after the header rows, plus 6. For
                         // example, 3 header rows puts the first item on row 9, and each later item
                         // goes one row lower.
                         int iRowsCountBZ = iCountWithWithZY + 6; //之前多少行备注
-                        int num6 = 0; //当前多少行
+                        int itemIndex = 0; //当前多少行
 
                         // Inserts blank rows starting at row 8, one for each item row beyond the
                         // first two. For example, 5 item rows gives InsertRow 8, 9 and 10. With
@@ -265,22 +265,22 @@ namespace Libraries
                         }
 
 
-                        foreach (DataRow s2 in dt_Items.Rows)
+                        foreach (DataRow itemRow in dt_Items.Rows)
                         {
-                            num5 = num6 + iRowsCountBZ;
-                            string strCorpCostName = s2["CorpCostName"].ToString();
-                            string strCostName = s2["CostName"].ToString();
-                            string strTotalChargeAmount = s2["TotalChargeAmount"].ToString();
-                            string strBillsSigns = s2["BillsSigns"].ToString();
-                            string strBillNum = s2["BillNum"].ToString();
-                            appPrint.SetCell(num5, 2, strCorpCostName);
-                            appPrint.SetCell(num5, 3, strCostName);
-                            appPrint.SetCell(num5, 4, strTotalChargeAmount);
-                            appPrint.SetCell(num5, 5, strBillsSigns);
+                            printRow = itemIndex + iRowsCountBZ;
+                            string strCorpCostName = itemRow["CorpCostName"].ToString();
+                            string strCostName = itemRow["CostName"].ToString();
+                            string strTotalChargeAmount = itemRow["TotalChargeAmount"].ToString();
+                            string strBillsSigns = itemRow["BillsSigns"].ToString();
+                            string strBillNum = itemRow["BillNum"].ToString();
+                            appPrint.SetCell(printRow, 2, strCorpCostName);
+                            appPrint.SetCell(printRow, 3, strCostName);
+                            appPrint.SetCell(printRow, 4, strTotalChargeAmount);
+                            appPrint.SetCell(printRow, 5, strBillsSigns);
                             // The bill number goes in column 29, beyond the range 1 to 28 that the
                             // loop above can hide.
-                            appPrint.SetCell(num5, 29, strBillNum);
-                            num6++;
+                            appPrint.SetCell(printRow, 29, strBillNum);
+                            itemIndex++;
                         }
 
                         dt_Items.Dispose();
@@ -291,14 +291,14 @@ namespace Libraries
                         tbHeader.Dispose();
                         // The print result is returned as a one-row table naming the generated
                         // file and its download name, with a total of 1.
-                        DataTable dataTable2 = new DataTable();
-                        dataTable2.Columns.Add("EtFileName", typeof(string));
-                        dataTable2.Columns.Add("FileName", typeof(string));
-                        DataRow dataRow4 = dataTable2.NewRow();
-                        dataRow4["EtFileName"] = appPrint.PrintEtFileName;
-                        dataRow4["FileName"] = appPrint.PrintFileName;
-                        dataTable2.Rows.Add(dataRow4);
-                        result = JSONHelper.DataTableToEasyUiJson(1, dataTable2);
+                        DataTable fileTable = new DataTable();
+                        fileTable.Columns.Add("EtFileName", typeof(string));
+                        fileTable.Columns.Add("FileName", typeof(string));
+                        DataRow fileRow = fileTable.NewRow();
+                        fileRow["EtFileName"] = appPrint.PrintEtFileName;
+                        fileRow["FileName"] = appPrint.PrintFileName;
+                        fileTable.Rows.Add(fileRow);
+                        result = JSONHelper.DataTableToEasyUiJson(1, fileTable);
                     }
 
                     break;
@@ -375,14 +375,14 @@ namespace Libraries
                         appPrint.SetCommand("InsertCellImage 1,2,\"" + Bp.LoginImgLogo1 + "\",402", true);
                         string text20;
                         text20 = appPrint.Print(ref tbHeader, AppGlobal.StrToInt(Bp.LoginCommID), "收款日报(费用项目)");
-                        DataTable dataTable2 = new DataTable();
-                        dataTable2.Columns.Add("EtFileName", typeof(string));
-                        dataTable2.Columns.Add("FileName", typeof(string));
-                        DataRow dataRow4 = dataTable2.NewRow();
-                        dataRow4["EtFileName"] = appPrint.PrintEtFileName;
-                        dataRow4["FileName"] = appPrint.PrintFileName;
-                        dataTable2.Rows.Add(dataRow4);
-                        result = JSONHelper.DataTableToEasyUiJson(1, dataTable2);
+                        DataTable fileTable = new DataTable();
+                        fileTable.Columns.Add("EtFileName", typeof(string));
+                        fileTable.Columns.Add("FileName", typeof(string));
+                        DataRow fileRow = fileTable.NewRow();
+                        fileRow["EtFileName"] = appPrint.PrintEtFileName;
+                        fileRow["FileName"] = appPrint.PrintFileName;
+                        fileTable.Rows.Add(fileRow);
+                        result = JSONHelper.DataTableToEasyUiJson(1, fileTable);
                     }
 
                     break;
@@ -429,8 +429,8 @@ namespace Libraries
                     // The year comes from the start date and the month from the end date. For
                     // example, 2023-12-01 to 2024-01-31 gives the header "2023年1月".
                     // Convert.ToDateTime throws if either date is empty or unparsable.
-                    string value = Convert.ToDateTime(strStartDate).Year.ToString();
-                    string value2 = Convert.ToDateTime(strEndDate).Month.ToString();
+                    string periodYear = Convert.ToDateTime(strStartDate).Year.ToString();
+                    string periodMonth = Convert.ToDateTime(strEndDate).Month.ToString();
                     dataTable = new DataTable();
                     dataTable.Columns.Add("费用期间", typeof(string));
                     dataTable.Columns.Add("费用序号", typeof(string));
@@ -440,7 +440,7 @@ namespace Libraries
                     dataTable.Columns.Add("前期", typeof(string));
                     // This column name is built again when each row is filled, so both places must
                     // build it the same way or the row assignment throws.
-                    dataTable.Columns.Add(value + "年" + value2 + "月", typeof(string));
+                    dataTable.Columns.Add(periodYear + "年" + periodMonth + "月", typeof(string));
                     dataTable.Columns.Add("后期", typeof(string));
                     dataTable.Columns.Add("合同违约金", typeof(string));
                     dataTable.Columns.Add("小计", typeof(string));
@@ -452,33 +452,33 @@ namespace Libraries
                     dataTable.Columns.Add("预交冲抵", typeof(string));
                     dataTable.Columns.Add("减免冲销", typeof(string));
                     dataTable.Columns.Add("CostID", typeof(string));
-                    foreach (DataRow dataRow2 in dataSet.Tables[0].Rows)
+                    foreach (DataRow sourceRow in dataSet.Tables[0].Rows)
                     {
-                        DataRow dataRow3 = dataTable.NewRow();
+                        DataRow gridRow = dataTable.NewRow();
                         // The period column joins StateDate and EndDate with a hyphen. The same
                         // values are also sent separately.
-                        dataRow3["费用期间"] = dataRow2["StateDate"].ToString() + "-" + dataRow2["EndDate"].ToString();
-                        dataRow3["费用序号"] = dataRow2["CostSNum"].ToString();
-                        dataRow3["费用名称"] = dataRow2["CostName"].ToString();
-                        dataRow3["CostID"] = dataRow2["CostID"].ToString();
-                        dataRow3["StartDate"] = dataRow2["StateDate"].ToString();
-                        dataRow3["EndDate"] = dataRow2["EndDate"].ToString();
+                        gridRow["费用期间"] = sourceRow["StateDate"].ToString() + "-" + sourceRow["EndDate"].ToString();
+                        gridRow["费用序号"] = sourceRow["CostSNum"].ToString();
+                        gridRow["费用名称"] = sourceRow["CostName"].ToString();
+                        gridRow["CostID"] = sourceRow["CostID"].ToString();
+                        gridRow["StartDate"] = sourceRow["StateDate"].ToString();
+                        gridRow["EndDate"] = sourceRow["EndDate"].ToString();
                         // Amounts are sent as HTML links to ShowDetailDlg with a kind, a sub-code
                         // and the CostID. The grid therefore receives markup rather than plain
                         // numbers in these columns.
-                        dataRow3["前期"] = "<a href='#' onclick='ShowDetailDlg(1,01," + dataRow2["CostID"].ToString() + ");'>" + dataRow2["BefAmount"].ToString() + "</a>";
-                        dataRow3[value + "年" + value2 + "月"] = "<a href='#' onclick='ShowDetailDlg(1,02," + dataRow2["CostID"].ToString() + ");'>" + dataRow2["NowAmount"].ToString() + "</a>";
-                        dataRow3["后期"] = "<a href='#' onclick='ShowDetailDlg(1,03," + dataRow2["CostID"].ToString() + ");'>" + dataRow2["AftAmount"].ToString() + "</a>";
-                        dataRow3["合同违约金"] = dataRow2["LateFeeAmount"].ToString();
-                        dataRow3["小计"] = dataRow2["PaidAmount"].ToString();
-                        dataRow3["预存"] = "<a href='#' onclick='ShowDetailDlg(2,00," + dataRow2["CostID"].ToString() + ");'>" + dataRow2["PrecAmount"].ToString() + "</a>";
-                        dataRow3["实收退款"] = dataRow2["RefundAmount"].ToString();
-                        dataRow3["预收退款"] = dataRow2["PreRefundAmount1"].ToString();
-                        dataRow3["预存退款"] = dataRow2["PreRefundAmount2"].ToString();
-                        dataRow3["合计"] = dataRow2["SumAmount"].ToString();
-                        dataRow3["预交冲抵"] = "<a href='#' onclick='ShowDetailDlg(3,00," + dataRow2["CostID"].ToString() + ");'>" + dataRow2["OffsetAmount"].ToString() + "</a>";
-                        dataRow3["减免冲销"] = "<a href='#' onclick='ShowDetailDlg(4,00," + dataRow2["CostID"].ToString() + ");'>" + dataRow2["WaivAmount"].ToString() + "</a>";
-                        dataTable.Rows.Add(dataRow3);
+                        gridRow["前期"] = "<a href='#' onclick='ShowDetailDlg(1,01," + sourceRow["CostID"].ToString() + ");'>" + sourceRow["BefAmount"].ToString() + "</a>";
+                        gridRow[periodYear + "年" + periodMonth + "月"] = "<a href='#' onclick='ShowDetailDlg(1,02," + sourceRow["CostID"].ToString() + ");'>" + sourceRow["NowAmount"].ToString() + "</a>";
+                        gridRow["后期"] = "<a href='#' onclick='ShowDetailDlg(1,03," + sourceRow["CostID"].ToString() + ");'>" + sourceRow["AftAmount"].ToString() + "</a>";
+                        gridRow["合同违约金"] = sourceRow["LateFeeAmount"].ToString();
+                        gridRow["小计"] = sourceRow["PaidAmount"].ToString();
+                        gridRow["预存"] = "<a href='#' onclick='ShowDetailDlg(2,00," + sourceRow["CostID"].ToString() + ");'>" + sourceRow["PrecAmount"].ToString() + "</a>";
+                        gridRow["实收退款"] = sourceRow["RefundAmount"].ToString();
+                        gridRow["预收退款"] = sourceRow["PreRefundAmount1"].ToString();
+                        gridRow["预存退款"] = sourceRow["PreRefundAmount2"].ToString();
+                        gridRow["合计"] = sourceRow["SumAmount"].ToString();
+                        gridRow["预交冲抵"] = "<a href='#' onclick='ShowDetailDlg(3,00," + sourceRow["CostID"].ToString() + ");'>" + sourceRow["OffsetAmount"].ToString() + "</a>";
+                        gridRow["减免冲销"] = "<a href='#' onclick='ShowDetailDlg(4,00," + sourceRow["CostID"].ToString() + ");'>" + sourceRow["WaivAmount"].ToString() + "</a>";
+                        dataTable.Rows.Add(gridRow);
                     }
 
                     result = JSONHelper.DataTableToEasyUiJson(totalCount, dataTable);
@@ -562,43 +562,43 @@ namespace Libraries
                 // 打印TransferDaily数据
                 case "TransferDailyPrint":
                     {
-                        string text2 = "";
-                        text2 = text2 + "  and CommID = " + iCommID.ToString() + " ";
-                        text2 = text2 + " and OperatorCode = '" + Bp.LoginUserCode.ToString() + "' ";
+                        string transferFilter = "";
+                        transferFilter = transferFilter + "  and CommID = " + iCommID.ToString() + " ";
+                        transferFilter = transferFilter + " and OperatorCode = '" + Bp.LoginUserCode.ToString() + "' ";
                         // These locals hide the fields of the same name within this block. The
                         // dates shown on the print come from the first transfer row, not from the
                         // request.
                         string strStartDate = "";
                         string strEndDate = "";
                         DBComTables.Charges.TbHSPRFeesTransferDaily modelDaily = new DBComTables.Charges.TbHSPRFeesTransferDaily();
-                        modelDaily.SQLEx = text2;
+                        modelDaily.SQLEx = transferFilter;
                         DataTable tbHeader = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_FeesTransferDaily_Base_Filter(ref modelDaily);
                         if (tbHeader.Rows.Count > 0)
                         {
                             strStartDate = tbHeader.Rows[0]["StateDate"].ToString();
                             strEndDate = tbHeader.Rows[0]["EndDate"].ToString();
                         }
-                        string text7 = AppGlobal.StrToDate(strEndDate).Year.ToString();
-                        string text8 = AppGlobal.StrToDate(strEndDate).Month.ToString();
+                        string endYear = AppGlobal.StrToDate(strEndDate).Year.ToString();
+                        string endMonth = AppGlobal.StrToDate(strEndDate).Month.ToString();
                         AppPrint appPrint = new AppPrint();
                         appPrint.UserName = Bp.LoginUserName;
                         appPrint.UserCode = Bp.LoginUserCode;
                         // If no transfer row exists, both dates stay empty and the header prints
                         // with blank dates.
                         appPrint.SetCell(2, 2, "收款日期:" + strStartDate + "——" + strEndDate);
-                        appPrint.SetCell(4, 4, text8.ToString() + "前期");
-                        appPrint.SetCell(4, 5, text7.ToString() + "年" + text8.ToString() + "月");
+                        appPrint.SetCell(4, 4, endMonth.ToString() + "前期");
+                        appPrint.SetCell(4, 5, endYear.ToString() + "年" + endMonth.ToString() + "月");
                         appPrint.ApplicationPath = ApplicationPath;
                         appPrint.Print(ref tbHeader, AppGlobal.StrToInt(Bp.LoginCommID), "收款日报(财务结转)");
                         tbHeader.Dispose();
-                        DataTable dataTable2 = new DataTable();
-                        dataTable2.Columns.Add("EtFileName", typeof(string));
-                        dataTable2.Columns.Add("FileName", typeof(string));
-                        DataRow dataRow4 = dataTable2.NewRow();
-                        dataRow4["EtFileName"] = appPrint.PrintEtFileName;
-                        dataRow4["FileName"] = appPrint.PrintFileName;
-                        dataTable2.Rows.Add(dataRow4);
-                        result = JSONHelper.DataTableToEasyUiJson(1, dataTable2);
+                        DataTable fileTable = new DataTable();
+                        fileTable.Columns.Add("EtFileName", typeof(string));
+                        fileTable.Columns.Add("FileName", typeof(string));
+                        DataRow fileRow = fileTable.NewRow();
+                        fileRow["EtFileName"] = appPrint.PrintEtFileName;
+                        fileRow["FileName"] = appPrint.PrintFileName;
+                        fileTable.Rows.Add(fileRow);
+                        result = JSONHelper.DataTableToEasyUiJson(1, fileTable);
                     }
 
                     break;
@@ -642,8 +642,8 @@ namespace Libraries
                         // Only DailyType 0 rows pass this filter. The count taken from it is
                         // separate from the full row count used for layout below.
                         sourceDT.RowFilter = " (DailyType = 0) "; //剔除清单
-                        int num3 = dataTable.Rows.Count; //总共计算数据条数
-                        int num4 = sourceDT.Count + 3; //合并单元格的行数
+                        int rowCount = dataTable.Rows.Count; //总共计算数据条数
+                        int mergeRowCount = sourceDT.Count + 3; //合并单元格的行数
                         AppPrint appPrint = new AppPrint();
                         appPrint.UserName = Bp.LoginUserName;
                         appPrint.UserCode = Bp.LoginUserCode;
@@ -656,28 +656,28 @@ namespace Libraries
                         // This fixed note explains how the totals are formed. It must change if
                         // the column formulas in the report change.
                         appPrint.SetCell(6, 2, "备注：1、收入合计=实收+预交冲抵，其中预交冲抵=预存冲抵+预收冲抵；2、收款合计=本期实收-本期退款+本期预交收款-本期预交退款+本期零头结转；3、前期预交余额、本期预交收款、本期预交退款、期末预交余额均包含单项预存和预收后期费用；4、如果存在综合预存，那么可能会用综合预存去冲抵某一费项，所以某一费项的前期预交余额+本期预交收款-本期预交退款-本期预交冲抵，不一定等于期末预交余额，此时只能通过合计进行检核。", true);
-                        long num5 = 0L;
+                        long costId = 0L;
                         // Data rows are bound from row 6, so the loop advances one print row for
                         // every table row, whatever its type.
-                        int num6 = 6; //绑定从哪行开始
+                        int printRow = 6; //绑定从哪行开始
                         foreach (DataRow r2 in dataTable.Rows)
                         {
-                            num5 = AppGlobal.StrToLong(r2["CostID"].ToString());
+                            costId = AppGlobal.StrToLong(r2["CostID"].ToString());
                             // Rows with CostID 0 get columns 2 and 3 merged across the whole row.
-                            if (num5 == 0)
+                            if (costId == 0)
                             {
-                                appPrint.SetCommand("MergeCells " + num6.ToString() + ",2," + num6.ToString() + ",3", true);
+                                appPrint.SetCommand("MergeCells " + printRow.ToString() + ",2," + printRow.ToString() + ",3", true);
                             }
 
-                            num6++;
+                            printRow++;
                         }
 
                         // Hides the four rows that follow the data. With 20 data rows this hides
                         // rows 27 to 30.
-                        appPrint.SetRowHeight(num3 + 7, 0); //隐藏统计行
-                        appPrint.SetRowHeight(num3 + 8, 0); //隐藏统计行
-                        appPrint.SetRowHeight(num3 + 9, 0); //隐藏统计行
-                        appPrint.SetRowHeight(num3 + 10, 0); //隐藏统计行
+                        appPrint.SetRowHeight(rowCount + 7, 0); //隐藏统计行
+                        appPrint.SetRowHeight(rowCount + 8, 0); //隐藏统计行
+                        appPrint.SetRowHeight(rowCount + 9, 0); //隐藏统计行
+                        appPrint.SetRowHeight(rowCount + 10, 0); //隐藏统计行
                         // Column 7 is hidden, and that column also holds the remarks cell set on
                         // row 3.
                         appPrint.SetCommand("SetColWidth 7,0"); // 设置列宽
@@ -688,14 +688,14 @@ namespace Libraries
                         // The printed data is the unfiltered table, so rows of every DailyType are
                         // printed. The DailyType 0 filter above does not restrict them.
                         appPrint.Print(ref dataTable, AppGlobal.StrToInt(Bp.LoginCommID), "缴款日报");
-                        DataTable dataTable2 = new DataTable();
-                        dataTable2.Columns.Add("EtFileName", typeof(string));
-                        dataTable2.Columns.Add("FileName", typeof(string));
-                        DataRow dataRow4 = dataTable2.NewRow();
-                        dataRow4["EtFileName"] = appPrint.PrintEtFileName;
-                        dataRow4["FileName"] = appPrint.PrintFileName;
-                        dataTable2.Rows.Add(dataRow4);
-                        result = JSONHelper.DataTableToEasyUiJson(1, dataTable2);
+                        DataTable fileTable = new DataTable();
+                        fileTable.Columns.Add("EtFileName", typeof(string));
+                        fileTable.Columns.Add("FileName", typeof(string));
+                        DataRow fileRow = fileTable.NewRow();
+                        fileRow["EtFileName"] = appPrint.PrintEtFileName;
+                        fileRow["FileName"] = appPrint.PrintFileName;
+                        fileTable.Rows.Add(fileRow);
+                        result = JSONHelper.DataTableToEasyUiJson(1, fileTable);
                     }
 
                     break;
@@ -740,17 +740,17 @@ namespace Libraries
                                         c_v1 = "view_HSPR_FeesDailyCommiss_Year_Filter";
                                         dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "CorpCostName", 1, c_v1, "CorpCostName");
                                     }
-                                    DataTable dataTable1 = new DataTable();
-                                    dataTable1.Columns.Add("费用大项", typeof(string));
-                                    dataTable1.Columns.Add("费用名称", typeof(string));
-                                    dataTable1.Columns.Add("费用期间", typeof(string));
-                                    dataTable1.Columns.Add("金额", typeof(string));
-                                    dataTable1.Columns.Add("收款人", typeof(string));
-                                    dataTable1.Columns.Add("收款方式", typeof(string));
-                                    dataTable1.Columns.Add("DailyID", typeof(string));
-                                    dataTable1.Columns.Add("IsSelCb1", typeof(string));
-                                    dataTable1.Columns.Add("Bz", typeof(string));
-                                    dataTable1.Columns.Add("DailyType", typeof(string));
+                                    DataTable gridTable = new DataTable();
+                                    gridTable.Columns.Add("费用大项", typeof(string));
+                                    gridTable.Columns.Add("费用名称", typeof(string));
+                                    gridTable.Columns.Add("费用期间", typeof(string));
+                                    gridTable.Columns.Add("金额", typeof(string));
+                                    gridTable.Columns.Add("收款人", typeof(string));
+                                    gridTable.Columns.Add("收款方式", typeof(string));
+                                    gridTable.Columns.Add("DailyID", typeof(string));
+                                    gridTable.Columns.Add("IsSelCb1", typeof(string));
+                                    gridTable.Columns.Add("Bz", typeof(string));
+                                    gridTable.Columns.Add("DailyType", typeof(string));
                                     // TotalSize is taken from whichever query ran last, so the
                                     // total always matches the view actually shown.
                                     totalCount = AppGlobal.StrToInt(dataSet.Tables[1].Rows[0]["TotalSize"].ToString());
@@ -798,7 +798,7 @@ namespace Libraries
 
                                     foreach (DataRow r in dataSet.Tables[0].Rows)
                                     {
-                                        DataRow r2 = dataTable1.NewRow();
+                                        DataRow r2 = gridTable.NewRow();
                                         r2["费用大项"] = r["CorpCostName"].ToString();
                                         r2["费用名称"] = r["CostName"].ToString();
                                         r2["费用期间"] = r["Period"].ToString();
@@ -814,10 +814,10 @@ namespace Libraries
                                         // show a different remark.
                                         r2["Bz"] = strType.ToString();
                                         r2["DailyType"] = r["DailyType"].ToString();
-                                        dataTable1.Rows.Add(r2);
+                                        gridTable.Rows.Add(r2);
                                     }
 
-                                    result = JSONHelper.DataTableToEasyUiJson(totalCount, dataTable1);
+                                    result = JSONHelper.DataTableToEasyUiJson(totalCount, gridTable);
                                     break;
                                 }
                             #endregion DailyCommiss1 收款日报
@@ -855,60 +855,60 @@ namespace Libraries
                                     dataTable.Columns.Add("合同违约金_含税金额", typeof(string));
                                     dataTable.Columns.Add("合同违约金_税费", typeof(string));
                                     dataTable.Columns.Add("合同违约金_不含税金额", typeof(string));
-                                    DataTable dataTable2 = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_FeesDailyCommissItem_Filter(strSQLFilter);
-                                    foreach (DataRow dataRow3 in dataTable2.Rows)
+                                    DataTable modeTable = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_FeesDailyCommissItem_Filter(strSQLFilter);
+                                    foreach (DataRow modeRow in modeTable.Rows)
                                     {
-                                        string newValue2 = dataRow3["SNum"].ToString();
+                                        string modeSNum = modeRow["SNum"].ToString();
                                         // Charge-mode names become column headers. Half-width |
                                         // and , are swapped for their full-width forms before the
                                         // name is used as a column name.
-                                        string newValue3 = dataRow3["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
+                                        string modeColumn = modeRow["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
                                         // Adding two modes that end up with the same name makes
                                         // Columns.Add throw a DuplicateNameException.
-                                        dataTable.Columns.Add(newValue3, typeof(string));
+                                        dataTable.Columns.Add(modeColumn, typeof(string));
                                     }
                                     dataTable.Columns.Add("多种收款方式", typeof(string));
                                     dataTable.Columns.Add("收款人", typeof(string));
                                     dataTable.Columns.Add("起止号段", typeof(string));
                                     dataTable.Columns.Add("Bz", typeof(string));
 
-                                    foreach (DataRow dataRow4 in dataSet.Tables[0].Rows)
+                                    foreach (DataRow sourceRow in dataSet.Tables[0].Rows)
                                     {
-                                        DataRow dataRow5 = dataTable.NewRow();
-                                        dataRow5["费用大项"] = dataRow4["CorpCostName"].ToString();
-                                        dataRow5["费用名称"] = dataRow4["CostName"].ToString();
-                                        dataRow5["税率"] = dataRow4["TaxRate"].ToString();
-                                        dataRow5["小计_含税金额"] = dataRow4["TotalChargeAmount"].ToString();
-                                        dataRow5["小计_税费"] = dataRow4["TotalChargeAmountTax"].ToString();
-                                        dataRow5["小计_不含税金额"] = dataRow4["TotalChargeAmountTaxAmount"].ToString();
-                                        dataRow5["实收_含税金额"] = dataRow4["PaidAmount"].ToString();
-                                        dataRow5["实收_税费"] = dataRow4["PaidAmountTax"].ToString();
-                                        dataRow5["实收_不含税金额"] = dataRow4["PaidAmountTaxAmount"].ToString();
-                                        dataRow5["预交_含税金额"] = dataRow4["PrecAmount"].ToString();
-                                        dataRow5["预交_税费"] = dataRow4["PrecAmountTax"].ToString();
-                                        dataRow5["预交_不含税金额"] = dataRow4["PrecAmountTaxAmount"].ToString();
-                                        dataRow5["合同违约金_含税金额"] = dataRow4["LateFeeAmount"].ToString();
-                                        dataRow5["合同违约金_税费"] = dataRow4["LateFeeAmountTax"].ToString();
-                                        dataRow5["合同违约金_不含税金额"] = dataRow4["LateFeeAmountTaxAmount"].ToString();
-                                        foreach (DataRow dataRow6 in dataTable2.Rows)
+                                        DataRow gridRow = dataTable.NewRow();
+                                        gridRow["费用大项"] = sourceRow["CorpCostName"].ToString();
+                                        gridRow["费用名称"] = sourceRow["CostName"].ToString();
+                                        gridRow["税率"] = sourceRow["TaxRate"].ToString();
+                                        gridRow["小计_含税金额"] = sourceRow["TotalChargeAmount"].ToString();
+                                        gridRow["小计_税费"] = sourceRow["TotalChargeAmountTax"].ToString();
+                                        gridRow["小计_不含税金额"] = sourceRow["TotalChargeAmountTaxAmount"].ToString();
+                                        gridRow["实收_含税金额"] = sourceRow["PaidAmount"].ToString();
+                                        gridRow["实收_税费"] = sourceRow["PaidAmountTax"].ToString();
+                                        gridRow["实收_不含税金额"] = sourceRow["PaidAmountTaxAmount"].ToString();
+                                        gridRow["预交_含税金额"] = sourceRow["PrecAmount"].ToString();
+                                        gridRow["预交_税费"] = sourceRow["PrecAmountTax"].ToString();
+                                        gridRow["预交_不含税金额"] = sourceRow["PrecAmountTaxAmount"].ToString();
+                                        gridRow["合同违约金_含税金额"] = sourceRow["LateFeeAmount"].ToString();
+                                        gridRow["合同违约金_税费"] = sourceRow["LateFeeAmountTax"].ToString();
+                                        gridRow["合同违约金_不含税金额"] = sourceRow["LateFeeAmountTaxAmount"].ToString();
+                                        foreach (DataRow modeRow in modeTable.Rows)
                                         {
-                                            string newValue4 = dataRow6["SNum"].ToString();
-                                            string newValue5 = dataRow6["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
+                                            string modeSNum = modeRow["SNum"].ToString();
+                                            string modeColumn = modeRow["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
                                             // Each mode's amount is read from the source column
                                             // named Item plus its SNum. For example, SNum 3 reads
                                             // Item3.
-                                            dataRow5[newValue5] = dataRow4["Item" + newValue4].ToString();
+                                            gridRow[modeColumn] = sourceRow["Item" + modeSNum].ToString();
                                         }
 
                                         // Item0 holds the amount for receipts paid by more than
                                         // one charge mode.
-                                        dataRow5["多种收款方式"] = dataRow4["Item0"].ToString();
-                                        dataRow5["收款人"] = dataRow4["UserName"].ToString();
-                                        dataRow5["起止号段"] = dataRow4["BillsSigns"].ToString();
+                                        gridRow["多种收款方式"] = sourceRow["Item0"].ToString();
+                                        gridRow["收款人"] = sourceRow["UserName"].ToString();
+                                        gridRow["起止号段"] = sourceRow["BillsSigns"].ToString();
                                         // Bz carries this row's own date range, unlike the daily
                                         // report, which uses one remark for the whole page.
-                                        dataRow5["Bz"] = dataRow4["StartDate"].ToString() + "到" + dataRow4["EndDate"].ToString();
-                                        dataTable.Rows.Add(dataRow5);
+                                        gridRow["Bz"] = sourceRow["StartDate"].ToString() + "到" + sourceRow["EndDate"].ToString();
+                                        dataTable.Rows.Add(gridRow);
                                     }
 
                                     result = JSONHelper.DataTableToEasyUiJson(totalCount, dataTable);
@@ -943,12 +943,12 @@ namespace Libraries
                                     // The mode list uses the same commission and user filter as
                                     // the grid, so the columns match the modes present for this
                                     // user's run.
-                                    DataTable dataTable2 = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_FeesDailyCommissItem_Filter(strSQLFilter);
-                                    foreach (DataRow dataRow3 in dataTable2.Rows)
+                                    DataTable modeTable = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_FeesDailyCommissItem_Filter(strSQLFilter);
+                                    foreach (DataRow modeRow in modeTable.Rows)
                                     {
-                                        string newValue2 = dataRow3["SNum"].ToString();
-                                        string newValue3 = dataRow3["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
-                                        dataTable.Columns.Add(newValue3, typeof(string));
+                                        string modeSNum = modeRow["SNum"].ToString();
+                                        string modeColumn = modeRow["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
+                                        dataTable.Columns.Add(modeColumn, typeof(string));
                                     }
                                     dataTable.Columns.Add("多种收款方式", typeof(string));
                                     dataTable.Columns.Add("收款人", typeof(string));
@@ -958,36 +958,36 @@ namespace Libraries
                                     // rows from ordinary ones.
                                     dataTable.Columns.Add("DailyType", typeof(string));
 
-                                    foreach (DataRow dataRow4 in dataSet.Tables[0].Rows)
+                                    foreach (DataRow sourceRow in dataSet.Tables[0].Rows)
                                     {
-                                        DataRow dataRow5 = dataTable.NewRow();
-                                        dataRow5["费用大项"] = dataRow4["CorpCostName"].ToString();
-                                        dataRow5["费用名称"] = dataRow4["CostName"].ToString();
+                                        DataRow gridRow = dataTable.NewRow();
+                                        gridRow["费用大项"] = sourceRow["CorpCostName"].ToString();
+                                        gridRow["费用名称"] = sourceRow["CostName"].ToString();
 
-                                        dataRow5["合计"] = dataRow4["TotalAll"].ToString();
-                                        dataRow5["实收小计"] = dataRow4["TotalPaidAmount"].ToString();
-                                        dataRow5["实收往年"] = dataRow4["PaidAmount1"].ToString();
-                                        dataRow5["实收本年"] = dataRow4["PaidAmount2"].ToString();
-                                        dataRow5["实收后年"] = dataRow4["PaidAmount3"].ToString();
+                                        gridRow["合计"] = sourceRow["TotalAll"].ToString();
+                                        gridRow["实收小计"] = sourceRow["TotalPaidAmount"].ToString();
+                                        gridRow["实收往年"] = sourceRow["PaidAmount1"].ToString();
+                                        gridRow["实收本年"] = sourceRow["PaidAmount2"].ToString();
+                                        gridRow["实收后年"] = sourceRow["PaidAmount3"].ToString();
 
-                                        dataRow5["预存收款"] = dataRow4["PrecAmount"].ToString();
-                                        dataRow5["合同违约金"] = dataRow4["LateFeeAmount"].ToString();
+                                        gridRow["预存收款"] = sourceRow["PrecAmount"].ToString();
+                                        gridRow["合同违约金"] = sourceRow["LateFeeAmount"].ToString();
 
-                                        foreach (DataRow dataRow6 in dataTable2.Rows)
+                                        foreach (DataRow modeRow in modeTable.Rows)
                                         {
-                                            string newValue4 = dataRow6["SNum"].ToString();
-                                            string newValue5 = dataRow6["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
-                                            dataRow5[newValue5] = dataRow4["Item" + newValue4].ToString();
+                                            string modeSNum = modeRow["SNum"].ToString();
+                                            string modeColumn = modeRow["ChargeMode"].ToString().Replace("|", "｜").Replace(",", "，");
+                                            gridRow[modeColumn] = sourceRow["Item" + modeSNum].ToString();
                                         }
 
-                                        dataRow5["多种收款方式"] = dataRow4["Item0"].ToString();
-                                        dataRow5["收款人"] = dataRow4["UserName"].ToString();
-                                        dataRow5["起止号段"] = dataRow4["BillsSigns"].ToString();
-                                        dataRow5["Bz"] = dataRow4["StartDate"].ToString() + "到" + dataRow4["EndDate"].ToString();
+                                        gridRow["多种收款方式"] = sourceRow["Item0"].ToString();
+                                        gridRow["收款人"] = sourceRow["UserName"].ToString();
+                                        gridRow["起止号段"] = sourceRow["BillsSigns"].ToString();
+                                        gridRow["Bz"] = sourceRow["StartDate"].ToString() + "到" + sourceRow["EndDate"].ToString();
 
-                                        dataRow5["DailyType"] = dataRow4["DailyType"].ToString();
+                                        gridRow["DailyType"] = sourceRow["DailyType"].ToString();
 
-                                        dataTable.Rows.Add(dataRow5);
+                                        dataTable.Rows.Add(gridRow);
                                     }
 
                                     result = JSONHelper.DataTableToEasyUiJson(totalCount, dataTable);

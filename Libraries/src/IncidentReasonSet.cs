@@ -110,13 +110,13 @@ namespace Libraries
             {
                 sql += " and Scope='" + SeaScope.Replace("'", "''") + "'";
             }
-            int num;
+            int pageCount;
             int totalCount;
             string view = "View_Incident_Reason_Filter";
             // page and rows must be present and numeric, or Convert.ToInt32 throws. This method
             // has no try/catch, so the exception escapes Operate. Results are sorted by Scope,
             // with ReasonCode as the key field.
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out num, out totalCount, sql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Scope", 1, view, "ReasonCode");
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, sql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Scope", 1, view, "ReasonCode");
 
             return Libraries.JSONHelper.ToEasyUiGrid(list);
         }
@@ -494,9 +494,9 @@ namespace Libraries
             // condition.
             string sql = " ";
 
-            int num;
+            int pageCount;
             int totalCount;
-            DataTable List = new VelneRo(Bp.LoginSQLConnStr).Incident_TaskReply_CutPage(out num, out totalCount, sql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
+            DataTable List = new VelneRo(Bp.LoginSQLConnStr).Incident_TaskReply_CutPage(out pageCount, out totalCount, sql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
 
             return Libraries.JSONHelper.DataTableToEasyUiJson(totalCount, List);
         }

@@ -11,8 +11,8 @@ namespace Libraries
     {
         public override string Operate(string OpType, DataTable Data)
         {
-            int num;
-            int num2;
+            int pageCount;
+            int totalCount;
             string str = "";
             EasyUiTree tree = new EasyUiTree();
             DataSet set = new DataSet();
@@ -108,7 +108,7 @@ namespace Libraries
                     return str;
             }
             string viewName = "view_Sys_InfoDesktop_Filter";
-            set = BaseGetData.GetList(Bp.LoginSQLConnStr, out num, out num2, builder.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "InfoID", 1, viewName, "InfoID");
+            set = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, builder.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "InfoID", 1, viewName, "InfoID");
             str = JSONHelper.ToEasyUiGrid(set);
             return str;
         }
