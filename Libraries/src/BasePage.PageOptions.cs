@@ -3,7 +3,7 @@ using System.Web;
 namespace Libraries
 {
     /// <summary>
-    /// BasePage 中 M_Main 页面(TorroTix/IncidentAcceptRealEstateManage)用到的成员
+    /// BasePage 的页面选项：是否要求在顶层窗口中打开，选客户时传来的客户名称
     /// </summary>
     public partial class BasePage
     {
