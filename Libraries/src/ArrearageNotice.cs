@@ -191,7 +191,7 @@ namespace Libraries
             initFormControls.LoginReportWebServiceUrl = Bp.LoginReportWebServiceUrl;
             initFormControls.dowork();
 
-            if (initFormControls.State == 2)
+            if (initFormControls.State == BgWorkState.完成)
             {
                 return "true|生成成功";
             }
@@ -353,7 +353,7 @@ namespace Libraries
             initFormControls.LoginReportWebServiceUrl = Bp.LoginReportWebServiceUrl;
             initFormControls.dowork();
 
-            if (initFormControls.State == 2)
+            if (initFormControls.State == BgWorkState.完成)
             {
                 return "true|生成成功";
             }
@@ -512,7 +512,7 @@ namespace Libraries
             initFormControls.LoginReportWebServiceUrl = Bp.LoginReportWebServiceUrl;
             initFormControls.dowork();
 
-            if (initFormControls.State == 2)
+            if (initFormControls.State == BgWorkState.完成)
             {
                 return "true|生成成功";
             }

@@ -1902,7 +1902,7 @@ namespace Libraries
                         work.iMinIID = iMinIID;
                         work.iMaxIID = iMaxIID;
                         work.dowork();
-                        if (work.State == 2)
+                        if (work.State == BgWorkState.完成)
                         {
                             return "true|审核成功";
                         }

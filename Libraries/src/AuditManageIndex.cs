@@ -1958,7 +1958,7 @@ namespace Libraries
                     work.iMaxIID = iMaxIID;
                     work.dowork();
 
-                    if (work.State == 2)
+                    if (work.State == BgWorkState.完成)
                     {
                         return "true|审核成功";
                     }

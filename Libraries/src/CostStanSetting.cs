@@ -920,7 +920,7 @@ namespace Libraries
             myWorkSetting.strMeterSign = strMeterSign.ToString();
             myWorkSetting.iPayType = AppGlobal.StrToInt(strPayType.ToString());
             myWorkSetting.dowork();
-            if (myWorkSetting.State == 2)
+            if (myWorkSetting.State == BgWorkState.完成)
             {
                 return "true|批量设置成功";
             }
@@ -993,7 +993,7 @@ namespace Libraries
                 }
                 BusinessRule.VelneRo tmpRule = new BusinessRule.VelneRo(SQLConnStr);
                 tmpRule.HSPR_CustomerMeter_StanUpdate(iCommID, 0);
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception e)
             {
@@ -1001,7 +1001,7 @@ namespace Libraries
                 ErrMsg = e.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

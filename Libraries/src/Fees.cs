@@ -431,14 +431,14 @@ namespace Libraries
             this.feesWork.bIsAuditing = bIsAuditing;
             this.feesWork.ResultsOmit = new StringBuilder("");
             this.feesWork.dowork();
-            if (this.feesWork.State == 2)
+            if (this.feesWork.State == BgWorkState.完成)
             {
                 if (this.feesWork.ResultsOmit.ToString() != "")
                 {
                     NewStr2 = "true|" + this.feesWork.ResultsOmit.ToString();
                 }
             }
-            else if (this.feesWork.State == 3)
+            else if (this.feesWork.State == BgWorkState.发生错误)
             {
                     NewStr2 = "false|" + this.feesWork.ErrMsg.ToString();
             }
@@ -1604,7 +1604,7 @@ namespace Libraries
             c.iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
             c.iIsSplit = IsSplit;
             c.dowork();
-            if (c.State == 2)
+            if (c.State == BgWorkState.完成)
             {
                 return "true|费用新增成功";
             }

@@ -1956,7 +1956,7 @@ namespace Libraries
                 workfeesdatesrate.strCommNames = strCommNames;
                 workfeesdatesrate.dowork();
                 // Only State 2 exposes this user's rows. Any other state yields an empty page.
-                if (workfeesdatesrate.State == 2)
+                if (workfeesdatesrate.State == BgWorkState.完成)
                 {
                     partWhere += " and UserCode = '" + Bp.LoginUserCode + "' ";
                 }

@@ -182,7 +182,7 @@ namespace Libraries
             job.PayMemo = PayMemo.ToString();
             job.bIsAuditing = IsAuditing;
             job.dowork();
-            if (job.State == 2)
+            if (job.State == BgWorkState.完成)
             {
                 string sFilter = " and PayID = " + job.PayID.ToString() + " ";
                 DataTable dt1 = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_FeesPayment_Filter(sFilter);

@@ -406,7 +406,7 @@ namespace Libraries
 
                 // State 2 means the job ran without throwing. Whether a refund was actually made
                 // is shown by IsPrint and HitResult.
-                State = 2;
+                State = BgWorkState.完成;
             }
 
             catch (Exception ex)
@@ -417,7 +417,7 @@ namespace Libraries
                 ErrMsg = ex.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 000000000;
-                State = 3;
+                State = BgWorkState.发生错误;
 
             }
             finally

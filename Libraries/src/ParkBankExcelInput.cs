@@ -76,7 +76,7 @@ namespace Libraries
 
 
             // Any State other than 2 is reported as failure.
-            if (oWork.State == 2)
+            if (oWork.State == BgWorkState.完成)
                 return "true|操作成功";
             else
                 return "false|操作失败";

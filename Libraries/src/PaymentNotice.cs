@@ -251,7 +251,7 @@ namespace Libraries
             W.dowork();
             #endregion
 
-            if (W.State == 2)
+            if (W.State == BgWorkState.完成)
             {
                 return "true|生成成功";
             }
@@ -492,7 +492,7 @@ namespace Libraries
             W.dowork();
             #endregion
 
-            if (W.State == 2)
+            if (W.State == BgWorkState.完成)
             {
                 return "true|生成成功";
             }
@@ -706,7 +706,7 @@ namespace Libraries
             W.dowork();
             #endregion
 
-            if (W.State == 2)
+            if (W.State == BgWorkState.完成)
             {
                 return "true|生成成功";
             }

@@ -325,7 +325,7 @@ namespace Libraries
             work.iBillTypeID = iBillTypeID;
 
             work.dowork();
-            if (work.State == 2)
+            if (work.State == BgWorkState.完成)
             {
 
                 return "true|" + work.HitResult + "|" + work.iReceID.ToString() + "|" + work.iCommID.ToString();
@@ -589,7 +589,7 @@ namespace Libraries
                 workOffset.bIsAuditing = bIsAuditing;
                 workOffset.iOffsetID = iOffsetID;
                 workOffset.dowork();
-                if (workOffset.State == 2)
+                if (workOffset.State == BgWorkState.完成)
                 {
                     bIsOffset = AppGlobal.GetIsAuditing(AppGlobal.StrToInt(Bp.LoginCommID), TypeRule.TWAuditType.AllPreOffset, Bp.LoginSQLConnStr);
                     if (bIsOffset)
@@ -1482,7 +1482,7 @@ namespace Libraries
             work.UserCode = Bp.LoginUserCode;
             work.CutEndDate = CutEndDate;
             work.dowork();
-            if (work.State == 2)
+            if (work.State == BgWorkState.完成)
             {
                 return "true";
             }

@@ -524,7 +524,7 @@ namespace Libraries
 
 
             work.dowork();
-            if (work.State == 2 && work.IsPrint)
+            if (work.State == BgWorkState.完成 && work.IsPrint)
             {
                 string strUrl = "";
                 if (work.iBusinessType == 1)

@@ -280,7 +280,7 @@ namespace Libraries
                     }
                     Percent = Convert.ToInt32(((decimal)(percent)) / dCounts * 100);
                 }
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception e)
             {
@@ -288,7 +288,7 @@ namespace Libraries
                 ErrMsg = e.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {
@@ -342,7 +342,7 @@ namespace Libraries
                         Percent = Convert.ToInt32(((decimal)(percent)) / dCounts * 100);
                     }
                 }
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
@@ -350,7 +350,7 @@ namespace Libraries
                 ErrMsg = ex.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

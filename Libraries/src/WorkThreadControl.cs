@@ -68,7 +68,7 @@ namespace Libraries
                     Percent = System.Convert.ToInt32((itemp / pers) * 100);
                 }
 
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception e)
             {
@@ -76,7 +76,7 @@ namespace Libraries
                 ErrorTime = System.DateTime.Now;
 
                 Percent = 0;//出错了进度为0
-                State = 3;//发生错误
+                State = BgWorkState.发生错误;//发生错误
             }
             finally
             {
@@ -148,7 +148,7 @@ namespace Libraries
 
                 }
 
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception e)
             {
@@ -157,7 +157,7 @@ namespace Libraries
                 ErrorTime = System.DateTime.Now;
 
                 Percent = 0;//出错了进度为0
-                State = 3;//发生错误
+                State = BgWorkState.发生错误;//发生错误
             }
             finally
             {
@@ -229,7 +229,7 @@ namespace Libraries
                 Percent = System.Convert.ToInt32((TempCount / preCount) * 100);
 
                 IsOK = true;
-                State = 2;//处理完成
+                State = BgWorkState.完成;//处理完成
             }
             catch (Exception e)
             {
@@ -237,7 +237,7 @@ namespace Libraries
                 ErrorTime = System.DateTime.Now;
 
                 Percent = 0;//出错了进度为0
-                State = 3;//发生错误
+                State = BgWorkState.发生错误;//发生错误
             }
             finally
             {

@@ -54,7 +54,7 @@ namespace Libraries
                 #endregion
 
 
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
@@ -63,7 +63,7 @@ namespace Libraries
                 ErrorTime = DateTime.Now;
                 Percent = 0;
 
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

@@ -329,7 +329,7 @@ namespace Libraries
                     }
 
                 }
-                this.State = 2;
+                this.State = BgWorkState.完成;
             }
             catch (Exception Ex)
             {
@@ -337,7 +337,7 @@ namespace Libraries
                 this.ErrMsg = Ex.Message;
                 this.ErrorTime = System.DateTime.Now;
                 this.Percent = 0;
-                this.State = 3;
+                this.State = BgWorkState.发生错误;
             }
             finally
             {

@@ -331,7 +331,7 @@ namespace Libraries
                 // Runs only when the loop ends without an exception, including after the early
                 // break.
                 new VelneRo(this.SQLConnStr).HSPR_FeesConSignSearch_Delete(this.iCommID, this.strUserCode);
-                this.State = 2;
+                this.State = BgWorkState.完成;
                 
             }
             catch (Exception ex)
@@ -340,7 +340,7 @@ namespace Libraries
                 ErrMsg = ex.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

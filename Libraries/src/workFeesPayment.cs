@@ -2080,7 +2080,7 @@ namespace Libraries
 
                 // State 2 marks success and 3 marks failure. This method never sets any other
                 // value.
-                this.State = 2;
+                this.State = BgWorkState.完成;
 
             }
 
@@ -2092,7 +2092,7 @@ namespace Libraries
                 this.ErrMsg = ex.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

@@ -295,7 +295,7 @@ namespace Libraries
                     Percent = Convert.ToInt32(((decimal)i / iNoTotal) * (decimal)100);
                     // State 2 marks success and 3 marks failure. It is set only after every step
                     // above has finished.
-                    State = 2;
+                    State = BgWorkState.完成;
                     #endregion
                 }
             }
@@ -305,7 +305,7 @@ namespace Libraries
                 ErrMsg = ex.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

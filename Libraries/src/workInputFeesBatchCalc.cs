@@ -441,7 +441,7 @@ namespace Libraries
                 }
                 SD.Dispose();
 
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception eApp)
             {
@@ -450,7 +450,7 @@ namespace Libraries
                 ErrMsg = eApp.Message;
                 ErrorTime = System.DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

@@ -125,7 +125,7 @@ namespace Libraries
 
                 twBll.HSPR_FeesBatchInput_Delete(SearchUserCode, iCommID);
 
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception eApp)
             {
@@ -135,7 +135,7 @@ namespace Libraries
                 ErrMsg = eApp.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

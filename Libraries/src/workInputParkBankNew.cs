@@ -142,7 +142,7 @@ namespace Libraries
                     }
                 }
 
-                this.State = 2;
+                this.State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
@@ -150,7 +150,7 @@ namespace Libraries
                 this.ErrMsg = ex.Message;
                 this.ErrorTime = System.DateTime.Now;
                 this.Percent = 0;
-                this.State = 3;
+                this.State = BgWorkState.发生错误;
             }
             finally
             {

@@ -143,7 +143,7 @@ namespace Libraries
                     }
                 }
 
-                this.State = 2;
+                this.State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
@@ -151,7 +151,7 @@ namespace Libraries
                 this.ErrMsg = ex.Message;
                 this.ErrorTime = System.DateTime.Now;
                 this.Percent = 0;
-                this.State = 3;
+                this.State = BgWorkState.发生错误;
             }
             finally
             {

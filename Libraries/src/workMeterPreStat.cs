@@ -555,7 +555,7 @@ namespace Libraries
 
                 // Set only after the total update succeeds. Any exception before this point leaves
                 // State at 3 instead.
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
@@ -564,7 +564,7 @@ namespace Libraries
                 this.ErrorTime = DateTime.Now;
                 // Reset here and again in finally, so a failed job always reports 0.
                 this.Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

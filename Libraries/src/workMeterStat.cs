@@ -109,7 +109,7 @@ namespace Libraries
                 new BusinessRule.VelneRo(SQLConnStr).HSPR_CustomerMeter_StatisticsUpdate(this.iCommID, this.UserCode);
                 this.Percent = Convert.ToInt32((Decimal)i / hitNum * 100);
 
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
@@ -117,7 +117,7 @@ namespace Libraries
                 this.ErrMsg = ex.Message;
                 this.ErrorTime = DateTime.Now;
                 this.Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

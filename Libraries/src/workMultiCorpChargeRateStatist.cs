@@ -870,11 +870,11 @@ namespace Libraries
                 AppGlobal.Statist_Del(iSID);
 
                 IsOK = true;
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
-                State = 3;
+                State = BgWorkState.发生错误;
                 AppGlobal.LogError(ex, ReqPath);
                 ErrMsg = ex.Message;
                 ErrorTime = DateTime.Now;

@@ -1993,7 +1993,7 @@ namespace Libraries
                 IsOK = true;
                 // State 2 marks success. The catch block sets 3 instead. This method never sets 1
                 // itself.
-                State = 2;      // set后台状态 到 2   做完 
+                State = BgWorkState.完成;      // set后台状态 到 2   做完 
             }
             catch (Exception ex)
             {
@@ -2005,7 +2005,7 @@ namespace Libraries
 
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;      // set后台状态 到 3   出错
+                State = BgWorkState.发生错误;      // set后台状态 到 3   出错
             }
             finally
             {   // 最要设置 后台线程结束时间

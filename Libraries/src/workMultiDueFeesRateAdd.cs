@@ -221,7 +221,7 @@ namespace Libraries
 
 
                 IsOK = true;
-                State = 2;
+                State = BgWorkState.完成;
 
             }
             catch (Exception e)
@@ -232,7 +232,7 @@ namespace Libraries
                 // The finally block resets Percent to 0 again on every path, so a finished run
                 // also reports 0.
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {
@@ -407,13 +407,13 @@ namespace Libraries
                 TWBll.HSPR_FeesCorpDueStatist_UpdateStat(strUserCode);
                 AppGlobal.Statist_Del(StatisCode);
                 IsOK = true;
-                State = 2;
+                State = BgWorkState.完成;
 
             }
             catch
             {
 
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {
@@ -574,7 +574,7 @@ namespace Libraries
                 Percent = Convert.ToInt32(iProc / dRowCount * 100);
                 AppGlobal.Statist_Del(StatisCode);
                 IsOK = true;
-                State = 2;
+                State = BgWorkState.完成;
 
             }
             catch (Exception e)
@@ -583,7 +583,7 @@ namespace Libraries
                 ErrMsg = e.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {
@@ -908,7 +908,7 @@ namespace Libraries
 
 
                 IsOK = true;
-                State = 2;
+                State = BgWorkState.完成;
 
             }
             catch (Exception e)
@@ -917,7 +917,7 @@ namespace Libraries
                 ErrMsg = e.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {
@@ -1160,7 +1160,7 @@ namespace Libraries
 
 
                 IsOK = true;
-                State = 2;
+                State = BgWorkState.完成;
 
             }
             catch (Exception e)
@@ -1169,7 +1169,7 @@ namespace Libraries
                 ErrMsg = e.Message;
                 ErrorTime = DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

@@ -173,7 +173,7 @@ namespace Libraries
 
                 // Reached only if every step succeeded. Percent is reset to 0 in finally whatever
                 // the outcome, so callers must test State rather than Percent.
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
@@ -183,7 +183,7 @@ namespace Libraries
                 // Redundant with finally, but it keeps Percent at 0 as soon as the error is
                 // recorded.
                 Percent = 000000000;
-                State = 3;
+                State = BgWorkState.发生错误;
             }
             finally
             {

@@ -154,7 +154,7 @@ namespace Libraries
                     iCounter++;
                     Percent = System.Convert.ToInt32((iCounter / Counter) * 100);
                 }
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (System.Exception ex)
             {
@@ -162,7 +162,7 @@ namespace Libraries
                 ErrMsg = ex.Message;
                 ErrorTime = System.DateTime.Now;
                 Percent = 0;
-                State = 3;
+                State = BgWorkState.发生错误;
 
             }
             finally

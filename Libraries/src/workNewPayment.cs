@@ -231,7 +231,7 @@ namespace Libraries
                         Percent = Convert.ToInt32(I / iCount * 100);
 
                     }
-                    State = 2;
+                    State = BgWorkState.完成;
                 }
                 catch (Exception ex)
                 {
@@ -239,7 +239,7 @@ namespace Libraries
                     ErrMsg = ex.Message;
                     ErrorTime = DateTime.Now;
                     Percent = 000000000;
-                    State = 3;
+                    State = BgWorkState.发生错误;
                 }
                 finally
                 {

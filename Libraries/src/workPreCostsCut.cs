@@ -38,14 +38,14 @@ namespace Libraries
                 Percent = 85;
                 new BusinessRule.VelneRo(SQLConnStr).HSPR_PreCostsCutSearch_PrecAmount5Update(CommID, UserCode, CutEndDate);
                 Percent = 100;
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
                 AppGlobal.LogError(ex, ReqPath);
                 ErrMsg = ex.Message;
                 ErrorTime = DateTime.Now;
-                Percent = 0; State = 3;
+                Percent = 0; State = BgWorkState.发生错误;
             }
             finally
             {

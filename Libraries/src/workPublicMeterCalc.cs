@@ -106,7 +106,7 @@ namespace Libraries
                 //设置数据集处置结果
                 dtResult.Dispose();
                 //计算成功，完成工作
-                this.State = 2;
+                this.State = BgWorkState.完成;
 
                 #endregion
             }
@@ -116,7 +116,7 @@ namespace Libraries
                 this.ErrMsg = Err.Message;
                 this.ErrorTime = DateTime.Now;
                 this.Percent = 0;
-                this.State = 3;
+                this.State = BgWorkState.发生错误;
             }
             finally
             {

@@ -95,7 +95,7 @@ namespace Libraries
 
                 #endregion
 
-                this.State = 2; //成功，完成工作
+                this.State = BgWorkState.完成; //成功，完成工作
             }
             catch (Exception Err)
             {
@@ -103,7 +103,7 @@ namespace Libraries
                 this.ErrMsg = Err.Message;
                 this.ErrorTime = DateTime.Now;
                 this.Percent = 0;
-                this.State = 3;
+                this.State = BgWorkState.发生错误;
             }
             finally
             {

@@ -119,7 +119,7 @@ namespace Libraries
                 dtFees.Dispose();
 
                 //计算成功，完成工作
-                this.State = 2;
+                this.State = BgWorkState.完成;
 
                 #endregion
             }
@@ -129,7 +129,7 @@ namespace Libraries
                 this.ErrMsg = Err.Message;
                 this.ErrorTime = DateTime.Now;
                 this.Percent = 0;
-                this.State = 3;
+                this.State = BgWorkState.发生错误;
             }
             finally
             {

@@ -1077,7 +1077,7 @@ namespace Libraries
                 iForCount++;
                 Percent = Convert.ToInt32((decimal)iForCount / iCount * 100);
 
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception E)
             {
@@ -1087,7 +1087,7 @@ namespace Libraries
                 this.ErrorTime = System.DateTime.Now;
 
                 this.Percent = 0;
-                this.State = 3;
+                this.State = BgWorkState.发生错误;
             }
             finally
             {

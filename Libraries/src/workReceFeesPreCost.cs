@@ -498,7 +498,7 @@ namespace Libraries
                         IsPrint = false;
                     }
                 }
-                this.State = 2;
+                this.State = BgWorkState.完成;
             }
             catch (Exception E)
             {
@@ -509,7 +509,7 @@ namespace Libraries
                 this.ErrorTime = System.DateTime.Now;
 
                 this.Percent = 0;
-                this.State = 3;
+                this.State = BgWorkState.发生错误;
             }
             finally
             {

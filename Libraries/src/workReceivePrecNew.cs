@@ -230,14 +230,14 @@ namespace Libraries
                     }
                 }
 
-                State = 2;
+                State = BgWorkState.完成;
             }
             catch (Exception ex)
             {
                 AppGlobal.LogError(ex, ReqPath);
                 ErrMsg = ex.Message;
                 ErrorTime = DateTime.Now;
-                Percent = 0; State = 3;
+                Percent = 0; State = BgWorkState.发生错误;
 
             }
             finally
