@@ -23,8 +23,8 @@ namespace BusinessRule
             paramters.Add("RoomState", RoomState, System.Data.SqlDbType.Int);
             paramters.Add("CustID", CustID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomID", RoomID, System.Data.SqlDbType.BigInt);
-            paramters.Add("BuildSNums", BuildSNums, 0x7d0);
-            paramters.Add("CarparkIDs", CarparkIDs, 0x7d0);
+            paramters.Add("BuildSNums", BuildSNums, 2000);
+            paramters.Add("CarparkIDs", CarparkIDs, 2000);
             paramters.Add("ListType", ListType, System.Data.SqlDbType.SmallInt);
             paramters.Add("FeesDateType", FeesDateType, System.Data.SqlDbType.SmallInt);
             paramters.Add("PeriodType", PeriodType, 20);
@@ -53,8 +53,8 @@ namespace BusinessRule
             paramters.Add("RoomState", RoomState, System.Data.SqlDbType.Int);
             paramters.Add("CustID", CustID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomID", RoomID, System.Data.SqlDbType.BigInt);
-            paramters.Add("BuildSNums", BuildSNums, 0x7d0);
-            paramters.Add("CarparkIDs", CarparkIDs, 0x7d0);
+            paramters.Add("BuildSNums", BuildSNums, 2000);
+            paramters.Add("CarparkIDs", CarparkIDs, 2000);
             paramters.Add("ListType", ListType, System.Data.SqlDbType.SmallInt);
             paramters.Add("FeesDateType", FeesDateType, System.Data.SqlDbType.SmallInt);
             paramters.Add("PeriodType", PeriodType, 20);
@@ -83,8 +83,8 @@ namespace BusinessRule
             paramters.Add("RoomState", RoomState, System.Data.SqlDbType.Int);
             paramters.Add("CustID", CustID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomID", RoomID, System.Data.SqlDbType.BigInt);
-            paramters.Add("BuildSNums", BuildSNums, 0x7d0);
-            paramters.Add("CarparkIDs", CarparkIDs, 0x7d0);
+            paramters.Add("BuildSNums", BuildSNums, 2000);
+            paramters.Add("CarparkIDs", CarparkIDs, 2000);
             paramters.Add("ListType", ListType, System.Data.SqlDbType.SmallInt);
             paramters.Add("FeesDateType", FeesDateType, System.Data.SqlDbType.SmallInt);
             paramters.Add("PeriodType", PeriodType, 20);
@@ -113,8 +113,8 @@ namespace BusinessRule
             paramters.Add("RoomState", RoomState, System.Data.SqlDbType.Int);
             paramters.Add("CustID", CustID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomID", RoomID, System.Data.SqlDbType.BigInt);
-            paramters.Add("BuildSNums", BuildSNums, 0x7d0);
-            paramters.Add("CarparkIDs", CarparkIDs, 0x7d0);
+            paramters.Add("BuildSNums", BuildSNums, 2000);
+            paramters.Add("CarparkIDs", CarparkIDs, 2000);
             paramters.Add("ListType", ListType, System.Data.SqlDbType.SmallInt);
             paramters.Add("FeesDateType", FeesDateType, System.Data.SqlDbType.SmallInt);
             paramters.Add("PeriodType", PeriodType, 20);
@@ -143,8 +143,8 @@ namespace BusinessRule
             paramters.Add("RoomState", RoomState, System.Data.SqlDbType.Int);
             paramters.Add("CustID", CustID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomID", RoomID, System.Data.SqlDbType.BigInt);
-            paramters.Add("BuildSNums", BuildSNums, 0x7d0);
-            paramters.Add("CarparkIDs", CarparkIDs, 0x7d0);
+            paramters.Add("BuildSNums", BuildSNums, 2000);
+            paramters.Add("CarparkIDs", CarparkIDs, 2000);
             paramters.Add("ListType", ListType, System.Data.SqlDbType.SmallInt);
             paramters.Add("FeesDateType", FeesDateType, System.Data.SqlDbType.SmallInt);
             paramters.Add("PeriodType", PeriodType, 20);
@@ -173,8 +173,8 @@ namespace BusinessRule
             paramters.Add("RoomState", RoomState, System.Data.SqlDbType.Int);
             paramters.Add("CustID", CustID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomID", RoomID, System.Data.SqlDbType.BigInt);
-            paramters.Add("BuildSNums", BuildSNums, 0x7d0);
-            paramters.Add("CarparkIDs", CarparkIDs, 0x7d0);
+            paramters.Add("BuildSNums", BuildSNums, 2000);
+            paramters.Add("CarparkIDs", CarparkIDs, 2000);
             paramters.Add("ListType", ListType, System.Data.SqlDbType.SmallInt);
             paramters.Add("FeesDateType", FeesDateType, System.Data.SqlDbType.SmallInt);
             paramters.Add("PeriodType", PeriodType, 20);
@@ -203,8 +203,8 @@ namespace BusinessRule
             paramters.Add("RoomState", RoomState, System.Data.SqlDbType.Int);
             paramters.Add("CustID", CustID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomID", RoomID, System.Data.SqlDbType.BigInt);
-            paramters.Add("BuildSNums", BuildSNums, 0x7d0);
-            paramters.Add("CarparkIDs", CarparkIDs, 0x7d0);
+            paramters.Add("BuildSNums", BuildSNums, 2000);
+            paramters.Add("CarparkIDs", CarparkIDs, 2000);
             paramters.Add("ListType", ListType, System.Data.SqlDbType.SmallInt);
             paramters.Add("FeesDateType", FeesDateType, System.Data.SqlDbType.SmallInt);
             paramters.Add("PeriodType", PeriodType, 20);
@@ -233,8 +233,8 @@ namespace BusinessRule
             paramters.Add("RoomState", RoomState, System.Data.SqlDbType.Int);
             paramters.Add("CustID", CustID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomID", RoomID, System.Data.SqlDbType.BigInt);
-            paramters.Add("BuildSNums", BuildSNums, 0x7d0);
-            paramters.Add("CarparkIDs", CarparkIDs, 0x7d0);
+            paramters.Add("BuildSNums", BuildSNums, 2000);
+            paramters.Add("CarparkIDs", CarparkIDs, 2000);
             paramters.Add("ListType", ListType, System.Data.SqlDbType.SmallInt);
             paramters.Add("FeesDateType", FeesDateType, System.Data.SqlDbType.SmallInt);
             paramters.Add("PeriodType", PeriodType, 20);
@@ -252,7 +252,7 @@ namespace BusinessRule
             paramters.CommandText = "Proc_HSPR_FeesCommissColligateStatistDetail_Filter";
             paramters.CommandType = CommandType.StoredProcedure;
             paramters.ProcParamters = "@SQLEx";
-            paramters.Add("SQLEx", SQLEx, 0x3e8);
+            paramters.Add("SQLEx", SQLEx, 1000);
             DataTable table = this.DAccess.DataTable(paramters);
             this.Dispose();
             return table;
@@ -285,9 +285,9 @@ namespace BusinessRule
             paramters.Add("ChargeDate2", ChargeDate2, System.Data.SqlDbType.DateTime);
             paramters.Add("CustID", CustID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomID", RoomID, System.Data.SqlDbType.BigInt);
-            paramters.Add("BuildSNums", BuildSNums, 0x7d0);
-            paramters.Add("CarparkIDs", CarparkIDs, 0x7d0);
-            paramters.Add("RegionSNums", RegionSNums, 0x7d0);
+            paramters.Add("BuildSNums", BuildSNums, 2000);
+            paramters.Add("CarparkIDs", CarparkIDs, 2000);
+            paramters.Add("RegionSNums", RegionSNums, 2000);
             paramters.Add("CustTypeID", CustTypeID, System.Data.SqlDbType.BigInt);
             paramters.Add("ChargeTypeID", ChargeTypeID, System.Data.SqlDbType.BigInt);
             paramters.Add("RoomState", RoomState, System.Data.SqlDbType.BigInt);
@@ -305,7 +305,7 @@ namespace BusinessRule
             paramters.Add("IsCommision", IsCommision, System.Data.SqlDbType.SmallInt);
             paramters.Add("IsHis", IsHis, System.Data.SqlDbType.SmallInt);
             paramters.Add("IsLateFee", IsLateFee, System.Data.SqlDbType.SmallInt);
-            paramters.Add("DetailMemo", DetailMemo, 0x32);
+            paramters.Add("DetailMemo", DetailMemo, 50);
             this.DAccess.Excute(paramters);
             this.Dispose();
         }

@@ -865,7 +865,7 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Sys_DepartmentRole_Del";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
-            DbParamters.Add("RoleCode", RoleCode, 0xf9f);
+            DbParamters.Add("RoleCode", RoleCode, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -875,8 +875,8 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Sys_DepartmentRole_Add";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@DepCode,@RoleCode";
-            DbParamters.Add("DepCode", DepCode, 0xf9f);
-            DbParamters.Add("RoleCode", RoleCode, 0xf9f);
+            DbParamters.Add("DepCode", DepCode, 3999);
+            DbParamters.Add("RoleCode", RoleCode, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -886,7 +886,7 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Sys_DepartmentRoleList_GetData";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
-            DbParamters.Add("RoleCode", RoleCode, 0xf9f);
+            DbParamters.Add("RoleCode", RoleCode, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -896,7 +896,7 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Sys_DepartmentRolePope_GetData";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@DepName";
-            DbParamters.Add("DepName", DepName, 0xf9f);
+            DbParamters.Add("DepName", DepName, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -906,7 +906,7 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Sys_RoleRolePope_Del";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
-            DbParamters.Add("RoleCode", RoleCode, 0xf9f);
+            DbParamters.Add("RoleCode", RoleCode, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -916,7 +916,7 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Sys_RoleRolePope_GetData";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleName";
-            DbParamters.Add("RoleName", RoleName, 0xf9f);
+            DbParamters.Add("RoleName", RoleName, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -926,7 +926,7 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Sys_RoleRolePope_GetRoleRolePopeList";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
-            DbParamters.Add("RoleCode", RoleCode, 0xf9f);
+            DbParamters.Add("RoleCode", RoleCode, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -936,8 +936,8 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Sys_RoleRole_Add";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@CRoleCode,@RoleCode";
-            DbParamters.Add("CRoleCode", FunCode, 0xf9f);
-            DbParamters.Add("RoleCode", RoleCode, 0xf9f);
+            DbParamters.Add("CRoleCode", FunCode, 3999);
+            DbParamters.Add("RoleCode", RoleCode, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -947,7 +947,7 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Tb_Sys_RoleLevelPope_Delete";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
-            DbParamters.Add("RoleCode", RoleCode, 0xf9f);
+            DbParamters.Add("RoleCode", RoleCode, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -957,7 +957,7 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Tb_Sys_RoleLevelPope_GetList";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleName";
-            DbParamters.Add("RoleName", RoleName, 0xf9f);
+            DbParamters.Add("RoleName", RoleName, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
 
@@ -967,7 +967,7 @@ namespace BusinessRule
             DbParamters.CommandText = "Proc_Sys_RoleLevelPope_GetRoleLevelPopeList";
             DbParamters.CommandType = CommandType.StoredProcedure;
             DbParamters.ProcParamters = "@RoleCode";
-            DbParamters.Add("RoleCode", RoleCode, 0xf9f);
+            DbParamters.Add("RoleCode", RoleCode, 3999);
             return this.DAccess.DataTable(DbParamters);
         }
     }
