@@ -292,7 +292,7 @@ public class workFeesConSignNew
             VelneRo bll = new VelneRo(SQLConnStr);
             bll.HSPR_FeesConSignSearch_Delete(iCommID, strUserCode);
 
-            State = 2;
+            State = Libraries.BgWorkState.完成;
         }
         catch (Exception ex)
         {
@@ -300,7 +300,7 @@ public class workFeesConSignNew
             ErrorTime = System.DateTime.Now;
             Percent = 0;
 
-            State = 3;
+            State = Libraries.BgWorkState.发生错误;
         }
         finally
         {

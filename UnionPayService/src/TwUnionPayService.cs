@@ -407,8 +407,8 @@ namespace UnionPayService
 			if (!IsHaveInfo)
 			{
 				// Status 3 takes the batch out of every polling loop.
-				string sql2222 = " UPDATE [HM_UnionPay]..Tb_HSPR_UnionPay SET IsSubmitSuccess = 3 WHERE ID = @ID";
-				new ELBELIA.DBUtility.DbHelperSQLP(SQLContionString).ExecuteSql(sql2222, new SqlParameter("@ID", row["ID"].ToString()));
+				string sqlExcludeBatch = " UPDATE [HM_UnionPay]..Tb_HSPR_UnionPay SET IsSubmitSuccess = 3 WHERE ID = @ID";
+				new ELBELIA.DBUtility.DbHelperSQLP(SQLContionString).ExecuteSql(sqlExcludeBatch, new SqlParameter("@ID", row["ID"].ToString()));
 			}
 			else
 			{
@@ -1039,10 +1039,10 @@ namespace UnionPayService
 			// check runs before Trim, so " [db]" is returned unchanged.
 			if (str.StartsWith("[") && str.EndsWith("]"))
 			{
-				string txt2 = str.Trim();
-				txt2 = txt2.Substring(0, txt2.Length - 1);
-				txt2 = txt2.Substring(1);
-				return txt2;
+				string dbName = str.Trim();
+				dbName = dbName.Substring(0, dbName.Length - 1);
+				dbName = dbName.Substring(1);
+				return dbName;
 			}
 			return str;
 		}

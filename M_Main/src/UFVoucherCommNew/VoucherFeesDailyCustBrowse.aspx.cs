@@ -267,7 +267,7 @@ namespace M_Main.UFVoucherCommNew
             }
             if (!base.IsPostBack)
             {
-                this.mOperatTitle.FunType = 4;
+                this.mOperatTitle.FunType = GlobalNS.EFunctionType.财务接口;
                 this.mOperatTitle.FunName = "财务接口";
                 this.mOperatTitle.OperName = "收款明细输出";
                 this.mOperatMenu.SelChecked = "3";

@@ -91,7 +91,7 @@ namespace M_Main.UFVoucherCommNew
         {
             if (!Page.IsPostBack)
             {
-                mOperatTitle.FunType = 4;
+                mOperatTitle.FunType = GlobalNS.EFunctionType.财务接口;
                 mOperatTitle.FunName = "财务接口";
                 mOperatTitle.OperName = "交款凭证输出";
 
