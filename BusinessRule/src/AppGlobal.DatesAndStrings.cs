@@ -282,9 +282,9 @@ public static partial class AppGlobal
     {
         Match m = Regex.Match(BillsSign ?? "", "^(.*?)(\\d+)$");
         if (!m.Success) return BillsSign;
-        string num = m.Groups[2].Value;
-        string next = (decimal.Parse(num) + 1).ToString();
-        return m.Groups[1].Value + (next.Length < num.Length ? next.PadLeft(num.Length, '0') : next);
+        string digits = m.Groups[2].Value;
+        string next = (decimal.Parse(digits) + 1).ToString();
+        return m.Groups[1].Value + (next.Length < digits.Length ? next.PadLeft(digits.Length, '0') : next);
     }
 
     /// <summary>

@@ -112,7 +112,7 @@ namespace BusinessRule
         /// <returns></returns>
         private Int64 HSPR_Building_GetMaxNum(int CommID, string strSQL)
         {
-            Int64 num = 0;
+            Int64 maxNum = 0;
             RDAHSPRBuilding da = new RDAHSPRBuilding();
             da.Item.CommID = CommID;
             da.Item.SQLEx = strSQL;
@@ -122,14 +122,14 @@ namespace BusinessRule
             {
                 try
                 {
-                    num = Convert.ToInt64(dt.Rows[0][0].ToString());
+                    maxNum = Convert.ToInt64(dt.Rows[0][0].ToString());
                 }
                 catch
                 {
                 }
             }
             dt.Dispose();
-            return num;
+            return maxNum;
         }
         /// <summary>
         /// 获取下一个允许使用的楼宇序号

@@ -178,7 +178,7 @@ namespace BusinessRule
         /// <returns></returns>
         private Int64 HSPR_Room_GetMaxNum(int CommID, string strSQL)
         {
-            Int64 num = 0;
+            Int64 maxNum = 0;
             RDAHSPRRoom da = new RDAHSPRRoom();
             da.Item.CommID = CommID;
             da.Item.SQLEx = strSQL;
@@ -188,14 +188,14 @@ namespace BusinessRule
             {
                 try
                 {
-                    num = Convert.ToInt64(dt.Rows[0][0].ToString());
+                    maxNum = Convert.ToInt64(dt.Rows[0][0].ToString());
                 }
                 catch
                 {
                 }
             }
             dt.Dispose();
-            return num;
+            return maxNum;
         }
         #endregion
     }
