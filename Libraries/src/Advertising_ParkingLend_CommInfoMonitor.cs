@@ -72,7 +72,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             StringBuilder strWhere = new StringBuilder();
             DataRow dr = Data.Rows[0];
-            int DataTotal, PageTotal;
+            int PageTotal, DataTotal;
             string v = "";
             strWhere.Append("  and CommID = " + Bp.LoginCommID + "  ");
             if (Data.Columns.Contains("RegionalID") && dr["RegionalID"] != null && dr["RegionalID"].ToString() != "")
@@ -93,7 +93,7 @@ namespace Libraries
 
             // page and rows come straight from the request and must parse as integers, or Convert
             // throws. Rows are ordered and keyed by AdvertisingID.
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out DataTotal, out PageTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "AdvertisingID", 1, v, "AdvertisingID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out PageTotal, out DataTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "AdvertisingID", 1, v, "AdvertisingID");
             Ret = JSONHelper.ToEasyUiGrid(ds);
 
             return Ret;
@@ -104,7 +104,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             StringBuilder strWhere = new StringBuilder();
             DataRow dr = Data.Rows[0];
-            int DataTotal, PageTotal;
+            int PageTotal, DataTotal;
             string v = "";
             strWhere.Append("  and CommID = " + Bp.LoginCommID + "  ");
             if (Data.Columns.Contains("RegionalID") && dr["RegionalID"] != null && dr["RegionalID"].ToString() != "")
@@ -120,7 +120,7 @@ namespace Libraries
             b.LoginExcelSQL = strWhere.ToString();
             v = "view_HSPR_AdvertisingSel_Filter";
 
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out DataTotal, out PageTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "AdvertisingID", 1, v, "AdvertisingID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out PageTotal, out DataTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "AdvertisingID", 1, v, "AdvertisingID");
             Ret = JSONHelper.ToEasyUiGrid(ds);
 
             return Ret;
@@ -131,7 +131,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             StringBuilder strWhere = new StringBuilder();
             DataRow dr = Data.Rows[0];
-            int DataTotal, PageTotal;
+            int PageTotal, DataTotal;
             string v = "";
             strWhere.Append("  and CommID = " + Bp.LoginCommID + "  ");
             if (Data.Columns.Contains("AdvertisingSign") && dr["AdvertisingSign"] != null && dr["AdvertisingSign"].ToString() != "")
@@ -144,7 +144,7 @@ namespace Libraries
             v = "view_HSPR_AdvertisingCancel_Filter";
 
             // Cancellation rows are ordered and keyed by IID rather than AdvertisingID.
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out DataTotal, out PageTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, v, "IID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out PageTotal, out DataTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, v, "IID");
             Ret = JSONHelper.ToEasyUiGrid(ds);
 
             return Ret;
@@ -165,7 +165,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
             StringBuilder strWhere = new StringBuilder();
-            int DataTotal, PageTotal;
+            int PageTotal, DataTotal;
             string strOrderID = "";
             string strParkID = "";
             string strCustID = "";
@@ -287,7 +287,7 @@ namespace Libraries
                     }
                     string ParkingViewName = "view_HSPR_HandFees_Filter";
                     // Fees are ordered by FeesDueDate and keyed by FeesID.
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out DataTotal, out PageTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesDueDate", 1, ParkingViewName, "FeesID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageTotal, out DataTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesDueDate", 1, ParkingViewName, "FeesID");
                     ret = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "insert"://保存停车场信息
@@ -416,7 +416,7 @@ namespace Libraries
                     }
 
                     string FeesViewName = "view_HSPR_ParkingSel_Filter";
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out DataTotal, out PageTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ParkName", 1, FeesViewName, "ParkID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageTotal, out DataTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ParkName", 1, FeesViewName, "ParkID");
                     ret = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "abovehandparking"://查询临时缴费
@@ -437,7 +437,7 @@ namespace Libraries
 
                     string HandGViewName = "view_HSPR_ParkingCarSignHand_Filter";
                     // Hand rows are ordered and keyed by CarSignID.
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out DataTotal, out PageTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CarSignID", 1, HandGViewName, "CarSignID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageTotal, out DataTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CarSignID", 1, HandGViewName, "CarSignID");
                     ret = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "deleteparking"://删除临时缴费项目
@@ -572,7 +572,7 @@ namespace Libraries
                 }
             }
             #endregion
-            int DataTotal = 0, PageTotal = 0;
+            int PageTotal = 0, DataTotal = 0;
             if (Data.Columns.Contains("IsFreeze") && dr["IsFreeze"] != null && dr["IsFreeze"].ToString() != "")
             {
                 int nValue = AppGlobal.StrToInt(dr["IsFreeze"].ToString());
@@ -582,7 +582,7 @@ namespace Libraries
             }
             // FlagFeesGridQryType picks how HSPR_Fees_MultiSearch_CutPage queries the data,
             // according to whether park IDs were staged.
-            DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_Fees_MultiSearch_CutPage(out DataTotal, out PageTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), FlagFeesGridQryType);
+            DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_Fees_MultiSearch_CutPage(out PageTotal, out DataTotal, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), FlagFeesGridQryType);
             ret = JSONHelper.DataTableToEasyUiJson(dt);
             return ret;
         }
@@ -709,10 +709,10 @@ namespace Libraries
                     sSQLEx += " And IsDelete=1";
             }
 
-            int DataTotal, PageTotal;
+            int PageTotal, DataTotal;
             string v = "View_HSPR_CommActivitiesMessage_Filter_New";
             // The results are newest first by MsgDate, and MsgCode is passed as the key column.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out DataTotal, out PageTotal, sSQLEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "MsgDate", 1, v, "MsgCode");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageTotal, out DataTotal, sSQLEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "MsgDate", 1, v, "MsgCode");
             String Ret = JSONHelper.ToEasyUiGrid(ds);
             return Ret;
         }

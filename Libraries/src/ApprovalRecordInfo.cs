@@ -9,7 +9,7 @@ namespace Libraries
         public override string Operate(string OpType, DataTable Data)
         {
             string strResult = "";
-            int RecordCount, PageCount;
+            int PageCount, RecordCount;
             DataRow dr = Data.Rows[0];
             DataSet ds = new DataSet();
             #region 获取参数列表
@@ -54,7 +54,7 @@ namespace Libraries
                     if (!String.IsNullOrEmpty(sChargeStandardType.Trim()))
                     { strSearch.Append(" And A.ChargeStandardType = '" + AppGlobal.ChkStr(sChargeStandardType.ToString().Trim()) + "'");}
                     #endregion
-                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_ApprovalRecordInfo().GetList(out RecordCount, out PageCount, strSearch.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ID", 1);
+                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_ApprovalRecordInfo().GetList(out PageCount, out RecordCount, strSearch.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ID", 1);
                     //记录查询的SQL 用于导出
                     Bp.LoginExcelSQL = strSearch.ToString();
                     strResult = JSONHelper.ToEasyUiGrid(ds);

@@ -55,7 +55,7 @@ namespace Libraries
         }
         string LoadData(DataTable Data)
         {
-             int TotalCount,TotalPage;
+             int TotalPage,TotalCount;
             string JsonRet = "";
             DataRow mDr = Data.Rows[0];
             string IsGather = "";
@@ -83,7 +83,7 @@ namespace Libraries
             Bp.LoginExcelSQL = StrySql;
             // Sorted by OrganCode, CommId, CorpCostID; page and rows must be integers or Convert
             // throws.
-            mDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalCount, out TotalPage, StrySql, Convert.ToInt32(mDr["page"]), Convert.ToInt32(mDr["rows"].ToString()), "OrganCode,CommId,CorpCostID ", 0, "Tb_Stat_ArrearageBeforeYearReport", @"ID");
+            mDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalPage, out TotalCount, StrySql, Convert.ToInt32(mDr["page"]), Convert.ToInt32(mDr["rows"].ToString()), "OrganCode,CommId,CorpCostID ", 0, "Tb_Stat_ArrearageBeforeYearReport", @"ID");
             // Table 1 row 0 must carry TotalSize; a missing row throws instead of giving zero.
             JsonRet = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(mDs.Tables[1].Rows[0]["TotalSize"].ToString()), mDs.Tables[0]);
             return JsonRet;

@@ -55,7 +55,7 @@ namespace Libraries
         }
         string LoadData(DataTable Data)
         {
-             int TotalCount,TotalPage;
+             int TotalPage,TotalCount;
             string JsonRet = "";
             DataRow mDr = Data.Rows[0];
             string IsGather = "";
@@ -81,7 +81,7 @@ namespace Libraries
             Bp.LoginExcelSQL = StrySql;
             // Sorted by OrganCode, CommId, RoomID, CorpCostID; page and rows must parse as
             // integers.
-            mDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalCount, out TotalPage, StrySql, Convert.ToInt32(mDr["page"]), Convert.ToInt32(mDr["rows"].ToString()), "OrganCode,CommId,RoomID,CorpCostID ", 0, "Tb_Stat_ArrearageBeforeYearReport_Detail", @"ID");
+            mDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalPage, out TotalCount, StrySql, Convert.ToInt32(mDr["page"]), Convert.ToInt32(mDr["rows"].ToString()), "OrganCode,CommId,RoomID,CorpCostID ", 0, "Tb_Stat_ArrearageBeforeYearReport_Detail", @"ID");
             // Needs TotalSize in row 0 of the second result table, or it throws.
             JsonRet = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(mDs.Tables[1].Rows[0]["TotalSize"].ToString()), mDs.Tables[0]);
             return JsonRet;

@@ -50,13 +50,13 @@ namespace Libraries
 
             strSQL.Append(" and CommID = " + Bp.LoginCommID + " and UserCode = '" + Bp.LoginUserCode + "' ");
 
-            int iRecordCount, iPageCount;
+            int iPageCount, iRecordCount;
             string strKeyColList = "RoomID";
             if (SelMode == 2)
                 strKeyColList = "CustID";
 
             string strViewName = "view_Report_Arrearage_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out iRecordCount, out iPageCount,
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out iPageCount, out iRecordCount,
                 strSQL.ToString(), AppGlobal.StrToInt(myRow["page"].ToString()), AppGlobal.StrToInt(myRow["rows"].ToString()),
                 strKeyColList, 0, strViewName, "RepID");
             strReturn = JSONHelper.ToEasyUiGrid(ds);

@@ -50,7 +50,7 @@ namespace Libraries
         /// <returns></returns>
         private String LoadData(DataTable Data)
         {
-            int IntTotal, IntPageCount;
+            int IntPageCount, IntTotal;
             DataRow Dr = Data.Rows[0];
             String WhereStr = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  ";
             if (Bp.LoginOrganCode != "01")
@@ -75,8 +75,8 @@ namespace Libraries
             Bp.LoginExcelSQL = WhereStr;
             DataSet Ds = BaseGetData.GetList(
                 Bp.LoginSQLRpConnStr,
-                out IntTotal,
                 out IntPageCount,
+                out IntTotal,
                 WhereStr.ToString(),
                 Convert.ToInt32(Dr["page"]),
                 Convert.ToInt32(Dr["rows"].ToString()),

@@ -42,13 +42,13 @@ namespace Libraries
         //获取数据
         private string LoadData(DataTable Data)
         {
-            int rows = 0; int Totals = 0;
+            int RecordCount = 0; int PageCount = 0;
             //取得页码buttons变量
             DataRow Dr = Data.Rows[0];
             string TmpSQlWhere = " AND UserCode='"
            + Bp.LoginUserCode.ToString()
            + "'";
-            DataSet DataObj = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out Totals, out rows, TmpSQlWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "Sort", 0, "View_Tb_StatisReport_ArrearagePayment", "Id");
+            DataSet DataObj = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out PageCount, out RecordCount, TmpSQlWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "Sort", 0, "View_Tb_StatisReport_ArrearagePayment", "Id");
             return JSONHelper.ToEasyUiGrid(DataObj);
         }
 

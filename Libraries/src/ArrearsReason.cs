@@ -59,7 +59,7 @@ namespace Libraries
             string sResult = string.Empty;
           
             DataRow Row = Data.Rows[0];
-            int rowCount = 0;
+            int pageCount = 0;
             int rowTotal = 0;
             StringBuilder strWhere = new StringBuilder();
             strWhere.Append(string.Format(" and CommID = {0}", Bp.LoginCommID));
@@ -82,7 +82,7 @@ namespace Libraries
                 }
             }
             BusinessRule.VelneRo _busin = new BusinessRule.VelneRo(Bp.LoginSQLRpConnStr);
-            using (DataTable DT = _busin.HSPR_ArrearsReason_CutPage(out rowCount, out rowTotal, strWhere.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString())))
+            using (DataTable DT = _busin.HSPR_ArrearsReason_CutPage(out pageCount, out rowTotal, strWhere.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString())))
             {
                 sResult = JSONHelper.DataTableToEasyUiJson(rowTotal, DT);
             }

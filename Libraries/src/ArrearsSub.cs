@@ -102,9 +102,9 @@ namespace Libraries
                                              AppGlobal.ToWildcard(Row["ArrearsSubName"].ToString().Trim())));
             }
 
-            int rowCount = 0, rowTotal = 0;
+            int pageCount = 0, rowTotal = 0;
             using (DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Main)
-                .HSPR_ArrearsSub_CutPage(out rowCount, out rowTotal, strW.ToString(),
+                .HSPR_ArrearsSub_CutPage(out pageCount, out rowTotal, strW.ToString(),
                                      AppGlobal.StrToInt(Row["page"].ToString()),
                                      AppGlobal.StrToInt(Row["rows"].ToString())))
             {

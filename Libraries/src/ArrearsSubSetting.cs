@@ -164,9 +164,9 @@ namespace Libraries
             string Result = string.Empty;
             DataRow Row = Data.Rows[0];
             string strW = GetSQL(Data);
-            int rowCount, rowTotal;
+            int pageCount, rowTotal;
             using (DataTable s = new VelneRo(Bp.ContionString_Burst_Charge_Main)
-                .HSPR_CustomerRoomLive_CutPage(out rowCount, out rowTotal, strW.ToString(),
+                .HSPR_CustomerRoomLive_CutPage(out pageCount, out rowTotal, strW.ToString(),
                                                           AppGlobal.StrToInt(Row["page"].ToString()),
                                                           AppGlobal.StrToInt(Row["rows"].ToString())))
             {

@@ -13,7 +13,7 @@ namespace Libraries
         public override string Operate(string OpType, DataTable Data)
         {
             string strResult = "";
-            int RecordCount, PageCount;
+            int PageCount, RecordCount;
             DataRow dr = Data.Rows[0];
             DataSet ds = new DataSet();
             #region 获取参数列表
@@ -60,7 +60,7 @@ namespace Libraries
                     if (sJobStatus.Trim() != "")
                     { strSearch.Append(" And A.JobStatus like '%" + AppGlobal.ChkStr(sJobStatus.ToString().Trim()) + "%'"); }
                     #endregion
-                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_AttendInfo().GetList(out RecordCount, out PageCount, strSearch.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CreateTime", 1);
+                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_AttendInfo().GetList(out PageCount, out RecordCount, strSearch.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CreateTime", 1);
                     //记录查询的SQL 用于导出
                     Bp.LoginExcelSQL = strSearch.ToString();
                     strResult = JSONHelper.ToEasyUiGrid(ds);

@@ -69,8 +69,8 @@ namespace Libraries
                 whereSql = whereSql + " and AuditType='" + dr["AuditType"].ToString().Replace("'", "''") + "' ";
             }
             //数据信息
-            int RecordCount, PageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, whereSql.ToString(), Convert.ToInt32(dr["page"]), int.Parse(dr["rows"].ToString()), "CorpCostID,OrderId", 0, "view_HSPR_AuditCorpCostItem_Filter", "AuditID");
+            int PageCount, RecordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, whereSql.ToString(), Convert.ToInt32(dr["page"]), int.Parse(dr["rows"].ToString()), "CorpCostID,OrderId", 0, "view_HSPR_AuditCorpCostItem_Filter", "AuditID");
             //输出数据信息 分页 供EasyUi使用
             String s = JSONHelper.ToEasyUiGrid(ds);
 

@@ -79,8 +79,8 @@ namespace Libraries
                 Filter += " And AuditType ='" + DataSecurity.FilteSQLStr(Row["AuditType"].ToString().Trim()) + "'";
             }
 
-            int total; int totalPage;
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out totalPage, Filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "WorkFlowID", 0,
+            int totalPage; int total;
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalPage, out total, Filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "WorkFlowID", 0,
                                                       "Tb_Lease_AuditLeaseContract", "AuditID");
             String JsonStr = JSONHelper.ToEasyUiGrid(ds);
 

@@ -224,7 +224,7 @@ namespace Libraries
         /// <returns></returns>
         private string HousingStatusAuditList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
 
             string ICommID = "";
@@ -357,7 +357,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_RoomStateHis_Audit_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 1, TableName, "IID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 1, TableName, "IID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -486,7 +486,7 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingFeeList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             //审核类型
             string iAuditType = "";
@@ -595,7 +595,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_AuditingFees_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 1, TableName, "AuditID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 1, TableName, "AuditID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         private string AuditingFeeDetail(DataTable Data)
@@ -691,7 +691,7 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingFeeDetailList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             int CommID = AppGlobal.StrToInt(Bp.LoginCommID);
             string strBurst_Charge = Bp.ContionString_Burst_Charge_Main;
@@ -838,7 +838,7 @@ namespace Libraries
             Bp.LoginExcelSQL = strSearch;
 
             string TableName = "view_HSPR_AuditingFeesDetail_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -1024,7 +1024,7 @@ namespace Libraries
         /// <returns></returns>
         private string RefundMultiAuditList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
 
             //客户ID
@@ -1121,7 +1121,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_RefundMultiAudit_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 1, TableName, "IID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 1, TableName, "IID");
             //调用整理字符串函数
             DataTable _dt = dsList.Tables[0];
             _dt.Columns.Add("IsMayAudit", typeof(string));
@@ -1435,7 +1435,7 @@ namespace Libraries
         /// <returns></returns>
         private string WaiversLateFeeList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             //费用生成年月1
             string vCreYear1 = "";
@@ -1537,7 +1537,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_Fees_WaiversLateFee_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "FeesID", 0, TableName, "FeesID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "FeesID", 0, TableName, "FeesID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -1649,7 +1649,7 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingPreList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             //生成日期（起始）
             string vStartPreDate = "";
@@ -1739,7 +1739,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_AuditingPre_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 1, TableName, "AuditID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 1, TableName, "AuditID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -1962,7 +1962,7 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingPreDetail(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
 
             string vAuditID = "";
@@ -2078,7 +2078,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_AuditingPreDetail_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID,CostSNum", 0, TableName, "IID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID,CostSNum", 0, TableName, "IID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
 
@@ -2124,7 +2124,7 @@ namespace Libraries
 
         private string WaiversFeeAuditList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
 
             DataRow vRow = Data.Rows[0];
@@ -2199,7 +2199,7 @@ namespace Libraries
             Bp.LoginExcelSQL = strSearch;
             #endregion
             string TableName = "view_HSPR_WaiversFee_Audit_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "WaivID", 1, TableName, "WaivID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "WaivID", 1, TableName, "WaivID");
             return JSONHelper.ToEasyUiGrid(dsList);
 
         }
@@ -2493,7 +2493,7 @@ namespace Libraries
         #region 减免修改管理
         private string WaiversFeeList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
 
             DataRow vRow = Data.Rows[0];
             int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
@@ -2540,7 +2540,7 @@ namespace Libraries
             }
             #endregion
             string TableName = "view_HSPR_WaiversFee_Audit_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "WaivID", 1, TableName, "WaivID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "WaivID", 1, TableName, "WaivID");
             return JSONHelper.ToEasyUiGrid(dsList);
 
         }
@@ -3241,7 +3241,7 @@ namespace Libraries
         /// </summary>
         private string RepealFeesReceiveReceiptsAllList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
 
             string vCommID = Bp.LoginCommID;
@@ -3308,7 +3308,7 @@ namespace Libraries
             {
                 strSearch = strSearch + " and BillsSign like '%" + AppGlobal.ChkStr(vBillsSign.ToString()) + "%' ";
             }
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -3316,7 +3316,7 @@ namespace Libraries
         /// </summary>
         private string RepealFeesReceiveReceiptsList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             string vCommID = Bp.LoginCommID;
             string strBurst_Charge = Bp.ContionString_Burst_Charge_Main;
@@ -3406,7 +3406,7 @@ namespace Libraries
                                        "or (isnull(SourceID,0) = 0) " +
                                        ") ";
             string TableName = "view_HSPR_FeesReceipts_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ReceID", 1, TableName, "ReceID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ReceID", 1, TableName, "ReceID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -3414,7 +3414,7 @@ namespace Libraries
         /// </summary>
         private string RepealPreCostsReceiptsList(DataTable Data, int AccountWay)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
 
             string vCommID = Bp.LoginCommID;
@@ -3499,7 +3499,7 @@ namespace Libraries
             //不需要权限控制，因为收款的时候只有登记和收款权限。
 
             string TableName = "view_HSPR_PreCostsReceipts_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ReceID", 1, TableName, "ReceID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ReceID", 1, TableName, "ReceID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -3507,7 +3507,7 @@ namespace Libraries
         /// </summary>
         private string RepealRefundReceiptsList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
 
             string vCommID = Bp.LoginCommID;
@@ -3600,7 +3600,7 @@ namespace Libraries
                                        "or (isnull(SourceID,0) = 0) " +
                                        ") ";
             string TableName = "view_HSPR_RefundFeesReceipts_Audit_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ReceID", 1, TableName, "ReceID");
+            System.Data.DataSet dsList = BaseGetData.GetList(strBurst_Charge, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ReceID", 1, TableName, "ReceID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
 
@@ -3646,7 +3646,7 @@ namespace Libraries
         /// <returns></returns>
         private string LeaseContractList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
 
             string vIsAuditCancal = "";
@@ -3728,7 +3728,7 @@ namespace Libraries
                                        ") ";
 
             string TableName = "view_HSPR_LeaseContract_Audit_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ContID", 0, TableName, "ContID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ContID", 0, TableName, "ContID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -3739,7 +3739,7 @@ namespace Libraries
 
         private string AuditingLeaseConFeesDetailList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
 
             DataRow vRow = Data.Rows[0];
 
@@ -3757,7 +3757,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_AuditingLeaseConFeesDetail_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -3769,7 +3769,7 @@ namespace Libraries
         private string LeaseConFeesDetailList(DataTable Data)
         {
             string strSearch = "";
-            int vEtRows, page;
+            int pageCount, recordCount;
 
             DataRow vRow = Data.Rows[0];
 
@@ -3788,7 +3788,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "FeesID", 0, TableName, "FeesID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "FeesID", 0, TableName, "FeesID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
 
@@ -3802,7 +3802,7 @@ namespace Libraries
         /// <returns></returns>
         private string ContractList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
             #region 获取查询条件
@@ -3844,7 +3844,7 @@ namespace Libraries
 
             #endregion
             string TableName = "view_HSPR_Contract_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ContID", 0, TableName, "ContID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "ContID", 0, TableName, "ContID");
             return JSONHelper.ToEasyUiGrid(dsList);
 
         }
@@ -3856,7 +3856,7 @@ namespace Libraries
         private string ContractAuditList(DataTable Data)
         {
             string strSearch = "";
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
 
             string vContID = "";
@@ -3874,7 +3874,7 @@ namespace Libraries
             #endregion
 
             string TableName = "Tb_HSPR_ContractAudit";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
 
@@ -3906,7 +3906,7 @@ namespace Libraries
         private string AuditingConFeesDetailList(DataTable Data)
         {
             string strSearch = " and CommID = " + Bp.LoginCommID + " and IsDelete = 0  and isnull(IsAudit,0) = 0";
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
 
             string vContID = "";
@@ -3921,7 +3921,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_AuditingConFeesDetail_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "IID", 0, TableName, "IID");
             return JSONHelper.ToEasyUiGrid(dsList);
 
         }
@@ -3933,7 +3933,7 @@ namespace Libraries
         private string ContractFeesList(DataTable Data)
         {
             string strSearch = "";
-            int vEtRows, page;
+            int pageCount, recordCount;
 
             DataRow vRow = Data.Rows[0];
 
@@ -3953,7 +3953,7 @@ namespace Libraries
 
 
             string TableName = "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "FeesID", 0, TableName, "FeesID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "FeesID", 0, TableName, "FeesID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         #endregion
@@ -3962,7 +3962,7 @@ namespace Libraries
 
         private string AuditingInputFeesList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             //生成日期（起始）
             string vStartBCreDate = "";
@@ -4004,7 +4004,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_AuditingInputFees_Audit_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 1, TableName, "AuditID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 1, TableName, "AuditID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
 
@@ -4081,7 +4081,7 @@ namespace Libraries
         }
         private string AuditingInputFeesDetaiList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             #region 获取查询条件
             string vAuditID = "";
@@ -4126,7 +4126,7 @@ namespace Libraries
             #endregion
 
             string TableName = "Tb_HSPR_TempExcel";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 0, TableName, "AuditID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 0, TableName, "AuditID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         private string AuditingInputFeesDetaiListSum()
@@ -4384,7 +4384,7 @@ namespace Libraries
         }
         private string AuditingInputPreCostsList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             //生成日期（起始）
             string vStartBCreDate = "";
@@ -4434,7 +4434,7 @@ namespace Libraries
             #endregion
 
             string TableName = "view_HSPR_AuditingInputPreCosts_Audit_Filter";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 1, TableName, "AuditID");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "AuditID", 1, TableName, "AuditID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         private string AuditingInputPreCostsListDetail(DataTable Data)
@@ -4454,7 +4454,7 @@ namespace Libraries
         }
         private string AuditingInputPreCostsDetaiList(DataTable Data)
         {
-            int vEtRows, page;
+            int pageCount, recordCount;
             DataRow vRow = Data.Rows[0];
             #region 获取查询条件
             string vAuditID = "";
@@ -4508,7 +4508,7 @@ namespace Libraries
             #endregion
 
             string TableName = "Tb_HSPR_PreTempExcel";
-            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out vEtRows, out page, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "预交日期", 1, TableName, "预交日期");
+            System.Data.DataSet dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(vRow["page"]), Convert.ToInt32(vRow["rows"].ToString()), "预交日期", 1, TableName, "预交日期");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         private string AuditingInputPreCostsDetaiListSum()

@@ -292,8 +292,8 @@ namespace Libraries
         /// <returns></returns>
         private string HousingStatusAuditList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
             string SelectSql = "     ";     //筛选条件
@@ -384,7 +384,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_RoomStateHis_Audit_Filter";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, SelectSql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 1, SelectTable, "IID");
+            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, SelectSql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 1, SelectTable, "IID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
         }
 
@@ -529,8 +529,8 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingFeeList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -628,7 +628,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_AuditingFees_Filter";    //要查询的表
 
-                    DataSet dsData = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 1, SelectTable, "AuditID");
+                    DataSet dsData = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 1, SelectTable, "AuditID");
                     ds.Merge(dsData);
                 }
             }
@@ -728,8 +728,8 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingFeeDetailList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
 
             string AuditID = "";     //主表流水号
@@ -854,7 +854,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_AuditingFeesDetail_Filter";    //要查询的表
 
-            DataSet dsDataDetail = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
+            DataSet dsDataDetail = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsDataDetail);
 
         }
@@ -1056,8 +1056,8 @@ namespace Libraries
         /// <returns></returns>
         private string RefundMultiAuditList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
 
             string SelectSql = "select CommID,OrganCode from view_Sys_User_RoleData_Filter where usercode='" + Bp.LoginUserCode + "' and CommID > 0";
@@ -1160,7 +1160,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_RefundMultiAudit_Filter";    //要查询的表
 
-                    DataSet dsData = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 1, SelectTable, "IID");
+                    DataSet dsData = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 1, SelectTable, "IID");
                     System.Data.DataTable dt = dsData.Tables[0];
                     dt.Columns.Add("IsMayAudit", typeof(string));
                     dt.Columns.Add("strAuditName", typeof(string));
@@ -1480,8 +1480,8 @@ namespace Libraries
         /// <returns></returns>
         private string WaiversLateFeeList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
 
             string CreYear1 = "";     //创建年
@@ -1581,7 +1581,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_Fees_WaiversLateFee_Filter";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "FeesID", 0, SelectTable, "FeesID");
+            DataSet dsData = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "FeesID", 0, SelectTable, "FeesID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
         }
 
@@ -1703,8 +1703,8 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingPreList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -1791,7 +1791,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_AuditingPre_Filter";    //要查询的表
 
-                    DataSet dsData = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 1, SelectTable, "AuditID");
+                    DataSet dsData = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 1, SelectTable, "AuditID");
                     ds.Merge(dsData);
                 }
             }
@@ -2005,8 +2005,8 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingPreDetail(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
 
             string AuditID = "";     //主表流水号
@@ -2110,7 +2110,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_AuditingPreDetail_Filter";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID,CostSNum", 0, SelectTable, "IID");
+            DataSet dsData = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID,CostSNum", 0, SelectTable, "IID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
         }
         /// <summary>
@@ -2161,8 +2161,8 @@ namespace Libraries
         /// <returns></returns>
         private string WaiversFeeAuditList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -2247,7 +2247,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_WaiversFee_Audit_Filter";    //要查询的表
 
-                    DataSet dsData = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "WaivID", 1, SelectTable, "WaivID");
+                    DataSet dsData = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "WaivID", 1, SelectTable, "WaivID");
                     ds.Merge(dsData);
                 }
             }
@@ -2549,8 +2549,8 @@ namespace Libraries
         /// <returns></returns>
         private string WaiversFeeList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -2615,7 +2615,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_WaiversFee_Audit_Filter";    //要查询的表
 
-                    DataSet dsData = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "WaivID", 1, SelectTable, "WaivID");
+                    DataSet dsData = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "WaivID", 1, SelectTable, "WaivID");
                     ds.Merge(dsData);
                 }
             }
@@ -3285,8 +3285,8 @@ namespace Libraries
         /// <returns></returns>
         private string RepealFeesReceiveReceiptsAllList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -3367,7 +3367,7 @@ namespace Libraries
                         wheresql = wheresql + " and BillsSign like '%" + SqlText(BillsSign) + "%' ";
                     }
 
-                    DataSet dsData = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
+                    DataSet dsData = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
                     ds.Merge(dsData);
                 }
             }
@@ -3380,8 +3380,8 @@ namespace Libraries
         /// <returns></returns>
         private string RepealFeesReceiveReceiptsList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -3483,7 +3483,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_FeesReceipts_Filter";    //要查询的表
 
-                    DataSet dsData = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ReceID", 1, SelectTable, "ReceID");
+                    DataSet dsData = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ReceID", 1, SelectTable, "ReceID");
                     ds.Merge(dsData);
                 }
             }
@@ -3497,8 +3497,8 @@ namespace Libraries
         /// <returns></returns>
         private string RepealPreCostsReceiptsList(System.Data.DataTable Data, int AccountWay)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -3594,7 +3594,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_PreCostsReceipts_Filter";    //要查询的表
 
-                    DataSet dsData = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ReceID", 1, SelectTable, "ReceID");
+                    DataSet dsData = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ReceID", 1, SelectTable, "ReceID");
                     ds.Merge(dsData);
                 }
             }
@@ -3607,8 +3607,8 @@ namespace Libraries
         /// <returns></returns>
         private string RepealRefundReceiptsList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -3709,7 +3709,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_RefundFeesReceipts_Audit_Filter";    //要查询的表
 
-                    DataSet dsData = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ReceID", 1, SelectTable, "ReceID");
+                    DataSet dsData = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ReceID", 1, SelectTable, "ReceID");
                     ds.Merge(dsData);
                 }
             }
@@ -3769,8 +3769,8 @@ namespace Libraries
         /// <returns></returns>
         private string LeaseContractList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
 
             string IsAuditCancal = "";
@@ -3845,7 +3845,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_LeaseContract_Audit_Filter";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ContID", 0, SelectTable, "ContID");
+            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ContID", 0, SelectTable, "ContID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
         }
         /// <summary>
@@ -3854,8 +3854,8 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingLeaseConFeesDetailList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
 
             string ContID = "";
@@ -3870,7 +3870,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_AuditingLeaseConFeesDetail_Filter";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
+            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
         }
         /// <summary>
@@ -3880,7 +3880,7 @@ namespace Libraries
         private string LeaseConFeesDetailList(System.Data.DataTable Data)
         {
             string swhere = "";
-            int RecordCount, PageCount;
+            int PageCount, RecordCount;
             DataRow Dr = Data.Rows[0];
 
             string ContID = "";
@@ -3893,7 +3893,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, swhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "FeesID", 0, SelectTable, "FeesID");
+            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, swhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "FeesID", 0, SelectTable, "FeesID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
 
         }
@@ -3906,8 +3906,8 @@ namespace Libraries
         /// <returns></returns>
         private string ContractList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             int iComID = AppGlobal.StrToInt(Bp.LoginCommID);
             string strWhere = " and CommID = " + AppGlobal.ChkStr(iComID.ToString()) + " and IsDelete = 0 ";
@@ -3945,7 +3945,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_Contract_Filter";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ContID", 0, SelectTable, "ContID");
+            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ContID", 0, SelectTable, "ContID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
         }
         /// <summary>
@@ -3955,7 +3955,7 @@ namespace Libraries
         private string ContractAuditList(System.Data.DataTable Data)
         {
             string swhere = "";
-            int RecordCount, PageCount;
+            int PageCount, RecordCount;
             DataRow Dr = Data.Rows[0];
 
             string ContID = "";
@@ -3968,7 +3968,7 @@ namespace Libraries
 
             string SelectTable = "Tb_HSPR_ContractAudit";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, swhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
+            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, swhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
         }
         /// <summary>
@@ -3997,7 +3997,7 @@ namespace Libraries
         private string AuditingConFeesDetailList(System.Data.DataTable Data)
         {
             string strWhere = " and CommID = " + Bp.LoginCommID + " and IsDelete = 0  and isnull(IsAudit,0) = 0";
-            int RecordCount, PageCount;
+            int PageCount, RecordCount;
             DataRow Dr = Data.Rows[0];
 
             string ContID = "";
@@ -4011,7 +4011,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_AuditingConFeesDetail_Filter";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
+            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, SelectTable, "IID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
 
         }
@@ -4022,7 +4022,7 @@ namespace Libraries
         private string ContractFeesList(System.Data.DataTable Data)
         {
             string strWhere = "";
-            int RecordCount, PageCount;
+            int PageCount, RecordCount;
             DataRow Dr = Data.Rows[0];
 
             string ContID = "";
@@ -4035,7 +4035,7 @@ namespace Libraries
 
             string SelectTable = "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ";    //要查询的表
 
-            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "FeesID", 0, SelectTable, "FeesID");
+            DataSet dsData = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "FeesID", 0, SelectTable, "FeesID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsData);
         }
         #endregion
@@ -4047,8 +4047,8 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingInputFeesList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -4104,7 +4104,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_AuditingInputFees_Audit_Filter";    //要查询的表
 
-                    DataSet dsDataDetail = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 1, SelectTable, "AuditID");
+                    DataSet dsDataDetail = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 1, SelectTable, "AuditID");
                     ds.Merge(dsDataDetail);
                 }
             }
@@ -4213,8 +4213,8 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingInputFeesDetaiList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
 
             string AuditID = "";     //审核表ID
@@ -4262,7 +4262,7 @@ namespace Libraries
 
             string SelectTable = "Tb_HSPR_TempExcel";    //要查询的表
 
-            DataSet dsDataDetail = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 0, SelectTable, "AuditID");
+            DataSet dsDataDetail = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 0, SelectTable, "AuditID");
             return Libraries.JSONHelper.ToEasyUiGrid(dsDataDetail);
 
         }
@@ -4559,8 +4559,8 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingInputPreCostsList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
             DataSet ds = new DataSet();
 
@@ -4623,7 +4623,7 @@ namespace Libraries
 
                     string SelectTable = "view_HSPR_AuditingInputPreCosts_Audit_Filter";    //要查询的表
 
-                    DataSet dsDataDetail = BaseGetData.GetList(ConnStr, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 1, SelectTable, "AuditID");
+                    DataSet dsDataDetail = BaseGetData.GetList(ConnStr, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "AuditID", 1, SelectTable, "AuditID");
                     ds.Merge(dsDataDetail);
                 }
             }
@@ -4657,8 +4657,8 @@ namespace Libraries
         /// <returns></returns>
         private string AuditingInputPreCostsDetaiList(System.Data.DataTable Data)
         {
-            int RecordCount = 0;
             int PageCount = 0;
+            int RecordCount = 0;
             DataRow Dr = Data.Rows[0];
 
             string AuditID = "";     //审核表ID
@@ -4716,7 +4716,7 @@ namespace Libraries
 
             string SelectTable = "Tb_HSPR_PreTempExcel";    //要查询的表
 
-            DataSet dsDataDetail = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out RecordCount, out PageCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "预交日期", 1, SelectTable, "预交日期");
+            DataSet dsDataDetail = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out PageCount, out RecordCount, wheresql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "预交日期", 1, SelectTable, "预交日期");
             return Libraries.JSONHelper.ToEasyUiGrid(dsDataDetail);
 
         }

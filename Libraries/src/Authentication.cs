@@ -426,8 +426,8 @@ new SqlParameter("@auditName", SqlDbType.VarChar, 1000)};
                 }
             }
 
-            int iSum = 0; int iCount = 0;
-            DataSet ds = BaseGetData.GetList(GetWebSettings("SQLContionString_ELTETEC"), out iSum, out iCount, tempSqlWhere.ToString(), System.Convert.ToInt32(row["page"]), System.Convert.ToInt32(row["rows"].ToString()), "applyTimeNew", 1, "View_cust_authentication_Filter", "id");
+            int pageCount = 0; int recordCount = 0;
+            DataSet ds = BaseGetData.GetList(GetWebSettings("SQLContionString_ELTETEC"), out pageCount, out recordCount, tempSqlWhere.ToString(), System.Convert.ToInt32(row["page"]), System.Convert.ToInt32(row["rows"].ToString()), "applyTimeNew", 1, "View_cust_authentication_Filter", "id");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);
             return strResult;

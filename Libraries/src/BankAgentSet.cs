@@ -324,9 +324,9 @@ namespace Libraries
             {
                 sbConditon.Append(" and CreateDate<='" + AppGlobal.ChkStr(AppGlobal.StrDateToDate(dr["BeginDate2"].ToString())) + "'");
             }
-            int totalCount, returnCount;
+            int pageCount, recordCount;
  
-            var dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out returnCount, sbConditon.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),"CreateDate",1, "View_HSPR_PayLog_Filter", "ID");
+            var dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sbConditon.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),"CreateDate",1, "View_HSPR_PayLog_Filter", "ID");
             json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -352,12 +352,12 @@ namespace Libraries
                 sbConditon.Append(string.Format(" And UnitCode like '%{0}%'", AppGlobal.ToWildcard(AppGlobal.ChkStr(dr["UnitCode"].ToString().Trim()))));
             }
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(), 
+            using (DataTable dtBankAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankAgentSet_CutPage(out pageCount, out recordCount, sbConditon.ToString(), 
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankAgentSet);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankAgentSet);
             }
 
             return json;
@@ -378,12 +378,12 @@ namespace Libraries
                 sbConditon.Append(string.Format(" And TLUserName like '%{0}%'", AppGlobal.ToWildcard(AppGlobal.ChkStr(dr["TLUserName"].ToString().Trim()))));
             }
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankTLAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankTLAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankTLAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankTLAgentSet_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankTLAgentSet);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankTLAgentSet);
             }
 
             return json;
@@ -404,12 +404,12 @@ namespace Libraries
                 sbConditon.Append(string.Format(" And YZFUserName like '%{0}%'", AppGlobal.ToWildcard(AppGlobal.ChkStr(dr["YZFUserName"].ToString().Trim()))));
             }
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankYZFAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankYZFAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankYZFAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankYZFAgentSet_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankYZFAgentSet);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankYZFAgentSet);
             }
 
             return json;
@@ -430,12 +430,12 @@ namespace Libraries
                 sbConditon.Append(string.Format(" And ZGBUserName like '%{0}%'", AppGlobal.ToWildcard(AppGlobal.ChkStr(dr["ZGBUserName"].ToString().Trim()))));
             }
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankZGBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankZGBAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankZGBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankZGBAgentSet_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankZGBAgentSet);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankZGBAgentSet);
             }
 
             return json;
@@ -456,12 +456,12 @@ namespace Libraries
                 sbConditon.Append(string.Format(" And GSBUserName like '%{0}%'", AppGlobal.ToWildcard(AppGlobal.ChkStr(dr["GSBUserName"].ToString().Trim()))));
             }
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankGSBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankGSBAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankGSBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankGSBAgentSet_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankGSBAgentSet);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankGSBAgentSet);
             }
 
             return json;
@@ -482,12 +482,12 @@ namespace Libraries
                 sbConditon.Append(string.Format(" And JSBUserName like '%{0}%'", AppGlobal.ToWildcard(AppGlobal.ChkStr(dr["JSBUserName"].ToString().Trim()))));
             }
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankJSBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankJSBAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankJSBAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankJSBAgentSet_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankJSBAgentSet);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankJSBAgentSet);
             }
 
             return json;
@@ -508,12 +508,12 @@ namespace Libraries
                 sbConditon.Append(string.Format(" And NCCUserName like '%{0}%'", AppGlobal.ToWildcard(AppGlobal.ChkStr(dr["NCCUserName"].ToString().Trim()))));
             }
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankNCCAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankNCCAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankNCCAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankNCCAgentSet_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankNCCAgentSet);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankNCCAgentSet);
             }
 
             return json;
@@ -534,12 +534,12 @@ namespace Libraries
                 sbConditon.Append(string.Format(" And ECOUserName like '%{0}%'", AppGlobal.ToWildcard(AppGlobal.ChkStr(dr["ECOUserName"].ToString().Trim()))));
             }
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankECOAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankECOAgentSet_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankECOAgentSet = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankECOAgentSet_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankECOAgentSet);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankECOAgentSet);
             }
 
             return json;
@@ -1033,12 +1033,12 @@ namespace Libraries
                 sbConditon.Append(" and datediff(day,'" + AppGlobal.ChkStr(AppGlobal.StrDateToDate(dr["ChargeDate2"].ToString())) + "',ChargeDate) <= 0 ");
             }
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankCustSurr = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankCustSurr_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankCustSurr = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankCustSurr_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankCustSurr);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankCustSurr);
             }
 
             return json;
@@ -1056,12 +1056,12 @@ namespace Libraries
 
             sbConditon.Append("  and SurrID = " + AppGlobal.StrToLong(dr["SurrID"].ToString().Trim()) + " ");
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankCustDetail = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankCustDetail_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankCustDetail = new VelneRo(Bp.LoginSQLConnStr).HSPR_BankCustDetail_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankCustDetail);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankCustDetail);
             }
 
             return json;
@@ -1117,12 +1117,12 @@ namespace Libraries
             }
             new BasePage().LoginExcelSQL = sbConditon.ToString();
 
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
 
-            using (DataTable dtBankCustDetail = new VelneRo(Bp.LoginSQLConnStr).HSPR_FeesDetail_ZGYH_Recon_CutPage(out totalCount, out returnCount, sbConditon.ToString(),
+            using (DataTable dtBankCustDetail = new VelneRo(Bp.LoginSQLConnStr).HSPR_FeesDetail_ZGYH_Recon_CutPage(out pageCount, out recordCount, sbConditon.ToString(),
                 AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankCustDetail);
+                json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankCustDetail);
             }
 
             return json;
@@ -1238,13 +1238,13 @@ namespace Libraries
 
             sbConditon.Append("  and PayOrderId = '" + AppGlobal.ChkStr(dr["orderId"].ToString().Trim()) + "'  ");
 
-            int totalCount, returnCount;
+            int pageCount, recordCount;
             DataTable dtBankUnionPayDetail = new Bll_Tb_OL_UnionPayDetail()
-               .GetList(out totalCount, out returnCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
+               .GetList(out pageCount, out recordCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
                AppGlobal.StrToInt(dr["rows"].ToString()), "FeesId", 1).Tables[0];
 
 
-            json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankUnionPayDetail);
+            json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankUnionPayDetail);
 
             return json;
         }
@@ -1442,13 +1442,13 @@ namespace Libraries
 
             sbConditon.Append("  and PayOrderId = '" + AppGlobal.ChkStr(dr["orderId"].ToString().Trim()) + "'  ");
 
-            int totalCount, returnCount;
+            int pageCount, recordCount;
             DataTable dtBankUnionPayDetail = new Bll_Tb_OL_AlipayDetail()
-               .GetList(out totalCount, out returnCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
+               .GetList(out pageCount, out recordCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
                AppGlobal.StrToInt(dr["rows"].ToString()), "FeesId", 1).Tables[0];
 
 
-            json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankUnionPayDetail);
+            json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankUnionPayDetail);
 
             return json;
         }
@@ -1465,13 +1465,13 @@ namespace Libraries
 
             sbConditon.Append("  and PayOrderId = '" + AppGlobal.ChkStr(dr["orderId"].ToString().Trim()) + "'  ");
 
-            int totalCount, returnCount;
+            int pageCount, recordCount;
             DataTable dtBankUnionPayDetail = new Bll_Tb_OL_AlipayDetail()
-               .GetList_Prec(out totalCount, out returnCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
+               .GetList_Prec(out pageCount, out recordCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
                AppGlobal.StrToInt(dr["rows"].ToString()), "Id", 1).Tables[0];
 
 
-            json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankUnionPayDetail);
+            json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankUnionPayDetail);
 
             return json;
         }
@@ -1653,13 +1653,13 @@ namespace Libraries
 
             sbConditon.Append("  and PayOrderId = '" + AppGlobal.ChkStr(dr["orderId"].ToString().Trim()) + "'  ");
 
-            int totalCount, returnCount;
+            int pageCount, recordCount;
             DataTable dtBankUnionPayDetail = new Bll_Tb_OL_WeiXinPayDetail()
-               .GetList(out totalCount, out returnCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
+               .GetList(out pageCount, out recordCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
                AppGlobal.StrToInt(dr["rows"].ToString()),"FeesId", 1).Tables[0];
 
 
-            json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankUnionPayDetail);
+            json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankUnionPayDetail);
 
             return json;
         }
@@ -1825,12 +1825,12 @@ namespace Libraries
             }
 
             Bp.LoginExcelSQL = sbConditon;
-            int totalCount = 0, returnCount = 0;
+            int pageCount = 0, recordCount = 0;
             string WeChatConnStr = PubConstant.AppWebSettings("SQLContionString_WeChat");
             var dtBankJiaoTong = new BusinessRule.VelneRo(WeChatConnStr)
-                .HSPR_Bank_JiaoTongPay(out totalCount, out returnCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
+                .HSPR_Bank_JiaoTongPay(out pageCount, out recordCount, sbConditon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
                 AppGlobal.StrToInt(dr["rows"].ToString()));
-            json = JSONHelper.DataTableToEasyUiJson(returnCount, dtBankJiaoTong);
+            json = JSONHelper.DataTableToEasyUiJson(recordCount, dtBankJiaoTong);
 
             return json;
         }

@@ -103,8 +103,8 @@ namespace Libraries
                     string strTableName = "view_HSPR_BankSurr_Filter";
                     strSearch.Append(" GROUP BY CommId,CommName ");
                     string strFields = "CommID,CommName,COUNT(*) as Counts";
-                    int iRecords, iPageCount;
-                    DataSet dsSel = BaseGetData.GetList(iConnStr, out iRecords, out iPageCount, strSearch.ToString(), 1, 100000, "Counts", 1, strTableName, "IID", strFields);
+                    int iPageCount, iRecords;
+                    DataSet dsSel = BaseGetData.GetList(iConnStr, out iPageCount, out iRecords, strSearch.ToString(), 1, 100000, "Counts", 1, strTableName, "IID", strFields);
                     dsResult.Merge(dsSel);
                 }
             }
@@ -190,12 +190,12 @@ namespace Libraries
                     {
                         connStr = Libraries.核心.Burst.GetCommBurstConnectonStr(strCommID, Bp.LoginCorpID);
                     }
-                    int RecordCount = 0;
                     int PageCount = 0;
+                    int RecordCount = 0;
                     BusinessRule.VelneRo rule = new VelneRo(iConnStr);
-                    DataTable dtTemp = rule.HSPR_BankSurr_CutPage(out RecordCount, out PageCount, strSearch.ToString(), AppGlobal.StrToInt(rowSel["page"].ToString()), AppGlobal.StrToInt(rowSel["rows"].ToString()));
+                    DataTable dtTemp = rule.HSPR_BankSurr_CutPage(out PageCount, out RecordCount, strSearch.ToString(), AppGlobal.StrToInt(rowSel["page"].ToString()), AppGlobal.StrToInt(rowSel["rows"].ToString()));
                     dtSel.Merge(dtTemp);
-                    iTotalRecords += PageCount;
+                    iTotalRecords += RecordCount;
                 }
             }
             strResult = JSONHelper.DataTableToEasyUiJson(iTotalRecords, dtSel);
@@ -211,14 +211,14 @@ namespace Libraries
         {
             string strResult = string.Empty;
             DataRow rowSel = Data.Rows[0];
-            int recordsCount = 0;
             int PageCount = 0;
+            int recordsCount = 0;
             StringBuilder sbWhere = new StringBuilder();
 
             sbWhere.Append(string.Format(" and CommID = {0}", AppGlobal.StrToInt(rowSel["CommID"].ToString()).ToString()));
             sbWhere.Append(string.Format(" and SurrID = {0}", AppGlobal.StrToLong(rowSel["SurrID"].ToString()).ToString()));
 
-            using (DataTable dt = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankRecordBatch_CutPage(out recordsCount, out PageCount, sbWhere.ToString(), AppGlobal.StrToInt(rowSel["page"].ToString()), AppGlobal.StrToInt(rowSel["rows"].ToString())))
+            using (DataTable dt = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_BankRecordBatch_CutPage(out PageCount, out recordsCount, sbWhere.ToString(), AppGlobal.StrToInt(rowSel["page"].ToString()), AppGlobal.StrToInt(rowSel["rows"].ToString())))
             {
                 strResult = JSONHelper.DataTableToEasyUiJson(dt);
             }

@@ -101,12 +101,12 @@ namespace Libraries
                     isSelect = dr["IsSelect"].ToString();
                 }
 
-                int totalCount = 0;
+                int pageCount = 0;
                 int Count = 0;
 
                 // The same page number and size are applied to every community, so the merged
                 // result can hold up to rows × community count rows.
-                System.Data.DataTable dtAudit = new VelneRo(connstr).HSPR_BankSurr_CutPage(out totalCount, out Count, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()));
+                System.Data.DataTable dtAudit = new VelneRo(connstr).HSPR_BankSurr_CutPage(out pageCount, out Count, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()));
 
                 dtAll.Merge(dtAudit);
 
@@ -128,8 +128,8 @@ namespace Libraries
             string strReturn = string.Empty;
             System.Data.DataRow dr = Data.Rows[0];
 
-            int count = 0;
             int pageCount = 0;
+            int count = 0;
             System.Text.StringBuilder strWhere = new System.Text.StringBuilder();
             // CommID and SurrID are forced to numbers, so a missing or non-numeric value filters
             // by whatever StrToInt or StrToLong returns for it.
@@ -137,7 +137,7 @@ namespace Libraries
             strWhere.Append(string.Format(" and SurrID = {0}", AppGlobal.StrToLong(dr["SurrID"].ToString()).ToString()));
 
             VelneRo rule = new VelneRo(Bp.ContionString_Burst_Charge_Main);
-            using (DataTable dtAudit = rule.HSPR_BankRecordBatch_CutPage(out count, out pageCount, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
+            using (DataTable dtAudit = rule.HSPR_BankRecordBatch_CutPage(out pageCount, out count, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 strReturn = JSONHelper.DataTableToEasyUiJson(dtAudit);
             }

@@ -9,7 +9,7 @@ namespace Libraries
         public override string Operate(string OpType, DataTable Data)
         {
            string strResult = "";
-            int RecordCount, PageCount;
+            int PageCount, RecordCount;
             DataRow dr = Data.Rows[0];
             DataSet ds = new DataSet();
             #region 获取参数列表
@@ -34,7 +34,7 @@ namespace Libraries
                     if (!String.IsNullOrEmpty(sConstUnitName.Trim()))
                     { strSearch.Append(" And ConstUnitName ='" + AppGlobal.ChkStr(sConstUnitName.ToString().Trim()) + "' "); }
                     #endregion
-                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_BasicInfoCom().GetList(out RecordCount, out PageCount, strSearch.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BasicsID", 1);
+                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_BasicInfoCom().GetList(out PageCount, out RecordCount, strSearch.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BasicsID", 1);
                     strResult = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "GetViewList":

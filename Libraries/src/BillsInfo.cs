@@ -38,7 +38,7 @@ namespace Libraries
         /// <returns></returns>
         string GetList(DataRow Row)
         {
-            int RecordCount, PageCount;
+            int PageCount, RecordCount;
             string strSearch = " and ISNULL(IsDelete,0)=0";
             if (Bp.LoginOrganCode != "01" && Bp.LoginCommID == "0")
             {
@@ -64,7 +64,7 @@ namespace Libraries
             {
                 strSearch += " and BankAccount like '%" + Row["BankAccount"].ToString().Replace("'", "''") + "%'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, strSearch, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "BookTime", 1, "view_HSPR_BillsInfo_Filter", "ID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strSearch, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "BookTime", 1, "view_HSPR_BillsInfo_Filter", "ID");
             string strResult = JSONHelper.ToEasyUiGrid(ds);
             return strResult;
         }

@@ -86,10 +86,10 @@ namespace Libraries
        {
            var r = Data.Rows[0];
            string xret = "";
-           int page_before;            //当前页码
+           int pageCount;            //总页数
            // Every filter column is optional. A missing column leaves its variable empty, and the
            // matching condition is then skipped.
-           int page_end;          //总页数（为0表示不计算总页数）
+           int recordCount;          //总行数
            string strBeginDate = "";
            string strEndDate = "";
            string cRoomID = "";   //房产编码              单笔查询用
@@ -208,7 +208,7 @@ namespace Libraries
            var cField = "view_HSPR_FeesReceipts_Filter";
            // page and rows are required. Convert.ToInt32 throws if either column is missing or not
            // numeric. The result is ordered by BillsDate and keyed on ReceID.
-           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out page_before, out page_end, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "BillsDate", 1, cField, "ReceID");
+           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "BillsDate", 1, cField, "ReceID");
 
            return JSONHelper.ToEasyUiGrid(dsList);
        }
@@ -222,8 +222,8 @@ namespace Libraries
        {
            var r = Data.Rows[0];
            string xret = "";
-           int page_before;            //当前页码
-           int page_end;          //总页数（为0表示不计算总页数）
+           int pageCount;            //总页数
+           int recordCount;          //总行数
            string strBeginDate = "";
            string strEndDate = "";
            string cRoomID = "";   //房产编码              单笔查询用
@@ -324,7 +324,7 @@ namespace Libraries
            var cField = "view_HSPR_PreCostsDetail_Filter";
            // The result is ordered by BillsSign and then PrecDate, and keyed on RecdID rather than
            // ReceID.
-           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out page_before, out page_end, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "BillsSign,PrecDate", 0, cField, "RecdID");
+           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "BillsSign,PrecDate", 0, cField, "RecdID");
 
            return JSONHelper.ToEasyUiGrid(dsList);
        }
@@ -337,8 +337,8 @@ namespace Libraries
        {
            var r = Data.Rows[0];
            string xret = "";
-           int page_before;            //当前页码
-           int page_end;          //总页数（为0表示不计算总页数）
+           int pageCount;            //总页数
+           int recordCount;          //总行数
            string strBeginDate = "";
            string strEndDate = "";
            string cRoomID = "";   //房产编码              单笔查询用
@@ -437,7 +437,7 @@ namespace Libraries
            }
            var cField = "view_HSPR_RefundFeesReceipts_All_Filter";
            // The result is ordered by refund number and then date, and keyed on ReceID.
-           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out page_before, out page_end, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "RefundBillSNum,RefundDate", 0, cField, "ReceID");
+           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "RefundBillSNum,RefundDate", 0, cField, "ReceID");
 
            return JSONHelper.ToEasyUiGrid(dsList);
        }
@@ -449,8 +449,8 @@ namespace Libraries
        {
            var r = Data.Rows[0];
            string xret = "";
-           int page_before;            //当前页码
-           int page_end;          //总页数（为0表示不计算总页数）
+           int pageCount;            //总页数
+           int recordCount;          //总行数
            string strBeginDate = "";
            string strEndDate = "";
            string cRoomID = "";   //房产编码              单笔查询用
@@ -547,7 +547,7 @@ namespace Libraries
                xret = xret + " And BillsSign <= '" + SqlStr(xStrBillsSignEnd) + "' ";
            }
            var cField = "view_HSPR_PreCostsDetail_Filter";
-           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out page_before, out page_end, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "BillsSign,PrecDate", 0, cField, "RecdID");
+           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "BillsSign,PrecDate", 0, cField, "RecdID");
 
            return JSONHelper.ToEasyUiGrid(dsList);
        }
@@ -558,8 +558,8 @@ namespace Libraries
        {
            var r = Data.Rows[0];
            string xret = "";
-           int page_before;            //当前页码
-           int page_end;          //总页数（为0表示不计算总页数）
+           int pageCount;            //总页数
+           int recordCount;          //总行数
            string strBeginDate = "";
            string strEndDate = "";
            string cRoomID = "";   //房产编码              单笔查询用
@@ -654,7 +654,7 @@ namespace Libraries
            }
            var cField = "view_HSPR_AdvanceFeesReceipts_Filter";
            // The ordering arguments match Receipts: BillsDate with 1, keyed on ReceID.
-           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out page_before, out page_end, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "BillsDate", 1, cField, "ReceID");
+           var dsList = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, xret.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "BillsDate", 1, cField, "ReceID");
 
            return JSONHelper.ToEasyUiGrid(dsList);
        }

@@ -44,8 +44,8 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int totalNumber;
-            int num2;
+            int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string orgCode = " and UserCode = '" + Bp.LoginUserCode + "'";
             if (Bp.LoginOrganCode != "01")
@@ -65,8 +65,8 @@ namespace Libraries
             }
             Bp.LoginExcelSQL = orgCode;
             string tableName = new DBReport().GetReportDBName(ReportName) + @"..Tb_StatisReport_BuildParkingFeesDueDueMonth_All";
-            DataSet set2 = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalNumber, out num2, orgCode, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID ", 0, tableName, "KeyIID");
-            return JSONHelper.ToEasyUiGrid(set2);
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, orgCode, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID ", 0, tableName, "KeyIID");
+            return JSONHelper.ToEasyUiGrid(ds);
         }
 
         private string TakeProgress(DataTable Data)
@@ -82,10 +82,10 @@ namespace Libraries
             {
                 using (IDbConnection connection = new SqlConnection(Bp.LoginSQLRpConnStr))
                 {
-                    string str2 = Bp.LoginUserCode + "_按年本期往月应收查询";
+                    string jobName = Bp.LoginUserCode + "_按年本期往月应收查询";
                     DynamicParameters parameters = new DynamicParameters();
                     parameters.Add("@UserCode", Bp.LoginUserCode, null, null, null, null, null);
-                    parameters.Add("@JobName", str2, null, null, null, null, null);
+                    parameters.Add("@JobName", jobName, null, null, null, null, null);
                     connection.Execute("Proc_Job_End", parameters, null, 120, new CommandType?(CommandType.StoredProcedure));
                 }
             }
@@ -115,12 +115,12 @@ namespace Libraries
             }
             else
             {
-                string str2 = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                Tb_Task local1 = sqlConnection.Query<Tb_Task>(str2, new { Id = table.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault<Tb_Task>();
-                local1.Curr = 0;
-                local1.IsComplete = 0;
-                local1.MessageInfo = "初始化报表";
-                sqlConnection.Update<Tb_Task>(local1, null, null);
+                string sql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
+                Tb_Task storedTask = sqlConnection.Query<Tb_Task>(sql, new { Id = table.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault<Tb_Task>();
+                storedTask.Curr = 0;
+                storedTask.IsComplete = 0;
+                storedTask.MessageInfo = "初始化报表";
+                sqlConnection.Update<Tb_Task>(storedTask, null, null);
             }
             this.ExecuteStat(Data);
             return str;
@@ -138,11 +138,11 @@ namespace Libraries
             {
                 DynamicParameters parameters = new DynamicParameters();
                 string tableName = new DBReport().GetReportDBName(ReportName);
-                string str5 = string.Concat(new object[] { "exec ", tableName, @"..Proc_Statistics_BuildParkingFeesDueDueMonth_Enter ", " @UserCode='", userCode, "', @CommIDs='", commIDs, "', @CorpCostIDs='", corpCostIDs, "', @StaticYear=", staticYear, ", @EndMonth=", endMonth });
+                string executeSql = string.Concat(new object[] { "exec ", tableName, @"..Proc_Statistics_BuildParkingFeesDueDueMonth_Enter ", " @UserCode='", userCode, "', @CommIDs='", commIDs, "', @CorpCostIDs='", corpCostIDs, "', @StaticYear=", staticYear, ", @EndMonth=", endMonth });
                 parameters = new DynamicParameters();
                 parameters.Add("@UserCode", Bp.LoginUserCode, null, null, null, null, null);
                 parameters.Add("@ReportName", "按年本期往月应收查询", null, null, null, null, null);
-                parameters.Add("@ExecuteSQL", str5, null, null, null, null, null);
+                parameters.Add("@ExecuteSQL", executeSql, null, null, null, null, null);
                 connection.Execute("Proc_Job_Begin", parameters, null, 120, new CommandType?(CommandType.StoredProcedure));
             }
         }

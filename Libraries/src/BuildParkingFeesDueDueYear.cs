@@ -42,8 +42,8 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int totalNumber;
-            int num2;
+            int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string orgCode = " and UserCode = '" + Bp.LoginUserCode + "'";
             if (Bp.LoginOrganCode != "01")
@@ -62,8 +62,8 @@ namespace Libraries
                 orgCode = orgCode + " and ViewType = '" + row["ViewType"].ToString().Replace("'", "''") + "'  ";
             }
             Bp.LoginExcelSQL = orgCode;
-            DataSet set2 = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalNumber, out num2, orgCode, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "Tb_StatisReport_BuildParkingFeesDueDueYear_All", "KeyIID");
-            return JSONHelper.ToEasyUiGrid(set2);
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, orgCode, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "Tb_StatisReport_BuildParkingFeesDueDueYear_All", "KeyIID");
+            return JSONHelper.ToEasyUiGrid(ds);
         }
 
         private string TakeProgress(DataTable Data)
@@ -79,10 +79,10 @@ namespace Libraries
             {
                 using (IDbConnection connection = new SqlConnection(Bp.LoginSQLRpConnStr))
                 {
-                    string str2 = Bp.LoginUserCode + "_本期应收";
+                    string jobName = Bp.LoginUserCode + "_本期应收";
                     DynamicParameters parameters = new DynamicParameters();
                     parameters.Add("@UserCode", Bp.LoginUserCode, null, null, null, null, null);
-                    parameters.Add("@JobName", str2, null, null, null, null, null);
+                    parameters.Add("@JobName", jobName, null, null, null, null, null);
                     connection.Execute("Proc_Job_End", parameters, null, 120, new CommandType?(CommandType.StoredProcedure));
                 }
             }
@@ -112,12 +112,12 @@ namespace Libraries
             }
             else
             {
-                string str2 = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
-                Tb_Task local1 = sqlConnection.Query<Tb_Task>(str2, new { Id = table.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault<Tb_Task>();
-                local1.Curr = 0;
-                local1.IsComplete = 0;
-                local1.MessageInfo = "初始化报表";
-                sqlConnection.Update<Tb_Task>(local1, null, null);
+                string sql = "SELECT * FROM [Tb_Task] A WHERE Id=@Id";
+                Tb_Task storedTask = sqlConnection.Query<Tb_Task>(sql, new { Id = table.Rows[0]["Id"].ToString() }, null, true, null, null).SingleOrDefault<Tb_Task>();
+                storedTask.Curr = 0;
+                storedTask.IsComplete = 0;
+                storedTask.MessageInfo = "初始化报表";
+                sqlConnection.Update<Tb_Task>(storedTask, null, null);
             }
             this.ExecuteStat(Data);
             return str;
@@ -133,11 +133,11 @@ namespace Libraries
             string endMonth = row["EndMonth"].ToString().Replace("'", "''");
             using (IDbConnection connection = new SqlConnection(Bp.LoginSQLRpConnStr))
             {
-                string str7 = "exec Proc_Statistics_BuildParkingFeesDueDueYear @CommIDs='" + commIDs + "',@UserCode='" + userCode + "',@CorpCostIDs='" + corpCostIDs + "',@StaticYear='" + startDate + "',@EndMonth='" + endMonth + "'";
+                string executeSql = "exec Proc_Statistics_BuildParkingFeesDueDueYear @CommIDs='" + commIDs + "',@UserCode='" + userCode + "',@CorpCostIDs='" + corpCostIDs + "',@StaticYear='" + startDate + "',@EndMonth='" + endMonth + "'";
                 DynamicParameters parameters = new DynamicParameters();
                 parameters.Add("@UserCode", Bp.LoginUserCode, null, null, null, null, null);
                 parameters.Add("@ReportName", "本期应收", null, null, null, null, null);
-                parameters.Add("@ExecuteSQL", str7, null, null, null, null, null);
+                parameters.Add("@ExecuteSQL", executeSql, null, null, null, null, null);
                 connection.Execute("Proc_Job_Begin", parameters, null, 120, new CommandType?(CommandType.StoredProcedure));
             }
         }

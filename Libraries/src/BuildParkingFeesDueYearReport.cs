@@ -65,7 +65,7 @@ namespace Libraries
         private string LoadData(DataTable Data)
         {
 
-            int totalCount, pageCount;
+            int pageCount, totalCount;
             System.Data.DataRow dr = Data.Rows[0];
             // Results are always limited to the logged-in user's rows, so each user pages only
             // through the output of their own job.
@@ -98,7 +98,7 @@ namespace Libraries
             // addressed through the report database name with "..", so it resolves under that
             // database's default schema.
             DataSet ds = BaseGetData.
-                GetList(Bp.LoginSQLRpConnStr, out totalCount, out pageCount, strWhere,
+                GetList(Bp.LoginSQLRpConnStr, out pageCount, out totalCount, strWhere,
                 Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                 "IID ",
                 0, new DBReport().GetReportDBName(ReportName) + "..Tb_StatisReport_BuildParkingFeesDueDueYear_All", "KeyIID");

@@ -179,7 +179,7 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int totalCount, pageCount;
+            int pageCount, totalCount;
             System.Data.DataRow dr = Data.Rows[0];
             // Rows are always scoped to the logged-in user, because each user's job writes its own
             // result set.
@@ -226,7 +226,7 @@ namespace Libraries
             // The filter is kept on the page so an export reproduces the current grid.
             Bp.LoginExcelSQL = strWhere;
             DataSet ds = BaseGetData.
-                GetList(Bp.LoginSQLRpConnStr, out totalCount, out pageCount, strWhere,
+                GetList(Bp.LoginSQLRpConnStr, out pageCount, out totalCount, strWhere,
                 Convert.ToInt32(dr["page"].ToString()), Convert.ToInt32(dr["rows"].ToString()),
                 "IID", 0, "Tb_StatisReport_BuildParkingFeesYearSearch_All", "KeyIID");
             var b = JSONHelper.ToEasyUiGrid(ds);

@@ -20,7 +20,7 @@ namespace Libraries
             DataSet DS = new DataSet();
             DataRow rowTable = Data.Rows[0];
             StringBuilder strblWhere = new StringBuilder();
-            int recordCount, pageCount;
+            int pageCount, recordCount;
             string strBuildID = "";
             string strIsLock = string.Empty;
             string strBasID = "";
@@ -157,7 +157,7 @@ namespace Libraries
 
                         Bp.LoginExcelSQL = strblWhere.ToString();
                         string strKeys = "view_HSPR_Building_Filter";
-                        DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strblWhere.ToString(), Convert.ToInt32(rowTable["page"]), Convert.ToInt32(rowTable["rows"].ToString()),
+                        DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strblWhere.ToString(), Convert.ToInt32(rowTable["page"]), Convert.ToInt32(rowTable["rows"].ToString()),
                             "CommID,BuildSNum,BuildID", 0, strKeys, "BuildID");
 
                         strResult = JSONHelper.ToEasyUiGrid(DS);
@@ -183,7 +183,7 @@ namespace Libraries
                             strblWhere.Append(" and BuildTreeName like '%" + strBuildName.AsString().Replace("'", "''") + "%' ");
                         }
                         string strKeys = "view_HSPR_BuildingTree_Filter";
-                        DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strblWhere.ToString(), Convert.ToInt32(rowTable["page"]), Convert.ToInt32(rowTable["rows"].ToString()),
+                        DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strblWhere.ToString(), Convert.ToInt32(rowTable["page"]), Convert.ToInt32(rowTable["rows"].ToString()),
                             "CommID,BuildSNum,UnitSNum,FloorSNum ,RoomSign,RoomSNum", 0, strKeys, "BuildTreeCode");
                         DataTable dt = DS.Tables[0].Copy();
                         if (DS.Tables[0].Rows.Count > 0)
@@ -209,7 +209,7 @@ namespace Libraries
                                 strblWhere.Append(" and " + strWhereTemp + "");
 
 
-                                DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strblWhere.ToString(), Convert.ToInt32(rowTable["page"]), Convert.ToInt32(rowTable["rows"].ToString()),
+                                DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strblWhere.ToString(), Convert.ToInt32(rowTable["page"]), Convert.ToInt32(rowTable["rows"].ToString()),
                                 "CommID,BuildSNum,UnitSNum,FloorSNum ,RoomSign,RoomSNum", 0, strKeys, "BuildTreeCode");
                                 dt = DS.Tables[0].Copy();
 

@@ -152,14 +152,14 @@ namespace Libraries
         private string LoadData(DataTable data)
         {
 
-            int totalCount, pageCount;
+            int pageCount, totalCount;
             System.Data.DataRow dr = data.Rows[0];
             // A prefix match on SearchUserCode, so rows of any user code that starts with the
             // current one are included as well.
             string strWhere = " and SearchUserCode LIKE '" + Bp.LoginUserCode + "%'";
             // Pages are ordered and keyed by StatID, with page and rows taken from the client.
             DataSet ds = BaseGetData.
-                GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere,
+                GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, strWhere,
                 System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"].ToString()),
                 "StatID", 0,
                 "Tb_Stat_BusinessObjectives_CommComplSitua", "StatID");

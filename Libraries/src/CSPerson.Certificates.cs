@@ -390,7 +390,7 @@ namespace Libraries
             }
             #endregion
 
-            int num = 0;
+            int columnSum = 0;
             int NumH = 0;//行统计，总数量
             int NumL = 0;//列统计，总数量
             #region 列统计
@@ -406,15 +406,15 @@ namespace Libraries
                         // Every cell from column 1 onward must be numeric. The count loop
                         // guarantees this by writing either a count or 0.
                         NumH = Convert.ToInt32(dt.Rows[j][i].ToString());
-                        num += NumH;
+                        columnSum += NumH;
                     }
                     if (j == dt.Rows.Count - 1)
                     {
                         // NumL starts at 0 and is incremented once per column, so it equals i. The
                         // sum therefore lands in the column that was just added up.
                         NumL += 1;
-                        dt.Rows[j][NumL] = num;
-                        num = 0;
+                        dt.Rows[j][NumL] = columnSum;
+                        columnSum = 0;
                         // The break ends the inner loop once the last row has been written. The
                         // total row's own 0 is added before it is overwritten.
                         break;

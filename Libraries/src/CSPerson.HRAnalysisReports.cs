@@ -358,7 +358,7 @@ LEFT OUTER JOIN dbo.Tb_Sys_Department D ON D.SortDepCode = SUBSTRING( B.SortDepC
                 dtrecond.Rows.Add(drrr);
 
                 double zongji = 0;
-                int num = 0;
+                int columnIndex = 0;
                 //计算总计总合
                 for (int i = 1; i < dtrecond.Columns.Count; i++)
                 {
@@ -366,8 +366,8 @@ LEFT OUTER JOIN dbo.Tb_Sys_Department D ON D.SortDepCode = SUBSTRING( B.SortDepC
                     {
                         if (j == dtrecond.Rows.Count - 1)
                         {
-                            num++;
-                            dtrecond.Rows[j][num] = zongji;
+                            columnIndex++;
+                            dtrecond.Rows[j][columnIndex] = zongji;
                             zongji = 0;
                             break;
                         }

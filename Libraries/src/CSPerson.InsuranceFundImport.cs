@@ -127,8 +127,8 @@ namespace Libraries
 
 
                                 IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
-                                string s1 = " select PersonState from tb_pm_personlist where  papercode=@PaperCode ";
-                                DataTable tb_person1 = Dapper.DataConversion.ToDataSet(Dapper.SqlMapper.ExecuteReader(conn, s1, new { PaperCode = curr[1].ToString() })).Tables[0];
+                                string sql = " select PersonState from tb_pm_personlist where  papercode=@PaperCode ";
+                                DataTable tb_person1 = Dapper.DataConversion.ToDataSet(Dapper.SqlMapper.ExecuteReader(conn, sql, new { PaperCode = curr[1].ToString() })).Tables[0];
 
                                 if (tb_person1.Rows.Count>0 && tb_person1.Rows[0][0].ToString() == "已离职")
                                 {
@@ -187,8 +187,8 @@ namespace Libraries
                                 sInputData1.CompanyValue = AppGlobal.StrToDec(curr[5].ToString());
 
                                 IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
-                                string s1 = " delete Tb_Pm_SalaryInputData where PersonId = @PersonId and SalaryId = '" + "a79c6601-0f68-4b32-89d6-79d6485fd5d8" + "' and SalaryYear = @SalaryYear and SalaryMonth = @SalaryMonth";
-                                Dapper.SqlMapper.Execute(conn, s1, new { PersonId = personId, SalaryYear = year, SalaryMonth = moth });
+                                string sql = " delete Tb_Pm_SalaryInputData where PersonId = @PersonId and SalaryId = '" + "a79c6601-0f68-4b32-89d6-79d6485fd5d8" + "' and SalaryYear = @SalaryYear and SalaryMonth = @SalaryMonth";
+                                Dapper.SqlMapper.Execute(conn, sql, new { PersonId = personId, SalaryYear = year, SalaryMonth = moth });
 
                                 DapperExtensions.DapperExtensions.Insert<ELBELIA.Model.Pm.Tb_Pm_SalaryInputData>(conn, sInputData1);
 
@@ -202,8 +202,8 @@ namespace Libraries
                                  sInputData1.SalaryValue = AppGlobal.StrToDec(curr[12].ToString());
                                  sInputData1.CompanyValue = AppGlobal.StrToDec(curr[11].ToString());
 
-                                 s1 = " delete Tb_Pm_SalaryInputData where PersonId = @PersonId and SalaryId = '" + "839b9ca1-7f22-46ce-970a-348f52301005" + "' and SalaryYear = @SalaryYear and SalaryMonth = @SalaryMonth";
-                                 Dapper.SqlMapper.Execute(conn, s1, new { PersonId = personId, SalaryYear = year, SalaryMonth = moth });
+                                 sql = " delete Tb_Pm_SalaryInputData where PersonId = @PersonId and SalaryId = '" + "839b9ca1-7f22-46ce-970a-348f52301005" + "' and SalaryYear = @SalaryYear and SalaryMonth = @SalaryMonth";
+                                 Dapper.SqlMapper.Execute(conn, sql, new { PersonId = personId, SalaryYear = year, SalaryMonth = moth });
 
                                 DapperExtensions.DapperExtensions.Insert<ELBELIA.Model.Pm.Tb_Pm_SalaryInputData>(conn, sInputData1);
 
@@ -218,8 +218,8 @@ namespace Libraries
                                 sInputData1.SalaryValue = AppGlobal.StrToDec(curr[15].ToString());
                                 sInputData1.CompanyValue = AppGlobal.StrToDec(curr[14].ToString());
 
-                                s1 = " delete Tb_Pm_SalaryInputData where PersonId = @PersonId and SalaryId = '" + "fe3fa910-0928-4ba6-9593-a570533992dd" + "' and SalaryYear = @SalaryYear and SalaryMonth = @SalaryMonth";
-                                Dapper.SqlMapper.Execute(conn, s1, new { PersonId = personId, SalaryYear = year, SalaryMonth = moth });
+                                sql = " delete Tb_Pm_SalaryInputData where PersonId = @PersonId and SalaryId = '" + "fe3fa910-0928-4ba6-9593-a570533992dd" + "' and SalaryYear = @SalaryYear and SalaryMonth = @SalaryMonth";
+                                Dapper.SqlMapper.Execute(conn, sql, new { PersonId = personId, SalaryYear = year, SalaryMonth = moth });
 
                                 DapperExtensions.DapperExtensions.Insert<ELBELIA.Model.Pm.Tb_Pm_SalaryInputData>(conn, sInputData1);
 
@@ -328,8 +328,8 @@ namespace Libraries
 
 
                         IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
-                        string s1 = " select PersonState from tb_pm_personlist where  papercode=@PaperCode ";
-                        DataTable tb_person1 = Dapper.DataConversion.ToDataSet(Dapper.SqlMapper.ExecuteReader(conn, s1, new { PaperCode = curr[5].ToString() })).Tables[0];
+                        string sql = " select PersonState from tb_pm_personlist where  papercode=@PaperCode ";
+                        DataTable tb_person1 = Dapper.DataConversion.ToDataSet(Dapper.SqlMapper.ExecuteReader(conn, sql, new { PaperCode = curr[5].ToString() })).Tables[0];
                         if (tb_person1.Rows.Count > 0 && tb_person1.Rows[0][0].ToString() == "已离职")
                             Result += "姓名：" + curr[3].ToString() + "，身份证号：'" + curr[5].ToString() + "'已离职不能导入！";
                         else
@@ -379,8 +379,8 @@ namespace Libraries
                     sInputData1.CompanyValue = AppGlobal.StrToDec(curr[10].ToString());
 
                     IDbConnection conn = new SqlConnection(Bp.LoginSQLConnStr);
-                    string s1 = " delete Tb_Pm_SalaryInputData where PersonId = @PersonId and SalaryId = '" + "68432ce5-69f4-4558-84c9-ac8e30384b0e" + "' and SalaryYear = @SalaryYear and SalaryMonth = @SalaryMonth";
-                    Dapper.SqlMapper.Execute(conn, s1, new { PersonId = personId, SalaryYear = year, SalaryMonth = moth });
+                    string sql = " delete Tb_Pm_SalaryInputData where PersonId = @PersonId and SalaryId = '" + "68432ce5-69f4-4558-84c9-ac8e30384b0e" + "' and SalaryYear = @SalaryYear and SalaryMonth = @SalaryMonth";
+                    Dapper.SqlMapper.Execute(conn, sql, new { PersonId = personId, SalaryYear = year, SalaryMonth = moth });
 
                     DapperExtensions.DapperExtensions.Insert<ELBELIA.Model.Pm.Tb_Pm_SalaryInputData>(conn, sInputData1);
 

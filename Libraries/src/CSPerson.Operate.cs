@@ -34,7 +34,7 @@ namespace Libraries
             DataTable Table = null;
             DataSet DataSetEasyUiJson = null;
             string where = "";
-            int rows = 0;
+            int pages = 0;
             int records = 0;
 
             switch (OpType)
@@ -1022,7 +1022,7 @@ namespace Libraries
                     break;
                 case "SelectTrainList"://教师名单EasyUI绑定
                     where = " and TrainID='" + Row["TrainID"].ToString() + "'";
-                    DataSetEasyUiJson = GetTrainStaff(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Name", 0);
+                    DataSetEasyUiJson = GetTrainStaff(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Name", 0);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "DelTrainObject"://教师删除
@@ -1155,7 +1155,7 @@ namespace Libraries
                     {
                         filesSearchWhere += " AND PkId = '" + AppGlobal.StrToStr(Row["TrainID"].ToString().Trim()) + "'";
                     }
-                    DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out rows, out records, filesSearchWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "AddTime", 0, "Tb_Pm_TrainFiles", "FilesId");
+                    DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pages, out records, filesSearchWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "AddTime", 0, "Tb_Pm_TrainFiles", "FilesId");
                     strRev = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "GetBlackList":
@@ -1222,9 +1222,9 @@ namespace Libraries
                     strRev = CoursewareTypeAllListPID;
                     break;
                 case "EditPersonList":  //人员修改
-                    rows = 1;
+                    pages = 1;
                     records = 10;
-                    Table = GetEditPersonList(out rows, out records, " and Id='" + AppGlobal.ChkStr(Row["Id"].ToString()) + "'",1, 10, "id", 1).Tables[0];
+                    Table = GetEditPersonList(out pages, out records, " and Id='" + AppGlobal.ChkStr(Row["Id"].ToString()) + "'",1, 10, "id", 1).Tables[0];
                     DataTable HrTable1 = B_PersonListExtend.GetList(" PId = '" + Table.Rows[0]["Id"]?.ToString() + "'").Tables[0];
                     if (HrTable1.Rows.Count > 0 && HrTable1 != null)
                     {
@@ -1630,7 +1630,7 @@ namespace Libraries
                         }
                         where = where + ")";
                     }
-                    DataSetEasyUiJson = GetSalaryDataList(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " PersonId ASC,SalaryYear ASC,SalaryMonth ASC,Sort ", 0);
+                    DataSetEasyUiJson = GetSalaryDataList(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " PersonId ASC,SalaryYear ASC,SalaryMonth ASC,Sort ", 0);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
 
                     break;
@@ -1663,7 +1663,7 @@ namespace Libraries
                         where = where + "and SalaryTemplateCode = '" + Row["SalaryTemplateId"].ToString() + "' ";
                     }
 
-                    DataSetEasyUiJson = GetSalaryDataList_New(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "DepCode ASC,SalaryYear ASC,SalaryMonth  ", 0);
+                    DataSetEasyUiJson = GetSalaryDataList_New(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "DepCode ASC,SalaryYear ASC,SalaryMonth  ", 0);
                     DataSet dsDetail = new DataSet();
                     DataTable dtDetail = new DataTable();
                     dtDetail = DataSetEasyUiJson.Tables[0].Clone();
@@ -1741,7 +1741,7 @@ namespace Libraries
                     }
                     depPersonWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
                     depPersonWhere += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
-                    DataSetEasyUiJson = GetList(out rows, out records, depPersonWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "View_Tb_Pm_PersonList_Filter", "convert(int, DepSort) Asc ,WorkSign ", 1);
+                    DataSetEasyUiJson = GetList(out pages, out records, depPersonWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "View_Tb_Pm_PersonList_Filter", "convert(int, DepSort) Asc ,WorkSign ", 1);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "GetSalaryDataListSingle":
@@ -1769,7 +1769,7 @@ namespace Libraries
                     }
                     where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
                     where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(RoleCode,'')='')";
-                    DataSetEasyUiJson = GetSalaryDataList_New(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " SalaryYear asc,SalaryMonth asc,convert(int, DepSort) Asc ,WorkSign ", 1);
+                    DataSetEasyUiJson = GetSalaryDataList_New(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " SalaryYear asc,SalaryMonth asc,convert(int, DepSort) Asc ,WorkSign ", 1);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "GetSalaryDataList_new_OrgFirst":
@@ -1904,7 +1904,7 @@ namespace Libraries
                     }
 
                     where = where + " AND PersonId ='" + Row["PersonId"].ToString() + "'";
-                    DataSetEasyUiJson = GetSalaryDataList_New(out rows, out records, where, 1, 500, " SalaryYear desc,SalaryMonth desc,sortdepcode   ",0);
+                    DataSetEasyUiJson = GetSalaryDataList_New(out pages, out records, where, 1, 500, " SalaryYear desc,SalaryMonth desc,sortdepcode   ",0);
                     SqlConnection connRegister = new SqlConnection(Bp.LoginSQLConnStr);
                     DataSetEasyUiJson.Tables[0].Columns.Add("UpdateSalaryRemark");
                     DataSetEasyUiJson.Tables[0].Columns.Add("id");
@@ -2049,7 +2049,7 @@ namespace Libraries
                         where = where + " AND SortDepCode ='" + strsortdeppageDen + "' ";
                         where = where + " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
                         where = where + " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
-                        DataSetEasyUiJson = GetSalaryDataList_New(out rows, out records, where, 1, 500, " SalaryYear desc,SalaryMonth desc,sortdepcode   ",0);
+                        DataSetEasyUiJson = GetSalaryDataList_New(out pages, out records, where, 1, 500, " SalaryYear desc,SalaryMonth desc,sortdepcode   ",0);
                         SqlConnection connNew2 = new SqlConnection(Bp.LoginSQLConnStr);
                         DataSetEasyUiJson.Tables[0].Columns.Add("UpdateSalaryRemark");
                         DataSetEasyUiJson.Tables[0].Columns.Add("id");
@@ -2127,7 +2127,7 @@ namespace Libraries
                         where = where.Substring(0, where.Length - 2);
                         where += ")";
                     }
-                    DataSetEasyUiJson = GetSalaryDataList_New(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "PersonId ASC,SalaryYear ASC,SalaryMonth ASC,Sort ",0);
+                    DataSetEasyUiJson = GetSalaryDataList_New(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "PersonId ASC,SalaryYear ASC,SalaryMonth ASC,Sort ",0);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "DelSalaryInputData"://删除社保录入
@@ -2136,7 +2136,7 @@ namespace Libraries
                 case "GetSalaryDataList_InputItem":
                     string searchWhere = "";
                     string dataSql = @" (SELECT * FROM Tb_Pm_SalaryItem where ISNULL(IsDelete,0) =0 AND Id IN (SELECT DISTINCT ItemCode FROM dbo.Tb_Pm_SalaryTemplateItem WHERE CalRule ='社保导入' AND ISNULL(IsDelete,0) =0)) AS SalaryItemTemp";
-                    DataSetEasyUiJson = BaseGetData.GetList(Bp.LoginSQLConnStr, out rows, out records, searchWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Sort", 0, dataSql, "Id");
+                    DataSetEasyUiJson = BaseGetData.GetList(Bp.LoginSQLConnStr, out pages, out records, searchWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Sort", 0, dataSql, "Id");
                     if(Bp.LoginCorpID=="1753")
                     {
                         DataTable dtclone = DataSetEasyUiJson.Tables[0].Clone();
@@ -2193,7 +2193,7 @@ namespace Libraries
 
                     where += " AND ( ISNULL(个人合计,0)+ISNULL(单位合计,0))>0 ";
 
-                    DataSetEasyUiJson = GetList(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "View_Pm_SalaryInputData_Filter_new_temp_YH", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ", "Id");
+                    DataSetEasyUiJson = GetList(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "View_Pm_SalaryInputData_Filter_new_temp_YH", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ", "Id");
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "GetSalaryDataList_InputData":
@@ -2231,7 +2231,7 @@ namespace Libraries
                     where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  )";
                     where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) )";
 
-                    DataSetEasyUiJson = GetList(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "View_Pm_SalaryInputData_Filter_new_temp", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ", "Id");
+                    DataSetEasyUiJson = GetList(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "View_Pm_SalaryInputData_Filter_new_temp", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ", "Id");
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
 
@@ -2270,7 +2270,7 @@ namespace Libraries
                     where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + "))  )";
                     where += " AND (RoleCode IN(SELECT CRoleCode FROM Tb_Sys_RoleRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) )";
 
-                    DataSetEasyUiJson = BaseGetData.GetList(ELBELIA.DBUtility.PubConstant.PrivateConnectionString, out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "VIEW_tb_Pm_SalaryInputData_Filter", "Id", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ");
+                    DataSetEasyUiJson = BaseGetData.GetList(ELBELIA.DBUtility.PubConstant.PrivateConnectionString, out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SalaryYear Desc,SalaryMonth Desc,SortDepCode ", 1, "VIEW_tb_Pm_SalaryInputData_Filter", "Id", " *,dbo.fun_tb_pm_parant_depnameNew(SortDepCode) AS parentDepName ");
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "GetSalaryDataList_Statistics":
@@ -2320,7 +2320,7 @@ namespace Libraries
                                              LEFT OUTER JOIN Tb_Sys_Department D on p.DepCode=D.DepCode WHERE 1=1 " + where + @"GROUP BY D.DepName,D.SortDepCode,A.SalaryId,A.SalaryYear,A.SalaryMonth,A.Id
                                          ) AS TempSalaryInputData
                                          GROUP BY DepName,SortDepCode) AS Temp";
-                    DataSetEasyUiJson = BaseGetData.GetList(Bp.LoginSQLConnStr, out rows, out records, "", Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SortDepCode", 0, statisticsSql, "SortDepCode");
+                    DataSetEasyUiJson = BaseGetData.GetList(Bp.LoginSQLConnStr, out pages, out records, "", Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "SortDepCode", 0, statisticsSql, "SortDepCode");
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 #region 考勤
@@ -2349,7 +2349,7 @@ namespace Libraries
                         where = where + ")";
                     }
 
-                    DataSetEasyUiJson = GetSalaryDataList_New(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " SalaryYear desc,SalaryMonth desc,sortdepcode desc ",0);
+                    DataSetEasyUiJson = GetSalaryDataList_New(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " SalaryYear desc,SalaryMonth desc,sortdepcode desc ",0);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 #endregion
@@ -2392,7 +2392,7 @@ namespace Libraries
                         where = where.Substring(0, where.Length - 2);
                         where += ")";
                     }
-                    DataSetEasyUiJson = GetSalaryDataList_New(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " SalaryYear desc,SalaryMonth desc,sortdepcode desc ",0);
+                    DataSetEasyUiJson = GetSalaryDataList_New(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " SalaryYear desc,SalaryMonth desc,sortdepcode desc ",0);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
 
@@ -2430,7 +2430,7 @@ namespace Libraries
                     {
                         where = where + " AND CHARINDEX(DepCode,'" + Row["DepCode"].ToString() + ",')>0";
                     }
-                    DataSetEasyUiJson = GetSalaryJZDataList(out rows, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "CheckOutDate", 0);
+                    DataSetEasyUiJson = GetSalaryJZDataList(out pages, out records, where, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "CheckOutDate", 0);
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
                     break;
                 case "CheckOutSalary":
@@ -3295,7 +3295,7 @@ namespace Libraries
                         ZkEcoFilter.AppendFormat(" AND PersonID='{0}'", AppGlobal.ChkStr(Row["PersonID"].ToString().Trim()));
                     }
 
-                    DataSetEasyUiJson = BaseGetData.GetList(Bp.LoginSQLConnStr, out rows, out records, ZkEcoFilter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " Name", 1, "Tb_Pm_ZkEcoSetWorkCardSetting", "IID");
+                    DataSetEasyUiJson = BaseGetData.GetList(Bp.LoginSQLConnStr, out pages, out records, ZkEcoFilter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " Name", 1, "Tb_Pm_ZkEcoSetWorkCardSetting", "IID");
 
                     strRev = JSONHelper.ToEasyUiGrid(DataSetEasyUiJson);
 

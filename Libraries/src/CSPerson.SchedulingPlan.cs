@@ -215,7 +215,7 @@ namespace Libraries
         /// <returns></returns>
         private string SchedulingRestRulesOperationList(DataRow Row)
         {
-            int allCount;//总数
+            int pageCount;//总页数
             int currentPage = 1;//当前页码.
             int pageSize = 1000;//每页显示条数，默认1000.
             string privateConstr = Mt_Common.CheckOutModel();
@@ -252,7 +252,7 @@ namespace Libraries
             
 
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out allCount, out currentPage, where.ToString(), currentPage, pageSize, "Sort", 0, "View_Tb_Pm_SchedulingRestRules", "Sort");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out currentPage, where.ToString(), currentPage, pageSize, "Sort", 0, "View_Tb_Pm_SchedulingRestRules", "Sort");
             string flase = JSONHelper.FromDataTable(ds.Tables[0]);
 
             return flase;

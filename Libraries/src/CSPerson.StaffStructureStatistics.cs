@@ -92,7 +92,7 @@ namespace Libraries
         /// <returns></returns>
         private string TableContainerOAFilter(DataRow Row)
         {
-            int TotalCount, PageCount;
+            int PageCount, TotalCount;
             DataSet MyDataSet = new DataSet();
             string TableName = "";
             // An empty ChangeID lists current users, filtered by UserName. A ChangeID lists the
@@ -105,7 +105,7 @@ namespace Libraries
                 }
 
                 // Page 1 of 99999 rows returns the whole result in a single page.
-                MyDataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out PageCount, TableName.ToString(), 1,
+                MyDataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out TotalCount, TableName.ToString(), 1,
                     99999, "InfoId", 0, "view_DepartUserOprLevel_Filter", "InfoId");
             }
             else
@@ -114,7 +114,7 @@ namespace Libraries
                 {
                     TableName = TableName + " AND ChangeID='" + SqlQuoteText(Row["ChangeID"].ToString()) + "'";
                 }
-                MyDataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out PageCount, TableName.ToString(), 1,
+                MyDataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out TotalCount, TableName.ToString(), 1,
                     99999, "PersonID", 0, "view_OAAdutiDepartUserOprLevel_Filter", "ChangeID");
             }
             string jsonstr = JSONHelper.ToEasyUiGrid(MyDataSet);
@@ -127,7 +127,7 @@ namespace Libraries
         /// <returns></returns>
         private string TableContainerSystemFilter(DataRow Row)
         {
-            int TotalCount, PageCount;
+            int PageCount, TotalCount;
             DataSet MyDataSet = new DataSet();
             string TableName = "";
             if (Row["ChangeID"].ToString() == "")
@@ -140,7 +140,7 @@ namespace Libraries
                 {
                     TableName = TableName + " AND LoginCode='" + SqlQuoteText(Row["SysAccount"].ToString()) + "'";
                 }
-                MyDataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out PageCount, TableName.ToString(), 1, 9999, "UserCode"
+                MyDataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out TotalCount, TableName.ToString(), 1, 9999, "UserCode"
                     , 0, "view_Sys_UserRole_Filter", "UserRoleCode", "RoleCode,DepName,RoleName,SysRoleName,UserRoleCode,UserCode");
             }
             else
@@ -149,7 +149,7 @@ namespace Libraries
                 {
                     TableName = TableName + " AND ChangeID='" + SqlQuoteText(Row["ChangeID"].ToString()) + "'";
                 }
-                MyDataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out PageCount, TableName.ToString(), 1,
+                MyDataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out TotalCount, TableName.ToString(), 1,
                     99999, "PersonID", 0, "view_SystemAdutiUserRole_Filter", "ChangeID");
             }
             string jsonstr = JSONHelper.ToEasyUiGrid(MyDataSet);
@@ -327,11 +327,11 @@ namespace Libraries
             }
 
 
-            int Totalcount = 0;
             int pagecount = 0;
+            int Totalcount = 0;
 
             // Both page and rows must be present and numeric, otherwise Convert.ToInt32 throws.
-            DataSet ds = GetList(out Totalcount, out pagecount, sbWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " CheckStatusDate asc ,GuideIntoDate ", 1, "View_Tb_Pm_RewardsGuideInto_File", "*", "Id");
+            DataSet ds = GetList(out pagecount, out Totalcount, sbWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), " CheckStatusDate asc ,GuideIntoDate ", 1, "View_Tb_Pm_RewardsGuideInto_File", "*", "Id");
             strReturnValue = JSONHelper.ToEasyUiGrid(ds);
 
             return strReturnValue;
@@ -1013,7 +1013,7 @@ namespace Libraries
         {
             string jsonstr = "";
             DataRow dr = Data.Rows[0];
-            int TotalCount, PageCount;//初始值
+            int PageCount, TotalCount;//初始值
             int page = 1;//页数
             // The list is capped at a single page of 300 people.
             int rows = 300;//行
@@ -1024,7 +1024,7 @@ namespace Libraries
                 string strWhere = " AND DEPCODE=" + SqlNumberValue(dr["DepCodeSingle"].ToString().Trim()) + " and SalaryYear=" + SqlNumberValue(dr["SalaryYearSingle"].ToString().Trim()) + " AND SalaryMonth=" + SqlNumberValue(dr["SalaryMonthSingle"].ToString().Trim()) +
                                 " AND (IsCheckOut='是' OR IsCheck='是'  OR IsAllowGrant='是'  OR IsDepartCheck='是' )";
 
-                DataSet ds = GetListSalary(out TotalCount, out PageCount, strWhere, page, rows, "", " PersonId,Name ", 1);
+                DataSet ds = GetListSalary(out PageCount, out TotalCount, strWhere, page, rows, "", " PersonId,Name ", 1);
                 jsonstr = JSONHelper.ToEasyUiGrid(ds);
             }
             return jsonstr;
@@ -1038,13 +1038,13 @@ namespace Libraries
         {
             string jsonstr = "";
             DataRow dr = Data.Rows[0];
-            int TotalCount, PageCount;//初始值
+            int PageCount, TotalCount;//初始值
             int page = 1;//页数
             int rows = 300;//行
             if (dr["DepCodeSingle"].ToString() != "" && dr["SalaryYearSingle"].ToString() != "" && dr["SalaryMonthSingle"].ToString() != "" && dr["PersonId"].ToString().Trim() != "")
             {
                 string strWhere = " AND DEPCODE=" + SqlNumberValue(dr["DepCodeSingle"].ToString().Trim()) + " and SalaryYear=" + SqlNumberValue(dr["SalaryYearSingle"].ToString().Trim()) + " AND SalaryMonth=" + SqlNumberValue(dr["SalaryMonthSingle"].ToString().Trim()) + " AND PersonId='" + SqlQuoteText(dr["PersonId"].ToString().Trim()) + "' ";
-                DataSet ds = GetListSalary2(out TotalCount, out PageCount, strWhere, page, rows, "PersonId", 1);
+                DataSet ds = GetListSalary2(out PageCount, out TotalCount, strWhere, page, rows, "PersonId", 1);
                 jsonstr = JSONHelper.ToEasyUiGrid(ds);
             }
             return jsonstr;

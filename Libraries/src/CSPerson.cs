@@ -48,8 +48,8 @@ namespace Libraries
             string re = "修改失败";
             try
             {
-                int totalCount = 0;
-                int pageIndex = 0;
+                int pageCount = 0;
+                int recordCount = 0;
                 StringBuilder strWhere = new StringBuilder();
 
                 if (Row["ID"].ToString() != "")
@@ -64,7 +64,7 @@ namespace Libraries
 
                 // This reads the existing shift type so its audit fields can be carried into the
                 // update.
-                DataSet ds = Libraries.BaseGetData.GetList(bp.LoginSQLConnStr, out totalCount, out pageIndex, strWhere.ToString(), 1, 10000, "Sort",
+                DataSet ds = Libraries.BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), 1, 10000, "Sort",
                                                              0, "tb_pm_ShiftType", "Sort");
 
                 string closingTime = string.Empty;

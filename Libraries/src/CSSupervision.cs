@@ -578,12 +578,12 @@ namespace Libraries
 
 
             //分页
-            int pagesize, pageindex;
+            int pageCount, recordCount;
         
 
             
      
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pagesize,out pageindex,where.ToString(),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,out recordCount,where.ToString(),
                 System.Convert.ToInt32(Row["page"]), System.Convert.ToInt32(Row["rows"].ToString()), 
                 "UserCode", 0, "View_Tb_Supervision_SysUserFilter", "UserCode" );
 
@@ -604,12 +604,12 @@ namespace Libraries
 
 
             //分页
-            int pagesize, pageindex;
+            int pageCount, recordCount;
 
 
 
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pagesize, out pageindex, where,
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, where,
                 System.Convert.ToInt32(Row["page"]), System.Convert.ToInt32(Row["rows"].ToString()),
                 "OrganCode", 0, "Tb_Sys_Organ", "OrganCode");
 
@@ -722,8 +722,8 @@ namespace Libraries
 
 
             //分页
-            int pagesize, pageindex;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pagesize,out pageindex,where.ToString(),
+            int pageCount, recordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,out recordCount,where.ToString(),
                 System.Convert.ToInt32(Row["page"]), System.Convert.ToInt32(Row["rows"].ToString()), 
                 "RoleCode", 0, "view_Sys_Role_Filter", "RoleCode");
 

@@ -44,12 +44,12 @@ namespace Libraries
             }
 
             //计算应收金额
-            int counts;
             int PageCount;
+            int counts;
             decimal DueAmount = 0.00m;
             DataTable Fees =
                 new VelneRo(BP.LoginSQLConnStr)
-                .HSPR_HandFees_Base_CutPage(out counts, out PageCount
+                .HSPR_HandFees_Base_CutPage(out PageCount, out counts
                 , " AND OrderCode='" + AppGlobal.ChkStr(varOrder.OrderCode.ToString()) + "'", 1, 100);
             if (Fees.Rows.Count > 0)
             {

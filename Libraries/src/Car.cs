@@ -39,8 +39,8 @@ public class Car :PubInfo
         //dataset
         DataSet ds = new DataSet();
         Tb_HSPR_Car model = new Tb_HSPR_Car();
-        int total;
         int totalPage;
+        int total;
 
         //对应参数
         string carID="";//车辆ID
@@ -202,7 +202,7 @@ public class Car :PubInfo
                 //导出excel用
                 Bp.LoginExcelSQL = sqlStr.ToString();
                 string viewName = "view_HSPR_Car_Filter";
-                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out totalPage, sqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CarID", 1, viewName, "CarID");
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalPage, out total, sqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CarID", 1, viewName, "CarID");
                 ret = JSONHelper.ToEasyUiGrid(ds);
 
                 break;

@@ -120,11 +120,11 @@ namespace Libraries
                 strWhere.Append(" and ResideType= '" + AppGlobal.ChkStr(r["ResideType"].ToString()) + "'");
             }
 
-            int totalSize;
+            int pageCount;
             int total;
             string TableName = "view_HSPR_Parking_Filter";
             //获取分页记录
-            DataSet dsI = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalSize, out total
+            DataSet dsI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out total
                 , strWhere.ToString(), AppGlobal.StrToInt(r["page"].ToString())
                 , AppGlobal.StrToInt(r["rows"].ToString()), "ParkID"
                 , 1, TableName, "ParkID");

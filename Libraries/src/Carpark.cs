@@ -19,7 +19,7 @@ namespace Libraries
             StringBuilder Sbr = new StringBuilder();
             DataTable dtable = new DataTable();
             DataSet Ds = new DataSet();
-            int TotalCount = 0, TotalPageCound = 0;
+            int TotalPageCound = 0, TotalCount = 0;
 
             string CarparkID = "";
             string CarparkName = "";
@@ -81,7 +81,7 @@ namespace Libraries
                     if (Bp.LoginCorpName.IndexOf("galbedor") >= 0)
                     {
                         szView = "view_HSPR_Carpark_Info";
-                        dtable = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out TotalPageCound, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CarparkID", 1, szView, "CarparkID").Tables[0];
+                        dtable = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalPageCound, out TotalCount, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CarparkID", 1, szView, "CarparkID").Tables[0];
                     }
                     else
                     {
@@ -171,7 +171,7 @@ namespace Libraries
                     {
                         Sbr.Append(" And CarparkName like '%" + AppGlobal.ChkStr(CarparkName.ToString().Trim()) + "%'");
                     }
-                    dtable = new VelneRo(Bp.LoginSQLConnStr).HSPR_Carpark_CutPage(out TotalCount, out TotalPageCound,
+                    dtable = new VelneRo(Bp.LoginSQLConnStr).HSPR_Carpark_CutPage(out TotalPageCound, out TotalCount,
                         Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
                     result = JSONHelper.DataTableToEasyUiJson(dtable);
                     break;
@@ -195,7 +195,7 @@ namespace Libraries
 
                     Bp.LoginExcelSQL = Sbr.ToString();
                     szView = "View_HSPR_TempParkingFilter";
-                    Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out TotalPageCound, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CommID", 0, szView, "CommID");
+                    Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalPageCound, out TotalCount, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CommID", 0, szView, "CommID");
                     result = JSONHelper.ToEasyUiGrid(Ds);
                     break;
                 case "SearchStopInfo":
@@ -233,7 +233,7 @@ namespace Libraries
                     }
                     Sbr.Append(" and CommID=" + Bp.LoginCommID);
                     szView = "View_HSPR_TempParkingFilter";
-                    Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out TotalPageCound, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CommID", 0, szView, "CommID");
+                    Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalPageCound, out TotalCount, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CommID", 0, szView, "CommID");
                     result = JSONHelper.ToEasyUiGrid(Ds);
                     break;
                 case "GenerateFees":
@@ -386,7 +386,7 @@ namespace Libraries
         private string ParkingTemporaryStop_Monthly(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int TotalCount, TotalPageCound;
+            int TotalPageCound, TotalCount;
             StringBuilder Sbr = new StringBuilder();
             string result = "";
             if (!string.IsNullOrEmpty(dr["ParkName"].ToString()))
@@ -401,7 +401,7 @@ namespace Libraries
 
             Bp.LoginExcelSQL = Sbr.ToString();
             string szView = "VIEW_HSPR_ParkingTemporaryStop_Monthly_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out TotalPageCound, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CommID", 1, szView, "ID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalPageCound, out TotalCount, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CommID", 1, szView, "ID");
             result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -414,7 +414,7 @@ namespace Libraries
         private string ParkingTemporaryStop_New(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int TotalCount, TotalPageCound;
+            int TotalPageCound, TotalCount;
             StringBuilder Sbr = new StringBuilder();
             string result = "";
             if (!string.IsNullOrEmpty(dr["ParkName"].ToString()))
@@ -437,7 +437,7 @@ namespace Libraries
 
             Bp.LoginExcelSQL = Sbr.ToString();
             string szView = "VIEW_HSPR_ParkingTemporaryStop_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out TotalPageCound, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "JoinTime", 1, szView, "ID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalPageCound, out TotalCount, Sbr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "JoinTime", 1, szView, "ID");
             result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }

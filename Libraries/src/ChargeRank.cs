@@ -64,7 +64,7 @@ namespace Libraries
         private string LoadData(DataTable Data)
         {
 
-            int totalCount;
+            int pageCount;
             int TotalSize;
             DataRow row = Data.Rows[0];
             // Results are filtered to the current user's rows. Quotes are doubled because the
@@ -72,7 +72,7 @@ namespace Libraries
             string strWhere = " and OptUserCode ='" + Bp.LoginUserCode?.Replace("'", "''") + "' ";
             // The page and rows columns must be present and numeric, or Convert throws. The
             // ordering is Sort, then OrganName, then Rank.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out TotalSize, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Sort,OrganName,[Rank] ", 0, "Tb_ChargeRate_Rank", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out TotalSize, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Sort,OrganName,[Rank] ", 0, "Tb_ChargeRate_Rank", "Id");
             // The total comes from the second result table, which is expected to hold a TotalSize
             // column in its first row.
             string reJson = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);

@@ -61,10 +61,10 @@ namespace Libraries
                 var conn = new SqlConnection(Bp.LoginSQLConnStr);
                 // max() over no rows gives NULL, which comes back as 0 here, so an empty table
                 // yields "1". The maximum is taken across all live rows, not per community.
-                var num = conn.Query<int>(sqlstr).FirstOrDefault();
+                var maxSort = conn.Query<int>(sqlstr).FirstOrDefault();
                 // Errors come back as the message text in the same string as a number, so the
                 // caller cannot tell them apart by type.
-                Result = (num + 1).ToString();
+                Result = (maxSort + 1).ToString();
             }
             catch (Exception ex)
             {
@@ -85,11 +85,11 @@ namespace Libraries
                            {"CommID", "="},//项目
                            });
                 #region 分页参数获取
-                int total = 0;
                 int totalpage = 0;
+                int total = 0;
                 // Sorts by "Sort" and pages by the page/rows columns of the first row; both must
                 // be present and numeric or Convert.ToInt32 throws and the message is returned.
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out totalpage, where, Convert.ToInt32(data["page"]), Convert.ToInt32(data["rows"]), "Sort", 1, "View_Fees_FeeBundleSettings_Filter", "IID");
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalpage, out total, where, Convert.ToInt32(data["page"]), Convert.ToInt32(data["rows"]), "Sort", 1, "View_Fees_FeeBundleSettings_Filter", "IID");
                 #endregion
                 Result = JSONHelper.ToEasyUiGrid(ds);
             }

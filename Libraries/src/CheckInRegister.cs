@@ -102,10 +102,10 @@ namespace Libraries
             string strWhere = BaseFun.ConvertSearchSql(row, new string[,] { { "Type", "string" },{"TemplateName","stringNotNull" }});
             strSql.Append(strWhere);
             Bp.LoginExcelSQL = strSql.ToString();
-            int totalRecords = 0;
             int totalPages = 0;
+            int totalRecords = 0;
 
-            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out totalRecords, out totalPages, strSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "type", 1, "Tb_Template_Collection_Agreement", "ID", "*");
+            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out totalPages, out totalRecords, strSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "type", 1, "Tb_Template_Collection_Agreement", "ID", "*");
 
             return JSONHelper.ToEasyUiGrid(ds);
         }
@@ -185,10 +185,10 @@ namespace Libraries
             strSql.Append(strWhere);
 
             Bp.LoginExcelSQL = strSql.ToString();
-            int totalRecords = 0;
             int totalPages = 0;
+            int totalRecords = 0;
 
-            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out totalRecords, out totalPages, strSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Name", 1, "Tb_CheckIn_Register_Enclosure", "ID", "*");
+            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out totalPages, out totalRecords, strSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Name", 1, "Tb_CheckIn_Register_Enclosure", "ID", "*");
 
             return JSONHelper.ToEasyUiGrid(ds);
         }
@@ -207,10 +207,10 @@ namespace Libraries
                 strSql.Append(" AND CommID=" + Bp.LoginCommID.ToString());
             }
             Bp.LoginExcelSQL = strSql.ToString();
-            int totalRecords = 0;
             int totalPages = 0;
+            int totalRecords = 0;
 
-            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out totalRecords, out totalPages, strSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "State", 0, "View_Tb_CheckIn_Register_Filter", "ID", "*");
+            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out totalPages, out totalRecords, strSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "State", 0, "View_Tb_CheckIn_Register_Filter", "ID", "*");
 
             return JSONHelper.ToEasyUiGrid(ds);
         }

@@ -70,8 +70,8 @@ namespace Libraries
 
         public string CheckOutListDialog(DataTable Data)
         {
-            int RowsCount;
-            int OperTotalNum;
+            int PageCount;
+            int RecordCount;
             DataRow SRow = Data.Rows[0];
             string StrWhere = " AND WareHouseId ='" + AppGlobal.ChkStr(SRow["WareHouseId"].ToString()) + "'";
             if (Data.Columns.Contains("CheckOutStartDate") && SRow["CheckOutStartDate"].ToString() != "")
@@ -89,7 +89,7 @@ namespace Libraries
             StrWhere += " AND State= '已审核'";
             StrWhere += " AND checkouttype ='领料出库'";
 
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowsCount, out OperTotalNum, StrWhere.ToString(),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, StrWhere.ToString(),
                 Convert.ToInt32(SRow["page"]), Convert.ToInt32(SRow["rows"].ToString()), "ReceiptSign", 0, "View_Tb_Mt_CheckOut_Filter", "Id"
               );
 
@@ -99,8 +99,8 @@ namespace Libraries
 
         public string CheckOutDetailListDialog(DataTable Data)
         {
-            int RowsCount;
-            int OperTotalNum;
+            int PageCount;
+            int RecordCount;
             DataRow SRow = Data.Rows[0];
             string StrWhere = " and CheckOutId='" + AppGlobal.ChkStr(SRow["Id"].ToString()) + "'";
             if (Data.Columns.Contains("MaterialName") && SRow["MaterialName"].ToString() != "")
@@ -113,7 +113,7 @@ namespace Libraries
             }
             StrWhere += " and id not in (select isnull( CheckoutDetailId,'') from View_Tb_Mt_StorageDetail_Filter where State='已审核')";
 
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowsCount, out OperTotalNum, StrWhere.ToString(),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, StrWhere.ToString(),
                 1, 500, "Quantity", 0, "View_Tb_Mt_CheckOutDetail_Filter_1329", "Id"
               );
 
@@ -122,8 +122,8 @@ namespace Libraries
         }
         public string CheckOutDetailListDialog_New(DataTable Data)
         {
-            int RowsCount;
-            int OperTotalNum;
+            int PageCount;
+            int RecordCount;
             DataRow SRow = Data.Rows[0];
             string hidval = "";
             string StrWhere = " and CheckOutId='" + AppGlobal.ChkStr(SRow["Id"].ToString()) + "'";
@@ -155,7 +155,7 @@ namespace Libraries
             }
             StrWhere += " and id not in (select isnull( CheckoutDetailId,'') from View_Tb_Mt_StorageDetail_Filter where State='已审核')";
 
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowsCount, out OperTotalNum, StrWhere.ToString(),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, StrWhere.ToString(),
                 1, 1000, "Quantity", 0, "View_Tb_Mt_CheckOutDetail_Filter_1329", "Id"
               );
 
@@ -256,8 +256,8 @@ namespace Libraries
         /// <returns></returns>
         private string CheckOutDetailList(DataTable Data)
         {
-            int RowsCount;
-            int OperTotalNum;
+            int PageCount;
+            int RecordCount;
             DataRow SRow = Data.Rows[0];
             string StrWhere = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             if (SRow["ReceiptStartDate"].ToString() != "")
@@ -322,7 +322,7 @@ namespace Libraries
             Bp.LoginExcelSQL = StrWhere;//将条件传到类中 .
 
 
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowsCount, out OperTotalNum, StrWhere.ToString(),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, StrWhere.ToString(),
                 Convert.ToInt32(SRow["page"]), Convert.ToInt32(SRow["rows"].ToString()), "ReceiptSign", 1, "View_Tb_Mt_CheckOutDetail_Filter", "Id"
               );
 
@@ -355,10 +355,10 @@ namespace Libraries
 
             StrWhere += " AND ISNULL(Quantity,0)>0";
 
-            int RowsCount;
-            int OperTotalNum;
+            int PageCount;
+            int RecordCount;
 
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowsCount, out OperTotalNum, StrWhere.ToString(),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, StrWhere.ToString(),
                  Convert.ToInt32(SRow["page"]), Convert.ToInt32(SRow["rows"].ToString()), "ReceiptDate", 1, "View_Tb_Mt_MaterialCheckOut1000_Filter", "Id"
                  );
             string SReturn = JSONHelper.ToEasyUiGrid(DS);
@@ -392,10 +392,10 @@ namespace Libraries
             {
                 StrWhere += " AND Num LIKE '%" + AppGlobal.ChkStr(SRow["Num"].ToString()) + "%'";
             }
-            int RowsCount;
-            int OperTotalNum;
+            int PageCount;
+            int RecordCount;
 
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowsCount, out OperTotalNum, StrWhere.ToString(),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, StrWhere.ToString(),
                  Convert.ToInt32(SRow["page"]), Convert.ToInt32(SRow["rows"].ToString()), "MaterialId,ReceiptDate", 0, "View_Tb_Mt_MaterialCheckOut1001_Filter", "Id"
                  );
             string SReturn = JSONHelper.ToEasyUiGrid(DS);
@@ -421,10 +421,10 @@ namespace Libraries
             {
                 StrWhere += " AND Num LIKE '%" + AppGlobal.ChkStr(SRow["Num"].ToString()) + "%'";
             }
-            int RowsCount;
-            int OperTotalNum;
+            int PageCount;
+            int RecordCount;
 
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowsCount, out OperTotalNum, StrWhere.ToString(),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, StrWhere.ToString(),
                  Convert.ToInt32(SRow["page"]), Convert.ToInt32(SRow["rows"].ToString()),
                     "Id", 0, "View_Tb_Mt_MaterialCheckOut1001_Filter_new", "Id"
                  );
@@ -446,10 +446,10 @@ namespace Libraries
             }
             StrWhere += " AND WareHouseId = '" + AppGlobal.ChkStr(SRow["WareHouseId"].ToString()) + "'";
             StrWhere += " AND ISNULL(Quantity,0)>0";
-            int RowsCount;
-            int OperTotalNum;
+            int PageCount;
+            int RecordCount;
 
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowsCount, out OperTotalNum, StrWhere.ToString(),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, StrWhere.ToString(),
                  Convert.ToInt32(SRow["page"]), Convert.ToInt32(SRow["rows"].ToString()), "Id", 0, "View_Tb_Mt_MaterialCheckOut1002_Filter", "Id"
                  );
             string SReturn = JSONHelper.ToEasyUiGrid(DS);
@@ -511,8 +511,8 @@ namespace Libraries
 
         private string CheckOutList(DataTable Data)
         {
-            int RowsCount;
-            int OperTotalNum;
+            int PageCount;
+            int RecordCount;
             DataRow SRow = Data.Rows[0];
             string StrWhere = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             if (Data.Columns.Contains("ReceiptStartDate") && SRow["ReceiptStartDate"].ToString() != "")
@@ -552,7 +552,7 @@ namespace Libraries
                 StrWhere += " AND CheckOutType  ='" + AppGlobal.ChkStr(SRow["CheckOutType"].ToString()) + "'";
             }
 
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowsCount, out OperTotalNum, StrWhere.ToString(),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, StrWhere.ToString(),
                 Convert.ToInt32(SRow["page"]), Convert.ToInt32(SRow["rows"].ToString()), "ReceiptSign", 1, "View_Tb_Mt_CheckOut_Filter", "Id"
               );
 

@@ -311,7 +311,7 @@ namespace Libraries
             DataRow iDr = Data.Rows[0];
 
 
-            int sumCount = 0, pageCount = 0;
+            int pageCount = 0, sumCount = 0;
 
             string sqlWhere = "";
 
@@ -334,7 +334,7 @@ namespace Libraries
             //登录数据库地址
             string viewTbl = "[ORACLE]..[ECOLOGY99].[VIEW_HTGL]"; //视图的查询语句
             string connStr = ELBELIA.DBUtility.PubConstant.AppWebSettings("LoginSQLConnStr_Oracle").ToString();
-            ds = BaseGetData.GetList(connStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "HTMC", 0, viewTbl, "HTMC");
+            ds = BaseGetData.GetList(connStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "HTMC", 0, viewTbl, "HTMC");
 
             return Libraries.JSONHelper.ToEasyUiGrid(ds);
         }
@@ -363,8 +363,8 @@ namespace Libraries
 
             //获取满足条件的符合线性DataTable
 
-            int sumCount, pageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, "View_Tb_Mt_MaterialForWareHouse", "Id");
+            int pageCount, sumCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, "View_Tb_Mt_MaterialForWareHouse", "Id");
 
             //转换成json
             string strJson = JSONHelper.ToEasyUiGrid(ds);
@@ -380,7 +380,7 @@ namespace Libraries
         /// <returns></returns>
         private string SelectSupplier(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
 
             string sqlWhere = "";
@@ -391,7 +391,7 @@ namespace Libraries
             }
             sqlWhere = sqlWhere + " AND Id IN(SELECT SupplierId FROM Tb_Mt_SupplierWareHouse WHERE WareHouseId  IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + ")))";
             //获取满足条件的符合线性DataTable
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "SupplierName", 0, "View_Tb_Mt_SupplierInfoList_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "SupplierName", 0, "View_Tb_Mt_SupplierInfoList_Filter", "Id");
 
             //转换成json
             string strJson = JSONHelper.ToEasyUiGrid(ds);
@@ -473,8 +473,8 @@ namespace Libraries
             sqlWhere.Append(" AND Id IN(SELECT SupplierId FROM Tb_Mt_SupplierWareHouse WHERE WareHouseId='" + iDr["WareHouseId"].ToString().Replace("'", "''") + "')");
 
 
-            int sumCount, pageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, "View_SupplierInfoList", "Id");
+            int pageCount, sumCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, "View_SupplierInfoList", "Id");
 
             //转换成json
             string strJson = JSONHelper.ToEasyUiGrid(ds);
@@ -553,8 +553,8 @@ namespace Libraries
 
             //获取满足条件的符合线性DataTable
 
-            int sumCount, pageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, viewName, "Id");
+            int pageCount, sumCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, viewName, "Id");
             //转换成json
             string strJson = JSONHelper.ToEasyUiGrid(ds);
 
@@ -584,8 +584,8 @@ namespace Libraries
                 sqlWhere = sqlWhere + " AND Num LIKE '%" + iDr["Num"].ToString().Replace("'", "''") + "%'";
             }
             //获取满足条件的符合线性DataTable
-            int sumCount, pageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, "View_Tb_Mt_Material_Filter", "Id");
+            int pageCount, sumCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, "View_Tb_Mt_Material_Filter", "Id");
 
             //转换成json
             string strJson = JSONHelper.ToEasyUiGrid(ds);
@@ -630,8 +630,8 @@ namespace Libraries
 
             }
             //获取满足条件的符合线性DataTable
-            int sumCount, pageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, "View_Tb_Mt_Material_Filter", "Id");
+            int pageCount, sumCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "Id", 0, "View_Tb_Mt_Material_Filter", "Id");
 
             //转换成json
             string strJson = JSONHelper.ToEasyUiGrid(ds);
@@ -742,8 +742,8 @@ namespace Libraries
             sqlWhere += BaseFun.ConvertSearchSql(iDr, colsCouple);
 
 
-            int sumCount, pageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CostCode,StanSign,CorpStanID", 0, "view_HSPR_CorpCostStandard_Filter", "CorpStanID");
+            int pageCount, sumCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CostCode,StanSign,CorpStanID", 0, "view_HSPR_CorpCostStandard_Filter", "CorpStanID");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -820,14 +820,14 @@ namespace Libraries
         private string GetCommRoleList(DataTable Data)
         {
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
 
             string sqlWhere = " and isnull(DepCode,'') = ''";
             sqlWhere = sqlWhere + " And RoleName like '%" + iDr["RoleName"].ToString().Trim().Replace("'", "''") + "%'";
 
             //获取满足条件的符合线性DataTable
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "RoleCode", 0, "view_Sys_Role_Filter", "RoleCode");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "RoleCode", 0, "view_Sys_Role_Filter", "RoleCode");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -989,7 +989,7 @@ namespace Libraries
                 sqlWhere = sqlWhere + " And MobilePhone like '%" + AppGlobal.ToWildcard(MobilePhone.ToString().Trim()) + "%'";
             }
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             string viewName = "";
             if (hiIsHis.ToString() == "1")
             {
@@ -999,7 +999,7 @@ namespace Libraries
             {
                 viewName = "view_HSPR_Customer_LiveFilter";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CustID", pageType, viewName, "CustID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CustID", pageType, viewName, "CustID");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -1308,10 +1308,10 @@ namespace Libraries
                 sqlWhere = sqlWhere + " And StanName like '%" + StanName.ToString().Trim().Replace("'", "''") + "%'";
             }
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
 
             string viewName = "view_HSPR_CostStandard_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "StanSign", 0, viewName, "StanID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "StanSign", 0, viewName, "StanID");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -1552,7 +1552,7 @@ namespace Libraries
                 }
             }
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             string sqlWhere = " and (CommID = " + CommID.ToString() + " or CommID = 0 ) and IsUsed = 0 ";
             sqlWhere = sqlWhere + " and BillTypeID = '" + iDr["BillTypeID"].ToString().Replace("'", "''") + "' and ISNULL(UseRange,'') = '' ";
 
@@ -1574,7 +1574,7 @@ namespace Libraries
 
 
             string viewName = "view_HSPR_BillUse_Filter";
-            DataSet ds = BaseGetData.GetList(Burst_Charge_Main_ConditonString, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "BillsSign", 0, viewName, "IID");
+            DataSet ds = BaseGetData.GetList(Burst_Charge_Main_ConditonString, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "BillsSign", 0, viewName, "IID");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -1615,9 +1615,9 @@ namespace Libraries
                 sqlWhere = sqlWhere + " and CustName like '%" + hiCustName.ToString().Replace("'", "''") + "%' ";
             }
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "BillsDate", 1, "view_HSPR_FeesReceipts_Filter", "ReceID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "BillsDate", 1, "view_HSPR_FeesReceipts_Filter", "ReceID");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -1658,9 +1658,9 @@ namespace Libraries
                 sqlWhere = sqlWhere + " and CustName like '%" + hiCustName.ToString().Replace("'", "''") + "%' ";
             }
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "ReceID", 0, "view_HSPR_PreCostsReceipts_Filter", "ReceID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "ReceID", 0, "view_HSPR_PreCostsReceipts_Filter", "ReceID");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -1702,10 +1702,10 @@ namespace Libraries
                 sqlWhere = sqlWhere + " And StateName like '%" + AppGlobal.ChkStr(hiStateName.ToString().Trim()) + "%'";
             }
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
 
             string viewName = "view_HSPR_RoomStateComm_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "SortNum", 0, viewName, "SortNum");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "SortNum", 0, viewName, "SortNum");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -1723,7 +1723,7 @@ namespace Libraries
             string strJson = "";
             DataRow iDr = Data.Rows[0];
 
-            int sumCount, pageCount; // 本次查询的记录数     
+            int pageCount, sumCount; // 本次查询的记录数     
             string hiUserName = "";
             if (Data.Columns.Contains("UserName") && !string.IsNullOrEmpty(iDr["UserName"].ToString()))
             {
@@ -1959,7 +1959,7 @@ namespace Libraries
 
                         sql += " group by UserCode,UserName,RoleName";
 
-                        DataSet dsRetrun = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out sumCount, out pageCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, sql, "UserCode");
+                        DataSet dsRetrun = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out sumCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, sql, "UserCode");
                         //转换成json
                         strJson = Libraries.JSONHelper.ToEasyUiGrid(dsRetrun);
                     }
@@ -1977,7 +1977,7 @@ namespace Libraries
                 }
 
                 sql = sql + " group by UserCode,UserName, CommID";
-                DataSet dsRetrun = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out sumCount, out pageCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, sql, "UserCode");
+                DataSet dsRetrun = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out sumCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, sql, "UserCode");
                 //转换成json
                 strJson = Libraries.JSONHelper.ToEasyUiGrid(dsRetrun);
             }
@@ -1995,7 +1995,7 @@ namespace Libraries
             // 预定义结果
             string strJson = "";
             DataRow iDr = Data.Rows[0];                                          // 当前Data的值
-            int sumCount, pageCount;                                             // 本次查询的记录数
+            int pageCount, sumCount;                                             // 本次查询的记录数
             string IncidentIDs = "";                                             // 选择的事件ID
             if (Data.Columns.Contains("IncidentIDs"))
             {
@@ -2025,7 +2025,7 @@ namespace Libraries
                 sql = sql + " where CommID = '" + iCommID.ToString() + "' and CorpTypeID in (" + sqlWhere + ")";
                 sql = sql + " group by UserCode,UserName,RoleName";
 
-                DataSet dsRetrun = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out sumCount, out pageCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, sql, "UserCode");
+                DataSet dsRetrun = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out sumCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, sql, "UserCode");
                 strJson = Libraries.JSONHelper.ToEasyUiGrid(dsRetrun);
                 return strJson;
             }
@@ -2088,7 +2088,7 @@ namespace Libraries
             string hiCarParkID = "";
             string hiParkName = "";
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
 
             if (Data.Columns.Contains("CarParkID"))
@@ -2122,7 +2122,7 @@ namespace Libraries
             }
 
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CarParkID,ParkName", 0, "view_HSPR_ParkingHand_Filter", "HandID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CarParkID,ParkName", 0, "view_HSPR_ParkingHand_Filter", "HandID");
             strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
 
 
@@ -2156,9 +2156,9 @@ namespace Libraries
                 sbWhere.Append(string.Format(" and PhrasesCom like '{0}%'", iDr["PhrasesCom"].ToString().Replace("'", "''")));
             }
 
-            int totalCount = 0, pageCount = 0;
+            int pageCount = 0, totalCount = 0;
             VelneRo pVelneRo = new VelneRo(Bp.LoginSQLConnStr);
-            DataTable dt = pVelneRo.HSPR_IncidentPhrases_CutPage(out totalCount, out pageCount, sbWhere.ToString(),
+            DataTable dt = pVelneRo.HSPR_IncidentPhrases_CutPage(out pageCount, out totalCount, sbWhere.ToString(),
                 Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()));
 
             strJson = Libraries.JSONHelper.FromDataTable(dt);
@@ -2173,7 +2173,7 @@ namespace Libraries
         /// <returns></returns>
         private string getCarpark(int iCommID, DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
             string sqlWhere = "";
 
@@ -2193,7 +2193,7 @@ namespace Libraries
             }
 
             string viewName = "Tb_HSPR_Carpark";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CarparkID", 0, viewName, "CarparkID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CarparkID", 0, viewName, "CarparkID");
 
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
             return strJson;
@@ -2243,9 +2243,9 @@ namespace Libraries
                 sqlWhere = sqlWhere + " And ParkName like '%" + hiParkName.ToString().Trim().Replace("'", "''") + "%'";
             }
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CarParkID,ParkName", 0, "view_HSPR_Parking_Filter", "ParkID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CarParkID,ParkName", 0, "view_HSPR_Parking_Filter", "ParkID");
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
 
 
@@ -2260,11 +2260,11 @@ namespace Libraries
         /// <returns></returns>
         private string getUserByCurrentCommID(int iCommID, DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
             string sqlWhere = string.Format(" AND CommID = {0} AND OrganCode = '{1}' AND IsDelete = 0", iCommID.ToString(), Bp.LoginOrganCode);
             string viewName = "view_Sys_User_RoleData_AllInfo_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, viewName, "UserCode");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, viewName, "UserCode");
 
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
             return strJson;
@@ -2279,7 +2279,7 @@ namespace Libraries
         /// <returns></returns>
         private string AdvanceFeesReceiptsList(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
 
             string hiBillsSign = "";
@@ -2317,7 +2317,7 @@ namespace Libraries
                 sqlWhere = sqlWhere + " and RoomSign like '%" + AppGlobal.ToWildcard(hiRoomSign) + "%' ";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "ReceID", 1, "view_HSPR_AdvanceFeesReceipts_Filter", "ReceID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "ReceID", 1, "view_HSPR_AdvanceFeesReceipts_Filter", "ReceID");
 
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
             return strJson;
@@ -2332,7 +2332,7 @@ namespace Libraries
         /// <returns></returns>
         private string CustomerLiveList(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
 
             string hiIsHis = "", lblLiveType = "", hiCustName = "", hiCustID = "";
             int pageType = 0;
@@ -2386,7 +2386,7 @@ namespace Libraries
                 sqlWhere = sqlWhere + " And CustID not in( '" + hiCustID.ToString().Replace("'", "''") + "')";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CustID", pageType, "view_HSPR_Customer_LiveFilter", "CustID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CustID", pageType, "view_HSPR_Customer_LiveFilter", "CustID");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -2396,7 +2396,7 @@ namespace Libraries
 
         private string SelUser(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             string strJson = "";
             DataRow iDr = Data.Rows[0];
             DataSet ds = new DataSet();
@@ -2426,14 +2426,14 @@ namespace Libraries
             {
                 sqlWhere.Append(" and CommID = " + iCommID.ToString() + " ");
                 viewName = "view_Sys_User_RoleData_Filter";
-                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, viewName, "UserCode");
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, viewName, "UserCode");
                 strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
             }
             else
             {
                 sqlWhere.Append(" and IsDelete = 0 ");
                 viewName = "view_Sys_User_Filter";
-                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, viewName, "UserCode");
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, viewName, "UserCode");
                 strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
             }
             return strJson;
@@ -2441,7 +2441,7 @@ namespace Libraries
 
         private string SelBillBuy(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             string strJson = "";
             DataRow iDr = Data.Rows[0];
             DataSet ds = new DataSet();
@@ -2462,7 +2462,7 @@ namespace Libraries
             }
 
             viewName = "view_HSPR_BillBuy_Filter";
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "BillBuyID", 0, viewName, "BillBuyID");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "BillBuyID", 0, viewName, "BillBuyID");
             strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
 
             return strJson;
@@ -2480,7 +2480,7 @@ namespace Libraries
         /// <returns></returns>
         private string LeaseContractList(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
 
             DataRow iDr = Data.Rows[0];
 
@@ -2509,7 +2509,7 @@ namespace Libraries
                 sqlWhere = sqlWhere + " and CustName like '%" + hiCustName.Replace("'", "''") + "%'";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "IsAuditing,ContID", 1, "view_HSPR_LeaseContract_Filter", "ContID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "IsAuditing,ContID", 1, "view_HSPR_LeaseContract_Filter", "ContID");
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
             return strJson;
         }
@@ -2528,19 +2528,19 @@ namespace Libraries
             }
 
 
-            int totalCount = 0, pageCount = 0;
+            int pageCount = 0, totalCount = 0;
             using (DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Read)
-                .Report_PaymentConfig_CutPage(out totalCount, out pageCount, sqlWhere.ToString(),
+                .Report_PaymentConfig_CutPage(out pageCount, out totalCount, sqlWhere.ToString(),
                     AppGlobal.StrToInt(iDr["page"].ToString()), AppGlobal.StrToInt(iDr["rows"].ToString())))
             {
-                strJson = Libraries.JSONHelper.DataTableToEasyUiJson(pageCount, dt).Replace("\n", "").Replace(" ", "").Replace("\t", "").Replace("\r", "");
+                strJson = Libraries.JSONHelper.DataTableToEasyUiJson(totalCount, dt).Replace("\n", "").Replace(" ", "").Replace("\t", "").Replace("\r", "");
             }
 
             return strJson;
         }
         private string ContractUserList(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
             DataSet ds = new DataSet();
             System.Text.StringBuilder sqlWhere = new StringBuilder();
@@ -2571,14 +2571,14 @@ namespace Libraries
 
             sqlWhere.Append(" and IsDelete = 0 ");
             viewName = "view_Sys_User_Filter";
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, viewName, "UserCode");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "UserCode", 0, viewName, "UserCode");
 
             return Libraries.JSONHelper.ToEasyUiGrid(ds);
         }
 
         private string ContractCostList(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
             DataSet ds = new DataSet();
             string sqlWhere;
@@ -2610,7 +2610,7 @@ namespace Libraries
             sqlWhere = sqlWhere + " And isnull(CostType,0) <> 9  ";
 
             string viewName = "view_HSPR_CostItem_ListFilter";
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CostSNum", 0, viewName, "CostID");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "CostSNum", 0, viewName, "CostID");
             return Libraries.JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -2622,7 +2622,7 @@ namespace Libraries
         /// <returns></returns>
         private string SearchCostItem(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
             string sqlWhere = "";
 
@@ -2664,7 +2664,7 @@ namespace Libraries
             }
 
             VelneRo pVelneRo = new VelneRo(Bp.LoginSQLConnStr);
-            var dt = pVelneRo.HSPR_CostItem_CutPage(out sumCount, out pageCount, sqlWhere,
+            var dt = pVelneRo.HSPR_CostItem_CutPage(out pageCount, out sumCount, sqlWhere,
                Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()));
 
             return Libraries.JSONHelper.DataTableToEasyUiJson(dt);
@@ -2679,7 +2679,7 @@ namespace Libraries
         /// <returns></returns>
         private string MultiFeesReceiptSearch(DataTable Data, int type = 0)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             string sqlWhere = "";
             string viewName = "";
             DataRow iDr = Data.Rows[0];
@@ -2728,7 +2728,7 @@ namespace Libraries
             }
             if (type == 0)
             {
-                ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "ReceID", 1, viewName, "ReceID");
+                ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "ReceID", 1, viewName, "ReceID");
                 return Libraries.JSONHelper.ToEasyUiGrid(ds);
             }
             else
@@ -2797,7 +2797,7 @@ namespace Libraries
         //获取账单检索多选的临时表
         private string GetListBillUseSelRece(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
 
             string sqlWhere = " and CommID = " + Bp.LoginCommID + " ";
@@ -2807,13 +2807,13 @@ namespace Libraries
 
             string hiViewName = "view_HSPR_BillUse_SelRece_Filter";
             string ConStr = Bp.ContionString_Burst_Charge_Main;
-            DataSet ds = BaseGetData.GetList(ConStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "IID", 1, hiViewName, "IID");
+            DataSet ds = BaseGetData.GetList(ConStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "IID", 1, hiViewName, "IID");
             return Libraries.JSONHelper.ToEasyUiGrid(ds);
         }
         //添加收费对象
         private string HouseKeeper(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
             string sqlWhere = "select CommName,CommID,RoleName,RoleCode,UserNames from View_Sys_RoleData_Filter";
             sqlWhere = sqlWhere + " where CommID = '" + Bp.LoginCommID.ToString() + "'";
@@ -2822,7 +2822,7 @@ namespace Libraries
                 sqlWhere = sqlWhere + " and RoleName like '%" + iDr["RoleName"].ToString().Replace("'", "''") + "%' ";
             }
 
-            DataSet ds = BaseGetData.GetDefinitionList(Bp.ContionString_Burst_Charge_Main, out sumCount, out pageCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "RoleCode", 0, sqlWhere, "RoleCode");
+            DataSet ds = BaseGetData.GetDefinitionList(Bp.ContionString_Burst_Charge_Main, out pageCount, out sumCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "RoleCode", 0, sqlWhere, "RoleCode");
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
             return strJson;
         }
@@ -2830,13 +2830,13 @@ namespace Libraries
         //委托单位选择
         private string SelectBasicInfoCom(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
             string sqlWhere = "select BasicsID,CommID,ConstUnitName,IsDelete,BasID from Tb_HSPR_BasicInfoCom";
             sqlWhere = sqlWhere + " where CommID = '" + Bp.LoginCommID.ToString() + "'";
             sqlWhere += " and IsDelete=0 ";
             sqlWhere += " group by BasicsID,CommID,ConstUnitName,IsDelete,BasID";
-            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out sumCount, out pageCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "BasID", 0, sqlWhere, "BasicsID");
+            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out sumCount, Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "BasID", 0, sqlWhere, "BasicsID");
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
             return strJson;
         }
@@ -2889,10 +2889,10 @@ namespace Libraries
                 sqlWhere = sqlWhere + " And AdvertisingName like '%" + txtAdvertisingName.ToString().Trim() + "%'";
             }
 
-            int sumCount, pageCount;
+            int pageCount, sumCount;
 
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "RegionalID,AdvertisingName", 0, "view_HSPR_Advertising_Filter", "RegionalID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "RegionalID,AdvertisingName", 0, "view_HSPR_Advertising_Filter", "RegionalID");
 
             //转换成json
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds);
@@ -2902,7 +2902,7 @@ namespace Libraries
 
         private string BaseCompanyList(DataTable Data)
         {
-            int sumCount, pageCount;
+            int pageCount, sumCount;
             DataRow iDr = Data.Rows[0];
             DataSet ds = new DataSet();
             System.Text.StringBuilder sqlWhere = new StringBuilder();
@@ -2919,7 +2919,7 @@ namespace Libraries
                 sqlWhere.Append(" and DictionaryName like '%" + BelongManageCompany.ToString().Trim().Replace("'", "''") + "%'");
             }
             int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out sumCount, out pageCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "DictionaryName", 0, viewName, "DictionaryCode");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out sumCount, sqlWhere.ToString(), Convert.ToInt32(iDr["page"]), Convert.ToInt32(iDr["rows"].ToString()), "DictionaryName", 0, viewName, "DictionaryCode");
 
             return Libraries.JSONHelper.ToEasyUiGrid(ds);
         }

@@ -91,18 +91,18 @@ namespace Libraries
 
         private string GetRunList(DataRow row)
         {
-            int iSum, iCount;
+            int pageCount, recordCount;
             string tempSqlWhere = "";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iSum, out iCount, tempSqlWhere.ToString(), System.Convert.ToInt32(row["page"]), System.Convert.ToInt32(row["rows"].ToString()), "ID", 1, "view_Sys_ComMergeRun_Filter", "ID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, tempSqlWhere.ToString(), System.Convert.ToInt32(row["page"]), System.Convert.ToInt32(row["rows"].ToString()), "ID", 1, "view_Sys_ComMergeRun_Filter", "ID");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);
             return strResult;
         }
         private string GetRunDetailList(DataRow row)
         {
-            int iSum, iCount;
+            int pageCount, recordCount;
             string tempSqlWhere = " and MergeID=" + AppGlobal.StrToLong(row["MergeID"].ToString()).ToString();
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iSum, out iCount, tempSqlWhere.ToString(), System.Convert.ToInt32(row["page"]), System.Convert.ToInt32(row["rows"].ToString()), "ID", 0, "view_Sys_ComMergeRunDetail_Filter", "ID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, tempSqlWhere.ToString(), System.Convert.ToInt32(row["page"]), System.Convert.ToInt32(row["rows"].ToString()), "ID", 0, "view_Sys_ComMergeRunDetail_Filter", "ID");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);
             return strResult;

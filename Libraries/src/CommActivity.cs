@@ -104,23 +104,23 @@ namespace Libraries
                 str = str + " AND CustName like '%" + AppGlobal.ChkStr(row["CustName"].ToString()) + "%'";
             }
 
-            string str2 = "";
+            string filterValue = "";
             if ((row["ActivitiesStartDate"] != null) && (row["ActivitiesStartDate"].ToString() != ""))
             {
-                str2 = AppGlobal.ChkStr(row["ActivitiesStartDate"].ToString());
-                str2 = string.Format("convert(datetime, '{0}')", str2);
-                str = str + " AND (ActivitiesStartDate is null or ActivitiesStartDate >= " + str2 + ")";
+                filterValue = AppGlobal.ChkStr(row["ActivitiesStartDate"].ToString());
+                filterValue = string.Format("convert(datetime, '{0}')", filterValue);
+                str = str + " AND (ActivitiesStartDate is null or ActivitiesStartDate >= " + filterValue + ")";
             }
             if ((row["ActivitiesEndDate"] != null) && (row["ActivitiesEndDate"].ToString() != ""))
             {
-                str2 = AppGlobal.ChkStr(row["ActivitiesEndDate"].ToString());
-                str2 = string.Format("convert(datetime, '{0}')", str2);
-                str = str + " AND (ActivitiesEndDate is null or  ActivitiesEndDate <= " + str2 + ")";
+                filterValue = AppGlobal.ChkStr(row["ActivitiesEndDate"].ToString());
+                filterValue = string.Format("convert(datetime, '{0}')", filterValue);
+                str = str + " AND (ActivitiesEndDate is null or  ActivitiesEndDate <= " + filterValue + ")";
             }
             if ((row["IsDelete"] != null) && (row["IsDelete"].ToString() != "-1"))
             {
-                str2 = AppGlobal.ChkStr(row["IsDelete"].ToString());
-                if (str2 == "0")
+                filterValue = AppGlobal.ChkStr(row["IsDelete"].ToString());
+                if (filterValue == "0")
                 {
                     str = str + " AND (IsDelete=0 or IsDelete is null)";
                 }
@@ -131,8 +131,8 @@ namespace Libraries
             }
             if ((row["isRun"] != null) && (row["isRun"].ToString() != "-1"))
             {
-                str2 = AppGlobal.ChkStr(row["isRun"].ToString());
-                if (str2 == "1")
+                filterValue = AppGlobal.ChkStr(row["isRun"].ToString());
+                if (filterValue == "1")
                 {
                     str = str + " AND (isRun=1 or isRun is null)";
                 }
@@ -141,9 +141,9 @@ namespace Libraries
                     str = str + " And isRun=0";
                 }
             }
-            int totalRecord = 0;
             int totalPage = 0;
-            DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr,out totalRecord, out totalPage,str.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ActivitiesID", 1, "VIEW_HSPR_CommActivities_Filter", "ActivitiesID");
+            int totalRecord = 0;
+            DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr,out totalPage, out totalRecord,str.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ActivitiesID", 1, "VIEW_HSPR_CommActivities_Filter", "ActivitiesID");
             return JSONHelper.ToEasyUiGrid(data);
         }
 

@@ -80,9 +80,9 @@ namespace Libraries
             {
                 str = str + " AND CircleName like '%" + AppGlobal.ChkStr(row["CircleName"].ToString()) + "%'";
             }
-            int totalRecord = 0;
             int totalPage = 0;
-            DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalRecord, out totalPage,str.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CircleIndex", 1, "View_Tb_HSPR_CommunityCircle_Filter", "CircleID");
+            int totalRecord = 0;
+            DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalPage, out totalRecord,str.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CircleIndex", 1, "View_Tb_HSPR_CommunityCircle_Filter", "CircleID");
             return JSONHelper.ToEasyUiGrid(data);
         }
 

@@ -42,9 +42,9 @@ namespace Libraries
             {
                 str = str + " AND CustName like '%" + AppGlobal.ChkStr(row["CustName"].ToString()) + "%' ";
             }
-            int totalRecord = 0;
             int totalPage = 0;
-            DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalRecord, out totalPage,str.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ScopeCode", 1, "View_HSPR_CommSocialScope_Filter", "ScopeCode");
+            int totalRecord = 0;
+            DataSet data = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalPage, out totalRecord,str.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ScopeCode", 1, "View_HSPR_CommSocialScope_Filter", "ScopeCode");
             return JSONHelper.ToEasyUiGrid(data);
         }
     }

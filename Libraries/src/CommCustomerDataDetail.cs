@@ -184,7 +184,7 @@ namespace Libraries
             // returns an empty page until the caller sends 0.
             if (_row.GetCellValue("IsFirstLoad", 1) == 1) strWhere = " AND 1 < 1 ";
 
-            DataSet ds = BaseGetData.GetList(connStr, out int totalCount, out int TotalSize, strWhere, page, rows
+            DataSet ds = BaseGetData.GetList(connStr, out int pageCount, out int TotalSize, strWhere, page, rows
                 , "OrganCode, CommID, RoomID, CustID, HoldID, Id", 0, tableName, "Id");
 
             return DResult.Success(TotalSize, ds.Tables[0]);

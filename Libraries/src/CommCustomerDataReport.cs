@@ -62,7 +62,7 @@ namespace Libraries
         private string LoadData(DataTable Data)
         {
 
-            int totalCount;
+            int pageCount;
             int TotalSize;
             DataRow row = Data.Rows[0];
        
@@ -73,7 +73,7 @@ namespace Libraries
 
             // The query reads a table from another database by its three-part name, ordered by
             // project ID and then region code.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount,
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount,
                                      out TotalSize, strWhere.ToString(), Convert.ToInt32(row["page"]),
                                  Convert.ToInt32(row["rows"].ToString()), "项目ID,区域编码", 0, "PMS_Rts.dbo.Tb_项目客户数据统计表", "主键ID");
             string reJson = JSONHelper.ToEasyUiGrid(ds);

@@ -64,7 +64,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int totalcount = 0, pagecount = 0;
+            int pagecount = 0, totalcount = 0;
             DataRow dr = Data.Rows[0];
             // Rows are keyed by UserCode, so each user only sees the results of the job they
             // started themselves.
@@ -77,8 +77,8 @@ namespace Libraries
             }
             DataSet ds = BaseGetData.GetList(
                         Bp.LoginSQLRpConnStr,
-                        out totalcount,
                         out pagecount,
+                        out totalcount,
                         sqlwhere.ToString(),
                         Convert.ToInt32(dr["page"]),
                         Convert.ToInt32(dr["rows"].ToString()),
@@ -98,7 +98,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadDataDetailSum(DataTable Data)
         {
-            int totalcount = 0, pagecount = 0;
+            int pagecount = 0, totalcount = 0;
             string sqlwhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
             {
@@ -107,8 +107,8 @@ namespace Libraries
             // Page 1 with size 1, because the aggregate query always yields exactly one row.
             DataSet ds = BaseGetData.GetDefinitionList(
                         Bp.LoginSQLRpConnStr,
-                        out totalcount,
                         out pagecount,
+                        out totalcount,
                         1,
                         1,
                         "实测面积",

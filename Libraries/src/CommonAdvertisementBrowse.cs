@@ -14,8 +14,8 @@ namespace Libraries
     {
         public override string Operate(string OpType, DataTable Data)
         {
-            int  RecordCount ;
-            int PageSize ;
+            int  PageCount ;
+            int RecordCount ;
             string ReturnString = string.Empty ;
             EasyUiTree Tempdata = new EasyUiTree();
             DataSet _ds = new DataSet();
@@ -70,7 +70,7 @@ namespace Libraries
                         Filter.Append(" And AdvsName like '%" + AppGlobal.ChkStr(AdvsName.ToString().Trim()) + "%'");
                     }
                     string str = "Tb_Common_Advertisement";
-                    _ds = BaseGetData.GetList(AppKDev.AppWebSettings("SQLContionString").ToString(), out RecordCount, out PageSize, Filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "sort", 0, str, "AdvsID");
+                    _ds = BaseGetData.GetList(AppKDev.AppWebSettings("SQLContionString").ToString(), out PageCount, out RecordCount, Filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "sort", 0, str, "AdvsID");
                     ReturnString = JSONHelper.ToEasyUiGrid(_ds);
                     break;
                     case "getImg":
@@ -92,7 +92,7 @@ namespace Libraries
                     }
                     Filter.Append(string.Format(" AND CorpID = {0} ", Currentid));
                     Filter.Append(" AND ISNULL(ISDELETE,0)=0 ");
-                    _ds = BaseGetData.GetList(AppKDev.AppWebSettings("SQLContionString").ToString(), out RecordCount, out PageSize, Filter.ToString(), 1, 20, "sort", 0, "Tb_Common_Advertisement", "AdvsID");
+                    _ds = BaseGetData.GetList(AppKDev.AppWebSettings("SQLContionString").ToString(), out PageCount, out RecordCount, Filter.ToString(), 1, 20, "sort", 0, "Tb_Common_Advertisement", "AdvsID");
                     ReturnString = JSONHelper.FromDataTable(_ds.Tables[0]);
 
                     break;

@@ -189,11 +189,11 @@ namespace Libraries
 
             StrSql.Append(strOldFilter);
             Bp.LoginExcelSQL = StrSql.ToString();
-            int total = 0;
-            int SqlCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
 
-            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out total, out SqlCount, StrSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "AddDate", 1, "View_Tb_Comprehensive_Auditing_Filter", "ID", "*");
+            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out pageCount, out recordCount, StrSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "AddDate", 1, "View_Tb_Comprehensive_Auditing_Filter", "ID", "*");
 
 
             return JSONHelper.ToEasyUiGrid(ds);
@@ -246,10 +246,10 @@ namespace Libraries
            );
             StrSql.Append(strOldFilter);
             Bp.LoginExcelSQL = StrSql.ToString();
-            int total = 0;
-            int SqlCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
-            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out total, out SqlCount, StrSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Name", 1, "Tb_House_Transfer_Enclosure", "ID", "*");
+            DataSet ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out pageCount, out recordCount, StrSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Name", 1, "Tb_House_Transfer_Enclosure", "ID", "*");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 

@@ -56,7 +56,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int totalcount = 0, pagecount = 0;
+            int pagecount = 0, totalcount = 0;
             DataRow dr = Data.Rows[0];
 
             string sqlwhere =
@@ -66,7 +66,7 @@ namespace Libraries
 
             // Sorting by OrganCode, CommID and CorpCostID keeps the page order stable across
             // requests.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalcount, out pagecount, sqlwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrganCode,CommID,CorpCostID", 0, "PMS_Rts.dbo.Tb_StatisReport_ComprehensiveStatisticsReport", "ID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pagecount, out totalcount, sqlwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrganCode,CommID,CorpCostID", 0, "PMS_Rts.dbo.Tb_StatisReport_ComprehensiveStatisticsReport", "ID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -78,7 +78,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadDataDetail(DataTable Data)
         {
-            int totalcount = 0, pagecount = 0;
+            int pagecount = 0, totalcount = 0;
             DataRow dr = Data.Rows[0];
             DataSet ds = new DataSet();
             string hiStatID = ""; string hiDetailType = "";
@@ -163,8 +163,8 @@ namespace Libraries
 
             ds = BaseGetData.GetList(
                         Bp.ContionString_Burst_Charge_Main,
-                        out totalcount,
                         out pagecount,
+                        out totalcount,
                         sqlwhere.ToString(),
                         Convert.ToInt32(dr["page"]),
                         Convert.ToInt32(dr["rows"].ToString()),

@@ -147,8 +147,8 @@ namespace Libraries
         /// <returns></returns>
         private string GetQuestionList(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow Row = Data.Rows[0];
             string strSql = " And ISNULL(IsDelete,0)=0 AND Type=3 AND UserCode='" + SqlEscape(Bp.LoginUserCode) + "'";
             //问题名称
@@ -156,7 +156,7 @@ namespace Libraries
             {
                 strSql = strSql + " And Name like '%" + SqlEscape(Row["QuestionName"].ToString().Trim()) + "%'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 0, "View_Configuratio_Department_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 0, "View_Configuratio_Department_Filter", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -287,12 +287,12 @@ namespace Libraries
         }
         private string ConfiguratioList(DataTable data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow Row = data.Rows[0];
             string strSql = GetSql(data);
             Bp.LoginExcelSQL = strSql.ToString();//记住查询条件，导出表格时调用
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "Tb_Configuratio_Info", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "Tb_Configuratio_Info", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -325,8 +325,8 @@ namespace Libraries
         }
         private string QuestionDetailSearch(DataTable data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow Row = data.Rows[0];
             string IID = string.Empty;
             if (data.Columns.Contains("IID"))
@@ -338,14 +338,14 @@ namespace Libraries
             {
                 strSql = strSql + " AND ConfiguratioInfoIID='" + SqlEscape(IID) + "'";
             }
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "Tb_Configuratio_Question", "IID").Tables[0];
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "Tb_Configuratio_Question", "IID").Tables[0];
             string result = JSONHelper.DataTableToEasyUiJson(dt);
             return result;
         }
         private string QuestionSearch(DataTable data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow Row = data.Rows[0];
             string RegisterSetIID = string.Empty;
             if (data.Columns.Contains("RegisterSetIID"))
@@ -359,7 +359,7 @@ namespace Libraries
             }
 
             strSql = strSql + " AND Type=3 AND ISNULL(IsDelete,0)=0";
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_Department_Filter", "IID").Tables[0];
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_Department_Filter", "IID").Tables[0];
             string result = JSONHelper.DataTableToEasyUiJson(dt);
             return result;
         }
@@ -370,8 +370,8 @@ namespace Libraries
         /// <returns></returns>
         private string PostSearch(DataTable data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow Row = data.Rows[0];
             string RegisterSetIID = string.Empty;
             if (data.Columns.Contains("RegisterSetIID"))
@@ -384,7 +384,7 @@ namespace Libraries
                 strSql = strSql + " AND RegisterSetIID='" + SqlEscape(RegisterSetIID) + "'";
             }
             strSql = strSql + " AND Type=2 AND ISNULL(IsDelete,0)=0";
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_Department_Filter", "IID").Tables[0];
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_Department_Filter", "IID").Tables[0];
             string result = JSONHelper.DataTableToEasyUiJson(dt);
             return result;
         }
@@ -395,8 +395,8 @@ namespace Libraries
         /// <returns></returns>
         private string Search(DataTable data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow Row = data.Rows[0];
             string RegisterSetIID = string.Empty;
             if (data.Columns.Contains("RegisterSetIID"))
@@ -410,29 +410,29 @@ namespace Libraries
             }
             strSql = strSql + " AND Type=1 AND ISNULL(IsDelete,0)=0";
 
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_Department_Filter", "IID").Tables[0];
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_Department_Filter", "IID").Tables[0];
             string result = JSONHelper.DataTableToEasyUiJson(dt);
             return result;
         }
         private string GetList(DataRow Row)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             string strSql = " and ISNULL(IsDelete,0)=0";
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_RegisterSet_Filter", "IID").Tables[0];
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Configuratio_RegisterSet_Filter", "IID").Tables[0];
             string result = JSONHelper.DataTableToEasyUiJson(dt);
             return result;
         }
         private string GetFileList(DataRow Row)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             string strSql = string.Empty;
             if (!string.IsNullOrEmpty(Row["ConfiguratioInfoIID"].ToString()))
             {
                 strSql = strSql + " AND ConfiguratioInfoIID='" + SqlEscape(Row["ConfiguratioInfoIID"].ToString()) + "'";
             }
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "Tb_Configuratio_FileList", "Id").Tables[0];
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "Tb_Configuratio_FileList", "Id").Tables[0];
             string result = JSONHelper.DataTableToEasyUiJson(dt);
             return result;
         }

@@ -88,13 +88,13 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataRow row)
         {
-            int totalCount, pageCount;
+            int pageCount, totalCount;
             string strWhere = "";
             // Results are shared per user, so each user only sees the rows their own last run
             // produced.
             strWhere += " and UserCode ='" + SqlText(Bp.LoginUserCode) + "' ";
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out pageCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "OrganCode,CommID", 0, "PMS_Rts..Tb_HSPR_FeesOAReportData", "ID");
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out totalCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "OrganCode,CommID", 0, "PMS_Rts..Tb_HSPR_FeesOAReportData", "ID");
             // The total row count comes from the second result set, which must hold a TotalSize
             // column.
             string json = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);

@@ -83,12 +83,12 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataRow row)
         {
-            int totalCount, pageCount;
+            int pageCount, totalCount;
             string strWhere = "";
             // Summary rows are stored per user, so a new run replaces what the user sees here.
             strWhere += " and UserCode ='" + SqlText(Bp.LoginUserCode) + "' ";
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out pageCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "OrganCode,CommID", 0, "PMS_Rts..Tb_HSPR_FeesOAReportDataSummary", "ID");
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out totalCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "OrganCode,CommID", 0, "PMS_Rts..Tb_HSPR_FeesOAReportDataSummary", "ID");
             // TotalSize is read from the second result set to give the grid its total.
             string json = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);
             return json;

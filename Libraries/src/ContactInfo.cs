@@ -19,7 +19,7 @@ namespace Libraries
         public override string Operate(string OpType, DataTable Data)
         {
             string result = ""; //记录修改是否成功
-            int count, pageCount;
+            int pageCount, count;
 
             DataRow drRow = Data.Rows[0];
             DataSet resultValue = new DataSet();
@@ -112,7 +112,7 @@ namespace Libraries
                 s.Append(" And C.ContactPhone like '%" + AppGlobal.ChkStr(ContactPhone.ToString().Trim()) + "%'");
             }
 
-            resultValue = new Bll_Tb_HSPR_ContactInfo().GetList(out count, out pageCount, s.ToString(), Convert.ToInt32(drRow["page"]), Convert.ToInt32(drRow["rows"].ToString()), "CreateTime", 1);
+            resultValue = new Bll_Tb_HSPR_ContactInfo().GetList(out pageCount, out count, s.ToString(), Convert.ToInt32(drRow["page"]), Convert.ToInt32(drRow["rows"].ToString()), "CreateTime", 1);
             Bp.LoginExcelSQL = s.ToString();
             result = JSONHelper.ToEasyUiGrid(resultValue);
             return result;

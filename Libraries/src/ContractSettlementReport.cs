@@ -53,14 +53,14 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int totalcount = 0, pagecount = 0;
+            int pagecount = 0, totalcount = 0;
             DataRow dr = Data.Rows[0];
 
             string sqlwhere =
                 " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  ";
             Bp.LoginExcelSQL = sqlwhere;
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalcount, out pagecount, sqlwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0, "PMS_Rts..Tb_HSPR_ContractSettlementReport", "ID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pagecount, out totalcount, sqlwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0, "PMS_Rts..Tb_HSPR_ContractSettlementReport", "ID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 

@@ -78,9 +78,9 @@ namespace Libraries
             string strWhere = " AND IsDelete =0";
             string[,] sSearchCtrl = new string[,] { { "ContTypeName", "string" } };
             strWhere += BaseFun.ConvertSearchSql(dr, sSearchCtrl);
-            int iTotal;
-            int iFristSet;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iTotal, out iFristSet, strWhere.ToString(),
+            int pageCount;
+            int recordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(),
                 Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ContTypeCode", 0, "Tb_HSPR_ContractType", "ContTypeCode");
 
             string Json = JSONHelper.ToEasyUiGrid(ds);

@@ -84,9 +84,9 @@ namespace Libraries
                         sb.Append(" AND WebName like '%" + AppGlobal.ChkStr(txtKeyWord.ToString().Trim()) + "%'");
 
                     Model.SQLEx = sb.ToString();
-                    int count, i;
+                    int pageCount, recordCount;
                     string name = "Tb_Corp_RelationConnect";
-                    ds = BaseGetData.GetList(KernelDev.AppKDev.AppWebSettings("SQLContionString").ToString(), out count, out i, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, name, "IID");
+                    ds = BaseGetData.GetList(KernelDev.AppKDev.AppWebSettings("SQLContionString").ToString(), out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, name, "IID");
                     strData = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 #endregion

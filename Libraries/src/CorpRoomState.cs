@@ -72,8 +72,8 @@ namespace Libraries
                                       };
             whereSql.Append(BaseFun.ConvertSearchSql(dr, searchFields));
             //数据信息
-            int RecordCount, PageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, whereSql.ToString(), Convert.ToInt32(dr["page"]), int.Parse(dr["rows"].ToString()), "SortNum", 0, "Tb_HSPR_RoomState", "RoomState");
+            int PageCount, RecordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, whereSql.ToString(), Convert.ToInt32(dr["page"]), int.Parse(dr["rows"].ToString()), "SortNum", 0, "Tb_HSPR_RoomState", "RoomState");
             //输出数据信息 分页 供EasyUi使用
             String s = JSONHelper.ToEasyUiGrid(ds);
 
@@ -94,8 +94,8 @@ namespace Libraries
             }
 
             //数据信息
-            int RecordCount, PageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, whereSql.ToString(), Convert.ToInt32(dr["page"]), int.Parse(dr["rows"].ToString()), "SortNum", 0, "Tb_HSPR_RoomState", "RoomState");
+            int PageCount, RecordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, whereSql.ToString(), Convert.ToInt32(dr["page"]), int.Parse(dr["rows"].ToString()), "SortNum", 0, "Tb_HSPR_RoomState", "RoomState");
             //输出数据信息 分页 供EasyUi使用
             String s = JSONHelper.ToEasyUiGrid(ds);
 

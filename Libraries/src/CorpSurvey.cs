@@ -83,9 +83,9 @@ namespace Libraries
                         sb.Append(" AND SurveyHeading like '%" + AppGlobal.ChkStr(txtKeyWord.ToString().Trim()) + "%'");
 
                     Model.SQLEx = sb.ToString();
-                    int count, i;
+                    int pageCount, recordCount;
                     string name = "Tb_Corp_Survey";
-                    ds = BaseGetData.GetList(KernelDev.AppKDev.AppWebSettings("SQLContionString").ToString(), out count, out i, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SurveyID", 1, name, "SurveyID");
+                    ds = BaseGetData.GetList(KernelDev.AppKDev.AppWebSettings("SQLContionString").ToString(), out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SurveyID", 1, name, "SurveyID");
                     strData = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 #endregion

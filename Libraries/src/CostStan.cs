@@ -207,8 +207,8 @@ namespace Libraries
             }
             string[,] Coluns = { { "StanName", "string" }, { "SysCostSign", "string" }, { "CostName", "string" } };
             Filter += BaseFun.ConvertSearchSql(Row, Coluns);
-            int total; int totalPage;
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out totalPage, " AND CorpStanID='" + Data.Rows[0]["CorpStanID"].ToString().Replace("'", "''") + "'", 1, 999, "IID", 1,
+            int totalPage; int total;
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalPage, out total, " AND CorpStanID='" + Data.Rows[0]["CorpStanID"].ToString().Replace("'", "''") + "'", 1, 999, "IID", 1,
 
                                                       "view_HSPR_CorpCostStanCondition_Filter", "IID");
             String JsonStr = JSONHelper.ToEasyUiGrid(ds);
@@ -228,8 +228,8 @@ namespace Libraries
             {
                 Filter += " And CorpStanID = '" + AppGlobal.ChkStr(Row["CorpStanID"].ToString().Trim()) + "'";
             }
-            int total; int totalPage;
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out totalPage, " AND CorpStanID='" + Data.Rows[0]["CorpStanID"].ToString().Replace("'", "''") + "'", 1, 999, "IID", 1,
+            int totalPage; int total;
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalPage, out total, " AND CorpStanID='" + Data.Rows[0]["CorpStanID"].ToString().Replace("'", "''") + "'", 1, 999, "IID", 1,
                                                       "view_HSPR_CorpCostStanCondition_Filter", "IID");
             String JsonStr = JSONHelper.ToEasyUiGrid(ds);
 
@@ -322,8 +322,8 @@ namespace Libraries
             }
 
             Bp.LoginExcelSQL = Filter;
-            int total; int totalPage;
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out totalPage, Filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CostCode,StanSign,CorpStanID", 0,
+            int totalPage; int total;
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalPage, out total, Filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CostCode,StanSign,CorpStanID", 0,
                                                       "view_HSPR_CorpCostStandard_Filter", "CorpStanID");
             String JsonStr = JSONHelper.ToEasyUiGrid(ds);
 
@@ -436,8 +436,8 @@ namespace Libraries
                 filter += " and Charindex(Convert(varchar(36),CommID),'" + Row["FeesTypeCommIDs"].ToString().Replace("'", "''") + "')>0 ";
             }
 
-            int total; int totalPage;
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out totalPage, filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "OrganCode", 0,
+            int totalPage; int total;
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalPage, out total, filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "OrganCode", 0,
                                                       "View_Tb_WChat_FeesType", "Id");
             String JsonStr = JSONHelper.ToEasyUiGrid(ds);
 
@@ -512,8 +512,8 @@ namespace Libraries
                 filter += " and Charindex(Convert(varchar(36),CommID),'" + Row["FeesItemCommIDs"].ToString().Replace("'", "''") + "')>0 ";
             }
 
-            int total; int totalPage;
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out totalPage, filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "OrganCode", 0,
+            int totalPage; int total;
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalPage, out total, filter.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "OrganCode", 0,
                                                       "View_Tb_WChat_FeesTypeItem", "Id");
             String JsonStr = JSONHelper.ToEasyUiGrid(ds);
 

@@ -416,7 +416,7 @@ namespace Libraries
         {
             string strTmp = " AND ISNULL(ISDELETE,0)=0";//为去除已经删除过的
             //加入参数
-            string[,] str2 = new string[,] {
+            string[,] searchFields = new string[,] {
                 { "CommId","="} ,{ "TaskType","="} ,{ "TaskSource","="} ,{ "TaskNO","like"},
                 { "TaskLevelId","="} , { "TaskRoleName","like"} , { "TaskUserName","like"}, 
                 { "StartBeginTime","datetime>="} , { "EndBeginTime","datetime<="}, { "StartEndTime","datetime>="}, { "EndEndTime","datetime<="}, 
@@ -425,7 +425,7 @@ namespace Libraries
                 { "PlanState","num="}, {"PlanName","like" }, 
                 { "FrequencyTitle","="} , { "IsClose","num="}, { "CloseReason","=" }
             };
-            strTmp += Help.GetSqlParamSplicing(Row, str2);
+            strTmp += Help.GetSqlParamSplicing(Row, searchFields);
             string mainTable = "View_Tb_CP_TaskPlanMaintenance_Patrol";
             if (Row.Table.Columns.Contains("Flag") && !string.IsNullOrEmpty(Row["Flag"].ToString()))
             {

@@ -50,7 +50,7 @@ namespace Libraries
                 SqlStr.Append(" and CommID = " + AppGlobal.StrToLong(Row["CommID"].ToString()).ToString());
             }
 
-            int TotalCount = 0, TotalCountAll = 0;
+            int PageCount = 0, TotalCountAll = 0;
             // 查询年月
             if (Data.Columns.Contains("CreYear") && Data.Columns.Contains("CreMonth") && !String.IsNullOrEmpty(Row["CreYear"].ToString().Trim()))
             {
@@ -75,7 +75,7 @@ namespace Libraries
 
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = SqlStr.ToString();
-            using (DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_CreditGrade_CutPage(out TotalCount, out TotalCountAll, SqlStr.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString())))
+            using (DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_CreditGrade_CutPage(out PageCount, out TotalCountAll, SqlStr.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString())))
             {
                 Result = JSONHelper.DataTableToEasyUiJson(TotalCountAll, dt);
             }
@@ -92,8 +92,8 @@ namespace Libraries
 
             SqlStr.Append(" and isnull(OrganCode,'') = '" + this.Bp.LoginOrganCorp + "' ");
 
-            int TotalCount, TotalCountAll;
-            using (DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_CreditGradeSet_CutPage(out TotalCount, out TotalCountAll,
+            int PageCount, TotalCountAll;
+            using (DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_CreditGradeSet_CutPage(out PageCount, out TotalCountAll,
                 SqlStr.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString())))
             {
                 Result = JSONHelper.DataTableToEasyUiJson(TotalCountAll, dt);

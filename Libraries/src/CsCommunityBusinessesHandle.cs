@@ -154,7 +154,7 @@ namespace Libraries
 
         private string GetCommunityBusinessesBrowse(DataRow Row)
         {
-            int TotalCount = 0, TotalCountAll = 0;
+            int PageCount = 0, TotalCountAll = 0;
             //判断
             StringBuilder strSqlEx = new StringBuilder();
             strSqlEx.Append(" and CommID = " + BP.LoginCommID);
@@ -187,7 +187,7 @@ namespace Libraries
             }
 
 
-            DataTable dt11 = new VelneRo(BP.LoginSQLConnStr).HSPR_CommunityBuss_CutPage(out TotalCount, out TotalCountAll,
+            DataTable dt11 = new VelneRo(BP.LoginSQLConnStr).HSPR_CommunityBuss_CutPage(out PageCount, out TotalCountAll,
                 strSqlEx.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()));
 
 
@@ -202,9 +202,9 @@ namespace Libraries
         private string CommunityBusinessesBrowseLm(DataRow Row)
         {
             string result = "";
-            int TotalCount, TotalCountAll;
+            int PageCount, TotalCountAll;
             string filterSql = GetCommunityBusinessesBrowseLmSQL(Row);
-            DataTable dtBass = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Order_CutPage(out TotalCount, out TotalCountAll,
+            DataTable dtBass = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Order_CutPage(out PageCount, out TotalCountAll,
                  filterSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()));
             result = JSONHelper.DataTableToEasyUiJson(dtBass);
             return result;
@@ -286,9 +286,9 @@ namespace Libraries
         private string GetCommunityBusinessesBrowseOther(DataRow Row)
         {
             string result = "";
-            int TotalCount, TotalCountAll;
+            int PageCount, TotalCountAll;
             string filterSql = GetCommunityBusinessesBrowseOtherSQL(Row);
-            DataTable dtBass = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Order_CutPage(out TotalCount, out TotalCountAll,
+            DataTable dtBass = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Order_CutPage(out PageCount, out TotalCountAll,
                  filterSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()));
             result = JSONHelper.DataTableToEasyUiJson(dtBass);
             return result;
@@ -369,9 +369,9 @@ namespace Libraries
         private string GetCommunityBusinessesBrowseOtherforthis(DataRow Row)
         {
             string result = "";
-            int TotalCount, TotalCountAll;
+            int PageCount, TotalCountAll;
             string filterSql = GetCommunityBusinessesBrowseOtherforthisSQL(Row);
-            DataTable dtBass = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Order_CutPage(out TotalCount, out TotalCountAll,
+            DataTable dtBass = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Order_CutPage(out PageCount, out TotalCountAll,
                  filterSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()));
             result = JSONHelper.DataTableToEasyUiJson(dtBass);
             return result;
@@ -460,7 +460,7 @@ namespace Libraries
         {
 
             string dt = "";
-            int TotalCount = 0, TotalCountAll = 0;
+            int PageCount = 0, TotalCountAll = 0;
             //判断
             StringBuilder strSqlEx = new StringBuilder();
 
@@ -473,7 +473,7 @@ namespace Libraries
                 strSqlEx.Append(" and IsRecommendName='" + AppGlobal.ChkStr(Row["IsRecommendName"].ToString()) + "'");
             }
 
-            System.Data.DataTable result = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Buss_CutPage(out TotalCount, out TotalCountAll,
+            System.Data.DataTable result = new VelneRo(BP.LoginSQLBussConnStr).HSPR_NTW_Buss_CutPage(out PageCount, out TotalCountAll,
                 strSqlEx.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()));
 
             result.Columns.Remove("Province");

@@ -236,7 +236,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetDictionaryList(DataRow Row)
         {
-            int rowsNum, pagesNum;
+            int pagesNum, rowsNum;
             string sqlWhere = " AND ISNULL(IsDelete,0)=0 ";
             // Filters are added only when the column exists and is non-empty; quotes are doubled
             // because the values are concatenated into the SQL text.
@@ -250,7 +250,7 @@ namespace Libraries
             }
             // Rows are ordered by Sort converted to int, so a non-numeric Sort value makes the
             // query fail.
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out rowsNum, out pagesNum, sqlWhere, Convert.ToInt32(Row["page"]),
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pagesNum, out rowsNum, sqlWhere, Convert.ToInt32(Row["page"]),
                 Convert.ToInt32(Row["rows"].ToString()), " convert(int,sort) ", 0, "Tb_CM_Dictionary", "Id");
             string str = JSONHelper.ToEasyUiGrid(ds);
             return str;
@@ -644,14 +644,14 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractContentList(DataRow Row)
         {
-            int tcount, tpagecount;
+            int tpagecount, tcount;
             string sqlWhere = " AND ISNULL(IsDelete,0)=0 ";
             if (Row.Table.Columns.Contains("CtId") && !string.IsNullOrEmpty(Row["CtId"].ToString()))
             {
                 sqlWhere += " And CtId='" + Row["CtId"].ToString().Replace("'", "''") + "'";
             }
 
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out tcount, out tpagecount, sqlWhere, Convert.ToInt32(Row["page"]),
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out tpagecount, out tcount, sqlWhere, Convert.ToInt32(Row["page"]),
                 Convert.ToInt32(Row["rows"].ToString()), " convert(int,Sort) ", 0, "Tb_CM_ContractContent", "CcId");
             string str = JSONHelper.ToEasyUiGrid(ds);
             return str;

@@ -651,13 +651,13 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractEquipmentList(DataRow Row)
         {
-            int totalCount, PageCount;
+            int PageCount, totalCount;
             string _Sql = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CId") && !String.IsNullOrEmpty(Row["CId"].ToString()))
             {
                 _Sql += " AND CId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "'";
             }
-            DataSet data = BaseGetData.GetList(bp.LoginSQLConnStr, out totalCount, out PageCount, _Sql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "VIEW_CM_GetContractEquipmentList", "CeId");
+            DataSet data = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out totalCount, _Sql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "VIEW_CM_GetContractEquipmentList", "CeId");
             string strJson = JSONHelper.ToEasyUiGrid(data);
             return strJson;
         }
@@ -695,13 +695,13 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractEquipmentDetail(DataRow Row)
         {
-            int totalCount, PageCount;
+            int PageCount, totalCount;
             string _Sql = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CeId") && !String.IsNullOrEmpty(Row["CeId"].ToString()))
             {
                 _Sql += " AND CeId = '" + AppGlobal.StrToStr(Row["CeId"].ToString().Trim()) + "'";
             }
-            DataTable data = BaseGetData.GetList(bp.LoginSQLConnStr, out totalCount, out PageCount, _Sql, 1, 10000, "Sort", 0, "VIEW_CM_GetContractEquipmentList", "CeId").Tables[0];
+            DataTable data = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out totalCount, _Sql, 1, 10000, "Sort", 0, "VIEW_CM_GetContractEquipmentList", "CeId").Tables[0];
             string strJson = JSONHelper.FromDataTable(data);
             return strJson;
         }
@@ -719,13 +719,13 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractJoinContractList(DataRow Row)
         {
-            int totalCount, PageCount;
+            int PageCount, totalCount;
             string _Sql = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CId") && !String.IsNullOrEmpty(Row["CId"].ToString()))
             {
                 _Sql += " AND CId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "'";
             }
-            DataSet data = BaseGetData.GetList(bp.LoginSQLConnStr, out totalCount, out PageCount, _Sql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "VIEW_CM_GetContractJoinContractList", "JcId");
+            DataSet data = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out totalCount, _Sql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "VIEW_CM_GetContractJoinContractList", "JcId");
             string strJson = JSONHelper.ToEasyUiGrid(data);
             return strJson;
         }
@@ -762,13 +762,13 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractJoinContractDetail(DataRow Row)
         {
-            int totalCount, PageCount;
+            int PageCount, totalCount;
             string _Sql = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("JcId") && !String.IsNullOrEmpty(Row["JcId"].ToString()))
             {
                 _Sql += " AND JcId = '" + AppGlobal.StrToStr(Row["JcId"].ToString().Trim()) + "'";
             }
-            DataTable data = BaseGetData.GetList(bp.LoginSQLConnStr, out totalCount, out PageCount, _Sql, 1, 10000, "Sort", 0, "VIEW_CM_GetContractJoinContractList", "JcId").Tables[0];
+            DataTable data = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out totalCount, _Sql, 1, 10000, "Sort", 0, "VIEW_CM_GetContractJoinContractList", "JcId").Tables[0];
             string strJson = JSONHelper.FromDataTable(data);
             return strJson;
         }
@@ -796,13 +796,13 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractFilesList(DataRow Row)
         {
-            int totalCount, PageCount;
+            int PageCount, totalCount;
             string _Sql = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CId") && !String.IsNullOrEmpty(Row["CId"].ToString()))
             {
                 _Sql += " AND PkId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "'";
             }
-            DataSet data = BaseGetData.GetList(bp.LoginSQLConnStr, out totalCount, out PageCount, _Sql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 0, "Tb_CM_ContractFiles", "CFilesId");
+            DataSet data = BaseGetData.GetList(bp.LoginSQLConnStr, out PageCount, out totalCount, _Sql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 0, "Tb_CM_ContractFiles", "CFilesId");
             string strJson = JSONHelper.ToEasyUiGrid(data);
             return strJson;
         }

@@ -61,8 +61,8 @@ namespace Libraries
         //获取合同附件
         public string GetContractFilesDetail(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CFilesId") && !String.IsNullOrEmpty(Row["CFilesId"].ToString()))
             {
@@ -70,7 +70,7 @@ namespace Libraries
             }
             // Returns at most 10000 rows in one page, ordered by AddTime; with no CFilesId every
             // attachment that is not deleted is returned.
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "AddTime", 1, "Tb_CM_ContractFiles", "CFilesId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, 1, 10000, "AddTime", 1, "Tb_CM_ContractFiles", "CFilesId");
 
 
             DataTable _DataTable = ds.Tables[0];
@@ -102,11 +102,11 @@ namespace Libraries
         //合同变更列表
         public string GetContractChangeList(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             // The list reuses the change filter, including the department scope built there.
             Model.SystemBase.ExportModel emodel = GetContractChangeListWhere(Row);
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractChangeList", "ChangeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractChangeList", "ChangeId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -159,8 +159,8 @@ namespace Libraries
         // 合同变更列表
         public string GetContractChangeList1(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0";
             string[,] SqlWhereList = new string[,] {
                 { "CommId", "string" },
@@ -191,7 +191,7 @@ namespace Libraries
                 if (int.TryParse(str[0] + str[1] + str[2], out dateValue))
                     SqlWhere += " AND CONVERT(VARCHAR(8),StartTime,112) <= " + dateValue;
             }
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractChangeList", "ChangeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractChangeList", "ChangeId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -219,15 +219,15 @@ namespace Libraries
         //获取合同变更
         public string GetContractChangeDetail(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("ChangeId") && !String.IsNullOrEmpty(Row["ChangeId"].ToString()))
             {
                 SqlWhere += " AND ChangeId = '" + AppGlobal.StrToStr(Row["ChangeId"].ToString().Trim()) + "'";
             }
             // Reads Tb_CM_ContractFiles and uses ChangeId as its key.
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "AddTime", 1, "Tb_CM_ContractFiles", "ChangeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, 1, 10000, "AddTime", 1, "Tb_CM_ContractFiles", "ChangeId");
 
 
             DataTable _DataTable = ds.Tables[0];
@@ -245,13 +245,13 @@ namespace Libraries
         //合同终止列表
         public string GetContractStopList(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             // The stop list takes its filter from the change list builder, not from
             // GetContractStopListWhere, so it also applies the ContractSource search field that
             // the stop builder leaves out.
             Model.SystemBase.ExportModel emodel = GetContractChangeListWhere(Row);
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractStopList", "CStopId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractStopList", "CStopId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -293,8 +293,8 @@ namespace Libraries
         //合同终止列表
         public string GetContractStopList1(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0";
             string[,] SqlWhereList = new string[,] {
                 { "CommId", "string" },
@@ -323,7 +323,7 @@ namespace Libraries
                     SqlWhere += " AND CONVERT(VARCHAR(8),StartTime,112) <= " + dateValue;
             }
 
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractStopList", "CStopId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 0, "VIEW_CM_ContractStopList", "CStopId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -363,11 +363,11 @@ namespace Libraries
         //合同列表
         public string GetContractPerformList(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
 
             Model.SystemBase.ExportModel emodel = GetContractPerformListWhere(Row);
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -407,8 +407,8 @@ namespace Libraries
         //合同履约列表
         public string GetContractPerformList1(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0";
             string[,] SqlWhereList = new string[,] {
                 { "CommId", "string" },
@@ -435,7 +435,7 @@ namespace Libraries
                 SqlWhere += " AND CId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "'";
             }
 
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -443,15 +443,15 @@ namespace Libraries
         //获取合同履约评价
         public string GetContractPerformDetail(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CpId") && !String.IsNullOrEmpty(Row["CpId"].ToString()))
             {
                 SqlWhere += " AND CpId = '" + AppGlobal.StrToStr(Row["CpId"].ToString().Trim()) + "'";
             }
 
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, 1, 10000, "EvaluateDate", 1, "VIEW_CM_ContractPerformList", "CpId");
 
 
             DataTable _DataTable = ds.Tables[0];
@@ -496,10 +496,10 @@ namespace Libraries
         //合同列表
         public string GetContractExecutionList(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             Model.SystemBase.ExportModel emodel = GetContractExecutionListWhere(Row);
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, emodel.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -548,8 +548,8 @@ namespace Libraries
         //合同执行列表
         public string GetContractExecutionList1(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0";
             string[,] SqlWhereList = new string[,] {
                 { "CommId", "string" },
@@ -581,7 +581,7 @@ namespace Libraries
             {
                 SqlWhere += " AND CId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "'";
             }
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
         }
@@ -589,15 +589,15 @@ namespace Libraries
         //获取合同执行
         public string GetContractExecutionDetail(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CeId") && !String.IsNullOrEmpty(Row["CeId"].ToString()))
             {
                 SqlWhere += " AND CeId = '" + AppGlobal.StrToStr(Row["CeId"].ToString().Trim()) + "'";
             }
 
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, 1, 10000, "ExecuteDateBegin", 1, "VIEW_CM_ContractExecutionList", "CeId");
 
 
             DataTable _DataTable = ds.Tables[0];
@@ -674,8 +674,8 @@ namespace Libraries
 
         public string GetPayList(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0";
             string[,] SqlWhereList = new string[,] {
             { "TransactorName","string"}, 
@@ -819,7 +819,7 @@ namespace Libraries
 
             SqlWhere += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, page, rows, "AddTime", 1, "View_Tb_CM_PayApproval_Filter", "PayId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, page, rows, "AddTime", 1, "View_Tb_CM_PayApproval_Filter", "PayId");
 
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;
@@ -914,8 +914,8 @@ namespace Libraries
         //获取付款明细
         public string GetPayChargeList(System.Data.DataRow Row)
         {
-            int recordCount;
             int pages;
+            int recordCount;
             string SqlWhere = " AND ISNULL(IsDelete,0) = 0 ";
             string[,] SqlWhereList = new string[,] {
             { "PayId","string="}
@@ -926,7 +926,7 @@ namespace Libraries
 
             // PayId uses the "string=" search type, and the detail list is returned as one page of
             // up to 10000 rows ordered by contract number.
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out recordCount, out pages, SqlWhere, 1, 10000, "ContractNo", 1, "View_Tb_CM_PayDetail_Filter", "PdId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pages, out recordCount, SqlWhere, 1, 10000, "ContractNo", 1, "View_Tb_CM_PayDetail_Filter", "PdId");
 
             string JsonString = JSONHelper.ToEasyUiGrid(ds);
             return JsonString;

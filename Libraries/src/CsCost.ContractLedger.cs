@@ -151,14 +151,14 @@ namespace Libraries
 
         public string SelContractInformation(DataRow Row)
         {
-            int count, pageCount;
+            int pageCount, count;
             string sqlWhere = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("Id") && !string.IsNullOrEmpty(Row["Id"].ToString()))
             {
                 sqlWhere += " AND CId = '" + AppGlobal.StrToStr(Row["Id"].ToString().Trim()) + "'";
             }
             // A single page of up to 10000 rows stands in for reading everything.
-            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out count, out pageCount, sqlWhere, 1, 10000, "StartTime", 1,
+            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out count, sqlWhere, 1, 10000, "StartTime", 1,
             "VIEW_CM_SelContractInformation", "CId").Tables[0];
             string Json = JSONHelper.FromDataTable(dt);
             return Json;
@@ -166,14 +166,14 @@ namespace Libraries
 
         public string SelContractInformation1(DataRow Row)
         {
-            int count, pageCount;
+            int pageCount, count;
             string sqlWhere = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CId") && !string.IsNullOrEmpty(Row["CId"].ToString()))
             {
                 // The comparison is against the literal text 'null', not SQL NULL.
                 sqlWhere += " AND CId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "' AND Statue != 'null'";
             }
-            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out count, out pageCount, sqlWhere, 1, 10000, "StartTime", 1,
+            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out count, sqlWhere, 1, 10000, "StartTime", 1,
             "VIEW_CM_SelContractInformation", "CId").Tables[0];
             string Json = JSONHelper.FromDataTable(dt);
             return Json;
@@ -181,13 +181,13 @@ namespace Libraries
 
         public DataTable SelContractInformation(string Id)
         {
-            int count, pageCount;
+            int pageCount, count;
             string sqlWhere = " AND ISNULL(IsDelete,0) = 0";
             if (!string.IsNullOrEmpty(Id))
             {
                 sqlWhere += " AND CId = '" + AppGlobal.StrToStr(Id) + "'";
             }
-            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out count, out pageCount, sqlWhere, 1, 10000, "StartTime", 1,
+            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out count, sqlWhere, 1, 10000, "StartTime", 1,
             "VIEW_CM_SelContractInformation", "CId").Tables[0];
             return dt;
         }
@@ -253,10 +253,10 @@ namespace Libraries
             if (dt.Columns["CooperateEndDate"] != null && r["CooperateEndDate"].ToString() != "")
                 sb.Append(" and CooperateEndDate = '" + r["CooperateEndDate"].ToString().Replace("'", "''") + "'");
 
-            int rows;
             int npage;
+            int rows;
             // The page and rows values must be present and numeric.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out rows, out npage, sb.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "Id", 0,
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out npage, out rows, sb.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "Id", 0,
             "View_SupplierInfoList", "Id");
             string Json = JSONHelper.ToEasyUiGrid(ds);
             return Json;
@@ -313,13 +313,13 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractTenderList(DataRow Row)
         {
-            int rows, npage;
+            int npage, rows;
             string sqlWhere = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CId") && !string.IsNullOrEmpty(Row["CId"].ToString()))
             {
                 sqlWhere += " AND CId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "'";
             }
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out rows, out npage, sqlWhere,
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out npage, out rows, sqlWhere,
                 Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0,
                 "Tb_CM_ContractTender", "CtId");
             string Json = JSONHelper.ToEasyUiGrid(ds);
@@ -333,13 +333,13 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractTenderDetail(DataRow Row)
         {
-            int rows, npage;
+            int npage, rows;
             string sqlWhere = " AND ISNULL(IsDelete,0) = 0";
             if (Row.Table.Columns.Contains("CtId") && !string.IsNullOrEmpty(Row["CtId"].ToString()))
             {
                 sqlWhere += " AND CtId = '" + AppGlobal.StrToStr(Row["CtId"].ToString().Trim()) + "'";
             }
-            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out rows, out npage, sqlWhere, 1, 10000, "Sort", 1,
+            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out npage, out rows, sqlWhere, 1, 10000, "Sort", 1,
             "Tb_CM_ContractTender", "CtId").Tables[0];
             string Json = JSONHelper.FromDataTable(dt);
             return Json;
@@ -354,9 +354,9 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractChargeList(DataRow Row)
         {
-            int rows, npage;
+            int npage, rows;
             ExportModel Model = GetContractChargeListWhere(Row);
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out rows, out npage, Model.SqlWhere,
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out npage, out rows, Model.SqlWhere,
                 Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0,
                 "VIEW_CM_GetContractChargeDetail", "ChId");
             //添加获取匹配下月付款额的 可用预算额
@@ -556,7 +556,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetContractChargeDetail(DataRow Row)
         {
-            int rows, npage;
+            int npage, rows;
             string sqlWhere = " AND ISNULL(IsDelete,0) = 0";
             // The filter is applied only when both ChId and CId are given. Otherwise every live
             // instalment is returned.
@@ -564,7 +564,7 @@ namespace Libraries
             {
                 sqlWhere += " AND CId = '" + AppGlobal.StrToStr(Row["CId"].ToString().Trim()) + "' AND ChId = '" + AppGlobal.StrToStr(Row["ChId"].ToString().Trim()) + "'";
             }
-            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out rows, out npage, sqlWhere, 1, 10000, "Sort", 1,
+            DataTable dt = BaseGetData.GetList(bp.LoginSQLConnStr, out npage, out rows, sqlWhere, 1, 10000, "Sort", 1,
             "VIEW_CM_GetContractChargeDetail", "ChId").Tables[0];
             string Json = JSONHelper.FromDataTable(dt);
             return Json;

@@ -389,8 +389,8 @@ namespace Libraries
                 case "CmycurD":    //代码转换人民币大写
                     if (Row.Table.Columns.Contains("num") && Row["num"].ToString() != "")
                     {
-                        decimal num = Convert.ToDecimal(Row["num"]);
-                        RetStr = CmycurD(num);
+                        decimal amount = Convert.ToDecimal(Row["num"]);
+                        RetStr = CmycurD(amount);
                     }
                     break;
                 #endregion
@@ -786,10 +786,10 @@ namespace Libraries
         //查询合同台账
         public string GetContractList(System.Data.DataRow Row)
         {
-            int count;
-            int Fcount;
+            int pageCount;
+            int recordCount;
             Model.SystemBase.ExportModel ZhiFei = GetContractWhere(Row);
-            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out count, out Fcount, ZhiFei.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ContractNo", 0, "VIEW_CM_ContractList", "CId");
+            DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out recordCount, ZhiFei.SqlWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ContractNo", 0, "VIEW_CM_ContractList", "CId");
             return JSONHelper.ToEasyUiGrid(ds);
         }
         #endregion

@@ -31,11 +31,11 @@ public partial class CsCost : PubInfo
     /// <returns></returns>
     public string CmycurD(decimal num)
     {
-        string str1 = "零壹贰叁肆伍陆柒捌玖"; //0-9所对应的汉字 
-        string str2 = "万仟佰拾亿仟佰拾万仟佰拾元角分"; //数字位所对应的汉字 
-        string str3 = ""; //从原num值中取出的值 
-        string str4 = "";//数字的字符串形式 
-        string str5 = "";  //人民币大写金额形式 
+        string digitChars = "零壹贰叁肆伍陆柒捌玖"; //0-9所对应的汉字 
+        string placeChars = "万仟佰拾亿仟佰拾万仟佰拾元角分"; //数字位所对应的汉字 
+        string digit = ""; //从原num值中取出的值 
+        string digits = "";//数字的字符串形式 
+        string result = "";  //人民币大写金额形式 
         int i; //循环变量 
         int j; //num的值乘以100的字符串长度 
         string ch1 = "";  //数字的汉语读法 
@@ -48,25 +48,25 @@ public partial class CsCost : PubInfo
         num = Math.Round(Math.Abs(num), 2);    //将num取绝对值并四舍五入取2位小数 
         // Multiplying by 100 makes the last two digits jiao and fen; for 200.55 this gives
         // "20055", five digits.
-        str4 = ((long)(num * 100)).ToString();        //将num乘100并转换成字符串形式 
-        j = str4.Length;      //找出最高位 
-        // str2 has 15 place characters, so at most 15 digits fit; 10^13 yuan or more (16 digits)
+        digits = ((long)(num * 100)).ToString();        //将num乘100并转换成字符串形式 
+        j = digits.Length;      //找出最高位 
+        // placeChars has 15 place characters, so at most 15 digits fit; 10^13 yuan or more (16 digits)
         // returns the overflow text instead of a conversion.
         if (j > 15) { return "溢出"; }
-        // Dropping the leading places aligns str2 with str4 digit for digit: for j = 5, str2
-        // becomes "佰拾元角分" and digit i takes place str2[i].
-        str2 = str2.Substring(15 - j);  //取出对应位数的str2的值。如：200.55,j为5所以str2=佰拾元角分
+        // Dropping the leading places aligns placeChars with digits one for one: for j = 5, placeChars
+        // becomes "佰拾元角分" and digit i takes place placeChars[i].
+        placeChars = placeChars.Substring(15 - j);  //取出对应位数的placeChars的值。如：200.55,j为5所以placeChars=佰拾元角分
 
         //循环取出每一位需要转换的值 
         for (i = 0; i < j; i++)
         { 
-            str3 = str4.Substring(i, 1);          //取出需转换的某一位的值 
-            temp=Convert.ToInt32(str3);
+            digit = digits.Substring(i, 1);          //取出需转换的某一位的值 
+            temp=Convert.ToInt32(digit);
             // j-3 is the yuan digit, j-7 wan, j-11 yi and j-15 the top wan place; these key places
             // follow different zero rules from the ordinary digits.
             if (i != (j - 3) && i != (j - 7) && i != (j - 11) && i != (j - 15)) { 
                 //当所取位数不为元、万、亿、万亿上的数字时 
-                if (str3 == "0")
+                if (digit == "0")
                 {
                     ch1 = "";
                     ch2 = "";
@@ -76,17 +76,17 @@ public partial class CsCost : PubInfo
                 } 
                 else
                 { 
-                    if (str3 != "0" && nzero != 0){
+                    if (digit != "0" && nzero != 0){
                         // After a run of zeros, a single "零" goes before the digit: 1005 yuan
                         // reads 壹仟零伍元.
-                        ch1 ="零" + str1.Substring(temp * 1, 1);
-                        ch2 = str2.Substring(i, 1);
+                        ch1 ="零" + digitChars.Substring(temp * 1, 1);
+                        ch2 = placeChars.Substring(i, 1);
                         nzero = 0; 
                     } 
                     else
                     {
-                        ch1 = str1.Substring(temp * 1, 1);
-                        ch2 = str2.Substring(i, 1);
+                        ch1 = digitChars.Substring(temp * 1, 1);
+                        ch2 = placeChars.Substring(i, 1);
                         nzero = 0;
                     }
                 } 
@@ -95,24 +95,24 @@ public partial class CsCost : PubInfo
             { //该位是万亿，亿，万或元位等关键位 
                 // At a key place the pending "零" is written in the same way as at an ordinary
                 // place when this digit is nonzero.
-                if (str3 != "0" && nzero != 0)
+                if (digit != "0" && nzero != 0)
                 {
-                    ch1 ="零" + str1.Substring(temp * 1, 1); 
-                    ch2 = str2.Substring(i, 1);
+                    ch1 ="零" + digitChars.Substring(temp * 1, 1); 
+                    ch2 = placeChars.Substring(i, 1);
                     nzero = 0; 
                 }
                 else
                 { 
-                    if (str3 != "0" && nzero == 0){
-                        ch1 = str1.Substring(temp * 1, 1);
-                        ch2 = str2.Substring(i, 1);
+                    if (digit != "0" && nzero == 0){
+                        ch1 = digitChars.Substring(temp * 1, 1);
+                        ch2 = placeChars.Substring(i, 1);
                         nzero = 0; 
                     }
                     else{ 
                         // With three or more zeros before a zero key place, the whole group of
                         // four is zero, so even the wan unit is left out; 100000000 yuan gives 壹亿元
                         // and not 壹亿万元.
-                        if (str3 == "0" && nzero>=3)
+                        if (digit == "0" && nzero>=3)
                         {
                             ch1 = "";
                             ch2 = "";
@@ -131,7 +131,7 @@ public partial class CsCost : PubInfo
                                 ch1 = ""; 
                                 // In amounts below the yi range a zero key place still writes its
                                 // unit, so 100000 yuan keeps its wan: 拾万元.
-                                ch2 = str2.Substring(i, 1); 
+                                ch2 = placeChars.Substring(i, 1); 
                                 nzero =nzero + 1; 
                             } 
                         }
@@ -142,24 +142,24 @@ public partial class CsCost : PubInfo
             // reads 壹拾元 and not 壹拾.
             if (i == (j - 11) || i == (j - 3))
             { //如果该位是亿位或元位，则必须写上 
-                ch2 = str2.Substring(i, 1);
+                ch2 = placeChars.Substring(i, 1);
             } 
-            str5 = str5 + ch1 + ch2;
+            result = result + ch1 + ch2;
 
             // A zero in the fen place ends the text with "整"; this only checks the last digit, so
             // 1.50 reads 壹元伍角整.
-            if (i == j - 1 && str3 == "0")
+            if (i == j - 1 && digit == "0")
             {  //最后一位（分）为0时，加上“整” 
-                str5 = str5 + '整';
+                result = result + '整';
             } 
         }
        
         // Zero would otherwise give only "元" plus "整" from the loop, so it is replaced by the full
         // text.
         if (num == 0) { 
-            str5 = "零元整"; 
+            result = "零元整"; 
         }
-        return str5;
+        return result;
     }
 
     /// <summary>
@@ -173,8 +173,8 @@ public partial class CsCost : PubInfo
         { 
             // Any text that Convert.ToDecimal cannot parse, and a null or empty string, ends in
             // the catch and gives the error text instead of an exception.
-            decimal num = Convert.ToDecimal(numstr); 
-            return CmycurD(num); 
+            decimal amount = Convert.ToDecimal(numstr); 
+            return CmycurD(amount); 
         }
         catch
         { 
@@ -320,7 +320,7 @@ public partial class CsCost : PubInfo
     /// <returns></returns>
     public string GetPlanList(DataRow Row)
     {
-        int iTotalRecords, iTotalDisplayRecords;
+        int pageCount, recordCount;
         string Filter = " AND ISNULL(IsDelete,0) = 0";
 
         string[,] filterarray = {
@@ -416,7 +416,7 @@ public partial class CsCost : PubInfo
         Filter += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
         // page and rows must be present and numeric, or Convert.ToInt32 throws.
-        DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out iTotalRecords, out iTotalDisplayRecords, Filter, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 1, "View_Tb_CM_Plan_Filter", "PlanId");
+        DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out recordCount, Filter, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 1, "View_Tb_CM_Plan_Filter", "PlanId");
 
 
 
@@ -431,7 +431,7 @@ public partial class CsCost : PubInfo
     /// <returns></returns>
     public string GetPayPlanList(DataRow Row)
     {
-        int iTotalRecords, iTotalDisplayRecords;
+        int pageCount, recordCount;
         string Filter = " AND ISNULL(IsDelete,0) = 0";
 
         string[,] filterarray = {
@@ -494,7 +494,7 @@ public partial class CsCost : PubInfo
         // Same department limit as in GetPlanList; this method has no date range filter.
         Filter += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
-        DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out iTotalRecords, out iTotalDisplayRecords, Filter, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 1, "View_Tb_CM_Plan_Filter", "PlanId");
+        DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out recordCount, Filter, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartTime", 1, "View_Tb_CM_Plan_Filter", "PlanId");
 
 
 
@@ -553,7 +553,7 @@ public partial class CsCost : PubInfo
     public string GetPlanChargeList(DataRow Row)
     {
 
-        int iTotalRecords, iTotalDisplayRecords;
+        int pageCount, recordCount;
         string Filter = " AND ISNULL(IsDelete,0) = 0 ";
 
         String[,] filterarray = {
@@ -580,7 +580,7 @@ public partial class CsCost : PubInfo
         }
 
         // All rows are loaded in one page so every charge can be copied below.
-        DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out iTotalRecords, out iTotalDisplayRecords, Filter, 1, int.MaxValue, "ContractNo", 1, "View_Tb_CM_PlanCharge_Filter", "PcId");
+        DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out recordCount, Filter, 1, int.MaxValue, "ContractNo", 1, "View_Tb_CM_PlanCharge_Filter", "PcId");
 
         // ParentId is added so each returned row can point back to the charge it was copied from.
         ds.Tables[0].Columns.Add("ParentId", System.Type.GetType("System.String"));
@@ -644,9 +644,9 @@ public partial class CsCost : PubInfo
                 string[] ids = dr["WorkPlanId"].ToString().Split(',');
 
 
-                foreach (string s3 in ids)
+                foreach (string planId in ids)
                 {
-                    new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql("INSERT INTO Tb_Plan_Relation (RelationId,PlanId) VALUES ('" + pcid + "','" + EscapeSqlText(s3) + "')");
+                    new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql("INSERT INTO Tb_Plan_Relation (RelationId,PlanId) VALUES ('" + pcid + "','" + EscapeSqlText(planId) + "')");
                 }
 
             }
@@ -684,7 +684,7 @@ public partial class CsCost : PubInfo
     public string GetPlanChargeApproveList(DataRow Row)
     {
 
-        int iTotalRecords, iTotalDisplayRecords;
+        int pageCount, recordCount;
         string Filter = " AND ISNULL(IsDelete,0) = 0 ";
 
         String[,] filterarray = {
@@ -703,8 +703,8 @@ public partial class CsCost : PubInfo
 
 		Filter += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePope WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
 
-        DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out iTotalRecords,
-                                         out iTotalDisplayRecords, Filter,
+        DataSet ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount,
+                                         out recordCount, Filter,
                                          Convert.ToInt32(Row["page"]),
                                          Convert.ToInt32(Row["rows"].ToString()),
                                          "ContractNo", 1, "View_Tb_CM_PlanCharge_Approve_Filter", "PcId");

@@ -1027,11 +1027,11 @@ namespace Libraries
                 StrCondition = StrCondition + " AND CONVERT(VARCHAR(8),TransactorTime,112) <= " + long.Parse(str[0] + str[1] + str[2]);
             }
             DataSet ds = null;
-            int totalCount;
             int pageCount;
+            int totalCount;
             // Page 1 with a page size of 100000000 returns every matching row in one table, sorted
             // by CastName.
-            ds = Libraries.BaseGetData.GetList(bp.LoginSQLConnStr, out totalCount, out pageCount, StrCondition, 1, 100000000, "CastName", 1, "View_Cm_GetContractChargeStatistics", "CostId");
+            ds = Libraries.BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out totalCount, StrCondition, 1, 100000000, "CastName", 1, "View_Cm_GetContractChargeStatistics", "CostId");
             return ds.Tables[0]; ;
         }
 

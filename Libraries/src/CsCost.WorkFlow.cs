@@ -229,8 +229,8 @@ public partial class CsCost:PubInfo
     /// <returns></returns>
     public string GetCostWorkFlow(DataRow Row)
     {
-        int outTotal;
         int outTotalPage;
+        int outTotal;
         int pageCurrent = 1;
         int pageSize = 1;
         string json = "";
@@ -327,8 +327,8 @@ public partial class CsCost:PubInfo
         }
         DataSet ds = BaseGetData.GetList(
                bp.LoginSQLConnStr,
-               out outTotal,
                out outTotalPage,
+               out outTotal,
                strWhere.ToString(),
                pageCurrent,
                pageSize, " WorkFlowId ", 0, "View_TB_CM_CostWorkFlow_File", "Id");
@@ -361,8 +361,8 @@ public partial class CsCost:PubInfo
     /// <returns></returns>
     public string GetCompany(DataRow Row)
     {
-        int outTotal;
         int outTotalPage;
+        int outTotal;
         string strWhere = " AND ISNULL(IsDelete,0)=0 ";
         if (Row.Table.Columns.Contains("CostId") && !string.IsNullOrEmpty(Row["CostId"].ToString()))
         {
@@ -370,8 +370,8 @@ public partial class CsCost:PubInfo
         }
         DataSet ds = BaseGetData.GetList(
                bp.LoginSQLConnStr,
-               out outTotal,
                out outTotalPage,
+               out outTotal,
                strWhere,
                Convert.ToInt32(Row["page"]),
                Convert.ToInt32(Row["rows"].ToString()), "  Sort  ", 0, "View_Tb_CM_CostUnit_Filter", "CostId");
@@ -432,8 +432,8 @@ public partial class CsCost:PubInfo
     /// <returns></returns>
     public string GetCompanyToComm(DataRow Row)
     {
-        int outTotal;
         int outTotalPage;
+        int outTotal;
         string strWhere = " AND ISNULL(IsDelete,0)=0 ";
         if (Row.Table.Columns.Contains("UcId") && !string.IsNullOrEmpty(Row["UcId"].ToString()))
         {
@@ -445,8 +445,8 @@ public partial class CsCost:PubInfo
         }
         DataSet ds = BaseGetData.GetList(
                bp.LoginSQLConnStr,
-               out outTotal,
                out outTotalPage,
+               out outTotal,
                strWhere,
                Convert.ToInt32(Row["page"]),
                Convert.ToInt32(Row["rows"].ToString()), "  Sort  ", 0, "View_Tb_CM_CostUnitToComm_Filter", "UcId");
@@ -503,8 +503,8 @@ public partial class CsCost:PubInfo
     /// <returns></returns>
     public string GetCompanyToDep(DataRow Row)
     {
-        int outTotal;
         int outTotalPage;
+        int outTotal;
         string strWhere = " AND ISNULL(IsDelete,0)=0 ";
         if (Row.Table.Columns.Contains("UdId") && !string.IsNullOrEmpty(Row["UdId"].ToString()))
         {
@@ -516,8 +516,8 @@ public partial class CsCost:PubInfo
         }
         DataSet ds = BaseGetData.GetList(
                bp.LoginSQLConnStr,
-               out outTotal,
                out outTotalPage,
+               out outTotal,
                strWhere,
                Convert.ToInt32(Row["page"]),
                Convert.ToInt32(Row["rows"].ToString()), " convert(int,Sort) ", 0, "View_Tb_CM_CostUnitToDep_Filter", "UdId");

@@ -85,7 +85,7 @@ namespace Libraries
         /// <returns></returns>
         public string DelSpace(DataRow row)
         {
-            int num = 0;
+            int affectedRows = 0;
             string msg = "";
             string sql = "";
             try
@@ -94,14 +94,14 @@ namespace Libraries
                 //删除
                 sql = " UPDATE [Tb_EQ_Space] SET IsDelete=1,DelTime=GETDATE(),DelUserId='" + bp.LoginUserCode + "' WHERE SpaceId IN('" + idList + "')";
 
-                num = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
+                affectedRows = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sql);
             }
             catch (Exception)
             {
                 msg = "程序异常!";
             }
 
-            return ResultMsg(num > 0, msg);
+            return ResultMsg(affectedRows > 0, msg);
         }
 
         /// <summary>

@@ -786,8 +786,8 @@ namespace Libraries
             string cmdText = "SELECT COUNT(1) FROM Tb_Sys_FunctionPope WHERE RoleCode in (" + bp.LoginRoles +
                              ") AND FunCode='" + Row["FunCode"].ToString().Replace("'", "''") + "'";
             string result = "false";
-            int num = int.Parse(new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(cmdText).Tables[0].Rows[0][0].ToString());
-            if (num > 0)
+            int count = int.Parse(new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(cmdText).Tables[0].Rows[0][0].ToString());
+            if (count > 0)
             {
                 result = "true";
             }
@@ -862,10 +862,10 @@ namespace Libraries
         private string GetCommRoleList(DataRow Row)
         {
             int PageCount = 0;
-            int int_IsPaging = 0;
+            int recordCount = 0;
             string strWhere = " and isnull(DepCode,'') = ''";
             strWhere = strWhere + " And RoleName like '%" + Row["RoleName"].ToString().Trim().Replace("'", "''") + "%'";
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out int_IsPaging, strWhere.ToString(),
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out recordCount, strWhere.ToString(),
                 Convert.ToInt32(Row["page"]), int.Parse(Row["rows"].ToString()), "RoleCode", 0, "view_Sys_Role_Filter", "RoleCode");
             string result = JSONHelper.ToEasyUiGrid(list);
             return result;

@@ -19,7 +19,7 @@ namespace Libraries
 
         public string getHcjlList(DataRow Row)
         {
-            int resCount, pageCount;
+            int pageCount, resCount;
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" AND ISNULL(IsDelete,0)=0 ");
@@ -131,7 +131,7 @@ namespace Libraries
             {
                 strSql.Append(" and ReducePoint <= '" + EscapeSqlValue(Row["ReducePointEnd"].ToString()) + "'");
             }
-            DataSet dt = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out resCount, out pageCount, strSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Id", 0, "View_Tb_Qm_TaskAbarbeitung_ListShow", "Id");
+            DataSet dt = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out resCount, strSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Id", 0, "View_Tb_Qm_TaskAbarbeitung_ListShow", "Id");
             string strResult = JSONHelper.ToEasyUiGrid(dt);
             return strResult;
 
@@ -143,7 +143,7 @@ namespace Libraries
         public string GetHczgdjList(DataRow Row)
         {
 
-            int resCount, pageCount;
+            int pageCount, resCount;
             StringBuilder strSql = new StringBuilder();
             string reStr = "";
             strSql.Append(" AND ISNULL(IsDelete,0)=0  AND ISNULL(AbarbeitungIsDelete,0)=0 ");
@@ -264,7 +264,7 @@ namespace Libraries
             if (Row.Table.Columns.Contains("Id") && !string.IsNullOrEmpty(Row["Id"].ToString()))
             {
                 strSql.Append(" and Id = '" + EscapeSqlValue(Row["Id"].ToString()) + "'");
-                System.Data.DataTable TDdt = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out resCount, out pageCount, strSql.ToString(), 1, 1000, "AddTime", 0, "View_Tb_Qm_TaskAbarbeitung_ListShow", "Id").Tables[0];
+                System.Data.DataTable TDdt = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out resCount, strSql.ToString(), 1, 1000, "AddTime", 0, "View_Tb_Qm_TaskAbarbeitung_ListShow", "Id").Tables[0];
                 reStr = JSONHelper.FromDataTable(TDdt);
 
             }
@@ -279,7 +279,7 @@ namespace Libraries
                     //数据状态为"使用中"
                     if (strSql.ToString().IndexOf("BeginDate") < 0) strSql.Append(" AND  BeginDate <='" + DateTime.Now.ToString("yyyy-MM-dd") + " 00:00:00'  AND EndDate >='" + DateTime.Now.ToString("yyyy-MM-dd") + " 23:59:59' ");
                 }
-                System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out resCount, out pageCount, strSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "AddTime", 0, "View_Tb_Qm_TaskAbarbeitung_ListShow", "Id");
+                System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out resCount, strSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "AddTime", 0, "View_Tb_Qm_TaskAbarbeitung_ListShow", "Id");
                 reStr = JSONHelper.ToEasyUiGrid(ds);
             }
             return reStr;
@@ -408,7 +408,7 @@ namespace Libraries
         /// </summary>
         private string GetRoleList(DataTable Data)
         {
-            int resCount, pageCount;
+            int pageCount, resCount;
 
             string whereString = "";                        //拼写参数字符串
             DataRow Row = Data.Rows[0];
@@ -428,7 +428,7 @@ namespace Libraries
                 whereString = whereString + " and RoleName like '%" + AppGlobal.ToWildcard(Row["RoleName"].ToString()) + "%' ";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out resCount, out pageCount, whereString.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "SortDepCode", 0, "view_Sys_Role_Filter", "RoleCode");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out resCount, whereString.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "SortDepCode", 0, "view_Sys_Role_Filter", "RoleCode");
             string strResult = JSONHelper.ToEasyUiGrid(ds);
             return strResult;
         }
@@ -527,16 +527,16 @@ namespace Libraries
                 if (Tmodel.IsAbarbeitung == 1)
                 {
                     System.Data.DataTable dt1 = new System.Data.DataTable();
-                    string str1 = "";
+                    string pointIdList = "";
                     dt1 = TaskDoneGetList("TaskId='" + EscapeSqlValue(Row["TaskId"].ToString().Trim()) + "' AND ISNULL(IsDelete,0)=0 ").Tables[0];
                     for (int i = 0; i < dt1.Rows.Count; i++)
                     {
-                        str1 += "'" + EscapeSqlValue(dt1.Rows[i]["PointIds"].ToString().Trim()) + "',";
+                        pointIdList += "'" + EscapeSqlValue(dt1.Rows[i]["PointIds"].ToString().Trim()) + "',";
                     }
-                    if (str1 != "")
+                    if (pointIdList != "")
                     {
-                        str1 = str1.Substring(0, str1.Length - 1);
-                        strResult = JSONHelper.DataTableToEasyUiJson(PointGetList(" ISNULL(IsDelete,0)=0 AND Id IN (" + str1 + ")").Tables[0]);
+                        pointIdList = pointIdList.Substring(0, pointIdList.Length - 1);
+                        strResult = JSONHelper.DataTableToEasyUiJson(PointGetList(" ISNULL(IsDelete,0)=0 AND Id IN (" + pointIdList + ")").Tables[0]);
                     }
                 }
             }
@@ -606,7 +606,7 @@ namespace Libraries
         public string SelHczgys(DataRow Row)
         {
             string datajson = "";
-            int resCount, pageCount;
+            int pageCount, resCount;
             string strWhere = " AND ISNULL(IsDelete,0)=0 ";
 
 
@@ -615,7 +615,7 @@ namespace Libraries
                 strWhere = strWhere + "  AND ID ='" + AppGlobal.ChkStr(Row["Id"].ToString()) + "'";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out resCount, out pageCount, strWhere, 1, 1, "Id", 0, "View_Tb_Qm_TaskAbarbeitung_Sel", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out resCount, strWhere, 1, 1, "Id", 0, "View_Tb_Qm_TaskAbarbeitung_Sel", "Id");
             datajson = JSONHelper.FromDataTable(ds.Tables[0]);
             return datajson;
         }
@@ -630,7 +630,7 @@ namespace Libraries
         public string SelHczgdj(DataRow Row)
         {
             string datajson = "";
-            int resCount, pageCount;
+            int pageCount, resCount;
             string strWhere = " AND ISNULL(IsDelete,0)=0 ";
 
 
@@ -638,7 +638,7 @@ namespace Libraries
             {
                 strWhere = strWhere + "  AND ID ='" + AppGlobal.ChkStr(Row["Id"].ToString()) + "'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out resCount, out pageCount, strWhere, 1, 1, "Id", 0, "View_Tb_Qm_TaskAbarbeitung_Sel", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out resCount, strWhere, 1, 1, "Id", 0, "View_Tb_Qm_TaskAbarbeitung_Sel", "Id");
             datajson = JSONHelper.FromDataTable(ds.Tables[0]);
             return datajson;
         }

@@ -19,7 +19,7 @@ namespace Libraries
         /// </summary>
         public string GetHczgysList(DataRow Row)
         {
-            int pcount, startR;
+            int pageCount, recordCount;
             System.Text.StringBuilder sbWhere = new System.Text.StringBuilder();
             sbWhere.Append(" AND ISNULL(IsDelete,0)=0 ");
             if (Row.Table.Columns.Contains("txtItemName") && !string.IsNullOrEmpty(Row["txtItemName"].ToString()))
@@ -124,7 +124,7 @@ namespace Libraries
                 sbWhere.Append(" and ReducePoint <= " + SafeSqlNumber(Row["ReducePointEnd"].ToString()));
             }
             sbWhere.Append(" and CheckResult = '整改'");
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pcount, out startR, sbWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Id", 0, "View_Tb_Qm_TaskAbarbeitung_YS_ListShow", "Id");
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, sbWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Id", 0, "View_Tb_Qm_TaskAbarbeitung_YS_ListShow", "Id");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -134,7 +134,7 @@ namespace Libraries
         /// </summary>
         public string GetHcbzList(DataRow Row)
         {
-            int pcount, startR;
+            int pageCount, recordCount;
             System.Text.StringBuilder sbWhere = new System.Text.StringBuilder();
             sbWhere.Append(" AND ISNULL(IsDelete,0)=0 ");
             if (Row.Table.Columns.Contains("txtCode") && Row["txtCode"].ToString().Trim() != "")
@@ -177,7 +177,7 @@ namespace Libraries
 
 
 
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pcount, out startR, sbWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Sort", 0, "View_Tb_Qm_Standard", "Id");
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, sbWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Sort", 0, "View_Tb_Qm_Standard", "Id");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -186,14 +186,14 @@ namespace Libraries
         /// </summary>
         public string GetHcbzInfoList(DataRow Row)
         {
-            int pcount, startR;
+            int pageCount, recordCount;
             string result = "";
             System.Text.StringBuilder sbWhere = new System.Text.StringBuilder();
             sbWhere.Append(" AND ISNULL(IsDelete,0)=0 ");
             if (Row.Table.Columns.Contains("CommId") && Row["CommId"].ToString().Trim() != "")
             {
                 sbWhere.Append(" AND ProjectCode='" + EscapeSqlValue(Row["CommId"].ToString().Trim()) + "' AND IsUse=1   ");
-                System.Data.DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pcount, out startR, sbWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Point", 0, "View_Tb_Qm_Standard_InfoList_Filter", "StandardId").Tables[0];
+                System.Data.DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, sbWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "Point", 0, "View_Tb_Qm_Standard_InfoList_Filter", "StandardId").Tables[0];
 
                 System.Data.DataView dv = new System.Data.DataView(dt);
                 dt = dv.ToTable(true, GetColumnsByDataTable(dt));

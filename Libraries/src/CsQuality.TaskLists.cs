@@ -24,7 +24,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskList(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             // This is the base filter for every search on this grid. It keeps only tasks whose
             // ItemCode is a CommId granted to one of the login roles, and it drops deleted rows,
             // treating a NULL IsDelete as not deleted. Bp.LoginRoles goes into IN(...) as it
@@ -216,7 +216,7 @@ namespace Libraries
             DataSet ds = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                  "AddDate", 0, sql, "Id");
             string json = JSONHelper.ToEasyUiGrid(ds);
@@ -229,11 +229,11 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskListSc(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             // Both conversions throw when BeginDate or endDate is absent or not a valid date, so
             // those two fields are required here.
-            DateTime time1 = Convert.ToDateTime(Row["BeginDate"].ToString());
-            DateTime time2 = Convert.ToDateTime(Row["endDate"].ToString());
+            DateTime beginDate = Convert.ToDateTime(Row["BeginDate"].ToString());
+            DateTime endDate = Convert.ToDateTime(Row["endDate"].ToString());
             // The AddDateBegin and AddDateEnd columns are required, and the range includes both
             // ends. An empty bound becomes '' and is compared as such.
             string wherestr = " WHERE   A.ItemCode in ( select CommId from Tb_Sys_RoleData WHERE RoleCode in(" + Bp.LoginRoles + ") ) AND "
@@ -278,7 +278,7 @@ namespace Libraries
             DataSet ds = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                  "AddDate", 0, sql, "Id");
             string json = JSONHelper.ToEasyUiGrid(ds);
@@ -291,7 +291,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskListById(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             // Joining M on TaskId returns one row for each abarbeitung record of the task, so a
             // single task can fill several grid rows. The second join, N, adds no columns.
             string sql = "SELECT A.Id,"
@@ -342,7 +342,7 @@ namespace Libraries
             DataSet ds = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                  "AddDate", 0, sql, "Id");
             string json = JSONHelper.ToEasyUiGrid(ds);
@@ -357,7 +357,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskPointList(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
 
             // This string starts with AND rather than WHERE, which is the form passed to
             // BaseGetData.GetList together with the view name.
@@ -371,7 +371,7 @@ namespace Libraries
             DataSet ds = BaseGetData.GetList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                  "Sort", 0, "view_qm_TaskPointList", "Id");
             string json = JSONHelper.ToEasyUiGrid(ds);
@@ -384,7 +384,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskStranObjPointList(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             string sql = "select Id,PointIds from Tb_Qm_TaskPoint";
             // The conditions in this string are unqualified because only Tb_Qm_TaskPoint is
             // queried.
@@ -398,7 +398,7 @@ namespace Libraries
             DataTable dt = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, 1, 10000,
                  "Id", 0, sql, "Id").Tables[0];
             string json = JSONHelper.FromDataTable(dt);
@@ -411,7 +411,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskStranObjPointList1(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             // This string selects the task by Id inside the innermost subquery, not the outer
             // point query.
             string wherestr = " WHERE ISNULL(IsDelete,0)=0";
@@ -437,7 +437,7 @@ namespace Libraries
             DataTable dt = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  "", Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                  "Sort", 0, sql, "Id").Tables[0];
             string json = JSONHelper.FromDataTable(dt);
@@ -451,13 +451,13 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskDoneList(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             string sql = "SELECT * FROM dbo.Tb_Qm_TaskDone";
             string wherestr = " WHERE ISNULL(IsDelete,0)=0";
             DataSet ds = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                  "AddTime", 0, sql, "Id");
 
@@ -506,7 +506,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskDoneCheckList(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             string wherestr = " WHERE ISNULL(A.IsDelete,0)=0";
 
 
@@ -597,7 +597,7 @@ namespace Libraries
             DataSet ds = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                  "AddTime", 0, sql, "Id");
             string json = JSONHelper.ToEasyUiGrid(ds);
@@ -610,7 +610,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskDoneCheckList1(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             string wherestr = " WHERE ISNULL(A.IsDelete,0)=0";
             // Unlike GetTaskDoneCheckList, this one also filters by ItemName and has no TaskId
             // filter.
@@ -689,7 +689,7 @@ namespace Libraries
             DataSet ds = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                  "AddTime", 0, sql, "Id");
             string json = JSONHelper.ToEasyUiGrid(ds);
@@ -702,7 +702,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetTaskDoneCheckList2(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             // Only done records of tasks that are executing or completed appear. A done record
             // without a matching task has a NULL C.TaskStatus and is excluded.
             string wherestr = " WHERE ISNULL(A.IsDelete,0)=0 AND (C.TaskStatus = '执行中' OR C.TaskStatus = '已完成')";
@@ -792,7 +792,7 @@ namespace Libraries
             DataSet ds = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                  "AddTime", 0, sql, "Id");
             string json = JSONHelper.ToEasyUiGrid(ds);
@@ -806,7 +806,7 @@ namespace Libraries
         /// <returns></returns>
         public string SelTaskDone(DataRow Row)
         {
-            int tc, rc;
+            int pageCount, recordCount;
             // PointName concatenates ProjectName from Tb_Qm_Point, not PointName. Columns without
             // a prefix must be unique across both joined tables.
             string sql = "SELECT Id,TaskId,"
@@ -830,7 +830,7 @@ namespace Libraries
             DataTable dt = GetTaskList
             (
                  Bp.LoginSQLConnStr.ToString(),
-                 out tc, out rc,
+                 out pageCount, out recordCount,
                  wherestr, 1, 1000,
                  "AddTime", 0, sql, "Id").Tables[0];
             string json = JSONHelper.FromDataTable(dt);

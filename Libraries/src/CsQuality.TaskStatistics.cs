@@ -24,7 +24,7 @@ namespace Libraries
         /// <returns></returns>
         public string Gethcxxtj(DataRow Row)
         {         
-           int pzcontrcount, pzcoucode; string showTable = " AND ISNULL(IsDelete,0)=0";
+           int pageCount, recordCount; string showTable = " AND ISNULL(IsDelete,0)=0";
            string[,] reltDef = { { "TaskLevelId", "stringIn" }, { "Professional", "stringIn" }, { "Type", "stringIn" } };
            showTable = showTable + BaseFun.ConvertSearchSql(Row, reltDef);
 
@@ -65,7 +65,7 @@ namespace Libraries
                  if (long.TryParse(BeginDate[0] + BeginDate[1] + BeginDate[2], out begin) && long.TryParse(endDate[0] + endDate[1] + endDate[2], out end))
                      showTable = showTable + " AND CONVERT(VARCHAR(8),BeginDate,112) >= " + begin + " AND CONVERT(VARCHAR(8),BeginDate,112) <= " + end; 
            }
-           DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, showTable, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Code", 0, "view_qm_CheckStandardStatistics", "Id");
+           DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, showTable, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Code", 0, "view_qm_CheckStandardStatistics", "Id");
            return JSONHelper.ToEasyUiGrid(ds); 
         }
         /// <summary>
@@ -75,7 +75,7 @@ namespace Libraries
         /// <returns></returns>
         public string Gethcrwtj(DataRow Row)
         {
-            int pzcontrcount, pzcoucode; string showTable = " AND ISNULL(IsDelete,0)=0";
+            int pageCount, recordCount; string showTable = " AND ISNULL(IsDelete,0)=0";
             string[,] reltDef = { { "TaskLevelId", "stringIn" }, { "Professional", "stringIn" }, { "Type", "stringIn" } };
             showTable = showTable + BaseFun.ConvertSearchSql(Row, reltDef);
 
@@ -158,7 +158,7 @@ namespace Libraries
 
             // All filters are already inside the derived table bb, so the outer condition is
             // empty.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, "", Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ItemCode", 0, Sql, "ItemCode"); 
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, "", Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ItemCode", 0, Sql, "ItemCode"); 
             string jsons = JSONHelper.ToEasyUiGrid(ds);
             return jsons;
         }
@@ -170,18 +170,18 @@ namespace Libraries
         public string GetTaskProduce(DataRow Row) { 
             // The WHERE 1=1 prefix lets every filter below start with AND, because this text is
             // appended directly to the SELECT in sqlView.
-            int pzcontrcount, pzcoucode;StringBuilder where = new StringBuilder(" WHERE 1=1 ");  
-            DateTime time1 = DateTime.Now; DateTime time2 = DateTime.Now;
+            int pageCount, recordCount;StringBuilder where = new StringBuilder(" WHERE 1=1 ");  
+            DateTime beginDate = DateTime.Now; DateTime endDate = DateTime.Now;
             // The start bound is midnight of the parsed day and the end bound is 23:59:59 of its
             // day, so both end days are included. ToShortDateString follows the current culture's
             // date format.
-            if (Row.Table.Columns.Contains("BeginDate1") && !string.IsNullOrEmpty(Row["BeginDate1"].ToString()) && DateTime.TryParse(Row["BeginDate1"].ToString(), out time1))
+            if (Row.Table.Columns.Contains("BeginDate1") && !string.IsNullOrEmpty(Row["BeginDate1"].ToString()) && DateTime.TryParse(Row["BeginDate1"].ToString(), out beginDate))
             {
-                where.Append(" AND  A.AddTimeEnd  >= '" + time1.ToShortDateString() + " 00:00:00'");
+                where.Append(" AND  A.AddTimeEnd  >= '" + beginDate.ToShortDateString() + " 00:00:00'");
             }
-            if (Row.Table.Columns.Contains("EndDate1") && !string.IsNullOrEmpty(Row["EndDate1"].ToString()) && DateTime.TryParse(Row["EndDate1"].ToString(), out time2))
+            if (Row.Table.Columns.Contains("EndDate1") && !string.IsNullOrEmpty(Row["EndDate1"].ToString()) && DateTime.TryParse(Row["EndDate1"].ToString(), out endDate))
             {
-                where.Append(" AND  A.AddTimeEnd  <= '" + time2.ToShortDateString() + " 23:59:59'");
+                where.Append(" AND  A.AddTimeEnd  <= '" + endDate.ToShortDateString() + " 23:59:59'");
             }
             if (Row.Table.Columns.Contains("AddName") && !string.IsNullOrEmpty(Row["AddName"].ToString()))
             {
@@ -190,7 +190,7 @@ namespace Libraries
             // The LEFT OUTER JOIN keeps produce rows whose AddPId has no user, with UserName NULL.
             // Those rows never match an AddName filter.
             string sqlView = "SELECT A.*,G.UserName AS UserName  FROM tb_qm_taskProduce A  LEFT OUTER JOIN dbo.Tb_Sys_User G ON A.AddPId = G.UserCode";
-            DataSet ds = GetTaskList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTimeEnd", 0, sqlView, "Id");
+            DataSet ds = GetTaskList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTimeEnd", 0, sqlView, "Id");
             string jsons = JSONHelper.ToEasyUiGrid(ds);
             return jsons;
         }
@@ -201,7 +201,7 @@ namespace Libraries
         /// <returns></returns>
         public string Gethczgtj(DataRow Row)
         {
-            int pzcontrcount, pzcoucode;StringBuilder where = new StringBuilder(" AND ISNULL(IsDelete,0)=0"); StringBuilder whereT = new StringBuilder(); 
+            int pageCount, recordCount;StringBuilder where = new StringBuilder(" AND ISNULL(IsDelete,0)=0"); StringBuilder whereT = new StringBuilder(); 
              string[,] reltDef = { { "TaskLevelId", "stringIn" }, { "Professional", "stringIn" }, { "Type", "stringIn" } };
 
             where.Append(BaseFun.ConvertSearchSql(Row, reltDef));
@@ -280,7 +280,7 @@ namespace Libraries
             // This fetches page 1 with up to 10000 rows so that subtotals cover the whole result
             // in one pass. Rows past that size do not appear in any subtotal. Rows come back
             // sorted by ItemCode, which the grouping loop depends on.
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, whereT.ToString(), 1, 10000, "ItemCode", 0, Sql, "ItemCode").Tables[0];
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, whereT.ToString(), 1, 10000, "ItemCode", 0, Sql, "ItemCode").Tables[0];
             // ToTable(true, …) keeps only distinct rows over the listed columns. Clone copies the
             // schema with no rows, so newDt can take ItemArray copies and the summary rows.
             DataView dv = new DataView(dt); dt = dv.ToTable(true, GetColumnsByDataTable2(dt)); DataTable newDt = dt.Clone(); newDt.Clear();
@@ -364,7 +364,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetUserCommRole()
         {
-            int pzcontrcount, pzcoucode;
+            int pageCount, recordCount;
             // Returns communities that are linked to any role held by the logged-in user and not
             // marked deleted. The WHERE on B.RoleCode drops communities with no role data.
             string SQL = @" SELECT A.CommID FROM  dbo.Tb_HSPR_Community A
@@ -374,7 +374,7 @@ namespace Libraries
                                 INNER JOIN dbo.Tb_Sys_UserRole B ON A.UserCode = B.UserCode
                                 WHERE A.UserCode = '" + SqlEscape(Bp.LoginUserCode) + "') AND ISNULL(A.IsDelete, 0) = 0";
             // At most 1000 communities are returned, in a single page.
-            DataTable dt = GetTaskList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, "", 1, 1000, "CommID", 0, SQL, "CommID").Tables[0];
+            DataTable dt = GetTaskList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, "", 1, 1000, "CommID", 0, SQL, "CommID").Tables[0];
             return JSONHelper.FromDataTable(dt);
         }
         #endregion
@@ -423,7 +423,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetRwjbList(DataTable Data)
         {
-            int pzcontrcount, pzcoucode;
+            int pageCount, recordCount;
             StringBuilder where = new StringBuilder(" AND ISNULL(IsDelete,0)=0");
             // Only the first row of Data carries the filter and paging values.
             if (Data.Columns.Contains("zrRoleCode") && Data.Rows[0]["zrRoleCode"].ToString().Trim() != "")
@@ -435,7 +435,7 @@ namespace Libraries
                 where.Append(" AND CheckRoleId IN (" + SqlInList(Data.Rows[0]["scRoleCode"].ToString().Trim()) + ") ");
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, where.ToString(), Convert.ToInt32(Data.Rows[0]["page"]), Convert.ToInt32(Data.Rows[0]["rows"]), "Sort", 0, "View_Tb_Qm_TaskLevel", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, where.ToString(), Convert.ToInt32(Data.Rows[0]["page"]), Convert.ToInt32(Data.Rows[0]["rows"]), "Sort", 0, "View_Tb_Qm_TaskLevel", "Id");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -484,9 +484,9 @@ namespace Libraries
         //根据Id查询任务
         public string SelTaskLevel(DataRow Row)
         {
-            int pzcontrcount, pzcoucode;
+            int pageCount, recordCount;
             // Page size 1 means at most one task level comes back.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, " AND Id='" + AppGlobal.ChkStr(Row["Id"].ToString()) + "'", 1, 1, "Sort", 0, "View_Tb_Qm_TaskLevel", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, " AND Id='" + AppGlobal.ChkStr(Row["Id"].ToString()) + "'", 1, 1, "Sort", 0, "View_Tb_Qm_TaskLevel", "Id");
             return JSONHelper.FromDataTable(ds.Tables[0]);
         }
 
@@ -497,14 +497,14 @@ namespace Libraries
         /// <returns></returns>
         public string GetObjectList(DataRow Row)
         {
-            int pzcontrcount, pzcoucode;
+            int pageCount, recordCount;
             StringBuilder where = new StringBuilder(" AND ISNULL(IsDelete,0)=0");
             if (Row.Table.Columns.Contains("ObjName") && Row["ObjName"].ToString() != "")
             {
                 where.Append(" AND ObjName like '%" + SqlEscape(Row["ObjName"].ToString()) + "%'");
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "Tb_Qm_Object", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "Tb_Qm_Object", "Id");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -515,14 +515,14 @@ namespace Libraries
         /// <returns></returns>
         public string GetObjectStandardList(DataRow Row)
         {
-            int pzcontrcount, pzcoucode;
+            int pageCount, recordCount;
             StringBuilder where = new StringBuilder(" AND ISNULL(IsDelete,0)=0");
             if (Row.Table.Columns.Contains("ObjectId") && Row["ObjectId"].ToString() != "")
             {
                 where.Append(" AND ObjId = '" + SqlEscape(Row["ObjectId"].ToString()) + "'");
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "view_qm_ObjectStandardList", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "view_qm_ObjectStandardList", "Id");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -533,10 +533,10 @@ namespace Libraries
         /// <returns></returns>
         public string GetObjectStandardListDialog(DataRow Row)
         {
-            int pzcontrcount, pzcoucode;
+            int pageCount, recordCount;
             StringBuilder where = new StringBuilder(" AND ISNULL(IsDelete,0)=0");
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pzcontrcount, out pzcoucode, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "view_qm_ObjectStandardListDialog", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr.ToString(), out pageCount, out recordCount, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Sort", 0, "view_qm_ObjectStandardListDialog", "Id");
             return JSONHelper.ToEasyUiGrid(ds);
         }
         /// <summary>

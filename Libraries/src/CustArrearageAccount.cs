@@ -59,7 +59,7 @@ namespace Libraries
 
             // Results from every user share one table, so rows are limited to the current user and
             // IsDetail=2.
-            DataSet DsGrid = BaseGetData.GetList(Bp.LoginSQLConnStr, out int Count, out int Pages, " AND [IsDetail]=2 and UserCode='" + EscapeSql(Bp.LoginUserCode) + "' ",
+            DataSet DsGrid = BaseGetData.GetList(Bp.LoginSQLConnStr, out int Pages, out int Count, " AND [IsDetail]=2 and UserCode='" + EscapeSql(Bp.LoginUserCode) + "' ",
                 pageindex, pagesize, "CommID,CustID,RoomID", 0, "Tb_HSPR_CustArrearageAccount", "ID");
             return JSONHelper.ToEasyUiGrid(DsGrid);
         }

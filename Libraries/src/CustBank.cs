@@ -85,8 +85,8 @@ namespace Libraries
 
         private string BankNoPayList(DataTable Data)
         {
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
             DataRow row = Data.Rows[0];
             String CustID = "";
@@ -118,7 +118,7 @@ namespace Libraries
                 strWhere += " And RoomID = " + AppGlobal.StrToLong(RoomID.ToString()).ToString() + " ";
             }
             string viewName = "view_HSPR_BankNoPay_Filter";
-            DataSet list = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"IID", 1, viewName, @"IID");
+            DataSet list = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"IID", 1, viewName, @"IID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
@@ -201,8 +201,8 @@ namespace Libraries
 
         private string BankSurrList(DataTable Data)
         {
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
             DataRow row = Data.Rows[0];
             String BeginDate1 = "";
@@ -223,7 +223,7 @@ namespace Libraries
             if (p_beginDate2 != "") strWhere += " and datediff(day,'" + AppGlobal.ChkStr(p_beginDate2) + "',BeginDate) <= 0 ";
 
             string viewName = "view_HSPR_BankSurr_Filter";
-            DataSet list = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"SurrID", 1, viewName, @"SurrID");
+            DataSet list = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"SurrID", 1, viewName, @"SurrID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
@@ -260,8 +260,8 @@ namespace Libraries
         private string CustomerBankList(DataTable Data)
         {
             DataRow row = Data.Rows[0];
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
 
             String LiveType = "";
@@ -365,15 +365,15 @@ namespace Libraries
             }
             Bp.LoginExcelSQL = strWhere;
             string viewName = "view_HSPR_Customer_Filter";
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"CustID", 0, viewName, @"CustID");
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"CustID", 0, viewName, @"CustID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
         private string CustomerLiveBankList(DataTable Data)
         {
             DataRow row = Data.Rows[0];
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
 
             String LiveType = "1";
@@ -476,15 +476,15 @@ namespace Libraries
             }
             Bp.LoginExcelSQL = strWhere;
             string viewName = "view_HSPR_CustomerLive_Filter";
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"CustID,RoomID", 0, viewName, @"LiveID");
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"CustID,RoomID", 0, viewName, @"LiveID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
         private string CustomerParkBankList(DataTable Data)
         {
             DataRow row = Data.Rows[0];
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
             String CustName = "";
             if (Data.Columns.Contains("CustName"))
@@ -542,15 +542,15 @@ namespace Libraries
             }
             Bp.LoginExcelSQL = strWhere;
             string viewName = "view_HSPR_ParkingHand_Filter";
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"CustID,RoomID", 0, viewName, @"LiveID");
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"CustID,RoomID", 0, viewName, @"LiveID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
         private string CustBankList(DataTable Data)
         {
             DataRow row = Data.Rows[0];
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
 
             String CustID = "";
@@ -563,7 +563,7 @@ namespace Libraries
             string strWhere = " and IsDelLive = 0 and CustID = " + AppGlobal.StrToLong(CustID.ToString()).ToString() + " and LiveType = " + TypeRule.TWLiveType.Owner.ToString() + " ";
 
             string viewName = "view_HSPR_CustomerLive_Filter";
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"CustID,RoomID", 0, viewName, @"LiveID");
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"CustID,RoomID", 0, viewName, @"LiveID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
@@ -750,8 +750,8 @@ namespace Libraries
 
         private string BankContractList(DataTable Data)
         {
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
             DataRow row = Data.Rows[0];
             String CustName = "";
@@ -810,7 +810,7 @@ namespace Libraries
                 strWhere += " and ContactPhone like '%" + AppGlobal.ChkStr(ContactPhone) + "%' ";
             }
             string viewName = "view_HSPR_BankContract_Filter";
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"OrderSeq", 0, viewName, @"OrderSeq");
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"OrderSeq", 0, viewName, @"OrderSeq");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
@@ -859,8 +859,8 @@ namespace Libraries
 
         private string BankFeesSearchList(DataTable Data)
         {
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
             DataRow row = Data.Rows[0];
             String hiIsSelectSQL = "";
@@ -983,7 +983,7 @@ namespace Libraries
             if (hiIsSelectSQL == "-1") strWhere = " and 1<0 ";
             Bp.LoginExcelSQL = strWhere;
             string viewName = "view_HSPR_BankFeesSearch_Filter";
-            DataSet list = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"IID", 0, viewName, @"IID");
+            DataSet list = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"IID", 0, viewName, @"IID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
@@ -1163,8 +1163,8 @@ namespace Libraries
         /// <returns></returns>
         private string BankRecordBatchList(DataTable Data)
         {
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
             DataRow row = Data.Rows[0];
             String SurrID = "";
@@ -1185,7 +1185,7 @@ namespace Libraries
                 strWhere += " and isnull(IsSucc,0) = " + AppGlobal.StrToInt(IsSucc.ToString()).ToString() + " ";
             }
             string viewName = "view_HSPR_BankRecordBatch_Filter";
-            DataSet list = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"IID", 0, viewName, @"IID");
+            DataSet list = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"IID", 0, viewName, @"IID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
@@ -1196,8 +1196,8 @@ namespace Libraries
         /// <returns></returns>
         private string BankRecordDetailList(DataTable Data)
         {
+            int PageCount;
             int RecordCount;
-            int PageSize;
             //图表-查询功能
             DataRow row = Data.Rows[0];
             String SurrID = "";
@@ -1237,7 +1237,7 @@ namespace Libraries
                 strWhere += " and BankIDs = '" + AppGlobal.ChkStr(BankIDs) + "' ";
             }
             string viewName = "view_HSPR_BankRecordDetail_Filter";
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageSize, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"IID", 0, viewName, @"IID");
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageCount, out RecordCount, strWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), @"IID", 0, viewName, @"IID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 

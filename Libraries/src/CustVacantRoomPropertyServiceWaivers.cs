@@ -73,8 +73,8 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int intCount;
             int intPageCount;
+            int intCount;
             DataRow dr = Data.Rows[0];
 
             // The detail view is filtered to StatType=1 and to rows produced for the logged-in
@@ -95,7 +95,7 @@ namespace Libraries
 
             // The page and row counts come from the EasyUI grid request. Missing or non-numeric
             // values throw on conversion.
-            dsTemp = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out intCount, out intPageCount, strSQLEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0,
+            dsTemp = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out intPageCount, out intCount, strSQLEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0,
              "View_StatisReport_CustVacantRoomPropertyServiceWaiversDetails_Filter", "Id");
 
             return JSONHelper.ToEasyUiGrid(dsTemp);
@@ -104,8 +104,8 @@ namespace Libraries
 
         private string LoadDataSum(DataTable Data)
         {
-            int intCount;
             int intPageCount;
+            int intCount;
             DataRow dr = Data.Rows[0];
 
             // The summary view is filtered by user only, with no StatType, and LoginExcelSQL is
@@ -121,7 +121,7 @@ namespace Libraries
 
             DataSet dsTemp;
 
-            dsTemp = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out intCount, out intPageCount, strSQLEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0,
+            dsTemp = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out intPageCount, out intCount, strSQLEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0,
              "view_StatisReport_CustVacantRoomPropertyServiceWaiversSum_Filter", "Id");
 
             return JSONHelper.ToEasyUiGrid(dsTemp);
@@ -131,8 +131,8 @@ namespace Libraries
 
         private string LoadDataCorpSum(DataTable Data)
         {
-            int intCount;
             int intPageCount;
+            int intCount;
             DataRow dr = Data.Rows[0];
 
             string strSQLEx = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
@@ -147,7 +147,7 @@ namespace Libraries
 
             DataSet dsTemp;
 
-            dsTemp = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out intCount, out intPageCount, strSQLEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0,
+            dsTemp = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out intPageCount, out intCount, strSQLEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0,
              "view_StatisReport_CustVacantRoomPropertyServiceWaiversCorpSum_Filter", "Id");
 
             return JSONHelper.ToEasyUiGrid(dsTemp);

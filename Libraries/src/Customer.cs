@@ -43,7 +43,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strwhere = new StringBuilder("");
             
-            int total, totalNoPage;
+            int pageCount, recordCount;
             string StrSqlTable = "";
             switch (OpType)
             {
@@ -70,8 +70,8 @@ namespace Libraries
                     }
 
                     StrSqlTable = "View_HSPR_Customer_Log";
-                    DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+                    DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()), "LogTime", 1
                          , StrSqlTable, "IID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
@@ -90,8 +90,8 @@ namespace Libraries
                     }
 
                     StrSqlTable = "view_HSPR_CustomerChangeName_Filter";
-                    DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+                    DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()), "ChangeID", 1
                          , StrSqlTable, "ChangeID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
@@ -109,8 +109,8 @@ namespace Libraries
                     }
 
                     StrSqlTable = "view_HSPR_CustomerChangeName_Filter";
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()), "ChangeID", 1
                          , StrSqlTable, "ChangeID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
@@ -147,8 +147,8 @@ namespace Libraries
                         strwhere.Append(" and SupplierType ='" + AppGlobal.ChkStr(dr["SupplierType"].ToString()) + "' ");
                     }
                     StrSqlTable = "view_HSPR_Customer_LiveFilter";
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()), "CustID", 0
                          , StrSqlTable, "CustID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
@@ -183,8 +183,8 @@ namespace Libraries
                         strwhere.Append(" and RoomName like '%" + AppGlobal.ToWildcard(dr["RoomName"].ToString()) + "%'");
                     }
                     StrSqlTable = "view_HSPR_CustomerLive_Filter";
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                          "CustID,RoomID", 0, StrSqlTable, "LiveID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
                     #endregion
@@ -221,8 +221,8 @@ namespace Libraries
                     new BasePage().LoginExcelSQL = strwhere.ToString();
 
                     StrSqlTable = "view_HSPR_Customer_LiveFilter";
-                    DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+                    DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()), "CustID", 0
                          , StrSqlTable, "CustID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
@@ -311,8 +311,8 @@ namespace Libraries
 
                     Bp.LoginExcelSQL = strwhere.ToString();
                     StrSqlTable = "view_HSPR_Household_Filter";
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()), "CyRoomSign", 0
                          , StrSqlTable, "HoldID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
@@ -370,8 +370,8 @@ namespace Libraries
                         strwhere.Append(" and SupplierType ='" + AppGlobal.ChkStr(dr["SupplierType"].ToString()) + "' ");
                     }
                     StrSqlTable = "view_HSPR_Customer_Filter";
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()),
                          "CreateDate", 1, StrSqlTable, "CustID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
@@ -422,8 +422,8 @@ namespace Libraries
                     }
                     Bp.LoginExcelSQL = strwhere.ToString();
                     StrSqlTable = "view_HSPR_Customer_Filter";
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()),
                          "CreateDate", 1, StrSqlTable, "CustID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
@@ -546,8 +546,8 @@ namespace Libraries
                     new BasePage().LoginExcelSQL = strwhere.ToString();
                     StrSqlTable = "view_HSPR_Customer_Filter";
 
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()), "CustID", 0
                          , StrSqlTable, "CustID");
                     retval = JSONHelper.ToEasyUiGrid(DS);
@@ -876,8 +876,8 @@ namespace Libraries
                     }
                     new BasePage().LoginExcelSQL = strwhere.ToString();
                     StrSqlTable = "view_HSPR_Room_Filter";
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                         out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                         out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                          "RoomSign", 0, StrSqlTable, "RoomSign");
                     retval = JSONHelper.ToEasyUiGrid(DS);
                     #endregion
@@ -1006,13 +1006,13 @@ namespace Libraries
         private string SearchRenovationListAll(DataTable Data)
         {
             string retval = "";
-            int total, totalNoPage;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder strwhere = new StringBuilder("");
             strwhere.Append("  AND CommID = " + Bp.LoginCommID + " AND CustId='" + AppGlobal.ChkStr(dr["CustID"].ToString()) + "'");
             string StrSqlTable = "view_HSPR_RenoCust_Filter";
-            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                  "RenoID", 0, StrSqlTable, "RenoID");
             retval = JSONHelper.ToEasyUiGrid(DS);
             return retval;
@@ -1146,7 +1146,7 @@ namespace Libraries
         private string SearchAccessCardListAll(DataTable Data)
         {
             string retval = "";
-            int total, totalNoPage;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder strwhere = new StringBuilder("");
 
@@ -1199,8 +1199,8 @@ namespace Libraries
             }
 
             string StrSqlTable = "View_HSPR_CustCard_Filter";
-            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "CardDate", 1
                  , StrSqlTable, "Id");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1216,7 +1216,7 @@ namespace Libraries
         private string SearchAccessCardList(DataTable Data)
         {
             string retval = "";
-            int total, totalNoPage;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder strwhere = new StringBuilder("");
 
@@ -1229,8 +1229,8 @@ namespace Libraries
             strwhere.Append(Help.QuerySplitSql(dr, new[,] { { "AddCompany", "=" } }));
             new BasePage().LoginExcelSQL = strwhere.ToString();
             string StrSqlTable = "View_HSPR_CustCard_Filter";
-            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "CreateDate", 1
                  , StrSqlTable, "Id");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1246,15 +1246,15 @@ namespace Libraries
         private string SearchCustAccessCardListAll(DataTable Data)
         {
             string retval = "";
-            int total, totalNoPage;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder strwhere = new StringBuilder("");
 
             strwhere.Append("  AND CommID = " + Bp.LoginCommID + " AND CustId='" + AppGlobal.ChkStr(dr["CustID"].ToString()) + "' AND ISNULL(IsDelete,0) = 0 ");
 
             string StrSqlTable = "View_HSPR_CustCard_Filter";
-            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                  "Id", 0, StrSqlTable, "Id");
             retval = JSONHelper.ToEasyUiGrid(DS);
             return retval;
@@ -1358,7 +1358,7 @@ namespace Libraries
         {
             string retval = "";
 
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder();
             DataRow dr = Data.Rows[0];
 
@@ -1370,8 +1370,8 @@ namespace Libraries
             }
 
             string StrSqlTable = "view_HSPR_TorroTix_Search_Filter";
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "IncidentDate", 1
                  , StrSqlTable, "IncidentID");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1386,7 +1386,7 @@ namespace Libraries
         {
             string retval = "";
 
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder();
             DataRow dr = Data.Rows[0];
 
@@ -1398,8 +1398,8 @@ namespace Libraries
             }
 
             string StrSqlTable = "view_HSPR_PreCosts_Filter";
-            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "PrecID", 0
                  , StrSqlTable, "PrecID");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1414,7 +1414,7 @@ namespace Libraries
         {
             string retval = "";
 
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder();
             DataRow dr = Data.Rows[0];
 
@@ -1426,8 +1426,8 @@ namespace Libraries
             }
 
             string StrSqlTable = "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ";
-            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "FeesDueDate,CostID", 0
                  , StrSqlTable, "FeesID");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1443,7 +1443,7 @@ namespace Libraries
         {
             string retval = "";
 
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder();
             DataRow dr = Data.Rows[0];
 
@@ -1459,8 +1459,8 @@ namespace Libraries
             }
 
             string StrSqlTable = "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ";
-            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DataSet DS = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "FeesDueDate,CostID", 0
                  , StrSqlTable, "FeesID");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1477,7 +1477,7 @@ namespace Libraries
         {
             string retval = "";
 
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder();
             DataRow dr = Data.Rows[0];
 
@@ -1513,8 +1513,8 @@ namespace Libraries
 
             }
             string StrSqlTable = "View_HSPR_CustTypeChange_Filter";
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "ChangeDate", 1
                  , StrSqlTable, "ChangeID");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1534,7 +1534,7 @@ namespace Libraries
 
             DataSet DS = new DataSet();
             DataRow dr = Data.Rows[0];
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder("");
             string StrSqlTable = "";
             //业主名称，业主类型，房屋编号，身份证号码，电话，出生日期，客户编号
@@ -1577,8 +1577,8 @@ namespace Libraries
             new BasePage().LoginExcelSQL = strwhere.ToString();
             StrSqlTable = "view_HSPR_Customer_LiveFilter";
 
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "CustID", 0
                  , StrSqlTable, "CustID");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1598,7 +1598,7 @@ namespace Libraries
 
             DataSet DS = new DataSet();
             DataRow dr = Data.Rows[0];
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder("");
             string StrSqlTable = "";
             //业主名称，业主类型，房屋编号，身份证号码，电话，出生日期，客户编号
@@ -1609,8 +1609,8 @@ namespace Libraries
                 strwhere.Append(" and CustName  like '%" + AppGlobal.ChkStr(dr["CustName"].ToString()) + "%'");
             }
             StrSqlTable = "view_HSPR_Customer_LiveHisFilter";
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "CustID", 0
                  , StrSqlTable, "CustID");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1630,7 +1630,7 @@ namespace Libraries
 
             DataSet DS = new DataSet();
             DataRow dr = Data.Rows[0];
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder("");
             string StrSqlTable = "";
             //业主名称，业主类型，房屋编号，身份证号码，电话，出生日期，客户编号
@@ -1682,8 +1682,8 @@ namespace Libraries
             new BasePage().LoginExcelSQL = strwhere.ToString();
             StrSqlTable = "view_HSPR_Customer_Filter";
 
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "CustID", 0
                  , StrSqlTable, "CustID");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1703,7 +1703,7 @@ namespace Libraries
 
             DataSet DS = new DataSet();
             DataRow dr = Data.Rows[0];
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder("");
             string StrSqlTable = "";
             //业主名称，业主类型，房屋编号，身份证号码，电话，出生日期，客户编号
@@ -1747,8 +1747,8 @@ namespace Libraries
             new BasePage().LoginExcelSQL = strwhere.ToString();
             StrSqlTable = "view_HSPR_Customer_UsualLiveFilter";
 
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "CustID", 0
                  , StrSqlTable, "CustID");
             retval = JSONHelper.ToEasyUiGrid(DS);
@@ -1850,7 +1850,7 @@ namespace Libraries
 
             DataSet DS = new DataSet();
             DataRow dr = Data.Rows[0];
-            int total, totalNoPage;
+            int pageCount, recordCount;
             StringBuilder strwhere = new StringBuilder("");
             string StrSqlTable = "";
 
@@ -1930,8 +1930,8 @@ namespace Libraries
             new BasePage().LoginExcelSQL = strwhere.ToString();
             StrSqlTable = "view_HSPR_Household_Filter";
 
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total,
-                 out totalNoPage, strwhere.ToString(), Convert.ToInt32(dr["page"]),
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount,
+                 out recordCount, strwhere.ToString(), Convert.ToInt32(dr["page"]),
                  Convert.ToInt32(dr["rows"].ToString()), "CyRoomSign", 0
                  , StrSqlTable, "HoldID");
             retval = JSONHelper.ToEasyUiGrid(DS);

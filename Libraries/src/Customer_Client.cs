@@ -65,8 +65,8 @@ namespace Libraries
         #region 余额查询
         private string precsearch(System.Data.DataTable Data)
         {
-            int totalCount = 0;
             int pageCount = 0;
+            int totalCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
             string strWhere = "";
@@ -120,7 +120,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and CostName like '%" + CostName + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Prec_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Prec_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -129,8 +129,8 @@ namespace Libraries
         #region 免租查询
         private string waivsearch(System.Data.DataTable Data)
         {
-            int totalCount = 0;
             int pageCount = 0;
+            int totalCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
             string strWhere = "";
@@ -176,7 +176,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and CostName like '%" + CostName + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Waiv_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Waiv_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -185,8 +185,8 @@ namespace Libraries
         #region 未退款项查询
         private string unreturnedsearch(System.Data.DataTable Data)
         {
-            int totalCount = 0;
             int pageCount = 0;
+            int totalCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
             string strWhere = "";
@@ -240,7 +240,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and CostName like '%" + CostName + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Unreturned_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Unreturned_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -249,8 +249,8 @@ namespace Libraries
         #region 欠费情况查询
         private string arrearsearch(System.Data.DataTable Data)
         {
-            int totalCount = 0;
             int pageCount = 0;
+            int totalCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
             string strWhere = "";
@@ -304,7 +304,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and CostName like '%" + CostName + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Arrears_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Arrears_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -313,8 +313,8 @@ namespace Libraries
         #region 表计信息查询
         private string metersearch(System.Data.DataTable Data)
         {
-            int totalCount = 0;
             int pageCount = 0;
+            int totalCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
             string strWhere = "";
@@ -348,7 +348,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and RoomSign like '%" + RoomSign + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Meter_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Meter_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -357,8 +357,8 @@ namespace Libraries
         #region 车位信息查询
         private string parksearch(System.Data.DataTable Data)
         {
-            int totalCount = 0;
             int pageCount = 0;
+            int totalCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
             string strWhere = "";
@@ -410,7 +410,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and LeaseRoomSign like '%" + LeaseRoomSign + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Park_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Park_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -419,8 +419,8 @@ namespace Libraries
         #region 住户信息查询
         private string housesearch(System.Data.DataTable Data)
         {
-            int totalCount = 0;
             int pageCount = 0;
+            int totalCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
             string strWhere = "";
@@ -473,7 +473,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and MobilePhone like '%" + MobilePhone + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Househole_tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Househole_tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }
@@ -485,8 +485,8 @@ namespace Libraries
         /// </summary>
         private string search(System.Data.DataTable Data)
         {
-            int totalCount = 0;
             int pageCount = 0;
+            int totalCount = 0;
             DataRow Attribute;
             Attribute = Data.Rows[0];
             string strWhere = "";
@@ -520,7 +520,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and PaperCode like '%" + PaperCode + "%'";
             }
-            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Customter_Tmp_Filter", "IID");
+            System.Data.DataSet dataSet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, strWhere.ToString(), Convert.ToInt32(Attribute["page"]), Convert.ToInt32(Attribute["rows"].ToString()), "IID", 1, "View_HSPR_Customter_Tmp_Filter", "IID");
             string json = JSONHelper.ToEasyUiGrid(dataSet);
             return json;
         }

@@ -489,13 +489,13 @@ namespace Libraries
                 tr["yswssfl"] = d["本年应收未收收费率"].ToString();
                 tr["kzsfl"] = d["本年空置收费率"].ToString();
 
-                int num = 0;
+                int oldRank = 0;
                 if (drr.Length > 0)
                 {
-                   num = AppGlobal.StrToInt(drr[0]["ROWINDEX"].ToString());
+                   oldRank = AppGlobal.StrToInt(drr[0]["ROWINDEX"].ToString());
                 }
               
-                tr["pmqk"] = AppGlobal.StrToInt(d["ROWINDEX"].ToString()) - num;
+                tr["pmqk"] = AppGlobal.StrToInt(d["ROWINDEX"].ToString()) - oldRank;
 
                 tr["sj"] = d["本年累计追缴金额"].ToString();
                 dtsource.Rows.Add(tr);
@@ -596,13 +596,13 @@ namespace Libraries
                 tr["yswssfl"] = d["本年累计追缴应收未收追缴率"].ToString();
                 tr["kzsfl"] = d["本年累计追缴空置追缴率"].ToString();
 
-                int num = 0;
+                int oldRank = 0;
                 if (drr.Length > 0)
                 {
-                    num = AppGlobal.StrToInt(drr[0]["ROWINDEX"].ToString());
+                    oldRank = AppGlobal.StrToInt(drr[0]["ROWINDEX"].ToString());
                 }
 
-                tr["pmqk"] = AppGlobal.StrToInt(d["ROWINDEX"].ToString()) - num;
+                tr["pmqk"] = AppGlobal.StrToInt(d["ROWINDEX"].ToString()) - oldRank;
                 dtsource.Rows.Add(tr);
 
 

@@ -900,7 +900,7 @@ namespace Libraries
         private string QualityCQDMonth(DataTable Row)
         {
             StringBuilder filter = new StringBuilder();                              //过滤条件
-            int _pageindex;                              //当前显示的页数
+            int _pagecount;                              //总页数
             int _recordsum;                              //数据库的总记录
             int pageInde = 1,
                 pageSize = 5;
@@ -935,7 +935,7 @@ namespace Libraries
                 }
             }
             DataTable dt = GetList(new BasePage().LoginSQLRpConnStr, //连接字符
-                                       out _pageindex,     //总页数
+                                       out _pagecount,     //总页数
                                        out _recordsum, //总计录数
                                        filterFirst.ToString(),
                                        pageInde,         //页数

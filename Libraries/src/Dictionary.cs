@@ -118,10 +118,10 @@ namespace Libraries
                 waitSql += @" And DictionaryName like '%" + DataSecurity.FilteSQLStr(dr["DictionaryName"].ToString().Trim()) + "%'";
             }
 
-            int ret;
+            int pageCount;
             int totalCount;
             string dictionarySort = Regex.Replace(dr["DListDictionarySort"].ToString(), @"[^\w]", "");
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out ret, out totalCount, waitSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "DictionaryCode", 0, @"Tb_Dictionary_" + dictionarySort, "DictionaryOrderId");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out totalCount, waitSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "DictionaryCode", 0, @"Tb_Dictionary_" + dictionarySort, "DictionaryOrderId");
             string filterData = JSONHelper.ToEasyUiGrid(ds);
             return filterData;
         }

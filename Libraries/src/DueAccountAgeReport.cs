@@ -58,7 +58,7 @@ namespace Libraries
         {
             #region 加载数据
             DataRow dr = Data.Rows[0];
-            int records, pageCount;
+            int pageCount, records;
             string strWhere = " AND UserCode='" + SqlText(Bp.LoginUserCode.ToString()) + "'  ";
             string AccountAge = "";
             // The age filter is optional; a missing column or empty value returns all ages for the
@@ -76,7 +76,7 @@ namespace Libraries
             Bp.LoginExcelSQL = strWhere;
             // Sorting by LEN([账龄]) before [账龄] puts shorter age labels first, so text labels do
             // not sort purely by character order.
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out records, out pageCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID,[楼栋],LEN([账龄]),[账龄]", 0, "Tb_HSPR_DueAccountAgeReport", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out records, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID,[楼栋],LEN([账龄]),[账龄]", 0, "Tb_HSPR_DueAccountAgeReport", "IID");
             return JSONHelper.ToEasyUiGrid(ds);
             #endregion
         }

@@ -58,13 +58,13 @@ namespace Libraries
         {
             #region 加载数据
             DataRow dr = Data.Rows[0];
-            int records, pageCount;
+            int pageCount, records;
             string strWhere = " AND UserCode='" + SqlText(Bp.LoginUserCode.ToString()) + "'  ";
 
             // The filter is stored on the session so an export can reuse the current user's rows.
             Bp.LoginExcelSQL = strWhere;
             // Rows are ordered by building and fee due date within the user's results.
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out records, out pageCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BuildSNum,FeesDueDate", 0, "Tb_HSPR_DuePaidReport", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out records, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BuildSNum,FeesDueDate", 0, "Tb_HSPR_DuePaidReport", "IID");
             return JSONHelper.ToEasyUiGrid(ds);
             #endregion
         }

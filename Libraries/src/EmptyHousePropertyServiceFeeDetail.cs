@@ -154,8 +154,8 @@ namespace Libraries
 
         private string LoadDataDetailSum(DataTable Data)
         {
-            int total;
-            int pagecurrent;
+            int pageCount;
+            int recordCount;
 
             string where = " AND UserCode='" + 999999.ToString() + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
@@ -168,7 +168,7 @@ namespace Libraries
                 where = where + " and YearMonth='" + Data.Rows[0]["StartDate"].ToString().Replace("'", "''") + "' ";
             }
          
-            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out total, out pagecurrent, 1, 1, "实测面积", 0, "select isnull(sum(实测面积),0) as 实测面积,isnull(sum(花园面积),0) as 花园面积,isnull(sum(地下室面积),0) as 地下室面积,isnull(sum(月应收物业服务费),0) as 月应收物业服务费 from view_StatisReport_EmptyHousePropertyServiceFeeDetailFilter where 1=1 " + where, "实测面积");
+            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, 1, 1, "实测面积", 0, "select isnull(sum(实测面积),0) as 实测面积,isnull(sum(花园面积),0) as 花园面积,isnull(sum(地下室面积),0) as 地下室面积,isnull(sum(月应收物业服务费),0) as 月应收物业服务费 from view_StatisReport_EmptyHousePropertyServiceFeeDetailFilter where 1=1 " + where, "实测面积");
 
             string json = JSONHelper.ToEasyUiGrid(ds);
 
@@ -177,8 +177,8 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int total;
-            int pagecurrent;
+            int pageCount;
+            int recordCount;
 
             DataRow Dr = Data.Rows[0];
 
@@ -194,7 +194,7 @@ namespace Libraries
             }
            
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out pagecurrent, where.ToString(),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, where.ToString(),
                                                         Convert.ToInt32(Dr["page"]),
                                                         Convert.ToInt32(Dr["rows"].ToString()),
                                                         " RoomID ",

@@ -40,8 +40,8 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int total;
-            int pagecurrent;
+            int pageCount;
+            int recordCount;
 
             DataRow Dr = Data.Rows[0];
 
@@ -56,7 +56,7 @@ namespace Libraries
                 where = where + " and YearMonth='" + Data.Rows[0]["StartDate"].ToString().Replace("'", "''") + "' ";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out pagecurrent, where,
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, where,
                                                         Convert.ToInt32(Dr["page"]),
                                                         Convert.ToInt32(Dr["rows"].ToString()),
                                                         "CommID",

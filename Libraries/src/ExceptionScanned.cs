@@ -35,8 +35,8 @@ namespace Libraries
 
             Bp.LoginExcelSQL = query.ToString();
             //获取连接
-            int maxId = 0;
-            int minId = 0;
+            int recordCount = 0;
+            int pageCount = 0;
 
             string connectionString = "";
             connectionString = Bp. GetBurstConnection(Bp.LoginCommID, "Safe", "Read");
@@ -45,7 +45,7 @@ namespace Libraries
             if(!string.IsNullOrEmpty(connectionString))
             {
                 totalDataSet = BaseGetData.GetList(
-           connectionString, out minId, out maxId, query,
+           connectionString, out pageCount, out recordCount, query,
            Convert.ToInt32(row["page"]),
            Convert.ToInt32(row["rows"].ToString()),
            "ScanDate", 1, "Tb_CP_TaskPoint_ExceptionScanned_Safe", "id"
