@@ -75,8 +75,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadHouseTransferData(DataTable Data)
         {
-            int total;
-            int records = 100000;
+            int pageCount;
+            int recordCount = 100000;
             DataRow dr = Data.Rows[0];
 
             string year = "";
@@ -108,7 +108,7 @@ namespace Libraries
                 Parm.Add("@RoleCode", "");
                 cn.Execute("Proc_Statistics_PropertySignStatistics", Parm, null, 120, CommandType.StoredProcedure);
             }
-            DataSet dataset = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out records, "  usercode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");
+            DataSet dataset = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, "  usercode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");
             string str = JSONHelper.ToEasyUiGrid(dataset);
             return str;
         }
@@ -156,14 +156,14 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int total, records;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
 
             // Only rows written for the current user are returned. The statistics procedure fills
             // the report table per UserCode.
             string condtion = " AND UserCode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "'";
 
-            DataSet dataset = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out records, condtion, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), " DictionaryCode ", 0, "Tb_StatisReport_EmptyRoomFeesAndDiscountConfirm", "TID");
+            DataSet dataset = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, condtion, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), " DictionaryCode ", 0, "Tb_StatisReport_EmptyRoomFeesAndDiscountConfirm", "TID");
 
             string str = JSONHelper.ToEasyUiGrid(dataset);
             return str;
@@ -380,8 +380,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadHouseTransferData(DataTable Data)
         {
-            int total;
-            int records = 100000;
+            int pageCount;
+            int recordCount = 100000;
             DataRow dr = Data.Rows[0];
 
             string year = "";
@@ -411,7 +411,7 @@ namespace Libraries
                 Parm.Add("@RoleCode", "");
                 cn.Execute("Proc_Statistics_PropertySignStatistics", Parm, null, 120, CommandType.StoredProcedure);
             }
-            DataSet dataset = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out records, "  usercode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");
+            DataSet dataset = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, "  usercode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");
             string str = JSONHelper.ToEasyUiGrid(dataset);
             return str;
         }
@@ -459,12 +459,12 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int total, records;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
 
             // The grid is paged with the client's page and rows values and limited to the current
             // user's rows. Both page and rows must convert to int, or the call throws.
-            DataSet dataset = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out records, " and usercode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "organcode asc,commid ", 1, "View_Tb_Property_SignStatistics_byg", "CommID");
+            DataSet dataset = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, " and usercode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "organcode asc,commid ", 1, "View_Tb_Property_SignStatistics_byg", "CommID");
 
             string str = JSONHelper.ToEasyUiGrid(dataset);
             return str;

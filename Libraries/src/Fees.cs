@@ -177,11 +177,11 @@ namespace Libraries
             string viewnamestr = "view_HSPR_Fees_SearchFilter";
             filterstr = filterstr + "  and CommID = " + SqlIds(CommIDStr) + " ";
 
-            int recordCount = 0;
             int pageCount = 0;
+            int recordCount = 0;
             System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, 
-                                                      out recordCount, 
                                                       out pageCount, 
+                                                      out recordCount, 
                                                       filterstr.ToString(), 
                                                       Convert.ToInt32(row["page"]), 
                                                       Convert.ToInt32(row["rows"].ToString()),
@@ -196,8 +196,8 @@ namespace Libraries
 
         public string FeesAreaSearch(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string filterstr = string.Empty;
             string RoomID = "";
@@ -287,8 +287,8 @@ namespace Libraries
             filterstr = ((filterstr + " and FeesDueDate between '") + BeginDay + "' and '") + EndDay + "'";
             string viewname = " view_HSPR_Fees_SearchFeesAreaFilter WITH(NOLOCK) ";
             System.Data.DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr,
-                                                out recordCount,
                                                 out pageCount,
+                                                out recordCount,
                                                 filterstr.ToString(),
                                                 Convert.ToInt32(row["page"]),
                                                 Convert.ToInt32(row["rows"].ToString()),
@@ -330,7 +330,7 @@ namespace Libraries
         private string FeesBatchCre(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            string str5 = "";
+            string checkMessage = "";
             string CreYearStr1 = "";
             string NewStr2 = "";
             if (Data.Columns.Contains("CreYear1"))
@@ -369,15 +369,15 @@ namespace Libraries
                 CostNames = row["CostName"].ToString();
             }
 
-            str5 = this.CheckFees_IsMonth(CommID, CreYear2, CreMonth2, Bp.LoginSQLConnStr, CostIDsStr);
-            if (str5 != "")
+            checkMessage = this.CheckFees_IsMonth(CommID, CreYear2, CreMonth2, Bp.LoginSQLConnStr, CostIDsStr);
+            if (checkMessage != "")
             {
-                return str5;
+                return checkMessage;
             }
-            str5 = this.RecknoFees_Check(CreYear2, CreMonth2, Bp.LoginCommID, Bp.LoginSQLConnStr);
-            if (str5 != "")
+            checkMessage = this.RecknoFees_Check(CreYear2, CreMonth2, Bp.LoginCommID, Bp.LoginSQLConnStr);
+            if (checkMessage != "")
             {
-                return str5;
+                return checkMessage;
             }
             bool bIsAuditing = AppGlobal.GetIsAuditing(AppGlobal.StrToInt(Bp.LoginCommID), TypeRule.TWAuditType.AllFees, Bp.LoginSQLConnStr);
             string filterstr = "  and CommID = " + Bp.LoginCommID + " ";
@@ -554,16 +554,16 @@ namespace Libraries
         {
             string IncidentIDstr = string.Empty;
             DataRow row = Data.Rows[0];
-            string str2 = "  and CommID = " + Bp.LoginCommID + " ";
+            string sqlFilter = "  and CommID = " + Bp.LoginCommID + " ";
             if (Data.Columns.Contains("IncidentID"))
             {
                 IncidentIDstr = row["IncidentID"].ToString();
             }
             if (IncidentIDstr != string.Empty)
             {
-                str2 = str2 + " And IncidentID = " + SqlIds(IncidentIDstr.ToString()) + " ";
+                sqlFilter = sqlFilter + " And IncidentID = " + SqlIds(IncidentIDstr.ToString()) + " ";
             }
-            return str2;
+            return sqlFilter;
         }
 
         private string FeesSearchSQL(DataTable Data)
@@ -599,42 +599,42 @@ namespace Libraries
             {
                 CommIDStr = CustID.Substring(0, 6);
             }
-            string str2 = "  and CommID = " + SqlIds(CommIDStr) + " ";
+            string sqlFilter = "  and CommID = " + SqlIds(CommIDStr) + " ";
             if (RoomID.ToString() == "" && CustID.ToString() == "" && string.IsNullOrEmpty(BuildSNums))
             {
-                str2 += " And RoomID = 0 And CustID = 0 ";
+                sqlFilter += " And RoomID = 0 And CustID = 0 ";
             }
             else
             {
                 if (RoomID.ToString() != "")
                 {
-                    str2 = str2 + " And RoomID = " + SqlIds(RoomID.ToString()) + " ";
+                    sqlFilter = sqlFilter + " And RoomID = " + SqlIds(RoomID.ToString()) + " ";
                 }
                 if (CustID.ToString() != "")
                 {
-                    str2 = str2 + " And CustID = " + SqlIds(CustID.ToString()) + " ";
+                    sqlFilter = sqlFilter + " And CustID = " + SqlIds(CustID.ToString()) + " ";
                 }
                 if (!string.IsNullOrEmpty(BuildSNums))
                 {
-                    str2 = str2 + " And BuildSNum in (" + SqlIds(BuildSNums.ToString()) + ") ";
+                    sqlFilter = sqlFilter + " And BuildSNum in (" + SqlIds(BuildSNums.ToString()) + ") ";
                 }
             }
             if (CostIDstr.ToString() != "")
             {
-                str2 = str2 + " And CostID = " + SqlIds(CostIDstr.ToString()) + " ";
+                sqlFilter = sqlFilter + " And CostID = " + SqlIds(CostIDstr.ToString()) + " ";
             }
             if (ParkIDstr.ToString() != "")
             {
-                str2 = str2 + " And ParkID = " + SqlIds(ParkIDstr.ToString()) + " ";
+                sqlFilter = sqlFilter + " And ParkID = " + SqlIds(ParkIDstr.ToString()) + " ";
             }
             
-            return str2;
+            return sqlFilter;
         }
 
         private string FeesSearch(DataTable Data, string strSQL)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string fromIndex = Bp.LoginCommID;
             string commBurstConnectonStr = Bp.ContionString_Burst_Charge_Main;
@@ -661,18 +661,18 @@ namespace Libraries
                     }
                 }
             }
-            System.Data.DataSet ds = BaseGetData.GetList(commBurstConnectonStr, out recordCount, out pageCount, strSQL.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustID,RoomID,CostID", 0, viewname, "FeesID");
+            System.Data.DataSet ds = BaseGetData.GetList(commBurstConnectonStr, out pageCount, out recordCount, strSQL.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustID,RoomID,CostID", 0, viewname, "FeesID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
         private string IncidentFeesSearch(DataTable Data, string strSQL)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             strSQL = strSQL + "And 1=1 ";
             string viewname = "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ";
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, strSQL.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustID,RoomID,CostID", 0, viewname, "FeesID");
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSQL.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustID,RoomID,CostID", 0, viewname, "FeesID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -846,8 +846,8 @@ namespace Libraries
 
         private string FeesMeterAddSearch(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             string isSearch = "";
             DataRow row = Data.Rows[0];
             string filterstr = " and CommID = " + Bp.LoginCommID + " and UserCode = '" + Bp.LoginUserCode + "' and OwnerCustID > 0 ";
@@ -860,7 +860,7 @@ namespace Libraries
                 filterstr = " and 1<0";
             }
             string viewname = "view_HSPR_FeesMeterAdd_Filter";
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, filterstr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, viewname, "IID");
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, filterstr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, viewname, "IID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -1307,8 +1307,8 @@ namespace Libraries
                         parameters[3].Value = row["FeesEndDate"].ToString();
                         parameters[4].Value = Bp.LoginUserCode;
                         DbHelperSQLP p = new DbHelperSQLP(Bp.ContionString_Burst_Charge_Main);
-                        int num = 0;
-                        p.RunProcedure("Proc_HSPR_Fees_UpdateAccountsDueDate", parameters, out num);
+                        int rowsAffected = 0;
+                        p.RunProcedure("Proc_HSPR_Fees_UpdateAccountsDueDate", parameters, out rowsAffected);
                     }
                 }
                 Result = "true|修改成功";
@@ -1322,8 +1322,8 @@ namespace Libraries
 
         private string FeesFreezeSearch(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
             string CreYear1Str = "";
@@ -1393,7 +1393,7 @@ namespace Libraries
             filterstr = filterstr + " And IsCharge = 0 ";
             Bp.LoginExcelSQL = filterstr;
             string viewname = "view_HSPR_Fees_FreezeFilter";
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, filterstr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RoomID ,FeesDueDate ,CostSNum ", 0, viewname, "FeesID");
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, filterstr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RoomID ,FeesDueDate ,CostSNum ", 0, viewname, "FeesID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -1541,9 +1541,9 @@ namespace Libraries
                 SQLConnStr = Burst.GetCommBurstConnectonStr(intCommID.ToString(), Bp.LoginCorpID);
             }
             string viewname = "view_HSPR_FeesDetail_Filter";
-            int recordCount;
             int pageCount;
-            System.Data.DataSet ds = BaseGetData.GetList(SQLConnStr, out recordCount, out pageCount, filterstr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RecdID", 1, viewname, "RecdID");
+            int recordCount;
+            System.Data.DataSet ds = BaseGetData.GetList(SQLConnStr, out pageCount, out recordCount, filterstr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RecdID", 1, viewname, "RecdID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -1584,9 +1584,9 @@ namespace Libraries
                 c.dowork();
             }
             string viewname = "view_HSPR_FeesBatchInput_Filter";
-            int recordCount;
             int pageCount;
-            System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, filterstr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, viewname, "IID");
+            int recordCount;
+            System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, filterstr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, viewname, "IID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -1689,11 +1689,11 @@ namespace Libraries
                 filterStr = $"{filterStr}  and StanID = {SqlIds(StanIDstr.ToString())}";
             if (AppGlobal.StrToLong(HandIDstr.ToString()) != 0L)
                 filterStr = $"{filterStr}  and HandID = {SqlIds(HandIDstr)}";
-            int recordCount;
             int pageCount;
+            int recordCount;
             System.Data.DataSet ds = BaseGetData.GetDefinitionList(connstr,
-                                                               out recordCount,
                                                                out pageCount,
+                                                               out recordCount,
                                                                Convert.ToInt32(row["page"]),
                                                                Convert.ToInt32(row["rows"].ToString()),
                                                                "FeesID", 0, filterStr, "FeesID");
@@ -1703,7 +1703,7 @@ namespace Libraries
 
          private string FeesDueSearch(DataTable Data)
         {
-            int total,totalPage;
+            int pageCount,recordCount;
             DataRow row = Data.Rows[0];
             string filterstr = " And isnull(IsCharge,0) = 0 and isnull(IsBank,0)=0 and isnull(IsFreeze,0)=0 and isnull(IsProperty,0)=0 and isnull(IsPrec,0)=0 ";
             long RoomID = 0;
@@ -1779,8 +1779,8 @@ namespace Libraries
                 Bp.LoginSQLConnStr = new VelneRo().GetConnStr(id);
             }
             System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, 
-                                                      out total, 
-                                                      out totalPage, 
+                                                      out pageCount, 
+                                                      out recordCount, 
                                                       filterstr.ToString(), 
                                                       Convert.ToInt32(row["page"]), 
                                                       Convert.ToInt32(row["rows"].ToString()), 
@@ -1915,7 +1915,7 @@ namespace Libraries
 
          private string FeesDueTransSearch(DataTable Data)
          {
-             int total,totalPage;
+             int pageCount,recordCount;
              DataRow row = Data.Rows[0];
              string filterstr = " and IsDelete=0";
              string RoomID = "";
@@ -1986,8 +1986,8 @@ namespace Libraries
                  Bp.LoginSQLConnStr = new VelneRo().GetConnStr(id);
              }
              System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, 
-                                                       out total, 
-                                                       out totalPage, 
+                                                       out pageCount, 
+                                                       out recordCount, 
                                                        filterstr.ToString(), 
                                                        Convert.ToInt32(row["page"]), 
                                                        Convert.ToInt32(row["rows"].ToString()), 
@@ -2000,7 +2000,7 @@ namespace Libraries
 
          private string CostSplitSearch(DataTable Data)
          {
-             int total,totalPage;
+             int pageCount,recordCount;
              DataRow row = Data.Rows[0];
              string filterstr = "";
              string RoomID = "";
@@ -2098,8 +2098,8 @@ namespace Libraries
              }
              string viewname = "view_HSPR_Fees_Search_NEW_Filter WITH(NOLOCK) ";
                System.Data.DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, 
-                                                        out total, 
-                                                        out totalPage, 
+                                                        out pageCount, 
+                                                        out recordCount, 
                                                         filterstr.ToString(), 
                                                         Convert.ToInt32(row["page"]), 
                                                         Convert.ToInt32(row["rows"].ToString()), 

@@ -82,8 +82,8 @@ namespace Libraries
             BasePage Bp = new BasePage();
             DataRow Dr = Data.Rows[0];//用户用控件数据形成的临时表
 
-            int TempInt;
-            int TempCount;
+            int pageCount;
+            int recordCount;
 
             string WhereString = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  ";//授权用户码控制条件
             if (Bp.LoginOrganCode != "01")
@@ -109,8 +109,8 @@ namespace Libraries
 
             Bp.LoginExcelSQL = WhereString;
 
-            DataSet Out = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TempInt,
-                out TempCount,
+            DataSet Out = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount,
+                out recordCount,
                 WhereString.ToString(),
                 Convert.ToInt32(Dr["page"]),
                 Convert.ToInt32(Dr["rows"].ToString()),

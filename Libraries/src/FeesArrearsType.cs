@@ -75,10 +75,10 @@ namespace Libraries
             // Only ArrearsTypeName is offered as a search field, handled as a string condition.
             strWhere += BaseFun.ConvertSearchSql(dr, strInput);
 
-            int totalSize;
-            int total;
+            int pageCount;
+            int recordCount;
             // Unlike the other grids, this list passes sort flag 0 and orders by ArrearsTypeCode.
-            DataSet dsI = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalSize, out total
+            DataSet dsI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount
                 , strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
                 , "ArrearsTypeCode", 0, "Tb_HSPR_FeesArrearsType", "ArrearsTypeCode");
             string result = JSONHelper.ToEasyUiGrid(dsI);

@@ -46,7 +46,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int DataCount, DataCount1;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
 
             string sIsGather = "";
@@ -67,7 +67,7 @@ namespace Libraries
             DataSet tempDs = new DataSet();
             // The page and rows columns are required; Convert.ToInt32 throws if either is missing
             // or not numeric.
-            tempDs = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out DataCount, out DataCount1, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesCorpChargeRate_Filter", "StatID");
+            tempDs = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesCorpChargeRate_Filter", "StatID");
 
             // The second table returned by GetList holds the total row count, which the EasyUI
             // grid needs for paging.
@@ -76,7 +76,7 @@ namespace Libraries
         }
         private string LoadDataDetail(DataTable Data)
         {
-            int DataCount, DataCount1;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             DataSet tempDs = new DataSet();
 
@@ -160,7 +160,7 @@ namespace Libraries
                     break;
             }
 
-            tempDs = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out DataCount, out DataCount1, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpChargeRateDetail_MergeFilter", "IID");
+            tempDs = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpChargeRateDetail_MergeFilter", "IID");
 
             string json = JSONHelper.ToEasyUiGrid(tempDs);
             return json;

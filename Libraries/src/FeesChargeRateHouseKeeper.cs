@@ -58,7 +58,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int TotalCount = 0, TotalColumn = 0;
+            int pageCount = 0, recordCount = 0;
             DataRow dr = Data.Rows[0];
             string vIsGather = "";
             if (Data.Columns.Contains("IsGather"))
@@ -73,7 +73,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             // Paging comes from the page and rows columns, which must be present and numeric or
             // Convert throws. Rows are sorted by region and then by building.
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalCount, out TotalColumn, ExecSQL, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RegionSNum,BuildSNum", 0, "VIEW_HSPR_FeesChargeRate_HouseKeeper_Filter", "ID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, ExecSQL, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RegionSNum,BuildSNum", 0, "VIEW_HSPR_FeesChargeRate_HouseKeeper_Filter", "ID");
             // The second result table carries TotalSize, the full row count the grid needs for its
             // pager. It is separate from the page of rows in the first table.
             string ResultByEasyGrid = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);
@@ -88,7 +88,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadDataDetail(DataTable Data)
         {
-            int TotalCount = 0, TotalColumn = 0;
+            int pageCount = 0, recordCount = 0;
             DataRow dr = Data.Rows[0];
 
             DataSet ds = new DataSet();
@@ -178,7 +178,7 @@ namespace Libraries
                     ExecSQL = ExecSQL + " and DetailType = '" + EscapeSql(vhiDetailType.ToString()) + "' ";
                     break;
             }
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalCount, out TotalColumn, ExecSQL, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpChargeRateDetail_MergeFilter", "IID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, ExecSQL, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpChargeRateDetail_MergeFilter", "IID");
 
             // Unlike LoadData, the whole DataSet is passed here, and the grid helper reads the
             // total from it.

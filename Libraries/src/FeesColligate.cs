@@ -63,7 +63,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int TotalCount; int pageSize;
+            int pageCount; int recordCount;
             DataRow Dr = Data.Rows[0];
 
             string str_IsGather = "";
@@ -86,7 +86,7 @@ namespace Libraries
             
             DataSet ds_User = new DataSet();
 
-            ds_User = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalCount, out pageSize,
+            ds_User = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount,
                 strWhere, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesCorpColligate_Filter", "StatID");
 
 
@@ -102,7 +102,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadDataDetail(DataTable Data)
         {
-            int TotalCount; int pageSize;
+            int pageCount; int recordCount;
             DataRow Dr = Data.Rows[0];
             DataSet ds_User = new DataSet();
 
@@ -195,7 +195,7 @@ namespace Libraries
             #endregion
 
             //数据参数设置
-            ds_User = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalCount, out pageSize,
+            ds_User = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount,
                 strWhere, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpColligateDetail_MergeFilter", "IID");
 
             //ToEasyUiDataGridJson

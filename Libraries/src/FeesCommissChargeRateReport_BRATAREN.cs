@@ -71,7 +71,7 @@ namespace Libraries
         }
         private string LoadData(DataTable Data)
         {
-            int total, TotalAmount;
+            int pageCount, recordCount;
 
             DataRow r = Data.Rows[0];
             string SqlAddWhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "' and CommID = '" + Bp.LoginCommID + "'";
@@ -90,14 +90,14 @@ namespace Libraries
 
                 }
             }
-            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out TotalAmount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "Tb_HSPR_FeesCommissChargeRate_BRATAREN_" + Bp.LoginUserCode, "IID");
+            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "Tb_HSPR_FeesCommissChargeRate_BRATAREN_" + Bp.LoginUserCode, "IID");
             Bp.LoginExcelSQL = SqlAddWhere;
             string str = JSONHelper.ToEasyUiGrid(TempDS);
             return str;
         }
         private string LoadCorpData(DataTable Data)
         {
-            int total, TotalAmount;
+            int pageCount, recordCount;
 
             DataRow r = Data.Rows[0];
             string SqlAddWhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "' and OrganCode = '" + Bp.LoginOrganCode + "' and CommID = -1 ";
@@ -116,17 +116,17 @@ namespace Libraries
 
                 }
             }
-            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out TotalAmount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "view_HSPR_FeesCommissCorpChargeRate_BRATAREN_Filter", "IID");
+            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "view_HSPR_FeesCommissCorpChargeRate_BRATAREN_Filter", "IID");
             string str = JSONHelper.ToEasyUiGrid(TempDS);
             return str;
         }
         private string LoadCorpDataDetail(DataTable Data)
         {
-            int total, TotalAmount;
+            int pageCount, recordCount;
 
             DataRow r = Data.Rows[0];
             string SqlAddWhere = " AND UserCode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "' and OrganCode like '" + SqlEscape(r["OrganCode"].ToString()) + "%' and [Year] = " + AppGlobal.StrToInt(r["Year"].ToString()).ToString() + "   and [Month] = " + AppGlobal.StrToInt(r["Month"].ToString()).ToString() + " and HousingType = '综合' ";
-            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out TotalAmount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "View_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_Filter", "IID");
+            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "View_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_Filter", "IID");
             string str = JSONHelper.ToEasyUiGrid(TempDS);
             return str;
 
@@ -134,14 +134,14 @@ namespace Libraries
         }
         private string LoadCorpDataDetailDeskTopOrgan(DataTable Data)
         {
-            int total, TotalAmount;
+            int pageCount, recordCount;
 
             DataRow r = Data.Rows[0];
             string SqlAddWhere = " AND UserCode='999999' and OrganCode like '" + SqlEscape(r["OrganCode"].ToString()) + "%' and [Year] = " + DateTime.Now.Year.ToString() + "   and [Month] = " + DateTime.Now.Month.ToString() + " and HousingType = '综合' and CommID = -1 ";
             if (AppGlobal.StrToInt(Bp.LoginCommID) == 0) {
                 SqlAddWhere = " AND UserCode='999999' and OrganCode  like '01%' and [Year] = " + DateTime.Now.Year.ToString() + "   and [Month] = " + DateTime.Now.Month.ToString() + " and HousingType = '综合' and CommID = -1 ";
             }
-            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out TotalAmount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "view_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_DeskTop_Filter", "IID");
+            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "view_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_DeskTop_Filter", "IID");
             string str = JSONHelper.ToEasyUiGrid(TempDS);
             return str;
 
@@ -149,11 +149,11 @@ namespace Libraries
         }
         private string LoadCorpDataDetailDeskTopComm(DataTable Data)
         {
-            int total, TotalAmount;
+            int pageCount, recordCount;
 
             DataRow r = Data.Rows[0];
             string SqlAddWhere = " AND UserCode='999999' and OrganCode like '" + SqlEscape(r["OrganCode"].ToString()) + "%' and [Year] = " + DateTime.Now.Year.ToString() + "   and [Month] = " + DateTime.Now.Month.ToString() + " and HousingType = '综合' and CommID <> -1 ";
-            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out TotalAmount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "view_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_DeskTop_Filter", "IID");
+            DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, SqlAddWhere.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID", 0, "view_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_DeskTop_Filter", "IID");
             string str = JSONHelper.ToEasyUiGrid(TempDS);
             return str;
 
@@ -318,7 +318,7 @@ namespace Libraries
             string DataType = r["DataType"].ToString();
             string IsActualSub = r["IsActualSub"].ToString();
             string CostIDs = r["CostIDs"].ToString();
-            int total, TotalAmount;
+            int pageCount, recordCount;
             IDbConnection TempConn = new SqlConnection(Bp.LoginSQLRpConnStr);
             try
             {
@@ -336,7 +336,7 @@ namespace Libraries
                     parameters.Add("@IsActualSub", IsActualSub);
                     TempConn.Execute("Proc_HSPR_FeesCommissChargeRate_BRATARENDetail_Init", parameters, null, 60, CommandType.StoredProcedure);
                 }
-                DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out TotalAmount, " and UserCode = '" + Bp.LoginUserCode + "' ", Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "FeesDueDate", 0, "Tb_HSPR_FeesCommissChargeRate_BRATARENDetail", "IID");
+                DataSet TempDS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, " and UserCode = '" + Bp.LoginUserCode + "' ", Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "FeesDueDate", 0, "Tb_HSPR_FeesCommissChargeRate_BRATARENDetail", "IID");
 
 
                 string str = JSONHelper.ToEasyUiGrid(TempDS);
@@ -350,9 +350,9 @@ namespace Libraries
         }
         private string LoadDataDetailSum(DataTable Data)
         {
-            int total, TotalAmount;
+            int pageCount, recordCount;
 
-            DataSet TempDS = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out total, out TotalAmount, 1, 1, "DealAmount", 0, "select sum(DealAmount) as DealAmount from Tb_HSPR_FeesCommissChargeRate_BRATARENDetail where 1=1 and UserCode = '" + Bp.LoginUserCode + "'", "DealAmount");
+            DataSet TempDS = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, 1, 1, "DealAmount", 0, "select sum(DealAmount) as DealAmount from Tb_HSPR_FeesCommissChargeRate_BRATARENDetail where 1=1 and UserCode = '" + Bp.LoginUserCode + "'", "DealAmount");
 
             string str = JSONHelper.ToEasyUiGrid(TempDS);
             return str;

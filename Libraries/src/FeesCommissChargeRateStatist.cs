@@ -61,8 +61,8 @@ namespace Libraries
             System.Data.DataSet ds = new DataSet();
 
             String partWhere = "";
-            int rowcount;
-            int pagecount;
+            int pageCount;
+            int recordCount;
             String hiIsSQLData = row["hiIsSQLData"].ToString();
             String srvget;
                  
@@ -212,7 +212,7 @@ namespace Libraries
                     partWhere += "  and CommID = " + Bp.LoginCommID + " and UserCode = '" + Bp.LoginUserCode + "' ";
                     srvget = "view_HSPR_FeesCommissChargeRate_Filter";
 
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out rowcount, out pagecount, partWhere,
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, partWhere,
                                               Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "StatID", 0, srvget, "StatID");
 
                     RetValue = JSONHelper.ToEasyUiGrid(ds);
@@ -229,7 +229,7 @@ namespace Libraries
                     partWhere += " and DetailType = '" + DetailType.Replace("'", "''") + "' ";
                     srvget = "view_HSPR_FeesCommissChargeRateDetail_Filter";
 
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out rowcount, out pagecount, partWhere,
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, partWhere,
                                               Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, srvget, "IID");
 
                     RetValue = JSONHelper.ToEasyUiGrid(ds);
@@ -1828,7 +1828,7 @@ namespace Libraries
         private String FeesDueFeesRate(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            int rowcount, pagecount;
+            int pageCount, recordCount;
 
             string field = "";
             string hiIsSQLData = row["hiIsSQLData"].ToString();
@@ -1969,7 +1969,7 @@ namespace Libraries
 
             field = "view_HSPR_FeesCorpDueFeesRate_Filter";
 
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out rowcount, out pagecount, partWhere,
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, partWhere,
                                       Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "StatID", 0, field, "StatID");
             roomstate = new TbHSPRRoomState();
             // Room-state columns follow the order of non-deleted states. The view's CalcNumN,

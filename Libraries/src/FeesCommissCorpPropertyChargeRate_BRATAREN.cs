@@ -77,7 +77,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadCorpData(DataTable Data)
         {
-            int records, total;
+            int pageCount, recordCount;
             DataRow _Row = Data.Rows[0];
 
             string hiIsSQLData = _Row["hiIsSQLData"].ToString();
@@ -121,7 +121,7 @@ namespace Libraries
                 Bp.LoginExcelSQL = sqlWhere;
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out records, out total, sqlWhere.ToString(), Convert.ToInt32(_Row["page"]), Convert.ToInt32(_Row["rows"].ToString()),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(_Row["page"]), Convert.ToInt32(_Row["rows"].ToString()),
                           "SortID", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRate_BRATAREN", "IID");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);
@@ -141,7 +141,7 @@ namespace Libraries
             string dataType = _Row["DataType"].ToString();
             string isActualSub = _Row["IsActualSub"].ToString();
             string CorpCostIDs = CheckIdList(_Row["CorpCostIDs"].ToString());
-            int records, total;
+            int pageCount, recordCount;
 
             if (AppGlobal.StrToInt(Bp.LoginCommID) != 0)
             {
@@ -174,7 +174,7 @@ namespace Libraries
                 CommandType.StoredProcedure);
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out records, out total, " and UserCode = '" + Bp.LoginUserCode + "' ", Convert.ToInt32(_Row["page"]), Convert.ToInt32(_Row["rows"].ToString()),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, " and UserCode = '" + Bp.LoginUserCode + "' ", Convert.ToInt32(_Row["page"]), Convert.ToInt32(_Row["rows"].ToString()),
                          "FeesDueDate", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_BRATAREN", "IID");
 
 
@@ -188,8 +188,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadDataDetailSum(DataTable Data)
         {
-            int records, total;
-            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out records, out total, 1, 1, "DealAmount", 0, "select sum(DealAmount) as DealAmount from Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_BRATAREN where 1=1 and UserCode = '" + Bp.LoginUserCode + "'", "DealAmount");
+            int pageCount, recordCount;
+            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, 1, 1, "DealAmount", 0, "select sum(DealAmount) as DealAmount from Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_BRATAREN where 1=1 and UserCode = '" + Bp.LoginUserCode + "'", "DealAmount");
             string strResult = JSONHelper.ToEasyUiGrid(ds);
             return strResult;
         }
@@ -201,7 +201,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadCorpDataDetail(DataTable Data)
         {
-            int records, total;
+            int pageCount, recordCount;
             DataRow _Row = Data.Rows[0];
             string sqlWhere = " AND UserCode='" + Bp.LoginUserCode.ToString().Replace("'", "''") + "'";
             sqlWhere += " and OrganCode like '" + _Row["OrganCode"].ToString().Replace("'", "''") + "%'";
@@ -210,7 +210,7 @@ namespace Libraries
 
             sqlWhere += "   and [Month] = " + int.Parse(_Row["Month"].ToString());
             sqlWhere += " and HousingType = '综合' ";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out records, out total, sqlWhere.ToString(), Convert.ToInt32(_Row["page"]), Convert.ToInt32(_Row["rows"].ToString()),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(_Row["page"]), Convert.ToInt32(_Row["rows"].ToString()),
                           "SortID", 0, "View_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_Filter", "IID");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);

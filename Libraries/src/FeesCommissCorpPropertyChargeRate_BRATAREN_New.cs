@@ -58,8 +58,8 @@ namespace Libraries
 
         private string LoadCorpData(DataTable Data)
         {
-            int Records;
-            int Pages;
+            int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
 
             string hiIsSQLData = dr["hiIsSQLData"].ToString();
@@ -97,7 +97,7 @@ namespace Libraries
 
 
 
-            DataSet dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out Records, out Pages, execSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRate_BRATAREN_New", "IID");
+            DataSet dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, execSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRate_BRATAREN_New", "IID");
             string ResultStr = JSONHelper.ToEasyUiGrid(dt);
 
             return ResultStr;
@@ -143,10 +143,10 @@ namespace Libraries
             }
 
 
-            int Records;
-            int Pages;
+            int pageCount;
+            int recordCount;
 
-            DataSet dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out Records, out Pages, " and UserCode = '" + Bp.LoginUserCode + "' ", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesDueDate", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_New_BRATAREN", "IID");
+            DataSet dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, " and UserCode = '" + Bp.LoginUserCode + "' ", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesDueDate", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_New_BRATAREN", "IID");
 
             string ResultStr = JSONHelper.ToEasyUiGrid(dt);
 
@@ -155,11 +155,11 @@ namespace Libraries
 
         private string LoadDataDetailSum(DataTable Data)
         {
-            int Records;
-            int Pages;
+            int pageCount;
+            int recordCount;
 
 
-            DataSet dt = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out Records, out Pages, 1, 1, "DealAmount", 0, "select sum(DealAmount) as DealAmount from Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_New_BRATAREN where 1=1 and UserCode = '" + Bp.LoginUserCode + "'", "DealAmount");
+            DataSet dt = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, 1, 1, "DealAmount", 0, "select sum(DealAmount) as DealAmount from Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_New_BRATAREN where 1=1 and UserCode = '" + Bp.LoginUserCode + "'", "DealAmount");
 
             string ResultStr = JSONHelper.ToEasyUiGrid(dt);
 
@@ -169,13 +169,13 @@ namespace Libraries
 
         private string LoadCorpDataDetail(DataTable Data)
         {
-            int Records;
-            int Pages;
+            int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
 
             string execSql = " AND UserCode='" + Bp.LoginUserCode.ToString().Replace("'", "''") + "' and OrganCode like '" + dr["OrganCode"].ToString().Replace("'", "''") + "%' and [Year] = '" + dr["Year"].ToString().Replace("'", "''") + "'   and [Month] = '" + dr["Month"].ToString().Replace("'", "''") + "' and HousingType = '综合' ";
 
-            DataSet dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out Records, out Pages, execSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0, "View_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_Filter", "IID");
+            DataSet dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, execSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SortID", 0, "View_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_Filter", "IID");
 
             string ResultStr = JSONHelper.ToEasyUiGrid(dt);
 

@@ -134,7 +134,7 @@ namespace Libraries
         private string FeesConSignListCust(DataTable Data)
         {
             DataRow rowSel = Data.Rows[0];
-            int recordsCount = 0, PageCount = 0;
+            int pageCount = 0, recordCount = 0;
             //客户ID
             string strCustID = "";
             if (Data.Columns.Contains("CustID"))
@@ -181,7 +181,7 @@ namespace Libraries
                 strSearch = strSearch + " and UserName like '%" + strUserName.ToString().Replace("'", "''") + "%' ";
             }
             string strTblName = "view_HSPR_FeesConSign_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordsCount, out PageCount, strSearch.ToString(), Convert.ToInt32(rowSel["page"]),
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(rowSel["page"]),
                 Convert.ToInt32(rowSel["rows"].ToString()), "RoomSign", 0, strTblName, "ReceID");
 
             return JSONHelper.ToEasyUiGrid(ds);
@@ -266,7 +266,7 @@ namespace Libraries
         /// <returns></returns>
         private string FeesConSignHis(DataTable Data)
         {
-            int recordsCount = 0, PageCount = 0;
+            int pageCount = 0, recordCount = 0;
             DataRow rowSel = Data.Rows[0];
             //客户ID
             string strCustID = "";
@@ -324,7 +324,7 @@ namespace Libraries
                 strSearch = strSearch + " and BuildSnum  like '%" + strBuildSnum.ToString().Replace("'", "''") + "%' ";
             }
             string strTblName = "view_HSPR_FeesConSignHis_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordsCount, out PageCount, strSearch.ToString(), Convert.ToInt32(rowSel["page"]),
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSearch.ToString(), Convert.ToInt32(rowSel["page"]),
                 Convert.ToInt32(rowSel["rows"].ToString()), "ReceID", 1, strTblName, "ReceID");
 
             return JSONHelper.ToEasyUiGrid(ds);

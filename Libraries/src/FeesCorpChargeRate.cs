@@ -41,7 +41,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int TotalCount, rows;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string IsGather = "";
             if (Data.Columns.Contains("IsGather"))
@@ -60,7 +60,7 @@ namespace Libraries
             }
             DataSet ds = new DataSet();
             Bp.LoginExcelSQL = sWhere;
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalCount, out rows, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrganCode,CommId,CorpCostID ", 0, "Tb_Stat_ChargeRateReport_CostName", "StatID");//
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrganCode,CommId,CorpCostID ", 0, "Tb_Stat_ChargeRateReport_CostName", "StatID");//
 
             string OutParam = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);
             return OutParam;
@@ -68,7 +68,7 @@ namespace Libraries
 
         private string LoadDataDetail(DataTable Data)
         {
-            int TotalCount, rows;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             DataSet ds = new DataSet();
             string sWhere = "";
@@ -146,7 +146,7 @@ namespace Libraries
                     sWhere += " and DetailType = '" + hiDetailType.ToString().Replace("'", "''") + "' ";
                     break;
             }
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalCount, out rows, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpChargeRateDetail_MergeFilter", "IID");//
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpChargeRateDetail_MergeFilter", "IID");//
 
             string OutParam = JSONHelper.ToEasyUiGrid(ds);
             return OutParam;

@@ -58,7 +58,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int TotalCount = 0, TotalColumn = 0;
+            int pageCount = 0, recordCount = 0;
             DataRow dr = Data.Rows[0];
             string vIsGather = "";
             if (Data.Columns.Contains("IsGather"))
@@ -83,7 +83,7 @@ namespace Libraries
 
             // The second result table must hold TotalSize for the pager. Rows are sorted by
             // organisation, community and cost code.
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalCount, out TotalColumn, ExecSQL, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrganCode,CommId,CostCode ", 0, "Tb_hspr_ChargeRate_LY", "StateID");
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, ExecSQL, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrganCode,CommId,CostCode ", 0, "Tb_hspr_ChargeRate_LY", "StateID");
 
             string ResultByEasyGrid = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);
             return ResultByEasyGrid;
@@ -97,7 +97,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadDataDetail(DataTable Data)
         {
-            int TotalCount = 0, TotalColumn = 0;
+            int pageCount = 0, recordCount = 0;
             DataRow dr = Data.Rows[0];
 
             DataSet ds = new DataSet();
@@ -183,7 +183,7 @@ namespace Libraries
                     ExecSQL = ExecSQL + " and DetailType = '" + EscapeSql(vhiDetailType.ToString()) + "' ";
                     break;
             }
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalCount, out TotalColumn, ExecSQL, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpChargeRateDetail_MergeFilter", "IID");
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, ExecSQL, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpChargeRateDetail_MergeFilter", "IID");
 
             string ResultByEasyGrid = JSONHelper.ToEasyUiGrid(ds);
             return ResultByEasyGrid;

@@ -41,7 +41,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int TotalCount, rows;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string IsGather = "";
             if (Data.Columns.Contains("IsGather"))
@@ -59,7 +59,7 @@ namespace Libraries
                 sWhere = " AND 1<0 ";
             }
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out rows, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesCorpColligate_Filter", "StatID");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesCorpColligate_Filter", "StatID");
 
             string OutParam = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);
             return OutParam;
@@ -67,7 +67,7 @@ namespace Libraries
 
         private string LoadDataDetail(DataTable Data)
         {
-            int TotalCount, rows;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string sWhere = " and SearchUserCode ='" + Bp.LoginUserCode + "' ";
             DataSet ds = new DataSet();
@@ -171,7 +171,7 @@ namespace Libraries
                     break;
             }
 
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out rows, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesCommissColligateStatistDetail_MergeFilter", "StatID");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesCommissColligateStatistDetail_MergeFilter", "StatID");
 
             string OutParam = JSONHelper.ToEasyUiGrid(ds);
             return OutParam;

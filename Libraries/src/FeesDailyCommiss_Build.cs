@@ -63,13 +63,13 @@ namespace Libraries
         /// <param name="Data">传入条件</param>
         private string LoadData(DataTable Data)
         {
-            int TotalRow = 0;
-            int TotalCol = 0;
+            int pageCount = 0;
+            int recordCount = 0;
             DataRow dr = Data.Rows[0];
             String sqlwhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  ";//显示统计界面
             Bp.LoginExcelSQL = sqlwhere;
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalRow, out TotalCol, sqlwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sqlwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "ID", 0, "VIEW_HSPR_FeesDailyCommiss_Build_Show_Filter", "ID");
             string json = JSONHelper.ToEasyUiGrid(ds);
             return json;

@@ -86,8 +86,8 @@ namespace Libraries
             string easyGridResult = "";
             string optionTree = "";
             DataSet Ds = new DataSet();
-            int TotalSize;
-            int PageIndex;
+            int pageCount;
+            int recordCount;
 
             string connStr = Bp.LoginSQLConnStr;
             string isSqlData = row["hiIsSQLData"].ToString();
@@ -450,7 +450,7 @@ namespace Libraries
                 optionTree += " and StatType <> 1 ";
                 Bp.LoginExcelSQL = optionTree;
 
-                Ds = BaseGetData.GetList(conStr, out TotalSize, out PageIndex, optionTree,
+                Ds = BaseGetData.GetList(conStr, out pageCount, out recordCount, optionTree,
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "BuildSNum,RoomSign,CostSNum,FeesID", 0, "view_HSPR_FeesDueSecCutSearch_Filter", "FeesID");
             }
             
@@ -467,8 +467,8 @@ namespace Libraries
             string easyGridResult = "";
             string optionTree = "";
             DataSet Ds = new DataSet();
-            int TotalSize;
-            int PageIndex;
+            int pageCount;
+            int recordCount;
 
             string connStr = Bp.LoginSQLConnStr;
             string isSqlData = row["hiIsSQLData"].ToString();
@@ -737,7 +737,7 @@ namespace Libraries
                 SQL += ",sum(isnull(DebtsAmountTaxAmount, 0)) as DebtsAmountTaxAmount";
                 SQL += " from view_HSPR_FeesDueSecCutSearch_Filter where 1=1 ";
 
-                Ds = BaseGetData.GetDefinitionList(conStr, out TotalSize, out PageIndex,
+                Ds = BaseGetData.GetDefinitionList(conStr, out pageCount, out recordCount,
                 1, 1, "DueAmount", 0, SQL + optionTree, "DueAmount");
             }
             easyGridResult = JSONHelper.ToEasyUiGrid(Ds);
@@ -758,8 +758,8 @@ namespace Libraries
             string easyGridResult = "";
             string optionTree = "";
             DataSet Ds = new DataSet();
-            int TotalSize;
-            int PageIndex;
+            int pageCount;
+            int recordCount;
 
             string connStr = Bp.LoginSQLConnStr;
             string isSqlData = row["hiIsSQLData"].ToString();
@@ -1137,7 +1137,7 @@ namespace Libraries
 
                 strViewSearchFlag = "view_HSPR_FeesDebtsCutMultiSearch_" + Bp.LoginUserCode + "_FilterABC";
 
-                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageIndex, optionTree,
+                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, optionTree,
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "BuildSNum,RoomSign,CostSNum,FeesID", 0, strViewSearchFlag, "StatID");
 
                 easyGridResult = JSONHelper.ToEasyUiGrid(Ds);
@@ -1153,8 +1153,8 @@ namespace Libraries
             string easyGridResult = "";
             string optionTree = "";
             DataSet Ds = new DataSet();
-            int TotalSize;
-            int PageIndex;
+            int pageCount;
+            int recordCount;
 
             string connStr = Bp.LoginSQLConnStr;
             string isSqlData = row["hiIsSQLData"].ToString();
@@ -1205,7 +1205,7 @@ namespace Libraries
 
                 string strViewSearchFlag = "Tb_StatisReport_ReceivableAging_byg_Date";
 
-                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageIndex, optionTree,
+                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, optionTree,
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Aging,RoomSign,ArrearsMoth,FeesID", 
                 0, strViewSearchFlag, "Id", " sum(ArrearsMoney) over() as ArrearsMoneyTotal,* ");
 
@@ -1222,8 +1222,8 @@ namespace Libraries
             string easyGridResult = "";
             string optionTree = "";
             DataSet Ds = new DataSet();
-            int TotalSize;
-            int PageIndex;
+            int pageCount;
+            int recordCount;
 
             string connStr = Bp.ContionString_Burst_Charge_Main;
             string isSqlData = row["hiIsSQLData"].ToString();
@@ -1524,7 +1524,7 @@ namespace Libraries
 
             string strViewSearchFlag = "view_HSPR_FeesDebtsCutMultiSearch_" + Bp.LoginUserCode + "_FilterABC";
 
-            Ds = BaseGetData.GetDataList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageIndex,
+            Ds = BaseGetData.GetDataList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount,
                  1, 1, "DueAmount,PaidAmount,PrecAmount,WaivAmount,RefundAmount,DebtsAmount,LateFeeAmount,DueAmountTax,DueAmountTaxAmount,DebtsAmountTax,DebtsAmountTaxAmount,WaivAmountTax,WaivAmountTaxAmount,PrecAmountTax,PrecAmountTaxAmount,PaidAmountTax,PaidAmountTaxAmount,LateFeeAmountTax,LateFeeAmountTaxAmount", 0, "select sum(DueAmount) as DueAmount,sum(PaidAmount) as PaidAmount,sum(PrecAmount) as PrecAmount,sum(WaivAmount) as        WaivAmount ,sum(RefundAmount) as RefundAmount ,sum(DebtsAmount) as DebtsAmount,sum(isnull(LateFeeAmount,0)) as LateFeeAmount ,sum(isnull(DueAmountTax,0)) as DueAmountTax,sum(isnull(DueAmountTaxAmount, 0)) as DueAmountTaxAmount,sum(isnull(DebtsAmountTax, 0)) as DebtsAmountTax,sum(isnull(DebtsAmountTaxAmount, 0)) as DebtsAmountTaxAmount,sum(isnull(WaivAmountTax, 0)) as WaivAmountTax,sum(isnull(WaivAmountTaxAmount, 0)) as WaivAmountTaxAmount,sum(isnull(PrecAmountTax, 0)) as PrecAmountTax ,sum(isnull(PrecAmountTaxAmount, 0)) as PrecAmountTaxAmount,sum(isnull(PaidAmountTax, 0)) as PaidAmountTax,sum(isnull(PaidAmountTaxAmount, 0)) as PaidAmountTaxAmount,sum(isnull(LateFeeAmountTax, 0)) as LateFeeAmountTax,sum(isnull(LateFeeAmountTaxAmount, 0)) as LateFeeAmountTaxAmount  from " + strViewSearchFlag + " where 1=1 " + optionTree, "DueAmount");
 
             easyGridResult = JSONHelper.ToEasyUiGrid(Ds);
@@ -1545,8 +1545,8 @@ namespace Libraries
             string easyGridResult = "";
             string optionTree = "";
             DataSet Ds = new DataSet();
-            int TotalSize;
-            int PageIndex;
+            int pageCount;
+            int recordCount;
 
             string connStr = Bp.ContionString_Burst_Charge_Main;
             string isSqlData = row["hiIsSQLData"].ToString();
@@ -1779,7 +1779,7 @@ namespace Libraries
 
                 string strViewSearchFlag = "view_HSPR_FeesDebtsCutSearchSec_" + userCode + "_Filter";
 
-                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageIndex, optionTree,
+                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, optionTree,
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "StatID",
                 0, strViewSearchFlag, "StatID");
 
@@ -1865,7 +1865,7 @@ namespace Libraries
 
                 string strViewSearchFlag = "view_HSPR_FeesDebtsCutSearchSec_" + userCode + "_Filter";
 
-                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageIndex, optionTree,
+                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, optionTree,
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "StatID", 0, strViewSearchFlag, "StatID");
 
                 FeesDebtSearch2Result(CostIDs, ref dtUser, Ds);
@@ -1986,8 +1986,8 @@ namespace Libraries
             string easyGridResult = "";
             string optionTree = "";
             DataSet Ds = new DataSet();
-            int TotalSize;
-            int PageIndex;
+            int pageCount;
+            int recordCount;
 
             string connStr = Bp.ContionString_Burst_Charge_Main;
             string isSqlData = row["hiIsSQLData"].ToString();
@@ -2333,7 +2333,7 @@ namespace Libraries
                 optionTree = " and 1<0";
             }
 
-            Ds = BaseGetData.GetList(connStr, out TotalSize, out PageIndex, optionTree,
+            Ds = BaseGetData.GetList(connStr, out pageCount, out recordCount, optionTree,
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "StatID", 0,
                 strViewSearchFlag, "StatID");
 
@@ -2356,8 +2356,8 @@ namespace Libraries
             string easyGridResult = "";
             string optionTree = "";
             DataSet Ds = new DataSet();
-            int TotalSize;
-            int PageIndex;
+            int pageCount;
+            int recordCount;
 
             string connStr = Bp.LoginSQLConnStr;
             string isSqlData = row["hiIsSQLData"].ToString();
@@ -2443,7 +2443,7 @@ namespace Libraries
 
                 String strViewSearchFlag = "view_StatisReport_ReceivableAging_For_Room";
 
-                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageIndex, optionTree,
+                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, optionTree,
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustID,RoomID", 0, strViewSearchFlag, "ID");
 
                 easyGridResult = JSONHelper.ToEasyUiGrid(Ds);
@@ -2750,8 +2750,8 @@ namespace Libraries
             string easyGridResult = "";
             string optionTree = "";
             DataSet Ds = new DataSet();
-            int TotalSize;
-            int PageIndex;
+            int pageCount;
+            int recordCount;
 
             string connStr = Bp.LoginSQLConnStr;
             string isSqlData = row["hiIsSQLData"].ToString();
@@ -3112,7 +3112,7 @@ namespace Libraries
 
                 strViewSearchFlag = "view_HSPR_FeesDebtsCutMultiSearch_" + Bp.LoginUserCode + "_FilterABC";
 
-                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageIndex, optionTree,
+                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, optionTree,
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "BuildSNum,RoomSign,CostSNum,FeesID", 0, strViewSearchFlag, "StatID");
 
                 easyGridResult = JSONHelper.ToEasyUiGrid(Ds);

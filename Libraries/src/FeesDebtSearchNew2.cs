@@ -242,7 +242,7 @@ namespace Libraries
             string _fileds = "";
             string _Conn = "";
             DataSet Ds = new DataSet();
-            int _TotalSize, _PageCount;
+            int pageCount, recordCount;
             string strSQLData = Bp.ContionString_Burst_Charge_Main;
             string hiIsSQLData = dr["hiIsSQLData"].ToString();
             string _ViewName = "";
@@ -319,7 +319,7 @@ namespace Libraries
                 // expected to fill.
                 _ViewName = "view_HSPR_FeesDebtsCutSearchSec_" + UserCode + "_Filter";
 
-                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out _TotalSize, out _PageCount, _filter, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, _filter, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                 "StatID", 0, _ViewName, "StatID");
                 FeesDebtSearch2Result(strCostIDs,out EasyGridTable, Ds);
                 return JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(Ds.Tables[1].Rows[0]["TotalSize"].ToString()), EasyGridTable);
@@ -416,7 +416,7 @@ namespace Libraries
 
                 _ViewName = "view_HSPR_FeesDebtsCutSearchSec_" + UserCode + "_Filter";
 
-                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out _TotalSize, out _PageCount, _AND, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+                Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, _AND, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
                         "StatID", 0, _ViewName, "StatID");
 
                 FeesDebtSearch2Result(strCostIDs, out EasyGridTable, Ds);

@@ -52,7 +52,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int i = 0, a = 0;
+            int pageCount = 0, recordCount = 0;
             DataRow r = Data.Rows[0];
             //查询条件    区域和公司条件
             string Ban_where = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  ";
@@ -86,7 +86,7 @@ namespace Libraries
            
             //设置传递Excel的查询条件
             Bp.LoginExcelSQL = Ban_where;
-            DataSet set2 = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out i, out a, Ban_where, Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID ", 0, "Tb_StatisReport_FeesDueAgingForRoomStatic_New", "IID");
+            DataSet set2 = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, Ban_where, Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "SortID ", 0, "Tb_StatisReport_FeesDueAgingForRoomStatic_New", "IID");
             string strJson = JSONHelper.ToEasyUiGrid(set2);
             return strJson;
         }

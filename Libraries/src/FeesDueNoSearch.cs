@@ -54,8 +54,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int RecordCount;
-            int PageCount;
+            int pageCount;
+            int recordCount;
             DataRow rowCondition = Data.Rows[0];
             // Results are filtered to the logged-in user, since each user's statistics are written
             // to the same result view under SearchUserCode.
@@ -64,7 +64,7 @@ namespace Libraries
 
             // Page and rows come straight from the request and must be present and numeric, or
             // Convert throws.
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out RecordCount, out PageCount,
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount,
                  sqlWhere, Convert.ToInt32(rowCondition["page"]), Convert.ToInt32(rowCondition["rows"].ToString()), "RoomID", 0,
                 "view_HSPR_FeesDueNoSearch_Filter", "StatID");
 

@@ -69,7 +69,7 @@ namespace Libraries
             EasyUiTree easyUiTree = new EasyUiTree();
             DataSet ds = new DataSet();         //easyUi结果集
             string TempStrWhere = "";           //临时条件
-            int Records = 0, PageCount = 0;     //总笔数，总页码
+            int pageCount = 0, recordCount = 0;     //总笔数，总页码
 
             #region 页面传值并初始化
             //是否同步数据
@@ -166,7 +166,7 @@ namespace Libraries
                         string tableName = "View_HSPR_FeesDueStatic_XH_Filter";
                         // page and rows come from the grid request; Convert.ToInt32 throws if
                         // either is missing or not numeric.
-                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out Records, out PageCount, TempStrWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomID,CustID", 0, tableName, "IID");
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, TempStrWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomID,CustID", 0, tableName, "IID");
                         strRet = JSONHelper.ToEasyUiGrid(ds);
 
                         break;

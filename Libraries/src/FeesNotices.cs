@@ -134,7 +134,7 @@ namespace Libraries
             int totalCount=0;
             string strSQLFilter = "";
             int num;
-            int num2;
+            int recordCount;
             DataSet dataSet;
             switch (OpType)
             {
@@ -373,8 +373,8 @@ namespace Libraries
                         appPrint.SetCommand("NotScrollRows = 4 ", true);
                         // The logo image is placed at row 1, column 2 of the sheet.
                         appPrint.SetCommand("InsertCellImage 1,2,\"" + Bp.LoginImgLogo1 + "\",402", true);
-                        string text20;
-                        text20 = appPrint.Print(ref tbHeader, AppGlobal.StrToInt(Bp.LoginCommID), "收款日报(费用项目)");
+                        string reportFileName;
+                        reportFileName = appPrint.Print(ref tbHeader, AppGlobal.StrToInt(Bp.LoginCommID), "收款日报(费用项目)");
                         DataTable fileTable = new DataTable();
                         fileTable.Columns.Add("EtFileName", typeof(string));
                         fileTable.Columns.Add("FileName", typeof(string));
@@ -397,13 +397,13 @@ namespace Libraries
                     c_v1 = "view_HSPR_FeesDailyCommiss_Bill_Filter";
                     // Paging uses the page and rows values from the request. Both must be present
                     // and numeric, or Convert throws.
-                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "IID", 0, c_v1, "IID");
+                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "IID", 0, c_v1, "IID");
                     result = JSONHelper.ToEasyUiGrid(dataSet);
                     break;
                 case "DailyCommissDetail":
                     strSQLFilter = GetDailyCommissDetailSQL();
                     c_v1 = "view_HSPR_FeesDailyCommissDetail_Filter";
-                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "IID", 0, c_v1, "IID");
+                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "IID", 0, c_v1, "IID");
                     result = JSONHelper.ToEasyUiGrid(dataSet);
                     break;
                 case "DailyCommissRece":
@@ -412,7 +412,7 @@ namespace Libraries
                     c_v1 = "view_HSPR_FeesDailyRece_Filter";
                     // Receipts are sorted by BillsDate in descending order (flag 1), unlike the
                     // other grids, which sort ascending.
-                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "BillsDate", 1, c_v1, "DailyID");
+                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "BillsDate", 1, c_v1, "DailyID");
                     result = JSONHelper.ToEasyUiGrid(dataSet);
                     break;
                 #region TransferDaily 结转回来的
@@ -422,7 +422,7 @@ namespace Libraries
                     // the other reports use.
                     strSQLFilter = " and CommID = " + iCommID.ToString() + " and OperatorCode = '" + Bp.LoginUserCode + "' ";
                     c_v1 = "view_HSPR_FeesTransferDaily_Filter";
-                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailyID", 0, c_v1, "DailyID");
+                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailyID", 0, c_v1, "DailyID");
                     // GetList returns the page in table 0 and the total row count in table 1
                     // (TotalSize). This line throws if table 1 has no row.
                     totalCount = AppGlobal.StrToInt(dataSet.Tables[1].Rows[0]["TotalSize"].ToString());
@@ -515,7 +515,7 @@ namespace Libraries
                     c_v1 = "view_HSPR_FeesTransferDailyPaidDetail_Filter";
                     // Paid details are ordered by room, then by cost number, then by record, so
                     // the rows for one room stay together.
-                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "RoomSign,CostSNum,RecdID", 0, c_v1, "StatID");
+                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "RoomSign,CostSNum,RecdID", 0, c_v1, "StatID");
                     result = JSONHelper.ToEasyUiGrid(dataSet);
                     break;
                 case "TransferDailyPrecDetail":
@@ -529,7 +529,7 @@ namespace Libraries
 
                     Bp.LoginExcelSQL = strSQLFilter;
                     c_v1 = "view_HSPR_FeesTransferDailyPaidDetail_Filter";
-                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "RoomSign,RecdID", 0, c_v1, "StatID");
+                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "RoomSign,RecdID", 0, c_v1, "StatID");
                     result = JSONHelper.ToEasyUiGrid(dataSet);
                     break;
                 case "TransferOffsetDetail":
@@ -541,7 +541,7 @@ namespace Libraries
 
                     Bp.LoginExcelSQL = strSQLFilter;
                     c_v1 = "view_HSPR_FeesTransferDailyOffsetDetail_Filter";
-                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, c_v1, "StatID");
+                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, c_v1, "StatID");
                     result = JSONHelper.ToEasyUiGrid(dataSet);
                     break;
                 case "TransferDailyWaivDetail":
@@ -553,7 +553,7 @@ namespace Libraries
 
                     Bp.LoginExcelSQL = strSQLFilter;
                     c_v1 = "view_HSPR_FeesTransferDailyOffsetDetail_Filter";
-                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, c_v1, "StatID");
+                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, c_v1, "StatID");
                     result = JSONHelper.ToEasyUiGrid(dataSet);
                     break;
                 #endregion
@@ -616,7 +616,7 @@ namespace Libraries
                         strSQLFilter = " and  1<0";
                     }
                     c_v1 = "view_HSPR_FeesDailyCorpCommiss_Filter";
-                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailySNum", 0, c_v1, "DailyID");
+                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailySNum", 0, c_v1, "DailyID");
                     result = JSONHelper.ToEasyUiGrid(dataSet);
                     break;
                 case "DailyCorpCommissPrint":
@@ -727,18 +727,18 @@ namespace Libraries
                                     // The daily view is always queried first. For quarterly or
                                     // yearly display that result is thrown away and replaced by
                                     // the matching view, sorted by CorpCostName ascending.
-                                    dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailyOrder", 0, c_v1, "DailyID");
+                                    dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailyOrder", 0, c_v1, "DailyID");
 
                                     if (strSizeType == "季度")
                                     {
                                         c_v1 = "view_HSPR_FeesDailyCommiss_Quarter_Filter";
-                                        dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "CorpCostName", 1, c_v1, "CorpCostName");
+                                        dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "CorpCostName", 1, c_v1, "CorpCostName");
                                     }
 
                                     if (strSizeType == "年度")
                                     {
                                         c_v1 = "view_HSPR_FeesDailyCommiss_Year_Filter";
-                                        dataSet = GetList(out num, out num2,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "CorpCostName", 1, c_v1, "CorpCostName");
+                                        dataSet = GetList(out num, out recordCount,strSQLFilter, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "CorpCostName", 1, c_v1, "CorpCostName");
                                     }
                                     DataTable gridTable = new DataTable();
                                     gridTable.Columns.Add("费用大项", typeof(string));
@@ -837,7 +837,7 @@ namespace Libraries
                                         strSQLFilterInit = strSQLFilterInit + " and  BillTypeID=" + AppGlobal.StrToLong(strBillType).ToString() + "";
                                     }
                                     c_v1 = "view_HSPR_FeesDailyCommissSec_Filter";
-                                    dataSet = GetList(out num, out num2,strSQLFilterInit, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailyOrder", 0, c_v1, "DailyID");
+                                    dataSet = GetList(out num, out recordCount,strSQLFilterInit, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailyOrder", 0, c_v1, "DailyID");
                                     totalCount = AppGlobal.StrToInt(dataSet.Tables[1].Rows[0]["TotalSize"].ToString());
                                     dataTable = new DataTable();
                                     dataTable.Columns.Add("费用大项", typeof(string));
@@ -925,7 +925,7 @@ namespace Libraries
                                     strSQLFilter = strSQLFilter + " and SearchUserCode = '" + Bp.LoginUserCode + "' ";
                                     string strSQLFilterInit = strSQLFilter;
                                     c_v1 = "view_HSPR_FeesDailyCommissSec_Filter";
-                                    dataSet = GetList(out num, out num2,strSQLFilterInit, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailyOrder", 0, c_v1, "DailyID");
+                                    dataSet = GetList(out num, out recordCount,strSQLFilterInit, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "DailyOrder", 0, c_v1, "DailyID");
                                     totalCount = AppGlobal.StrToInt(dataSet.Tables[1].Rows[0]["TotalSize"].ToString());
                                     dataTable = new DataTable();
                                     dataTable.Columns.Add("费用大项", typeof(string));

@@ -60,13 +60,13 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int RecordCount, TotalPage;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string FilterSQL = " and SearchUserCode ='" + EscapeSql(Bp.LoginUserCode) + "' ";
 
             System.Data.DataSet DS = new DataSet();
 
-            DS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out RecordCount, out TotalPage,
+            DS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount,
                         FilterSQL,
                         Convert.ToInt32(dr["page"]),
                         Convert.ToInt32(dr["rows"].ToString()),

@@ -54,14 +54,14 @@ namespace Libraries
         }
         string LoadData(DataTable Data)
         {
-             int TotalCount,TotalPage;
+             int pageCount,recordCount;
             DataRow mDr = Data.Rows[0];
             // Has no IsGather or IsFirstLoad handling, so every load returns this user's results.
             string StrySql = " and SearchUserCode ='" + EscapeSql(Bp.LoginUserCode) + "' ";
             
             DataSet mDs = new DataSet();
             // Pages the filter view sorted by OrderCode, keyed by StatID.
-            mDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalCount, out TotalPage, StrySql, Convert.ToInt32(mDr["page"]), Convert.ToInt32(mDr["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesPaidStat_Filter", "StatID");
+            mDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, StrySql, Convert.ToInt32(mDr["page"]), Convert.ToInt32(mDr["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesPaidStat_Filter", "StatID");
             string JsonRet = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(mDs.Tables[1].Rows[0]["TotalSize"].ToString()), mDs.Tables[0]);
             return JsonRet;
         }

@@ -58,8 +58,8 @@ namespace Libraries
              DataSet ds = new DataSet();
 
              string sOrder = "";
-             int iCounts;
-             int iPageCount;
+             int pageCount;
+             int recordCount;
 
              string strSQLType = dr["hiIsSQLData"].ToString();          //二次查询标志
              if (Data.Columns.Contains("IsCombRow"))
@@ -248,7 +248,7 @@ namespace Libraries
                          Bp.LoginExcelSQL = sOrder;
                          // Page and rows come from the grid request and must be numeric, or
                          // Convert throws.
-                         ds = GetList(out iCounts, out iPageCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,FeeDueYearMonth", 0, strView1, "RecdID");
+                         ds = GetList(out pageCount, out recordCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,FeeDueYearMonth", 0, strView1, "RecdID");
                      }
 
                      // The total row count for the pager is read from the second result table, not
@@ -380,7 +380,7 @@ namespace Libraries
                      else
                      {
                          string strView2 = "view_HSPR_PreCostsDetailRece_MultiSearchFilter" + strFlag;
-                         ds = GetList(out iCounts, out iPageCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign", 0, strView2, "RecdID");
+                         ds = GetList(out pageCount, out recordCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign", 0, strView2, "RecdID");
                      }
 
                      string sCA21 = "0";
@@ -499,7 +499,7 @@ namespace Libraries
                      {
                          Bp.LoginExcelSQL = sOrder;
                          string strView3 = "view_HSPR_FeesReceipts_MultiSearchFilter" + strFlag;
-                         ds = GetList(out iCounts, out iPageCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign", 0, strView3, "ReceID");
+                         ds = GetList(out pageCount, out recordCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign", 0, strView3, "ReceID");
                      }
 
                      sReturn = JSONHelper.ToEasyUiGrid(ds);
@@ -532,7 +532,7 @@ namespace Libraries
                          sOrder = GetPrecSQL(sOrder);
                          Bp.LoginExcelSQL = sOrder;
                          string strView2 = "view_HSPR_PreCostsDetail_MultiSearchFilter" + strFlag;
-                         ds = GetList(out iCounts, out iPageCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,RecdID", 0, strView2, "RecdID");
+                         ds = GetList(out pageCount, out recordCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,RecdID", 0, strView2, "RecdID");
                      }
                      else
                      {
@@ -551,7 +551,7 @@ namespace Libraries
                          sOrder = GetAdvancecSQL(sOrder, ref strFlag);
                          Bp.LoginExcelSQL = sOrder;
                          string strView2 = "view_HSPR_AdvanceFeesDetail_MultiSearchFilter" + strFlag;
-                         ds = GetList(out iCounts, out iPageCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,RecdID", 0, strView2, "RecdID");
+                         ds = GetList(out pageCount, out recordCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,RecdID", 0, strView2, "RecdID");
                      }
                      else
                      {
@@ -573,7 +573,7 @@ namespace Libraries
                          sOrder = GetPaidDelSQL(sOrder);
                          Bp.LoginExcelSQL = sOrder;
                          string strView2 = "view_HSPR_FeesDetail_Filter";
-                         ds = GetListPJ(out iCounts, out iPageCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,RecdID", 0, strView2, "RecdID");
+                         ds = GetListPJ(out pageCount, out recordCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,RecdID", 0, strView2, "RecdID");
                      }
                      else
                      {
@@ -592,7 +592,7 @@ namespace Libraries
                          sOrder = GetPrecDelSQL(sOrder);
                          Bp.LoginExcelSQL = sOrder;
                          string strView2 = "view_HSPR_PreCostsDetail_ReceiveFilter";
-                         ds = GetListPJ(out iCounts, out iPageCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,RecdID", 0, strView2, "RecdID");
+                         ds = GetListPJ(out pageCount, out recordCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign,RecdID", 0, strView2, "RecdID");
                      }
                      else
                      {
@@ -660,7 +660,7 @@ namespace Libraries
                          }
                          Bp.LoginExcelSQL = sOrder;
                          string strViewName36 = "view_HSPR_FeesSurplusCutSearch_Filter";
-                         ds = GetList(out iCounts, out iPageCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CustID", 0, strViewName36, "StatID");
+                         ds = GetList(out pageCount, out recordCount, sOrder, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CustID", 0, strViewName36, "StatID");
                      }
                      else
                      {

@@ -48,7 +48,7 @@ namespace Libraries
             DataRow item = Data.Rows[0];
             string strStatus = "";
             DataSet ds = new DataSet();
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             StringBuilder stb = new StringBuilder();
             //项目
             if (item.Table.Columns.Contains("CommIDs"))
@@ -108,7 +108,7 @@ namespace Libraries
             Bp.LoginExcelSQL = stb.ToString();
             string table = "View_FeesParkingStopCharge";
             // Pages the view, sorted by OrganName with ID as key.
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, stb.ToString(), Convert.ToInt32(item["page"]), Convert.ToInt32(item["rows"].ToString()), "OrganName", 0, table, "ID");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, stb.ToString(), Convert.ToInt32(item["page"]), Convert.ToInt32(item["rows"].ToString()), "OrganName", 0, table, "ID");
             strStatus = JSONHelper.ToEasyUiGrid(ds);
             //3.返回数据
             return strStatus;
@@ -124,7 +124,7 @@ namespace Libraries
             DataRow item = Data.Rows[0];
             string strStatus = "";
             DataSet ds = new DataSet();
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             StringBuilder stb = new StringBuilder();
             //项目
             if (item.Table.Columns.Contains("CommIDs"))
@@ -175,7 +175,7 @@ namespace Libraries
                 }
             }
             //调用方法 
-            ds = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, 1, 1, "收费总金额", 0, "select isnull(sum(Price),0) as 收费总金额 FROM View_FeesParkingStopCharge where 1=1 " + stb, "收费总金额");
+            ds = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out recordCount, 1, 1, "收费总金额", 0, "select isnull(sum(Price),0) as 收费总金额 FROM View_FeesParkingStopCharge where 1=1 " + stb, "收费总金额");
             //3.返回数据
             strStatus = JSONHelper.ToEasyUiGrid(ds);
             return strStatus;

@@ -145,7 +145,7 @@ namespace Libraries
             
             //登录参数
             Bp.LoginExcelSQL = screenWhere;
-            int recordCount; int pageCount;
+            int pageCount; int recordCount;
             int totalSize = 0;
             DataTable dt = new DataTable();
             // Without a positive community ID no query runs, and an empty grid with total 0 is
@@ -157,7 +157,7 @@ namespace Libraries
                 try
                 {
                     String connStr = Libraries.核心.Burst.GetCommBurstConnectonStr(querCommList, Bp.LoginCorpID);
-                    DataSet dsList = BaseGetData.GetList(connStr, out recordCount, out pageCount, screenWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesID", 1, "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ", "FeesID");
+                    DataSet dsList = BaseGetData.GetList(connStr, out pageCount, out recordCount, screenWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesID", 1, "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ", "FeesID");
                     // The paging call returns a second table whose first row holds the total row
                     // count.
                     totalSize = AppGlobal.StrToInt(dsList.Tables[1].Rows[0]["TotalSize"].ToString());
@@ -271,7 +271,7 @@ namespace Libraries
 
             //登录参数
             Bp.LoginExcelSQL = screenWhere;
-            int recordCount; int pageCount;
+            int pageCount; int recordCount;
 
             string connStr = string.Empty;
             // Without a community ID an empty grid is returned at once.
@@ -290,7 +290,7 @@ namespace Libraries
             {
                 return JSONHelper.ToEasyUiGrid(new DataSet());
             }
-            DataSet ds = BaseGetData.GetList(connStr, out recordCount, out pageCount, screenWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesID", 1, "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ", "FeesID");
+            DataSet ds = BaseGetData.GetList(connStr, out pageCount, out recordCount, screenWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FeesID", 1, "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ", "FeesID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -376,7 +376,7 @@ namespace Libraries
             screenWhere += "   and IsPast = 1 ";
             //登录参数
             Bp.LoginExcelSQL = screenWhere;
-            int recordCount; int pageCount;
+            int pageCount; int recordCount;
 
             string connStr = string.Empty;
             if (AppGlobal.StrToInt(querCommList) > 0)
@@ -392,7 +392,7 @@ namespace Libraries
             {
                 return JSONHelper.ToEasyUiGrid(new DataSet());
             }
-            DataSet ds = BaseGetData.GetList(connStr, out recordCount, out pageCount, screenWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ChangeTime", 1, "view_HSPR_FeesHis_SearchFilter", "FeesID");
+            DataSet ds = BaseGetData.GetList(connStr, out pageCount, out recordCount, screenWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ChangeTime", 1, "view_HSPR_FeesHis_SearchFilter", "FeesID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -475,7 +475,7 @@ namespace Libraries
             // clause start with And. FeesID is fixed at 0 so the single totals row has the key
             // column the paging call sorts on.
             screenWhere = "select 0 as FeesID,sum(DueAmount) as DueAmount, sum(PaidAmount) as PaidAmount, sum(PrecAmount) as PrecAmount, sum(WaivAmount) as WaivAmount, sum(RefundAmount) as RefundAmount, sum(DebtsAmount) as DebtsAmount from view_HSPR_Fees_SearchFilter WITH(NOLOCK)  where 1>0" + screenWhere;
-            int recordCount; int pageCount;
+            int pageCount; int recordCount;
             string connStr = string.Empty;
             if (AppGlobal.StrToInt(querCommList) > 0)
             {
@@ -491,7 +491,7 @@ namespace Libraries
                 return JSONHelper.ToEasyUiGrid(new DataSet());
             }
             // The totals query returns one row, so it is fetched as page 1 with page size 1.
-            DataSet dsList = BaseGetData.GetDefinitionList(connStr, out recordCount, out pageCount, 1, 1, "FeesID", 1, screenWhere, "FeesID");
+            DataSet dsList = BaseGetData.GetDefinitionList(connStr, out pageCount, out recordCount, 1, 1, "FeesID", 1, screenWhere, "FeesID");
             return JSONHelper.ToEasyUiGrid(dsList);
         }
         /// <summary>
@@ -575,7 +575,7 @@ namespace Libraries
             // Same totals as ListAddSum, but over the history view and with the previous-month
             // due-date cap.
             screenWhere = "select 0 as FeesID,sum(DueAmount) as DueAmount, sum(PaidAmount) as PaidAmount, sum(PrecAmount) as PrecAmount, sum(WaivAmount) as WaivAmount, sum(RefundAmount) as RefundAmount, sum(DebtsAmount) as DebtsAmount from view_HSPR_FeesHis_SearchFilter where 1>0" + screenWhere;
-            int recordCount; int pageCount;
+            int pageCount; int recordCount;
 
             string connStr = string.Empty;
             if (AppGlobal.StrToInt(querCommList) > 0)
@@ -591,7 +591,7 @@ namespace Libraries
             {
                 return JSONHelper.ToEasyUiGrid(new DataSet());
             }
-            DataSet ds = BaseGetData.GetDefinitionList(connStr, out recordCount, out pageCount, 1, 1, "FeesID", 1, screenWhere, "FeesID");
+            DataSet ds = BaseGetData.GetDefinitionList(connStr, out pageCount, out recordCount, 1, 1, "FeesID", 1, screenWhere, "FeesID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
     }

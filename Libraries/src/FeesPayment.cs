@@ -305,8 +305,8 @@ namespace Libraries
                 sFilter = " and 1<0";
             }
             Bp.LoginExcelSQL = sFilter;
-            int num;
-            int pagecount;
+            int pageCount;
+            int recordCount;
             //和日结汇总形成对应关系
             string objname = "view_HSPR_FeesPayment_FeesDailyCorpCommiss_Filter";
             string conStr = "";
@@ -318,7 +318,7 @@ namespace Libraries
                 }
                 catch { }
             }
-            DataSet dsReturn = BaseGetData.GetList(conStr, out num, out pagecount,
+            DataSet dsReturn = BaseGetData.GetList(conStr, out pageCount, out recordCount,
                 sFilter.ToString(),
                 Convert.ToInt32(drow1["page"]), Convert.ToInt32(drow1["rows"].ToString()),
                 "DailySNum", 0, objname, "IID");
@@ -351,8 +351,8 @@ namespace Libraries
                 sFilter = " and 1<0";
             }
             Bp.LoginExcelSQL = sFilter;
-            int num;
-            int pagecount;
+            int pageCount;
+            int recordCount;
             string objname = "view_HSPR_FeesPayment_Bill_Filter";
             string conStr = "";
             if (AppGlobal.StrToInt(CommID) > 0)
@@ -363,7 +363,7 @@ namespace Libraries
                 }
                 catch { }
             }
-            DataSet dsReturn = BaseGetData.GetList(conStr, out num, out pagecount,
+            DataSet dsReturn = BaseGetData.GetList(conStr, out pageCount, out recordCount,
                 sFilter.ToString(), Convert.ToInt32(drow1["page"]), Convert.ToInt32(drow1["rows"].ToString()), "IID",
                 0, objname, "IID");
             return JSONHelper.ToEasyUiGrid(dsReturn);
@@ -395,8 +395,8 @@ namespace Libraries
                 sFilter = " and 1<0";
             }
             Bp.LoginExcelSQL = sFilter;
-            int num;
-            int pagecount;
+            int pageCount;
+            int recordCount;
             string objname = "view_HSPR_FeesPayment_FeesReceipts_Filter";
             string conStr = "";
             if (AppGlobal.StrToInt(CommID) > 0)
@@ -407,7 +407,7 @@ namespace Libraries
                 }
                 catch { }
             }
-            DataSet dsReturn = BaseGetData.GetList(conStr, out num, out pagecount,
+            DataSet dsReturn = BaseGetData.GetList(conStr, out pageCount, out recordCount,
                 sFilter.ToString(), Convert.ToInt32(drow1["page"]), Convert.ToInt32(drow1["rows"].ToString()), "BillsSign",
                 0, objname, "IID");
             return JSONHelper.ToEasyUiGrid(dsReturn);
@@ -439,8 +439,8 @@ namespace Libraries
                 sFilter = " and 1<0";
             }
             Bp.LoginExcelSQL = sFilter;
-            int num;
-            int pagecount;
+            int pageCount;
+            int recordCount;
             string objname = "view_HSPR_FeesPayment_FeesDetail_Filter";
             string conStr = "";
             if (AppGlobal.StrToInt(CommID) > 0)
@@ -451,7 +451,7 @@ namespace Libraries
                 }
                 catch { }
             }
-            DataSet dsReturn = BaseGetData.GetList(conStr, out num, out pagecount,
+            DataSet dsReturn = BaseGetData.GetList(conStr, out pageCount, out recordCount,
                 sFilter.ToString(), Convert.ToInt32(drow1["page"]), Convert.ToInt32(drow1["rows"].ToString()), "BillsSign",
                 0, objname, "IID");
             return JSONHelper.ToEasyUiGrid(dsReturn);
@@ -485,8 +485,8 @@ namespace Libraries
 
 
             Bp.LoginExcelSQL = sFilter;
-            int num;
-            int pagecount;
+            int pageCount;
+            int recordCount;
             string objname = "view_HSPR_FeesPayment_FeesConSign_Filter";
             string conStr = "";
             if(AppGlobal.StrToInt(CommID)>0)
@@ -497,7 +497,7 @@ namespace Libraries
                 }
                 catch { }
             }
-            DataSet dsReturn = BaseGetData.GetList(conStr, out num, out pagecount,
+            DataSet dsReturn = BaseGetData.GetList(conStr, out pageCount, out recordCount,
                 sFilter.ToString(), Convert.ToInt32(drow1["page"]), Convert.ToInt32(drow1["rows"].ToString()), "BillsSign",
                 0, objname, "IID");
             return JSONHelper.ToEasyUiGrid(dsReturn);
@@ -546,10 +546,10 @@ namespace Libraries
                 sFilter += " AND PayDate BETWEEN '" + BeginDate + "' AND '" + EndDate + "'  ";
             }
             Bp.LoginExcelSQL = sFilter;
-            int num;
-            int pagecount;
+            int pageCount;
+            int recordCount;
             string objname = "view_HSPR_FeesPayment_Filter";
-            DataSet dsReturn = BaseGetData.GetList(Bp.LoginSQLConnStr, out num, out pagecount,
+            DataSet dsReturn = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount,
                 sFilter.ToString(), Convert.ToInt32(drow1["page"]), Convert.ToInt32(drow1["rows"].ToString()), "PayID",
                 0, objname, "PayID");
             return JSONHelper.ToEasyUiGrid(dsReturn);
@@ -615,10 +615,10 @@ namespace Libraries
                 }
             }
             Bp.LoginExcelSQL = sFilter;
-            int num;
-            int pagecount;
+            int pageCount;
+            int recordCount;
             string objname = "view_HSPR_FeesPayment_Filter";
-            DataSet dsReturn = BaseGetData.GetList(Bp.LoginSQLConnStr, out num, out pagecount,
+            DataSet dsReturn = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount,
                 sFilter.ToString(), Convert.ToInt32(drow1["page"]), Convert.ToInt32(drow1["rows"].ToString()), "PayID",
                 0, objname, "PayID");
             return JSONHelper.ToEasyUiGrid(dsReturn);

@@ -25,7 +25,7 @@ namespace Libraries
             StringBuilder strSql = new StringBuilder();
             string strSourceType = "1";
 
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName;
             string strDListPage;
             string strDListName;
@@ -113,7 +113,7 @@ namespace Libraries
                     strSql.Append("  and CommID = " + Bp.LoginCommID + " and IsDelete = 0 ");
                     strSql.Append(" and ReceID = " + AppGlobal.StrToLong(dr["ReceID"].ToString()) + " ");
                     strName = "view_HSPR_FeesDetail_Filter";
-                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "ReceID");
+                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "ReceID");
                     json = JSONHelper.ToEasyUiGrid(ds);
                     break;
 
@@ -121,7 +121,7 @@ namespace Libraries
                     strSql.Append("  and CommID = " + Bp.LoginCommID + " and IsDelete = 0 ");
                     strSql.Append("  and ReceID = " + AppGlobal.StrToLong(dr["ReceID"].ToString()) + " and SourceType = 1 ");
                     strName = "view_HSPR_PreCostsDetail_ReceiveFilter";
-                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
+                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
                     json = JSONHelper.ToEasyUiGrid(ds);
                     break;
 
@@ -157,7 +157,7 @@ namespace Libraries
                     strSql.Append("  and CommID = " + Bp.LoginCommID + " and IsDelete = 0 ");
                     strSql.Append("  and ReceID = " + AppGlobal.StrToLong(dr["ReceID"].ToString()) + " and isnull(SourceType,0) = 0 ");
                     strName = "view_HSPR_PreCostsDetail_Filter";
-                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
+                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
                     json = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "UpdateTimes":
@@ -380,7 +380,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
 
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
 
             string strRoomID2 = "";
             if (Data.Columns.Contains("RoomID"))
@@ -447,7 +447,7 @@ namespace Libraries
             }
 
             string strMethodName = "view_HSPR_RefundFeesReceipts_All_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strMethodName, "ReceID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strMethodName, "ReceID");
             string str = JSONHelper.ToEasyUiGrid(ds);
 
             return str;
@@ -458,7 +458,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
 
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
 
             string strRoomID2 = "";
             if (Data.Columns.Contains("RoomID"))
@@ -529,7 +529,7 @@ namespace Libraries
             }
 
             string strMethodName = "view_HSPR_PreCostsReceipts_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strMethodName, "ReceID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strMethodName, "ReceID");
             string str = JSONHelper.ToEasyUiGrid(ds);
 
 
@@ -541,7 +541,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
             string strName = "";
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
             string strRoomID2 = "";
             string strIDCard2 = "";
@@ -686,7 +686,7 @@ namespace Libraries
 
             strName = "view_HSPR_FeesReceiptsAll_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strName, "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strName, "IID");
 
 
             string json = JSONHelper.ToEasyUiGrid(ds);
@@ -698,7 +698,7 @@ namespace Libraries
         private string ChangeReceiptsSearch(DataTable Data)
         {
             string json = "";
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
 
             DataRow dr = Data.Rows[0];
 
@@ -816,7 +816,7 @@ namespace Libraries
 
             Bp.LoginExcelSQL = strCondition;
 
-            DataSet ds = BaseGetData.GetListPJ(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strCondition.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), strField, 1, strName, "ReceID");
+            DataSet ds = BaseGetData.GetListPJ(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strCondition.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), strField, 1, strName, "ReceID");
             json = JSONHelper.ToEasyUiGrid(ds);
 
             return json;
@@ -825,7 +825,7 @@ namespace Libraries
         //更改入账日期界面
         private string ReceiptsUpdateDateSearch(DataTable Data)
         {
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
 
@@ -909,7 +909,7 @@ namespace Libraries
 
             string strMethodName = "view_HSPR_ReceiptsUpdateDate_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, strMethodName, "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, strMethodName, "IID");
             string str = JSONHelper.ToEasyUiGrid(ds);
 
             return str;
@@ -917,7 +917,7 @@ namespace Libraries
         //更改收款方式界面
         private string ReceiptsUpdateChargeModeSearch(DataTable Data)
         {
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
 
@@ -981,7 +981,7 @@ namespace Libraries
 
             string strMethodName = "view_HSPR_ReceiptsUpdateChargeMode_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, strMethodName, "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, strMethodName, "IID");
             string str = JSONHelper.ToEasyUiGrid(ds);
 
             return str;
@@ -994,7 +994,7 @@ namespace Libraries
             string strName = "";
             StringBuilder strSql = new StringBuilder();
 
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
 
 
             string strEditBeginDate = "";
@@ -1077,7 +1077,7 @@ namespace Libraries
 
             strName = "view_HSPR_FeesReceipts_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strName, "ReceID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strName, "ReceID");
             string str = JSONHelper.ToEasyUiGrid(ds);
             return str;
         }
@@ -1087,7 +1087,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
             string strName = "";
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
 
             string strRoomID2 = "";
             if (Data.Columns.Contains("RoomID"))
@@ -1159,7 +1159,7 @@ namespace Libraries
             }
             strName = "view_HSPR_FeesReceipts_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strName, "ReceID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsDate", 1, strName, "ReceID");
             string str = JSONHelper.ToEasyUiGrid(ds);
             return str;
         }
@@ -1171,7 +1171,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             strSql.Append(" and isnull(IsDelete,0) = 0 and isnull(OrganCode,'') = '" + Bp.LoginOrganCode + "' ");
             if (Data.Columns.Contains("BillKind"))
@@ -1204,7 +1204,7 @@ namespace Libraries
                 }
             }
             strName = "view_HSPR_BillType_Filter";
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillTypeID", 1, strName, "BillTypeID");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillTypeID", 1, strName, "BillTypeID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -1241,7 +1241,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             strSql.Append(" and isnull(IsDelete,0) = 0 and isnull(OrganCode,'') = '" + Bp.LoginOrganCode + "' ");
             if (Data.Columns.Contains("BillKind"))
@@ -1275,7 +1275,7 @@ namespace Libraries
             }
             strName = "view_HSPR_BillBuy_Filter";
             new BasePage().LoginExcelSQL = strSql.ToString();
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillBuyID", 0, strName, "BillBuyID");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillBuyID", 0, strName, "BillBuyID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -1285,7 +1285,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             strSql.Append(" and isnull(IsDelete,0) = 0 and isnull(OrganCode,'') = '" + Bp.LoginOrganCode + "' ");
             if (Data.Columns.Contains("CommID"))
@@ -1424,7 +1424,7 @@ namespace Libraries
             }
             strName = "view_HSPR_BillData_Filter";
             new BasePage().LoginExcelSQL = strSql.ToString();
-            ds = BaseGetData.GetList(connstr, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillID", 1, strName, "BillID");
+            ds = BaseGetData.GetList(connstr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillID", 1, strName, "BillID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -1469,7 +1469,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             strSql.Append(" and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' and OrganCode = '" + AppGlobal.ChkStr(Bp.LoginOrganCorp) + "' ");
             
@@ -1489,7 +1489,7 @@ namespace Libraries
                     connstr = Libraries.核心.Burst.GetCommBurstConnectonStr(comms, Bp.LoginCorpID);
                 }
             }
-            ds = BaseGetData.GetList(connstr, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "StatID", 0, strName, "StatID");
+            ds = BaseGetData.GetList(connstr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "StatID", 0, strName, "StatID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -1499,7 +1499,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             int iCommID = 0;
 
@@ -1522,7 +1522,7 @@ namespace Libraries
             {
                 connstr = Libraries.核心.Burst.GetCommBurstConnectonStr(iCommID.ToString(), Bp.LoginCorpID);
             }
-            ds = BaseGetData.GetList(connstr, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
+            ds = BaseGetData.GetList(connstr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -1533,7 +1533,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             int iCommID = 0;
 
@@ -1555,7 +1555,7 @@ namespace Libraries
             {
                 connstr = Libraries.核心.Burst.GetCommBurstConnectonStr(iCommID.ToString(), Bp.LoginCorpID);
             }
-            ds = BaseGetData.GetList(connstr, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
+            ds = BaseGetData.GetList(connstr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -1565,7 +1565,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             int iCommID = 0;
 
@@ -1587,7 +1587,7 @@ namespace Libraries
             {
                 connstr = Libraries.核心.Burst.GetCommBurstConnectonStr(iCommID.ToString(), Bp.LoginCorpID);
             }
-            ds = BaseGetData.GetList(connstr, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RefundID", 1, strName, "RefundID");
+            ds = BaseGetData.GetList(connstr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RefundID", 1, strName, "RefundID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -1598,7 +1598,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             int iCommID = 0;
 
@@ -1618,7 +1618,7 @@ namespace Libraries
             {
                 connstr = Libraries.核心.Burst.GetCommBurstConnectonStr(iCommID.ToString(), Bp.LoginCorpID);
             }
-            ds = BaseGetData.GetList(connstr, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
+            ds = BaseGetData.GetList(connstr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RecdID", 1, strName, "RecdID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -1690,7 +1690,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             strSql.Append(" and isnull(IsDelete,0) = 0 and CommID = " + Bp.LoginCommID + " ");
             if (Data.Columns.Contains("BillKind"))
@@ -1872,7 +1872,7 @@ namespace Libraries
 
             strName = "view_HSPR_BillData_Filter";
             new BasePage().LoginExcelSQL = strSql.ToString();
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillID", 1, strName, "BillID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillID", 1, strName, "BillID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -1994,7 +1994,7 @@ namespace Libraries
 
             strName = "view_HSPR_BillUse_Filter";
             new BasePage().LoginExcelSQL = strSql.ToString();
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out Int32 iTotal, out Int32 iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsSign", 0, strName, "IID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out Int32 pageCount, out Int32 recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillsSign", 0, strName, "IID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -2005,7 +2005,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             DataSet ds = new DataSet();
-            int iTotal, iTotalPageCount;
+            int pageCount, recordCount;
             string strName = "";
             int iCommID = 0;
 
@@ -2181,7 +2181,7 @@ namespace Libraries
             }
             new BasePage().LoginExcelSQL = strSql.ToString();
 
-            ds = BaseGetData.GetList(connstr, out iTotal, out iTotalPageCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillID", 1, strName, "BillID");
+            ds = BaseGetData.GetList(connstr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BillID", 1, strName, "BillID");
             json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }

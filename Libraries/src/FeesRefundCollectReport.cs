@@ -62,7 +62,7 @@ namespace Libraries
             var jb = new EasyUiTree();
 
             var ds = new DataSet();
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             var strCondition = "";
             
             //是否查询SQL数据
@@ -1477,7 +1477,7 @@ namespace Libraries
                     string strSQLView = "view_HSPR_RefundCollectReport_Filter";
                     // The page and rows fields must be present and numeric, or the conversion
                     // throws.
-                    ds = GetList(out RecordCount, out PageCount, strCondition, Convert.ToInt32(dr["page"]),
+                    ds = GetList(out pageCount, out recordCount, strCondition, Convert.ToInt32(dr["page"]),
                         Convert.ToInt32(dr["rows"].ToString()), "CostID", 0, strSQLView, "StatisticsID");
                     msg = JSONHelper.ToEasyUiGrid(ds);
                     break;

@@ -69,7 +69,7 @@ namespace Libraries
 
         private string LoadData(DataRow row)
         {
-            int totalCount, pageCount;
+            int pageCount, recordCount;
             string HiIsAll = "";
             if (row.Table.Columns.Contains("HiIsAll"))
             {
@@ -86,7 +86,7 @@ namespace Libraries
             }
 
             var dataSet = new DataSet();
-            dataSet = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out pageCount, sql, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
+            dataSet = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sql, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
                "organcode,commid,CorpCostid", 0, "View_Tb_Stat_CorpDueReport", "SerialNum");
 
             string jsonString = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(dataSet.Tables[1].Rows[0]["TotalSize"].ToString()), dataSet.Tables[0]);
@@ -95,12 +95,12 @@ namespace Libraries
 
         private string LoadDataDetail(DataRow row)
         {
-            int totalCount, pageCount;
+            int pageCount, recordCount;
             var dataSet = new DataSet();
 
             string sql = "  and OptUserCode ='" + SqlText(Convert.ToString(Bp.LoginUserCode)) + "' and isnull(差异金额,0)<>0   ";
 
-            dataSet = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out pageCount, sql, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
+            dataSet = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sql, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
                 "IID", 0, "Tb_Stat_CorpDueReport_diff", "roomid");
 
             string jsonString = JSONHelper.ToEasyUiGrid(dataSet);

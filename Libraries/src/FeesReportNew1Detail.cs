@@ -103,14 +103,14 @@ namespace Libraries
 
         private string LoadData(DataRow row)
         {
-            int ac, totalPageSize;
+            int pageCount, recordCount;
             DataSet ds = new DataSet();
 
             // Rows are limited to the current user's run, and rows with a null or zero 差异金额 are
             // left out.
             string strFilter = "  and OptUserCode ='" + SqlText(Bp.LoginUserCode) + "' and isnull(差异金额,0)<>0   "; //默认查询条件
 
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out ac, out totalPageSize, strFilter,
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strFilter,
                                    Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
                                    "roomid", 0, "Tb_Stat_CorpDueReport_diff", "roomid"
                                    );

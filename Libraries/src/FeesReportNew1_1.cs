@@ -84,8 +84,8 @@ namespace Libraries
         /// <param name="row">传入条件Row</param>
         private string LoadData(DataRow row)
         {
-            int totalRow;
-            int totalCol;
+            int pageCount;
+            int recordCount;
             string HiIsAll = "";
             if (row.Table.Columns.Contains("HiIsAll"))
             {
@@ -94,7 +94,7 @@ namespace Libraries
 
             String sqlwhere = " and OptUserCode ='" + Bp.LoginUserCode + "' ";
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalRow, out totalCol, sqlwhere,
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sqlwhere,
             Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "organcode,CommName,CorpCostid", 0, "Tb_Stat_CorptTheoryDueReport", "SerialNum");
             string json = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);
             return json;
@@ -107,8 +107,8 @@ namespace Libraries
         /// <param name="row">传入条件Row</param>
         private string LoadDataDetail(DataRow row)
         {
-            int totalRow;
-            int totalCol;
+            int pageCount;
+            int recordCount;
             DataSet ds = new DataSet();
             String statisMome = "";
             String CompanyID = "";
@@ -126,7 +126,7 @@ namespace Libraries
 
             String sqlwhere = "  and OptUserCode ='" + Bp.LoginUserCode + "' and isnull(差异金额,0)<>0   ";
 
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalRow, out totalCol, sqlwhere,
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sqlwhere,
             Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "Tb_Stat_CorpDueReport_diff", "roomid");
             string json = JSONHelper.ToEasyUiGrid(ds);
             return json;

@@ -65,7 +65,7 @@ namespace Libraries
 
         private string LoadData(DataRow row)
         {
-            int totalCount, pageCount;
+            int pageCount, recordCount;
             string HiIsAll = "";
             if (row.Table.Columns.Contains("HiIsAll"))
             {
@@ -84,7 +84,7 @@ namespace Libraries
 
             var dataSet = new DataSet();
             Bp.LoginExcelSQL = sql;
-            dataSet = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out pageCount, sql, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
+            dataSet = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sql, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
                 " organcode,CommName,CorpCostID ", 0, "view_HSPR_CommNameAsc_Filter", "iid");
 
             string jsonString = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(dataSet.Tables[1].Rows[0]["TotalSize"].ToString()), dataSet.Tables[0]);

@@ -102,7 +102,7 @@ namespace Libraries
 
         private string LoadData(DataRow row)
         {
-            int ac, totalPageSize;
+            int pageCount, recordCount;
 
 
             string strSearchType = "";
@@ -124,7 +124,7 @@ namespace Libraries
             DataSet ds = new DataSet();
 
 
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out ac, out totalPageSize, strFilter,
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strFilter,
                                    Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
                                    "organcode, CommName", 0, "View_Tb_Stat_CorpChargePrec", "statid"
             );
@@ -139,7 +139,7 @@ namespace Libraries
         
         private string LoadDataDetail(DataRow row)
         {
-            int totalRecord, totalPageSize;
+            int pageCount, recordCount;
             DataSet ds = new DataSet();
 
             string strStatusMode = "";
@@ -207,7 +207,7 @@ namespace Libraries
             // DetailType match.
             strFilter += " and DetailType = '" + SqlText(strDetailType.ToString()) + "' ";
 
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalRecord, out totalPageSize, strFilter,
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strFilter,
                                   Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
                                   "IID", 0, "Tb_HSPR_FeesCorpChargeRateDetail", "IID"
                                   );

@@ -81,8 +81,8 @@ namespace Libraries
         /// <param name="row">传入条件Row</param>
         private string LoadData(DataRow row)
         {
-            int totalRow;
-            int totalCol;
+            int pageCount;
+            int recordCount;
             string HiIsAll = "";
             if (row.Table.Columns.Contains("HiIsAll"))
             {
@@ -91,7 +91,7 @@ namespace Libraries
 
             String sqlwhere = " and UserCode ='" + Bp.LoginUserCode + "' ";
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out totalRow, out totalCol, sqlwhere,
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sqlwhere,
             Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "roomsign", 0, "Tb_Stat_MaxChargeDate_Comm", "SerialNum");
             string json = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);
             return json;

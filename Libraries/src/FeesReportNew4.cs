@@ -103,7 +103,7 @@ namespace Libraries
 
         private string LoadData(DataRow row)
         {
-            int ac, totalPageSize;
+            int pageCount, recordCount;
 
             string strSearchType = "";
             if (row.Table.Columns.Contains("HiIsAll"))
@@ -124,7 +124,7 @@ namespace Libraries
             Bp.LoginExcelSQL = strFilter;
             DataSet ds = new DataSet();
 
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out ac, out totalPageSize, strFilter,
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strFilter,
                                    Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
                                    "organcode asc, commid desc ,corpcostid ", 0, "Tb_Report_Sprint_Costname", "statid"
                                    );
@@ -138,7 +138,7 @@ namespace Libraries
 
         private string LoadDataDetail(DataRow row)
         {
-            int totalRecord, totalPageSize;
+            int pageCount, recordCount;
             DataSet ds = new DataSet();
 
             string strStatusMode = "";
@@ -209,7 +209,7 @@ namespace Libraries
             // an empty string.
             strFilter += " and DetailType = '" + SqlText(strDetailType.ToString()) + "' ";
 
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalRecord, out totalPageSize, strFilter,
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strFilter,
                                   Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()),
                                   "IID", 0, "Tb_HSPR_FeesCorpChargeRateDetail", "IID"
                                   );

@@ -114,7 +114,7 @@ namespace Libraries
         private string CorpCommissResourceStatist(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
 
 
@@ -189,7 +189,7 @@ namespace Libraries
 
 
             string ipViewName = "view_HSPR_CorpResourceStatist_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
 
             DataTable dt1 = new DataTable();
             dt1.Columns.Add("分公司名称", typeof(string));
@@ -285,7 +285,7 @@ namespace Libraries
         private string CorpCommissResourceStatistForDeskTopOrgan(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string ipViewName = "view_HSPR_CorpResourceStatist_Filter";
 
             int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
@@ -306,7 +306,7 @@ namespace Libraries
                 }
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "OrganCode", 0, ipViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "OrganCode", 0, ipViewName, "StatID");
 
             DataTable dt1 = new DataTable();
             dt1.Columns.Add("区域名称", typeof(string));
@@ -395,7 +395,7 @@ namespace Libraries
         private string CorpCommissResourceStatistForDeskTopComm(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string ipViewName = "view_HSPR_CorpResourceStatist_Filter";
 
             int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);
@@ -416,7 +416,7 @@ namespace Libraries
                 }
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "OrganCode,CommID", 0, ipViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "OrganCode,CommID", 0, ipViewName, "StatID");
 
             DataTable dt1 = new DataTable();
             dt1.Columns.Add("区域名称", typeof(string));
@@ -505,7 +505,7 @@ namespace Libraries
         private string FeesCorpDueStatist(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
             string strSQLConnStr = string.Empty;
             strSQLConnStr = Bp.LoginSQLRpConnStr;
@@ -588,7 +588,7 @@ namespace Libraries
 
             string ipViewName = "view_HSPR_FeesCorpDueStatist_Filter";
 
-            DataSet ds = BaseGetData.GetList(strSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),"StatID", 0, ipViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(strSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),"StatID", 0, ipViewName, "StatID");
 
             return JSONHelper.ToEasyUiGrid(ds);
          }
@@ -599,7 +599,7 @@ namespace Libraries
         private string FeesCorpCommissDaily(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and SearchUserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
 
             string hiIsSQLData = Row["hiIsSQLData"].ToString();    //是否查询SQL
@@ -676,7 +676,7 @@ namespace Libraries
 
             string ipViewName = "view_HSPR_FeesCorpDailyStatist_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
 
             string strJson = JSONHelper.ToEasyUiGrid(ds);
 
@@ -696,7 +696,7 @@ namespace Libraries
         private string FeesCorpCommissDailySum(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and SearchUserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
 
             string hiIsSQLData = Row["hiIsSQLData"].ToString();    //是否查询SQL
@@ -737,7 +737,7 @@ namespace Libraries
             allMoneys = 0;
 
             //计算总计费户数和总收费金额合计
-            DataSet dsSum = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out pages, strWhere, 1, 1, "AllChargeAmount", 0, ipViewName, "AllChargeAmount", "Count(*) as AllNum,sum(ChargeAmount) as AllChargeAmount");
+            DataSet dsSum = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere, 1, 1, "AllChargeAmount", 0, ipViewName, "AllChargeAmount", "Count(*) as AllNum,sum(ChargeAmount) as AllChargeAmount");
 
             string result = "0|0|0|";
             if (dsSum.Tables[0].Rows.Count>0) 
@@ -750,7 +750,7 @@ namespace Libraries
             //计算各充值方式比率
 
            string ipViewName1 = "view_HSPR_FeesCorpDailyStatist_SumChargeModeFilter";
-           DataSet dsSum1 = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out pages, strWhere,1,100, "ChargeMode", 0, ipViewName1, "ChargeMode");
+           DataSet dsSum1 = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere,1,100, "ChargeMode", 0, ipViewName1, "ChargeMode");
 
            int chargeModesLen = dsSum1.Tables[0].Rows.Count;
            string chargeModeRates = "";
@@ -786,12 +786,12 @@ namespace Libraries
         private string FeesCorpCommissDailyDetail(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and SearchUserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
 
             string ipViewName = "view_HSPR_FeesCorpDailyRece_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DailyID", 0, ipViewName, "DailyID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DailyID", 0, ipViewName, "DailyID");
 
             return JSONHelper.ToEasyUiGrid(ds);
         }
@@ -802,7 +802,7 @@ namespace Libraries
         private string MultiFeesCorpColligateStatist(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
 
             string strCommIDs = "";  //所选中的项目IDS
@@ -873,7 +873,7 @@ namespace Libraries
             }
 
             string ipViewName = "view_HSPR_FeesCorpCommissColligateStatist_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere,Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere,Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
             return JSONHelper.ToEasyUiGrid(ds);
 
         }
@@ -985,7 +985,7 @@ namespace Libraries
         private string MultiCorpChargeRateStatist(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
 
             string strCommIDs = "";
@@ -1109,7 +1109,7 @@ namespace Libraries
             }
 
             string ipViewName = "view_HSPR_FeesCorpCommissChargeRate_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
             return JSONHelper.ToEasyUiGrid(ds);
 
         }
@@ -1120,7 +1120,7 @@ namespace Libraries
         private string NewMultiCorpChargeRateStatist(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
 
             string strCommIDs = "";
@@ -1200,7 +1200,7 @@ namespace Libraries
             }
 
             string ipViewName = "view_HSPR_FeesCorpCommissChargeRate_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
             return JSONHelper.ToEasyUiGrid(ds);
 
         }
@@ -1211,7 +1211,7 @@ namespace Libraries
         private string MultiCorpDueFeesRate(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
 
             string strCommIDs = "";
@@ -1295,7 +1295,7 @@ namespace Libraries
             }
 
             string ipViewName = "view_HSPR_FeesCorpDueFeesRate_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatID", 0, ipViewName, "StatID");
 
             DataTable dt1 = new DataTable();
             dt1.Columns.Add("项目名称", typeof(string));
@@ -1390,7 +1390,7 @@ namespace Libraries
         private string MultiCorpFeesDebtStatist(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' and StatType <> 9 ";
             DataSet ds = new DataSet();
 
@@ -1498,7 +1498,7 @@ namespace Libraries
                 }
 
                 string ipViewName = "view_HSPR_FeesDebtsCutSearchSeven_Filter";
-                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CommID,StatID", 0, ipViewName, "StatID");
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CommID,StatID", 0, ipViewName, "StatID");
             }
 
             //计算年限
@@ -1584,7 +1584,7 @@ namespace Libraries
         private string MultiCorpFeesDebtStatistSum(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string strWhere = " and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' and StatType = 9 ";
             DataSet ds = new DataSet();
 
@@ -1646,7 +1646,7 @@ namespace Libraries
             {
 
                 string ipViewName = "view_HSPR_FeesDebtsCutSearchSeven_Filter";
-                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, 1, 999, "CommID,StatID", 0, ipViewName, "StatID");
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, 1, 999, "CommID,StatID", 0, ipViewName, "StatID");
             }
 
             //计算年限
@@ -1712,7 +1712,7 @@ namespace Libraries
         private string MultiFeesCorpColligateSec(DataTable Data)
         {
             DataRow Row = Data.Rows[0];
-            int total, pages;
+            int pageCount, recordCount;
             string hiIsSQLData = Row["hiIsSQLData"].ToString();    //是否查询SQL
 
             string strWhere = "";
@@ -1728,7 +1728,7 @@ namespace Libraries
                 strWhere = " and UserCode = '" + AppGlobal.ChkStr(Bp.LoginUserCode) + "' ";
 
                 string ipViewName = "view_HSPR_FeesCorpCommissColligateSecStatist_Filter";
-                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pages, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatType,CorpCostID", 0, ipViewName, "StatID");
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StatType,CorpCostID", 0, ipViewName, "StatID");
             }
             return JSONHelper.ToEasyUiGrid(ds);
         }

@@ -49,9 +49,9 @@ namespace Libraries
         #region 装入时获取数据
         private string LoadData(DataTable Data)
         {
-            int TotalSize;
+            int pageCount;
             //定义总记录数变量
-            int TotalPage;
+            int recordCount;
             //定义总页数变量
             DataRow DataRow = Data.Rows[0];
 
@@ -69,16 +69,16 @@ namespace Libraries
             }
             DataSet ds = new DataSet();
 
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out TotalPage, wheresql, Convert.ToInt32(DataRow["page"]), Convert.ToInt32(DataRow["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesCorpHouseKeeperRate_Filter", "StatID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, wheresql, Convert.ToInt32(DataRow["page"]), Convert.ToInt32(DataRow["rows"].ToString()), "OrderCode", 0, "view_HSPR_FeesCorpHouseKeeperRate_Filter", "StatID");
             string results = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);
             return results;
         }
 
         private string LoadDataDetail(DataTable Data)
         {
-            int TotalSize;
+            int pageCount;
             //定义总记录数变量
-            int TotalPage;
+            int recordCount;
             //定义总页数变量
             DataRow DataRow = Data.Rows[0];
 
@@ -146,7 +146,7 @@ namespace Libraries
                     wheresql += " and DetailType = '" + SqlEscape(hiDetailType.ToString()) + "' ";
                     break;
             }
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out TotalPage, wheresql, Convert.ToInt32(DataRow["page"]), Convert.ToInt32(DataRow["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpHouseKeeperRateDetail_MergeFilter", "IID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, wheresql, Convert.ToInt32(DataRow["page"]), Convert.ToInt32(DataRow["rows"].ToString()), "IID", 0, "view_HSPR_FeesCorpHouseKeeperRateDetail_MergeFilter", "IID");
             string results = JSONHelper.ToEasyUiGrid(ds);
             return results;
         }

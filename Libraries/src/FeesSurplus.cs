@@ -57,9 +57,9 @@ namespace Libraries
                             strWhere.Append(" and CommID = " + AppGlobal.StrToInt(Bp.LoginCommID) + " ");
 
                             strWhere.Append(" and UserCode = '" + Bp.LoginUserCode + "' ");
-                            int recordCount, pageCount;
+                            int pageCount, recordCount;
                             tableName = "view_HSPR_FeesSurplusSearch_Filter";
-                            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, strWhere.ToString(), 1, 9999, "IID", 1, tableName, "IID");
+                            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strWhere.ToString(), 1, 9999, "IID", 1, tableName, "IID");
                             dtAllData = ds.Tables[0];
 
                         }
@@ -131,7 +131,7 @@ namespace Libraries
         }
         private string FeesSurplusChangeSearch(DataTable Data)
         {
-            int recordCount, pageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
 
             string sqlCondition = string.Empty;
@@ -199,12 +199,12 @@ namespace Libraries
             //登录参数
             Bp.LoginExcelSQL = sqlCondition;
             string tableName = "view_HSPR_FeesSurplusChange_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, sqlCondition.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ChangeID", 1, tableName, "ChangeID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sqlCondition.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ChangeID", 1, tableName, "ChangeID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
         private string FeesSurplusSearch(DataTable Data)
         {
-            int recordCount, pageCount;
+            int pageCount, recordCount;
 
             DataRow dr = Data.Rows[0];
 
@@ -267,7 +267,7 @@ namespace Libraries
 
             string tableName = "view_HSPR_FeesSurplusSearch_Filter";
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, sqlCondition.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, tableName, "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sqlCondition.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, tableName, "IID");
             return JSONHelper.ToEasyUiGrid(ds); ;
         }
         #endregion

@@ -15,7 +15,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
             StringBuilder sb = new StringBuilder();
-            int i, j;
+            int pageCount, recordCount;
             string nIID = "";
             string txtKeyWord = "";
             //取得IID
@@ -130,7 +130,7 @@ namespace Libraries
                             sb.Append(" And Title like '%" + AppGlobal.ChkStr(dr["Title"].ToString()) + "%'");
                         }
                         string name = "view_Common_FileSharing_Filter";
-                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IssueDate", 1, name, "IID");
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IssueDate", 1, name, "IID");
                         strData = JSONHelper.ToEasyUiGrid(ds);
                     }
                     break;

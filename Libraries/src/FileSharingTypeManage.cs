@@ -13,7 +13,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
             StringBuilder sb = new StringBuilder();
-            int i, j;
+            int pageCount, recordCount;
             string TypeCode = "";
             //取得TypeCode
             if (Data.Columns.Contains("TypeCode"))
@@ -104,7 +104,7 @@ namespace Libraries
                         }
 
                         string name = "Tb_Common_FileSharingType";
-                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TypeCode", 0, name, "TypeCode");
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TypeCode", 0, name, "TypeCode");
                         strData = JSONHelper.ToEasyUiGrid(ds);
                     }
                     break;

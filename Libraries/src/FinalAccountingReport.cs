@@ -47,10 +47,10 @@ namespace Libraries
         #region 加载数据
         private string LoadData(System.Data.DataTable Data)
         {
-            int total, records;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string strWhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
-            System.Data.DataTable dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out records, strWhere.ToString(), 1, 9999,
+            System.Data.DataTable dt = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere.ToString(), 1, 9999,
              "StatCode", 0, "View_Tb_StatisReport_FinalAccounting_Filter", "Id").Tables[0];
             EasyUiTree eut = new EasyUiTree();
             string strRow = eut.GetTreeJsonByTableDirect(dt, "StatCode", "StatName", "ParentStatCode", "", "Id,UserCode,StatCode,StatName,CostName,CorpCostID,RateCorpCostID,Sort,统计类别,是否代付,产权类别,产权性质,房屋状态,客户类别,开始月份,结束月份,收款形式,期初累欠含增值税,期初累欠增值税,期初累欠不含增值税,减免往年物业调账含增值税,减免往年物业调账不含增值税,减免往年物业调账增值税,期初累欠本年含增值税,期初累欠本年增值税,期初累欠本年不含增值税,减免本年物业调账含增值税,减免本年物业调账不含增值税,减免本年物业调账增值税,期初累欠本年含增值税小计,期初累欠往年含增值税小计,期初累欠含增值税小计,本期应收含增值税,本期应收增值税,本期应收不含增值税,本期应收减免物业调账含增值税,本期应收减免物业调账不含增值税,本期应收减免物业调账增值税,本期实收,本期预收冲抵,本期减免,本期减免物业代付,本期小计,本期增值税,本期不含增值税,本年往期应收,本年往期应收不含增值税,本年往期实收,本年往期预收冲抵,本年往期减免,本年往期减免物业代付,本年往期小计,本年往期增值税,本年往期不含增值税,往年应收,往年应收不含增值税,往年实收,往年预收冲抵,往年减免,往年减免物业代付,往年小计,往年增值税,往年不含增值税,截止本期欠款,截止本年往期,截止往年,截止小计,截止增值税,截止不含增值税,截止本期累欠增值税,截止本年往期累欠增值税,截止往年累欠增值税,截止本期累欠不含增值税,截止本年往期累欠不含增值税,截止往年累欠不含增值税,分公司考核数,板块考核数,手工调整数,收往年累欠数,已结算分公司考核数,已结算板块考核数");

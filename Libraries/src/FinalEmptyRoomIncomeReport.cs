@@ -47,8 +47,8 @@ namespace Libraries
 
         private string LoadHouseTransferData(DataTable dt)
         {
-            int i;
-            int pageTotal = 100000;
+            int pageCount;
+            int recordCount = 100000;
             System.Data.DataSet set = null;
             string strJson;
             DataRow r = dt.Rows[0];
@@ -81,7 +81,7 @@ namespace Libraries
                 parm.Add("@RoleCode", "");
                 db.Execute("Proc_Statistics_PropertySignStatistics", parm, commandTimeout: 120, commandType: CommandType.StoredProcedure);
             }
-            set = BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out pageTotal, "  usercode='" + Bp.LoginUserCode + "'", Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");//查询                
+            set = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, "  usercode='" + Bp.LoginUserCode + "'", Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");//查询                
             strJson = JSONHelper.ToEasyUiGrid(set);//将查询的表转换为json
             return strJson;
         }
@@ -130,7 +130,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int i, j;
+            int pageCount, recordCount;
             DataRow r = Data.Rows[0];
             string ViewHierarchy = "";
             string Strsql = "";
@@ -148,7 +148,7 @@ namespace Libraries
                 Strsql = "AND 区域名称 like '%小计%'";
             }
 
-            System.Data.DataSet set2 = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out i, out j, " and usercode='" + Bp.LoginUserCode + "'" + Strsql, Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), " 区域名称,序号 ", 0, "Tb_StatisReport_EmptyRoomFeesIncome", "Id");
+            System.Data.DataSet set2 = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, " and usercode='" + Bp.LoginUserCode + "'" + Strsql, Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), " 区域名称,序号 ", 0, "Tb_StatisReport_EmptyRoomFeesIncome", "Id");
             string strJson = JSONHelper.ToEasyUiGrid(set2);
             return strJson;
         }

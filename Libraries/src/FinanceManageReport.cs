@@ -45,14 +45,14 @@ namespace Libraries
         public static System.Data.DataTable LoadReortData(System.Data.DataTable Data)
         {
             BasePage bp = new BasePage();
-            int total, records;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string strWhere = " AND UserCode='" + bp.LoginUserCode.ToString() + "'";
             if (dr["CostNames"].ToString() != "")
             {
                 strWhere += " AND CHARINDEX([费用小项],'" + Common.DataSecurity.FilteSQLStr(dr["CostNames"].ToString()) + "')>0";
             }
-            DataSet ds = BaseGetData.GetList(bp.ContionString_Burst_Charge_Main, out total, out records, strWhere.ToString(), 1, 9999, "CostCode,CostSNum,CostId ", 0, "VIEW_Tb_StatisReport_FinanceManageReport_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strWhere.ToString(), 1, 9999, "CostCode,CostSNum,CostId ", 0, "VIEW_Tb_StatisReport_FinanceManageReport_Filter", "Id");
             return ds.Tables[0];
             
         }
@@ -60,7 +60,7 @@ namespace Libraries
         private  string LoadData(System.Data.DataTable Data)
         {
             BasePage bp = new BasePage();
-            int total, records;
+            int pageCount, recordCount;
             DataRow dr=Data.Rows[0];
             SessionManage.Set("Attribute",dr["Attribute"].ToString());
             string strWhere = " AND UserCode='" + bp.LoginUserCode.ToString() + "'";
@@ -68,7 +68,7 @@ namespace Libraries
             {
                 strWhere += " AND CHARINDEX([费用小项],'" + Common.DataSecurity.FilteSQLStr(dr["CostNames"].ToString()) + "')>0";
             }
-            DataSet ds = BaseGetData.GetList(bp.ContionString_Burst_Charge_Main, out total, out records, strWhere.ToString(), 
+            DataSet ds = BaseGetData.GetList(bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strWhere.ToString(), 
                System.Convert.ToInt32(dr["page"]),System.Convert.ToInt32(dr["rows"].ToString()),"CostCode,CostSNum,CostId ", 0, "View_Tb_StatisReport_FinanceManageReport_Filter", "Id");
             string strRet = JSONHelper.ToEasyUiGrid(ds);
             return strRet;

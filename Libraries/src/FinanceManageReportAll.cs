@@ -59,7 +59,7 @@ namespace Libraries
                 StrWhere += " AND CHARINDEX([费用小项],'" + DataSecurity.FilteSQLStr(Dr["CostNames"].ToString()) + "')>0";
             }
 
-            DataSet DsGrid = BaseGetData.GetList(Bp.LoginSQLConnStr, out int Count, out int Pages, StrWhere.ToString(),
+            DataSet DsGrid = BaseGetData.GetList(Bp.LoginSQLConnStr, out int pageCount, out int recordCount, StrWhere.ToString(),
                 1, 9999, "CostCode,CommID,CostSNum,CostId", 0, "VIEW_Tb_StatisReport_FinanceManageReport_Filter", "Id");
             return DsGrid.Tables[0];
         }
@@ -82,7 +82,7 @@ namespace Libraries
                 StrWhere += " AND CHARINDEX([费用小项],'" + DataSecurity.FilteSQLStr(Dr["CostNames"].ToString()) + "')>0";
             }
 
-            DataSet DsGrid = BaseGetData.GetList(Bp.LoginSQLConnStr, out int Count, out int Pages, StrWhere.ToString(),
+            DataSet DsGrid = BaseGetData.GetList(Bp.LoginSQLConnStr, out int pageCount, out int recordCount, StrWhere.ToString(),
                 Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "CostCode,CommID,CostSNum", 0, "VIEW_Tb_StatisReport_FinanceManageReport_Filter", "Id");
             string JsonRequest = JSONHelper.ToEasyUiGrid(DsGrid);
             return JsonRequest;

@@ -177,8 +177,8 @@ namespace Libraries
                 }
             }
             sbWhere.Append(" and isnull(IsDelete,0)!=1");
-            int totalRow, totalPage;
-            dataSet = new Bll_Tb_HSPR_FinanceOverAccountsSetInfo().GetList(out totalRow, out totalPage, sbWhere.ToString(),
+            int pageCount, recordCount;
+            dataSet = new Bll_Tb_HSPR_FinanceOverAccountsSetInfo().GetList(out pageCount, out recordCount, sbWhere.ToString(),
                 Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                 "OrganCode,CommID,OverAccountYear,OverAccountMonth",1);
             Bp.LoginExcelSQL = sbWhere.ToString();
@@ -193,8 +193,8 @@ namespace Libraries
             DataRow Row = Data.Rows[0];
             StringBuilder sbWhere = new StringBuilder();
             sbWhere.Append(" AND ISNULL(IsDelete,0)!=1 AND COMMID = " + Bp.LoginCommID + " AND IsEffect = 0");
-            int totalRow, totalPage;
-            dataSet = new Bll_Tb_HSPR_FinanceOverAccountsSetInfo().GetList(out totalRow, out totalPage, sbWhere.ToString(),
+            int pageCount, recordCount;
+            dataSet = new Bll_Tb_HSPR_FinanceOverAccountsSetInfo().GetList(out pageCount, out recordCount, sbWhere.ToString(),
                 Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                 "OverAccountMonth",1);
             Bp.LoginExcelSQL = sbWhere.ToString();

@@ -59,13 +59,13 @@ namespace Libraries
         private string LoadData(DataTable Data)
         {
 
-            int num, pagecount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string sql = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  ";
             Bp.LoginExcelSQL = sql.ToString();
             DBReport dbr = new DBReport();
 
-            DataSet dsTemp = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out num, out pagecount, sql.ToString(), Convert.ToInt32(dr["page"]),
+            DataSet dsTemp = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sql.ToString(), Convert.ToInt32(dr["page"]),
                      Convert.ToInt32(dr["rows"].ToString()), "SortID", 0, dbr.GetReportDBName(ReportName) + "..Tb_HSPR_FinanceStatementReport", "ID");
 
            

@@ -74,7 +74,7 @@ namespace Libraries
         //管家列表
         private string HouseKeeperList(DataTable Data)
         {
-            int RecordCount, IsSuccess;
+            int pageCount, recordCount;
             DataRow Row = Data.Rows[0];
             string Condition = " AND ISNULL(IsDelete,0)=0";
             string HavingCondition = " ";
@@ -131,14 +131,14 @@ namespace Libraries
                             CONVERT(DECIMAL(10, 2), AVG(Score)) Score,
 	                        COUNT(1) EvaluationCount
                  FROM View_Tb_HSPR_KeeperEvaluation tk where 1=1 " + Condition + " GROUP BY KeeperCode,KeeperName,CommId,CommName)_t) temp ";
-            DataSet setData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out IsSuccess, HavingCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "KeeperName", 0, tableName, "KeeperName");
+            DataSet setData = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, HavingCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "KeeperName", 0, tableName, "KeeperName");
             string setJson = JSONHelper.ToEasyUiGrid(setData);
             return setJson;
         }
         //管家详情
         private string HouseKeeperDetail(DataTable Data)
         {
-            int RecordCount, IsSuccess;
+            int pageCount, recordCount;
             DataRow Row = Data.Rows[0];
             string Condition = " AND ISNULL(IsDelete,0)=0";
             if (Row.Table.Columns.Contains("KeeperCode") && !string.IsNullOrEmpty(Row["KeeperCode"].ToString()))
@@ -194,7 +194,7 @@ namespace Libraries
                 Condition += " AND CommID IN (SELECT CommID FROM dbo.Tb_HSPR_Community WHERE OrganCode='" + Bp.LoginOrganCode + "' AND ISNULL(IsDelete,0)=0)";
             }
 
-            DataSet setData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out IsSuccess, Condition.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluationDate desc,ID", 0, "View_Tb_HSPR_KeeperEvaluation", "ID");
+            DataSet setData = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Condition.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "EvaluationDate desc,ID", 0, "View_Tb_HSPR_KeeperEvaluation", "ID");
             string setJson = JSONHelper.ToEasyUiGrid(setData);
             return setJson;
         }

@@ -43,7 +43,7 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int TotalSize, PageCount;
+            int pageCount, recordCount;
             DataRow row = Data.Rows[0];
 
             string SqlStr = ""; 
@@ -70,7 +70,7 @@ namespace Libraries
                 SqlStr += " and CommID  = '" + Bp.LoginCommID + "' ";
             }
             Bp.LoginExcelSQL = SqlStr;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalSize, out PageCount, SqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "SortID ", 0, "Tb_Report_HouseholdNumberTakeOver", "HID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, SqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "SortID ", 0, "Tb_Report_HouseholdNumberTakeOver", "HID");
             string strRet = JSONHelper.ToEasyUiGrid(ds);
             return strRet;
         }

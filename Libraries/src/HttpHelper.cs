@@ -154,16 +154,16 @@ namespace Libraries
             dictionary["endTime"] = endTime;
             dictionary["handleResult"] = handleResult;
             dictionary["imgsId"] = imgsId;
-            string str1 = "";
+            string signSource = "";
             foreach (KeyValuePair<string, string> pair in dictionary)
             {
                 if (pair.Value.ToString() != "")
                 {
-                    str1 += pair.Value;
+                    signSource += pair.Value;
                 }
             }
-            string str2 = AppPKI.getMd5Hash(str1);
-            return str2;
+            string authCode = AppPKI.getMd5Hash(signSource);
+            return authCode;
         }
 
         /// <summary>
@@ -184,16 +184,16 @@ namespace Libraries
             dictionary["client_secret"] = client_secret;
             dictionary["req_time"] = req_time.ToString() ?? "";
             dictionary["jobId"] = jobid;
-            string str1 = "";
+            string signSource = "";
             foreach (KeyValuePair<string, string> pair in dictionary)
             {
                 if (pair.Value.ToString() != "")
                 {
-                    str1 += pair.Value;
+                    signSource += pair.Value;
                 }
             }
-            string str2 = AppPKI.getMd5Hash(str1);
-            return str2;
+            string authCode = AppPKI.getMd5Hash(signSource);
+            return authCode;
         }
 
         #endregion

@@ -31,7 +31,7 @@ namespace Libraries
         private string SelectKPIList(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int tolrow, totpag;
+            int pageCount, recordCount;
             int CurPage = 1;
             int RowCount = 20;
             if (dr.Table.Columns.Contains("page") && !string.IsNullOrEmpty(dr["page"].ToString()))
@@ -119,7 +119,7 @@ namespace Libraries
 
             }
             //读取数据
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out tolrow, out totpag, _wheresql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "DataUserCode", 1, "view_HSPR_UserKPI_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, _wheresql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "DataUserCode", 1, "view_HSPR_UserKPI_Filter", "IID");
             string Datajson = JSONHelper.ToEasyUiGrid(ds);
             return Datajson;
 
@@ -405,9 +405,9 @@ namespace Libraries
                     _wheresql += " and MacRoName='" + SqlText(MacRoName) + "'";
                 }
                 Bp.LoginExcelSQL = _wheresql;
-                int tolrow = 0;
-                int totpag = 0;
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out tolrow, out totpag, _wheresql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RemindersDate", 1, "VIEW_HSPR_IncidentRemindersInfo_Filter", "InfoID");
+                int pageCount = 0;
+                int recordCount = 0;
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, _wheresql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RemindersDate", 1, "VIEW_HSPR_IncidentRemindersInfo_Filter", "InfoID");
                 Datajson = JSONHelper.ToEasyUiGrid(ds);
 
             }
@@ -422,7 +422,7 @@ namespace Libraries
         private string IncidentCancelColsed(DataTable Data)
         {
             string Datajson = "";
-            int tolrow = 0, totpag = 0;
+            int pageCount = 0, recordCount = 0;
             DataRow dr = Data.Rows[0];
             string _wheresql = " and ISNULL(ReplyGoBackTime,0)!=0 and DrClass=1 ";
             if (dr.Table.Columns.Contains("CommIDs") && !string.IsNullOrEmpty(dr["CommIDs"].ToString()) && dr["CommIDs"].ToString() != "0")
@@ -744,7 +744,7 @@ namespace Libraries
                 }
             }
             Bp.LoginExcelSQL = _wheresql.ToString();
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out tolrow, out totpag, _wheresql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentDate", 1, "view_HSPR_IncidentReplyGoBack_Search_Filter", "IncidentID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, _wheresql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentDate", 1, "view_HSPR_IncidentReplyGoBack_Search_Filter", "IncidentID");
             Datajson = JSONHelper.ToEasyUiGrid(ds);
                 return Datajson;
         }
@@ -793,8 +793,8 @@ namespace Libraries
                 }
             }
 
-            int tolrow, totpag;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out tolrow, out totpag, _wheresql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PrintDateTime", 0, "view_HSPR_IncidentJH_Blank_Print_Filter", "IId");
+            int pageCount, recordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, _wheresql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PrintDateTime", 0, "view_HSPR_IncidentJH_Blank_Print_Filter", "IId");
             Datajson = JSONHelper.ToEasyUiGrid(ds);
             return Datajson;
         }

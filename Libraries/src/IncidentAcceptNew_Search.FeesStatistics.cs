@@ -476,11 +476,11 @@ namespace Libraries
                 // reuse it. Each search overwrites it.
                 Bp.LoginExcelSQL = sqlWhere;
 
-                int iCount = 0;
-                int rowCount = 0;
+                int pageCount = 0;
+                int recordCount = 0;
 
                 //查询事件数据
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iCount, out rowCount, sqlWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentDate", 1, "view_HSPR_IncidentForward_Search_Filter", "IID");
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentDate", 1, "view_HSPR_IncidentForward_Search_Filter", "IID");
 
                 // The grid is built from the whole DataSet. The close and reply lists below build
                 // theirs from the first table only.
@@ -515,11 +515,11 @@ namespace Libraries
                     sqlWhere = " AND IncidentID=" + AppGlobal.StrToLong(dr["IncidentID"]?.ToString()).ToString();
                 }
 
-                int iCount = 0;
-                       int rowCount = 0;
+                int pageCount = 0;
+                       int recordCount = 0;
 
                 //查询事件数据
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iCount, out rowCount, sqlWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TransmitDateTime", 1, "View_HSPR_TransmitInfo", "IID");
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TransmitDateTime", 1, "View_HSPR_TransmitInfo", "IID");
 
                 reValue = JSONHelper.ToEasyUiGrid(ds);
             }
@@ -542,8 +542,8 @@ namespace Libraries
             // This method has no try/catch, so exceptions reach the caller rather than coming back
             // as error text.
             string reValue = "";
-            int iCount = 0;
-                   int rowCount = 0;
+            int pageCount = 0;
+                   int recordCount = 0;
                    DataRow dr = Data.Rows[0];
 
             // Results are limited to the logged-in user's code, in addition to excluding deleted
@@ -817,7 +817,7 @@ namespace Libraries
             Bp.LoginExcelSQL = sqlWhere.ToString();
 
             // Fee detail rows are keyed by FeesID and sorted by IncidentDate.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iCount, out rowCount, sqlWhere.ToString(),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sqlWhere.ToString(),
                 Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentDate", 1,
                 "Tb_HSPR_IncidentFeesSeach_Details", "FeesID");
 
@@ -1113,11 +1113,11 @@ namespace Libraries
                 // conversion keeps the value numeric.
                 string sqlWhere = " AND IncidentID=" + AppGlobal.StrToLong(IncidentID).ToString();
                 //查询数据
-                int iCount = 0;
-                       int rowCount = 0;
+                int pageCount = 0;
+                       int recordCount = 0;
 
                 // Close records are sorted by CloseGoBackTime and keyed by GoBackIID.
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iCount, out rowCount, sqlWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CloseGoBackTime", 1, "Tb_HSPR_IncidentCloseGoBack", "GoBackIID");
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CloseGoBackTime", 1, "Tb_HSPR_IncidentCloseGoBack", "GoBackIID");
 
                 // Only the first table of the result is turned into JSON.
                 reValue = JSONHelper.DataTableToEasyUiJson(ds.Tables[0]);
@@ -1153,11 +1153,11 @@ namespace Libraries
                 // listed for one incident.
                 string sqlWhere = " AND IncidentID=" + AppGlobal.StrToLong(IncidentID).ToString();
                 //查询数据
-                int iCount = 0;
-                       int rowCount = 0;
+                int pageCount = 0;
+                       int recordCount = 0;
 
                 // Replies are sorted by ReplyDate and keyed by IID.
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iCount, out rowCount, sqlWhere.ToString(),
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sqlWhere.ToString(),
                      Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReplyDate", 1, "Tb_HSPR_IncidentReply", "IID");
 
                 reValue = JSONHelper.DataTableToEasyUiJson(ds.Tables[0]);
@@ -1190,12 +1190,12 @@ namespace Libraries
                 // follow-up table.
                 string sqlWhere = " AND IncidentID=" + AppGlobal.StrToLong(IncidentID).ToString();
                 //查询数据
-                int iCount = 0;
-                       int rowCount = 0;
+                int pageCount = 0;
+                       int recordCount = 0;
 
                 // Reply follow-up records are sorted by ReplyGoBackTime and keyed by
                 // ReplyGoBackIID.
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iCount, out rowCount, sqlWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReplyGoBackTime", 1, "Tb_HSPR_IncidentReplyGoBack", "ReplyGoBackIID");
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReplyGoBackTime", 1, "Tb_HSPR_IncidentReplyGoBack", "ReplyGoBackIID");
 
                 reValue = JSONHelper.DataTableToEasyUiJson(ds.Tables[0]);
             }

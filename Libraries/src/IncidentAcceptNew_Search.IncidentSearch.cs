@@ -179,11 +179,11 @@ namespace Libraries
             // The final filter is kept on Bp, so a later export can run the same query the grid
             // showed.
             Bp.LoginExcelSQL = sql;
-            int recordCount;
             int pageCount;
+            int recordCount;
             // Results are sorted by CommID, then IncidentDate, with IncidentID as the key the
             // pager uses.
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, sql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CommID,IncidentDate", 1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CommID,IncidentDate", 1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
@@ -193,9 +193,9 @@ namespace Libraries
         /// </summary>
         private string GetList(int page, int rows, string strSQL)
         {
-            int recordCount;
             int pageCount;
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSQL.ToString(), page, rows, "IncidentNum", 1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
+            int recordCount;
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(), page, rows, "IncidentNum", 1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 
@@ -204,9 +204,9 @@ namespace Libraries
         /// </summary>
         private string GetPrimaryDBList(int page, int rows, string strSQL)
         {
-            int recordCount;
             int pageCount;
-            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, strSQL.ToString(), page, rows, "IncidentNum", 1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
+            int recordCount;
+            DataSet list = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(), page, rows, "IncidentNum", 1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
             return JSONHelper.ToEasyUiGrid(list);
         }
 

@@ -348,12 +348,12 @@ namespace Libraries
             // 过滤掉审核中的数据
             whereClause += string.Format(" and IncidentID not in (select IncidentID from Tb_HSPR_IncidentUnnormalClose where AuditState = '审核中')  ");
             // The counts returned are not used; the grid JSON is built from the DataSet alone.
-            int totalCount1 = 0;
-            int totalCount2 = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
             // page and rows are read without checking that the columns exist, so the caller must
             // always send them; otherwise this line throws. Results are sorted on CloseTime.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount1, out totalCount2, whereClause.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderField, iSort, viewname, keyfield);
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereClause.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderField, iSort, viewname, keyfield);
 
             return JSONHelper.ToEasyUiGrid(ds);
         }
@@ -699,11 +699,11 @@ namespace Libraries
                     SELECT *,'No' as Temporary FROM View_HSPR_TorroTix_Search_Filter AS A
                     WHERE 1=1  {0}
                     ) AS ReplySearchShow  where 1=1 and IncidentID not in (select IncidentID from Tb_HSPR_IncidentUnnormalClose where AuditState = '审核中') ", whereClause);
-                int totalCount4 = 0;
-                int totalCount5 = 0;
+                int pageCount = 0;
+                int recordCount = 0;
                 // The paging values are required here as well; a missing page or rows column
                 // throws.
-                DataSet ds1 = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out totalCount4, out totalCount5, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderField, iSort, viewName, keyfield);
+                DataSet ds1 = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderField, iSort, viewName, keyfield);
                 return JSONHelper.ToEasyUiGrid(ds1);
             }
             else
@@ -712,11 +712,11 @@ namespace Libraries
                 // branch already embeds it in its own query. Adding it before the if would apply
                 // it twice there.
                 whereClause += string.Format(" and IncidentID not in (select IncidentID from Tb_HSPR_IncidentUnnormalClose where AuditState = '审核中')  ");
-                int totalCount1 = 0;
-                int totalCount2 = 0;
+                int pageCount = 0;
+                int recordCount = 0;
 
                 // The same view and sort are used as in IncidentReplySearch.
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount1, out totalCount2, whereClause.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderField, iSort, viewname, keyfield);
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereClause.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderField, iSort, viewname, keyfield);
                 return JSONHelper.ToEasyUiGrid(ds);
             }
         }
@@ -728,8 +728,8 @@ namespace Libraries
         private string IncidentReminders(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int totalCount1;
-            int totalCount2;
+            int pageCount;
+            int recordCount;
             int page = 1;
             int rows = 20;
             // Convert.ToInt32 throws on non-numeric text, so the fallback covers only missing or
@@ -750,7 +750,7 @@ namespace Libraries
 
             // Results are sorted on RemindersDate, with sort flag 0 where the reply searches pass
             // 1.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount1, out totalCount2, whereClause.ToString(), page, rows, "RemindersDate", 0, "Tb_HSPR_IncidentRemindersInfo", "InfoID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereClause.ToString(), page, rows, "RemindersDate", 0, "Tb_HSPR_IncidentRemindersInfo", "InfoID");
             //返回结果集
             return JSONHelper.ToEasyUiGrid(ds);
         }

@@ -270,8 +270,8 @@ namespace Libraries
         private string IncidentCancelFinish(DataTable Data)
         {
             string retStr = "";
-            int totalIndex = 0;
-            int totalCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
             DataRow Row = Data.Rows[0];
             // The base filter keeps only incidents that have a follow-up visit time and DrClass 1.
             string _sql = "   and ISNULL(CloseGoBackTime,0)!=0 AND DrClass=1 ";
@@ -618,7 +618,7 @@ namespace Libraries
             Bp.LoginExcelSQL = _sql.ToString();
             // page and rows must be present and numeric, or Convert throws. Results are paged from
             // the view, keyed by IncidentID and ordered by IncidentDate.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalIndex, out totalCount, _sql.ToString(), Convert.ToInt32(Row["page"])
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, _sql.ToString(), Convert.ToInt32(Row["page"])
                                , Convert.ToInt32(Row["rows"].ToString()), "IncidentDate", 1, "VIEW_HSPR_IncidentCloseGoBack_Search_filter", "IncidentID");
             retStr = JSONHelper.ToEasyUiGrid(ds);
             return retStr;
@@ -631,7 +631,7 @@ namespace Libraries
         /// <returns></returns>
         private string IncidentTransmitSearch(DataTable Data)
         {
-            int totalIndex, totalCount;
+            int pageCount, recordCount;
             // The base conditions come from GetSQL, and the conditions below are appended to them.
             string sql = GetSQL(Data);
             DataRow Row = Data.Rows[0];
@@ -707,7 +707,7 @@ namespace Libraries
             // The filter is kept for export, as in IncidentCancelFinish.
             Bp.LoginExcelSQL = sql;
             // Results are ordered by CommID, then IncidentDate, and keyed by IID.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalIndex, out totalCount, sql.ToString(), Convert.ToInt32(Row["page"])
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sql.ToString(), Convert.ToInt32(Row["page"])
                 , Convert.ToInt32(Row["rows"].ToString()), "CommID,IncidentDate", 1, "View_HSPR_IncidentTransmit_Filter", "IID");
             string retStr = JSONHelper.ToEasyUiGrid(ds);
             #endregion
@@ -1093,9 +1093,9 @@ namespace Libraries
 
                 // The filter is kept for export before the query runs.
                 Bp.LoginExcelSQL = strWhere;
-                int totalIndex = 0;
-                int totalCount = 0;
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalIndex, out totalCount, strWhere.ToString(), Convert.ToInt32(row["page"])
+                int pageCount = 0;
+                int recordCount = 0;
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), Convert.ToInt32(row["page"])
                     , Convert.ToInt32(row["rows"].ToString()), "ForwardDateTime", 1, "view_HSPR_IncidentForwardNew_Search_Filter", "IID");
                 // Only the first table is serialised, using a different JSON helper from the other
                 // searches.
@@ -1115,13 +1115,13 @@ namespace Libraries
         /// <returns></returns>
         private string GetDynamicsColumn(DataTable Data)
         {
-            int totalIndex, totalCount;
+            int pageCount, recordCount;
             DataRow Row = Data.Rows[0];
             string _sql = "";
 
             // The filter is empty, so this pages through the whole forward table ordered by
             // ForwardDateTime. Only page and rows are read from the request.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalIndex, out totalCount, _sql.ToString(), Convert.ToInt32(Row["page"])
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, _sql.ToString(), Convert.ToInt32(Row["page"])
              , Convert.ToInt32(Row["rows"].ToString()), "ForwardDateTime", 1, "Tb_HSPR_IncidentForward", "IID");
             string retStr = JSONHelper.ToEasyUiGrid(ds);
             return retStr;

@@ -765,12 +765,12 @@ namespace Libraries
             // Only tickets that have a row in Tb_HSPR_IncidentWarningPush are listed.
             Sb.Append(" and IncidentID in (select IncidentID from Tb_HSPR_IncidentWarningPush )");
 
-            int toal = 0;
-            int totalBySelect = 0;
+            int pageCount = 0;
+            int recordCount = 0;
             // The query pages over view_HSPR_TorroTix_Search_Filter keyed by IncidentID and
             // sorted by IncidentNum. The two totals are returned through out parameters and not
             // used further.
-            var ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out toal, out totalBySelect, Sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentNum", 1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
+            var ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentNum", 1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
             // The data set is returned in the grid JSON shape that the page expects.
             return JSONHelper.ToEasyUiGrid(ds);
         }

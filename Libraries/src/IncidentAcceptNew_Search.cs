@@ -651,7 +651,7 @@ namespace Libraries
             // Page and rows come straight from the request and are required. If either column is
             // missing or not a number, this call throws. Results are ordered by IncidentNum, and
             // IncidentID is passed as the key column.
-            DataSet myds = BaseGetData.GetList(Bp.LoginSQLConnStr, out int allRecordCount, out int allCurrentPageCount, sbSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentNum", 1, "view_HSPR_IncidentNewCRM_Search_Filter", "IncidentID");
+            DataSet myds = BaseGetData.GetList(Bp.LoginSQLConnStr, out int pageCount, out int recordCount, sbSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentNum", 1, "view_HSPR_IncidentNewCRM_Search_Filter", "IncidentID");
             return JSONHelper.ToEasyUiGrid(myds);
         }
         ///  <summary>

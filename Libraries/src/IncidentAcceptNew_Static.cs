@@ -99,7 +99,7 @@ namespace Libraries
         #region 公司报事分类统计3
         private string CorpStaticNew3LoadData(DataTable Data)
         {
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             DataRow thisRow = Data.Rows[0];
             string defineSQL = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  and (报事类别='合计' or 报事类别='公司总合计' or 报事类别='区域合计')  ";
             string isSQLData = "";
@@ -117,7 +117,7 @@ namespace Libraries
             str.Append(" select * from view_HSPR_CorpStatic3_Filter ");
             str.Append("  where 1=1 ");
             str.Append(defineSQL);
-            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, 1, 9999, "Organcode,Commid", 1, str.ToString(), "IID").Tables[0];
+            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out recordCount, 1, 9999, "Organcode,Commid", 1, str.ToString(), "IID").Tables[0];
             return JSONHelper.DataTableToEasyUiJson(tmpData);
         }
         private string CorpStaticNew3StartTask(DataTable Data)
@@ -306,7 +306,7 @@ namespace Libraries
         #region 公司报事分类统计4
         private string CorpStaticNew4LoadData(DataTable Data)
         {
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             DataRow thisRow = Data.Rows[0];
             string defineSQL = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  and (报事类别='合计' or 报事类别='公司总合计' or 报事类别='区域合计')  ";
             string isSQLData = "";
@@ -324,7 +324,7 @@ namespace Libraries
             str.Append(" select * from view_HSPR_CorpStatic4_Filter ");
             str.Append("  where 1=1 ");
             str.Append(defineSQL);
-            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, 1, 9999, "Organcode,Commid", 1, str.ToString(), "IID").Tables[0];
+            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out recordCount, 1, 9999, "Organcode,Commid", 1, str.ToString(), "IID").Tables[0];
             return JSONHelper.DataTableToEasyUiJson(tmpData);
         }
         private string CorpStaticNew4StartTask(DataTable Data)
@@ -527,7 +527,7 @@ namespace Libraries
         private string IncidentNewPaidServiceStatistics(DataTable Data)
         {
             DataRow thisRow = Data.Rows[0];
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             int page = 1;
             int rows = 50;
             string defineSQL = string.Empty;
@@ -553,7 +553,7 @@ namespace Libraries
             }
             else { }
             Bp.LoginExcelSQL = defineSQL;
-            result = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, defineSQL, page, rows, defOrder: "CommID", DefDesc: 0, DefTableName: "view_HSPR_IncidentNewPaidServiceStatistics", DefIdKey: "CommID");
+            result = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, defineSQL, page, rows, defOrder: "CommID", DefDesc: 0, DefTableName: "view_HSPR_IncidentNewPaidServiceStatistics", DefIdKey: "CommID");
             string strJson = JSONHelper.ToEasyUiGrid(result);
             return strJson;
         }
@@ -562,7 +562,7 @@ namespace Libraries
         #region 项目报事统计
         private string CommIncidentStaticLoadData(DataTable Data)
         {
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             DataRow thisRow = Data.Rows[0];
             string defineSQL = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  and  (报事类别='合计' )";
             string isSQLData = "";
@@ -580,19 +580,19 @@ namespace Libraries
             str.Append(" select * from view_HSPR_IncidentStatic_JH_Filter");
             str.Append("  where commid =  " + Bp.LoginCommID + " ");
             str.Append(defineSQL);
-            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, 1, 9999, "TreeCode", 0, str.ToString(), "IID").Tables[0];
+            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out recordCount, 1, 9999, "TreeCode", 0, str.ToString(), "IID").Tables[0];
             EasyUiTree easyUiTree = new EasyUiTree();
             string TmpJson = easyUiTree.GetTreeJsonByTable_Asynchronous(tmpData, "TreeCode", "报事类别", "ParentTreeCode", "", "IID,OrganCode,CommID,TreeCode,TypeCode,CorpTypeID,IsBigClass,UserCode,报事类别,报事发生量,分派量,分派率,抢单量,抢单率,派单量,派单率,分派及时量,分派及时率,分派逾期量,分派逾期率,完成量,完成率,完成及时量,完成及时率,完成逾期量,完成逾期率,未完成逾期量,未完成逾期率,关闭量,关闭率,正常关闭量,正常关闭率,非正常关闭量,非正常关闭率,回访量,回访率,不成功回访量,不成功回访率,成功回访率,成功回访量,有效评价量,有效评价率,无效评价量,无效评价率,非常满意量,非常满意,满意量,满意,一般量,一般,不满意量,不满意,非常不满意量,非常不满意,非常满意满意量,非常满意满意,一般不满意非常不满意量,一般不满意非常不满意");
             return TmpJson;
         }
         private string CommIncidentStaticLoadDataChild(DataTable Data)
         {
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             DataRow thisRow = Data.Rows[0];
             string TreeCode = thisRow["TreeCode"].ToString();
             string safeTreeCode = TreeCode.Replace("'", "''");
             string strQueryWhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "' and TreeCode like '" + safeTreeCode + "%' AND TreeCode <> '" + safeTreeCode + "' ";
-            DataTable tmpData = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, strQueryWhere.ToString(), 1, 9999, "Organcode,Commid,TreeCode", 0, "view_HSPR_IncidentStatic_JH_Filter", "IID").Tables[0];
+            DataTable tmpData = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strQueryWhere.ToString(), 1, 9999, "Organcode,Commid,TreeCode", 0, "view_HSPR_IncidentStatic_JH_Filter", "IID").Tables[0];
             EasyUiTree easyUiTree = new EasyUiTree();
             string TmpJson = easyUiTree.GetTreeJsonByTable_Asynchronous(tmpData, "TreeCode", "报事类别", "ParentTreeCode", TreeCode, "IID,OrganCode,CommID,TreeCode,TypeCode,CorpTypeID,IsBigClass,UserCode,报事类别,报事发生量,分派量,分派率,抢单量,抢单率,派单量,派单率,分派及时量,分派及时率,分派逾期量,分派逾期率,完成量,完成率,完成及时量,完成及时率,完成逾期量,完成逾期率,未完成逾期量,未完成逾期率,关闭量,关闭率,正常关闭量,正常关闭率,非正常关闭量,非正常关闭率,回访量,回访率,不成功回访量,不成功回访率,成功回访率,成功回访量,有效评价量,有效评价率,无效评价量,无效评价率,非常满意量,非常满意,满意量,满意,一般量,一般,不满意量,不满意,非常不满意量,非常不满意,非常满意满意量,非常满意满意,一般不满意非常不满意量,一般不满意非常不满意");
             return TmpJson;
@@ -758,7 +758,7 @@ namespace Libraries
         private string IncidentFeesStatistics(DataTable Data)
         {
             DataRow thisRow = Data.Rows[0];
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             int page = 1;
             int rows = 50;
             DataSet result = new DataSet();
@@ -838,7 +838,7 @@ namespace Libraries
             Bp.LoginExcelSQL = feesSQL.ToString();
             if (statType == 1)
             {
-                result = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, feesSQL.ToString(), page, rows, defOrder: "CommID,AdmiMan", DefDesc: 0, DefTableName: "view_HSPR_IncidentFeesAdman_Filter", DefIdKey: "IncidentID");
+                result = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, feesSQL.ToString(), page, rows, defOrder: "CommID,AdmiMan", DefDesc: 0, DefTableName: "view_HSPR_IncidentFeesAdman_Filter", DefIdKey: "IncidentID");
             }
             if (statType == 2)
             {
@@ -846,7 +846,7 @@ namespace Libraries
                 {
                     feesSQL.Append(" and isnull(DealMan,0)!='0' ");
                 }
-                result = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, feesSQL.ToString(), page, rows, defOrder: "CommID,DealMan", DefDesc: 0, DefTableName: "view_HSPR_IncidentFeesDealman_Filter", DefIdKey: "IncidentID");             
+                result = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, feesSQL.ToString(), page, rows, defOrder: "CommID,DealMan", DefDesc: 0, DefTableName: "view_HSPR_IncidentFeesDealman_Filter", DefIdKey: "IncidentID");             
             }
             string strJson = JSONHelper.ToEasyUiGrid(result);
             return strJson;
@@ -885,7 +885,7 @@ namespace Libraries
         /// <returns></returns>
         private string CorpIncidentStaticLoadData(DataTable Data)
         {
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             DataRow thisRow = Data.Rows[0];
             string defineSQL = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  and (报事类别='合计' or 报事类别='公司总合计' or 报事类别='区域合计')  ";
             string isSQLData = "";
@@ -903,7 +903,7 @@ namespace Libraries
             str.Append(" select * from view_HSPR_IncidentCorpStatic_JH_Filter ");
             str.Append("  where 1=1 ");
             str.Append(defineSQL);
-            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, 1, 9999, "Organcode,Commid", 1, str.ToString(), "IID").Tables[0];
+            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out recordCount, 1, 9999, "Organcode,Commid", 1, str.ToString(), "IID").Tables[0];
             return JSONHelper.DataTableToEasyUiJson(tmpData);
         }
 
@@ -1105,7 +1105,7 @@ namespace Libraries
         /// <returns></returns>
         private string CorpIncidentStaticLoadData2(DataTable Data)
         {
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             DataRow thisRow = Data.Rows[0];
             string defineSQL = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  and (报事类别='合计' or 报事类别='公司总合计' or 报事类别='区域合计')  ";
             string isSQLData = "";
@@ -1123,7 +1123,7 @@ namespace Libraries
             str.Append(" select * from view_HSPR_IncidentCorpStatic2_JH_Filter ");
             str.Append("  where 1=1 ");
             str.Append(defineSQL);
-            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, 1, 9999, "Organcode,Commid", 1, str.ToString(), "IID").Tables[0];
+            DataTable tmpData = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out recordCount, 1, 9999, "Organcode,Commid", 1, str.ToString(), "IID").Tables[0];
             return JSONHelper.DataTableToEasyUiJson(tmpData);
         }
 

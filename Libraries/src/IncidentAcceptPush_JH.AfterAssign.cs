@@ -51,17 +51,17 @@ namespace Libraries
 
                 #region 给处理人推送(极光)
 
-                string tw2bsConnStr0 = null;
-                string tw2bsConnStr1 = null;
-                string appModule0 = null;
+                string appKey = null;
+                string masterSecret = null;
+                string communicationSecretKey = null;
 
                 // The final false argument selects the staff app's key and secret. If none are
                 // configured, no handler or steward push is sent, but the resident section below
                 // still runs.
-                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out appModule0, out tw2bsConnStr0, out tw2bsConnStr1, false))
+                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret, false))
                 {
-                    pushModel.AppKey = tw2bsConnStr0;
-                    pushModel.AppSecret = tw2bsConnStr1;
+                    pushModel.AppKey = appKey;
+                    pushModel.AppSecret = masterSecret;
                     using (SqlConnection conn = new SqlConnection(hmWyglConnectionString))
                     {
                         string sql = @"SELECT UserName,UserCode,MobileTel FROM Tb_Sys_User WHERE isnull(IsDelete,0)=0 
@@ -79,10 +79,10 @@ namespace Libraries
                         }
                         #region 给楼栋管家（该报事房间关联的所有管家）、公区管家推送
 
-                        string cityName, buildingName, regionalName;
+                        string commName, roomName, regionName;
                         // The names are looked up once and shared by both steward messages.
-                        // cityName is used as a prefix in each of them.
-                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out cityName, out buildingName, out regionalName, conn);
+                        // commName is used as a prefix in each of them.
+                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out commName, out roomName, out regionName, conn);
                         // A RoomID of 0 means the report has no room, so no building stewards are
                         // notified. RegionalID 0 likewise skips the common-area stewards.
                         if (incidentInfo.RoomID != 0)
@@ -91,7 +91,7 @@ namespace Libraries
                             if (houseKeeperMobiles.Count() > 0)
                             {
                                 pushModel.Message = string.Format("楼栋管家请注意：【{0}{1}】报事编号为【{2}】的{3}报事已分派给{4}处理，点击查看详情。"
-                                    , cityName, buildingName, incidentInfo.IncidentNum, incidentInfo.IncidentPlace, incidentInfo.DealMan);
+                                    , commName, roomName, incidentInfo.IncidentNum, incidentInfo.IncidentPlace, incidentInfo.DealMan);
                                 // Audience.Objects still holds the handler's number from the
                                 // previous send, so it is cleared before the stewards' numbers are
                                 // added. Each send therefore reaches only its own group.
@@ -106,7 +106,7 @@ namespace Libraries
                             if (regionkeeperMobiles.Count() > 0)
                             {
                                 pushModel.Message = string.Format("公区管家请注意：【{0}{1}】报事编号为【{2}】的{3}报事已分派给{4}处理，点击查看详情。"
-                                    , cityName, regionalName, incidentInfo.IncidentNum, incidentInfo.IncidentPlace, incidentInfo.DealMan);
+                                    , commName, regionName, incidentInfo.IncidentNum, incidentInfo.IncidentPlace, incidentInfo.DealMan);
                                 pushModel.Audience.Objects.Clear();
                                 pushModel.Audience.Objects.AddRange(regionkeeperMobiles);
                                 Push.SendAsync(pushModel);
@@ -189,10 +189,10 @@ namespace Libraries
                     {
                         if (!string.IsNullOrEmpty(incidentInfo.Phone))
                         {
-                            if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out appModule0, out tw2bsConnStr0, out tw2bsConnStr1, true))
+                            if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret, true))
                             {
-                                pushModel.AppKey = tw2bsConnStr0;
-                                pushModel.AppSecret = tw2bsConnStr1;
+                                pushModel.AppKey = appKey;
+                                pushModel.AppSecret = masterSecret;
                                 pushModel.Message = "您提交的报事已分派给相关物管工作人员，稍后将会有物管人员联系您，请保持电话畅通。";
                                 pushModel.Audience.Objects.Clear();
                                 pushModel.Audience.Objects.Add(incidentInfo.Phone);

@@ -27,10 +27,10 @@ namespace Libraries
             // seen by the caller.
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                string appIdentifier, appKey, appSecret;
+                string appKey, masterSecret, communicationSecretKey;
                 // Without app credentials for this company nothing is sent at all, to helpers or
                 // to the handler.
-                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out appSecret, out appIdentifier, out appKey,false))
+                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret,false))
                 {
                     using (var conn = new System.Data.SqlClient.SqlConnection(hmWyglConnectionString))
                     {
@@ -45,7 +45,7 @@ namespace Libraries
                                                             LEFT JOIN Tb_Sys_User b ON a.AuditUser=b.UserCode WHERE a.IID=@IID", new { IID = iid }).FirstOrDefault();
                         if (auditRes == null) return;
 
-                        TWTools.Push.PushModel pushToAll = new TWTools.Push.PushModel(appIdentifier, appKey, default(TWTools.Push.PushChannel), 3)
+                        TWTools.Push.PushModel pushToAll = new TWTools.Push.PushModel(appKey, masterSecret, default(TWTools.Push.PushChannel), 3)
                         {
                             AppIdentifier = corpId,
                             Command = Common.PushCommand.INCIDENT_PROCESSING,

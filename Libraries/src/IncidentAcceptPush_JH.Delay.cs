@@ -59,13 +59,13 @@ namespace Libraries
                     if (iapply == null)
                         return;
 
-                    string appKey, mstKey, mstSecret;
+                    string communicationSecretKey, appKey, masterSecret;
                     // The staff notice goes out only when push keys are found for the company. The
                     // resident notice below does not depend on this.
-                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out appKey, out mstKey, out mstSecret, false))
+                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret, false))
                     {
-                        model.AppKey = mstKey;
-                        model.AppSecret = mstSecret;
+                        model.AppKey = appKey;
+                        model.AppSecret = masterSecret;
                         model.KeyInfomation = incient.IncidentID.ToString();
                         model.Extras.Add("CommID", incient.CommID.ToString());
                         model.Extras.Add("IncidentID", incient.IncidentID.ToString());

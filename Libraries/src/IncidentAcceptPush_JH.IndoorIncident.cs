@@ -91,7 +91,7 @@ namespace Libraries
             {
                 string appKey;
                 string appSecret;
-                string masterSecret;
+                string communicationSecretKey;
                 PushModel push = new PushModel()
                 {
                     AppIdentifier = corpId,
@@ -158,7 +158,7 @@ namespace Libraries
                 // Staff pushes use the app key and secret looked up for this corp. This is
                 // separate from the resident app keys, and it runs even when the resident branch
                 // was skipped.
-                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out masterSecret, out appKey, out appSecret, false))
+                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out appSecret, false))
                 {
                     push.AppKey = appKey;
                     push.AppSecret = appSecret;
@@ -177,13 +177,13 @@ namespace Libraries
 
                     using (SqlConnection hmWyglConnection = new SqlConnection(hmWyglConnectionString))
                     {
-                        string comm = "";
-                        string build = "";
-                        string room = "";
+                        string commName = "";
+                        string roomName = "";
+                        string regionName = "";
                         string sql = "";
 
-                        // comm and build form the 【…】 prefix of every staff message below.
-                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out comm, out build, out room, hmWyglConnection);
+                        // commName and roomName form the 【…】 prefix of every staff message below.
+                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out commName, out roomName, out regionName, hmWyglConnection);
 
                         // 户管管家
                         List<string> housekeeperMobiles = GetHousekeeperMobiles(corpId, incidentInfo.CommID, incidentInfo.RoomID, hmWyglConnection);
@@ -207,13 +207,13 @@ namespace Libraries
                             canAssignUserMobiles = hmWyglConnection.Query<string>(sql, new { CommID = incidentInfo.CommID }).ToList();
                             if (canAssignUserMobiles.Count() > 0)
                             {
-                                push.Message = string.Format("【{0}{1}】有一条新的户内报事需要分派，报事人：{2}，点击查看详情。", comm, build, incidentInfo.IncidentMan);
+                                push.Message = string.Format("【{0}{1}】有一条新的户内报事需要分派，报事人：{2}，点击查看详情。", commName, roomName, incidentInfo.IncidentMan);
                                 push.Command = Common.PushCommand.INCIDENT_ASSIGN;
                                 // Compares the text form of DrClass with "2". The later branches
                                 // compare DrClass with the number 2 instead.
                                 if (incidentInfo.DrClass.ToString() == "2")
                                 {
-                                    push.Message = string.Format("【{0}{1}】有一条新的“口派”户内报事需要处理，报事人：{2}，点击查看详情。", comm, build, incidentInfo.IncidentMan);
+                                    push.Message = string.Format("【{0}{1}】有一条新的“口派”户内报事需要处理，报事人：{2}，点击查看详情。", commName, roomName, incidentInfo.IncidentMan);
                                     push.Command = Common.PushCommand.INCIDENT_PROCESSING;
                                 }
                                 push.CommandName = Common.PushCommand.CommandNameDict[push.Command];
@@ -251,12 +251,12 @@ namespace Libraries
                                     canSnatchUserMobiles = canSnatchUserMobiles.Except(intersectMobiles).ToList();
                                     housekeeperMobiles = housekeeperMobiles.Except(intersectMobiles).ToList();
                                     push.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的户内报事需要处理，报事人：{2}，您可以分派给他人处理或自行抢单后处理，点击查看详情。",
-                                        comm, build, incidentInfo.IncidentMan);
+                                        commName, roomName, incidentInfo.IncidentMan);
                                     push.Command = Common.PushCommand.INCIDENT_SNATCH_ASSIGN;
                                     if (incidentInfo.DrClass == 2)
                                     {
                                         push.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的“口派”户内报事需要处理，报事人：{2}，点击查看详情。",
-                                        comm, build, incidentInfo.IncidentMan);
+                                        commName, roomName, incidentInfo.IncidentMan);
                                         push.Command = Common.PushCommand.INCIDENT_PROCESSING;
                                     }
                                     push.CommandName = Common.PushCommand.CommandNameDict[push.Command];
@@ -268,12 +268,12 @@ namespace Libraries
                                 if (housekeeperMobiles.Count() > 0)
                                 {
                                     push.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的户内报事需要处理，报事人：{2}，请及时分派给相关人员处理，点击查看详情。",
-                                       comm, build, incidentInfo.IncidentMan);
+                                       commName, roomName, incidentInfo.IncidentMan);
                                     push.Command = Common.PushCommand.INCIDENT_ASSIGN;
                                     if (incidentInfo.DrClass == 2)
                                     {
                                         push.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的“口派”户内报事需要处理，报事人：{2}，点击查看详情。",
-                                        comm, build, incidentInfo.IncidentMan);
+                                        commName, roomName, incidentInfo.IncidentMan);
                                         push.Command = Common.PushCommand.INCIDENT_PROCESSING;
                                     }
                                     push.CommandName = Common.PushCommand.CommandNameDict[push.Command];
@@ -295,7 +295,7 @@ namespace Libraries
                                     canAssignUserMobiles = canAssignUserMobiles.Except(intersectMobiles).ToList();
                                     canSnatchUserMobiles = canSnatchUserMobiles.Except(intersectMobiles).ToList();
                                     push.Message = string.Format("【{0}{1}】有一条新的户内报事需要处理，报事人：{2}，您可以分派给他人处理或自行抢单后处理，点击查看详情。",
-                                        comm, build, incidentInfo.IncidentMan);
+                                        commName, roomName, incidentInfo.IncidentMan);
                                     // Keeps the older behaviour: people who can both assign and
                                     // snatch get the snatch command, not INCIDENT_SNATCH_ASSIGN.
                                     push.Command = Common.PushCommand.INCIDENT_SNATCH; // 兼容以前的做法，抢单又分派推送还是抢单
@@ -307,7 +307,7 @@ namespace Libraries
                                 if (canAssignUserMobiles.Count > 0)
                                 {
                                     push.Message = string.Format("【{0}{1}】有一条新的户内报事需要分派，报事人：{2}，请及时分派给相关人员处理，点击查看详情。",
-                                      comm, build, incidentInfo.IncidentMan);
+                                      commName, roomName, incidentInfo.IncidentMan);
                                     push.Command = Common.PushCommand.INCIDENT_ASSIGN;
                                     push.CommandName = Common.PushCommand.CommandNameDict[push.Command];
                                     push.Audience.Objects.Clear();
@@ -320,12 +320,12 @@ namespace Libraries
                             if (canSnatchUserMobiles.Count > 0)
                             {
                                 push.Message = string.Format("【{0}{1}】有一条新的户内报事需要处理，报事人：{2}，您可以进行抢单处理，点击查看详情。",
-                                       comm, build, incidentInfo.IncidentMan);
+                                       commName, roomName, incidentInfo.IncidentMan);
                                 push.Command = Common.PushCommand.INCIDENT_SNATCH;
                                 if (incidentInfo.DrClass == 2)
                                 {
                                     push.Message = string.Format("【{0}{1}】有一条新的“口派”户内报事需要处理，报事人：{2}，点击查看详情。",
-                                      comm, build, incidentInfo.IncidentMan);
+                                      commName, roomName, incidentInfo.IncidentMan);
                                     push.Command = Common.PushCommand.INCIDENT_PROCESSING;
                                 }
                                 push.CommandName = Common.PushCommand.CommandNameDict[push.Command];

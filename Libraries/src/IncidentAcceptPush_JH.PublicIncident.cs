@@ -39,7 +39,7 @@ namespace Libraries
                 model.LowerExtraKey = false;
                 model.KeyInfomation = incidentInfo.IncidentID.ToString();
                 model.Audience.Category = PushAudienceCategory.Alias;
-                string s1, appKey, appSecret;
+                string communicationSecretKey, appKey, appSecret;
 
                 // The customer push runs only for corp 6008 and only when the incident is tied to
                 // a customer (CustID not 0).
@@ -116,7 +116,7 @@ namespace Libraries
 
                 // The staff pushes run whether or not the customer push ran, using the staff app
                 // key and secret for this corp.
-                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out s1, out appKey, out appSecret, false))
+                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out appSecret, false))
                 {
                     #region 给员工推送报事受理消息
                     model.AppKey = appKey;
@@ -135,13 +135,14 @@ namespace Libraries
 
                     using (SqlConnection sqlConn = new SqlConnection(hmWyglConnectionString))
                     {
-                        string s2 = "";
-                        string s3 = "";
-                        string s4 = "";
-                        string s5 = "";
+                        string commName = "";
+                        string roomName = "";
+                        string regionName = "";
+                        string sql = "";
 
-                        // Fills s2, s3 and s4 with the location names used in every staff message.
-                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out s2, out s3, out s4, sqlConn);
+                        // Fills commName, roomName and regionName with the location names used
+                        // in every staff message.
+                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out commName, out roomName, out regionName, sqlConn);
 
 
                         List<string> houseKeeperMobiles = GetHousekeeperMobiles(corpId, incidentInfo.CommID, incidentInfo.RoomID, sqlConn);
@@ -172,8 +173,8 @@ namespace Libraries
                             #region 此种情况下推送给所有可管理人员
                             // Fallback audience: users on mobile in this community whose role
                             // holds the permission node in the query and who have a mobile number.
-                            s5 = "SELECT MobileTel FROM view_Sys_User_RoleData_Filter2 WHERE \r\n                                        RoleCode in(SELECT RoleCode FROM Tb_Sys_RolePope WHERE PNodeCode='0109060303') \r\n                                        AND CommID=@CommID\r\n                                        AND IsMobile = 1 \r\n                                        AND isnull(MobileTel,'')<>''";
-                            var mobileList1 = sqlConn.Query(s5, new { CommID = incidentInfo.CommID });
+                            sql = "SELECT MobileTel FROM view_Sys_User_RoleData_Filter2 WHERE \r\n                                        RoleCode in(SELECT RoleCode FROM Tb_Sys_RolePope WHERE PNodeCode='0109060303') \r\n                                        AND CommID=@CommID\r\n                                        AND IsMobile = 1 \r\n                                        AND isnull(MobileTel,'')<>''";
+                            var mobileList1 = sqlConn.Query(sql, new { CommID = incidentInfo.CommID });
                             // When the fallback query returns no one, nothing is sent for this
                             // incident.
                             if (mobileList1.Count() > 0)
@@ -182,13 +183,13 @@ namespace Libraries
                                 {
                                     allCanAssignUserMobiles.Add(item.MobileTel);
                                 }
-                                model.Message = string.Format("【{0}{1}{2}】有一条新的公区报事需要分派，报事人：{3}，点击查看详情。", s2, s3, s4, incidentInfo.IncidentMan);
+                                model.Message = string.Format("【{0}{1}{2}】有一条新的公区报事需要分派，报事人：{3}，点击查看详情。", commName, roomName, regionName, incidentInfo.IncidentMan);
                                 model.Command = Common.PushCommand.INCIDENT_ASSIGN;
                                 // DrClass 2 is the "口派" case; it sends a processing command
                                 // instead of assign.
                                 if (incidentInfo.DrClass.ToString() == "2")
                                 {
-                                    model.Message = string.Format("【{0}{1}{2}】有一条新的“口派”公区报事需要处理，报事人：{3}，点击查看详情。", s2, s3, s4, incidentInfo.IncidentMan);
+                                    model.Message = string.Format("【{0}{1}{2}】有一条新的“口派”公区报事需要处理，报事人：{3}，点击查看详情。", commName, roomName, regionName, incidentInfo.IncidentMan);
                                     model.Command = Common.PushCommand.INCIDENT_PROCESSING;
                                 }
                                 model.CommandName = Common.PushCommand.CommandNameDict[model.Command];
@@ -225,13 +226,13 @@ namespace Libraries
                                 //楼栋管家中移除这部分人员
                                 houseKeeperMobiles = houseKeeperMobiles.Except(bothManageMobiles).ToList();
 
-                                // Building messages use s2 and s3; area messages below use s2 and
-                                // s4.
-                                model.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的公区报事需要处理，报事人：{2}，您可以分派给他人处理或自行抢单后处理，点击查看详情。", s2, s3, incidentInfo.IncidentMan);
+                                // Building messages use commName and roomName; area messages below
+                                // use commName and regionName.
+                                model.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的公区报事需要处理，报事人：{2}，您可以分派给他人处理或自行抢单后处理，点击查看详情。", commName, roomName, incidentInfo.IncidentMan);
                                 model.Command = Common.PushCommand.INCIDENT_SNATCH_ASSIGN;
                                 if (incidentInfo.DrClass == 2)
                                 {
-                                    model.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的“口派”公区报事需要处理，报事人：{2}，点击查看详情。", s2, s3, incidentInfo.IncidentMan);
+                                    model.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的“口派”公区报事需要处理，报事人：{2}，点击查看详情。", commName, roomName, incidentInfo.IncidentMan);
                                     model.Command = Common.PushCommand.INCIDENT_PROCESSING;
                                 }
                                 model.CommandName = Common.PushCommand.CommandNameDict[model.Command];
@@ -241,11 +242,11 @@ namespace Libraries
                             }
                             if (houseKeeperMobiles.Count > 0)
                             {
-                                model.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的公区报事需要处理，报事人：{2}，请及时分派给相关人员处理，点击查看详情。", s2, s3, incidentInfo.IncidentMan);
+                                model.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的公区报事需要处理，报事人：{2}，请及时分派给相关人员处理，点击查看详情。", commName, roomName, incidentInfo.IncidentMan);
                                 model.Command = Common.PushCommand.INCIDENT_ASSIGN;
                                 if (incidentInfo.DrClass == 2)
                                 {
-                                    model.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的“口派”公区报事需要处理，报事人：{2}，点击查看详情。", s2, s3, incidentInfo.IncidentMan);
+                                    model.Message = string.Format("楼栋管家请注意：【{0}{1}】有一条新的“口派”公区报事需要处理，报事人：{2}，点击查看详情。", commName, roomName, incidentInfo.IncidentMan);
                                     model.Command = Common.PushCommand.INCIDENT_PROCESSING;
                                 }
                                 model.CommandName = Common.PushCommand.CommandNameDict[model.Command];
@@ -273,11 +274,11 @@ namespace Libraries
                                 //公区管家中移除这部分人员
                                 regionKeeperMobiles = regionKeeperMobiles.Except(bothManageMobiles).ToList();
 
-                                model.Message = string.Format("公区管家请注意：【{0}{1}】有一条新的公区报事需要处理，报事人：{2}，您可以分派给他人处理或自行抢单后处理，点击查看详情。", s2, s4, incidentInfo.IncidentMan);
+                                model.Message = string.Format("公区管家请注意：【{0}{1}】有一条新的公区报事需要处理，报事人：{2}，您可以分派给他人处理或自行抢单后处理，点击查看详情。", commName, regionName, incidentInfo.IncidentMan);
                                 model.Command = Common.PushCommand.INCIDENT_SNATCH_ASSIGN;
                                 if (incidentInfo.DrClass == 2)
                                 {
-                                    model.Message = string.Format("公区管家请注意：【{0}{1}】有一条新的“口派”公区报事需要处理，报事人：{2}，点击查看详情。", s2, s4, incidentInfo.IncidentMan);
+                                    model.Message = string.Format("公区管家请注意：【{0}{1}】有一条新的“口派”公区报事需要处理，报事人：{2}，点击查看详情。", commName, regionName, incidentInfo.IncidentMan);
                                     model.Command = Common.PushCommand.INCIDENT_PROCESSING;
                                 }
                                 model.CommandName = Common.PushCommand.CommandNameDict[model.Command];
@@ -287,11 +288,11 @@ namespace Libraries
                             }
                             if (regionKeeperMobiles.Count > 0)
                             {
-                                model.Message = string.Format("公区管家请注意：【{0}{1}】有一条新的公区报事需要处理，报事人：{2}，请及时分派给相关人员处理，点击查看详情。", s2, s4, incidentInfo.IncidentMan);
+                                model.Message = string.Format("公区管家请注意：【{0}{1}】有一条新的公区报事需要处理，报事人：{2}，请及时分派给相关人员处理，点击查看详情。", commName, regionName, incidentInfo.IncidentMan);
                                 model.Command = Common.PushCommand.INCIDENT_ASSIGN;
                                 if (incidentInfo.DrClass == 2)
                                 {
-                                    model.Message = string.Format("公区管家请注意：【{0}{1}】有一条新的“口派”公区报事需要处理，报事人：{2}，点击查看详情。", s2, s4, incidentInfo.IncidentMan);
+                                    model.Message = string.Format("公区管家请注意：【{0}{1}】有一条新的“口派”公区报事需要处理，报事人：{2}，点击查看详情。", commName, regionName, incidentInfo.IncidentMan);
                                     model.Command = Common.PushCommand.INCIDENT_PROCESSING;
                                 }
                                 model.CommandName = Common.PushCommand.CommandNameDict[model.Command];
@@ -318,7 +319,7 @@ namespace Libraries
                                 allCanAssignUserMobiles = allCanAssignUserMobiles.Except(bothManageMobiles).ToList();
                                 allCanSnatchUserMobiles = allCanSnatchUserMobiles.Except(bothManageMobiles).ToList();
 
-                                model.Message = string.Format("【{0}{1}{2}】有一条新的公区报事需要处理，报事人：{3}，您可以分派给他人处理或自行抢单后处理，点击查看详情。", s2, s3, s4, incidentInfo.IncidentMan);
+                                model.Message = string.Format("【{0}{1}{2}】有一条新的公区报事需要处理，报事人：{3}，您可以分派给他人处理或自行抢单后处理，点击查看详情。", commName, roomName, regionName, incidentInfo.IncidentMan);
                                 model.Command = Common.PushCommand.INCIDENT_SNATCH;
                                 model.CommandName = Common.PushCommand.CommandNameDict[model.Command];
                                 model.Audience.Objects.Clear();
@@ -327,7 +328,7 @@ namespace Libraries
                             }
                             if (allCanAssignUserMobiles.Count > 0)
                             {
-                                model.Message = string.Format("【{0}{1}{2}】有一条新的公区报事需要分派，报事人：{3}，请及时分派给相关人员处理，点击查看详情。", s2, s3, s4, incidentInfo.IncidentMan);
+                                model.Message = string.Format("【{0}{1}{2}】有一条新的公区报事需要分派，报事人：{3}，请及时分派给相关人员处理，点击查看详情。", commName, roomName, regionName, incidentInfo.IncidentMan);
                                 model.Command = Common.PushCommand.INCIDENT_ASSIGN;
                                 model.CommandName = Common.PushCommand.CommandNameDict[model.Command];
                                 model.Audience.Objects.Clear();
@@ -341,11 +342,11 @@ namespace Libraries
                         // command change to processing.
                         if (allCanSnatchUserMobiles.Count > 0)
                         {
-                            model.Message = string.Format("【{0}{1}{2}】有一条新的公区报事需要处理，报事人：{3}，您可以进行抢单处理，点击查看详情。", s2, s3, s4, incidentInfo.IncidentMan);
+                            model.Message = string.Format("【{0}{1}{2}】有一条新的公区报事需要处理，报事人：{3}，您可以进行抢单处理，点击查看详情。", commName, roomName, regionName, incidentInfo.IncidentMan);
                             model.Command = Common.PushCommand.INCIDENT_SNATCH;
                             if (incidentInfo.DrClass == 2)
                             {
-                                model.Message = string.Format("【{0}{1}{2}】有一条新的“口派”公区报事需要处理，报事人：{3}，点击查看详情。", s2, s3, s4, incidentInfo.IncidentMan);
+                                model.Message = string.Format("【{0}{1}{2}】有一条新的“口派”公区报事需要处理，报事人：{3}，点击查看详情。", commName, roomName, regionName, incidentInfo.IncidentMan);
                                 model.Command = Common.PushCommand.INCIDENT_PROCESSING;
                             }
                             model.CommandName = Common.PushCommand.CommandNameDict[model.Command];

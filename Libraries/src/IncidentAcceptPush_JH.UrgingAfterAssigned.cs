@@ -37,11 +37,11 @@ namespace Libraries
             // exception stays inside the task.
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                string appKey, masterSecret, appSecret;
+                string communicationSecretKey, appKey, appSecret;
                 // If no app key or secret is found for this corp, nothing is sent.
-                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out appKey, out masterSecret, out appSecret))
+                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out appSecret))
                 {
-                    var model = new PushModel(masterSecret, appSecret)
+                    var model = new PushModel(appKey, appSecret)
                     {
                         AppIdentifier = corpId,
                         Command = Common.PushCommand.INCIDENT_PROCESSING,
@@ -113,11 +113,11 @@ namespace Libraries
             // values as of this call.
             System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
-                string appKey, masterSecret, appSecret;
+                string communicationSecretKey, appKey, appSecret;
                 // If no app key or secret is found for this corp, no reminder is sent to anyone.
-                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out appKey, out masterSecret, out appSecret))
+                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out appSecret))
                 {
-                    var model = new PushModel(masterSecret, appSecret)
+                    var model = new PushModel(appKey, appSecret)
                     {
                         AppIdentifier = corpId,
                         Command = Common.PushCommand.INCIDENT_URGING,
@@ -153,8 +153,8 @@ namespace Libraries
                         #endregion
 
                         #region 给物业管家发送催办信息
-                        string commName, bldName, regName;
-                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out commName, out bldName, out regName, conn);
+                        string commName, roomName, regionName;
+                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out commName, out roomName, out regionName, conn);
                         // The room check and the region check are independent. A ticket with both
                         // a room and a region notifies both the building and the common-area
                         // housekeepers, each with its own push.

@@ -34,10 +34,10 @@ namespace Libraries
             {
                 string appKey;
                 string appSecret;
-                string message;
+                string communicationSecretKey;
                 // If the app key and secret cannot be fetched, the whole reminder is skipped
                 // without any error.
-                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out message, out appKey, out appSecret, false))
+                if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out appSecret, false))
                 {
                     var pushModel = new TWTools.Push.PushModel(appKey, appSecret, TWTools.Push.PushChannel.Jpush, 3)
                     {
@@ -60,13 +60,13 @@ namespace Libraries
                     using (var conn = new System.Data.SqlClient.SqlConnection(hmWyglConnectionString))
                     {
                         #region 获取目标用户移动端Id集合
-                        string building; // 楼栋
-                        string room; // 房间
-                        string region; // 公共区域
+                        string commName; // 小区
+                        string roomName; // 房间
+                        string regionName; // 公共区域
                         string sql = "";
 
                         // 获取报事地点
-                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out building, out room, out region, conn);
+                        GetIncidentAssociatedName(incidentInfo.CommID, incidentInfo.RoomID, incidentInfo.RegionalID, out commName, out roomName, out regionName, conn);
 
                         var houseKeeperMobilesTemp = GetHousekeeperMobiles(corpId, incidentInfo.CommID, incidentInfo.RoomID, conn); // 楼栋管家
                         var region_broker_mobiles_temp = GetRegionkeeperMobiles(incidentInfo.CommID, incidentInfo.RegionalID, conn); // 公区管家

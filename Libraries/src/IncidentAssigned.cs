@@ -21,8 +21,8 @@ namespace Libraries
             EasyUiTree jsTree = new EasyUiTree();
             DataSet ds = new DataSet();
 
-            int newCount = 0;
-            int procCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
             DataRow dr = Data.Rows[0];
             string strIncidentNum = "";
             string strClassName = "";
@@ -454,7 +454,7 @@ namespace Libraries
                                             sql += " and UserCode = '" + userCode.Replace("'", "''") + "' ";
 
                                             sql += " group by UserCode,UserName,RoleName";
-                                            DataSet userSet = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out newCount, out procCount, 1, 9999, "UserCode", 0, sql, "UserCode");
+                                            DataSet userSet = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out recordCount, 1, 9999, "UserCode", 0, sql, "UserCode");
                                             if (userSet.Tables[0].Rows.Count > 0)
                                             {
                                                 new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_IncidentAcceptDeal_Insert(info.CommID, info.IncidentID, AppGlobal.StrToLong(singleTypeID), userCode);
@@ -469,7 +469,7 @@ namespace Libraries
                                         sql += " and UserCode = '" + userCodes.Replace("'", "''") + "' ";
 
                                         sql += " group by UserCode,UserName,RoleName";
-                                        DataSet userSet = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out newCount, out procCount, 1, 9999, "UserCode", 0, sql, "UserCode");
+                                        DataSet userSet = BaseGetData.GetDefinitionList(Bp.LoginSQLConnStr, out pageCount, out recordCount, 1, 9999, "UserCode", 0, sql, "UserCode");
                                         if (userSet.Tables[0].Rows.Count > 0)
                                         {
                                             new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_IncidentAcceptDeal_Insert(info.CommID, info.IncidentID, AppGlobal.StrToLong(singleTypeID), userCodes);
@@ -635,7 +635,7 @@ namespace Libraries
                         sqlWhere2 += " and IncidentSource = '" + strIncidentSource.Replace("'", "''") + "'";
                     }
 
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out newCount, out procCount, sqlWhere2.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentID", 1, "view_HSPR_IncidentAssigned_Filter", "IncidentID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sqlWhere2.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentID", 1, "view_HSPR_IncidentAssigned_Filter", "IncidentID");
                     strResult = JSONHelper.ToEasyUiGrid(ds);
                     break;
             }

@@ -17,7 +17,7 @@ namespace Libraries
         {
             string _returnValue = "";
             DataSet tempDataSet = new DataSet();
-            int intPageTotal, intPageSize;
+            int pageCount, recordCount;
 
 
             #region DATA
@@ -602,8 +602,8 @@ namespace Libraries
                     // 过滤处理完的已完成状态的记录，已完成的在完成界面中看到
                  
                     tempDataSet = BaseGetData.GetList(Bp.LoginSQLConnStr
-                     , out intPageTotal
-                     , out intPageSize
+                     , out pageCount
+                     , out recordCount
                      , strWhere
                      , Convert.ToInt32(dr["page"])
                      , Convert.ToInt32(dr["rows"].ToString())

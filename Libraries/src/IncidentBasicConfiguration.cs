@@ -114,9 +114,9 @@ namespace Libraries
             {
                 strWhere += @" And DictionaryName like '%" + Row["DictionaryName"].ToString().Trim().Replace("'", "''") + @"%' ";
             }
-            int count, pageIndex;
+            int pageCount, recordCount;
             DataSet ds = BaseGetData.GetList(
-                                            Bp.LoginSQLConnStr, out count, out pageIndex
+                                            Bp.LoginSQLConnStr, out pageCount, out recordCount
                                             , strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString())
                                             , "OrderId", 0, "View_Tb_HSPR_IncidentPublicLocale", "IID"
                                             );
@@ -190,9 +190,9 @@ namespace Libraries
                 strWhere += @" And DictionaryName like '%" + Row["DictionaryName"].ToString().Trim().Replace("'", "''") + @"%' ";
             }
 
-            int count, pageIndex;
+            int pageCount, recordCount;
             DataSet ds = BaseGetData.GetList(
-                        Bp.LoginSQLConnStr, out count, out pageIndex
+                        Bp.LoginSQLConnStr, out pageCount, out recordCount
                         , strWhere.ToString(),  Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString())
                         , "DictionaryCode", 0, "Tb_Dictionary_ReplySituation", "DictionaryCode"
                         );

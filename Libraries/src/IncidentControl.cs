@@ -131,12 +131,12 @@ namespace Libraries
                         SB.Append(" and isnull(IsTousu,0) ='" + IsTousu.Replace("'", "''") + "'");
                     }
 
-                    int tabPageSearch = 0;
-                    int PageCountSearch = 0;
+                    int searchPageCount = 0;
+                    int searchRecordCount = 0;
                     BasePage bp = new BasePage();
                     bp.LoginExcelSQL = SB.ToString();
 
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out tabPageSearch, out PageCountSearch, SB.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentDate", 1, "view_HSPR_IncidentProcessing_Filter", "IncidentID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out searchPageCount, out searchRecordCount, SB.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IncidentDate", 1, "view_HSPR_IncidentProcessing_Filter", "IncidentID");
                     Result = JSONHelper.ToEasyUiGrid(ds);
 
                     break;
@@ -207,8 +207,8 @@ namespace Libraries
                                 var user = dt2.Rows[0]["PushUsers"].ToString().Trim(',').Split(',');
                                 foreach (var item in user)
                                 {
-                                    var str2 = " and UserCode='" + item.Replace("'", "''") + "'";
-                                    DataTable dt3 = BLL.Sys_User_Filter(str2);
+                                    var userFilter = " and UserCode='" + item.Replace("'", "''") + "'";
+                                    DataTable dt3 = BLL.Sys_User_Filter(userFilter);
                                     var LoginCode = dt3.Rows[0]["LoginCode"].ToString();
                                     //推送至待办事宜
                                     AppGlobal.SendLanlingOAToDone(title, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), LoginCode, content);
@@ -292,10 +292,10 @@ namespace Libraries
                     {
                         int commID = AppGlobal.StrToInt(Bp.LoginCommID);
                         string whereString = " AND CommID=" + commID.ToString() + " AND IncidentID=" + AppGlobal.StrToLong(IncidentID);
-                        int tabPage = 0;
-                        int PageCount = 0;
+                        int pageCount = 0;
+                        int recordCount = 0;
 
-                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out tabPage, out PageCount, whereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CloseGoBackTime", 1, "Tb_HSPR_IncidentCloseGoBack", "GoBackIID");
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CloseGoBackTime", 1, "Tb_HSPR_IncidentCloseGoBack", "GoBackIID");
                         Result = JSONHelper.ToEasyUiGrid(ds);
                     }
                     catch
@@ -322,9 +322,9 @@ namespace Libraries
                     {
                         int commID = AppGlobal.StrToInt(Bp.LoginCommID);
                         string whereString = " AND CommID=" + commID.ToString() + " AND IncidentID=" + AppGlobal.StrToLong(IncidentID);
-                        int tabPage = 0;
-                        int PageCount = 0;
-                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out tabPage, out PageCount, whereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReplyDate", 1, "Tb_HSPR_IncidentReply", "IID");
+                        int pageCount = 0;
+                        int recordCount = 0;
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReplyDate", 1, "Tb_HSPR_IncidentReply", "IID");
                         Result = JSONHelper.ToEasyUiGrid(ds);
                     }
                     catch
@@ -337,10 +337,10 @@ namespace Libraries
                     {
                         int commID = AppGlobal.StrToInt(Bp.LoginCommID);
                         string whereString = " AND CommID=" + commID.ToString() + " AND IncidentID=" + AppGlobal.StrToLong(IncidentID);
-                        int tabPage = 0;
-                        int PageCount = 0;
+                        int pageCount = 0;
+                        int recordCount = 0;
 
-                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out tabPage, out PageCount, whereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReplyGoBackTime", 1, "Tb_HSPR_IncidentReplyGoBack", "ReplyGoBackIID");
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReplyGoBackTime", 1, "Tb_HSPR_IncidentReplyGoBack", "ReplyGoBackIID");
                         Result = JSONHelper.ToEasyUiGrid(ds);
                     }
                     catch

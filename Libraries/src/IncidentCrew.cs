@@ -124,10 +124,10 @@ namespace Libraries
                         where += " and CrewName like '%" + CrewName.Replace("'", "''") + "%' ";
                     }
 
-                    int tabPage = 0;
-                    int PageCount = 0;
+                    int pageCount = 0;
+                    int recordCount = 0;
 
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out tabPage, out PageCount, where.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CrewID", 0, "Tb_HSPR_IncidentCrew", "CrewID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, where.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CrewID", 0, "Tb_HSPR_IncidentCrew", "CrewID");
 
                     Result = JSONHelper.ToEasyUiGrid(ds);
                     break;

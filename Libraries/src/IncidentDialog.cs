@@ -62,9 +62,9 @@ namespace Libraries
                 strWhere += @" And RegionalPlace like '%" + Row["RegionalPlace"].ToString().Trim().Replace("'", "''") + @"%' ";
             }
 
-            int count, pageIndex;
+            int pageCount, recordCount;
             DataSet ds = BaseGetData.GetList(
-                        Bp.LoginSQLConnStr, out count, out pageIndex
+                        Bp.LoginSQLConnStr, out pageCount, out recordCount
                         , strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString())
                         , "RegionalNum", 0, "Tb_HSPR_IncidentRegional", "RegionalID"
                         );
@@ -89,9 +89,9 @@ namespace Libraries
             {
                 strWhere += @" And DictionaryName like '%" + Row["DictionaryName"].ToString().Trim().Replace("'", "''") + @"%' ";
             }
-            int count, pageIndex;
+            int pageCount, recordCount;
             DataSet ds = BaseGetData.GetList(
-                                            Bp.LoginSQLConnStr, out count, out pageIndex
+                                            Bp.LoginSQLConnStr, out pageCount, out recordCount
                                             , strWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString())
                                             , "OrderId", 0, "Tb_HSPR_IncidentPublicLocale", "IID"
                                             );

@@ -43,8 +43,8 @@ namespace Libraries
             string filter = "";
             string cols = "";
             DataSet ds = new DataSet();
-            int p;
-            int r;
+            int pageCount;
+            int recordCount;
             string IsSqlResult = dr["hiIsSQLData"].ToString();
             string tbName = "";
 
@@ -63,7 +63,7 @@ namespace Libraries
                 Bp.LoginExcelSQL = filter;
                  tbName = "Tb_Statis_IncidentInfoStatisticsIsPay";
 
-                ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out p, out r, filter, Convert.ToInt32(dr["page"]),
+                ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, filter, Convert.ToInt32(dr["page"]),
             Convert.ToInt32(dr["rows"].ToString()), "IID", 0, tbName
             , "IID");
                 cols = JSONHelper.ToEasyUiGrid(ds);

@@ -132,10 +132,10 @@ public class IncidentLevelSet: PubInfo
             strWhere = strWhere + " and TaskType='" + SeaTaskType.Replace("'", "''") + "'";
         }
 
-        int TotalCount, CurrentIndex;
-        DataTable dt = new BusinessRule.VelneRo(Bp.LoginSQLConnStr).Incident_TaskLevel_CutPage(out TotalCount, out CurrentIndex, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
+        int pageCount, recordCount;
+        DataTable dt = new BusinessRule.VelneRo(Bp.LoginSQLConnStr).Incident_TaskLevel_CutPage(out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
         //---------返回JSON
-        return JSONHelper.DataTableToEasyUiJson(CurrentIndex, dt);
+        return JSONHelper.DataTableToEasyUiJson(recordCount, dt);
     }
     private string SaveTaskLevelBrowerData(DataTable Data)
     {
@@ -247,12 +247,12 @@ public class IncidentLevelSet: PubInfo
             strWhere += " and TaskType in ('0','1')";
         }
 
-        int TotalCount, CurrentIndex;
-        DataTable dt = new BusinessRule.VelneRo(Bp.LoginSQLConnStr).Incident_TaskLevelReason_CutPage(out TotalCount, out CurrentIndex, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
+        int pageCount, recordCount;
+        DataTable dt = new BusinessRule.VelneRo(Bp.LoginSQLConnStr).Incident_TaskLevelReason_CutPage(out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
         
         //---------返回JSON
 
-        return JSONHelper.DataTableToEasyUiJson(CurrentIndex, dt);
+        return JSONHelper.DataTableToEasyUiJson(recordCount, dt);
     }
     private string SaveTaskLevelMainBrowerData(DataTable Data)
     {
@@ -389,10 +389,10 @@ public class IncidentLevelSet: PubInfo
             strWhere = strWhere + " And ContractType like '%" + AppGlobal.ChkStr(SeaContractType) + "%'";
         }
         //SeaContractType 前台查询框查询内容
-        int TotalCount, CurrentIndex;
-        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Contract_CutPage(out TotalCount, out CurrentIndex, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
+        int pageCount, recordCount;
+        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Contract_CutPage(out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
         //---------返回JSON
-        return JSONHelper.DataTableToEasyUiJson(CurrentIndex, dt);
+        return JSONHelper.DataTableToEasyUiJson(recordCount, dt);
     }
     /// <summary>
     /// 保存三级相关单位联系人方式设置-机团
@@ -523,10 +523,10 @@ public class IncidentLevelSet: PubInfo
         }
 
         //SeaContractType 前台查询框查询内容
-        int TotalCount, CurrentIndex;
-        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Contract_CutPage(out TotalCount, out CurrentIndex, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
+        int pageCount, recordCount;
+        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Contract_CutPage(out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
         //---------返回JSON
-        return JSONHelper.DataTableToEasyUiJson(CurrentIndex, dt);
+        return JSONHelper.DataTableToEasyUiJson(recordCount, dt);
     }
     /// <summary>
     /// 保存三级相关单位联系人方式设置-项目
@@ -663,10 +663,10 @@ public class IncidentLevelSet: PubInfo
             strWhere = strWhere + " And CommID = '" + AppGlobal.ChkStr(SeaCommID) + "'";
         }
         //SeaContractType 前台查询框查询内容
-        int TotalCount, CurrentIndex;
-        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Contract_CutPage(out TotalCount, out CurrentIndex, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
+        int pageCount, recordCount;
+        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Contract_CutPage(out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
         //---------返回JSON
-        return JSONHelper.DataTableToEasyUiJson(CurrentIndex, dt);
+        return JSONHelper.DataTableToEasyUiJson(recordCount, dt);
     }
     /// <summary>
     /// 保存三级相关单位联系人方式设置-楼栋
@@ -831,10 +831,10 @@ public class IncidentLevelSet: PubInfo
         {
             strWhere = strWhere + " And CommName like '%" + AppGlobal.ChkStr(SeaCommName) + "%'";
         }
-        int TotalCount, CurrentIndex;
-        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).ThreeCompany_CutPage(out TotalCount, out CurrentIndex, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
+        int pageCount, recordCount;
+        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).ThreeCompany_CutPage(out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
         //---------返回JSON
-        return JSONHelper.DataTableToEasyUiJson(CurrentIndex, dt);
+        return JSONHelper.DataTableToEasyUiJson(recordCount, dt);
     }
     /// <summary>
     /// 保存三级相关单位设置
@@ -953,10 +953,10 @@ public class IncidentLevelSet: PubInfo
         {
             strWhere = strWhere + " And InfoContent like '%" + AppGlobal.ChkStr(SeaInfoContent) + "%'";
         }
-        int TotalCount, CurrentIndex;
-        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Usual_CutPage(out TotalCount, out CurrentIndex, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
+        int pageCount, recordCount;
+        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Usual_CutPage(out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
         //---------返回JSON
-        return JSONHelper.DataTableToEasyUiJson(CurrentIndex, dt);
+        return JSONHelper.DataTableToEasyUiJson(recordCount, dt);
     }
     /// <summary>
     /// 保存常用信息部分-机团
@@ -1072,10 +1072,10 @@ public class IncidentLevelSet: PubInfo
         {
             strWhere = strWhere + " And InfoContent like '%" + AppGlobal.ChkStr(SeaInfoContent) + "%'";
         }
-        int TotalCount, CurrentIndex;
-        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Usual_CutPage(out TotalCount, out CurrentIndex, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
+        int pageCount, recordCount;
+        DataTable dt = new BusinessRule.TWIncident(Bp.LoginSQLConnStr).Usual_CutPage(out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()));
         //---------返回JSON
-        return JSONHelper.DataTableToEasyUiJson(CurrentIndex, dt);
+        return JSONHelper.DataTableToEasyUiJson(recordCount, dt);
     }
     /// <summary>
     /// 保存常用信息部分-项目

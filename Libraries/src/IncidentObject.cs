@@ -25,7 +25,7 @@ namespace Libraries
             String Result = string.Empty;
             EasyUiTree em = new EasyUiTree();
             DataSet ds = new DataSet();
-            int tabPage, PageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder SB = new StringBuilder();
             string LocationID = string.Empty;
@@ -78,7 +78,7 @@ namespace Libraries
                                                             "  LEFT JOIN Tb_HSPR_IncidentObject AS B ON E.ObjectID = B.ObjectID" +
                                                             "  LEFT JOIN dbo.Tb_HSPR_IncidentRegional AS C ON E.RegionalID = C.RegionalID) AS D ";
 
-                    ds = BaseGetData.GetList(bp.LoginSQLConnStr, out tabPage, out PageCount, SB.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ObjectID", 1, FILTER, "ObjectID");
+                    ds = BaseGetData.GetList(bp.LoginSQLConnStr, out pageCount, out recordCount, SB.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ObjectID", 1, FILTER, "ObjectID");
 
                     Result = JSONHelper.ToEasyUiGrid(ds);
                     break;

@@ -81,8 +81,8 @@ namespace Libraries
         /// <returns></returns>
         public string GetIncidentAssistListGroupComm(DataRow Row)
         {
-            int TotalRow;
-            int TotalPage;
+            int pageCount;
+            int recordCount;
 
             var sb = new StringBuilder();
             if (Row.Table.Columns.Contains("Title") && !string.IsNullOrEmpty(Row["Title"].ToString()))
@@ -129,7 +129,7 @@ namespace Libraries
 
             string fieldstr = "CommID,CommName,COUNT(*) as Counts";
             string view = "View_HSPR_IncidentAssistList";
-            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Counts", 1, view, "IID", fieldstr);
+            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Counts", 1, view, "IID", fieldstr);
             var sldixj = JSONHelper.ToEasyUiGrid(DSI);
             return sldixj;
         }
@@ -141,8 +141,8 @@ namespace Libraries
         /// <returns></returns>
         public string GetIncidentUnnormalCloseListGroupComm(DataRow Row)
         {
-            int TotalRow;
-            int TotalPage;
+            int pageCount;
+            int recordCount;
 
             var sb = new StringBuilder();
             if (Row.Table.Columns.Contains("Title") && !string.IsNullOrEmpty(Row["Title"].ToString()))
@@ -189,7 +189,7 @@ namespace Libraries
 
             string fieldstr = "CommID,CommName,COUNT(*) as Counts";
             string view = "View_HSPR_IncidentUnnormalCloseList";
-            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CommID", 1, view, "IID", fieldstr);
+            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CommID", 1, view, "IID", fieldstr);
             var sldixj = JSONHelper.ToEasyUiGrid(DSI);
             return sldixj;
         }
@@ -201,8 +201,8 @@ namespace Libraries
         /// <returns></returns>
         public string GetIncidentDelayListGroupComm(DataRow Row)
         {
-            int TotalRow;
-            int TotalPage;
+            int pageCount;
+            int recordCount;
 
             var sb = new StringBuilder();
             if (Row.Table.Columns.Contains("Title") && !string.IsNullOrEmpty(Row["Title"].ToString()))
@@ -249,7 +249,7 @@ namespace Libraries
 
             string fieldstr = "CommID,CommName,COUNT(*) as Counts";
             string view = "View_HSPR_IncidentDelayApplyList";
-            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Counts", 1, view, "IID", fieldstr);
+            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "Counts", 1, view, "IID", fieldstr);
             var sldixj = JSONHelper.ToEasyUiGrid(DSI);
             return sldixj;
         }
@@ -361,9 +361,9 @@ namespace Libraries
             {
                 sb.Append(" And IncidentPlace = '" + SqlEncode(IncidentPlace) + "' ");
             }
-            int TotalRow;
-            int TotalPage;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, sb.ToString(), Convert.ToInt32(Row["page"])
+            int pageCount;
+            int recordCount;
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"])
                         , Convert.ToInt32(Row["rows"].ToString()), "IncidentDate",
                             1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
             strResult = JSONHelper.ToEasyUiGrid(DS);
@@ -1124,15 +1124,15 @@ namespace Libraries
                 if (Data.Columns.Contains("IncidentID") && !string.IsNullOrWhiteSpace(Row["IncidentID"].ToString()))
                 { strIncidentID = Row["IncidentID"].ToString(); }
 
-                int TotalRow;
-                int TotalPage;
+                int pageCount;
+                int recordCount;
                 string strWhere = " AND IncidentID='" + AppGlobal.StrToLong(strIncidentID).ToString() + "' ";
                 if (Data.Columns.Contains("CommID") && !string.IsNullOrWhiteSpace(Row["CommID"].ToString()))
                 {
                     CommID = AppGlobal.StrToInt(Row["CommID"].ToString());
                     strWhere += " AND CommID=" + CommID.ToString();
                 }
-                DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, strWhere
+                DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere
                             , 1, 1, "IncidentDate",
                             1, "view_HSPR_TorroTix_Search_Filter", "IncidentID");
                 strResult = JSONHelper.ToEasyUiGrid(DS);
@@ -1170,9 +1170,9 @@ namespace Libraries
                     strWhere = " and IncidentID=" + AppGlobal.StrToLong(strIncidentID).ToString()
                       + " AND AdjunctName ='" + SqlEncode(strImageType) + "'";
                 }
-                int TotalRow;
-                int TotalPage;
-                DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, strWhere
+                int pageCount;
+                int recordCount;
+                DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere
                             , 1, 100, "AdjunctCode",
                             1, "Tb_HSPR_IncidentAdjunct", "AdjunctCode");
 
@@ -1192,8 +1192,8 @@ namespace Libraries
         /// <returns></returns>
         public string GetIncidentDelayList(DataRow Row)
         {
-            int TotalRow;
-            int TotalPage;
+            int pageCount;
+            int recordCount;
 
             var sb = new StringBuilder();
             if (Row.Table.Columns.Contains("Title") && !string.IsNullOrEmpty(Row["Title"].ToString()))
@@ -1249,7 +1249,7 @@ namespace Libraries
                                       )", Bp.LoginUserCode); //根据登陆用户所属角色进行数据过滤
 
             string view = "View_HSPR_IncidentDelayApplyList";
-            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "WorkStartDate", 1, view, "IID");
+            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "WorkStartDate", 1, view, "IID");
             var sldixj = JSONHelper.ToEasyUiGrid(DSI);
             return sldixj;
         }
@@ -1261,8 +1261,8 @@ namespace Libraries
         /// <returns></returns>
         public string GetIncidentUnnormalCloseList(DataRow Row)
         {
-            int TotalRow;
-            int TotalPage;
+            int pageCount;
+            int recordCount;
 
             var sb = new StringBuilder();
             if (Row.Table.Columns.Contains("Title") && !string.IsNullOrEmpty(Row["Title"].ToString()))
@@ -1319,7 +1319,7 @@ namespace Libraries
                                       )", Bp.LoginUserCode); //根据登陆用户所属角色进行数据过滤
 
             string view = "View_HSPR_IncidentUnnormalCloseList";
-            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "WorkStartDate", 1, view, "IID");
+            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "WorkStartDate", 1, view, "IID");
             var sldixj = JSONHelper.ToEasyUiGrid(DSI);
             return sldixj;
         }
@@ -1331,8 +1331,8 @@ namespace Libraries
         /// <returns></returns>
         public string GetIncidentAssistList(DataRow Row)
         {
-            int TotalRow;
-            int TotalPage;
+            int pageCount;
+            int recordCount;
 
             var sb = new StringBuilder();
             if (Row.Table.Columns.Contains("Title") && !string.IsNullOrEmpty(Row["Title"].ToString()))
@@ -1396,7 +1396,7 @@ namespace Libraries
                                       )", Bp.LoginUserCode); //根据登陆用户所属角色进行数据过滤
 
             string view = "View_HSPR_IncidentAssistList";
-            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "WorkStartDate", 1, view, "IID");
+            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"]), "WorkStartDate", 1, view, "IID");
             var sldixj = JSONHelper.ToEasyUiGrid(DSI);
             return sldixj;
         }
@@ -1408,8 +1408,8 @@ namespace Libraries
         /// <returns></returns>
         public string GetIncidentAuditList(DataRow Row)
         {
-            int TotalRow;
-            int TotalPage;
+            int pageCount;
+            int recordCount;
 
             var sb = new StringBuilder();
 
@@ -1435,7 +1435,7 @@ namespace Libraries
                                       )", Bp.LoginUserCode); //根据登陆用户所属角色进行数据过滤
 
             string view = "View_HSPR_IncidentAssistList";
-            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "WorkStartDate", 1, view, "IID");
+            DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "WorkStartDate", 1, view, "IID");
             var sldixj = JSONHelper.ToEasyUiGrid(DSI);
             return sldixj;
         }
@@ -1450,7 +1450,7 @@ namespace Libraries
 
             try
             {
-                int TotalRow, TotalPage;
+                int pageCount, recordCount;
 
                 var sb = new StringBuilder();
                 sb.Append(" And ISNULL(ISDELETE, 0) = 0 ");
@@ -1479,7 +1479,7 @@ namespace Libraries
                 }
 
                 string view = "view_Sys_User_Filter";
-                DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalRow, out TotalPage, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "UserName", 1, view, "UserCode");
+                DataSet DSI = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "UserName", 1, view, "UserCode");
                 var result = JSONHelper.ToEasyUiGrid(DSI);
                 return result;
             }

@@ -321,8 +321,8 @@ namespace Libraries
                             }
                         }
 
-                        int rowCount = 0, pageCount = 0;
-                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out rowCount, out pageCount, sql.ToString(),
+                        int pageCount = 0, recordCount = 0;
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sql.ToString(),
                             Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), sortkey, intSearch, viewname, sortby);
                         strResult = JSONHelper.ToEasyUiGrid(ds);
                     }
@@ -333,7 +333,7 @@ namespace Libraries
 
         private DataTable getIncidentByID(string IncidentID)
         {
-            int rows = 0, pages = 0;
+            int pageCount = 0, recordCount = 0;
             int intSearch = 1;
             //设置默认页为第一页，记录数为1条
             int pageindex = 1;
@@ -343,7 +343,7 @@ namespace Libraries
             {
                 strSearch += " AND IncidentID = " + AppGlobal.StrToLong(IncidentID);
             }
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out rows, out pages, strSearch.ToString(),
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSearch.ToString(),
                 pageindex, pagerows, "IncidentID", 0, "Tb_HSPR_IncidentAccept", "IncidentID").Tables[0];
             return dt;
         }

@@ -11,7 +11,7 @@ namespace Libraries
     {
         public override string Operate(string OpType, DataTable Data)
         {
-            String strResult = ""; int intRecords, intPageCount;
+            String strResult = ""; int pageCount, recordCount;
 
             DataRow dr = Data.Rows[0];
 
@@ -46,7 +46,7 @@ namespace Libraries
                 case "GetList":  //返工记录列表
 
 
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out intRecords, out intPageCount, sbWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CreateDate", 1, "Tb_HSPR_IncidentReworkRecord", "ID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sbWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CreateDate", 1, "Tb_HSPR_IncidentReworkRecord", "ID");
                     strResult = JSONHelper.ToEasyUiGrid(ds);
                     break;
             }

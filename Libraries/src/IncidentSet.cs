@@ -187,8 +187,8 @@ namespace Libraries
                         {
                             sql.Append(" and RegionalName like '" + AppGlobal.ChkStr(strRegionalName.ToString().Trim()) + "%' ");
                         }
-                        int rowCount = 0, pageCount = 0;
-                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out rowCount, out pageCount,
+                        int pageCount = 0, recordCount = 0;
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount,
                         sql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RegionalNum", 0, "View_Tb_HSPR_IncidentRegional_List", "RegionalNum");
                         strResult = JSONHelper.ToEasyUiGrid(ds);
                     }
@@ -314,13 +314,13 @@ namespace Libraries
         /// </summary>
         public string GetIncidentObjectList(DataRow Row,string strRegionalID)
         {
-            int rowCount = 0, pageCount = 0;
+            int pageCount = 0, recordCount = 0;
             StringBuilder sql = new StringBuilder();
             sql.Append(string.Format(" AND RegionalID = {0} AND LocationIsDelete = 0 AND (ObjectIsDelete IS NULL OR ObjectIsDelete = 0) ", AppGlobal.StrToLong(strRegionalID)));
             DataSet dataSet = BaseGetData.GetList(
                 Bp.LoginSQLConnStr,
-                out rowCount,
                 out pageCount,
+                out recordCount,
                 sql.ToString(),
                 Convert.ToInt32(Row["page"]),
                 Convert.ToInt32(Row["rows"].ToString()),

@@ -29,8 +29,8 @@ namespace Libraries
                         TbSmsInfo classmodel = BaseModel<TbSmsInfo>.ToModel(row);
                         classmodel.OrganCode = Bp.LoginOrganCode;
 
-                        int TotalCount;
-                        int PageCount;
+                        int pageCount;
+                        int recordCount;
                         StringBuilder sbFilter = new StringBuilder();
                         // Limits the query to the six incident template types, so a template of
                         // any other type is never matched here.
@@ -39,7 +39,7 @@ namespace Libraries
                         // type exists for the community, the first match is updated instead of a
                         // second one being added.
                         sbFilter.Append(string.Format(" AND InfoType = '{0}' AND CommID = {1}", (classmodel.InfoType ?? string.Empty).Replace("'", "''"), AppGlobal.StrToLong(Convert.ToString(classmodel.CommID))));
-                        DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out PageCount, sbFilter.ToString(), 1, 20, "IID", 1, "view_Sms_Info_Filter", "IID");
+                        DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sbFilter.ToString(), 1, 20, "IID", 1, "view_Sms_Info_Filter", "IID");
 
                         if (ds.Tables[0].Rows.Count > 0)
                         {
@@ -91,8 +91,8 @@ namespace Libraries
                 #region search
                 case "search":	//搜索数据
                     {
-                        int TotalCount;
-                        int PageCount;
+                        int pageCount;
+                        int recordCount;
                         StringBuilder sbFilter = new StringBuilder();
                         sbFilter.Append(" AND InfoType IN ('报事分派提醒（员工）','报事催办提醒（员工）','报事升级提醒（员工）','回访升级提醒（员工）', '报事分派提醒（客户）', '报事完结提醒（客户）')");
                         if (Data.Columns.Contains("InfoTitle"))
@@ -101,15 +101,15 @@ namespace Libraries
                         }
                         // The row must carry "page" and "rows" columns, or the conversion fails
                         // and the exception leaves this method.
-                        strReturn = JSONHelper.ToEasyUiGrid(BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out PageCount, sbFilter.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 1, "view_Sms_Info_Filter", "IID"));
+                        strReturn = JSONHelper.ToEasyUiGrid(BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sbFilter.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 1, "view_Sms_Info_Filter", "IID"));
                     }
                     break;
                 #endregion
                 #region format
                 case "GetSmsContent":
                     {
-                        int TotalCount;
-                        int PageCount;
+                        int pageCount;
+                        int recordCount;
                         string sContent = this.GetSmsContent(Data, row);
                         // With no IncidentID, the incident placeholders stay in the text
                         // unchanged.
@@ -123,7 +123,7 @@ namespace Libraries
                             sbFilter1.Append(string.Format(" AND IncidentID = {0} AND IsDelete = 0 ", incidentId));
 
                             string viewName = "view_HSPR_IncidentAccept_Filter";
-                            DataSet dsCust = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out PageCount, sbFilter1.ToString(),
+                            DataSet dsCust = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sbFilter1.ToString(),
                                         1, 20, "IncidentID", 1, viewName, "IncidentID");
                             if (dsCust.Tables[0].Rows.Count > 0)
                             {
@@ -160,8 +160,8 @@ namespace Libraries
         private string GetSmsContent(DataTable Data, DataRow Row)
         {
             string sReturn = string.Empty;
-            int TotalCount; 
-            int PageCount;
+            int pageCount; 
+            int recordCount;
             string sInfoType = Data.Columns.Contains("ClassName") ? Row["ClassName"].ToString() : string.Empty;
 
             StringBuilder sbFilter = new StringBuilder();
@@ -170,7 +170,7 @@ namespace Libraries
 
             // Only the first page of 20 rows ordered by IID is searched, so a community template
             // beyond it is not found.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out PageCount, sbFilter.ToString(), 1, 20, "IID", 1, "view_Sms_Info_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sbFilter.ToString(), 1, 20, "IID", 1, "view_Sms_Info_Filter", "IID");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 // Prefers the template of the logged-in community. Otherwise the last row read

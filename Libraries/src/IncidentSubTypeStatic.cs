@@ -51,12 +51,12 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int totalcount, totalpage;
+            int pageCount, recordCount;
 
             DataRow row = Data.Rows[0];
             string a = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  AND 报事类别 = '合计' ";//报事类别
             Bp.LoginExcelSQL = a;
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalcount, out totalpage, a.ToString(), 1, 9999, "TreeCode", 0, "view_Tb_StatisReport_IncidentSub_Filter", "ID").Tables[0];
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, a.ToString(), 1, 9999, "TreeCode", 0, "view_Tb_StatisReport_IncidentSub_Filter", "ID").Tables[0];
 
             EasyUiTree Tree = new EasyUiTree();
             string result = Tree.GetTreeJsonByTable_Asynchronous(dt, "TreeCode", "报事类别", "ParentTreeCode", "", "ID,OrganCode,CommID,TreeCode,TypeCode,CorpTypeID,IsBigClass,UserCode,报事类别,报事总数发生量,报事总数占比,报事类型书面报事件,报事类型书面报事率,报事类型口派报事件,报事类型口派报事率,报事来源客户报事件,报事来源客户报事率,报事来源自查报事件,报事来源自查报事率,报事位置户内报事件,报事位置户内报事率,报事位置公区报事件,报事位置公区报事率,报事责任物业类件,报事责任物业类率,报事责任地产类件,报事责任地产类率");
@@ -64,13 +64,13 @@ namespace Libraries
         }
         private string LoadChildData(DataTable Data)
         {
-            int totalcount, totalpage;
+            int pageCount, recordCount;
             DataRow row = Data.Rows[0];
 
             string treecode = row["TreeCode"].ToString();//树编码
             string a = " AND UserCode='" + Bp.LoginUserCode.ToString() + "' and TreeCode like '" + EscapeSql(treecode) + "%' AND TreeCode <> '" + EscapeSql(treecode) + "' and CommID = " + Bp.LoginCommID;///条件
             Bp.LoginExcelSQL = a;
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalcount, out totalpage, a.ToString(), 1, 9999, "TreeCode", 0, "view_Tb_StatisReport_IncidentSub_Filter", "ID").Tables[0];//获取数据
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, a.ToString(), 1, 9999, "TreeCode", 0, "view_Tb_StatisReport_IncidentSub_Filter", "ID").Tables[0];//获取数据
 
             EasyUiTree Tree = new EasyUiTree();
             string result = Tree.GetTreeJsonByTable_Asynchronous(dt, "TreeCode", "报事类别", "ParentTreeCode", treecode, "ID,OrganCode,CommID,TreeCode,TypeCode,CorpTypeID,IsBigClass,UserCode,报事类别,报事总数发生量,报事总数占比,报事类型书面报事件,报事类型书面报事率,报事类型口派报事件,报事类型口派报事率,报事来源客户报事件,报事来源客户报事率,报事来源自查报事件,报事来源自查报事率,报事位置户内报事件,报事位置户内报事率,报事位置公区报事件,报事位置公区报事率,报事责任物业类件,报事责任物业类率,报事责任地产类件,报事责任地产类率");

@@ -237,9 +237,9 @@ namespace Libraries
                     #endregion
                     break;
                 case "Search":
-                    int total = 0;
+                    int pageCount = 0;
                     #region "查询"
-                    int count = 0;
+                    int recordCount = 0;
                     var where = new StringBuilder();
                     where.Append(" AND IsNull(IsDelete,0) = 0 ");
 
@@ -269,7 +269,7 @@ namespace Libraries
                         }
                     }
 
-                    html = JSONHelper.ToEasyUiGrid(Libraries.BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out count, where.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "TypeName,WarningHour,RuleID", 0, "view_HSPR_IncidentTypeWarning_Filter", "WarningID"));
+                    html = JSONHelper.ToEasyUiGrid(Libraries.BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, where.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "TypeName,WarningHour,RuleID", 0, "view_HSPR_IncidentTypeWarning_Filter", "WarningID"));
                     #endregion
                     break;
                 default:

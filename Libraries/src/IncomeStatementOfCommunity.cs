@@ -44,8 +44,8 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int r;
-            int p;
+            int recordCount;
+            int pageCount;
 
             DataRow dr = Data.Rows[0];
             string strWhere            = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  ";
@@ -53,7 +53,7 @@ namespace Libraries
             Bp.LoginExcelSQL = strWhere;
 
 
-            DataSet dsPage = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out p, out r, strWhere.ToString(),
+            DataSet dsPage = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere.ToString(),
 Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CommID,SortID", 0,
 new DBReport().GetReportDBName(ReportName) + ".." + "Tb_HSPR_CommunityValueAddedServiceFees_BRATAREN"
 , "IID");

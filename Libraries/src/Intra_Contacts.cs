@@ -12,7 +12,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
             StringBuilder sb = new StringBuilder();
-            int i, j;
+            int pageCount, recordCount;
             string sqlStr = "";
 
             string InfoId = string.Empty;
@@ -46,7 +46,7 @@ namespace Libraries
                     }
 
                     string name = "view_Common_TelList_Filter";
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, name, "IID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 1, name, "IID");
                     strData = JSONHelper.ToEasyUiGrid(ds);
 
                     break;

@@ -288,9 +288,9 @@ namespace Libraries
         /// <returns></returns>
         private string LoadCorpData(DataTable Data)
         {
-            int totalcount, totalpage;
+            int pageCount, recordCount;
             DataRow row = Data.Rows[0];
-            DataSet ddd = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalcount, out totalpage, " and usercode='" + Bp.LoginUserCode + "'", Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Organcode,Commid ", 0, "Tb_HSPR_JHNewIncidentReport1", "IID");
+            DataSet ddd = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, " and usercode='" + Bp.LoginUserCode + "'", Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Organcode,Commid ", 0, "Tb_HSPR_JHNewIncidentReport1", "IID");
 
             string s = JSONHelper.ToEasyUiGrid(ddd);
             return s;

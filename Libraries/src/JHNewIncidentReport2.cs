@@ -283,7 +283,7 @@ namespace Libraries {
         /// <returns></returns>
         private string LoadCorpData(DataTable Data) {
             DataRow edr = Data.Rows[0];
-            int pageIndex;
+            int pageCount;
             int recordCount;
 
             // Limits results to rows the current user's job produced.
@@ -292,7 +292,7 @@ namespace Libraries {
             // Both the page and rows fields are required; Convert throws if either is missing or
             // not numeric. Rows come from Tb_HSPR_JHNewIncidentReport2, ordered by Organcode and
             // Commid, keyed by IID.
-            DataSet LoadDs = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageIndex, out recordCount
+            DataSet LoadDs = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount
                                , where
                                , Convert.ToInt32(edr["page"]), Convert.ToInt32(edr["rows"].ToString()), "Organcode,Commid ", 0, "Tb_HSPR_JHNewIncidentReport2", "IID");
 

@@ -200,8 +200,8 @@ namespace Libraries
         //获取单位基本信息
         private string LoadCorpData(DataTable Data)
         {
-            int totalProperty;
-            int totalPage;
+            int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
             string strWhere = " and usercode='" + SqlText(Bp.LoginUserCode) + "'";
             if (dr.Table.Columns.Contains("UserName") && !string.IsNullOrEmpty(dr["UserName"].ToString()))
@@ -227,7 +227,7 @@ namespace Libraries
                 }
                 strWhere += " AND PostInfo in (" + postStr + ")";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalProperty, out totalPage, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrganCode,CommId ", 0, "view_HSPR_UserKPI_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OrganCode,CommId ", 0, "view_HSPR_UserKPI_Filter", "IID");
             string str = JSONHelper.ToEasyUiGrid(ds);
             return str;
         }

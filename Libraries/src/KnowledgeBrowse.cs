@@ -14,7 +14,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
             StringBuilder sb = new StringBuilder();
-            int i, j;
+            int pageCount, recordCount;
             string KnowID = "";
 
             //取得KnowID
@@ -99,7 +99,7 @@ namespace Libraries
                         }
 
                         string name = "view_Sys_Knowledge_Filter";
-                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out i, out j, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "KnowTypeCode ASC,KnowDate ", 1, name, "KnowID");
+                        ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "KnowTypeCode ASC,KnowDate ", 1, name, "KnowID");
                         strData = JSONHelper.ToEasyUiGrid(ds);
                     }
                     break;

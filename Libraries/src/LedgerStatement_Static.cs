@@ -53,8 +53,8 @@ namespace Libraries
         private string LoadData(DataTable Data)
         {
             BasePage LBp = new BasePage();
-            int recordCount;
             int pageCount;
+            int recordCount;
 
             DataRow r = Data.Rows[0];
             string Result = "";
@@ -96,7 +96,7 @@ namespace Libraries
 
                 DataSet ds = new DataSet();
 
-                ds = BaseGetData.GetList(LBp.LoginSQLRpConnStr, out recordCount, out pageCount, WhereSql.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "收款日期", 0, "view_HSPR_LedgerStatement_Report_" + LBp.LoginUserCode + "_Filter","收款日期");
+                ds = BaseGetData.GetList(LBp.LoginSQLRpConnStr, out pageCount, out recordCount, WhereSql.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "收款日期", 0, "view_HSPR_LedgerStatement_Report_" + LBp.LoginUserCode + "_Filter","收款日期");
                 Result = JSONHelper.ToEasyUiGrid(ds);
             }
             catch

@@ -52,7 +52,7 @@ namespace Libraries
         private string LoadData(DataTable Data)
         {
             BasePage Bp = new BasePage();
-            int num, pagecount;
+            int pageCount, recordCount;
             string result = "";
             DataRow dr = Data.Rows[0];
             string swhere = "";
@@ -91,7 +91,7 @@ namespace Libraries
             try
             {
                 Bp.LoginExcelSQL = strTemp.ToString();
-                DataSet dsTemp = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out num, out pagecount, strTemp.ToString(), Convert.ToInt32(dr["page"]),
+                DataSet dsTemp = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strTemp.ToString(), Convert.ToInt32(dr["page"]),
                          Convert.ToInt32(dr["rows"].ToString()), "收款日期", 0, "view_HSPR_LedgerStatement_Report_" + Bp.LoginUserCode + "_Filter", "收款日期");
                 result = JSONHelper.ToEasyUiGrid(dsTemp);
             }

@@ -10,7 +10,7 @@ namespace Libraries
     {
         public override string Operate(string OpType, System.Data.DataTable Data)
         {
-            int rowNum, counts;
+            int pageCount, recordCount;
             string Retstr = "";
             DataRow row = Data.Rows[0];
             DataSet Ds = new DataSet();
@@ -103,7 +103,7 @@ namespace Libraries
                     {
                         sb.Append(" And Undertaker like '%" + AppGlobal.ChkStr(Undertaker.ToString().Trim()) + "%'");
                     }
-                    Ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().GetList(out rowNum, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
+                    Ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_LettersInfo().GetList(out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(row["page"]),
                                                     Convert.ToInt32(row["rows"].ToString()), "LettersID", 1);
                     Retstr = JSONHelper.ToEasyUiGrid(Ds);
                     Bp.LoginExcelSQL = sb.ToString(); 

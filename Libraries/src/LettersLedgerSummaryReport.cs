@@ -44,7 +44,7 @@ namespace Libraries
         #region 加载数据
         private string LoadData(System.Data.DataTable Data)
         {
-            int total, records;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string SearchPropertyType = dr["SearchPropertyType"].ToString();//物业类型
             string SearchViewType = dr["SearchViewType"].ToString();//分公司ID
@@ -73,7 +73,7 @@ namespace Libraries
                 }
             }
             Bp.LoginExcelSQL = strWhere;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out total, out records, strWhere, 
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere, 
              System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"].ToString()), " [Month],项目名称,CHARINDEX(','+物业类型+',',Convert(nvarchar(50),',合计,住宅,商业,车位,其他,')) ",
              0, "Tb_StatisReport_LettersLedgerSummary", "IID");
             Bp.LoginExcelSQL = strWhere;

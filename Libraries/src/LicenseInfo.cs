@@ -31,8 +31,8 @@ namespace Libraries
                     }
                     break;
                 case "GetList":
-                    int rowNum, counts;
-                    Retstr = GetList(row["OrganCodes"].ToString(), Ds, row, out rowNum, out counts);
+                    int pageCount, recordCount;
+                    Retstr = GetList(row["OrganCodes"].ToString(), Ds, row, out pageCount, out recordCount);
                     break;
                 case "Delete":
                     try

@@ -46,8 +46,8 @@ namespace Libraries
         // 载入数据
         private string LoadData(System.Data.DataTable Data)
         {
-            int PCount;
-            int RCount;
+            int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string OrderTerm = "";
             // Every grid query is limited to the logged-in user's rows. Doubling quotes keeps the
@@ -94,7 +94,7 @@ namespace Libraries
             // ",合计,住宅,商业,车位,其他,". For example, 合计 gives 2 and 住宅 gives 5, so the total row comes
             // first. Commas around both sides stop partial matches. A type not in the list gives 0
             // and sorts ahead of all others.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out PCount, out RCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), OrderTerm, 0, "Tb_StatisReport_LitigationManage", "LitigationRpID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), OrderTerm, 0, "Tb_StatisReport_LitigationManage", "LitigationRpID");
             // Keeps the same filter for the Excel export, so the export matches the grid.
             Bp.LoginExcelSQL = strWhere;
             string ret = JSONHelper.ToEasyUiGrid(ds);

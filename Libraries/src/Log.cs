@@ -41,8 +41,8 @@ namespace Libraries
         /// <returns></returns>
         private string LogList(DataTable Data)
         {
-            int ret;
-            int totalCount;
+            int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
 
             string[,] testParam = new string[,]
@@ -64,7 +64,7 @@ namespace Libraries
                 conditions += " AND ManagerCode IN(SELECT UserCode  "
                               + @" FROM View_Sys_UserRole_Filter WHERE RoleName LIKE '%" + dr["RoleName"].ToString().Replace("'", "''") + "%')";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out ret, out totalCount, conditions.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "LogTime", 1, "view_Sys_Log_Filter", "LogCode");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, conditions.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "LogTime", 1, "view_Sys_Log_Filter", "LogCode");
             string rStr = JSONHelper.ToEasyUiGrid(ds);
             return rStr;
         }

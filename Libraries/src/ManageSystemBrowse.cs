@@ -26,7 +26,7 @@ namespace Libraries
 
             EasyUiTree EUT = new EasyUiTree();
             DataSet DS = new DataSet();
-            int ErrNo, x;
+            int pageCount, recordCount;
             string sid = "";
             string tit = "";
             DataRow Dr = Data.Rows[0];
@@ -137,7 +137,7 @@ namespace Libraries
                     }
 
                     string EntityName = "view_Common_ManageSystem_Filter";
-               DS =  BaseGetData.GetList(Bp.LoginSQLConnStr, out ErrNo, out x, sb.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
+               DS =  BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
                         , "IssueDate", 0, EntityName, "IID");
                        
 

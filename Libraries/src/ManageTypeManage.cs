@@ -19,7 +19,7 @@ namespace Libraries
             string Result = "";
             
             DataSet DS = new DataSet();
-            int ErrNo, x;
+            int pageCount, recordCount;
             
             DataRow Dr = Data.Rows[0];
             StringBuilder sb = new StringBuilder();
@@ -108,7 +108,7 @@ namespace Libraries
                         
                
                     string EntityName = "Tb_Common_ManageSystemType";
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out ErrNo, out x, sb.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
                           , "TypeCode", 0, EntityName, "TypeCode");
 
                     

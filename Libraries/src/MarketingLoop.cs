@@ -181,7 +181,7 @@ namespace Libraries
         private string GetRoomLoopHistory(DataRow Row)
         {
 
-            int RecordCount, MaxPage;
+            int pageCount, recordCount;
             string StrWhere = "";
             if (Bp.LoginOrganCode != "01" && Bp.LoginCommID == "0")
             {
@@ -195,17 +195,17 @@ namespace Libraries
             {
                 StrWhere += " and YearMonth='" + SqlText(Row["StartDate"].ToString()) + "'";
             }
-            DataSet QueryList = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out MaxPage, StrWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "QueryStart", 1, "View_Marketing_RoomLoop_Filter", "Id");
+            DataSet QueryList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, StrWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "QueryStart", 1, "View_Marketing_RoomLoop_Filter", "Id");
             string Str = JSONHelper.ToEasyUiGrid(QueryList);
             return Str;
         }
         private string GetRoomLoopHistoryDetail(DataRow Row)
         {
-            int RecordCount, MaxPage;
+            int pageCount, recordCount;
             string StrWhere = "";
             StrWhere += " and UserCode='" + SqlText(Bp.LoginUserCode) + "'";
             Bp.LoginExcelSQL = StrWhere;
-            DataSet QueryList = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out MaxPage, StrWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "RoomId", 0, "View_Marketing_RoomLoopDetailByUser_Filter", "IID");
+            DataSet QueryList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, StrWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "RoomId", 0, "View_Marketing_RoomLoopDetailByUser_Filter", "IID");
             string Str = JSONHelper.ToEasyUiGrid(QueryList);
             return Str;
         }
@@ -218,8 +218,8 @@ namespace Libraries
             DataTable dt= new DbHelperSQLP(Bp.LoginSQLConnStr).Query(str).Tables[0];
             if (dt.Rows.Count > 0)
             {
-                string str1 = @"exec Proc_Marketing_BatchFeesConfirm @CommID=@CommID";
-                string total = db.Query<string>(str1, new { CommID = Bp.LoginCommID }).FirstOrDefault();
+                string confirmSql = @"exec Proc_Marketing_BatchFeesConfirm @CommID=@CommID";
+                string total = db.Query<string>(confirmSql, new { CommID = Bp.LoginCommID }).FirstOrDefault();
                 if (total != "")
                 {
                     return "true";
@@ -252,8 +252,8 @@ namespace Libraries
             DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(str).Tables[0];
             if (dt.Rows.Count > 0)
             {
-                string str1 = @"exec Proc_Marketing_FeesBrowseConfirm @RoomID=@RoomID,@CommID=@CommID,@CustTypeID=@CustTypeID";
-                int total = db.Query<int>(str1, new { RoomID = RoomId, CommID = Bp.LoginCommID, CustTypeID = CustTypeId }).FirstOrDefault();
+                string confirmSql = @"exec Proc_Marketing_FeesBrowseConfirm @RoomID=@RoomID,@CommID=@CommID,@CustTypeID=@CustTypeID";
+                int total = db.Query<int>(confirmSql, new { RoomID = RoomId, CommID = Bp.LoginCommID, CustTypeID = CustTypeId }).FirstOrDefault();
                 if (total == 0)
                 {
                     return "true";
@@ -271,13 +271,13 @@ namespace Libraries
 
         private string GetAccountedForSetup(DataRow Row)
         {
-            int RecordCount, MaxPage;
+            int pageCount, recordCount;
             string StrWhere = " and ISNULL(isdelete,0)=0 ";
             if (Row["CommID"].ToString() != "")
             {
                 StrWhere += " and CommID in (" + SqlIdList(Row["CommID"].ToString()) + ")";
             }
-            DataSet QueryList = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out MaxPage, StrWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Tb_Marketing_AccountedForSetup", "SetupId");
+            DataSet QueryList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, StrWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "AddTime", 1, "View_Tb_Marketing_AccountedForSetup", "SetupId");
             string Str = JSONHelper.ToEasyUiGrid(QueryList);
             return Str;
         }
@@ -310,7 +310,7 @@ namespace Libraries
         }
         private string GetVacancyRate(DataRow Row)
         {
-            int RecordCount, MaxPage;
+            int pageCount, recordCount;
             string StrWhere = "";
             if (Bp.LoginOrganCode != "01" && Bp.LoginCommID == "0")
             {
@@ -324,7 +324,7 @@ namespace Libraries
             {
                 StrWhere += " and YearMonth='" + SqlText(Row["StartDate"].ToString()) + "'";
             }
-            DataSet QueryList = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out MaxPage, StrWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "YearMonth", 1, "View_CommVacancyRate_Filter", "Id");
+            DataSet QueryList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, StrWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "YearMonth", 1, "View_CommVacancyRate_Filter", "Id");
             string Str = JSONHelper.ToEasyUiGrid(QueryList);
             return Str;
         }

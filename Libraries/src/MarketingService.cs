@@ -11,7 +11,7 @@ namespace Libraries
     {
         public override string Operate(string OpType, System.Data.DataTable Data)
         {
-            int rowNum, counts;
+            int pageCount, recordCount;
             string Retstr = "";
             DataRow row = Data.Rows[0];
             DataSet Ds = new DataSet();
@@ -133,7 +133,7 @@ namespace Libraries
                         sb.Append(" and ContractDateSign BETWEEN '" + AppGlobal.ChkStr(SignDateOne) + "' AND '" + AppGlobal.ChkStr(SignDateTwo) + "'");
                     }
                   
-                    Ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_MarketingService().GetList(out rowNum, out counts, sb.ToString(), Convert.ToInt32(row["page"]),
+                    Ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_MarketingService().GetList(out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(row["page"]),
                                                     Convert.ToInt32(row["rows"].ToString()), "MID", 1);
                     Bp.LoginExcelSQL = sb.ToString();
                     Retstr = JSONHelper.ToEasyUiGrid(Ds);

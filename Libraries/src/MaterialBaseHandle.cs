@@ -180,8 +180,8 @@ namespace Libraries
                 }
             }
 
-            int pageCount, pageSize;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out pageSize, Sqlwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Sort", 0, "Tb_Dict_Dictionary", "Id");
+            int pageCount, recordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Sqlwhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Sort", 0, "Tb_Dict_Dictionary", "Id");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
 

@@ -214,8 +214,8 @@ namespace Libraries
                 }
             }
             Bp.LoginExcelSQL = sbText.ToString();
-            int RecordCount, PageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, sbText.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Num", 1, "View_Tb_Mt_Material_Filter", "Id");
+            int pageCount, recordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sbText.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Num", 1, "View_Tb_Mt_Material_Filter", "Id");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }

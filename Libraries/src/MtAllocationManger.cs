@@ -76,11 +76,11 @@ namespace Libraries
             {
                 sb.Append(" and Num like '%" + Row["SelNum"].ToString().Replace("'", "''") + "%'");
             }
-            int totalCount = 0;
-            int totalPage = 0;
+            int pageCount = 0;
+            int recordCount = 0;
             string showcolums = "Id,ReceiptSign,Originator,OriginatorName,ReciptDate,AllocationDepCode,AllocationDepName,Allocationtor,InWareHouseId,"+
             "InWareHouseName,OutWareHouseId,OutWareHouseName,StorageNum,CheckOutNum,State,AddDate";
-            ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out totalCount, out totalPage, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),"ReceiptSign", 1, "View_Tb_Mt_Allocation_List_File", "Id", showcolums);
+            ds = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),"ReceiptSign", 1, "View_Tb_Mt_Allocation_List_File", "Id", showcolums);
 
             strJson = JSONHelper.ToEasyUiGrid(ds);
             return strJson;

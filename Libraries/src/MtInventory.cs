@@ -418,9 +418,9 @@ namespace Libraries
             }
 
             int pageCount;
-            int pageIndex;
+            int recordCount;
 
-            DataSet DsSql = Libraries.BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out pageIndex, Strb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "InventoryNum", 1, "View_Mt_InventoryList", "Id");
+            DataSet DsSql = Libraries.BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Strb.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "InventoryNum", 1, "View_Mt_InventoryList", "Id");
             string TableRows = JSONHelper.ToEasyUiGrid(DsSql);
             return TableRows;
         }

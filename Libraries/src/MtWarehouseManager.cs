@@ -248,8 +248,8 @@ namespace Libraries
                 sblWhere.Append(" and WarrantyPeriod like '%" + SqlEscape(dr["SelWarrantyPeriod"]) + "%'");
             }
 
-            int TotalCount = 0, Totalpage = 0;
-            dst = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out TotalCount, out Totalpage, sblWhere.ToString(),
+            int pageCount = 0, recordCount = 0;
+            dst = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out pageCount, out recordCount, sblWhere.ToString(),
                Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Id", 0,
                 "View_Tb_Mt_WareHouseMaterial_File", "Id");
             strResult = JSONHelper.ToEasyUiGrid(dst);
@@ -314,9 +314,9 @@ namespace Libraries
                 sblWhere.Append(" and WarrantyPeriod like '%" + SqlEscape(dr["SelWarrantyPeriod"]) + "%'");
             }
 
-            int TotalCount = 0, Totalpage = 0;
+            int pageCount = 0, recordCount = 0;
             string sfiled = "WarrantyPeriod,OriginPlace,Color,Specification,Brand,Unit,Property,Spell,Name,Num,MaterialId";
-            DataSet dstInfo = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out TotalCount, out Totalpage, sblWhere.ToString(),
+            DataSet dstInfo = BaseGetData.GetList(new BasePage().LoginSQLConnStr, out pageCount, out recordCount, sblWhere.ToString(),
                Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "MaterialId", 0,
                 "View_Tb_Mt_WareHouseMaterial_Choose_File", "MaterialId", sfiled);
             strResult = JSONHelper.ToEasyUiGrid(dstInfo);
@@ -328,9 +328,9 @@ namespace Libraries
             string[] sTemp = null;
             if (dt.Columns.Count > 0)
             {
-                int num = 0;
-                num = dt.Columns.Count - 2;
-                sTemp = new string[num];
+                int columnCount = 0;
+                columnCount = dt.Columns.Count - 2;
+                sTemp = new string[columnCount];
                 for (int i = 0; i < dt.Columns.Count - 2; i++)
                 {
                     sTemp[i] = dt.Columns[i].ColumnName;

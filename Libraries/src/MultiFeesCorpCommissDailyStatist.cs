@@ -88,10 +88,10 @@ namespace Libraries
             tmpBasePage.LoginExcelSQL = tmpSQLExc;
 
             string tableName = "View_Tb_TwApi_Pay";
-            int recordCount;
             int pageCount;
+            int recordCount;
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out pageCount, tmpSQLExc,
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, tmpSQLExc,
                 Convert.ToInt32(tmpDr["page"]), Convert.ToInt32(tmpDr["rows"].ToString()), "PaySuccessDate", 1, tableName, "Id");
 
             string tmpStr = JSONHelper.ToEasyUiGrid(ds);
@@ -109,10 +109,10 @@ namespace Libraries
                 tmpSQLExc = " AND 1<0";
             }
 
-            int recordCount;
             int pageCount;
+            int recordCount;
             string tableName = "view_HSPR_FeesCorpDailyStatist_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out recordCount, out pageCount, tmpSQLExc,
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, tmpSQLExc,
                 Convert.ToInt32(tmpDr["page"]), Convert.ToInt32(tmpDr["rows"].ToString()), "StatID", 0, tableName, "StatID");
             string tmpStr = JSONHelper.ToEasyUiGrid(ds);
 

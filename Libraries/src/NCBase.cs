@@ -68,7 +68,7 @@ namespace Libraries
         /// <returns></returns>
         private string UFSubjList(DataTable Data)
         {
-            int TotalCount; int Pages;
+            int pageCount; int recordCount;
             DataRow dr = Data.Rows[0];
 
             // Each optional filter is read only when the request carries that column. An absent
@@ -111,7 +111,7 @@ namespace Libraries
             }
             // "page" and "rows" are required columns. Convert.ToInt32 throws if either is missing
             // or not numeric. Results are sorted by IID.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out Pages, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_AccSubj_Filter", "IID");//传递页数和行数，获得返回值
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_AccSubj_Filter", "IID");//传递页数和行数，获得返回值
             var modelList = JSONHelper.ToEasyUiGrid(ds);
             return modelList;
         }
@@ -123,7 +123,7 @@ namespace Libraries
         /// <returns></returns>
         private string UFCashFlowList(DataTable Data)
         {
-            int TotalCount; int Pages;
+            int pageCount; int recordCount;
             DataRow dr = Data.Rows[0];
 
             string Where_CashFlowCode = "";
@@ -149,7 +149,7 @@ namespace Libraries
 
             // Paging follows the same rules as the subject list: "page" and "rows" are required
             // and the sort is by IID.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out Pages, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_CashFlow_Filter", "IID");//传递页数和行数，获得返回值
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_CashFlow_Filter", "IID");//传递页数和行数，获得返回值
             var modelList = JSONHelper.ToEasyUiGrid(ds);
             return modelList;
         }
@@ -161,7 +161,7 @@ namespace Libraries
         /// <returns></returns>
         private string UFFitemssList(DataTable Data)
         {
-            int TotalCount; int Pages;
+            int pageCount; int recordCount;
             DataRow dr = Data.Rows[0];
 
             string Where_FitemssCode = "";
@@ -185,7 +185,7 @@ namespace Libraries
                 filter += " And FitemssName like '%" + AppGlobal.ToWildcard(Where_FitemssName.ToString().Trim()) + "%'";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out Pages, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_Fitemss_Filter", "IID");//传递页数和行数，获得返回值
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_Fitemss_Filter", "IID");//传递页数和行数，获得返回值
             var modelList = JSONHelper.ToEasyUiGrid(ds);
             return modelList;
         }
@@ -197,7 +197,7 @@ namespace Libraries
         /// <returns></returns>
         private string UFCustList(DataTable Data)
         {
-            int TotalCount; int Pages;
+            int pageCount; int recordCount;
             DataRow dr = Data.Rows[0];
 
             string Where_CustCode = "";
@@ -221,7 +221,7 @@ namespace Libraries
                 filter += " And CustName like '%" + AppGlobal.ToWildcard(Where_CustName.ToString().Trim()) + "%'";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out Pages, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_Cust_Filter", "IID");//传递页数和行数，获得返回值
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_Cust_Filter", "IID");//传递页数和行数，获得返回值
             var modelList = JSONHelper.ToEasyUiGrid(ds);
             return modelList;
         }
@@ -233,7 +233,7 @@ namespace Libraries
         /// <returns></returns>
         private string UFDeptList(DataTable Data)
         {
-            int TotalCount; int Pages;
+            int pageCount; int recordCount;
             DataRow dr = Data.Rows[0];
 
             string Where_DepCode = "";
@@ -259,7 +259,7 @@ namespace Libraries
 
             // Departments sort by DepCode rather than IID, so the page order follows the
             // department code.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out Pages, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "DepCode", 0, "view_UFVoucher_Dept_Filter", "IID");//传递页数和行数，获得返回值
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "DepCode", 0, "view_UFVoucher_Dept_Filter", "IID");//传递页数和行数，获得返回值
             var modelList = JSONHelper.ToEasyUiGrid(ds);
             return modelList;
         }
@@ -271,7 +271,7 @@ namespace Libraries
         /// <returns></returns>
         private string UFBankAccountList(DataTable Data)
         {
-            int TotalCount; int Pages;
+            int pageCount; int recordCount;
             DataRow dr = Data.Rows[0];
 
             string Where_BankAccountCode = "";
@@ -295,7 +295,7 @@ namespace Libraries
                 filter += " And BankAccountName like '%" + AppGlobal.ToWildcard(Where_BankAccountName.ToString().Trim()) + "%'";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out Pages, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_BankAccount_Filter", "IID");//传递页数和行数，获得返回值
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_UFVoucher_BankAccount_Filter", "IID");//传递页数和行数，获得返回值
             var modelList = JSONHelper.ToEasyUiGrid(ds);
             return modelList;
         }
@@ -307,7 +307,7 @@ namespace Libraries
         /// <returns></returns>
         private string UFCorpList(DataTable Data)
         {
-            int TotalCount; int Pages;
+            int pageCount; int recordCount;
             DataRow dr = Data.Rows[0];
 
             string Where_UFCorpCode = "";
@@ -333,7 +333,7 @@ namespace Libraries
             }
 
             // The sort key and key column are UFCorpID, not IID.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out Pages, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "UFCorpID", 0, "view_UFVoucher_Corp_Filter", "UFCorpID");//传递页数和行数，获得返回值
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, filter.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "UFCorpID", 0, "view_UFVoucher_Corp_Filter", "UFCorpID");//传递页数和行数，获得返回值
             var modelList = JSONHelper.ToEasyUiGrid(ds);
             return modelList;
         }

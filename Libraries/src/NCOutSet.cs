@@ -30,7 +30,7 @@ namespace Libraries
             StringBuilder Strsql = new StringBuilder();
 
             #region 变量赋值
-            int TotalCount, Pages;
+            int pageCount, recordCount;
             string Where_IID = "";
             if (Data.Columns.Contains("IID"))
             {
@@ -115,7 +115,7 @@ namespace Libraries
 
                     SqlTable = "view_UFVoucher_OutSet_Filter";
                     // "page" and "rows" are required columns. Results are sorted by IID.
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out Pages, Strsql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, SqlTable, "IID");//传递页数和行数，获得返回值
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Strsql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, SqlTable, "IID");//传递页数和行数，获得返回值
                     ReturnValue = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "delete":

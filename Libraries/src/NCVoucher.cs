@@ -50,7 +50,7 @@ namespace Libraries
         /// <returns></returns>
         private string DailyCustSecList(DataTable Data)
         {
-            int TotalCount; int Pages;
+            int pageCount; int recordCount;
             DataRow dr = Data.Rows[0];
 
             string Where_IsSQLData = "";
@@ -87,7 +87,7 @@ namespace Libraries
             Bp.LoginExcelSQL = filter;
             string SqlTable = "view_UFVoucher_Entry_Filter";
             // Entries are ordered by Entry_ID. The key column is IID.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out Pages, filter, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Entry_ID", 0, SqlTable, "IID");//传递页数和行数，获得返回值
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, filter, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Entry_ID", 0, SqlTable, "IID");//传递页数和行数，获得返回值
             string modelList = JSONHelper.ToEasyUiGrid(ds);
             return modelList;
         }

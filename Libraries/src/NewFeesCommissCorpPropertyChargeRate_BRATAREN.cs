@@ -63,8 +63,8 @@ namespace Libraries
 
         private string LoadCorpData(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow tmpDr = Data.Rows[0];
 
             string flagWhere = tmpDr["hiIsSQLData"].ToString();
@@ -112,7 +112,7 @@ namespace Libraries
                 Bp.LoginExcelSQL = tmpSQLExc;
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out recordCount, out pageCount, tmpSQLExc.ToString(),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, tmpSQLExc.ToString(),
                 Convert.ToInt32(tmpDr["page"]), Convert.ToInt32(tmpDr["rows"].ToString()), "SortID", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRate_New_BRATAREN", "IID");
 
             string tmpStr = JSONHelper.ToEasyUiGrid(ds);
@@ -128,8 +128,8 @@ namespace Libraries
             string strIsActualSub = tmpDr["IsActualSub"].ToString();
             string costids = tmpDr["CorpCostIDs"].ToString();
 
-            int recordCount;
             int pageCount;
+            int recordCount;
             if (AppGlobal.StrToInt(Bp.LoginCommID) != 0)
             {
                 DBComTables.Charges.TbHSPRCostItem entity = new DBComTables.Charges.TbHSPRCostItem();
@@ -177,7 +177,7 @@ namespace Libraries
                 #endregion
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out recordCount, out pageCount, " and UserCode = '" + Bp.LoginUserCode + "' ",
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, " and UserCode = '" + Bp.LoginUserCode + "' ",
                 Convert.ToInt32(tmpDr["page"]), Convert.ToInt32(tmpDr["rows"].ToString()), "FeesDueDate", 0, "Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_New_BRATAREN", "IID");
             string tmpStr = JSONHelper.ToEasyUiGrid(ds);
             return tmpStr;
@@ -189,9 +189,9 @@ namespace Libraries
 
         private string LoadDataDetailSum(DataTable Data)
         {
-            int recordCount;
             int pageCount;
-            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out recordCount, out pageCount, 1, 1, "DealAmount", 0
+            int recordCount;
+            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, 1, 1, "DealAmount", 0
                 , @"select sum(DealAmount) as DealAmount from Tb_HSPR_FeesCommissCorpPropertyChargeRateDetail_New_BRATAREN where 1=1 and UserCode = '"
                 + Bp.LoginUserCode + "'", "DealAmount");
             string tmpStr = JSONHelper.ToEasyUiGrid(ds);
@@ -201,8 +201,8 @@ namespace Libraries
 
         private string LoadCorpDataDetail(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow tmpDr = Data.Rows[0];
             string tmpSQLExc = " AND UserCode='" + SqlText(Bp.LoginUserCode.ToString()) + "' and OrganCode like '" + SqlText(tmpDr["OrganCode"].ToString()) + "%' and [Year] = "
                 + AppGlobal.StrToInt(tmpDr["Year"].ToString())
@@ -211,7 +211,7 @@ namespace Libraries
                 + " and HousingType = '综合' ";
 
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out recordCount, out pageCount, tmpSQLExc.ToString(),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, tmpSQLExc.ToString(),
                 Convert.ToInt32(tmpDr["page"]), Convert.ToInt32(tmpDr["rows"].ToString()), "SortID", 0, "View_HSPR_FeesCommissCorpChargeRateDetail_BRATAREN_Filter", "IID");
             string tmpStr = JSONHelper.ToEasyUiGrid(ds);
             return tmpStr;

@@ -57,7 +57,7 @@ namespace Libraries
             string wherestr = "";
             string RetStr = "";
             DataSet ds = new DataSet();
-            int recordCount, pageCount;
+            int pageCount, recordCount;
             wherestr = "";
 
             string constr = Bp.LoginSQLConnStr;
@@ -387,7 +387,7 @@ namespace Libraries
                 CreateIDCQUERY = "view_HSPR_FeesDebtsCutMultiSearch_" + Bp.LoginUserCode + "_FilterABC";
                 // Results are sorted by building, room, cost and fee, and "page" and "rows" are
                 // required columns. Convert.ToInt32 throws if either is missing or not numeric.
-                ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, wherestr,
+                ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, wherestr,
                                    Convert.ToInt32(drSch["page"]), Convert.ToInt32(drSch["rows"].ToString()),
                                   "BuildSNum,RoomSign,CostSNum,FeesID", 0, CreateIDCQUERY, "StatID");
 

@@ -151,8 +151,8 @@ namespace Libraries
             string retStr = "";
             string Update_Flag = "";
             DataSet ds = new DataSet();
-            int Total;
-            int Total2;
+            int pageCount;
+            int recordCount;
            string strConstion = string.Empty;
             string connectstring = string.Empty;
             int CommID = 0;
@@ -444,7 +444,7 @@ namespace Libraries
                         // The view name is per user, so concurrent users do not read each other's
                         // statistics. Rows are sorted by building, room, cost and fee for stable
                         // paging. page and rows must be present and numeric, or Convert throws.
-                        ds = BaseGetData.GetList(connectstring, out Total, out Total2, strWhere, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "BuildSNum,RoomSign,CostSNum,FeesID", 0, Update_Flag, "StatID");
+                        ds = BaseGetData.GetList(connectstring, out pageCount, out recordCount, strWhere, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "BuildSNum,RoomSign,CostSNum,FeesID", 0, Update_Flag, "StatID");
                         retStr = JSONHelper.ToEasyUiGrid(ds);
                     #endregion
                     break;
@@ -489,8 +489,8 @@ namespace Libraries
             // Returns the column totals for the detail list. It applies the same filters as the
             // "result" step of FeesDebtSearch1, queried against the same per-user view.
             DataRow dataRow = Data.Rows[0];
-            int Total;
-            int Total2;
+            int pageCount;
+            int recordCount;
             // The connection string defaults to whatever FeesDebtSearch1 left on Bp. It is only
             // re-resolved when the login has no project and the request supplies CommIDs.
             string connectstring = Bp.ContionString_Burst_Charge_Main;
@@ -700,7 +700,7 @@ namespace Libraries
 
             // The query yields a single row. The page arguments 1 and 10 and the sort on DueAmount
             // only satisfy the paging helper's signature.
-            DataSet dataSet = BaseGetData.GetDefinitionList(Bp.ContionString_Burst_Charge_Main, out Total, out Total2, 1, 10, "DueAmount", 0, sqlText, "DueAmount");
+            DataSet dataSet = BaseGetData.GetDefinitionList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, 1, 10, "DueAmount", 0, sqlText, "DueAmount");
 
             return JSONHelper.ToEasyUiGrid(dataSet);
         }
@@ -720,8 +720,8 @@ namespace Libraries
             string retStr = "";
             string Update_Flag = "";
             DataSet ds = new DataSet();
-            int Total;
-            int Total2;
+            int pageCount;
+            int recordCount;
             #region
             string strConstion = string.Empty;
             string connectstring = Bp.ContionString_Burst_Charge_Main;
@@ -914,7 +914,7 @@ namespace Libraries
 
                         #region//赋值给provider中的Globalsql
                         Update_Flag = "view_TELTEVIA_FeesDebtsCutSearchSec_" + Bp.LoginUserCode + "_Filter";
-                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out Total, out Total2, strWhere, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, Update_Flag, "StatID");
+                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strWhere, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, Update_Flag, "StatID");
 
 
                         // Reshapes the fixed b/e column pairs into named fee columns. The JSON
@@ -1136,8 +1136,8 @@ namespace Libraries
             string retStr = "";
             string Update_Flag = "";
             DataSet ds = new DataSet();
-            int Total;
-            int Total2;
+            int pageCount;
+            int recordCount;
             #region
             string strConstion = string.Empty;
             string connectstring = Bp.ContionString_Burst_Charge_Main;
@@ -1337,7 +1337,7 @@ namespace Libraries
 
                         #region//赋值给provider中的Globalsql
                         Update_Flag = "view_TELTEVIA_FeesDebtsCutSearchSeven_" + Bp.LoginUserCode + "_Filter";
-                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out Total, out Total2, strWhere, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, Update_Flag, "StatID");
+                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strWhere, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, Update_Flag, "StatID");
                         // The year range must be read before the reshape, because it decides how
                         // many year columns exist.
                         GetMaxMinMonth(CommID, strUserCode, Bp.ContionString_Burst_Charge_Main, ref MaxYear, ref MinYear);
@@ -1494,8 +1494,8 @@ namespace Libraries
             string retStr = "";
             string Update_Flag = "";
             DataSet ds = new DataSet();
-            int Total;
-            int Total2;
+            int pageCount;
+            int recordCount;
             #region
             string strConstion = string.Empty;
             string connectstring = Bp.ContionString_Burst_Charge_Main;
@@ -1589,7 +1589,7 @@ namespace Libraries
 
                             #region//赋值给provider中的Globalsql
                             Update_Flag = "view_TELTEVIA_FeesDebtsCutSearchSeven_" + Bp.LoginUserCode + "_Filter";
-                            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out Total, out Total2, strWhere, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, Update_Flag, "StatID");
+                            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strWhere, Convert.ToInt32(dataRow["page"]), Convert.ToInt32(dataRow["rows"].ToString()), "StatID", 0, Update_Flag, "StatID");
 
 
                             MultiFeesDebtSearch7Result(ref EasyGridTable, ds);

@@ -59,7 +59,7 @@ namespace Libraries
             string _StrJson = "";
             string strJson = "";
             DataSet _Ds = new DataSet();
-            int TotalCount, PageCount;
+            int pageCount, recordCount;
             string loginUserCode = Bp.LoginSQLConnStr;
             string sIsSQLData = dr["hiIsSQLData"].ToString();
             string connString = string.Empty;
@@ -410,7 +410,7 @@ namespace Libraries
                 // Rows come from the view named after the login user, so each user only sees the
                 // table their own statistics job produced; sort order is building, room, cost
                 // item, then FeesID.
-                _Ds = BaseGetData.GetList(connString, out TotalCount, out PageCount, _StrJson, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BuildSNum,RoomSign,CostSNum,FeesID", 0, "view_HSPR_FeesDueSecCutSearch_" + Bp.LoginUserCode + "_Filter", "FeesID");
+                _Ds = BaseGetData.GetList(connString, out pageCount, out recordCount, _StrJson, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BuildSNum,RoomSign,CostSNum,FeesID", 0, "view_HSPR_FeesDueSecCutSearch_" + Bp.LoginUserCode + "_Filter", "FeesID");
 
 
             }
@@ -431,7 +431,7 @@ namespace Libraries
             string _StrJson = "";
             string strJson = "";
             DataSet _Ds = new DataSet();
-            int TotalCount, PageCount;
+            int pageCount, recordCount;
             string loginUserCode = Bp.LoginSQLConnStr;
             string sIsSQLData = dr["hiIsSQLData"].ToString();
             string connString = string.Empty;
@@ -711,7 +711,7 @@ namespace Libraries
                 // completed statistics run for this login user.
                 sSql += " from view_HSPR_FeesDueSecCutSearch_" + Bp.LoginUserCode + "_Filter where 1=1 ";
                 // Requested as page 1 of size 1 because the aggregate returns a single row.
-                _Ds = BaseGetData.GetDefinitionList(connString, out TotalCount, out PageCount, 1, 1, "DueAmount", 0, sSql + _StrJson, "DueAmount");
+                _Ds = BaseGetData.GetDefinitionList(connString, out pageCount, out recordCount, 1, 1, "DueAmount", 0, sSql + _StrJson, "DueAmount");
             }
             strJson = JSONHelper.ToEasyUiGrid(_Ds);
             return strJson;

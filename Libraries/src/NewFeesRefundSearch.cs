@@ -77,7 +77,7 @@ namespace Libraries
             DataTable dt;
             DataSet ds = new DataSet();
             string strSQL = "";
-            int RecordCount, PagedRecordCount;
+            int pageCount, recordCount;
             // hiIsSQLData controls the flow. "1" rebuilds the due-refund work tables before
             // reading. "-1" skips the database and returns an empty grid shape. Any other value
             // reads the existing data.
@@ -182,7 +182,7 @@ namespace Libraries
                         // rerun the same query.
                         Bp.LoginExcelSQL = strSQL;
                         strClassName = "view_HSPR_FeesDueRefundSeach_filter";
-                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out RecordCount, out PagedRecordCount, strSQL, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "BuildSNum,RoomSign,CostSNum,RecdID", 0, strClassName, "RecdID");
+                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSQL, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "BuildSNum,RoomSign,CostSNum,RecdID", 0, strClassName, "RecdID");
                     }
                     else
                     {
@@ -205,7 +205,7 @@ namespace Libraries
                     strSQL = GetDueRefundSQL(strSQL) + " and StatType = 1 ";
                     // Always requests page 1 with 10 rows. Only the totals rows with StatType 1
                     // are expected here.
-                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out RecordCount, out PagedRecordCount, strSQL, 1, 10, "BuildSNum,RoomSign,CostSNum,RecdID", 0, "view_HSPR_FeesDueRefundSeach_filter", "RecdID");
+                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSQL, 1, 10, "BuildSNum,RoomSign,CostSNum,RecdID", 0, "view_HSPR_FeesDueRefundSeach_filter", "RecdID");
 
                     strJsonList = JSONHelper.ToEasyUiGrid(ds);
                     break;
@@ -223,7 +223,7 @@ namespace Libraries
                         // Both sources are fetched in full, up to 1,000,000 rows each. They are
                         // then merged, sorted and paged in memory, because paging each view
                         // separately could not give one combined order.
-                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out RecordCount, out PagedRecordCount, strSQL, 1, 1000000, "BuildSNum,RoomSign,RefundID", 0, strClassName, "RefundID");
+                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSQL, 1, 1000000, "BuildSNum,RoomSign,RefundID", 0, strClassName, "RefundID");
 
                         // The prepayment filter is built fresh from the fields, and the fee-refund
                         // filter passed in is not reused. It is saved separately as the second
@@ -231,7 +231,7 @@ namespace Libraries
                         strSQL = GetPrecRefundSQL(strSQL);
                         Bp.LoginExcelTKSQL = strSQL;
                         strClassName = "view_HSPR_PreCostsDetail_Filter";
-                        DataSet dsTK = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out RecordCount, out PagedRecordCount, strSQL, 1, 1000000, "BuildSNum,RoomSign,RecdID", 0, strClassName, "RecdID");
+                        DataSet dsTK = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSQL, 1, 1000000, "BuildSNum,RoomSign,RecdID", 0, strClassName, "RecdID");
 
                         //综合
                         DataTable DTCombine = new DataTable();
@@ -353,12 +353,12 @@ namespace Libraries
                         // appended directly.
                         strSQL = "select sum(RefundAllAmount) as RefundAllAmount from  view_HSPR_RefundFeesReceipts_Filter where 1>0" + strSQL;
 
-                        ds = BaseGetData.GetDefinitionList(Bp.ContionString_Burst_Charge_Main, out RecordCount, out PagedRecordCount, 1, 1000000, "RefundAllAmount", 0, strSQL, "RefundAllAmount");
+                        ds = BaseGetData.GetDefinitionList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, 1, 1000000, "RefundAllAmount", 0, strSQL, "RefundAllAmount");
                         String strRefundAllAmount = ds.Tables[0].Rows[0]["RefundAllAmount"].ToString();
                         strSQL = GetPrecRefundSQL(strSQL);
                         Bp.LoginExcelTKSQL = strSQL;
                         strSQL = "select sum(RefundPrecAmount) as RefundPrecAmount  from view_HSPR_PreCostsDetail_Filter  where 1>0" + strSQL;
-                        DataSet dsTK = BaseGetData.GetDefinitionList(Bp.ContionString_Burst_Charge_Main, out RecordCount, out PagedRecordCount, 1, 1000000, "RefundPrecAmount", 0, strSQL, "RefundPrecAmount");
+                        DataSet dsTK = BaseGetData.GetDefinitionList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, 1, 1000000, "RefundPrecAmount", 0, strSQL, "RefundPrecAmount");
 
                         String strRefundPrecAmount = dsTK.Tables[0].Rows[0]["RefundPrecAmount"].ToString();
                         // The first figure adds fee refunds to prepayment refunds tied to a fee
@@ -394,7 +394,7 @@ namespace Libraries
                         int PageSize = Convert.ToInt32(Row["rows"].ToString());
                         // This is the only list that pages on the server with sort flag 1 on
                         // RecdID. The other lists pass 0.
-                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out RecordCount, out PagedRecordCount, strSQL, PageIndex, PageSize, "RecdID", 1, strClassName, "RecdID");
+                        ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSQL, PageIndex, PageSize, "RecdID", 1, strClassName, "RecdID");
                     }
                     else
                     {

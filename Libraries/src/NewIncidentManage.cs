@@ -243,7 +243,7 @@ namespace Libraries
         private string GetNewIncidentList(DataRow row)
         {
             string strWhere = "";
-            int count, pageIndex;
+            int pageCount, recordCount;
             //项目限制
             strWhere += " and CommID=" + Bp.LoginCommID;
             if (row.Table.Columns.Contains("IncidentNum") && row["IncidentNum"].ToString() != "")
@@ -272,7 +272,7 @@ namespace Libraries
             }
 
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out count, out pageIndex
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount
                 , strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString())
                 , "IncidentID", 1, "view_HSPR_NewIncident_Filter", "IncidentID");
             return JSONHelper.ToEasyUiGrid(ds);

@@ -25,7 +25,7 @@ namespace Libraries
             string Result = "";
             EasyUiTree EUT = new EasyUiTree();
             DataSet DS = new DataSet();
-            int ErrNo, x;
+            int pageCount, recordCount;
             
             DataRow Dr = Data.Rows[0];
             StringBuilder sb = new StringBuilder();
@@ -59,7 +59,7 @@ namespace Libraries
                     }
                   
 
-                     DS = GetList(out ErrNo, out x, sb.ToString(), page, rows
+                     DS = GetList(out pageCount, out recordCount, sb.ToString(), page, rows
                             , "KnowDate", 1, "view_Sys_Knowledge_Filter", "KnowID");
                    
                     Result = JSONHelper.ToEasyUiGrid(DS);
@@ -97,12 +97,12 @@ namespace Libraries
                     
                     if (!Data.Columns.Contains("page"))
                     {
-                        DS = GetList(out ErrNo, out x, sqlWidget, 1, 5
+                        DS = GetList(out pageCount, out recordCount, sqlWidget, 1, 5
                             , "KnowDate", 1, "view_Sys_Knowledge_Filter", "KnowID");
                     }
                     else
                     {
-                        DS = GetList(out ErrNo, out x, sqlWidget, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
+                        DS = GetList(out pageCount, out recordCount, sqlWidget, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
                     , "KnowDate", 1, "view_Sys_Knowledge_Filter", "KnowID");
                     }
                     Result = JSONHelper.ToEasyUiGrid(DS);

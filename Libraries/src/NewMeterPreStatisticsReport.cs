@@ -46,13 +46,13 @@ namespace Libraries
         public static DataTable LoadReortData(DataTable Data)
         {
             BasePage LBp = new BasePage();
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow r = Data.Rows[0];
             string WhereSql = " AND CommID = " + LBp.LoginCommID + " AND UserCode='" + LBp.LoginUserCode.ToString() + "'";
 
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(LBp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, WhereSql.ToString(), 1, 9999, "StatID", 0, "view_HSPR_CustomerMeterStatistics_Filter", "StatID");
+            ds = BaseGetData.GetList(LBp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, WhereSql.ToString(), 1, 9999, "StatID", 0, "view_HSPR_CustomerMeterStatistics_Filter", "StatID");
             return ds.Tables[0];
         }
 
@@ -65,8 +65,8 @@ namespace Libraries
         private string LoadData(DataTable Data)
         {
             BasePage LBp = new BasePage();
-            int recordCount;
             int pageCount;
+            int recordCount;
 
             DataRow r = Data.Rows[0];
             string WhereSql1 = "  and CommID = " + LBp.LoginCommID + " ";
@@ -135,7 +135,7 @@ namespace Libraries
             string viewName = "view_HSPR_CustomerMeterStatistics_Filter";
             ///单次统计
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(LBp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, WhereSql1.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "StatID", 0, viewName, "StatID");
+            ds = BaseGetData.GetList(LBp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, WhereSql1.ToString(), Convert.ToInt32(r["page"]), Convert.ToInt32(r["rows"].ToString()), "StatID", 0, viewName, "StatID");
             //判断datatable的数据源
             DataTable dt = new DataTable();
             dt.Columns.Add("楼宇名称", Type.GetType("System.String"));
@@ -210,7 +210,7 @@ namespace Libraries
                 dr["备注"] = str + "从" + AppGlobal.StrToDate(ri["StatStartDate"].ToString()).ToString("yyyy-MM-dd") + "到" + AppGlobal.StrToDate(ri["StatEndDate"].ToString()).ToString("yyyy-MM-dd") + "的抄表统计";
                 dt.Rows.Add(dr);
             }
-            return JSONHelper.DataTableToEasyUiJson(pageCount, dt); 
+            return JSONHelper.DataTableToEasyUiJson(recordCount, dt); 
         }
 
 

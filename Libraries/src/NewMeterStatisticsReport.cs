@@ -47,19 +47,19 @@ namespace Libraries
         public static DataTable LoadReortData(DataTable Data)
         {
             BasePage Bp = new BasePage();
-            int TotalSize, PageCount;
+            int pageCount, recordCount;
             DataRow row = Data.Rows[0];
 
             string SqlStr = " AND CommID = " + Bp.LoginCommID + " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageCount, SqlStr.ToString(), 1, 9999, "StatID", 0, "view_HSPR_CustomerMeterStatistics_Filter", "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, SqlStr.ToString(), 1, 9999, "StatID", 0, "view_HSPR_CustomerMeterStatistics_Filter", "StatID");
             return ds.Tables[0];
         }
 
         private string LoadData(DataTable Data)
         {
             BasePage Bp = new BasePage();
-            int TotalSize, PageCount;
+            int pageCount, recordCount;
             DataRow row = Data.Rows[0];
 
             string SqlStr = "  and CommID = " + Bp.LoginCommID + " ";
@@ -118,7 +118,7 @@ namespace Libraries
             }
             int TimeType = AppGlobal.StrToInt(strTimeType.ToString());
             string ViewName = "view_HSPR_CustomerMeterStatistics_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out TotalSize, out PageCount, SqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "StatID", 0, ViewName, "StatID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, SqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "StatID", 0, ViewName, "StatID");
 
             DataTable dtRet = new DataTable();
             dtRet.Columns.Add("楼宇名称", typeof(string));
@@ -192,7 +192,7 @@ namespace Libraries
                 tmpdr["备注"] = strDateTypeName + "从" + AppGlobal.StrToDate(dr["StatStartDate"].ToString()).ToString("yyyy-MM-dd") + "到" + AppGlobal.StrToDate(dr["StatEndDate"].ToString()).ToString("yyyy-MM-dd") + "的抄表统计";
                 dtRet.Rows.Add(tmpdr);
             }
-            string strRet = JSONHelper.DataTableToEasyUiJson(PageCount, dtRet);
+            string strRet = JSONHelper.DataTableToEasyUiJson(recordCount, dtRet);
             return strRet;
         }
 

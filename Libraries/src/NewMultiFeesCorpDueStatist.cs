@@ -41,8 +41,8 @@ namespace Libraries
         // 载入数据
         private string LoadData(System.Data.DataTable Data)
         {
-            int PCount;
-            int RCount;
+            int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
 
             // ChkStr is applied before the user code goes into the literal, and results are
@@ -53,7 +53,7 @@ namespace Libraries
             string OrderTerm = "SortID ";
 
             // The view is read in SortID order, so the job's sort order is kept in the grid.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out PCount, out RCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), OrderTerm, 0, "view_HSPR_FeesCorpDueStatist_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), OrderTerm, 0, "view_HSPR_FeesCorpDueStatist_Filter", "IID");
             string ret = JSONHelper.ToEasyUiGrid(ds);
             return ret;
         }

@@ -203,9 +203,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_Busslist_Filter", "Id");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_Busslist_Filter", "Id");
             string str = JSONHelper.ToEasyUiGrid(DS);
             return str;
         }
@@ -292,9 +292,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "View_OAPublicWork_FixedAssetsLossTable_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "View_OAPublicWork_FixedAssetsLossTable_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -376,9 +376,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_WorkReport_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_WorkReport_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -456,9 +456,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
             
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_WorkContact_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_WorkContact_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
             return str;
         }
@@ -539,9 +539,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_AskForLeave_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_AskForLeave_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -627,9 +627,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_InsuranceCheck_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_InsuranceCheck_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -719,9 +719,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_BorrowerMoney_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_BorrowerMoney_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -812,9 +812,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_Reimbursement_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_Reimbursement_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -896,10 +896,10 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
 
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_ContractInfo_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_ContractInfo_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -990,9 +990,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_MaterialBuyPlan_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_MaterialBuyPlan_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -1083,9 +1083,9 @@ namespace Libraries
             BasePage bp = new BasePage();
             bp.LoginExcelSQL = strWhere.ToString();
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_BuyPlanCheck_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_BuyPlanCheck_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -1173,9 +1173,9 @@ namespace Libraries
             bp.LoginExcelSQL = strWhere.ToString();
 
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_SendCar_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_SendCar_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -1267,9 +1267,9 @@ namespace Libraries
             bp.LoginExcelSQL = strWhere.ToString();
 
 
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_OfficialConference_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_OfficialConference_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
 
             return str;
@@ -1350,9 +1350,9 @@ namespace Libraries
 
 
             DataSet DS = new DataSet();
+            int pageCount;
             int recordCount;
-            int PageCount;
-            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out recordCount, out PageCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_OfficialDocument_Filter", "InfoId");
+            DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), System.Convert.ToInt32(dataRow["page"]), System.Convert.ToInt32(dataRow["rows"].ToString()), "IsComplete,WorkStartDate", 1, "view_OAPublicWork_OfficialDocument_Filter", "InfoId");
             string str = JSONHelper.ToEasyUiGrid(DS);
             return str;
         }

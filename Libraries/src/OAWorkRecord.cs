@@ -48,15 +48,15 @@ namespace Libraries
         private string SearchUser(DataTable Data)
         {
             DataRow Row = Data.Rows[0];  //传入数据集的首行
-            int RowSize;
-            int CountNum;
+            int pageCount;
+            int recordCount;
             string Fields;
             string Filter;
             Fields = "InfoId";
             Filter = "";
             Filter += @" AND UserCode='" + Row["UserCode"].ToString().Replace("'", "''") + "'";
             //获取一个表
-            DataTable dv = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowSize, out CountNum, Filter, 1, 99999, Fields, 1, "Tb_OAPublicWork_WorkRecord", "InfoId").Tables[0];
+            DataTable dv = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Filter, 1, 99999, Fields, 1, "Tb_OAPublicWork_WorkRecord", "InfoId").Tables[0];
 
             string ans = "[";//返回值
             foreach (DataRow dr in dv.Rows)
@@ -71,7 +71,7 @@ namespace Libraries
             Fields = "InfoId";
             Filter = "";
             Filter += @" AND UserCode='" + Row["UserCode"].ToString().Replace("'", "''") + "'";
-            DataSet Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowSize, out CountNum, Filter.ToString(), 1, 9999, Fields, 1, "view_OAPublicWork_PeopleOutWork_Filter", "InfoId");
+            DataSet Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Filter.ToString(), 1, 9999, Fields, 1, "view_OAPublicWork_PeopleOutWork_Filter", "InfoId");
             if (Ds.Tables.Count > 0)
             {
                 dv = Ds.Tables[0];
@@ -131,15 +131,15 @@ namespace Libraries
         private string Search(DataTable Data)
         {
             DataRow Row = Data.Rows[0];  //传入数据集的首行
-            int RowSize;
-            int CountNum;
+            int pageCount;
+            int recordCount;
             string Fields;
             string Filter;
             Fields = "InfoId";
             Filter = "";
             Filter += @" AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
             //获取一个表
-            DataTable dv = BaseGetData.GetList(Bp.LoginSQLConnStr, out RowSize, out CountNum, Filter, 1, 99999, Fields, 1, "view_OAPublicWork_WorkRecord_Filter", "InfoId").Tables[0];
+            DataTable dv = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Filter, 1, 99999, Fields, 1, "view_OAPublicWork_WorkRecord_Filter", "InfoId").Tables[0];
 
             string ans = "[";//返回值
             foreach (DataRow dr in dv.Rows)

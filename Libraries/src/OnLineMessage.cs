@@ -18,7 +18,7 @@ namespace Libraries
             string Result = "";
 
             DataSet DS = new DataSet();
-            int ErrNo, x;
+            int recordCount, pageCount;
             DataRow Dr = Data.Rows[0];
 
             DBComTables.Common.TbCommonCommonInfo TbChannel = new DBComTables.Common.TbCommonCommonInfo();
@@ -49,7 +49,7 @@ namespace Libraries
                 case "search":
                     string[,] List = { { "StartSendTime", "mindate" }, { "EndSendTime", "maxdate" }, { "SendManName", "string" }, { "UserName", "string" }, { "MsgState", "string" }, { "MsgTitle", "string" } };
                     string sql = BaseFun.ConvertSearchSql(Dr, List); 
-                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out x, out ErrNo, sql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
+                    DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
                               , "SendTime",1, "view_Sys_Message_Filter", "MessageCode");
                     Result = JSONHelper.ToEasyUiGrid(DS);
                     break;
@@ -135,9 +135,9 @@ namespace Libraries
             string[,] List = { { "StartSendTime", "mindate" }, { "EndSendTime", "maxdate" }, { "SendManName", "string" }, { "UserName", "string" }, { "MsgState", "string" }, { "MsgTitle", "string" } };
             string sql = BaseFun.ConvertSearchSql(Dr, List);
             sql += " AND SendMan='" + AppGlobal.ChkStr(Bp.LoginUserCode.ToString()) + "'";
-            int _nCounts;
-            int _nPageCount;
-            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out _nCounts, out _nPageCount, sql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
+            int pageCount;
+            int recordCount;
+            DataSet DS = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
                                                               , "SendTime",1, "view_Sys_Message_Filter", "MessageCode");
             res = JSONHelper.ToEasyUiGrid(DS);
 
@@ -150,9 +150,9 @@ namespace Libraries
             string[,] List = { { "StartSendTime", "mindate" }, { "EndSendTime", "maxdate" }, { "SendManName", "string" }, { "UserName", "string" }, { "MsgState", "string" }, { "MsgTitle", "string" } };
             string sql = BaseFun.ConvertSearchSql(Dr, List);
             sql += " AND UserCode='" + AppGlobal.ChkStr(Bp.LoginUserCode.ToString()) + "'";
-            int _nCounts;
-            int _nPageCount;
-             DataSet DS =  BaseGetData.GetList(Bp.LoginSQLConnStr, out _nCounts, out _nPageCount, sql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
+            int pageCount;
+            int recordCount;
+             DataSet DS =  BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sql.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())
                                                               , "SendTime",1, "view_Sys_Message_Filter", "MessageCode");
              res = JSONHelper.ToEasyUiGrid(DS);
             

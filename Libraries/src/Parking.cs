@@ -28,7 +28,7 @@ namespace Libraries
 			DataSet ds = new DataSet();
 			DataRow Dr = Data.Rows[0] ;
 			StringBuilder builder = new StringBuilder();
-			int intcount = 0; int pageIndex = 0;
+			int pageCount = 0; int recordCount = 0;
 
 			string fCommID = "", fhiCommID="", fCarparkID = "", fCarparkName = "";
 			string fParkID = "";
@@ -224,7 +224,7 @@ namespace Libraries
                     }
 
 					string viewName = "view_HSPR_Parking_Filter";
-					ds = BaseGetData.GetList(Bp.LoginSQLConnStr , out intcount, out pageIndex, builder.ToString()	, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())	, "ParkID", 1, viewName, "ParkID");
+					ds = BaseGetData.GetList(Bp.LoginSQLConnStr , out pageCount, out recordCount, builder.ToString()	, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())	, "ParkID", 1, viewName, "ParkID");
 
 					strData = JSONHelper.ToEasyUiGrid(ds);
 					break;
@@ -278,7 +278,7 @@ namespace Libraries
                     }
 
 					string viewName1 = "view_HSPR_ParkingHis_Filter";
-					ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out intcount, out pageIndex, builder.ToString()	, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())	, "ParkID", 0, viewName1, "ParkID");
+					ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, builder.ToString()	, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())	, "ParkID", 0, viewName1, "ParkID");
 					strData = JSONHelper.ToEasyUiGrid(ds);
 					break;
 				
@@ -291,7 +291,7 @@ namespace Libraries
 					}
 				
 					string viewName2 = "view_HSPR_ParkingCancel_Filter";
-					ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out intcount, out pageIndex, builder.ToString()	, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())	, "IID", 0, viewName2, "IID");
+					ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, builder.ToString()	, Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString())	, "IID", 0, viewName2, "IID");
 					strData = JSONHelper.ToEasyUiGrid(ds);
 					break;
 
@@ -316,7 +316,7 @@ namespace Libraries
 					}
 
                     string viewName7 = "view_HSPR_ParkingSel_Filter";
-                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out intcount, out pageIndex, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 0, viewName7, "ParkID");
+                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 0, viewName7, "ParkID");
 					strData = JSONHelper.ToEasyUiGrid(ds);
 
 					break;
@@ -459,7 +459,7 @@ namespace Libraries
 					var query = new BasePage();
 					query.LoginExcelSQL = builder.ToString();
 					string viewName3 = "view_HSPR_ParkingSel_Filter";
-					ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out intcount, out pageIndex, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 1, viewName3, "ParkID");
+					ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 1, viewName3, "ParkID");
 
                     strData = JSONHelper.ToEasyUiGrid(ds);
 
@@ -571,7 +571,7 @@ namespace Libraries
                     var query1 = new BasePage();
 					query1.LoginExcelSQL = builder.ToString();
 					string viewName4 = "view_HSPR_ParkingLendSel_Filter";
-                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out intcount, out pageIndex, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 1, viewName4, "ParkID");
+                    ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 1, viewName4, "ParkID");
 
                     strData = JSONHelper.ToEasyUiGrid(ds);
 
@@ -582,7 +582,7 @@ namespace Libraries
 					var query2 = new BasePage();
 					query2.LoginExcelSQL = builder.ToString();
 					string viewName5 = "view_HSPR_ParkingLendSel_Filter";
-					ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out intcount, out pageIndex, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 1, viewName5, "ParkID");
+					ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 1, viewName5, "ParkID");
 
 					strData = JSONHelper.ToEasyUiGrid(ds);
 					break;
@@ -695,7 +695,7 @@ namespace Libraries
 					}
 
 					string viewName8 = "view_HSPR_ParkingSel_Filter";
-					ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out intcount, out pageIndex, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 0, viewName8, "ParkID");
+					ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkName", 0, viewName8, "ParkID");
 
 					strData = JSONHelper.ToEasyUiGrid(ds);
 
@@ -728,7 +728,7 @@ namespace Libraries
 						builder.Append(" and not exists(select 1 from [View_HSPR_ParkingProportionSearch] where CommID=a.CommID and EffectiveDate>a.EffectiveDate)");
 					}
 					string viewName9 = "View_HSPR_ParkingProportionSearch as a";
-					ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out intcount, out pageIndex, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "CommID", 0, viewName9, "ID");
+					ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "CommID", 0, viewName9, "ID");
 					strData = JSONHelper.ToEasyUiGrid(ds);
 					break;
 				case "delete":
@@ -928,7 +928,7 @@ namespace Libraries
                         }
                     }
                     string viewName20 = "view_HSPR_Parking_Filter";
-                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out intcount, out pageIndex, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkID", 1, viewName20, "ParkID");
+                    ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, builder.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ParkID", 1, viewName20, "ParkID");
 
                     strData = JSONHelper.ToEasyUiGrid(ds);
                     break;

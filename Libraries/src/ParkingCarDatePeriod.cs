@@ -36,8 +36,8 @@ public class ParkingCarDatePeriod : PubInfo
         //dataset
         DataSet ds = new DataSet();
         Tb_HSPR_Parking_Car_DatePeriod model = new Tb_HSPR_Parking_Car_DatePeriod();
-        int total;
-        int totalPage;
+        int pageCount;
+        int recordCount;
 
         //对应参数
         string carID = "";//车辆ID
@@ -113,7 +113,7 @@ public class ParkingCarDatePeriod : PubInfo
                     sqlStr.Append("  and ParkID = " + long.Parse(parkID) + " ");
                     sqlStr.Append("  and [Status] != 1 ");
                     string viewName = "view_HSPR_ParkingCarDatePeriod_Filter";
-                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out totalPage, sqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Id", 1, viewName, "Id");
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Id", 1, viewName, "Id");
                 ret = JSONHelper.ToEasyUiGrid(ds);
                 break;
 

@@ -80,8 +80,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadCorpData(DataTable Data)
         {
-            int totalCount;
             int pageCount;
+            int recordCount;
 
             DataRow DR = Data.Rows[0];
 
@@ -122,7 +122,7 @@ namespace Libraries
                 Bp.LoginExcelSQL = sqlWhere;
             }
 
-                                   DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out pageCount,//数据获取及分页:        
+                                   DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount,//数据获取及分页:        
                                    sqlWhere.ToString(),
                                    Convert.ToInt32(DR["page"]), Convert.ToInt32(DR["rows"].ToString()), "SortID", 0, "Tb_HSPR_ParkingCollectionRate_BRATAREN", "IID");//IID为主键
                                   string json = JSONHelper.ToEasyUiGrid(ds);

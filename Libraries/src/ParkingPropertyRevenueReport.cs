@@ -76,10 +76,10 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int totalCount;
             int pageCount;
+            int recordCount;
             DataRow DR = Data.Rows[0];
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out pageCount,//数据获取及分页:        
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount,//数据获取及分页:        
                    " and usercode='" + Bp.LoginUserCode +"'",
                 Convert.ToInt32(DR["page"]), Convert.ToInt32(DR["rows"].ToString()), "wyqy asc,commid ", 1, "Tb_ParkingProperty_RevenueStatistics_quadanex", "xh");//xh为主键
             string json = JSONHelper.ToEasyUiGrid(ds);

@@ -56,8 +56,8 @@ namespace Libraries
             string CommIDs = "";
             string ProceName = "";
             DataSet mydatatable = new DataSet();
-            int totalCount;
             int pageCount;
+            int recordCount;
 
             string hiIsSQLData = DR["hiIsSQLData"].ToString();
              ProceName = "view_HSPR_Parking_Filter";
@@ -94,7 +94,7 @@ namespace Libraries
 
             ProceName = "view_HSPR_ParkingRevenue_Filter";
 
-            mydatatable = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount,//数据获取及分页:        
+            mydatatable = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount,//数据获取及分页:        
             CommIDs.ToString(),
             Convert.ToInt32(DR["page"]), Convert.ToInt32(DR["rows"].ToString()), "RM", 0, ProceName, "ID");
 

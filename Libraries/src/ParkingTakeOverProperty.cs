@@ -46,8 +46,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadHouseTransferData(DataTable Data)
         {
-            int RecordCount, Amount;
-            Amount = 100000;
+            int pageCount, recordCount;
+            recordCount = 100000;
             DataRow dr = Data.Rows[0];
 
             string Year = "";
@@ -78,7 +78,7 @@ namespace Libraries
                 conn.Execute("Proc_Statistics_ParingPropertySignStatistics", Param, null, 120, CommandType.StoredProcedure);
             }
 
-            DataSet MyDs = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out Amount, "  usercode='" + Bp.LoginUserCode + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");
+            DataSet MyDs = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, "  usercode='" + Bp.LoginUserCode + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");
             string rtv = JSONHelper.ToEasyUiGrid(MyDs);
             return rtv;
         }
@@ -129,11 +129,11 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int RecordCount, Amount;
+            int pageCount, recordCount;
             DataRow DataR = Data.Rows[0];
             string QueryCondition = " and usercode='" + Bp.LoginUserCode + "'";
 
-            DataSet MyDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out RecordCount, out Amount, QueryCondition, Convert.ToInt32(DataR["page"]), Convert.ToInt32(DataR["rows"].ToString()), "organcode ", 1, "Tb_ParkingProperty_SignStatistics_byg", "xh");
+            DataSet MyDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, QueryCondition, Convert.ToInt32(DataR["page"]), Convert.ToInt32(DataR["rows"].ToString()), "organcode ", 1, "Tb_ParkingProperty_SignStatistics_byg", "xh");
             string result = JSONHelper.ToEasyUiGrid(MyDs);
             return result;
         }

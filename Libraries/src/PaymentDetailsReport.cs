@@ -50,8 +50,8 @@ namespace Libraries
         // 载入数据
         private string LoadData(System.Data.DataTable Data)
         {
-            int PCount;
-            int RCount;
+            int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string CommIDs = row["CommIDs"].ToString();
             string compamy_name = row["compamy_name"].ToString();
@@ -92,7 +92,7 @@ namespace Libraries
 
             // StratDate and EndDate are not used in the filter; the period comes from the
             // statistics job.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out PCount, out RCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), OrderTerm, 0, "Tb_StatisReport_PaymentDetails", "PID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), OrderTerm, 0, "Tb_StatisReport_PaymentDetails", "PID");
             string ret = JSONHelper.ToEasyUiGrid(ds);
             return ret;
         }
@@ -104,8 +104,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadDataSum(System.Data.DataTable Data)
         {
-            int PCount;
-            int RCount;
+            int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string CommIDs = row["CommIDs"].ToString();
             string compamy_name = row["compamy_name"].ToString();
@@ -138,7 +138,7 @@ namespace Libraries
             }
 
             //运算列 代付协议总金额,截止上期应结算金额,本期需结算金额,剩余待结算金额
-            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out PCount, out RCount, 1, 1, "代付协议总金额", 0, "select isnull(sum(代付协议总金额),0) as 代付协议总金额,isnull(sum(截止上期应结算金额),0) as 截止上期应支付金额,isnull(sum(本期需结算金额),0) as 本期需支付金额,isnull(sum(剩余待结算金额),0) as 剩余待支付余额 FROM Tb_StatisReport_PaymentDetails where 1=1 " + strWhere, "代付协议总金额");
+            DataSet ds = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, 1, 1, "代付协议总金额", 0, "select isnull(sum(代付协议总金额),0) as 代付协议总金额,isnull(sum(截止上期应结算金额),0) as 截止上期应支付金额,isnull(sum(本期需结算金额),0) as 本期需支付金额,isnull(sum(剩余待结算金额),0) as 剩余待支付余额 FROM Tb_StatisReport_PaymentDetails where 1=1 " + strWhere, "代付协议总金额");
             string ret = JSONHelper.ToEasyUiGrid(ds);
             return ret;
         }

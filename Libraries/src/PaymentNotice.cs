@@ -49,14 +49,14 @@ namespace Libraries
 
             SB.Append(" and CommID = " + Bp.LoginCommID + " and isnull(IsEmpty,0) = 0 and UserCode = '" + Bp.LoginUserCode + "' ");
 
-            int iTotal;
-            int iTotalPublics;
+            int pageCount;
+            int recordCount;
             string strOrderBy = "RoomID";
             if (Filter_SelMode == 2)
                 strOrderBy = "CustID";
 
             string strTableName = "view_Report_Payment_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out iTotal, out iTotalPublics, SB.ToString(), AppGlobal.StrToInt(DR["page"].ToString()), AppGlobal.StrToInt(DR["rows"].ToString()), strOrderBy, 0, strTableName, "RepID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, SB.ToString(), AppGlobal.StrToInt(DR["page"].ToString()), AppGlobal.StrToInt(DR["rows"].ToString()), strOrderBy, 0, strTableName, "RepID");
             strCondiction = JSONHelper.ToEasyUiGrid(ds);
             return strCondiction;
            

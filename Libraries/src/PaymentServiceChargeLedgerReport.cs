@@ -47,8 +47,8 @@ namespace Libraries
         // 载入数据
         private string LoadData(System.Data.DataTable Data)
         {
-            int PCount;
-            int RCount;
+            int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string OrderTerm = "";
             // The grid is limited to the current user's statistics rows.
@@ -71,7 +71,7 @@ namespace Libraries
             OrderTerm = " PID ";
 
             // Sorted by PID, which is also the key for paging.
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out PCount, out RCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), OrderTerm, 0, "Tb_StatisReport_PaymentReport", "PID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), OrderTerm, 0, "Tb_StatisReport_PaymentReport", "PID");
             string ret = JSONHelper.ToEasyUiGrid(ds);
             return ret;
         }

@@ -59,8 +59,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(System.Data.DataTable Data)
         {
-            int PageIndex;
-            int RecordCount;
+            int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string sWhere = " and UserCode='" + Bp.LoginUserCode + "' ";
             //如果是综合查询
@@ -94,7 +94,7 @@ namespace Libraries
             {
                 sWhere += " and 协议有效状态='" + StateName.Replace("'", "''") + "' ";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out PageIndex, out RecordCount, sWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), " OrderCode ", 0, "Tb_StatisReport_PaymentStatement", "PID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, sWhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), " OrderCode ", 0, "Tb_StatisReport_PaymentStatement", "PID");
             string sJson = JSONHelper.ToEasyUiGrid(ds);
             return sJson;
         }

@@ -225,10 +225,10 @@ namespace Libraries
             {
                 ZuID = Row["IID"].ToString();
             }
-            string num= new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql("Delete from Tb_HSPR_PaymentSubject where IID='"+ SqlEscape(ZuID)+"'").ToString();
+            string rowsAffected= new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql("Delete from Tb_HSPR_PaymentSubject where IID='"+ SqlEscape(ZuID)+"'").ToString();
 
 
-            return num;
+            return rowsAffected;
         }
 
 
@@ -638,7 +638,7 @@ namespace Libraries
 
                     DataTable dts1= new DbHelperSQLP(PubConstant.PrivateConnectionString).Query("select * from TB_HSPR_PaymentDiscount where CommID='" + SqlEscape(Row["CommID"].ToString()) + "' and BeginDate='" + SqlEscape(Row["BeginDate"].ToString()) + "'" + "and EndDate='" + SqlEscape(Row["EndDate"].ToString()) + "' and CorpCostID='" + SqlEscape(Row["CorpCostID"].ToString()) + "' and DiscountCalculationMethod='" + SqlEscape(Row["DiscountCalculationMethod"].ToString()) + "'").Tables[0];
 
-                    int num=new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql("Update Tb_HSPR_DiscountTerms set PaymentDiscountID='" + SqlEscape(dts1.Rows[0]["IID"].ToString()) + "' where  CorpCostID='"+ SqlEscape(Row["CorpCostID"].ToString()) + "' and CommID='" + SqlEscape(Row["CommID"].ToString()) +"'" + "   and DiscountCalculationMethod='" + SqlEscape(Row["DiscountCalculationMethod"].ToString()) + "' and PaymentDiscountID is null and isnull(IsDelete,0)=0");
+                    int rowsAffected=new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql("Update Tb_HSPR_DiscountTerms set PaymentDiscountID='" + SqlEscape(dts1.Rows[0]["IID"].ToString()) + "' where  CorpCostID='"+ SqlEscape(Row["CorpCostID"].ToString()) + "' and CommID='" + SqlEscape(Row["CommID"].ToString()) +"'" + "   and DiscountCalculationMethod='" + SqlEscape(Row["DiscountCalculationMethod"].ToString()) + "' and PaymentDiscountID is null and isnull(IsDelete,0)=0");
 
                     reslut= Libraries.JSONHelper.ToEasyUiGrid(ds);
                 }
@@ -694,18 +694,18 @@ namespace Libraries
         private string PaymentDiscountDel(DataRow Row)
         {
             string ZuID = "";
-            int num1 = 0;
+            int termRowsAffected = 0;
             if (Row.Table.Columns.Contains("IID") && !string.IsNullOrEmpty(Row["IID"].ToString()) && Row["IID"].ToString() != "0")
             {
                 ZuID = Row["IID"].ToString();
             }
-            int num = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(" update  TB_HSPR_PaymentDiscount set isdelete=1,createDate=getDate() where IID='" + SqlEscape(ZuID) + "'");
-            if (num > 0)
+            int discountRowsAffected = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(" update  TB_HSPR_PaymentDiscount set isdelete=1,createDate=getDate() where IID='" + SqlEscape(ZuID) + "'");
+            if (discountRowsAffected > 0)
             {
 
-                 num1 = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(" update  Tb_HSPR_DiscountTerms set isdelete=1 where PaymentDiscountID = '" + SqlEscape(ZuID) + "'");
+                 termRowsAffected = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(" update  Tb_HSPR_DiscountTerms set isdelete=1 where PaymentDiscountID = '" + SqlEscape(ZuID) + "'");
             }
-            return num1.ToString();
+            return termRowsAffected.ToString();
         }
         #endregion
         #region : 减免规则
@@ -845,10 +845,10 @@ namespace Libraries
             {
                 ZuID = Row["IID"].ToString();
             }
-            string num = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(" UPDATE   Tb_HSPR_DiscountTerms SET IsDelete = 1 where IID='" + SqlEscape(ZuID) + "'").ToString();
+            string rowsAffected = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(" UPDATE   Tb_HSPR_DiscountTerms SET IsDelete = 1 where IID='" + SqlEscape(ZuID) + "'").ToString();
 
 
-            return num;
+            return rowsAffected;
         }
         private string DiscountTermsCount(DataRow Row)
         {
@@ -908,10 +908,10 @@ namespace Libraries
                 sql = "UPDATE   TB_HSPR_PaymentDiscount  SET IsStatus = 1 where IID='" + SqlEscape(IID) + "'";
             }
 
-            string num = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(sql).ToString();
+            string rowsAffected = new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(sql).ToString();
 
 
-            return num;
+            return rowsAffected;
 
 
 

@@ -34,8 +34,8 @@ namespace Libraries
             }
             StringBuilder strSql = new StringBuilder();
             SqlParameter[] parameters;
-            string s1 = " select * from dbo.Tb_pm_NonCardDescriptionApplication where IID=@IID";
-            DataTable dd = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(s1, new SqlParameter("@IID", Row["BussId"].ToString())).Tables[0];
+            string selectSql = " select * from dbo.Tb_pm_NonCardDescriptionApplication where IID=@IID";
+            DataTable dd = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(selectSql, new SqlParameter("@IID", Row["BussId"].ToString())).Tables[0];
           
             // A row already stored under this BussId means a resubmission, so the record is
             // updated in place rather than inserted again; BussId is the key shared with the

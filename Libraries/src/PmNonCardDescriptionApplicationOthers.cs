@@ -31,15 +31,15 @@ namespace Libraries
             }
             StringBuilder strSql = new StringBuilder();
             SqlParameter[] parameters;
-            string s1 = " select * from dbo.Tb_pm_NonCardDescriptionApplicationOthers where IID=@IID";
-            DataTable dd = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(s1, new SqlParameter("@IID", Row["BussId"].ToString())).Tables[0];
+            string selectSql = " select * from dbo.Tb_pm_NonCardDescriptionApplicationOthers where IID=@IID";
+            DataTable dd = new DbHelperSQLP(PubConstant.PrivateConnectionString).Query(selectSql, new SqlParameter("@IID", Row["BussId"].ToString())).Tables[0];
                 // On resubmission the person list is rebuilt: all rows linked to this BussId are
                 // deleted first, then one row is inserted per id, so the stored set always equals
                 // the latest submission.
                 if (dd.Rows.Count > 0)
                 {
-                    string s2 = "delete Tb_pm_NonCardPeasionOthers where NonCardDescriptionID=@NonCardDescriptionID";
-                    new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(s2, new SqlParameter("@NonCardDescriptionID", Row["BussId"].ToString())); 
+                    string deleteSql = "delete Tb_pm_NonCardPeasionOthers where NonCardDescriptionID=@NonCardDescriptionID";
+                    new DbHelperSQLP(PubConstant.PrivateConnectionString).ExecuteSql(deleteSql, new SqlParameter("@NonCardDescriptionID", Row["BussId"].ToString())); 
                     // PersonId is a comma-separated list. Splitting "a,,b" yields an empty middle
                     // entry, and an empty string yields one empty entry, each of which is inserted
                     // as a person row.

@@ -189,9 +189,9 @@ namespace Libraries
             }
 
             BasePage BP = new BasePage();
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             strCondition += " AND CheckState='已审核' AND IsFinalCheck='否'";
-            DataSet ds0 = GetList(out RecordCount, out PageCount, strCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "RegDate", 0);
+            DataSet ds0 = GetList(out pageCount, out recordCount, strCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "RegDate", 0);
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds0);
             return strJson;
         }
@@ -255,8 +255,8 @@ namespace Libraries
                 strCondition += " AND SortDepCode like '" + AppGlobal.CutSqlStr(AppGlobal.ChkStr(Row["DepCode"].ToString())) + "%'";
             }
             BasePage BP = new BasePage();
-            int RecordCount, PageCount;
-            DataSet ds0 = GetList(out RecordCount, out PageCount, strCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "RegDate", 1);
+            int pageCount, recordCount;
+            DataSet ds0 = GetList(out pageCount, out recordCount, strCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "RegDate", 1);
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds0);
             return strJson;
         }

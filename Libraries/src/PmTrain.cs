@@ -120,8 +120,8 @@ namespace Libraries
         public string GetList(DataRow Row)
         {
             string strCondition = " AND Pid='" + AppGlobal.ChkStr(Row["Pid"].ToString()) + "' AND ISNULL(IsDelete,0)=0";
-            int RecordCount, PageCount;
-            DataSet ds0 = GetList(out RecordCount, out PageCount, strCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartDate", 0);
+            int pageCount, recordCount;
+            DataSet ds0 = GetList(out pageCount, out recordCount, strCondition, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StartDate", 0);
             string strJson = Libraries.JSONHelper.ToEasyUiGrid(ds0);
             return strJson;
         }

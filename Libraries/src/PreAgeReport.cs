@@ -60,7 +60,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int RecordCount, TotalPage;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string FilterSQL = " and UserCode ='" + EscapeSql(Bp.LoginUserCode) + "' ";
 
@@ -72,7 +72,7 @@ namespace Libraries
             System.Data.DataSet DS = new DataSet();
             Bp.LoginExcelSQL = FilterSQL;
 
-            DS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out RecordCount, out TotalPage,
+            DS = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount,
                         FilterSQL,
                         Convert.ToInt32(dr["page"]),
                         Convert.ToInt32(dr["rows"].ToString()),

@@ -136,12 +136,12 @@ namespace Libraries
             }
 
             //开始查询数据库
-            int rowCount;
-            int rowTotal;
+            int pageCount;
+            int recordCount;
 
             string TableName = "Tb_HSPR_PreCostSetting";
 
-            DataSet dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out rowCount, out rowTotal, where.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString()), "CommID", 0, TableName, "ID");
+            DataSet dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, where.ToString(), AppGlobal.StrToInt(Row["page"].ToString()), AppGlobal.StrToInt(Row["rows"].ToString()), "CommID", 0, TableName, "ID");
             Result = JSONHelper.ToEasyUiGrid(dt);
             return Result;
         }

@@ -30,12 +30,12 @@ namespace Libraries
 
         string LoadData(DataRow row)
         {
-            int TotalSize, PageCount;
+            int pageCount, recordCount;
 
             string SqlWhere = " and UserCode ='" + Bp.LoginUserCode + "' ";
 
             DataSet ds = new DataSet();
-            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalSize, out PageCount, SqlWhere,
+            ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, SqlWhere,
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "OrganCode,CommID", 0,
                 "PMS_Rts..tb_hspr_PreTarget", "IID");
             string strRet = JSONHelper.DataTableToEasyUiJson(AppGlobal.StrToInt(ds.Tables[1].Rows[0]["TotalSize"].ToString()), ds.Tables[0]);

@@ -44,8 +44,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataRow Row)
         {
-            int PageIndex;
-            int RecordCount;
+            int pageCount;
+            int recordCount;
             string whereSql = " AND ISNULL(IsDelete,0)=0 ";
             if (Bp.LoginOrganCode != "01")
             {
@@ -113,7 +113,7 @@ namespace Libraries
             {
                 whereSql += "and DiscountSignDate <= '" + Row["DiscountSignDate3"].ToString().Replace("'", "''") + "'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageIndex, out RecordCount, whereSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), " convert(int,number) ", 0, "view_HSPR_PreferentialAgreement", "CommID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereSql, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), " convert(int,number) ", 0, "view_HSPR_PreferentialAgreement", "CommID");
             Bp.LoginExcelSQL = whereSql;
             string sJson = JSONHelper.ToEasyUiGrid(ds);
             return sJson;

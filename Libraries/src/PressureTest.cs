@@ -22,7 +22,7 @@ namespace Libraries
             DataSet ds = new DataSet();
             DataRow row = Data.Rows[0];
             StringBuilder sb = new StringBuilder("");
-            int RowCount, PageCount;
+            int pageCount, recordCount;
             string tablename = "";
             int intCommID = 0;
 
@@ -117,12 +117,12 @@ namespace Libraries
                     page.LoginExcelSQL = sb.ToString();
 
                     // The view is paged and ordered by CustID. The row must carry numeric "page"
-                    // and "rows" columns or the conversions throw. RowCount and PageCount are
+                    // and "rows" columns or the conversions throw. pageCount and recordCount are
                     // filled, but only the DataSet is turned into grid JSON.
                     tablename = "view_HSPR_Customer_Filter";
 
                     //分页取数据
-                    ds = BaseGetData.GetList(Bp.PressureTestConnStr, out RowCount, out PageCount, sb.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustID", 0, tablename, "CustID");
+                    ds = BaseGetData.GetList(Bp.PressureTestConnStr, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustID", 0, tablename, "CustID");
                     rtnStr = JSONHelper.ToEasyUiGrid(ds);
 
                     break;

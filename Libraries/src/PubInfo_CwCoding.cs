@@ -90,8 +90,8 @@ namespace Libraries
          
         private string List(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
 
             string tmp_HouseTypeCode = "";
@@ -115,7 +115,7 @@ namespace Libraries
 			if (tmp_HouseTypeCode.ToString().Trim() != "") { sqlWhere = sqlWhere + " And HouseTypeCode like '%" + AppGlobal.ToWildcard(tmp_HouseTypeCode.ToString().Trim()).Replace("'", "''") + "%'"; }
 			if (tmp_HouseTypeName.ToString().Trim() != "") { sqlWhere = sqlWhere + " And HouseTypeName like '%" + AppGlobal.ToWildcard(tmp_HouseTypeName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
-            DataSet listData = BaseGetData.GetList(ContionString, out recordCount, out pageCount, sqlWhere.ToString(),
+            DataSet listData = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_HouseType_Filter", "IID");
 
 
@@ -193,8 +193,8 @@ namespace Libraries
 
         private string List(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string tmp_SupplierCode = "";
             if (Data.Columns.Contains("SupplierCode")) { tmp_SupplierCode = row["SupplierCode"].ToString(); }
@@ -220,7 +220,7 @@ namespace Libraries
 			if (tmp_SupplierCode.ToString().Trim() != "") { sqlWhere = sqlWhere + " And SupplierCode like '%" + AppGlobal.ToWildcard(tmp_SupplierCode.ToString().Trim()).Replace("'", "''") + "%'"; }
 			if (tmp_SupplierName.ToString().Trim() != "") { sqlWhere = sqlWhere + " And SupplierName like '%" + AppGlobal.ToWildcard(tmp_SupplierName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
-            DataSet listData = BaseGetData.GetList(ContionString, out recordCount, out pageCount, sqlWhere.ToString(),
+            DataSet listData = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Supplier_Filter", "IID");
 
 
@@ -299,8 +299,8 @@ namespace Libraries
 
         private string List(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string tmp_RealtyProjectName = "";
             if (Data.Columns.Contains("RealtyProjectName")) { tmp_RealtyProjectName = row["RealtyProjectName"].ToString(); }
@@ -322,7 +322,7 @@ namespace Libraries
 			
 			if (tmp_RealtyProjectName.ToString().Trim() != "") { sqlWhere = sqlWhere + " And RealtyProjectName like '%" + AppGlobal.ToWildcard(tmp_RealtyProjectName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
-            DataSet listData = BaseGetData.GetList(ContionString, out recordCount, out pageCount, sqlWhere.ToString(),
+            DataSet listData = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_RealtyProject_Filter", "IID");
 
 
@@ -401,8 +401,8 @@ namespace Libraries
 
         private string List(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string tmp_TaxRateTypeName = "";
             if (Data.Columns.Contains("TaxRateTypeName")) { tmp_TaxRateTypeName = row["TaxRateTypeName"].ToString(); }
@@ -424,7 +424,7 @@ namespace Libraries
 			
 			if (tmp_TaxRateTypeName.ToString().Trim() != "") { sqlWhere = sqlWhere + " And TaxRateTypeName like '%" + AppGlobal.ToWildcard(tmp_TaxRateTypeName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
-            DataSet listData = BaseGetData.GetList(ContionString, out recordCount, out pageCount, sqlWhere.ToString(),
+            DataSet listData = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_TaxRateType_Filter", "IID");
 
 
@@ -503,8 +503,8 @@ namespace Libraries
 
         private string List(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string tmp_TaxName = "";
             if (Data.Columns.Contains("TaxName")) { tmp_TaxName = row["TaxName"].ToString(); }
@@ -526,7 +526,7 @@ namespace Libraries
 			
 			if (tmp_TaxName.ToString().Trim() != "") { sqlWhere = sqlWhere + " And TaxName like '%" + AppGlobal.ToWildcard(tmp_TaxName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
-            DataSet listData = BaseGetData.GetList(ContionString, out recordCount, out pageCount, sqlWhere.ToString(),
+            DataSet listData = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Tax_Filter", "IID");
 
 
@@ -592,8 +592,8 @@ namespace Libraries
 
         private string List(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string tmp_SubjCode = "";
             if (Data.Columns.Contains("SubjCode")) { tmp_SubjCode = row["SubjCode"].ToString(); }
@@ -619,7 +619,7 @@ namespace Libraries
             if (tmp_SubjName.ToString().Trim() != "") { sqlWhere = sqlWhere + " And SubjName like '%" + AppGlobal.ToWildcard(tmp_SubjName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
 
-            DataSet listData = BaseGetData.GetList(ContionString, out recordCount, out pageCount, sqlWhere.ToString(),
+            DataSet listData = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_AccSubj_Filter", "IID");
 
 
@@ -709,8 +709,8 @@ namespace Libraries
 
         private string List(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string tmp_BankAccountCode = "";
             if (Data.Columns.Contains("BankAccountCode")) { tmp_BankAccountCode = row["BankAccountCode"].ToString(); }
@@ -736,7 +736,7 @@ namespace Libraries
             if (tmp_BankAccountName.ToString().Trim() != "") { sqlWhere = sqlWhere + " And BankAccountName like '%" + AppGlobal.ToWildcard(tmp_BankAccountName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
 
-            DataSet listData = BaseGetData.GetList(ContionString, out recordCount, out pageCount, sqlWhere.ToString(),
+            DataSet listData = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_BankAccount_Filter", "IID");
 
 
@@ -822,8 +822,8 @@ namespace Libraries
 
         private string List(DataTable Data)
         {
-            int recordCount;
             int pageCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             string tmp_BankTypeCode = "";
             if (Data.Columns.Contains("BankTypeCode")) { tmp_BankTypeCode = row["BankTypeCode"].ToString(); }
@@ -849,7 +849,7 @@ namespace Libraries
             if (tmp_BankTypeName.ToString().Trim() != "") { sqlWhere = sqlWhere + " And BankTypeName like '%" + AppGlobal.ToWildcard(tmp_BankTypeName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
 
-            DataSet listData = BaseGetData.GetList(ContionString, out recordCount, out pageCount, sqlWhere.ToString(),
+            DataSet listData = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_BankType_Filter", "IID");
 
 

@@ -40,13 +40,13 @@ namespace Libraries
         private string LoadData(DataTable Data)
         {
             BasePage Bp = new BasePage();
-            int TotalSize, PageCount;
+            int pageCount, recordCount;
             DataRow row = Data.Rows[0];
 
             string SqlStr = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
 
             DBReport dbreport = new DBReport();
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out TotalSize, out PageCount, SqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "SortID", 0, dbreport.GetReportDBName(ReportName) + "..Tb_StatisReport_PublicCostShareReport", "ID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, SqlStr.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "SortID", 0, dbreport.GetReportDBName(ReportName) + "..Tb_StatisReport_PublicCostShareReport", "ID");
             string strRet = JSONHelper.ToEasyUiGrid(ds);
             return strRet;
         }

@@ -139,7 +139,7 @@ namespace Libraries
         private string SelSupplier(DataTable Data)
         {
             string strjson = "";
-            int TotalCount, totalPages;
+            int pageCount, recordCount;
             DataRow dr0 = Data.Rows[0];
             string strFilter = "";
             if (dr0["SupplierName"] != null)
@@ -153,7 +153,7 @@ namespace Libraries
             {
                 strFilter += " AND ExamineState=0";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out totalPages, strFilter.ToString(), Convert.ToInt32(dr0["page"]), Convert.ToInt32(dr0["rows"].ToString()), "Price", 0, "View_Tb_Mt_SupplierMaterial_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strFilter.ToString(), Convert.ToInt32(dr0["page"]), Convert.ToInt32(dr0["rows"].ToString()), "Price", 0, "View_Tb_Mt_SupplierMaterial_Filter", "Id");
             strjson = JSONHelper.ToEasyUiGrid(ds);
             return strjson;
         }
@@ -166,7 +166,7 @@ namespace Libraries
 
         private string PurchaseList(DataTable Data)
         {
-            int TotalCount, totalPages;
+            int pageCount, recordCount;
             DataRow dr0 = Data.Rows[0];
             string strFilter = " AND PurchaseWareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + this.Bp.LoginRoles + "))";
 
@@ -202,7 +202,7 @@ namespace Libraries
             {
                 strFilter += " AND PurchaseWareHouseName  LIKE '%" + AppGlobal.ChkStr(dr0["PurchaseWareHouseName"].ToString()) + "%'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out totalPages, strFilter.ToString(), Convert.ToInt32(dr0["page"]), Convert.ToInt32(dr0["rows"].ToString()), "PurchaseNum", 1, "View_Tb_Mt_Purchase_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strFilter.ToString(), Convert.ToInt32(dr0["page"]), Convert.ToInt32(dr0["rows"].ToString()), "PurchaseNum", 1, "View_Tb_Mt_Purchase_Filter", "Id");
 
             string strjson = JSONHelper.ToEasyUiGrid(ds);
             return strjson;

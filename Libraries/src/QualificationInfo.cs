@@ -40,12 +40,12 @@ namespace Libraries
                         result = "false|保存失败";
                     break;
                 case "GetList":
-                    int recordCount, count;
+                    int pageCount, recordCount;
                     if (!string.IsNullOrEmpty( OrganCode))
                     {
                         Str.Append(" and OrganCode = '" + OrganCode.Replace("'", "''") + "' ");
                     }
-                    ds = GetList(out recordCount, out count, Str.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "QualificationID", 1);
+                    ds = GetList(out pageCount, out recordCount, Str.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "QualificationID", 1);
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "Delete":

@@ -157,9 +157,9 @@ namespace Libraries
         /// <returns></returns>
         private string LoadCorpData(DataTable Data)
         {
-            int total, pageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pageCount, " and UserCode='" + Bp.LoginUserCode + "'", System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"]), "QPQWID"
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, " and UserCode='" + Bp.LoginUserCode + "'", System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"]), "QPQWID"
                                                           , 1, "Tb_QuestionnaireInvestigate_Static");
             string s = JSONHelper.ToEasyUiGrid(ds);
             return s;

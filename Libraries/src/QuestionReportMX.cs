@@ -169,7 +169,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadCorpData(DataTable Data)
         {
-            int total, pageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             var SqlWhere = "";
             //人员编码  
@@ -184,7 +184,7 @@ namespace Libraries
             {
                 SqlWhere += " and MobilePhone='" + dr["MobilePhone"].ToString().Replace("'", "''") + "'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pageCount, SqlWhere, System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"]), "CustName"
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, SqlWhere, System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"]), "CustName"
                                                        , 1, "View_Tb_QuestionnaireInvestigateMX_Static");
             string s = JSONHelper.ToEasyUiGrid(ds);
             return s;
@@ -197,7 +197,7 @@ namespace Libraries
         /// <returns></returns>
         private string LoadCorpData_NEW(DataTable Data)
         {
-            int total, pageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             var SqlWhere = "";
             //人员编码  
@@ -212,7 +212,7 @@ namespace Libraries
             {
                 SqlWhere += " and MobilePhone='" + dr["MobilePhone"].ToString().Replace("'", "''") + "'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pageCount, SqlWhere, System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"]), "CustName"
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, SqlWhere, System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"]), "CustName"
                                                        , 1, "View_Tb_QuestionnaireInvestigateMX_Static_NEW");
             string s = JSONHelper.ToEasyUiGrid(ds);
             return s;

@@ -160,9 +160,9 @@ namespace Libraries
         /// <returns></returns>
         private string LoadCorpData(DataTable Data)
         {
-            int total, pageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out pageCount, " and UserCode='" + Bp.LoginUserCode + "'", System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"]), "organname,commname,qptitle,QPQWName,sort"
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, " and UserCode='" + Bp.LoginUserCode + "'", System.Convert.ToInt32(dr["page"]), System.Convert.ToInt32(dr["rows"]), "organname,commname,qptitle,QPQWName,sort"
                                                  , 0, "Tb_QuestionnaireInvestigate_Static_Result");
             string s = JSONHelper.ToEasyUiGrid(ds);
             return s;

@@ -101,8 +101,8 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
 
-            int RecordCount = 0;
-            int PageCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
             string CashAccountCode = "";
             if (Data.Columns.Contains("CashAccountCode")) { CashAccountCode = Row["CashAccountCode"].ToString(); }
@@ -125,7 +125,7 @@ namespace Libraries
 
             // The request must carry "page" and "rows" as integers, or Convert throws. Rows are
             // paged and sorted by IID.
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_CashAccount_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_CashAccount_Filter", "IID");
 
             string result = JSONHelper.ToEasyUiGrid(ds);
 

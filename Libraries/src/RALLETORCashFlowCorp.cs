@@ -98,8 +98,8 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
 
-            int RecordCount = 0;
-            int PageCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
             string CashFlowCode = "";
             if (Data.Columns.Contains("CashFlowCode")) { CashFlowCode = Row["CashFlowCode"].ToString(); }
@@ -122,7 +122,7 @@ namespace Libraries
 
             // "page" and "rows" must be present and numeric, or Convert throws. The page is sorted
             // by IID.
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_CashFlow_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_CashFlow_Filter", "IID");
 
             string result = JSONHelper.ToEasyUiGrid(ds);
 

@@ -98,8 +98,8 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
 
-            int RecordCount = 0;
-            int PageCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
             string ChargeModeCode = "";
             if (Data.Columns.Contains("ChargeModeCode")) { ChargeModeCode = Row["ChargeModeCode"].ToString(); }
@@ -121,7 +121,7 @@ namespace Libraries
             if (ChargeModeName.ToString().Trim() != "") { sqlWhere += " And ChargeModeName like '%" + AppGlobal.ToWildcard(ChargeModeName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
             // Both "page" and "rows" are required integers. Results are paged and ordered on IID.
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_ChargeMode_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_ChargeMode_Filter", "IID");
 
             string result = JSONHelper.ToEasyUiGrid(ds);
 

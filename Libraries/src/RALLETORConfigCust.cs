@@ -166,8 +166,8 @@ namespace Libraries
         #region 列表
         private string List(System.Data.DataTable Data)
         {
-            int totalCount;
-            int pages;
+            int pageCount;
+            int recordCount;
 
             DataRow Dr = Data.Rows[0];
 
@@ -235,7 +235,7 @@ namespace Libraries
             }
 
 
-            DataSet PageDs = BaseGetData.GetList(ContionString, out totalCount, out pages, Where.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ConfigID", 0, "view_RALLETORVoucher_ConfigCust_Filter", "ConfigID");
+            DataSet PageDs = BaseGetData.GetList(ContionString, out pageCount, out recordCount, Where.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "ConfigID", 0, "view_RALLETORVoucher_ConfigCust_Filter", "ConfigID");
 
 
 

@@ -98,8 +98,8 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
 
-            int RecordCount = 0;
-            int PageCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
             string CurrTypeCode = "";
             if (Data.Columns.Contains("CurrTypeCode")) { CurrTypeCode = Row["CurrTypeCode"].ToString(); }
@@ -121,7 +121,7 @@ namespace Libraries
             if (CurrTypeName.ToString().Trim() != "") { sqlWhere += " And CurrTypeName like '%" + AppGlobal.ToWildcard(CurrTypeName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
             // "page" and "rows" must be numeric, or Convert throws. Results are sorted by IID.
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_CurrType_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_CurrType_Filter", "IID");
 
             string result = JSONHelper.ToEasyUiGrid(ds);
 

@@ -112,7 +112,7 @@ namespace Libraries
         /// <returns></returns>
         private string List(DataTable Data)
         {
-            int Ftotal, FpageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             //取表单提交过来的参数
             string CustCode = "";//客户项目分类编码
@@ -146,7 +146,7 @@ namespace Libraries
             {
                 Sqlstr = Sqlstr + " And CustName like '%" + AppGlobal.ToWildcard(CustName.ToString().Trim()).Replace("'", "''") + "%'";
             }
-            DataSet ds = Libraries.BaseGetData.GetList(ContionString, out Ftotal, out FpageCount, Sqlstr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Cust_Filter", "IID");
+            DataSet ds = Libraries.BaseGetData.GetList(ContionString, out pageCount, out recordCount, Sqlstr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Cust_Filter", "IID");
             string json = Libraries.JSONHelper.ToEasyUiGrid(ds);
 
             return json;

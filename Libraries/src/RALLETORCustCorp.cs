@@ -96,8 +96,8 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
 
-            int RecordCount = 0;
-            int PageCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
             string CustCode = "";
             if (Data.Columns.Contains("CustCode")) { CustCode = Row["CustCode"].ToString(); }
@@ -119,7 +119,7 @@ namespace Libraries
             if (CustName.ToString().Trim() != "") { sqlWhere += " And CustName like '%" + AppGlobal.ToWildcard(CustName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
             // Requires integer "page" and "rows". Paging is ordered by IID.
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Cust_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Cust_Filter", "IID");
 
             string result = JSONHelper.ToEasyUiGrid(ds);
 

@@ -97,8 +97,8 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
 
-            int RecordCount = 0;
-            int PageCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
             string FitemssCode = "";
             if (Data.Columns.Contains("FitemssCode")) { FitemssCode = Row["FitemssCode"].ToString(); }
@@ -120,7 +120,7 @@ namespace Libraries
             if (FitemssName.ToString().Trim() != "") { sqlWhere += " And FitemssName like '%" + AppGlobal.ToWildcard(FitemssName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
             // "page" and "rows" must parse as integers. Rows are ordered by IID.
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Fitemss_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_Fitemss_Filter", "IID");
 
             string result = JSONHelper.ToEasyUiGrid(ds);
 

@@ -96,8 +96,8 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
 
-            int RecordCount = 0;
-            int PageCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
             string HouseTypeCode = "";
             if (Data.Columns.Contains("HouseTypeCode")) { HouseTypeCode = Row["HouseTypeCode"].ToString(); }
@@ -118,7 +118,7 @@ namespace Libraries
             if (HouseTypeName.ToString().Trim() != "") { sqlWhere += " And HouseTypeName like '%" + AppGlobal.ToWildcard(HouseTypeName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
             // Needs integer "page" and "rows". Paging is sorted by IID.
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_HouseType_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_HouseType_Filter", "IID");
 
             string result = JSONHelper.ToEasyUiGrid(ds);
 

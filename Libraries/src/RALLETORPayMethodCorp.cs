@@ -95,8 +95,8 @@ namespace Libraries
         {
             DataRow Row = Data.Rows[0];
 
-            int RecordCount = 0;
-            int PageCount = 0;
+            int pageCount = 0;
+            int recordCount = 0;
 
             string PayMethodCode = "";
             if (Data.Columns.Contains("PayMethodCode")) { PayMethodCode = Row["PayMethodCode"].ToString(); }
@@ -117,7 +117,7 @@ namespace Libraries
             if (PayMethodName.ToString().Trim() != "") { sqlWhere += " And PayMethodName like '%" + AppGlobal.ToWildcard(PayMethodName.ToString().Trim()).Replace("'", "''") + "%'"; }
 
             // "page" and "rows" must be integers, or Convert throws. Sorting is by IID.
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_PayMethod_Filter", "IID");
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, sqlWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_PayMethod_Filter", "IID");
 
             string result = JSONHelper.ToEasyUiGrid(ds);
 

@@ -151,11 +151,11 @@ namespace Libraries
                 strWhere = " and 1<0";
             }
             Bp.LoginExcelSQL = strWhere;
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
 
             string viewName = "view_RALLETORVoucher_Entry_Filter";
 
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, strWhere.ToString(),
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, strWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "Entry_ID", 0, viewName, "IID");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);
@@ -183,11 +183,11 @@ namespace Libraries
                 strWhere = " and 1<0";
             }
             Bp.LoginExcelSQL = strWhere;
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
 
             string viewName = "view_RALLETORVoucher_Journal_Filter";
 
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, strWhere.ToString(),
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, strWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "BillID", 0, viewName, "IID");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);
@@ -254,12 +254,12 @@ namespace Libraries
             }
 
             Bp.LoginExcelSQL = strWhere;
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
 
             string viewName = "view_RALLETORVoucher_ConfigCust_Filter";
 
             //客户端按分页请求数据
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, strWhere.ToString(),
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, strWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CommID,CustID", 0, viewName, "ConfigID");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);
@@ -1277,9 +1277,9 @@ namespace Libraries
 
 
             Bp.LoginExcelSQL = strWhere;
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             //客户端按分页请求数据
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, strWhere.ToString(),
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, strWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "VID", 1, viewName, "VID");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);
@@ -1335,11 +1335,11 @@ namespace Libraries
 
 
             Bp.LoginExcelSQL = strWhere;
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
 
             string viewName = "view_RALLETORVoucher_SendCust_Filter";
             //客户端按分页请求数据
-            DataSet ds = BaseGetData.GetList(ContionString, out RecordCount, out PageCount, strWhere.ToString(),
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, strWhere.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "PushDate", 0, viewName, "SendID");
 
             string strResult = JSONHelper.ToEasyUiGrid(ds);

@@ -175,11 +175,11 @@ namespace Libraries
             }
             Bp.LoginExcelSQL = SqlExtWhere;
 
-            int totalProperty;
-            int iTotalPage;
+            int pageCount;
+            int recordCount;
             string str_view = "view_RALLETORVoucher_Entry_Filter";   //查看的视图
             //以下方法为导出相关
-            DataSet dsRes = BaseGetData.GetList( ContionString, out totalProperty, out iTotalPage, SqlExtWhere.ToString(),
+            DataSet dsRes = BaseGetData.GetList( ContionString, out pageCount, out recordCount, SqlExtWhere.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Entry_ID", 0, str_view, "IID");
 
             return JSONHelper.ToEasyUiGrid(dsRes);
@@ -727,9 +727,9 @@ namespace Libraries
                 str_view = "view_RALLETORVoucher_HeadHis_Filter";   //查已推送，有户创建的数据从 _FilterHis视图
             }
             Bp.LoginExcelSQL = SqlExtWhere;
-            int totalProperty;
-            int iTotalPage;
-            DataSet dsRes = BaseGetData.GetList(ContionString, out totalProperty, out iTotalPage, SqlExtWhere.ToString(),
+            int pageCount;
+            int recordCount;
+            DataSet dsRes = BaseGetData.GetList(ContionString, out pageCount, out recordCount, SqlExtWhere.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "VID", 1, str_view, "VID");
             //以下方法为导出相关
 
@@ -1044,9 +1044,9 @@ namespace Libraries
             }
 
             Bp.LoginExcelSQL = SqlExtWhere;
-            int totalProperty;
-            int iTotalPage;
-            DataSet dsRes = BaseGetData.GetList(ContionString, out totalProperty, out iTotalPage, SqlExtWhere.ToString(),
+            int pageCount;
+            int recordCount;
+            DataSet dsRes = BaseGetData.GetList(ContionString, out pageCount, out recordCount, SqlExtWhere.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "VID", 1, str_view, "VID");
             //以下方法为导出相关
 
@@ -1071,11 +1071,11 @@ namespace Libraries
             }
             Bp.LoginExcelSQL = SqlExtWhere;
 
-            int totalProperty;
-            int iTotalPage;
+            int pageCount;
+            int recordCount;
             string str_view = "view_RALLETORVoucher_VEntry_Filter";   //查看的视图
             //以下方法为导出相关
-            DataSet dsRes = BaseGetData.GetList(ContionString, out totalProperty, out iTotalPage, SqlExtWhere.ToString(),
+            DataSet dsRes = BaseGetData.GetList(ContionString, out pageCount, out recordCount, SqlExtWhere.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Entry_ID", 0, str_view, "IID");
 
             return JSONHelper.ToEasyUiGrid(dsRes);
@@ -1313,12 +1313,12 @@ namespace Libraries
 
             Bp.LoginExcelSQL = SqlExtWhere;
 
-            int totalProperty;
-            int iTotalPage;
+            int pageCount;
+            int recordCount;
             string str_view = "view_RALLETORVoucher_ConfigCust_Filter";
             
             //以下方法为导出相关
-            DataSet dsRes = BaseGetData.GetList(ContionString, out totalProperty, out iTotalPage, SqlExtWhere.ToString(),
+            DataSet dsRes = BaseGetData.GetList(ContionString, out pageCount, out recordCount, SqlExtWhere.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CommID,CustID", 0, str_view, 
                     "ConfigID");
 
@@ -1370,12 +1370,12 @@ namespace Libraries
             }
 
             Bp.LoginExcelSQL = SqlExtWhere;
-            int totalProperty;
-            int iTotalPage;
+            int pageCount;
+            int recordCount;
             string str_view = "view_RALLETORVoucher_SendCust_Filter";
             
             //以下方法为导出相关
-            DataSet dsRes = BaseGetData.GetList(ContionString, out totalProperty, out iTotalPage, SqlExtWhere.ToString(),
+            DataSet dsRes = BaseGetData.GetList(ContionString, out pageCount, out recordCount, SqlExtWhere.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PushDate", 0, str_view, 
                     "SendID");
 

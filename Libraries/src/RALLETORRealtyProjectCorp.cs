@@ -110,8 +110,8 @@ namespace Libraries
                 strSQL += " And RealtyProjectName like '%" + AppGlobal.ToWildcard(where.ToString().Trim()).Replace("'", "''") + "%'";
             }
 
-            int iRecordCount, iPageCount;
-            DataSet ds = BaseGetData.GetList(ContionString, out iRecordCount, out iPageCount,
+            int pageCount, recordCount;
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount,
                 strSQL.ToString(), System.Convert.ToInt32(myRow["page"]),
                 System.Convert.ToInt32(myRow["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_RealtyProject_Filter", "IID");
             string strReturn = JSONHelper.ToEasyUiGrid(ds);

@@ -146,8 +146,8 @@ namespace Libraries
         #region 列表
         private string List(System.Data.DataTable Data)
         {
-            int totalCount;
-            int pages;
+            int pageCount;
+            int recordCount;
 
             DataRow Dr = Data.Rows[0];
 
@@ -196,7 +196,7 @@ namespace Libraries
 
 
 
-            DataSet PageDs = BaseGetData.GetList(ContionString, out totalCount, out pages, Where.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_RollProjet_Filter", "IID");
+            DataSet PageDs = BaseGetData.GetList(ContionString, out pageCount, out recordCount, Where.ToString(), Convert.ToInt32(Dr["page"]), Convert.ToInt32(Dr["rows"].ToString()), "IID", 0, "view_RALLETORVoucher_RollProjet_Filter", "IID");
 
 
             string Josn = JSONHelper.ToEasyUiGrid(PageDs);

@@ -623,7 +623,7 @@ namespace Libraries
         #endregion
         public string ReceiptRevokeList(DataTable Data)
         {
-            int info, pageCount;
+            int pageCount, recordCount;
             DataRow row = Data.Rows[0];
 
             string whereStr = "";
@@ -649,7 +649,7 @@ namespace Libraries
             {
                 whereStr += " AND ReceiptDate<='" + AppGlobal.ChkStr(row["ReceiptEndDate"].ToString()) + "'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out info, out pageCount, whereStr.ToString(),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereStr.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ReceiptDate",
                 SortStyle.Ascending, "View_Tb_Mt_ReceiptRevoke_Filter", "Id");
             string jsonStr = JSONHelper.ToEasyUiGrid(ds);
@@ -683,7 +683,7 @@ namespace Libraries
         /// <returns></returns>
         public string GetBillList(DataTable Data)
         {
-            int info, pageCount;
+            int pageCount, recordCount;
             DataRow row = Data.Rows[0];
             string whereStr = " and IsDelete=0  ";
             if (row["BillNum"].ToString() != "")
@@ -712,7 +712,7 @@ namespace Libraries
             {
                 whereStr += " AND IsPayment=" + isPayment;
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out info, out pageCount, whereStr.ToString(),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereStr.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "BillDate",
                 SortStyle.Ascending, "Tb_Mt_BillInfo", "Id");
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
@@ -838,7 +838,7 @@ namespace Libraries
         /// <returns></returns>
         public string CheckAccountList(DataRow Row)
         {
-            int info, pageCount;
+            int pageCount, recordCount;
 
             string whereStr = "";
             whereStr += " AND WareHouseId IN(SELECT DISTINCT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
@@ -874,7 +874,7 @@ namespace Libraries
             {
                 whereStr += " AND ReceiptDate<='" + AppGlobal.ChkStr(Row["ReceiptEndDate"].ToString()) + "'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out info, out pageCount, whereStr.ToString(),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereStr.ToString(),
                 Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "ReceiptDate",
                 SortStyle.Ascending, "View_Tb_Mt_BillCheckAccount_Filter", "Id");
             string jsonStr = JSONHelper.ToEasyUiGrid(ds);
@@ -953,7 +953,7 @@ namespace Libraries
         /// <returns></returns>
         public string PurchaseReceiptList(DataTable Data)
         {
-            int info, pageCount;
+            int pageCount, recordCount;
             DataRow row = Data.Rows[0];
 
             string whereStr = "";
@@ -977,7 +977,7 @@ namespace Libraries
             {
                 whereStr += " AND PurchaseDate<='" + AppGlobal.ChkStr(row["ReceiptEndDate"].ToString()) + "'";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out info, out pageCount, whereStr.ToString(),
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereStr.ToString(),
                 Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "PurchaseDate",
                 SortStyle.Ascending, "View_Tb_Mt_PurchaseReceiptRevoke_Filter", "Id");
             string jsonStr = JSONHelper.ToEasyUiGrid(ds);

@@ -610,8 +610,8 @@ namespace Libraries
             string dStarteTime = "";
             string dEndTime = "";
 
-            int TotalCount;
-            int CommID;
+            int recordCount;
+            int pageCount;
             #region Form表单数据
             DataRow dr = Data.Rows[0]; //Form表单数据
             #endregion
@@ -656,7 +656,7 @@ namespace Libraries
             Bp.LoginExcelSQL = Sql.ToString();
 
             string procName = "view_HSPR_OffsetWaivDetail_Filter";
-            dataSet = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out CommID, out TotalCount, Sql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OffsetID", 1, procName, "WaivID");
+            dataSet = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, Sql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "OffsetID", 1, procName, "WaivID");
             jsonResult = JSONHelper.ToEasyUiGrid(dataSet);
             return jsonResult;
 
@@ -674,7 +674,7 @@ namespace Libraries
             DataRow dr = Data.Rows[0]; //Form表单数据
             #endregion
 
-            int CommID, TotalCount;
+            int pageCount, recordCount;
             StringBuilder Sql = new StringBuilder();
             string tIsSQLData = "";
             if (Data.Columns.Contains("hiIsSQLData") && dr["hiIsSQLData"] != null && dr["hiIsSQLData"].ToString() != "")
@@ -774,7 +774,7 @@ namespace Libraries
             }
             Bp.LoginExcelSQL = Sql.ToString();
             string procName = "view_HSPR_OffsetPreDetail_CommissFilter";
-            dataSet = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out CommID, out TotalCount, Sql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PreDate", 1, procName, "IID");
+            dataSet = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, Sql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PreDate", 1, procName, "IID");
             jsonResult = JSONHelper.ToEasyUiGrid(dataSet);
             return jsonResult;
 

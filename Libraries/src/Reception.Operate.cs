@@ -30,11 +30,11 @@ namespace Libraries
             DataSet ds = new DataSet();
             DataTable dt;
             string strWhereEx = "";
-            int iRecordCount, iCount;
+            int pageCount, recordCount;
             string strCompensateCode = "";
             string srcResult = "";
-            int iCurrPage;
-            int iPageSize;
+            int payTaskPageCount;
+            int payTaskRecordCount;
             string[] strDataList;
 
             string strCodeList = "";
@@ -125,7 +125,7 @@ namespace Libraries
                     //根据当前用户的角色列出可操作项目
                     strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles+ "))";
 
-                    ds = GetTaskList(out iCurrPage, out iPageSize, strWhereEx, Convert.ToInt32(dr["List_1_CurrPage"]), Convert.ToInt32(dr["List_1_PageSize"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName,InfoFromName");
+                    ds = GetTaskList(out payTaskPageCount, out payTaskRecordCount, strWhereEx, Convert.ToInt32(dr["List_1_CurrPage"]), Convert.ToInt32(dr["List_1_PageSize"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName,InfoFromName");
                     result = JSONHelper.FromDataSet(ds);
                     break;
                 case "CompensateList":
@@ -151,7 +151,7 @@ namespace Libraries
                     }
                     //根据当前用户的角色列出可操作项目
                     strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
-                    ds = Compensate_CutPage(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["Page"]), Convert.ToInt32(dr["rows"].ToString()), "Num", 0, "*");
+                    ds = Compensate_CutPage(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["Page"]), Convert.ToInt32(dr["rows"].ToString()), "Num", 0, "*");
                     result = JSONHelper.FromDataSet(ds);
                     break;
                 case "SaveLitigation":
@@ -422,7 +422,7 @@ namespace Libraries
                     //根据当前用户的角色列出可操作项目
                     strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     string strView = "View_HSPR_CustomerLive_Filter";
-                    ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out iRecordCount, out iCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CustName", 0, strView, "LiveID");
+                    ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out pageCount, out recordCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CustName", 0, strView, "LiveID");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "GetAllCust":                    
@@ -449,7 +449,7 @@ namespace Libraries
 
                     strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
                     string strView1 = "View_HSPR_Household_Filter";
-                    ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out iRecordCount, out iCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CustName", 0, strView1, "CustID");
+                    ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out pageCount, out recordCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CustName", 0, strView1, "CustID");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                
@@ -478,7 +478,7 @@ namespace Libraries
                     }
                     //根据当前用户的角色列出可操作项目
                     strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
-                    ds = GetCustomerReceList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReceDate", 1,"Id,ReceCode,TaskType,PostItUser,TaskMemo,TaskState,TaskNum,IncidentFlow,RegUser,ReceDate,ReceMemo,ReceState,ReceNum,BuildArea,RoomTypeName,ActualSubDate,StayTime");
+                    ds = GetCustomerReceList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReceDate", 1,"Id,ReceCode,TaskType,PostItUser,TaskMemo,TaskState,TaskNum,IncidentFlow,RegUser,ReceDate,ReceMemo,ReceState,ReceNum,BuildArea,RoomTypeName,ActualSubDate,StayTime");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;                
                 case "SaveReception":
@@ -550,7 +550,7 @@ namespace Libraries
                         iPageSize_kpi_1 = Convert.ToInt32(dr["List_2_PageSize"]);
                     }
                     
-                    ds = GetUsualInfoList(out iRecordCount, out iCount, strWhereEx, iPageIndex_kpi_1, iPageSize_kpi_1, "ISNULL(CommID,0) ASC,InfoSort", 0);
+                    ds = GetUsualInfoList(out pageCount, out recordCount, strWhereEx, iPageIndex_kpi_1, iPageSize_kpi_1, "ISNULL(CommID,0) ASC,InfoSort", 0);
                     result = JSONHelper.FromDataSet(ds);
                     break;
                 case "GetUsualInfoList":
@@ -566,7 +566,7 @@ namespace Libraries
                     {
                         strWhereEx += " AND ISNULL(CommID,0)=0";
                     }
-                    ds = GetUsualInfoList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["List_1_CurrPage"]), Convert.ToInt32(dr["List_1_PageSize"].ToString()), "ISNULL(CommID,0) ASC,InfoSort", 0);
+                    ds = GetUsualInfoList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["List_1_CurrPage"]), Convert.ToInt32(dr["List_1_PageSize"].ToString()), "ISNULL(CommID,0) ASC,InfoSort", 0);
                     result = JSONHelper.FromDataSet(ds);
                     break;
                 case "SaveReceptionTask":
@@ -645,7 +645,7 @@ namespace Libraries
                     {
                         strWhereEx += " AND CommID='" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "'";
                     }
-                    ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName");
+                    ds = GetTaskList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "GetReasonDetail":
@@ -661,7 +661,7 @@ namespace Libraries
                     {
                         strWhereEx += " AND CommID='" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "'";
                     }
-                    ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 1, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName");
+                    ds = GetTaskList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 1, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "GetOralList":
@@ -671,7 +671,7 @@ namespace Libraries
                     {
                         strWhereEx += " AND CommID='" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "'";
                     }
-                    ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName");
+                    ds = GetTaskList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "RemindersList":
@@ -682,7 +682,7 @@ namespace Libraries
                     }
                     //根据当前用户的角色列出可操作项目
                     strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
-                    ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName,InfoFromName");
+                    ds = GetTaskList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],AllReasonName,IsReturn,AssignUserName,InfoFromName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;                
                 case "IncidentSearchReception":
@@ -791,7 +791,7 @@ namespace Libraries
                     {
                         strWhereEx += " AND ReceCode IN (SELECT ReceCode FROM View_Incident_Task_Filter WHERE ReceCode=A.ReceCode AND  IsOralAssign LIKE '%" + AppGlobal.ChkStr(dr["IsOralAssign"].ToString()) + "%')";
                     }
-                    ds = GetReceptionList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReceDate", 1, "*");
+                    ds = GetReceptionList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReceDate", 1, "*");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     AppGlobal.LoginExcelSQL = strWhereEx.ToString();
                     break;
@@ -1003,7 +1003,7 @@ namespace Libraries
                             strWhereEx += " and TaskCode in (select A.TaskCode FROM View_Incident_Task_Filter A,Tb_Incident_TaskReply B WHERE A.TaskState='已分派未完成'  AND (select COUNT(*) from Tb_Incident_TaskProcess WHERE BussType='任务处理-实施中' AND TaskCode=A.TaskCode)!=B.ReplyCount AND datediff(hour,A.OrderDate,GETDATE())>B.ReplyHours )";
                         }
                     }
-                    ds = GetTaskProcessList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum DESC,TaskDate", 1, "*");
+                    ds = GetTaskProcessList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum DESC,TaskDate", 1, "*");
                     AppGlobal.LoginExcelSQL = strWhereEx.ToString();
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
@@ -1247,7 +1247,7 @@ namespace Libraries
                     {
                         strWhereEx += " AND TaskIsComplaint='" + AppGlobal.ChkStr(dr["TaskIsComplaint"].ToString()) + "'";
                     }
-                    ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskDate", 1, "*");
+                    ds = GetTaskList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskDate", 1, "*");
                     AppGlobal.LoginExcelSQL = strWhereEx.ToString();
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
@@ -1458,7 +1458,7 @@ namespace Libraries
                             strWhereEx += " and TaskCode in (select A.TaskCode FROM View_Incident_Task_Filter A,Tb_Incident_TaskReply B WHERE A.TaskState='已分派未完成'  AND (select COUNT(*) from Tb_Incident_TaskProcess WHERE BussType='任务处理-实施中' AND TaskCode=A.TaskCode)!=B.ReplyCount AND datediff(hour,A.OrderDate,GETDATE())>B.ReplyHours )";
                         }
                     }
-                    ds = GetReturnReplyList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskDate", 1, "*");
+                    ds = GetReturnReplyList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskDate", 1, "*");
                     AppGlobal.LoginExcelSQL = strWhereEx.ToString();
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
@@ -1499,7 +1499,7 @@ namespace Libraries
                     }
                     //根据当前用户的角色列出可操作项目
                     strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
-                    ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 1, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName");
+                    ds = GetTaskList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 1, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "OralNotice":
@@ -1576,7 +1576,7 @@ namespace Libraries
                     }
                     //根据当前用户的角色列出可操作项目
                     strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
-                    ds = GetTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CompleteDate", 1, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName,CustName,InfoFromName");
+                    ds = GetTaskList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "CompleteDate", 1, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName,CustName,InfoFromName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "ReturnLostVisitList":
@@ -1608,7 +1608,7 @@ namespace Libraries
                     }
                     //根据当前用户的角色列出可操作项目
                     strWhereEx += " AND CommID IN(SELECT CommID FROM Tb_Sys_RoleData WHERE RoleCode IN (" + AppGlobal.LoginRoles + "))";
-                    ds = GetLostVistTaskList(out iRecordCount, out iCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign ASC,IsComplete", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName,CustName,LastProcessDate,VisitCount,InfoFromName");
+                    ds = GetLostVistTaskList(out pageCount, out recordCount, strWhereEx, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "RoomSign ASC,IsComplete", 0, "[TaskCode],[ReceCode],[TaskType],[TaskNum],[BigReasonCode],[DealTime],[IsProduct],[TaskLevelCode],[AssignUser],[OrderDate],[TaskState],[TaskMemo],[AssignExitReason],[AssignExitDate],[SmallReasonCode],[LiableUser],[AgentUser],[LiableCompanyCode],[ThreeCompanyCode],[AssignDate],[CompanyWarranty],[IndustryWarranty],[CompanyRepair],[IndustryRepair],[TaskDocs],[DealExitReason],[DealExitDate],[TaskProcessState],[TaskTimeOutMemo],[TaskCompleteDate],[TaskDealDocs],[CompleteDate],[CloseType],[CloseMemo],[IsDesign],[ServiceEvaluation],[MaterialEvaluation],[ComplaintNature],[CustView],[IsCharge],[CompleteCancelReason],[CompleteCancelDate],[NetWorkAddr],[AnswerContent],[TaskDate],[OprUser],[DealSituation],[DealDate],[IsNotice],[ReceNum],[CustHoldID],[PostItUser],[PostItMobile],[PostItTel],[ReceState],[InfoFrom],[RegUser],[ReceDate],[ReceMemo],[IncidentFlow],[MemberName],[RoomSign],[BuildSNum],[CommID],[CommName],[IsDelete],[TaskLevelName],[BigReasonName],[SmallReasonName],[Addr],[OrganName],IsComplete,AllReasonName,IsReturn,AssignUserName,CustName,LastProcessDate,VisitCount,InfoFromName");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "GetAssignUserList":
@@ -1705,13 +1705,13 @@ namespace Libraries
                         strWhereEx +=" AND ISNULL(PayStateName,'')='未交付'";
                     }
                     string strView5 = "View_Incident_Task_Filter";
-                    ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out iRecordCount, out iCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 1, strView5, "TaskCode");
+                    ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out pageCount, out recordCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "TaskNum", 1, strView5, "TaskCode");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "GetControUpdRecordlList":                    
                     strWhereEx = " and TaskCode= '" + dr["TaskCode"].ToString().Replace("'", "''") + "' and BussType='控制修改'";                   
                     string strView6 = "Tb_Incident_TaskProcess";
-                    ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out iRecordCount, out iCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ProcessDate", 1, strView6, "ProcessCode");
+                    ds = BaseGetData.GetList(AppGlobal.LoginSQLConnStr, out pageCount, out recordCount, strWhereEx.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ProcessDate", 1, strView6, "ProcessCode");
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "IncidentStat1"://报事核心指标表

@@ -572,9 +572,9 @@ namespace Libraries
             {
                 sqltj = sqltj + " And OffsetIID = " + iOffsetIID.ToString() + " ";
             }
-            int totalCount;
             int pageCount;
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out totalCount, out pageCount, sqltj.ToString(), AppGlobal.StrToInt(dr["Pages"].ToString()), AppGlobal.StrToInt(dr["PageSize"].ToString()), "RefundID", 0, TableName, "RefundID");
+            int recordCount;
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sqltj.ToString(), AppGlobal.StrToInt(dr["Pages"].ToString()), AppGlobal.StrToInt(dr["PageSize"].ToString()), "RefundID", 0, TableName, "RefundID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -617,10 +617,10 @@ namespace Libraries
                 tbSql += " and WorkStartDate between '" + strEditBeginDate.Replace("'", "''") + "'  and  '" + strEditEndDate.Replace("'", "''") + "'";
             }
 
-            int totalCount;
             int pageCount;
+            int recordCount;
             string TableName = "View_HSPR_RefundFeesApply_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out totalCount, out pageCount, tbSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "WorkStartDate", 1, TableName, "ID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, tbSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "WorkStartDate", 1, TableName, "ID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
         //添加退款申请单详细
@@ -628,8 +628,8 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
             string strJson = "false|失败";
-            int totalCount = 0;
             int pageCount = 0;
+            int recordCount = 0;
             try
             {
                 string dData = "";
@@ -694,7 +694,7 @@ namespace Libraries
                         {
                             strPrecSQL = strPrecSQL + " and FeesID = " + AppGlobal.StrToLong(item["FeesID"].ToString());
                         }
-                        DataTable dtPrec = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_PreCostsFees_CutPage(out totalCount, out pageCount, strPrecSQL, 1, 1);
+                        DataTable dtPrec = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_PreCostsFees_CutPage(out pageCount, out recordCount, strPrecSQL, 1, 1);
                         if (dtPrec.Rows.Count > 0)
                         {
                             iPrecID = AppGlobal.StrToLong(dtPrec.Rows[0]["PrecID"].ToString());
@@ -740,10 +740,10 @@ namespace Libraries
                 id = dr["ID"].ToString();
             }
             string tbSql = " and RFAID='" + id.Replace("'", "''") + "'";
-            int totalCount;
             int pageCount;
+            int recordCount;
             string TableName = "Tb_HSPR_RefundFeesApplyDetail";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out totalCount, out pageCount, tbSql.ToString(), 1, 100, "CreateDate", 1, TableName, "ID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, tbSql.ToString(), 1, 100, "CreateDate", 1, TableName, "ID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -774,10 +774,10 @@ namespace Libraries
                 tbSql += " and RefundID=" + AppGlobal.StrToLong(sRefundID);
             }
 
-            int totalCount;
             int pageCount;
+            int recordCount;
             string TableName = "View_HSPR_RefundFeesApplyDetail_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out totalCount, out pageCount, tbSql.ToString(), 1, 100, "CreateDate", 1, TableName, "ID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, tbSql.ToString(), 1, 100, "CreateDate", 1, TableName, "ID");
             return JSONHelper.ToEasyUiGrid(ds);
         }
 
@@ -1078,10 +1078,10 @@ namespace Libraries
                 }
                 //返回退款申请单明细 
                 strSQLEx = " and RFAID='" + id.Replace("'", "''") + "'";
-                int totalCount;
                 int pageCount;
+                int recordCount;
                 string TableName = "Tb_HSPR_RefundFeesApplyDetail";
-                DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out totalCount, out pageCount, strSQLEx.ToString(), 1, 100, "CreateDate", 1, TableName, "ID");
+                DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSQLEx.ToString(), 1, 100, "CreateDate", 1, TableName, "ID");
                 strJson = JSONHelper.ToEasyUiGrid(ds);
 
                 strJson = "true|" + strJson;
@@ -1136,9 +1136,9 @@ namespace Libraries
                 //返回退款申请单明细 
                 strSQLEx = " and RFAID='" + id.Replace("'", "''") + "'";
                 string TableName = "Tb_HSPR_RefundFeesApplyDetail";
-                int totalCount;
                 int pageCount;
-                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out pageCount, strSQLEx.ToString(), 1, 100, "CreateDate", 1, TableName, "ID");
+                int recordCount;
+                DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQLEx.ToString(), 1, 100, "CreateDate", 1, TableName, "ID");
                 strJson = JSONHelper.ToEasyUiGrid(ds);
 
                 strJson = "true|" + strJson;

@@ -50,8 +50,8 @@ namespace Libraries
         public static DataTable LoadReortData(DataTable Data)
         {
             BasePage Bp = new BasePage();
-            int PageIndex;
-            int RecordCount;
+            int pageCount;
+            int recordCount;
             DataRow Row = Data.Rows[0];
             string sWhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
             if (Row["CostNames"].ToString() != "")
@@ -59,7 +59,7 @@ namespace Libraries
                 sWhere = sWhere + " AND CHARINDEX([费用小项],'" + Common.DataSecurity.FilteSQLStr(Row["CostNames"].ToString()) + "')>0";
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out PageIndex, out RecordCount, sWhere.ToString(), 1, 9999, "CostSNum", 0, "VIEW_Tb_StatisReport_RefundReport_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sWhere.ToString(), 1, 9999, "CostSNum", 0, "VIEW_Tb_StatisReport_RefundReport_Filter", "Id");
 
             return ds.Tables[0];
         }
@@ -72,13 +72,13 @@ namespace Libraries
         {
             BasePage Bp = new BasePage();
 
-            int PageIndex;
+            int pageCount;
 
-            int RecordCount;
+            int recordCount;
             DataRow row = Data.Rows[0];
             Common.SessionManage.Set("Attribute", row["Attribute"].ToString());
             string sWhere = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'";
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out PageIndex, out RecordCount, sWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CostCode,CostSNum", 0, "Tb_StatisReport_RefundReport", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CostCode,CostSNum", 0, "Tb_StatisReport_RefundReport", "Id");
             string sJson = JSONHelper.ToEasyUiGrid(ds);
             return sJson;
         }

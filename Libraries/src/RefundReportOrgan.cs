@@ -38,7 +38,7 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int RecordCount, Amount;
+            int pageCount, recordCount;
             DataRow DataR = Data.Rows[0];
             string QueryCondition = " AND UserCode='" + Bp.LoginUserCode.ToString() + "'  ";
 
@@ -47,7 +47,7 @@ namespace Libraries
                 QueryCondition += " AND 费用项目='合计' ";
             }
             Bp.LoginExcelSQL = QueryCondition;
-            DataSet MyDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out RecordCount, out Amount, QueryCondition.ToString(), Convert.ToInt32(DataR["page"]), Convert.ToInt32(DataR["rows"].ToString()), "OrganCode,CommID,SortID,CorpCostID", 0, "PMS_Rts.dbo.Tb_StatisReport_Refund", "ID");
+            DataSet MyDs = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, QueryCondition.ToString(), Convert.ToInt32(DataR["page"]), Convert.ToInt32(DataR["rows"].ToString()), "OrganCode,CommID,SortID,CorpCostID", 0, "PMS_Rts.dbo.Tb_StatisReport_Refund", "ID");
             return JSONHelper.ToEasyUiGrid(MyDs);
         }
 

@@ -83,8 +83,8 @@ namespace Libraries
             { StrCondition += " And RoleName like '%" + Common.DataSecurity.FilteSQLStr(Row["RoleName"].ToString().Trim()) + "%'"; }
             if (Row["TypeName"].ToString().Trim() != "")
             { StrCondition += " And TypeName like '%" + Common.DataSecurity.FilteSQLStr(Row["TypeName"].ToString().Trim()) + "%'"; }
-            int RsCount, PgCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RsCount, out PgCount, StrCondition.ToString(),
+            int pageCount, recordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, StrCondition.ToString(),
                                                        Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()),
                                                        " TypeCode asc, OrderId", 0, "view_HSPR_ncidentAuditingSet_Filter", "AuditID");
 

@@ -54,8 +54,8 @@ namespace Libraries
 
         private string GetRoadManager(DataTable Data)
         {
-            int iTotalCount;
-            int iPageCount;
+            int pageCount;
+            int recordCount;
             string strWhere = " AND  COUNTS > 0 ";
             DataRow dr = Data.Rows[0];
 
@@ -63,7 +63,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and RoadXh like '%" + AppGlobal.ToWildcard(dr["RoadXh"].ToString()).Replace("'", "''") + "%' ";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out iTotalCount, out iPageCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
                 , "RoadXh", 0, "View_Tb_Sys_ReportRoadSetting_New", "RoadXh");
 
             string strJson = JSONHelper.ToEasyUiGrid(ds);
@@ -109,8 +109,8 @@ namespace Libraries
         }
         private string List(DataTable Data)
         {
-            int iTotalCount;
-            int iPageCount;
+            int pageCount;
+            int recordCount;
             string strWhere = " and isnull(isdelete,0)=0";
             DataRow dr = Data.Rows[0];
 
@@ -118,7 +118,7 @@ namespace Libraries
             {
                 strWhere = strWhere + " and RoadXh like '%" + AppGlobal.ToWildcard(dr["RoadXh"].ToString()).Replace("'", "''") + "%' ";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out iTotalCount, out iPageCount,strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount,strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
                 ,"InfoId",0,"Tb_Sys_ReportRoadSetting","InfoId");
 
             string strJson = JSONHelper.ToEasyUiGrid(ds);
@@ -126,8 +126,8 @@ namespace Libraries
         }
         private string TaskSearch(DataTable Data)
         {
-            int iTotalCount;
-            int iPageCount;
+            int pageCount;
+            int recordCount;
             string strWhere = " and isnull(isdelete,0)=0";
             DataRow dr = Data.Rows[0];
             if (dr.Table.Columns.Contains("PipeCode") && !string.IsNullOrEmpty(dr["PipeCode"].ToString()))
@@ -148,7 +148,7 @@ namespace Libraries
                 else if (dr["State"].ToString() == "未开始") strWhere += " and Curr = 0   ";
                 else if (dr["State"].ToString() == "已完成") strWhere += " and Curr in (100,99)   ";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out iTotalCount, out iPageCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
                 , "StartDate",1 , "View_Tb_Task", "Id");
 
             string strJson = JSONHelper.ToEasyUiGrid(ds);

@@ -119,7 +119,7 @@ namespace Libraries
 
         private string RoleList(DataTable Data)
         {
-            int TotalCount, TotalPage;
+            int pageCount, recordCount;
             string where = "";
             DataRow Row = Data.Rows[0];
             string DepCode = Row["DepCode"].ToString();
@@ -155,7 +155,7 @@ namespace Libraries
             {//非管理员，只能查看自身角色分配的机构内置角色
                 where += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
             }
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out TotalPage, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DepCode", 0, "view_Sys_Role_Filter", "RoleCode");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DepCode", 0, "view_Sys_Role_Filter", "RoleCode");
             string EasyUIJsonStr = JSONHelper.ToEasyUiGrid(ds);
             return EasyUIJsonStr;
         }

@@ -104,8 +104,8 @@ namespace Libraries
             {
                 string sWhere = " AND CommID=" + Bp.LoginCommID + " AND RoomID=" + RoomID + "";
                 string TableName = "Tb_HSPR_RoomSupplementInfoPayer";
-                int RecordCount, PageCount;
-                DataSet ds_EasyUi = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, sWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "RoomID", 0, TableName, "ID");
+                int pageCount, recordCount;
+                DataSet ds_EasyUi = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sWhere.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "RoomID", 0, TableName, "ID");
                 resultData = JSONHelper.ToEasyUiGrid(ds_EasyUi);
             }
             return resultData;
@@ -468,7 +468,7 @@ namespace Libraries
 
         private DataTable getRoomByID(string RoomID)
         {
-            int totalCount, PageCount;
+            int pageCount, recordCount;
             int Page = 1, pageSize = 1;
             string sWhere = string.Empty;
 
@@ -476,7 +476,7 @@ namespace Libraries
             {
                 sWhere += " AND RoomID = " + AppGlobal.StrToLong(RoomID);
             }
-            DataTable dtRet = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out PageCount, sWhere.ToString(), Page, pageSize, "RoomID", 0, "Tb_HSPR_Room", "RoomID").Tables[0];
+            DataTable dtRet = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sWhere.ToString(), Page, pageSize, "RoomID", 0, "Tb_HSPR_Room", "RoomID").Tables[0];
             return dtRet;
         }
 

@@ -91,8 +91,8 @@ namespace Libraries
         private String LeaseContractNewList(DataTable Data)
         {
             DataRow DR = Data.Rows[0];
-            Int32 TotalNum;
-            Int32 PageCount;
+            Int32 pageCount;
+            Int32 recordCount;
 
             String ContID = "";
             if (Data.Columns.Contains("ContID"))
@@ -102,7 +102,7 @@ namespace Libraries
             String Filter = " and CommID = " + Bp.LoginCommID + " and ContID = " + AppGlobal.StrToLong(ContID).ToString() + " and IsLeaseContract = 1 and isnull(IsDelete,0) = 0 ";
             String Tab = "view_HSPR_LeaseContractNew_Filter";
             String Key = "LiveID";
-            DataSet Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalNum, out PageCount, Filter.ToString(), Convert.ToInt32(DR["page"]), Convert.ToInt32(DR["rows"].ToString()), "CustID,RoomID", 0, Tab, Key);
+            DataSet Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Filter.ToString(), Convert.ToInt32(DR["page"]), Convert.ToInt32(DR["rows"].ToString()), "CustID,RoomID", 0, Tab, Key);
             return JSONHelper.ToEasyUiGrid(Ds);
         }
         //成交租赁合同删除
@@ -178,8 +178,8 @@ namespace Libraries
         private String LeaseContractFeesList(DataTable Data)
         {
             DataRow DR = Data.Rows[0];
-            Int32 TotalNum;
-            Int32 PageCount;
+            Int32 pageCount;
+            Int32 recordCount;
             String ContID = "";
             if (Data.Columns.Contains("ContID"))
             {
@@ -188,7 +188,7 @@ namespace Libraries
             String Filter = " and CommID = " + Bp.LoginCommID + " and LeaseContID = " + AppGlobal.StrToLong(ContID).ToString() + " ";
             String Tab = "view_HSPR_Fees_SearchFilter WITH(NOLOCK) ";
             String Key = "FeesID";          
-            DataSet Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out TotalNum, out PageCount, Filter.ToString(), Convert.ToInt32(DR["page"]), Convert.ToInt32(DR["rows"].ToString()), "FeesID", 0, Tab, Key);
+            DataSet Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, Filter.ToString(), Convert.ToInt32(DR["page"]), Convert.ToInt32(DR["rows"].ToString()), "FeesID", 0, Tab, Key);
             return JSONHelper.ToEasyUiGrid(Ds); 
         }
         #endregion
@@ -198,8 +198,8 @@ namespace Libraries
         private String AuditingLeaseConFeesDetailList(DataTable Data)
         {
             DataRow DR = Data.Rows[0];
-            Int32 TotalNum;
-            Int32 PageCount;
+            Int32 pageCount;
+            Int32 recordCount;
             
             String ContID = "";
             if (Data.Columns.Contains("ContID"))
@@ -211,7 +211,7 @@ namespace Libraries
             Filter = Filter + " and IsDelete = 0  and isnull(IsAudit,0) = 0 ";
             String Tab = "view_HSPR_AuditingLeaseConFeesDetail_Filter";
             String Key = "IID";
-            DataSet Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out TotalNum, out PageCount, Filter.ToString(), Convert.ToInt32(DR["page"]), Convert.ToInt32(DR["rows"].ToString()), "IID", 0, Tab, Key);
+            DataSet Ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Read, out pageCount, out recordCount, Filter.ToString(), Convert.ToInt32(DR["page"]), Convert.ToInt32(DR["rows"].ToString()), "IID", 0, Tab, Key);
             return JSONHelper.ToEasyUiGrid(Ds);
         }
         //审核租赁合同费用删除

@@ -71,9 +71,9 @@ namespace Libraries
                 AcceptDateEnd3 += " 23:59:59";
                 Excelsql = Excelsql + " and PassDate <= '" + SqlEscape(AcceptDateEnd3) + "' ";
             }
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string TableName = "view_HSPR_Pass_Filter";
-            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out _TotalCount, Excelsql.ToString(), Convert.ToInt32(row["Page"]), Convert.ToInt32(row["rows"].ToString()), "RenoID", 0, TableName, "RenoID");
+            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Excelsql.ToString(), Convert.ToInt32(row["Page"]), Convert.ToInt32(row["rows"].ToString()), "RenoID", 0, TableName, "RenoID");
             return JSONHelper.ToEasyUiGrid(dsResult);
         }
 
@@ -109,9 +109,9 @@ namespace Libraries
             {
                 Excelsql = Excelsql + " and RoomState = '" + SqlEscape(RoomState) + "'";
             }
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string TableName = "view_HSPR_Room_NoRenoFilter";
-            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out _TotalCount, Excelsql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RoomID", 0, TableName, "RoomID");
+            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Excelsql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RoomID", 0, TableName, "RoomID");
             return JSONHelper.ToEasyUiGrid(dsResult);
         }
         #endregion 未装修办理搜索
@@ -151,14 +151,14 @@ namespace Libraries
         private string GetSpqkList(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string RenoID = "";
             if (Data.Columns.Contains("RenoID")) RenoID = row["RenoID"].ToString();
             string Excelsql = " and RenoID = " + AppGlobal.StrToLong(RenoID).ToString();
             string TableName = "view_Tb_HSPR_RenoCustAudit_Filter";
             DataSet dsResult = BaseGetData.GetList(
                 Bp.LoginSQLConnStr,
-                out TotalCount, out _TotalCount,
+                out pageCount, out recordCount,
                 Excelsql.ToString(),
                 Convert.ToInt32(row["page"]),
                 Convert.ToInt32(row["rows"].ToString()),
@@ -171,7 +171,7 @@ namespace Libraries
         private string GelSfqkList(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string RenoID = "";
             if (Data.Columns.Contains("RenoID")) RenoID = row["RenoID"].ToString();
 
@@ -180,7 +180,7 @@ namespace Libraries
 
             DataSet dsResult = BaseGetData.GetList(
                 Bp.LoginSQLConnStr,
-                out TotalCount, out _TotalCount,
+                out pageCount, out recordCount,
                 Excelsql.ToString(),
                 Convert.ToInt32(row["page"]),
                 Convert.ToInt32(row["rows"].ToString()),
@@ -194,7 +194,7 @@ namespace Libraries
         private string GelBzqkList(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string RenoID = "";
             if (Data.Columns.Contains("RenoID")) RenoID = row["RenoID"].ToString();
 
@@ -203,7 +203,7 @@ namespace Libraries
 
             DataSet dsResult = BaseGetData.GetList(
                  Bp.LoginSQLConnStr,
-                 out TotalCount, out _TotalCount,
+                 out pageCount, out recordCount,
                  Excelsql.ToString(),
                  Convert.ToInt32(row["page"]),
                  Convert.ToInt32(row["rows"].ToString()),
@@ -233,7 +233,7 @@ namespace Libraries
         private string GetWzqkList(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string RenoID = "";
             if (Data.Columns.Contains("RenoID")) RenoID = row["RenoID"].ToString();
 
@@ -242,7 +242,7 @@ namespace Libraries
 
             DataSet dsResult = BaseGetData.GetList(
                    Bp.LoginSQLConnStr,
-                   out TotalCount, out _TotalCount,
+                   out pageCount, out recordCount,
                    Excelsql.ToString(),
                    Convert.ToInt32(row["page"]),
                    Convert.ToInt32(row["rows"].ToString()),
@@ -257,7 +257,7 @@ namespace Libraries
         private string GetYsqkList(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string RenoID = "";
             if (Data.Columns.Contains("RenoID")) RenoID = row["RenoID"].ToString();
 
@@ -266,7 +266,7 @@ namespace Libraries
 
             DataSet dsResult = BaseGetData.GetList(
                    Bp.LoginSQLConnStr,
-                   out TotalCount, out _TotalCount,
+                   out pageCount, out recordCount,
                    Excelsql.ToString(),
                    Convert.ToInt32(row["page"]),
                    Convert.ToInt32(row["rows"].ToString()),
@@ -324,11 +324,11 @@ namespace Libraries
 
             string strWhere = string.Format(" AND RenoID = '{0}'  ", SqlEscape(row["RenoID"].ToString()));
             Bp.LoginExcelSQL = strWhere.ToString();
-            int TotalCount = 0, _TotalCount = 0;
+            int pageCount = 0, recordCount = 0;
 
             DataSet dsResult = BaseGetData.GetList(
                 new BasePage().LoginSQLConnStr,
-                out TotalCount, out _TotalCount,
+                out pageCount, out recordCount,
                 strWhere,
                 Convert.ToInt32(row["page"]),
                 Convert.ToInt32(row["rows"].ToString()),
@@ -581,9 +581,9 @@ namespace Libraries
             {
                 Excelsql = Excelsql + " and PlanFormat= '" + SqlEscape(hsPlanFormat) + "' ";
             }
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string TableName = "view_HSPR_RoomRentalSetting_Filter";
-            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out _TotalCount, Excelsql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RoomID", 0, TableName, "RoomID");
+            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Excelsql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RoomID", 0, TableName, "RoomID");
             return JSONHelper.ToEasyUiGrid(dsResult);
         }
         /// <summary>
@@ -751,12 +751,12 @@ namespace Libraries
                 connstr = 核心.Burst.GetCommBurstConnectonStr(subcommid, Bp.LoginCorpID);
             }
 
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string TableName = "view_HSPR_LeaseContractNew_Filter";
             DataSet dsResult = BaseGetData.GetList(
                 connstr,
-               out TotalCount,
-                out _TotalCount,
+               out pageCount,
+                out recordCount,
                Excelsql.ToString(),
                Convert.ToInt32(row["page"]),
                Convert.ToInt32(row["rows"].ToString()),
@@ -844,13 +844,13 @@ namespace Libraries
             string TableName = "view_HSPR_Room_LeaseFilter";
 
 
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
 
 
             DataSet dsResult = BaseGetData.GetList(
                           Bp.LoginSQLConnStr,
-                           out TotalCount,
-                           out _TotalCount,
+                           out pageCount,
+                           out recordCount,
                            Excelsql.ToString(),
                           Convert.ToInt32(row["page"]),
                           Convert.ToInt32(row["rows"].ToString()),
@@ -873,9 +873,9 @@ namespace Libraries
             string SafeRoomIDs = string.Join(",", Array.ConvertAll(RoomIDs.ToString().Split(','), id => AppGlobal.StrToLong(id).ToString()));
             string Excelsql = "  and IsDelete = 0 and CommID = " + Bp.LoginCommID.ToString() + " ";
             Excelsql = Excelsql + " And RoomID in (" + SafeRoomIDs + ") ";
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             string TableName = "view_HSPR_CostStanSetting_Filter";
-            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out _TotalCount, Excelsql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RoomID", 0, TableName, "IID");
+            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Excelsql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "RoomID", 0, TableName, "IID");
             return JSONHelper.ToEasyUiGrid(dsResult);
 
         }
@@ -889,7 +889,7 @@ namespace Libraries
         private string LeaseCustomerLive(DataTable Data)
         {
             DataRow row = Data.Rows[0];
-            int TotalCount, _TotalCount;
+            int pageCount, recordCount;
             long ContID = 0;
             int IsDelLive = 0;
             string RoomSign = "";
@@ -903,7 +903,7 @@ namespace Libraries
                 Excelsql = Excelsql + " and RoomSign like '%" + SqlEscape(RoomSign) + "%'";
             }
             string TableName = "view_HSPR_CustomerLive_Filter";
-            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCount, out _TotalCount, Excelsql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustID,RoomID", 0, TableName, "LiveID");
+            DataSet dsResult = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, Excelsql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustID,RoomID", 0, TableName, "LiveID");
             DataTable dt = dsResult.Tables[0];
             foreach (DataRow r in dt.Rows)
             {

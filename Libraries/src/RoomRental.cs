@@ -458,7 +458,7 @@ namespace Libraries
         public string GetRenoKeysList(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int Page, Pages;
+            int pageCount, recordCount;
 
             string swhere = " AND ISNULL(IsDelete,0) = 0 and CommID = " + Bp.LoginCommID + " ";
 
@@ -491,7 +491,7 @@ namespace Libraries
 
             string sqlTable = "View_Tb_HSPR_RenoKeys_Filter";
 
-            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out Page, out Pages, swhere.ToString(),
+            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, swhere.ToString(),
            Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "KeyId", 0, sqlTable, "KeyId");
 
 
@@ -524,7 +524,7 @@ namespace Libraries
         public string GetRenoKeysBorrowList(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int Page, Pages;
+            int pageCount, recordCount;
 
             string swhere = " and CommID = " + Bp.LoginCommID + " AND ISNULL(IsDelete,0) = 0";
 
@@ -597,7 +597,7 @@ namespace Libraries
             }
             string sqlTable = "View_Tb_HSPR_RenoKeysBorrow_Filter";
 
-            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out Page, out Pages, swhere.ToString(),
+            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, swhere.ToString(),
            Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "BorrowId", 0, sqlTable, "BorrowId");
 
 
@@ -671,7 +671,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
 
-            int Page, Pages;
+            int pageCount, recordCount;
 
             string swhere = " AND ISNULL(IsDelete,0) = 0";
             if (dr.Table.Columns.Contains("RenoID") &&
@@ -686,7 +686,7 @@ namespace Libraries
 
             string sqlTable = "view_HSPR_RenoCustChange_filter";
 
-            DataTable GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out Page, out Pages,
+            DataTable GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount,
              swhere.ToString(), 1, 1000, "ChangeId", 0, sqlTable, "ChangeId").Tables[0];
 
             string robj = JSONHelper.FromDataTable(GridList);
@@ -696,7 +696,7 @@ namespace Libraries
         public string GetZxbgList(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int Page, Pages;
+            int pageCount, recordCount;
 
             string swhere = " AND ISNULL(IsDelete,0) = 0";
             if (Data.Columns.Contains("RenoID"))
@@ -706,7 +706,7 @@ namespace Libraries
 
             string sqlTable = "view_HSPR_RenoCustChange_filter";
 
-            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out Page, out Pages, swhere.ToString(),
+            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, swhere.ToString(),
            Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ChangeId", 0, sqlTable, "ChangeId");
 
 
@@ -772,7 +772,7 @@ namespace Libraries
         public string GetWpfxList(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int Page, Pages;
+            int pageCount, recordCount;
 
             string swhere = " AND ISNULL(IsDelete,0) = 0";
             if (Data.Columns.Contains("RenoID"))
@@ -782,7 +782,7 @@ namespace Libraries
 
             string sqlTable = "View_HSPR_RenoCustReleaseGoods_Filter";
 
-            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out Page, out Pages, swhere.ToString(),
+            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, swhere.ToString(),
            Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReleaseGoodsID", 0, sqlTable, "ReleaseGoodsID");
 
             string robj = JSONHelper.ToEasyUiGrid(GridList);
@@ -793,7 +793,7 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
 
-            int Page, Pages;
+            int pageCount, recordCount;
 
             string swhere = " AND ISNULL(IsDelete,0) = 0";
             if (dr.Table.Columns.Contains("RenoID") &&
@@ -808,7 +808,7 @@ namespace Libraries
 
             string sqlTable = "view_HSPR_RenoCustReleaseGoods_filter";
 
-            DataTable GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out Page, out Pages,
+            DataTable GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount,
              swhere.ToString(), 1, 1000, "ReleaseGoodsID", 0, sqlTable, "ReleaseGoodsID").Tables[0];
 
             string robj = JSONHelper.FromDataTable(GridList);
@@ -846,10 +846,10 @@ namespace Libraries
 
             string swhere = GetSQL(Data, "And IsSubmit=1");
 
-            int Page, Pages;
+            int pageCount, recordCount;
             string sqlTable = "view_HSPR_RenoCust_Filter";
 
-            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out Page, out Pages, swhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, swhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "RenoID", 0, sqlTable, "RenoID");
 
             string robj = JSONHelper.ToEasyUiGrid(GridList);
@@ -1007,7 +1007,7 @@ namespace Libraries
         private string GetZXYSSearchList(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int Page, Pages;
+            int pageCount, recordCount;
             string swhere = " And CommID = " + Bp.LoginCommID + " ";
 
             #region 添加查询条件
@@ -1114,7 +1114,7 @@ namespace Libraries
 
             string sqlTable = "View_HSPR_RenoCustAccept_Filter";
 
-            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out Page, out Pages, swhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, swhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "IID", 0, sqlTable, "IID");
 
             string robj = JSONHelper.ToEasyUiGrid(GridList);
@@ -1172,10 +1172,10 @@ namespace Libraries
             }
             #endregion
 
-            int Page, Pages;
+            int pageCount, recordCount;
             string sqlTable = "view_HSPR_RenoCustRule_filter";
 
-            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out Page, out Pages, swhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
+            DataSet GridList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, swhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "RenoID", 0, sqlTable, "RenoID");
 
             string robj = JSONHelper.ToEasyUiGrid(GridList);

@@ -234,10 +234,10 @@ namespace Libraries
                 strCon.Append(string.Format(" and isnull(IsReply,0) = {0}", AppGlobal.StrToInt(dr["IsReply"].ToString())));
             }
 
-            int totalRecords = 0, pageCount = 0;
+            int pageCount = 0, recordCount = 0;
             VelneRo bLinkman = new VelneRo(ContionString);
 
-            DataTable tbUser = bLinkman.Sms_Accept_CutPage(out totalRecords, out pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()));
+            DataTable tbUser = bLinkman.Sms_Accept_CutPage(out pageCount, out recordCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()));
             strRet = JSONHelper.FromDataTable(tbUser);
 
             return strRet;
@@ -273,10 +273,10 @@ namespace Libraries
                 strCon.Append(string.Format(" And UserName like '%{0}%'", AppGlobal.ChkStr(dr["UserName"].ToString().Trim())));
             }
 
-            int totalRecords = 0, pageCount = 0;
+            int pageCount = 0, recordCount = 0;
             VelneRo bLinkman = new VelneRo(ContionString);
 
-            using (DataTable tbUser = bLinkman.Sms_Send_CutPage(out totalRecords, out pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
+            using (DataTable tbUser = bLinkman.Sms_Send_CutPage(out pageCount, out recordCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 strRet = JSONHelper.FromDataTable(tbUser);
             }
@@ -338,10 +338,10 @@ namespace Libraries
                 strCon.Append(string.Format(" And RoomSigns like '%{0}%'", AppGlobal.ChkStr(dr["RoomSigns"].ToString().Trim())));
             }
 
-            int totalRecords = 0, pageCount = 0;
+            int pageCount = 0, recordCount = 0;
             VelneRo bLinkman = new VelneRo(ContionString);
 
-            using (DataTable tbUser = bLinkman.Sms_CustCan_CutPage(out totalRecords, out pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
+            using (DataTable tbUser = bLinkman.Sms_CustCan_CutPage(out pageCount, out recordCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
 
                 strRet = JSONHelper.FromDataTable(tbUser);
@@ -372,10 +372,10 @@ namespace Libraries
             }
 
 
-            int totalRecords = 0, pageCount = 0;
+            int pageCount = 0, recordCount = 0;
             VelneRo bLinkman = new VelneRo(ContionString);
 
-            using (DataTable tbUser = bLinkman.Sms_Info_CutPage(out totalRecords, out pageCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
+            using (DataTable tbUser = bLinkman.Sms_Info_CutPage(out pageCount, out recordCount, strCon.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
 
                 strRet = JSONHelper.FromDataTable(tbUser);
@@ -474,7 +474,7 @@ namespace Libraries
         {
             string strRet = string.Empty;
             DataRow dr = Data.Rows[0];
-            int totalRecords = 0, pageCount = 0;
+            int pageCount = 0, recordCount = 0;
             StringBuilder strCon = new StringBuilder();
             strCon.Append(string.Format(" and OrganCode = '{0}'", Bp.LoginOrganCorp));
 
@@ -485,7 +485,7 @@ namespace Libraries
             }
 
             VelneRo bRule = new VelneRo(ContionString);
-            using (DataTable tbUser = bRule.Sms_Limit_CutPage(out totalRecords, out pageCount, strCon.ToString()
+            using (DataTable tbUser = bRule.Sms_Limit_CutPage(out pageCount, out recordCount, strCon.ToString()
               , AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString())))
             {
                 strRet = JSONHelper.FromDataTable(tbUser);
@@ -499,7 +499,7 @@ namespace Libraries
             string strReturn = string.Empty;
             DataSet dsList = new DataSet();
             DataRow dr = Data.Rows[0];
-            int totalRecords, pageCount;
+            int pageCount, recordCount;
 
             //组装where条件
             string strFilter = HasSendSQL(Data);
@@ -507,7 +507,7 @@ namespace Libraries
             //表名
             string tbName = "view_Sms_HasSend_Filter";
 
-            dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalRecords, out pageCount, strFilter.ToString()
+            dsList = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strFilter.ToString()
                 , Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
                 , "CutID", 0, tbName, "CutID");
 
@@ -705,9 +705,9 @@ namespace Libraries
             //3写入要查询的数据表名
             string tbName = "view_Sms_Info_Filter";
 
-            int retTotalRecord, retPageCount;
+            int pageCount, recordCount;
             //4取符合条件的分页结果集  输出分页号 纪录总数
-            DataSet dsList = BaseGetData.GetList(ContionString, out retTotalRecord, out retPageCount, filter.ToString()
+            DataSet dsList = BaseGetData.GetList(ContionString, out pageCount, out recordCount, filter.ToString()
                 , Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
                 , "IID", 0, tbName, "IID");
 
@@ -1366,9 +1366,9 @@ namespace Libraries
             //3写入要查询的数据表名
             string tbName = "view_Sms_MaySend_Filter";
 
-            int retTotalRecord, retPageCount;
+            int pageCount, recordCount;
             //4取符合条件的分页结果集  输出分页号 纪录总数
-            DataSet dsList = BaseGetData.GetList(ContionString, out retTotalRecord, out retPageCount, filter.ToString()
+            DataSet dsList = BaseGetData.GetList(ContionString, out pageCount, out recordCount, filter.ToString()
                 , Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString())
                 , "IID", 0, tbName, "IID");
 

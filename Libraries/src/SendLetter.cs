@@ -14,7 +14,7 @@ namespace Libraries
     {
         public override string Operate(string OpType, DataTable Data)
         {
-            int recordCount, pageCount;
+            int pageCount, recordCount;
             string strReturn = string.Empty;
             var row = Data.Rows[0];
             switch (OpType)
@@ -36,7 +36,7 @@ namespace Libraries
                         var id = AppGlobal.StrToLong(rw["SendLetterID"].ToString());
                         StringBuilder sb = new StringBuilder();
                         sb.AppendFormat(" and HasAuditCount>=1 and SendLetterID='{0}'", id);
-                        var ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, sb.ToString(), 1, 10, "SendLetterID", 0, "view_HSPR_SendLetter_Filter", "SendLetterID");
+                        var ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sb.ToString(), 1, 10, "SendLetterID", 0, "view_HSPR_SendLetter_Filter", "SendLetterID");
                         if (ds.Tables[0].Rows.Count < 1)
                         {
                             using (IDbConnection conn = new SqlConnection(Bp.ContionString_Burst_Charge_Main))
@@ -76,7 +76,7 @@ namespace Libraries
                             SQL += " AND PlanId in (select cast(IID as Varchar(50)) from Tb_HSPR_ArrearsReasonDetail where CustID=" + AppGlobal.StrToLong(row["CustID"].ToString()) + " and RoomID=" + AppGlobal.StrToLong(row["RoomID"].ToString()) + " )";
                         }
                     }
-                    var ds1 = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, SQL, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "PhoneName,PhotoTime", 0, "Tb_ArrearsReason_Files", "Id");
+                    var ds1 = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, SQL, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "PhoneName,PhotoTime", 0, "Tb_ArrearsReason_Files", "Id");
                     strReturn = JSONHelper.ToEasyUiGrid(ds1);
                     break;
                 case "DelArrearsReasonFile":
@@ -388,7 +388,7 @@ namespace Libraries
                 RequestString = RequestString + " and OptUserCode_mm = '" + LoginUserCode + "' and OptCode_mm = '" + OptCode.Replace("'", "''") + "' ";
             }
             string strFlag = AppGlobal.GetViewSearchFlag(CostID, RoomID, CustID);
-            int recordCount, pageCount;
+            int pageCount, recordCount;
 
             DataTable dt = new DataTable();
             //发放通知
@@ -396,18 +396,18 @@ namespace Libraries
             {
                 dt =
                     new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_SendLetterAuditingDetail_CutPage(
-                        out recordCount, out pageCount, RequestString, AppGlobal.StrToInt(row["page"].ToString()),
+                        out pageCount, out recordCount, RequestString, AppGlobal.StrToInt(row["page"].ToString()),
                         AppGlobal.StrToInt(row["rows"].ToString()), strFlag);
             }
             else
             {
                 dt =
                     new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_SendLetterDetail_CutPage(
-                        out recordCount, out pageCount, RequestString, AppGlobal.StrToInt(row["page"].ToString()),
+                        out pageCount, out recordCount, RequestString, AppGlobal.StrToInt(row["page"].ToString()),
                         AppGlobal.StrToInt(row["rows"].ToString()), strFlag);
             }
 
-            strReturn = JSONHelper.DataTableToEasyUiJson(pageCount, dt);
+            strReturn = JSONHelper.DataTableToEasyUiJson(recordCount, dt);
             return strReturn;
 
         }
@@ -515,12 +515,12 @@ namespace Libraries
                 RequestString = RequestString + " and OptUserCode_mm = '" + LoginUserCode + "' and OptCode_mm = '" + OptCode.Replace("'", "''") + "' ";
             }
             string strFlag = AppGlobal.GetViewSearchFlag(CostID, RoomID, CustID);
-            int recordCount, pageCount;
+            int pageCount, recordCount;
             DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_SendLetterDetail_CutPage(
-                    out recordCount, out pageCount, RequestString, AppGlobal.StrToInt(row["page"].ToString()),
+                    out pageCount, out recordCount, RequestString, AppGlobal.StrToInt(row["page"].ToString()),
                     AppGlobal.StrToInt(row["rows"].ToString()), strFlag);
 
-            strReturn = JSONHelper.DataTableToEasyUiJson(pageCount, dt);
+            strReturn = JSONHelper.DataTableToEasyUiJson(recordCount, dt);
             return strReturn;
 
         }
@@ -553,11 +553,11 @@ namespace Libraries
             {
                 RequestString = RequestString + " and CustID = " + AppGlobal.StrToLong(row["CustID"].ToString()) + " ";
             }
-            int recordCount, pageCount;
+            int pageCount, recordCount;
             DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_SendLetterDetailCus_CutPage(
-                    out recordCount, out pageCount, RequestString, AppGlobal.StrToInt(row["page"].ToString()), AppGlobal.StrToInt(row["rows"].ToString()));
+                    out pageCount, out recordCount, RequestString, AppGlobal.StrToInt(row["page"].ToString()), AppGlobal.StrToInt(row["rows"].ToString()));
 
-            strReturn = JSONHelper.DataTableToEasyUiJson(pageCount, dt);
+            strReturn = JSONHelper.DataTableToEasyUiJson(recordCount, dt);
             return strReturn;
         }
         //消欠函方案浏览
@@ -616,7 +616,7 @@ namespace Libraries
         {
             string strReturn = string.Empty;
 
-            int iOutRecordCount = 0, iOutPageCount = 0;
+            int pageCount = 0, recordCount = 0;
             DataRow drw = Data.Rows[0];
 
             StringBuilder sbWhere = new StringBuilder();
@@ -633,9 +633,9 @@ namespace Libraries
 
 
             sbWhere.Append(" and commid in(select CommID from Tb_Sys_RoleData where RoleCode IN ("+Bp.LoginRoles+"))  ");
-            using (DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsReason_CutPage(out iOutRecordCount, out iOutPageCount, sbWhere.ToString(), AppGlobal.StrToInt(drw["page"].ToString()), AppGlobal.StrToInt(drw["rows"].ToString())))
+            using (DataTable dt = new VelneRo(Bp.ContionString_Burst_Charge_Main).HSPR_ArrearsReason_CutPage(out pageCount, out recordCount, sbWhere.ToString(), AppGlobal.StrToInt(drw["page"].ToString()), AppGlobal.StrToInt(drw["rows"].ToString())))
             {
-                strReturn = JSONHelper.DataTableToEasyUiJson(iOutPageCount, dt);
+                strReturn = JSONHelper.DataTableToEasyUiJson(recordCount, dt);
             }
             return strReturn;
         }
@@ -836,12 +836,12 @@ namespace Libraries
         //获取审阅状态
         private string GetAduitingState(DataTable Data)
         {
-            int recordCount, pageCount;
+            int pageCount, recordCount;
             var row = Data.Rows[0];
             var id = AppGlobal.StrToLong(row["SendLetterID"].ToString());
             StringBuilder sb = new StringBuilder();
             sb.AppendFormat(" and HasAuditCount<HasCount AND  SendLetterID='{0}'", id);
-            var ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, sb.ToString(), 1, 10, "SendLetterID", 0, "view_HSPR_SendLetter_Filter", "SendLetterID");
+            var ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sb.ToString(), 1, 10, "SendLetterID", 0, "view_HSPR_SendLetter_Filter", "SendLetterID");
             if (ds.Tables[0].Rows.Count > 0)
             {
                 if (ds.Tables[0].Rows[0]["AuditState"].ToString() != "1")
@@ -885,7 +885,7 @@ namespace Libraries
         /// <returns></returns>
         private string RegisterDetail(DataTable Data)
         {
-            int recordCount, pageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
 
             string strWhere = " and commid=" + Bp.LoginCommID;
@@ -901,7 +901,7 @@ namespace Libraries
             }
             Bp.LoginExcelSQL = strWhere;
 
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_SendLetterUrgeRegisterDetail", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strWhere, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_SendLetterUrgeRegisterDetail", "IID");
             string FollowUpList = JSONHelper.ToEasyUiGrid(ds);
             return FollowUpList;
         }
@@ -910,7 +910,7 @@ namespace Libraries
 
 		private string LoadCorpData(DataTable Data)
 		{
-			int recordCount, pageCount;
+			int pageCount, recordCount;
 			DataRow row = Data.Rows[0];
 			string FeesEndDate1 = "";
 			if (Data.Columns.Contains("CutDueDate1") && !String.IsNullOrEmpty(row["CutDueDate1"].ToString()))
@@ -998,7 +998,7 @@ namespace Libraries
 			}
 
 			Bp.LoginExcelSQL = sbWhere.ToString();
-			DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out recordCount, out pageCount, sbWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_HSPR_SendLetterAuditingDetail", "IID");
+			DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sbWhere.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "IID", 0, "view_HSPR_SendLetterAuditingDetail", "IID");
 			string strReturn = JSONHelper.ToEasyUiGrid(ds);
 			return strReturn;
 		}

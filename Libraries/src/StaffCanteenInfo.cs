@@ -37,8 +37,8 @@ namespace Libraries
                             Str.Append(" And P.IsBusiness ="+ AppGlobal.StrToInt(Row["IsBusiness"].ToString()).ToString() + "");
                         }
                     }
-                    int count, TableCount = 0;
-                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_StaffCanteen().GetList(out count, out TableCount, Str.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StaffCanteenID", 1);
+                    int pageCount, recordCount = 0;
+                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_StaffCanteen().GetList(out pageCount, out recordCount, Str.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "StaffCanteenID", 1);
                     result = JSONHelper.ToEasyUiGrid(ds);
 
                     break;

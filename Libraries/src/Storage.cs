@@ -74,8 +74,8 @@ namespace Libraries
         /// <returns></returns>
         private string  StorageDetailList(DataTable Data)
         {
-            int RecordCount;
-            int Pages;
+            int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
           
             // Limits rows to warehouses granted to any of the login's roles.
@@ -153,7 +153,7 @@ namespace Libraries
 
             // Sorts by ReceiptDate with the direction flag 1. The page number and page size come
             // from the grid's page and rows fields.
-            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out RecordCount, out Pages, WhereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReceiptDate", 1, "View_Tb_Mt_StorageDetail_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out pageCount, out recordCount, WhereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReceiptDate", 1, "View_Tb_Mt_StorageDetail_Filter", "Id");
             string Result = JSONHelper.ToEasyUiGrid(ds);
             return Result;
         }
@@ -185,8 +185,8 @@ namespace Libraries
         /// <returns></returns>
         private string PurchasePlanList(DataTable Data)
         {
-            int RecordCount;
-            int Pages;
+            int pageCount;
+            int recordCount;
 
             DataRow dr = Data.Rows[0];
             //采购计划在失效天数内有效
@@ -222,7 +222,7 @@ namespace Libraries
                 WhereString = WhereString + " AND PlanNum  LIKE '%" + AppGlobal.ChkStr(dr["PurchaseNum"].ToString()) + "%'";
             }
             
-            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out RecordCount, out Pages, WhereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PlanNum", 0, "View_Tb_MT_PurchasePlan_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out pageCount, out recordCount, WhereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PlanNum", 0, "View_Tb_MT_PurchasePlan_Filter", "Id");
             string Result = JSONHelper.ToEasyUiGrid(ds);
             return Result;
         }
@@ -264,8 +264,8 @@ namespace Libraries
         /// </summary>
         private string PurchaseList(DataTable Data)
         {
-            int RecordCount;
-            int Pages;
+            int pageCount;
+            int recordCount;
 
             DataRow dr = Data.Rows[0];
 
@@ -305,7 +305,7 @@ namespace Libraries
             }
             // A line with a NULL InCount fails InCount<Quantity and does not count as open.
             WhereString = WhereString + " and Id in (select PurchaseId from Tb_Mt_PurchaseDetail where InCount<Quantity)";
-            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out RecordCount, out Pages, WhereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PurchaseDate", 1, "View_Tb_Mt_Purchase_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out pageCount, out recordCount, WhereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PurchaseDate", 1, "View_Tb_Mt_Purchase_Filter", "Id");
             string Result = JSONHelper.ToEasyUiGrid(ds);
             return Result;
         }
@@ -335,8 +335,8 @@ namespace Libraries
         /// <returns></returns>
         private string StorageList(DataTable Data)
         {
-            int RecordCount;
-            int Pages;
+            int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
             string WhereString = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
             if (dr["ReceiptStartDate"].ToString() != "")
@@ -377,7 +377,7 @@ namespace Libraries
                     WhereString = WhereString + " AND [State]= '" + AppGlobal.ChkStr(dr["State"].ToString()) + "'";
                 }
             }
-            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out RecordCount, out Pages, WhereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReceiptSign", 1, "View_Tb_Mt_Storage_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out pageCount, out recordCount, WhereString.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "ReceiptSign", 1, "View_Tb_Mt_Storage_Filter", "Id");
             string Result = JSONHelper.ToEasyUiGrid(ds);
             return Result;
         }
@@ -387,8 +387,8 @@ namespace Libraries
          //请购单(采购单)明细
         private string PurchaseDetailList_New(DataTable Data)
         {
-        int RecordCount;
-            int Pages;
+        int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
             string strMaterialName_Num = "";
             string strWhereString = " ";
@@ -436,7 +436,7 @@ namespace Libraries
             }
             // Always returns the first page of at most 1000 rows sorted by Id, ignoring the grid's
             // paging.
-            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out RecordCount, out Pages, strWhereString.ToString(), 1, 1000, "Id", 0, "View_Tb_Mt_PurchaseDetail_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhereString.ToString(), 1, 1000, "Id", 0, "View_Tb_Mt_PurchaseDetail_Filter", "Id");
             string Result = JSONHelper.ToEasyUiGrid(ds);
             return Result;
         }
@@ -444,8 +444,8 @@ namespace Libraries
         //计划采购单明细
         private string PurchasePlanDetailList_New(DataTable Data)
         {
-           int RecordCount;
-            int Pages;
+           int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
             string strMaterialName_Num = "";
             string strWhereString = " ";
@@ -494,7 +494,7 @@ namespace Libraries
                 }
             }
             // Same fixed first page of 1000 rows as the purchase-order detail list.
-            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out RecordCount, out Pages, strWhereString.ToString(), 1, 1000, "Id", 0, "View_Tb_Mt_PurchasePlanDetail_filter", "Id");
+            DataSet ds = BaseGetData.GetList(this.Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhereString.ToString(), 1, 1000, "Id", 0, "View_Tb_Mt_PurchasePlanDetail_filter", "Id");
             string Result = JSONHelper.ToEasyUiGrid(ds);
             return Result;
         }

@@ -33,7 +33,7 @@ namespace Libraries
         }
         public string StoreList(DataTable Data)
         {
-            int TotalCounts, PageCount;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             string SearchStr = " AND WareHouseId IN(SELECT WareHouseId FROM Tb_Mt_Permissions WHERE RoleCode IN (" + Bp.LoginRoles + "))";
 
@@ -91,7 +91,7 @@ namespace Libraries
             }
 
             Bp.LoginExcelSQL = SearchStr;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out TotalCounts, out PageCount, SearchStr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "MaterialName", 1, "View_Tb_Mt_Store_Filter", "Id");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, SearchStr.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "MaterialName", 1, "View_Tb_Mt_Store_Filter", "Id");
             string retJson = JSONHelper.ToEasyUiGrid(ds);
             return retJson;
         }

@@ -59,8 +59,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int PageIndex;
-            int RecordCount;
+            int pageCount;
+            int recordCount;
             DataRow Row = Data.Rows[0];
             string sWhere = " and UserCode='" + Bp.LoginUserCode + "'";
 
@@ -73,7 +73,7 @@ namespace Libraries
                 }
             }
 
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageIndex, out RecordCount, sWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "SortID", 0, "Tb_StatisReport_TakeoverProject", "TId");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sWhere, Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "SortID", 0, "Tb_StatisReport_TakeoverProject", "TId");
             Bp.LoginExcelSQL = sWhere;
             string sJson = JSONHelper.ToEasyUiGrid(ds);
             return sJson;

@@ -145,7 +145,7 @@ namespace Libraries
         /// </summary>
         public string CurrentAwaitTaskSummaryTable_TaskType(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -172,7 +172,7 @@ namespace Libraries
             // Sorting by convert(int,CommID) orders "9" before "10". Any CommID that is not
             // numeric makes the query fail. page and rows must be integers or Convert.ToInt32
             // throws.
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -182,7 +182,7 @@ namespace Libraries
         /// </summary>
         public string CurrentAwaitTaskSummaryTable_Professional(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -198,7 +198,7 @@ namespace Libraries
                 sb.Append(" AND IsExpiration = '" + Row["IsExpiration"].ToString().Replace("'", "''") + "'");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_Professional", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_Professional", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -208,7 +208,7 @@ namespace Libraries
         /// </summary>
         public string CurrentAwaitTaskDetailedTable_User(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -224,7 +224,7 @@ namespace Libraries
                 sb.Append(" AND IsExpiration = '" + Row["IsExpiration"].ToString().Replace("'", "''") + "'");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskDetailedTable_User", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskDetailedTable_User", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -233,7 +233,7 @@ namespace Libraries
         /// </summary>
         public string TodayCompleteTaskSummaryTable_TaskType(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -249,13 +249,13 @@ namespace Libraries
                 sb.Append(" AND IsExpiration = '" + Row["IsExpiration"].ToString().Replace("'", "''") + "'");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
         public string TodayCompleteTaskSummaryTable_Professional(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -273,13 +273,13 @@ namespace Libraries
                 sb.Append(" AND convert(varchar(30),CompleteDate,23) = '" + Row["CompleteDate"].ToString().Replace("'", "''") + "'");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
         public string TodayCompleteTaskDetailedTable_User(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -297,13 +297,13 @@ namespace Libraries
                 sb.Append(" AND convert(varchar(30),CompleteDate,23) = '" + Row["CompleteDate"].ToString().Replace("'", "''") + "'");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
         public string ToMonthCompleteTaskSummaryTable_TaskType(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -328,13 +328,13 @@ namespace Libraries
                 sb.Append(" AND YearMonth BETWEEN '" + dt.ToString("yyyy-MM-dd 00:00:00") + "' AND '" + dtLastDay.ToString("yyyy-MM-dd 23:59:59") + "' ");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_ToMonthCompleteTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_ToMonthCompleteTaskSummaryTable_TaskType", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
         public string ToMonthCompleteTaskSummaryTable_Professional(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -354,13 +354,13 @@ namespace Libraries
                 sb.Append(" AND YearMonth BETWEEN '" + dt.ToString("yyyy-MM-dd 00:00:00") + "' AND '" + dtLastDay.ToString("yyyy-MM-dd 23:59:59") + "' ");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
         public string ToMonthCompleteTaskDetailedTable_User(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -383,13 +383,13 @@ namespace Libraries
                 sb.Append(" AND YearMonth BETWEEN '" + dt.ToString("yyyy-MM-dd 00:00:00") + "' AND '" + dtLastDay.ToString("yyyy-MM-dd 23:59:59") + "' ");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
         public string ComprehensiveTasksSummaryTable_ManagementLevel(DataRow Row)
         {
-            int TotalCount; int PageCount;
+            int pageCount; int recordCount;
             StringBuilder sb = new StringBuilder();
 
             if (Row.Table.Columns.Contains("IsLoad") && Row["IsLoad"].ToString().Equals("0"))
@@ -406,7 +406,7 @@ namespace Libraries
                 sb.Append(" AND CompleteDate <= '" + Row["CompleteDate"].ToString().Replace("'", "''") + "'");
             }
             Bp.LoginExcelSQL = sb.ToString();
-            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out TotalCount, out PageCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
+            DataSet ds = BaseGetData.GetList(PubConstant.PrivateConnectionString, out pageCount, out recordCount, sb.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "convert(int,CommID) ", 0, "Tb_CurrentAwaitTaskSummaryTable_TaskType", "IID");
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }

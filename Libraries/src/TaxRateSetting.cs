@@ -104,8 +104,8 @@ namespace Libraries
             }
             whereSql.Append(" GROUP BY CorpCostID,CostCode,CostName,SysCostSign");
             //数据信息
-            int RecordCount, PageCount;
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, whereSql.ToString(), Convert.ToInt32(dr["page"]), int.Parse(dr["rows"].ToString()), "CostCode,CorpStanID", 0, "View_HSPR_TaxRateSetting_CostList", "CorpStanID");
+            int pageCount, recordCount;
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereSql.ToString(), Convert.ToInt32(dr["page"]), int.Parse(dr["rows"].ToString()), "CostCode,CorpStanID", 0, "View_HSPR_TaxRateSetting_CostList", "CorpStanID");
             //输出数据信息 分页 供EasyUi使用
             string s = JSONHelper.ToEasyUiGrid(ds);
             return s;
@@ -162,9 +162,9 @@ namespace Libraries
             }
 
             Bp.LoginExcelSQL = whereSql.ToString();
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             string viewName = "View_HSPR_TaxRateSetting_Filter";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, whereSql.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()), "CommID,CorpCostID", 0, viewName, "TaxRateSettingID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereSql.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()), "CommID,CorpCostID", 0, viewName, "TaxRateSettingID");
 
             //输出数据信息 分页 供EasyUi使用
             s = JSONHelper.ToEasyUiGrid(ds);
@@ -305,7 +305,7 @@ namespace Libraries
         private string GetBool(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
 
             StringBuilder whereSql = new StringBuilder();
             whereSql.Append(" AND ISNULL(IsDelete,0)=0 ");
@@ -331,7 +331,7 @@ namespace Libraries
                         whereSql.Append(" AND CorpCostID in( SELECT CorpCostID FROM TB_HSPR_CostItem WHERE  CostID IN ( " + ToIdList(dr["CorpCostID"].ToString().Trim()) + "))");
                     }
                 }
-                DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, whereSql.ToString(), 1, 10000, "TaxRateSettingID", 0, viewName, "TaxRateSettingID").Tables[0];
+                DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereSql.ToString(), 1, 10000, "TaxRateSettingID", 0, viewName, "TaxRateSettingID").Tables[0];
                 json = JSONHelper.FromDataTable(dt);
             }
             else
@@ -345,14 +345,14 @@ namespace Libraries
         {
             DataRow dr = Data.Rows[0];
 
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
 
             StringBuilder whereSql = new StringBuilder();
             if (dr.Table.Columns.Contains("TaxRateSettingID") && (string.IsNullOrEmpty(dr["TaxRateSettingID"].ToString()) == false))
             {
                 whereSql.Append(" AND TaxRateSettingID = '" + AppGlobal.StrToStr(dr["TaxRateSettingID"].ToString().Trim()) + "'");
             }
-            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, whereSql.ToString(), 1, 10000, "TaxRateSettingID", 0, "View_HSPR_TaxRateSetting_Filter", "TaxRateSettingID").Tables[0];
+            DataTable dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, whereSql.ToString(), 1, 10000, "TaxRateSettingID", 0, "View_HSPR_TaxRateSetting_Filter", "TaxRateSettingID").Tables[0];
 
             //输出数据信息 分页 供EasyUi使用
             string json = JSONHelper.FromDataTable(dt);

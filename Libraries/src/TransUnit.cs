@@ -25,7 +25,7 @@ namespace Libraries
             DataRow Row = Data.Rows[0];
 
             StringBuilder strSql = new StringBuilder();
-            int RecordCount, PageCount;
+            int pageCount, recordCount;
             DBComTables.ProHandover.TbHSPRHandoverUnits Model = new DBComTables.ProHandover.TbHSPRHandoverUnits();
             Model.CommID = AppGlobal.StrToInt(Bp.LoginCommID);
             if (Data.Columns.Contains("UnitID"))
@@ -103,7 +103,7 @@ namespace Libraries
                         strSql.Append(" And UnitName like '%" + AppGlobal.ChkStr(Row["UnitName"].ToString()) + "%'");
                     }
                     TableName = "view_ProHandover_UnitBrowse_Filter";
-                    ds_EasyUi = BaseGetData.GetList(Bp.LoginSQLConnStr, out RecordCount, out PageCount, strSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "UnitID", 0, TableName, "UnitID");
+                    ds_EasyUi = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "UnitID", 0, TableName, "UnitID");
                     rsStr = JSONHelper.ToEasyUiGrid(ds_EasyUi);
                     break;
                 case "delete":

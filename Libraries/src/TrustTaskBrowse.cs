@@ -13,7 +13,7 @@ namespace Libraries
             string str = "";
             EasyUiTree tree = new EasyUiTree();
             DataSet set = new DataSet();
-            string str2 = "";
+            string taskIID = "";
             DataRow row = Data.Rows[0];
             StringBuilder builder = new StringBuilder();
             OpType = "update";
@@ -29,7 +29,7 @@ namespace Libraries
                     try
                     {
                         new VelneRo(Bp.LoginSQLConnStr).Common_TrustTask_Base_Insert(ref model);
-                        str2 = model.IID.ToString();
+                        taskIID = model.IID.ToString();
                         str = "true";
                     }
                     catch
@@ -41,7 +41,7 @@ namespace Libraries
                 case "update":
                     try
                     {
-                        str2 = row["iid"].ToString();
+                        taskIID = row["iid"].ToString();
                         new VelneRo(Bp.LoginSQLConnStr).Common_TrustTask_Base_Insert(ref model);
                         str = "true";
                     }

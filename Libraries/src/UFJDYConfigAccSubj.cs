@@ -127,7 +127,7 @@ namespace Libraries
         /// <returns></returns>
         private string List(DataTable Data)
         {
-            int mRecordCount, mAllPageCount;
+            int pageCount, recordCount;
 
             DataRow dr = Data.Rows[0];
 
@@ -152,7 +152,7 @@ namespace Libraries
             {
                 mSqlWhere += " And CostName like '%" + AppGlobal.ToWildcard(sSearch_CostName.ToString().Trim()).Replace("'", "''") + "%'";
             }
-            DataSet ds = BaseGetData.GetList(ContionString, out mRecordCount, out mAllPageCount, mSqlWhere.ToString(),
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, mSqlWhere.ToString(),
                 Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "SubjectSetType,CorpCostID", 0,
                       "view_UFJDYVoucher_ConfigAccSubj_Filter", "ConfigID");
             string aa = JSONHelper.ToEasyUiGrid(ds);

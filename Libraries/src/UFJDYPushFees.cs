@@ -116,10 +116,10 @@ namespace Libraries
                 mSqlWhere = " and 1<0";
             }
             Bp.LoginExcelSQL = mSqlWhere;
-            int mRecordCount, mAllPageCount;
+            int pageCount, recordCount;
 
             string sViewName = "view_UFJDYVoucher_Entry_Filter";
-            DataSet ds = BaseGetData.GetList(ContionString, out mRecordCount, out mAllPageCount, mSqlWhere.ToString(),
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, mSqlWhere.ToString(),
                 Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "FBillNo,Entry_ID", 0,
                  sViewName, "IID");
 
@@ -647,13 +647,13 @@ namespace Libraries
                 mSqlWhere += " AND PushDate BETWEEN '" + SqlText(sEditBeginDate) + "' AND '" + SqlText(sEditEndDate) + "' ";
             }
             Bp.LoginExcelSQL = mSqlWhere;
-            int mRecordCount, mAllPageCount;
+            int pageCount, recordCount;
             string sViewName = "view_UFJDYVoucher_Batch_Filter";
             if (sIsDel == "1")
             {
                 sViewName = "view_UFJDYVoucher_BatchHis_Filter";
             }
-            DataSet ds = BaseGetData.GetList(ContionString, out mRecordCount, out mAllPageCount, mSqlWhere.ToString(),
+            DataSet ds = BaseGetData.GetList(ContionString, out pageCount, out recordCount, mSqlWhere.ToString(),
                 Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PushDate", 1,
                  sViewName, "VID");
 

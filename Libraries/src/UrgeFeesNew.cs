@@ -28,8 +28,8 @@ namespace Libraries
         /// <returns>前台JSON数据</returns>
         public override string Operate(string OpType, DataTable Data)
         {
-            int pageSize = 0;
-            int pageIndex = 0;
+            int pageCount = 0;
+            int recordCount = 0;
             string json = string.Empty;
             DataRow dr = Data.Rows[0];
             switch (OpType)
@@ -74,7 +74,7 @@ namespace Libraries
                             sql = sql + " AND PlanId in (select cast(IID as Varchar(50)) from Tb_HSPR_ArrearsReasonDetail where CustID=" + AppGlobal.StrToLong(dr["CustID"].ToString()).ToString() + " and RoomID=" + AppGlobal.StrToLong(dr["RoomID"].ToString()).ToString() + " )";
                         }
                     }
-                    DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageSize, out pageIndex, sql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PhoneName,PhotoTime", 0, "Tb_ArrearsReason_Files", "Id");
+                    DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, sql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "PhoneName,PhotoTime", 0, "Tb_ArrearsReason_Files", "Id");
                     json = JSONHelper.ToEasyUiGrid(ds);
                     break;
                 case "DelArrearsReasonFile":
@@ -263,11 +263,11 @@ namespace Libraries
             if (Easys != "") { WhereSql = WhereSql + " and OptUserCode_ee = '" + OptUserCode + "' and OptCode_ee = '" + OptCode.Replace("'", "''") + "' "; }
             if (Noes != "") { WhereSql = WhereSql + " and OptUserCode_mm = '" + OptUserCode + "' and OptCode_mm = '" + OptCode.Replace("'", "''") + "' "; }
             string ViewSearchFlag_S = AppGlobal.GetViewSearchFlag(Easys, Noes, EasysParent);
-            int pageSize;
-            int pageIndex;
+            int pageCount;
+            int recordCount;
             BusinRule = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main);
-            DataTable Dt_u = BusinRule.HSPR_ArrearsReasonDetail_CutPage(out pageSize, out pageIndex, WhereSql, AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()), ViewSearchFlag_S);
-            json = JSONHelper.DataTableToEasyUiJson(pageIndex, Dt_u);
+            DataTable Dt_u = BusinRule.HSPR_ArrearsReasonDetail_CutPage(out pageCount, out recordCount, WhereSql, AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()), ViewSearchFlag_S);
+            json = JSONHelper.DataTableToEasyUiJson(recordCount, Dt_u);
             return json;
         }
         #endregion
@@ -281,8 +281,8 @@ namespace Libraries
         {
             string strJson = string.Empty;
             DataRow dr = Data.Rows[0];
-            int PageSize = 0;
-            int PageIndex = 0;
+            int pageCount = 0;
+            int recordCount = 0;
             StringBuilder strSql = new StringBuilder();
             strSql.Append("    and ISUrgeFees=1  and CommID = " + Bp.LoginCommID);
 
@@ -307,11 +307,11 @@ namespace Libraries
             }
 
             BusinRule = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main);
-            using (DataTable dt = BusinRule.HSPR_ArrearsReason_CutPage(out PageSize, out PageIndex,
+            using (DataTable dt = BusinRule.HSPR_ArrearsReason_CutPage(out pageCount, out recordCount,
                     strSql.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
                     AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                strJson = JSONHelper.DataTableToEasyUiJson(PageIndex, dt);
+                strJson = JSONHelper.DataTableToEasyUiJson(recordCount, dt);
             }
             return strJson;
         }
@@ -326,8 +326,8 @@ namespace Libraries
         {
             string strJson = string.Empty;
             DataRow dr = Data.Rows[0];
-            int PageSize = 0;
-            int PageIndex = 0;
+            int pageCount = 0;
+            int recordCount = 0;
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" and CommID = " + Bp.LoginCommID);
             if (dr["CommName"].ToString() != "") { strSql.Append(" and CommName = '" + dr["CommName"].ToString().Replace("'", "''") + "' "); }
@@ -336,11 +336,11 @@ namespace Libraries
             { strSql.Append(" and FeesEndYearMonth like '%" + dr["FeesEndYearMonth"].ToString().Replace("'", "''") + "%' "); }
             strSql.Append(" and commid in(select CommID from Tb_Sys_RoleData where RoleCode IN (" + Bp.LoginRoles + "))  ");
             BusinRule = new BusinessRule.VelneRo(Bp.ContionString_Burst_Charge_Main);
-            using (DataTable dt = BusinRule.HSPR_ArrearsReason_CutPage(out PageSize, out PageIndex,
+            using (DataTable dt = BusinRule.HSPR_ArrearsReason_CutPage(out pageCount, out recordCount,
             strSql.ToString(), AppGlobal.StrToInt(dr["page"].ToString()),
             AppGlobal.StrToInt(dr["rows"].ToString())))
             {
-                strJson = JSONHelper.DataTableToEasyUiJson(PageIndex, dt);
+                strJson = JSONHelper.DataTableToEasyUiJson(recordCount, dt);
             }
             return strJson;
         }
@@ -428,8 +428,8 @@ namespace Libraries
         /// <returns>前台JSON数据</returns>
         private string LoadCorpData(DataTable Data)
         {
-            int pageSize;
-            int pageIndex;
+            int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
             string strCutEnd = "";
             if (Data.Columns.Contains("CutDueDate1") && !string.IsNullOrEmpty(dr["CutDueDate1"].ToString()))
@@ -490,7 +490,7 @@ namespace Libraries
                 strSql.AppendFormat(" and ArrearsTypeCode='{0}'", ArrearsTypeCode.Replace("'", "''"));
 
             Bp.LoginExcelSQL = strSql.ToString();
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageSize, out pageIndex, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_UrgeFeesGenerateDetail", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_UrgeFeesGenerateDetail", "IID");
             string json = JSONHelper.ToEasyUiGrid(ds);
             return json;
         }
@@ -503,8 +503,8 @@ namespace Libraries
         /// <returns>前台JSON数据</returns>
         private string FollowUpLoadCorpData(DataTable Data)
         {
-            int pageSize;
-            int pageIndex;
+            int pageCount;
+            int recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder strSql = new StringBuilder();
             strSql.AppendFormat(" and commid={0} ", Bp.LoginCommID);
@@ -515,7 +515,7 @@ namespace Libraries
                 strSql.AppendFormat(" and   CHARINDEX(',' + Convert(nvarchar(50),ArrearsID) + ',', ',' + '{0}' + ',') > 0  ", AppGlobal.StrToStr(clickFollowUpCode));
             }
             Bp.LoginExcelSQL = strSql.ToString();
-            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageSize, out pageIndex, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_UrgeFeesFollowUpDetail", "IID");
+            DataSet ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "IID", 0, "view_HSPR_UrgeFeesFollowUpDetail", "IID");
             string json = JSONHelper.ToEasyUiGrid(ds);
             return json;
 

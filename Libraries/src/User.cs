@@ -133,7 +133,7 @@ public class User:PubInfo
     private string CommmUserList(DataTable Data)
     {
         string Return = "";
-        int total, records;
+        int pageCount, recordCount;
         string strSQL = "";
         DataRow dr = Data.Rows[0];
         if (dr["UserName"].ToString().Trim() != "")
@@ -141,7 +141,7 @@ public class User:PubInfo
         if (Data.Columns.Contains("hiCommID") && dr["hiCommID"].ToString() != "")
             strSQL += " and CommID=" + AppGlobal.StrToInt(dr["hiCommID"].ToString());
         DataSet ds = BaseGetData.GetList(
-            Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
+            Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(),
             Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "UserCode", 0, "View_HSPR_IncidentTypeProcessPostUserAll", "UserCode", " distinct UserCode,UserName ");
 
@@ -153,7 +153,7 @@ public class User:PubInfo
     private string UserJHList(DataTable Data)
     {
         string Return = "";
-        int total, records;
+        int pageCount, recordCount;
         string strSQL = "";
         DataRow dr = Data.Rows[0];
         if (dr["UserName"].ToString().Trim() != "")
@@ -161,7 +161,7 @@ public class User:PubInfo
         if (Data.Columns.Contains("hiCommID") && dr["hiCommID"].ToString() != "")
             strSQL += " and CommID=" + AppGlobal.StrToInt(dr["hiCommID"].ToString());
         DataSet ds = BaseGetData.GetList(
-            Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
+            Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(),
             Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "UserCode", 0, "View_HSPR_IncidentTypeProcessPostUserAll", "UserCode");
 
@@ -703,11 +703,11 @@ public class User:PubInfo
     /// <returns>返回的json数据</returns>
     private string RoleList(DataTable Data)
     {
-        int total, records;
+        int pageCount, recordCount;
         DataRow dr = Data.Rows[0];
         string strSQL = " AND UserCode='" + Common.DataSecurity.FilteSQLStr(dr["UserCode"].ToString()) + "'";
         DataSet ds = BaseGetData.GetList(
-            Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
+            Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(),
             1, 9999,
             "UserCode", 0, "view_Sys_UserRole_Filter", "UserRoleCode",
             "RoleCode,DepName,RoleName,SysRoleName,UserRoleCode,UserCode");
@@ -735,7 +735,7 @@ public class User:PubInfo
     /// <returns>返回的json数据</returns>
     private string SelUserList(DataTable Data)
     {
-        int total, records;
+        int pageCount, recordCount;
         DataRow dr = Data.Rows[0];
         string strSQL = " AND ISNULL(ISDELETE,0)=0 ";
 
@@ -750,7 +750,7 @@ public class User:PubInfo
             strSQL += " and SysRoleCode ='" + SqlStr(dr["SysRoleCode"].ToString().Trim()) + "' ";
         
         DataSet ds = BaseGetData.GetList(
-            Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
+            Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(),
             Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "UserCode", 0, "view_Sys_UserRole_Filter", "UserCode");
 
@@ -765,7 +765,7 @@ public class User:PubInfo
     /// <returns>用户列表json数据</returns>
     private string UserList(DataTable Data)
     {
-        int total, records;
+        int pageCount, recordCount;
         DataRow dr = Data.Rows[0];
         
         string strSQL = "";
@@ -808,7 +808,7 @@ public class User:PubInfo
         else if (Bp.LoginCommID != "0")
             strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
         DataSet ds = BaseGetData.GetList(
-                    Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
+                    Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(),
             Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "UserCode", 0, "view_Sys_User_Filter", "UserCode");
 
@@ -822,7 +822,7 @@ public class User:PubInfo
     /// <returns>用户列表的Json数据</returns>
     private string KeeperList(DataTable Data)
     {
-        int total, records;
+        int pageCount, recordCount;
         DataRow dr = Data.Rows[0];
         string strSQL = " ";
         //按照部门过滤数据
@@ -868,7 +868,7 @@ public class User:PubInfo
                 )";
 
         DataSet ds = BaseGetData.GetList(
-            Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
+            Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(),
             Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "UserCode", 0, "view_Sys_User_Filter", "UserCode");
 
@@ -882,7 +882,7 @@ public class User:PubInfo
     /// <returns>用户列表的Json数据</returns>
     private string UserList_Role(DataTable Data)
     {
-        int total, records;
+        int pageCount, recordCount;
         DataRow dr = Data.Rows[0];
         string strSQL = "";
         //按照部门过滤数据
@@ -924,7 +924,7 @@ public class User:PubInfo
         else if (Bp.LoginCommID != "0")
             strSQL += " AND (DepCode IN(SELECT DepCode FROM Tb_Sys_DepartmentRolePermissions WHERE RoleCode IN (" + Bp.LoginRoles + ")) OR ISNULL(DepCode,'')='')";
         DataSet ds = BaseGetData.GetList(
-            Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
+            Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(),
             Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "UserCode", 0, "view_Sys_User_Filter", "UserCode");
 
@@ -980,7 +980,7 @@ public class User:PubInfo
     /// <returns>用户列表的Json数据</returns>
     private string QYUserList(DataTable Data)
     {
-        int total, records;
+        int pageCount, recordCount;
         DataRow dr = Data.Rows[0];
         string strSQL = "";
         //按照部门过滤数据
@@ -1025,7 +1025,7 @@ public class User:PubInfo
         Bp.LoginExcelSQL = strSQL;
 
         DataSet ds = BaseGetData.GetList(
-            Bp.LoginSQLConnStr, out total, out records, strSQL.ToString(),
+            Bp.LoginSQLConnStr, out pageCount, out recordCount, strSQL.ToString(),
             Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),
             "UserCode", 0, "view_Sys_User_Filter", "UserCode");
 

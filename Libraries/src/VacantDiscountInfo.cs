@@ -47,8 +47,8 @@ namespace Libraries
                     {
                         Str.Append(" And V.VacantDiscountStandard like '%" + AppGlobal.ChkStr(VacantDiscountStandard.ToString().Trim()) + "%'");
                     }
-                    int count, TableCount = 0;
-                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_VacantDiscountInfo().GetList(out count, out TableCount, Str.ToString(),  Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DiscountEffectDate", 1);
+                    int pageCount, recordCount = 0;
+                    ds = new ELBELIA.BLL.HSPR.Bll_Tb_HSPR_VacantDiscountInfo().GetList(out pageCount, out recordCount, Str.ToString(),  Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "DiscountEffectDate", 1);
                     Bp.LoginExcelSQL = Str.ToString();
                     result = JSONHelper.ToEasyUiGrid(ds);
                     break;

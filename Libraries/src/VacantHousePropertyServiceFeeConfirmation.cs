@@ -61,8 +61,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadHouseTransferData(DataTable Data)
         {
-            int totalCount;
-            int dataLimitCount = 100000;
+            int pageCount;
+            int recordCount = 100000;
             DataRow dr = Data.Rows[0];
             string Year = "";
             string Month = "";
@@ -89,9 +89,9 @@ namespace Libraries
                 para.Add("@RoleCode", "");
                 conn.Execute("Proc_Statistics_PropertySignStatistics", para, commandTimeout: 120, commandType: CommandType.StoredProcedure);
             }
-            // Note that dataLimitCount is passed as out, so the 100000 assigned earlier is
+            // Note that recordCount is passed as out, so the 100000 assigned earlier is
             // overwritten by GetList.
-            DataSet dsWork = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCount, out dataLimitCount, "  usercode='" + "999999" + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");
+            DataSet dsWork = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, "  usercode='" + "999999" + "'", Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "xh", 0, "Tb_Property_SignStatistics_byg", "xh");
             string strReuslt = JSONHelper.ToEasyUiGrid(dsWork);
             return strReuslt;
         }
@@ -140,8 +140,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int totalCount;
-            int dataLimitCount = 100000;
+            int pageCount;
+            int recordCount = 100000;
             DataRow dr = Data.Rows[0];
             // Results are scoped to the fixed user code "999999" that ExecuteStat passes to the
             // stats procedure.
@@ -152,7 +152,7 @@ namespace Libraries
                 // contained inside a longer id in the list does not match.
                 strSql = strSql + " and CHARINDEX (',' + CAST(CommId AS VARCHAR(36)) + ',',',' + '" + Data.Rows[0]["CommIDs"].ToString().Replace(" ", "").Replace("'", "''") + "' + ',')>0";
             }
-            DataSet dsWork = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out dataLimitCount, strSql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), " DictionaryCode ", 0, "Tb_StatisReport_VacantHousePropertyServiceFeeConfirmation", "TID");
+            DataSet dsWork = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strSql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), " DictionaryCode ", 0, "Tb_StatisReport_VacantHousePropertyServiceFeeConfirmation", "TID");
             string strReuslt = JSONHelper.ToEasyUiGrid(dsWork);
 
             return strReuslt;

@@ -160,8 +160,8 @@ namespace Libraries
 
         private string LoadDataDetailSum(DataTable Data)
         {
-            int totalCount;
-            int dataLimitCount = 100000;
+            int pageCount;
+            int recordCount = 100000;
             string strSql = " AND UserCode='" + "999999" + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
             {
@@ -175,7 +175,7 @@ namespace Libraries
             }
             // Asks for page 1 of size 1 because the query returns a single aggregate row. The
             // isnull wrappers give 0 rather than null when no rows match.
-            DataSet dsWork = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out totalCount, out dataLimitCount, 1, 1, "实测面积", 0, "select isnull(sum(实测面积),0) as 实测面积,isnull(sum(花园面积),0) as 花园面积,isnull(sum(地下室面积),0) as 地下室面积,isnull(sum(月应收物业服务费),0) as 月应收物业服务费 from view_StatisReport_VacantRoomAdjustmentDetailedFilter where 1=1 " + strSql, "实测面积");
+            DataSet dsWork = BaseGetData.GetDefinitionList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, 1, 1, "实测面积", 0, "select isnull(sum(实测面积),0) as 实测面积,isnull(sum(花园面积),0) as 花园面积,isnull(sum(地下室面积),0) as 地下室面积,isnull(sum(月应收物业服务费),0) as 月应收物业服务费 from view_StatisReport_VacantRoomAdjustmentDetailedFilter where 1=1 " + strSql, "实测面积");
             string strReuslt = JSONHelper.ToEasyUiGrid(dsWork);
 
             return strReuslt;
@@ -190,8 +190,8 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int totalCount;
-            int dataLimitCount = 100000;
+            int pageCount;
+            int recordCount = 100000;
             DataRow dr = Data.Rows[0];
             string strSql = " AND UserCode='" + "999999" + "'";
             if (Data.Columns.Contains("CommIDs") && Data.Rows[0]["CommIDs"].ToString() != "")
@@ -204,7 +204,7 @@ namespace Libraries
                 // the same data.
                 strSql = strSql + " and convert(varchar(7),调整数对应的应收收入年月,120)='" + Data.Rows[0]["StartDate"].ToString().Replace("'", "''") + "' ";
             }
-            DataSet dsWork = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out dataLimitCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), " RoomID ", 0, "view_StatisReport_VacantRoomAdjustmentDetailedFilter", "IID");
+            DataSet dsWork = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strSql.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), " RoomID ", 0, "view_StatisReport_VacantRoomAdjustmentDetailedFilter", "IID");
             string strReuslt = JSONHelper.ToEasyUiGrid(dsWork);
             return strReuslt;
         }

@@ -69,7 +69,7 @@ namespace Libraries
             // Starts as a single space, and every clause added below begins with " and". The text
             // is handed to BaseGetData.GetList in that form.
             string strWhere = " ";
-            int pageIndex, pageCount;
+            int pageCount, recordCount;
             string vatState = ""; string sort = "Id";
             if (Data.Columns.Contains("vatState"))
             {
@@ -141,7 +141,7 @@ namespace Libraries
             }
             string tablename = "Tb_Bill_ValueAddedTax";
             // "page" and "rows" are read without a column check, so a request without them throws.
-            DataSet TablePlant = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageIndex, out pageCount, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()), "_kprq", 0,
+            DataSet TablePlant = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), AppGlobal.StrToInt(dr["page"].ToString()), AppGlobal.StrToInt(dr["rows"].ToString()), "_kprq", 0,
                 tablename, sort);
             DataSet myDataSet = null;
             myDataSet = TablePlant;

@@ -147,7 +147,7 @@ namespace Libraries
         /// </summary>
         private string LoadCorpData(DataTable Data)
         {
-            int total, count;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder where = new StringBuilder();
 
@@ -163,7 +163,7 @@ namespace Libraries
 
             Bp.LoginExcelSQL = where.ToString();
 
-            DataSet dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out  count, where.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "[项目名称],[楼宇],[房屋名称],[拜访次数]", 1, "Tb_Visit_VisitingRoomCustomers_ReportStatistics", "IID");
+            DataSet dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out  recordCount, where.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "[项目名称],[楼宇],[房屋名称],[拜访次数]", 1, "Tb_Visit_VisitingRoomCustomers_ReportStatistics", "IID");
             string Html = JSONHelper.ToEasyUiGrid(dt);
             return Html;
         }

@@ -128,7 +128,7 @@ namespace Libraries
         /// </summary>
         private string LoadCorpData(DataTable Data)
         {
-            int total, count;
+            int pageCount, recordCount;
             DataRow dr = Data.Rows[0];
             StringBuilder where = new StringBuilder();
 
@@ -144,7 +144,7 @@ namespace Libraries
 
             Bp.LoginExcelSQL = where.ToString();
 
-            DataSet dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out total, out  count, where.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "单位Code,问卷类别Code,问题序号,得分", 0, "Tb_Visit_VisitingScoresSituation_ReportStatistics", "IID");
+            DataSet dt = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out  recordCount, where.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "单位Code,问卷类别Code,问题序号,得分", 0, "Tb_Visit_VisitingScoresSituation_ReportStatistics", "IID");
             string Html = JSONHelper.ToEasyUiGrid(dt);
             return Html;
         }

@@ -1429,7 +1429,7 @@ namespace Libraries
             {
                 Bp.LoginExcelSQL = sqlwhere;
                 sql = "view_HSPR_WaiverReceivableDetails";
-                ds = BaseGetData.GetList(conData, out int totalCount, out int count, sqlwhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ReceivableTime", 0, sql, "Id");
+                ds = BaseGetData.GetList(conData, out int pageCount, out int recordCount, sqlwhere, Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ReceivableTime", 0, sql, "Id");
 
                 result = JSONHelper.ToEasyUiGrid(ds);
             }
@@ -1461,7 +1461,7 @@ namespace Libraries
             }           
             Bp.LoginExcelSQL = sb.ToString();
             string sql = "view_HSPR_WaiverReceivableDetails";
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out int totalCount, out int count, sb.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ReceivableTime", 0, sql, "Id");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out int pageCount, out int recordCount, sb.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ReceivableTime", 0, sql, "Id");
             result = JSONHelper.ToEasyUiGrid(ds);
             return result;
         }
@@ -1549,7 +1549,7 @@ namespace Libraries
             sbSql.Append(CreateSQL(row));
             Bp.LoginExcelSQL = sbSql.ToString();
             sql = "view_HSPR_WaiverReceivableDetails";
-            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out int totalCount, out int count, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CostName", 0, sql, "Id");
+            ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out int pageCount, out int recordCount, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CostName", 0, sql, "Id");
             result = JSONHelper.ToEasyUiGrid(ds);
 
             return result;
@@ -1621,7 +1621,7 @@ namespace Libraries
             string sql = "";
             Bp.LoginExcelSQL = sbSql.ToString();
             sql = "view_HSPR_WaiverReceivableDetails";
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out int totalCount, out int count, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ReceivableTime", 0, sql, "Id");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out int pageCount, out int recordCount, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "ReceivableTime", 0, sql, "Id");
             result = JSONHelper.ToEasyUiGrid(ds);
 
             return result;
@@ -1659,7 +1659,7 @@ namespace Libraries
 
             Bp.LoginExcelSQL = sbSql.ToString();
             string sql = "view_HSPR_RepealReceivableDetails";
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out int totalCount, out int count, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CollectionTime", 0, sql, "Id");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out int pageCount, out int recordCount, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CollectionTime", 0, sql, "Id");
             result = JSONHelper.ToEasyUiGrid(ds);
 
             return result;
@@ -1798,7 +1798,7 @@ namespace Libraries
             sbSql.Append("  and WaivID = " + AppGlobal.StrToInt(row["WaivID"].ToString()).ToString());
             new BasePage().LoginExcelSQL = sbSql.ToString();
             string sql = "Tb_HSPR_WaivSettlement";
-            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out int totalCount, out int count, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "SettlementDate", 1, sql, "SettlementID");
+            DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out int pageCount, out int recordCount, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "SettlementDate", 1, sql, "SettlementID");
 
             string result = JSONHelper.ToEasyUiGrid(ds);
             return result;
@@ -1987,7 +1987,7 @@ namespace Libraries
             }
             Bp.LoginExcelSQL = sbSql.ToString();
             string sql = "view_HSPR_FeesWaiverDetails";
-            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out int totalCount, out int count, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustName", 0, sql, "WaivID");
+            ds = BaseGetData.GetList(Bp.ContionString_Burst_Charge_Main, out int pageCount, out int recordCount, sbSql.ToString(), Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "CustName", 0, sql, "WaivID");
 
             result = JSONHelper.ToEasyUiGrid(ds);
 

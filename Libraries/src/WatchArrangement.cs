@@ -161,8 +161,8 @@ namespace Libraries
                 {
                     sql = sql + " and WatchDate <= '" + strStarDate.Replace("'", "''") + "' ";
                 }
-                int rowCount = 0, pageCount = 0;
-                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out rowCount, out pageCount, sql.ToString(),
+                int pageCount = 0, recordCount = 0;
+                ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, sql.ToString(),
                     Convert.ToInt32(row["page"]), Convert.ToInt32(row["rows"].ToString()), "WatchID", 0, "view_HSPR_WatchArrangements_Filter", "WatchID");
                 strResult = JSONHelper.ToEasyUiGrid(ds);
 			    break;

@@ -332,7 +332,7 @@ public class WriteOffAuditing:PubInfo
                 Base_ContionString = Bp.GetBurstConnection(strFromIndex, "Charge", "Main");
             }
         }
-        int count, pagecount;
+        int pageCount, recordCount;
         //定义变量，查询SQL, 搜索SQL
         string strSql = string.Empty, strSql1 = string.Empty;
         System.Text.StringBuilder strWhere = new System.Text.StringBuilder();
@@ -366,7 +366,7 @@ public class WriteOffAuditing:PubInfo
         {
             strWhere.Append(" AND AuditDate between '" + dr["AuditBeginDate"].ToString().Replace("'", "''") + "' and '" + dr["AuditEndDate"].ToString().Replace("'", "''") + " 23:59:59'");
         }
-        ds = BaseGetData.GetList(Base_ContionString, out count, out pagecount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderstr, 1, "view_HSPR_PreCostsReceiptsWriteOff_Filter", "IID");
+        ds = BaseGetData.GetList(Base_ContionString, out pageCount, out recordCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderstr, 1, "view_HSPR_PreCostsReceiptsWriteOff_Filter", "IID");
         Bp.LoginExcelSQL = strWhere.ToString();
         return JSONHelper.ToEasyUiGrid(ds);
     }
@@ -375,7 +375,7 @@ public class WriteOffAuditing:PubInfo
     {
         System.Data.DataSet ds = new System.Data.DataSet();
         System.Data.DataRow dr = Data.Rows[0];
-        int count, pagecount;
+        int pageCount, recordCount;
         System.Text.StringBuilder strWhere = new System.Text.StringBuilder();
 
         string IsAudit = string.Empty, AuditBeginDate = string.Empty, AuditEndDate = string.Empty, AuditUser = string.Empty;
@@ -419,7 +419,7 @@ public class WriteOffAuditing:PubInfo
         {
             strWhere.Append(" AND AuditDate between '" + dr["AuditBeginDate"].ToString().Replace("'", "''") + "' and '" + dr["AuditEndDate"].ToString().Replace("'", "''") + " 23:59:59'");
         }
-        ds = BaseGetData.GetListPJ(Base_ContionString, out count, out pagecount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderstr, 1, "view_HSPR_FeesReceiptsWriteOff_Filter", "IID");
+        ds = BaseGetData.GetListPJ(Base_ContionString, out pageCount, out recordCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderstr, 1, "view_HSPR_FeesReceiptsWriteOff_Filter", "IID");
         Bp.LoginExcelSQL = strWhere.ToString();
         return JSONHelper.ToEasyUiGrid(ds);
     }
@@ -444,7 +444,7 @@ public class WriteOffAuditing:PubInfo
                 Base_ContionString = Bp.GetBurstConnection(strFromIndex, "Charge", "Main");
             }
         }
-        int count, pagecount;
+        int pageCount, recordCount;
         //定义变量，查询SQL, 搜索SQL
         string strSql = string.Empty, strSql1 = string.Empty;
         System.Text.StringBuilder strWhere = new System.Text.StringBuilder();
@@ -484,7 +484,7 @@ public class WriteOffAuditing:PubInfo
             strWhere.Append(" AND IID = '" + dr["IID"].ToString().Replace("'", "''") + "'");
         }
         strWhere.Append(" and (SourceID in (select SourceID from PMS_Base.dbo.Tb_HSPR_AuditCorpCostItemFeesAuditing  as a inner join dbo.funGetSysRoleCode('" + Bp.LoginRoles.Replace("'", "") + "') as b on a.RoleCode = b.value group by SourceID)) ");
-        ds = BaseGetData.GetList(Base_ContionString, out count, out pagecount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderstr, 1, "view_HSPR_OffsetPreDetailWriteOff_Filter", "IID");
+        ds = BaseGetData.GetList(Base_ContionString, out pageCount, out recordCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderstr, 1, "view_HSPR_OffsetPreDetailWriteOff_Filter", "IID");
         Bp.LoginExcelSQL = strWhere.ToString();
         return JSONHelper.ToEasyUiGrid(ds);
     }
@@ -498,7 +498,7 @@ public class WriteOffAuditing:PubInfo
     {
         System.Data.DataSet ds = new System.Data.DataSet();
         System.Data.DataRow dr = Data.Rows[0];
-        int count, pagecount;
+        int pageCount, recordCount;
         System.Text.StringBuilder strWhere = new System.Text.StringBuilder();
 
         string IsAudit = string.Empty, AuditBeginDate = string.Empty, AuditEndDate = string.Empty, AuditUser = string.Empty;
@@ -541,7 +541,7 @@ public class WriteOffAuditing:PubInfo
         {
             strWhere.Append(" AND AuditDate between '" + dr["AuditBeginDate"].ToString().Replace("'", "''") + "' and '" + dr["AuditEndDate"].ToString().Replace("'", "''") + " 23:59:59'");
         }
-        ds = BaseGetData.GetList(Base_ContionString, out count, out pagecount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderstr, 1, "view_HSPR_OffsetWaivDetailWriteOff_Filter", "IID");
+        ds = BaseGetData.GetList(Base_ContionString, out pageCount, out recordCount, strWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderstr, 1, "view_HSPR_OffsetWaivDetailWriteOff_Filter", "IID");
         Bp.LoginExcelSQL = strWhere.ToString();
         return JSONHelper.ToEasyUiGrid(ds);
     }

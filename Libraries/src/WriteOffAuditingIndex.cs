@@ -380,8 +380,8 @@ namespace Libraries
         {
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
-            int totalCount;
-            int totalPages;
+            int pageCount;
+            int recordCount;
             DataSet newDs=new DataSet();
 
             string sqlStr = "select CommID,OrganCode from pms_base..view_Sys_User_RoleData_Filter where usercode='" + SqlText(Bp.LoginUserCode) + "' and CommID > 0";
@@ -418,7 +418,7 @@ namespace Libraries
                     strsql.Append(" AND AuditDate between '" + SqlText(dr["AuditBeginDate"]) + "' and '" + SqlText(dr["AuditEndDate"]) + " 23:59:59'");
                 }
 
-                ds = BaseGetData.GetList(myContionString_Main,out totalCount, out totalPages, strsql.ToString(),
+                ds = BaseGetData.GetList(myContionString_Main,out pageCount, out recordCount, strsql.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderby, 1, "view_HSPR_PreCostsReceiptsWriteOff_Filter", "IID");
                 newDs.Merge(ds);
             }
@@ -435,8 +435,8 @@ namespace Libraries
         {
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
-            int totalCount;
-            int totalPages;
+            int pageCount;
+            int recordCount;
             DataSet newDs = new DataSet();
 
             string sqlStr = "select CommID,OrganCode from pms_base..view_Sys_User_RoleData_Filter where usercode='" + SqlText(Bp.LoginUserCode) + "' and CommID > 0";
@@ -469,7 +469,7 @@ namespace Libraries
                 }
                 strsql.Append(" GROUP BY CommId,CommName ");
                 string orderby = "CommID,CommName,COUNT(*) as Counts";
-                ds = BaseGetData.GetList(myContionString_Main, out totalCount, out totalPages, strsql.ToString(),
+                ds = BaseGetData.GetList(myContionString_Main, out pageCount, out recordCount, strsql.ToString(),
                         Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Counts", 1, "view_HSPR_PreCostsReceiptsWriteOff_Filter", "IID",orderby);
                 newDs.Merge(ds);
             }
@@ -485,8 +485,8 @@ namespace Libraries
         {
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
-            int totalCount;
-            int totalPages;
+            int pageCount;
+            int recordCount;
             DataSet newDs = new DataSet();
 
             string sqlStr = "select CommID,OrganCode from pms_base..view_Sys_User_RoleData_Filter where usercode='" + SqlText(Bp.LoginUserCode) + "' and CommID > 0";
@@ -523,7 +523,7 @@ namespace Libraries
                     strsql.Append(" AND AuditDate between '" + SqlText(dr["AuditBeginDate"]) + "' and '" + SqlText(dr["AuditEndDate"]) + " 23:59:59'");
                 }
 
-                ds = BaseGetData.GetListPJ(myContionString_Main, out totalCount, out totalPages, strsql.ToString(),
+                ds = BaseGetData.GetListPJ(myContionString_Main, out pageCount, out recordCount, strsql.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderby, 1, "view_HSPR_FeesReceiptsWriteOff_Filter", "IID");
                 newDs.Merge(ds);
             }
@@ -540,8 +540,8 @@ namespace Libraries
         {
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
-            int totalCount;
-            int totalPages;
+            int pageCount;
+            int recordCount;
             DataSet newDs = new DataSet();
 
             string sqlStr = "select CommID,OrganCode from pms_base..view_Sys_User_RoleData_Filter where usercode='" + SqlText(Bp.LoginUserCode) + "' and CommID > 0";
@@ -574,7 +574,7 @@ namespace Libraries
                 }
                 strsql.Append(" GROUP BY CommId,CommName ");
                 string orderby = "CommID,CommName,COUNT(*) as Counts";
-                ds = BaseGetData.GetList(myContionString_Main, out totalCount, out totalPages, strsql.ToString(),
+                ds = BaseGetData.GetList(myContionString_Main, out pageCount, out recordCount, strsql.ToString(),
                         Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Counts", 1, "view_HSPR_FeesReceiptsWriteOff_Filter", "IID", orderby);
                 newDs.Merge(ds);
             }
@@ -590,8 +590,8 @@ namespace Libraries
         {
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
-            int totalCount;
-            int totalPages;
+            int pageCount;
+            int recordCount;
             DataSet newDs = new DataSet();
 
             string sqlStr = "select CommID,OrganCode from pms_base..view_Sys_User_RoleData_Filter where usercode='" + SqlText(Bp.LoginUserCode) + "' and CommID > 0";
@@ -631,7 +631,7 @@ namespace Libraries
                     strsql.Append(" AND IID = '" + SqlText(dr["IID"]) + "'");
                 }
                 strsql.Append(" and (SourceID in (select SourceID from PMS_Base.dbo.Tb_HSPR_AuditCorpCostItemFeesAuditing  as a inner join ( select SysRoleCode from PMS_Base..view_Sys_UserRole_Filter where usercode='" + SqlText(Bp.LoginUserCode) + "') as b on a.RoleCode = b.SysRoleCode group by SourceID)) ");
-                ds = BaseGetData.GetList(myContionString_Main, out totalCount, out totalPages, strsql.ToString(),
+                ds = BaseGetData.GetList(myContionString_Main, out pageCount, out recordCount, strsql.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderby, 1, "view_HSPR_OffsetPreDetailWriteOff_Filter", "IID");
                 newDs.Merge(ds);
             }
@@ -648,8 +648,8 @@ namespace Libraries
         {
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
-            int totalCount;
-            int totalPages;
+            int pageCount;
+            int recordCount;
             DataSet newDs = new DataSet();
 
             string sqlStr = "select CommID,OrganCode from pms_base..view_Sys_User_RoleData_Filter where usercode='" + SqlText(Bp.LoginUserCode) + "' and CommID > 0";
@@ -687,7 +687,7 @@ namespace Libraries
                 strsql.Append(" GROUP BY CommId,CommName ");
                 string orderby = "CommID,CommName,COUNT(*) as Counts";
 
-                ds = BaseGetData.GetList(myContionString_Main, out totalCount, out totalPages, strsql.ToString(),
+                ds = BaseGetData.GetList(myContionString_Main, out pageCount, out recordCount, strsql.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Counts", 1, "view_HSPR_OffsetPreDetailWriteOff_Filter", "IID", orderby);
                 newDs.Merge(ds);
             }
@@ -703,8 +703,8 @@ namespace Libraries
         {
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
-            int totalCount;
-            int totalPages;
+            int pageCount;
+            int recordCount;
             DataSet newDs = new DataSet();
 
             string sqlStr = "select CommID,OrganCode from pms_base..view_Sys_User_RoleData_Filter where usercode='" + SqlText(Bp.LoginUserCode) + "' and CommID > 0";
@@ -740,7 +740,7 @@ namespace Libraries
                     strsql.Append(" AND AuditDate between '" + SqlText(dr["AuditBeginDate"]) + "' and '" + SqlText(dr["AuditEndDate"]) + " 23:59:59'");
                 }
 
-                ds = BaseGetData.GetList(myContionString_Main, out totalCount, out totalPages, strsql.ToString(),
+                ds = BaseGetData.GetList(myContionString_Main, out pageCount, out recordCount, strsql.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), orderby, 1, "view_HSPR_OffsetWaivDetailWriteOff_Filter", "IID");
                 newDs.Merge(ds);
             }
@@ -757,8 +757,8 @@ namespace Libraries
         {
             DataSet ds = new DataSet();
             DataRow dr = Data.Rows[0];
-            int totalCount;
-            int totalPages;
+            int pageCount;
+            int recordCount;
             DataSet newDs = new DataSet();
 
             string sqlStr = "select CommID,OrganCode from pms_base..view_Sys_User_RoleData_Filter where usercode='" + SqlText(Bp.LoginUserCode) + "' and CommID > 0";
@@ -790,7 +790,7 @@ namespace Libraries
                 }
                 strsql.Append(" GROUP BY CommId,CommName ");
                 string orderby = "CommID,CommName,COUNT(*) as Counts";
-                ds = BaseGetData.GetList(myContionString_Main, out totalCount, out totalPages, strsql.ToString(),
+                ds = BaseGetData.GetList(myContionString_Main, out pageCount, out recordCount, strsql.ToString(),
                     Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), "Counts", 1, "view_HSPR_OffsetWaivDetailWriteOff_Filter", "IID", orderby);
                 newDs.Merge(ds);
             }

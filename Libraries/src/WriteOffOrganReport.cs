@@ -49,14 +49,14 @@ namespace Libraries
         /// <returns></returns>
         private string LoadData(DataTable Data)
         {
-            int totalCount;
-            int dataLimitCount = 100000;
+            int pageCount;
+            int recordCount = 100000;
             DataRow dr = Data.Rows[0];
             // Rows are scoped to the logged-in user. The same filter is kept in LoginExcelSQL so
             // that an export uses matching rows.
             string strSql = " and UserCode = '" + Bp.LoginUserCode + "'";
             Bp.LoginExcelSQL = strSql;
-            DataSet dsWork = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out totalCount, out dataLimitCount, strSql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), " CommID,IID ", 0, "Tb_StatisReport_WriteOff", "KeyIID");
+            DataSet dsWork = BaseGetData.GetList(Bp.LoginSQLRpConnStr, out pageCount, out recordCount, strSql, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()), " CommID,IID ", 0, "Tb_StatisReport_WriteOff", "KeyIID");
 
             string strReuslt = JSONHelper.ToEasyUiGrid(dsWork);
             return strReuslt;

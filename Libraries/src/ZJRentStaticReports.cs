@@ -54,7 +54,7 @@ namespace Libraries
 
         private string LoadData(DataTable Data)
         {
-            int PageSize, PageCount;
+            int pageCount, recordCount;
             DataRow PubRow = Data.Rows[0];
             StringBuilder strWhere = new StringBuilder();
             string UserCode = Bp.LoginUserCode;
@@ -95,7 +95,7 @@ namespace Libraries
                 strWhere.Append(" and RoomID = " + AppGlobal.StrToLong(PubRow["RoomID"].ToString()));
             }
             Bp.LoginExcelSQL = strWhere.ToString();
-            DataSet ds = (BaseGetData.GetList(Bp.LoginSQLConnStr, out PageSize, out PageCount, strWhere.ToString(), Convert.ToInt32(PubRow["page"]), Convert.ToInt32(PubRow["rows"].ToString()), "StaticYear, StaticMonth, RoomID,CustID ", 0, "Tb_HSPR_ZJRentStaticReports", "IID"));
+            DataSet ds = (BaseGetData.GetList(Bp.LoginSQLConnStr, out pageCount, out recordCount, strWhere.ToString(), Convert.ToInt32(PubRow["page"]), Convert.ToInt32(PubRow["rows"].ToString()), "StaticYear, StaticMonth, RoomID,CustID ", 0, "Tb_HSPR_ZJRentStaticReports", "IID"));
             string htmlStr = JSONHelper.ToEasyUiGrid(ds);
             return htmlStr;
         }

@@ -71,20 +71,20 @@ namespace Libraries
             Int32 iYear = 0;
             Int32 iMonth = 0;
 
-            string str1 = "";
+            string strDivDate = "";
 
             while (index < divMonth / PayPeriod)
             {
                 iMonth = iMonth + PayPeriod;
                 iYear = Date1.Year;
-                str1 = AppGlobal.CheckDate(Convert.ToString(iYear), Convert.ToString(iMonth), "31");
-                if (AppGlobal.CompDateDay(Date1.ToString(), str1) >= 0)
+                strDivDate = AppGlobal.CheckDate(Convert.ToString(iYear), Convert.ToString(iMonth), "31");
+                if (AppGlobal.CompDateDay(Date1.ToString(), strDivDate) >= 0)
                 {
                     break;
                 }
                 index = index + 1;
             }
-            return AppGlobal.StrToDate(str1);
+            return AppGlobal.StrToDate(strDivDate);
         }
 
         //计算费用金额

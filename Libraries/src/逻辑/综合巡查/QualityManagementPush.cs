@@ -64,15 +64,15 @@ namespace Libraries.逻辑.综合巡查
                 // the login context again on the worker thread.
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    string myAppKey; string myAppSecret; string myMasterSecret;
+                    string communicationSecretKey; string appKey; string masterSecret;
 
                     // Without an app key and secret for this corporation, nothing is sent and the
                     // caller is not told.
-                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out myAppKey, out myAppSecret, out myMasterSecret))
+                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret))
                     {
                         // Badge 1 and LowerExtraKey false are set the same way in every push in
                         // this class.
-                        var pushModel = new PushModel(myAppSecret, myMasterSecret)
+                        var pushModel = new PushModel(appKey, masterSecret)
                         {
                             AppIdentifier = corpId,
                             Command = Common.PushCommand.QUALITY_TEMPLATE_SAVE,
@@ -119,11 +119,11 @@ namespace Libraries.逻辑.综合巡查
             {
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {                    
-                    string myAppKey; string myAppSecret; string myMasterSecret;
+                    string communicationSecretKey; string appKey; string masterSecret;
 
-                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out myAppKey, out myAppSecret, out myMasterSecret))
+                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret))
                     {
-                        var pushModel = new PushModel(myAppSecret, myMasterSecret)
+                        var pushModel = new PushModel(appKey, masterSecret)
                         {
                             AppIdentifier = corpId,
                             Command = Common.PushCommand.QUALITY_TEMPLATE_AUDITED,
@@ -184,11 +184,11 @@ namespace Libraries.逻辑.综合巡查
                 canExamineObjects = canExamineObjects.Distinct().ToList();
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    string myAppKey; string myAppSecret; string myMasterSecret;
+                    string communicationSecretKey; string appKey; string masterSecret;
 
-                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out myAppKey, out myAppSecret, out myMasterSecret))
+                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret))
                     {
-                        var pushModel = new PushModel(myAppSecret, myMasterSecret)
+                        var pushModel = new PushModel(appKey, masterSecret)
                         {
                             AppIdentifier = corpId,
                             Command = Common.PushCommand.QUALITY_VERIFICATION_REPORT_SAVE,
@@ -246,11 +246,11 @@ namespace Libraries.逻辑.综合巡查
                 {
                     System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
-                        string myAppKey; string myAppSecret; string myMasterSecret;
+                        string communicationSecretKey; string appKey; string masterSecret;
 
-                        if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out myAppKey, out myAppSecret, out myMasterSecret))
+                        if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret))
                         {
-                            var pushModel = new PushModel(myAppSecret, myMasterSecret)
+                            var pushModel = new PushModel(appKey, masterSecret)
                             {
                                 AppIdentifier = corpId,
                                 Command = Common.PushCommand.QUALITY_VERIFICATION_REPORT_AUDITED,
@@ -273,11 +273,11 @@ namespace Libraries.逻辑.综合巡查
                 {
                     System.Threading.Tasks.Task.Factory.StartNew(() =>
                     {
-                        string myAppKey; string myAppSecret; string myMasterSecret;
+                        string communicationSecretKey; string appKey; string masterSecret;
 
-                        if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out myAppKey, out myAppSecret, out myMasterSecret))
+                        if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret))
                         {
-                            var pushModel = new PushModel(myAppSecret, myMasterSecret)
+                            var pushModel = new PushModel(appKey, masterSecret)
                             {
                                 AppIdentifier = corpId,
                                 Command = Common.PushCommand.QUALITY_VERIFICATION_REPORT_SAVE,
@@ -325,11 +325,11 @@ namespace Libraries.逻辑.综合巡查
             {
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    string myAppKey; string myAppSecret; string myMasterSecret;
+                    string communicationSecretKey; string appKey; string masterSecret;
 
-                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out myAppKey, out myAppSecret, out myMasterSecret))
+                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret))
                     {
-                        var pushModel = new PushModel(myAppSecret, myMasterSecret)
+                        var pushModel = new PushModel(appKey, masterSecret)
                         {
                             AppIdentifier = corpId,
                             Command = Common.PushCommand.QUALITY_VERIFICATION_RECTIFICATION_COMPLETED,
@@ -377,11 +377,11 @@ namespace Libraries.逻辑.综合巡查
             {
                 System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
-                    string myAppKey; string myAppSecret; string myMasterSecret;
+                    string communicationSecretKey; string appKey; string masterSecret;
 
-                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out myAppKey, out myAppSecret, out myMasterSecret))
+                    if (Common.Push.GetAppKeyAndAppSecret(tw2bsConnectionString, corpId, out communicationSecretKey, out appKey, out masterSecret))
                     {
-                        var pushModel = new PushModel(myAppSecret, myMasterSecret)
+                        var pushModel = new PushModel(appKey, masterSecret)
                         {
                             AppIdentifier = corpId,
                             Command = Common.PushCommand.QUALITY_VERIFICATION_RECTIFICATION_ACCEPTED,

@@ -77,12 +77,12 @@ namespace Libraries.逻辑.基础管理.车位管理
                     where += " AND PayType='" + AppGlobal.StrToStr(PayType).Replace("'", "''") + "'";
                 }
 
-                int totalCount;
-                int totalPage;
+                int pageCount;
+                int recordCount;
                 new BasePage().LoginExcelSQL = where.ToString();
                 Ds = BaseGetData.GetList(
-                    Bp.LoginSQLConnStr, out totalCount,
-                    out totalPage, where.ToString(),
+                    Bp.LoginSQLConnStr, out pageCount,
+                    out recordCount, where.ToString(),
                     Convert.ToInt32(Row["page"]),
                     Convert.ToInt32(Row["rows"].ToString()),
                     "ID", (int)EasyUISortType.ASC, "view_HSPR_ParkingHandDetail_Filter", "ID");
@@ -99,9 +99,9 @@ namespace Libraries.逻辑.基础管理.车位管理
                     {
                         where += " and exitTime <='" + Row["EndTime"].ToString().Replace("'", "''") + "'";
                     }
-                    int totalCountStop;
-                    int totalPageStop;
-                    Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out totalCountStop, out totalPageStop, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CommID", (int)EasyUISortType.DESC, "View_HSPR_ParkingHandDetailStop", "CommID");
+                    int stopPageCount;
+                    int stopRecordCount;
+                    Ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out stopPageCount, out stopRecordCount, where.ToString(), Convert.ToInt32(Row["page"]), Convert.ToInt32(Row["rows"].ToString()), "CommID", (int)EasyUISortType.DESC, "View_HSPR_ParkingHandDetailStop", "CommID");
                     rtn = JSONHelper.ToEasyUiGrid(Ds);
                     break;
 
