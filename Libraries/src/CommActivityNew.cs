@@ -11,7 +11,7 @@ namespace Libraries
    public class CommActivityNew:PubInfo
     {
        private int pageCount;
-       private int pageSize;
+       private int recordCount;
        private readonly int commId;
        private readonly string connStr;
        private readonly string connStrRead;
@@ -79,7 +79,7 @@ namespace Libraries
            if (isApproved != -1) sbFilter.AppendFormat(" AND IsApproved={0} ", isApproved);
            if (isCloseDisplay != -1) sbFilter.AppendFormat(" AND IsCloseDisplay={0} ", isCloseDisplay);
 
-           DataSet commActivityList = BaseGetData.GetList(connStrRead, out pageCount, out pageSize, sbFilter.ToString(), Page, Rows, "ActivityTypeSort,ActivitiesEndDate", 1, "View_HSPR_CommActivities_New_Filete", "ActivitiesId");
+           DataSet commActivityList = BaseGetData.GetList(connStrRead, out pageCount, out recordCount, sbFilter.ToString(), Page, Rows, "ActivityTypeSort,ActivitiesEndDate", 1, "View_HSPR_CommActivities_New_Filete", "ActivitiesId");
            return JSONHelper.ToEasyUiGrid(commActivityList);
        }
 
@@ -167,7 +167,7 @@ namespace Libraries
        {
            var activitiesId = AppGlobal.GetCellValue<string>(row, "ActivitiesId");
            string sbFilter = string.Format(" AND CommId={0} AND IsDelete=0 AND ActivitiesId = '{1}' ", commId, (activitiesId ?? string.Empty).Replace("'", "''"));
-           DataSet ctivityPersonList = BaseGetData.GetList(connStrRead, out pageCount, out pageSize, sbFilter, Page, Rows, "RegisTime", 1, "View_HSPR_CommActivitiesPerson_New_Filter", "ActivitiesPersonId");
+           DataSet ctivityPersonList = BaseGetData.GetList(connStrRead, out pageCount, out recordCount, sbFilter, Page, Rows, "RegisTime", 1, "View_HSPR_CommActivitiesPerson_New_Filter", "ActivitiesPersonId");
            return JSONHelper.ToEasyUiGrid(ctivityPersonList);
        }
        private string AddCommActivityPerson(DataRow row)
