@@ -184,11 +184,7 @@ namespace Libraries
             DataRow r = Data.Rows[0];
 
             string ln_ExecuteSQL = "exec " + new DBReport().GetReportDBName(ReportName) + ".dbo.Proc_StatisReport_ArrearsPayment_Exec_Init @CommIDs='" + SqlText(r["CommIDs"]) + "',@UserCode='" + SqlText(Bp.LoginUserCode) + "',@SearchMethod='" + SqlText(r["SearchMethod"]) + "',@ChargeYear='" + SqlText(r["ChargeYear"]) + "',@CostIDs='" + SqlText(r["CostIDs"]) + "',@SearchType='" + SqlText(r["SearchType"]) + "'";
-            if (ln_ExecuteSQL.Replace("'", "*9*").Replace("*9*", "'") != ln_ExecuteSQL)
-            {
-                throw new ArgumentException("统计参数包含无法传递的字符");
-            }
-            ln_ExecuteSQL = ln_ExecuteSQL.Replace("'", "*9*");
+            ln_ExecuteSQL = BaseFun.ToJobSql(ln_ExecuteSQL);
             ln_OutStr = " exec Proc_Job_Begin @UserCode='" + SqlText(Bp.LoginUserCode) + "',@ReportName='物业服务费往年欠费回款情况表',@ExecuteSQL='" + ln_ExecuteSQL + "' ";
             return ln_OutStr;
         }

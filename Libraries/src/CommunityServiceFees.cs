@@ -246,13 +246,9 @@ namespace Libraries
                       + AppGlobal.StrToInt(dr["ChargeMode"].ToString()).ToString() + "' ,@RegionSNum='"
                       + dr["RegionSNums"].ToString().Replace("'", "''") + "'";
             }
-            if (exc.Replace("'", "*9*").Replace("*9*", "'") != exc)
-            {
-                throw new ArgumentException("统计参数包含无法传递的字符");
-            }
             // Single quotes are swapped for "*9*" so the inner EXEC can sit inside the outer
             // @ExecuteSQL literal; the reader must turn them back before running it.
-            exc = exc.Replace("'", "*9*");
+            exc = BaseFun.ToJobSql(exc);
             return " exec Proc_Job_Begin @UserCode='" + Bp.LoginUserCode + "',@ReportName='社区增值服务费统计',@ExecuteSQL='" + exc + "' ";
         }
         #endregion

@@ -761,14 +761,10 @@ namespace Libraries
             }
             String Server_Db = PubConstant.GetDbServerName("Rts");
             string ExecuteSql = "exec " + Server_Db + ".dbo.Proc_Statistics_PropertySignStatistics @UserCode='" + SqlEscape(Bp.LoginUserCode.ToString()) + "',@Year='" + SqlEscape(Year) + "',@Month='" + SqlEscape(Month) + "',@QueryType='" + SqlEscape(QueryType) + "',@PropertyType='" + SqlEscape(PropertyType) + "',@RoleCode='" + SqlEscape(CommIDs) + "',@Wyyt='" + Wyyt + "',@ServiesType='" + ServiesType + "',@KfMain='" + KfMain + "',@CommStatu='" + CommStatu + "',@SfType='" + SfType + "',@Pjdj='" + SqlEscape(Pjdj) + "',@Jgsc='" + SqlEscape(Jgsc) + "', @Kfzt = '" + SqlEscape(Kfzt) + "'";
-            if (ExecuteSql.Replace("'", "*9*").Replace("*9*", "'") != ExecuteSql)
-            {
-                throw new ArgumentException("统计参数包含无法传递的字符");
-            }
             // Every single quote in the statement is replaced by the marker *9*, so no quote is
             // left to close the quoted @ExecuteSQL literal below. The marker has to be turned back
             // into quotes before the text can run as SQL.
-            ExecuteSql = ExecuteSql.Replace("'", "*9*");
+            ExecuteSql = BaseFun.ToJobSql(ExecuteSql);
 
             // This returns the full Proc_Job_Begin call as text and does not run it. StartTask
             // stores the text in the task's SqlEx.

@@ -546,11 +546,7 @@ namespace Libraries
                     commrecomm = commrecomm.Substring(0, commrecomm.Length - 1);
                 }
                 string sql = "exec Proc_HSPR_FeesCommissCorpPropertyChargeRate_Brataren_ForJob @UserCode='" + Bp.LoginUserCode + "',@CommIDs='" + commrecomm + "',@CorpCostIDs='" + CorpCostIDs + "',@CorpStanIDs='" + _Row["CorpStanIDs"].ToString().Replace("'", "''") + "',@StaticDate='" + _Row["StartDate"].ToString().Replace("'", "''") + "',@ResultType='" + _Row["ResultType"].ToString().Replace("'", "''") + "', @BuildType = '" + _Row["BuildType"].ToString().Replace("'", "''") + "',@SelResult='" + _Row["SelResult"].ToString().Replace("'", "''") + "' ,@EndMonth='" + _Row["EndMonth"].ToString().Replace("'", "''") + "',@PropertyType='" + propertyform + "' ";
-                if (sql.Replace("'", "*9*").Replace("*9*", "'") != sql)
-                {
-                    throw new ArgumentException("统计参数包含无法传递的字符");
-                }
-                sql = sql.Replace("'", "*9*");
+                sql = BaseFun.ToJobSql(sql);
                 strRet = " exec Proc_Job_Begin @UserCode='" + Bp.LoginUserCode + "',@ReportName='物业服务费应收收入及收缴率',@ExecuteSQL='" + sql + "' ";
                 return strRet;
             }

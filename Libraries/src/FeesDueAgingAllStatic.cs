@@ -246,11 +246,7 @@ namespace Libraries
             string ExecuteSQL = "exec Proc_Statistics_FeesDueAgingAllStatic @CommIDs='" + CommIDs
                 + "',@UserCode='" + UserCode + "',@CorpCostIDs='" + CorpCostIDs + "',@FeesEndDate='" + FeesEndDate + "'"
                 + ",@PaymentsDate='" + PaymentsDate + "'";
-            if (ExecuteSQL.Replace("'", "*9*").Replace("*9*", "'") != ExecuteSQL)
-            {
-                throw new ArgumentException("统计参数包含无法传递的字符");
-            }
-            ExecuteSQL = ExecuteSQL.Replace("'", "*9*");
+            ExecuteSQL = BaseFun.ToJobSql(ExecuteSQL);
             RunSqlStr = " exec Proc_Job_Begin @UserCode='" + Bp.LoginUserCode + "',@ReportName='应收账款账龄分析',@ExecuteSQL='" + ExecuteSQL + "' ";
             return RunSqlStr;
         }

@@ -239,12 +239,8 @@ namespace Libraries
 
 
             FinalSQL = "exec Proc_Statistics_FeesDueAgingForRoomStatic @CommIDs='" + CommIDs.Replace("'", "''") + "',@UserCode='" + UserCode + "',@CorpCostIDs='" + CorpCostIDs.Replace("'", "''") + "',@FeesEndDate='" + FeesEndDate.Replace("'", "''") + "'";
-            if (FinalSQL.Replace("'", "*9*").Replace("*9*", "'") != FinalSQL)
-            {
-                throw new ArgumentException("统计参数包含无法传递的字符");
-            }
             //替换Sql语句中单引号
-            FinalSQL = FinalSQL.Replace("'", "*9*");
+            FinalSQL = BaseFun.ToJobSql(FinalSQL);
             SqlEx = " exec Proc_Job_Begin @UserCode='" + Bp.LoginUserCode + "',@ReportName='应收账款账龄分析(按房间统计)',@ExecuteSQL='" + FinalSQL + "' ";
             return SqlEx;
         }

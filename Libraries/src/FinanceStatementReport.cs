@@ -195,11 +195,7 @@ namespace Libraries
                 DynamicParameters parameter = new DynamicParameters();
                 DBReport dbr = new DBReport();
                 string Sql2 = "EXEC " + dbr.GetReportDBName(ReportName) + ".dbo.Proc_StatisReport_FinanceStatement_Enter @UserCode = '" + QuoteLiteral(Bp.LoginUserCode) + "',@FeesBeginDate = '" + QuoteLiteral(dr["FeesBeginDate"].ToString()) + "',@FeesEndDate = '" + QuoteLiteral(dr["FeesEndDate"].ToString()) + "',@CommIDs = '" + QuoteLiteral(dr["CommIDs"].ToString()) + "',@CostIDs = '" + QuoteLiteral(dr["CostIDs"].ToString()) + "'";
-                if (Sql2.Replace("'", "*9*").Replace("*9*", "'") != Sql2)
-                {
-                    throw new ArgumentException("统计参数包含无法传递的字符");
-                }
-                Sql2 = Sql2.Replace("'", "*9*");
+                Sql2 = BaseFun.ToJobSql(Sql2);
                  methodsql = " EXEC Proc_Job_Begin @UserCode='"+ Bp.LoginUserCode+"',@ReportName='财务结算报表',@ExecuteSQL='"+Sql2+"' ";
             }
 

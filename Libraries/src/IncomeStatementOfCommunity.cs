@@ -185,11 +185,7 @@ new DBReport().GetReportDBName(ReportName) + ".." + "Tb_HSPR_CommunityValueAdded
     "',@StaticStartDate = '" + dr["StaticStartDate"].ToString().Replace("'", "''") +
     "',@StaticEndDate = '" + dr["StaticEndDate"].ToString().Replace("'", "''") +
     "',@ResultType = 0,@BuildType = '',@SelResult = 0,@PropertyType = ''";
-                if (ExecuteSQL.Replace("'", "*9*").Replace("*9*", "'") != ExecuteSQL)
-                {
-                    throw new ArgumentException("统计参数包含无法传递的字符");
-                }
-                ExecuteSQL = ExecuteSQL.Replace("'", "*9*");
+                ExecuteSQL = BaseFun.ToJobSql(ExecuteSQL);
                 strResult = @" EXEC Proc_Job_Begin @UserCode='" + Bp.LoginUserCode + "',@ReportName='社区增值服务(N)业务收入报表',@ExecuteSQL='" + ExecuteSQL + "' ";
             }
             return strResult;

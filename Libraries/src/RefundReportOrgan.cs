@@ -163,11 +163,7 @@ namespace Libraries
                 var executeSQL = "exec PMS_Rts.dbo.Proc_StatisReport_Refund_Exec  @LoginUserCode='" + Bp.LoginUserCode.ToString() + "',@FeesStartDate='" + DataR["FeesStartDate"].ToString().Replace("'", "''") + "'"
                     + ",@FeesEndDate='" + DataR["FeesEndDate"].ToString().Replace("'", "''") + "',@CommIDs='" + DataR["CommIDs"].ToString().Replace("'", "''") + "'"
                     + ",@CostIDs='" + DataR["CostIDs"].ToString().Replace("'", "''") + "'";
-                if (executeSQL.Replace("'", "*9*").Replace("*9*", "'") != executeSQL)
-                {
-                    throw new ArgumentException("统计参数包含无法传递的字符");
-                }
-                executeSQL = executeSQL.Replace("'", "*9*");
+                executeSQL = BaseFun.ToJobSql(executeSQL);
                 result = @" exec Proc_Job_Begin @UserCode='" + Bp.LoginUserCode + @"',@ReportName='退款统计报表',@ExecuteSQL='" + executeSQL + @"' ";
             }
             return result;

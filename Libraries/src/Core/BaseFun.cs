@@ -22,6 +22,19 @@ namespace Libraries
         }
 
         /// <summary>
+        /// 统计语句转为 Proc_Job_Begin 的 @ExecuteSQL 内容：单引号换成占位符 *9*，作业执行前再换回；
+        /// 语句本身含 *9* 时无法原样换回，抛出 ArgumentException
+        /// </summary>
+        public static string ToJobSql(string Sql)
+        {
+            if (Sql.Replace("'", "*9*").Replace("*9*", "'") != Sql)
+            {
+                throw new ArgumentException("统计参数包含无法传递的字符");
+            }
+            return Sql.Replace("'", "*9*");
+        }
+
+        /// <summary>
         /// 角色（逗号分隔，可带引号）是否有某功能的操作权：返回 "true"/"false"
         /// </summary>
         public static string CheckIsCanOperate(string Roles, string FunCode)
