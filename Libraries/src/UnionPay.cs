@@ -370,7 +370,7 @@ namespace Libraries
         private string Sign(string strData) {
             string certfile = HttpContext.Current.Server.MapPath("../UnionPay/ORA@TEST1.p12");
 
-            X509Certificate2 cer = new X509Certificate2(certfile, "CERT_PASSWORD");
+            X509Certificate2 cer = new X509Certificate2(certfile, System.Configuration.ConfigurationManager.AppSettings["P12USER_PASS"]);
 
             RSACryptoServiceProvider p = (RSACryptoServiceProvider)cer.PrivateKey;
 
