@@ -297,6 +297,36 @@ namespace Tests
         }
 
         [Fact]
+        public async Task RoomPicksReachTheRoomQueriesOnlyAsColumnTerms()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var calls = new[] {
+                    new { Class = "ArrearageNotice", Command = "ArrearageRoomAll", Field = "tmpSQL1", Pick = " or RoomID = 12", Proc = "HSPR_Room_AllFilter" },
+                    new { Class = "PaymentNotice", Command = "PaymentRoomAll", Field = "tmpSQL1", Pick = " or RoomID = 12", Proc = "HSPR_Room_AllFilter" },
+                    new { Class = "CostStanSetting", Command = "BatchSetting", Field = "tmpSQL1", Pick = " or RoomID = 12", Proc = "CostStanSetting_RoomSQlFilter" },
+                    new { Class = "Fees", Command = "FeesBatchCalc", Field = "RoomSQLEx", Pick = " and RoomID = 12", Proc = "CostStanSetting_Filter" } };
+                foreach (var call in calls)
+                {
+                    foreach (var pick in new[] { call.Pick, "A-101" })
+                    {
+                        var fields = new Dictionary<string, string> { [call.Field] = pick, ["FeesBatchCalc"] = "1",
+                            ["CostID"] = "7701", ["FeesStateDate"] = "2026-01-01", ["FeesEndDate"] = "2026-01-31", ["FeesDueDate"] = "2026-01-01", ["AccountsDueDate"] = "2026-01-01",
+                            ["CustTypeID"] = "0", ["page"] = "1", ["rows"] = "10" };
+                        var start = web.SqlLog().Length;
+                        await web.Handler(call.Class, call.Command, fields);
+                        var query = web.SqlLog().Skip(start).First(l => l.Contains(call.Proc));
+                        if (pick == "A-101")
+                            Assert.True(!query.Contains("A-101") && query.Contains("and 1<0"), call.Class + ": " + query);
+                        else
+                            Assert.Contains(pick, query);
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public async Task WriteOffAuditListsOfAUserWithTwoCommunitiesShowBoth()
         {
             using (var web = new WebApp())

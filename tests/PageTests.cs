@@ -28,6 +28,25 @@ namespace Tests
         }
 
         [Fact]
+        public async Task RoomListSearchReachesTheQueryOnlyAsColumnTerms()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = new[] { "RoomID:bigint", "RoomSign:nvarchar", "IsSplitUnite:int", "BuildSNum:int" },
+                    rows = new[] { new object[] { 1, "A-101", 0, 1 } }, outputs = new { PageCount = 1, Counts = 1 } });
+                var html = await web.Page("/sys/RoomBrowse.aspx");
+                await web.PostBack("/sys/RoomBrowse.aspx", html, "btnFilter", "", new Dictionary<string, string> { ["hiSearchSql"] = " and RoomSign like '%101%'" });
+                Assert.Contains(" and RoomSign like '%101%'", web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage")));
+
+                await web.PostBack("/sys/RoomBrowse.aspx", html, "btnFilter", "", new Dictionary<string, string> { ["hiSearchSql"] = "101" });
+                var query = web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage"));
+                Assert.DoesNotContain("101", query);
+                Assert.Contains("and 1<0", query);
+            }
+        }
+
+        [Fact]
         public async Task ContractChangeSaveSendsTheEnteredValues()
         {
             using (var web = new WebApp())

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Text.RegularExpressions;
 using BusinessRule;
 
 /// <summary>
@@ -102,6 +103,18 @@ public static partial class AppGlobal
     public static string ChkStr(string str)
     {
         return (str ?? "").Replace("'", "''");
+    }
+
+    private const string mSqlValue = @"(-?[0-9]+(\.[0-9]+)?|N?'([^']|'')*')";
+    private static readonly Regex mSqlTerms = new Regex(@"\A(\s*\b(and|or)\s+[a-z_][a-z0-9_]*(\.[a-z_][a-z0-9_]*)*(\s*(<>|!=|>=|<=|=|>|<)\s*" + mSqlValue
+        + @"|\s+(not\s+)?like\s*" + mSqlValue + @"|\s+in\s*\(\s*" + mSqlValue + @"(\s*,\s*" + mSqlValue + @")*\s*\)))*\s*\z", RegexOptions.IgnoreCase);
+
+    /// <summary>
+    /// SQL 条件片段：只由“and|or 列 比较符 常量”组成时原样返回，否则返回不匹配任何行的条件
+    /// </summary>
+    public static string ChkSqlTerms(string sql)
+    {
+        return mSqlTerms.IsMatch(sql ?? "") ? (sql ?? "") : " and 1<0";
     }
 
     /// <summary>

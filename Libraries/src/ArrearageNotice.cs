@@ -151,7 +151,7 @@ namespace Libraries
 
             if (tmpSQL1 != "")
             {
-                where += " and (1<0 " + tmpSQL1 + ")";
+                where += " and (1<0 " + AppGlobal.ChkSqlTerms(tmpSQL1) + ")";
             }
 
             VelneRo MyRule = new VelneRo(Bp.LoginSQLConnStr);

@@ -897,7 +897,7 @@ namespace Libraries
             {
                 strTmpSQL1 = myDR["tmpSQL1"].ToString();
             }
-            strClope = strClope + strTmpSQL1 + " )";
+            strClope = strClope + AppGlobal.ChkSqlTerms(strTmpSQL1) + " )";
 
             DataSet myDs = new DataSet();
             int iCommID = AppGlobal.StrToInt(Bp.LoginCommID);

@@ -1579,7 +1579,7 @@ namespace Libraries
                 c.inAccountsDueDate = row["AccountsDueDate"].ToString();
                 c.iIsFeesDate = IsFeesDate;
                 c.iIsAccDate = IsAccDate;
-                c.RoomSQLEx = row["RoomSQLEx"].ToString();
+                c.RoomSQLEx = AppGlobal.ChkSqlTerms(row["RoomSQLEx"].ToString());
                 c.iCustTypeID = AppGlobal.StrToLong(row["CustTypeID"].ToString());
                 c.dowork();
             }

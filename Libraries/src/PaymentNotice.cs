@@ -194,7 +194,7 @@ namespace Libraries
             }
             if (tmpSQL1 != "")
             {
-                strSQL = strSQL + " and (1<0 " + tmpSQL1 + ")";
+                strSQL = strSQL + " and (1<0 " + AppGlobal.ChkSqlTerms(tmpSQL1) + ")";
             }
 
             //先查询出本次需要生成的房间信息

@@ -161,7 +161,7 @@ namespace M_Main.sys
 
             if (this.hiSearchSql.Value.ToString() != "")
             {
-                SQLEx += this.hiSearchSql.Value.ToString();
+                SQLEx += AppGlobal.ChkSqlTerms(this.hiSearchSql.Value.ToString());
             }
 
             DataTable listTable = new VelneRo(this.LoginSQLConnStr).HSPR_Room_CutPage(out PageTotal, out Rows, SQLEx, this.ANPCut.CurrentPageIndex, ANPCut.PageSize);
@@ -310,7 +310,7 @@ namespace M_Main.sys
             }
             if (this.hiSearchSql.Value.ToString() != "")
             {
-                SQLEx += this.hiSearchSql.Value.ToString();
+                SQLEx += AppGlobal.ChkSqlTerms(this.hiSearchSql.Value.ToString());
             }
 
             TbHSPRRoom m = new TbHSPRRoom();
