@@ -327,6 +327,22 @@ namespace Tests
         }
 
         [Fact]
+        public async Task FeesDueListTakesCostIdsOnlyAsACommaList()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var fields = new Dictionary<string, string> { ["hiIsSQLData"] = "1", ["CostIDs"] = "11,12", ["page"] = "1", ["rows"] = "10" };
+                await web.Handler("NewFeesDueSecSearch", "LoadData", fields);
+                Assert.Contains("CostID in (11,12)", web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage")));
+
+                fields["CostIDs"] = "11 12";
+                await web.Handler("NewFeesDueSecSearch", "LoadData", fields);
+                Assert.Contains("CostID in (NULL)", web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage")));
+            }
+        }
+
+        [Fact]
         public async Task WriteOffAuditListsOfAUserWithTwoCommunitiesShowBoth()
         {
             using (var web = new WebApp())

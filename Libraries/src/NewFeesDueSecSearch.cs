@@ -888,22 +888,19 @@ namespace Libraries
             return (value ?? "").Replace("'", "''");
         }
 
-        //IN 列表只允许安全字符，否则不匹配任何记录
+        //IN 列表只允许逗号分隔的编号或不含引号的字符串常量，否则不匹配任何记录
         private static string SafeInList(string value)
         {
             // For a null value, and for any list rejected below, the method returns the literal
             // NULL. "col in (NULL)" never matches a row, so a malformed list filters everything
             // out rather than being ignored.
             if (value == null) return "NULL";
-            foreach (char ch in value)
-            {
-                // Each character must be a letter, a digit, a comma, a single quote, a space, a
-                // hyphen, an underscore or a period. Any other character rejects the whole list. A
-                // list that passes is returned unchanged and is put between the IN parentheses as
-                // written.
-                if (!char.IsLetterOrDigit(ch) && ",' -_.".IndexOf(ch) < 0)
-                    return "NULL";
-            }
+            // Each comma-separated item must be a plain token of letters, digits, underscores,
+            // periods and hyphens (never two hyphens in a row, none at the end), or a single-quoted
+            // literal with no quote inside. Any other item rejects the whole list. A list that
+            // passes is returned unchanged and is put between the IN parentheses as written.
+            if (!System.Text.RegularExpressions.Regex.IsMatch(value, @"\A\s*(-?[\w.]+(-[\w.]+)*|'[^']*')(\s*,\s*(-?[\w.]+(-[\w.]+)*|'[^']*'))*\s*\z"))
+                return "NULL";
             return value;
         }
     }
