@@ -163,6 +163,21 @@ namespace Tests
             }
         }
 
+        [Theory]
+        [InlineData("IncidentSearch")]
+        [InlineData("IncidentTransmitSearch")]
+        [InlineData("IncidentTransmitSearchNew")]
+        public async Task SearchWithoutASignInNeverConnectsToTheDatabaseThatTheRequestNames(string command)
+        {
+            using (var other = new SqlStub())
+            using (var web = new WebApp())
+            {
+                await web.Handler("IncidentAcceptNew_Search", command, new Dictionary<string, string> { ["SQLConn"] = other.ConnectionString, ["page"] = "1", ["rows"] = "10" });
+
+                Assert.Empty(other.LogLines());
+            }
+        }
+
         [Fact]
         public async Task VerbalSearchOfAnOrganisationWithoutCommunitiesRunsAndFindsNothing()
         {

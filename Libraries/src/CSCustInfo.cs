@@ -3621,7 +3621,7 @@ namespace Libraries
 
             if (Bp.LoginSQLConnStr == "")
             {
-                Bp.LoginSQLConnStr = row["SQLConn"].ToString();
+                Bp.LoginSQLConnStr = new BusinessRule.VelneRo().GetConnStr(Bp.LoginCorpID);
             }
 
             if (row.Table.Columns.Contains("TaskEqId") && row["TaskEqId"].ToString().Trim() != "")

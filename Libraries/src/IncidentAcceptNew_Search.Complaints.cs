@@ -493,7 +493,7 @@ namespace Libraries
 
             if (Bp.LoginSQLConnStr == "")
             {
-                Bp.LoginSQLConnStr = drIncident["SQLConn"].ToString();
+                Bp.LoginSQLConnStr = new BusinessRule.VelneRo().GetConnStr(Bp.LoginCorpID);
             }
 
             #region 空间名称

@@ -62,12 +62,11 @@ namespace Libraries
             // fragment always stays a chain of conjunctions.
             string sql = this.GetSQL(Data);
             DataRow row = Data.Rows[0];
-            // The connection string is taken from the request only when none is set yet. It must
-            // be set before GetList runs, and before GetSQL if TypeID is given, since GetSQL opens
-            // a connection with it.
+            // When none is set yet, the connection string is that of the login company's database;
+            // it must be set before GetList runs.
             if (Bp.LoginSQLConnStr == "")
             {
-                Bp.LoginSQLConnStr = row["SQLConn"].ToString();
+                Bp.LoginSQLConnStr = new BusinessRule.VelneRo().GetConnStr(Bp.LoginCorpID);
             }
             if (row.Table.Columns.Contains("TaskEqId") && (row["TaskEqId"].ToString().Trim() != ""))
             {

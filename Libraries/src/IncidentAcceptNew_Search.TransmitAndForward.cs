@@ -635,11 +635,11 @@ namespace Libraries
             // The base conditions come from GetSQL, and the conditions below are appended to them.
             string sql = GetSQL(Data);
             DataRow Row = Data.Rows[0];
-            // When the session has no connection string, the one sent with the request is used and
-            // stored on the session.
+            // When the session has no connection string, that of the login company's database is
+            // used and stored on the session.
             if (Bp.LoginSQLConnStr == "")
             {
-                Bp.LoginSQLConnStr = Row["SQLConn"].ToString();
+                Bp.LoginSQLConnStr = new BusinessRule.VelneRo().GetConnStr(Bp.LoginCorpID);
             }
            
             #region
