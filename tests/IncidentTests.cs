@@ -179,6 +179,48 @@ namespace Tests
         }
 
         [Fact]
+        public async Task AttachmentIsDeletedOnlyWhenItsIncidentIsOfTheLoginCommunity()
+        {
+            const string path = "/TorroTix/IncidentWorkingHoursDetailPage.aspx?Method=DeleteFile&IncidentID=5&FileName=a5";
+            var adjunct = new { match = "Tb_HSPR_IncidentAdjunct", columns = new[] { "AdjunctCode", "IncidentID:bigint", "FilPath", "FileExName" },
+                rows = new[] { new object[] { "a5", 5, "/UploadFiles/", ".jpg" } } };
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(adjunct);
+                Assert.Equal("删除成功", await web.Page(path));
+                var select = web.SqlLog().Single(l => l.Contains("Tb_HSPR_IncidentAdjunct"));
+                Assert.Contains("Tb_HSPR_IncidentAccept", select);
+                Assert.Contains("@CommID=1001001", select);
+                Assert.Contains(web.SqlLog(), l => l.Contains("Proc_HSPR_IncidentAdjunct_Delete") && l.Contains("a5"));
+            }
+            using (var web = new WebApp())
+            {
+                // Incident 5 is of another community: the community's incidents hold no such attachment.
+                await web.SignIn(commId: "1001002");
+                web.SetRules(new { match = "FROM Tb_HSPR_IncidentAccept WHERE CommID", columns = adjunct.columns }, adjunct);
+                await web.Page(path);
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Proc_HSPR_IncidentAdjunct_Delete"));
+            }
+        }
+
+        [Theory]
+        [InlineData("GetFiles")]
+        [InlineData("DoLoadFiles")]
+        public async Task AttachmentsAreReadOnlyOfIncidentsOfTheLoginCommunity(string method)
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                await web.Http.GetAsync(WebApp.Root + "/TorroTix/IncidentWorkingHoursDetailPage.aspx?Method=" + method + "&IncidentID=5&FileName=a5");
+
+                var select = web.SqlLog().Single(l => l.Contains("Tb_HSPR_IncidentAdjunct"));
+                Assert.Contains("FROM Tb_HSPR_IncidentAccept WHERE CommID = @CommID", select);
+                Assert.Contains("@CommID=1001001", select);
+            }
+        }
+
+        [Fact]
         public async Task VerbalSearchOfAnOrganisationWithoutCommunitiesRunsAndFindsNothing()
         {
             using (var web = new WebApp())

@@ -6,6 +6,7 @@ using ELBELIA.DBUtility;
 using BusinessRule;
 using DBComTables.TELTEVIA;
 using System.Data;
+using System.Data.SqlClient;
 
 namespace M_Main.TorroTix
 {
@@ -63,8 +64,9 @@ namespace M_Main.TorroTix
 
                 string fileName = Request.QueryString["FileName"];
 
-                string sql = " SELECT * FROM Tb_HSPR_IncidentAdjunct WHERE  IncidentID = " + AppGlobal.StrToLong(id) + " AND AdjunctCode = '" + (fileName ?? "").Replace("'", "''") + "'";
-                DataSet ds = new DbHelperSQLP(this.LoginSQLConnStr).Query(sql);
+                string sql = " SELECT * FROM Tb_HSPR_IncidentAdjunct WHERE  IncidentID = " + AppGlobal.StrToLong(id) + " AND AdjunctCode = '" + (fileName ?? "").Replace("'", "''") + "'"
+                    + " AND IncidentID IN (SELECT IncidentID FROM Tb_HSPR_IncidentAccept WHERE CommID = @CommID)";
+                DataSet ds = new DbHelperSQLP(this.LoginSQLConnStr).Query(sql, new SqlParameter("@CommID", AppGlobal.StrToLong(this.LoginCommID)));
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     string filePath = ds.Tables[0].Rows[0]["FilPath"].ToString();
@@ -98,8 +100,9 @@ namespace M_Main.TorroTix
                 DataTable dtImgs = CreteDataTable();
 
                 string id = Request["IncidentID"].ToString();
-                string sql = " SELECT * FROM Tb_HSPR_IncidentAdjunct WHERE   IncidentID=" + AppGlobal.StrToLong(id) + " AND AdjunctName like '%图片%' ";
-                DataSet ds = new DbHelperSQLP(this.LoginSQLConnStr).Query(sql);
+                string sql = " SELECT * FROM Tb_HSPR_IncidentAdjunct WHERE   IncidentID=" + AppGlobal.StrToLong(id) + " AND AdjunctName like '%图片%' "
+                    + " AND IncidentID IN (SELECT IncidentID FROM Tb_HSPR_IncidentAccept WHERE CommID = @CommID)";
+                DataSet ds = new DbHelperSQLP(this.LoginSQLConnStr).Query(sql, new SqlParameter("@CommID", AppGlobal.StrToLong(this.LoginCommID)));
                 if (ds != null)
                 {
                     dtImgs = ds.Tables[0];
@@ -167,8 +170,9 @@ namespace M_Main.TorroTix
             string fileName = Request.QueryString["FileName"];
             string id = Request["IncidentID"].ToString();
 
-            string sql = " SELECT * FROM Tb_HSPR_IncidentAdjunct WHERE  IncidentID = " + AppGlobal.StrToLong(id) + " AND AdjunctCode = '" + (fileName ?? "").Replace("'", "''") + "'";
-            DataSet ds = new DbHelperSQLP(this.LoginSQLConnStr).Query(sql);
+            string sql = " SELECT * FROM Tb_HSPR_IncidentAdjunct WHERE  IncidentID = " + AppGlobal.StrToLong(id) + " AND AdjunctCode = '" + (fileName ?? "").Replace("'", "''") + "'"
+                + " AND IncidentID IN (SELECT IncidentID FROM Tb_HSPR_IncidentAccept WHERE CommID = @CommID)";
+            DataSet ds = new DbHelperSQLP(this.LoginSQLConnStr).Query(sql, new SqlParameter("@CommID", AppGlobal.StrToLong(this.LoginCommID)));
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 string filePath = ds.Tables[0].Rows[0]["FilPath"].ToString();
