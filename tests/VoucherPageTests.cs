@@ -185,6 +185,31 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public async Task RefundPushDetailShowsTheSignedInCompanysPushOnly()
+        {
+            var rules = new object[]
+            {
+                new { match = "Proc_System_Corp_Filter", columns = new[] { "CorpID:int", "DBServer", "DBName", "DBUser", "DBPwd" },
+                    rows = new[] { new object[] { 1001, "127.0.0.1,14330", "HM", "sa", "sa" } } },
+                new { match = "Proc_FENLEREX_NCVoucher_PushRefHead_Filter", columns = new[] { "BeginDate", "EndDate", "PushAmount", "PushDate", "PushMemo",
+                    "ResultCodeName", "ResultMessage" }, rows = new[] { new object[] { "2026-11-01", "2026-11-30", "300.00", "2026-12-01", "十一月退款", "成功", "" } } },
+            };
+            const string path = "/UFLJTH_NCVoucher/FeesRefundEntryDetail.aspx?CorpID=1001&PushID=3";
+            using (var web = new WebApp())
+            {
+                web.SetRules(rules);
+                Assert.DoesNotContain("十一月退款", await web.Page(path));
+                await web.SignIn(corpId: "1002");
+                Assert.DoesNotContain("十一月退款", await web.Page(path));
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Proc_FENLEREX_NCVoucher_PushRefHead_Filter"));
+
+                await web.SignIn(corpId: "1001");
+                web.SetRules(rules);
+                Assert.Contains("十一月退款", await web.Page(path));
+            }
+        }
+
         [Theory]
         [InlineData("/UFVoucher/VoucherFeesDailyJDKCre.aspx")]
         [InlineData("/UFVoucherComm/VoucherFeesDailyCustJDECre.aspx")]

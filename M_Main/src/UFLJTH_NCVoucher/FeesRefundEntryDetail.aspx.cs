@@ -49,7 +49,8 @@ namespace M_Main.UFLJTH_NCVoucher
                     strCorpID = AppGlobal.ChkNum(Request["CorpID"].ToString());
                 }
 
-                string LoginSQLConnStr = new VelneRo().GetConnStr(strCorpID);
+                //只显示登录公司的回传
+                string LoginSQLConnStr = strCorpID == new Libraries.BasePage().LoginCorpID ? new VelneRo().GetConnStr(strCorpID) : "";
                 InitRecord(LoginSQLConnStr);
 
             }
