@@ -455,11 +455,10 @@ namespace Libraries
             try
             {
                 string idList = dr["idList"].ToString();
-                idList = string.Join("','", idList.Split(','));
 
-                sqlText = " UPDATE Tb_DivfManage_ContractFieldSet SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ID IN('" + idList + "'); UPDATE Tb_DivfManage_ContractFieldSetDetail SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE FieldSetID IN('" + idList + "');";
+                sqlText = " UPDATE Tb_DivfManage_ContractFieldSet SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ID IN(SELECT ColName FROM dbo.funSplitTabel(@idList, ',')); UPDATE Tb_DivfManage_ContractFieldSetDetail SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE FieldSetID IN(SELECT ColName FROM dbo.funSplitTabel(@idList, ','));";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@idList", idList)) > 0;
             }
             catch (System.Exception err)
             {
@@ -571,11 +570,10 @@ namespace Libraries
             try
             {
                 string idList = dr["idList"].ToString();
-                idList = string.Join("','", idList.Split(','));
 
-                sqlText = " UPDATE Tb_DivfManage_ContractAuditSet SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ID IN('" + idList + "');";
+                sqlText = " UPDATE Tb_DivfManage_ContractAuditSet SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ID IN(SELECT ColName FROM dbo.funSplitTabel(@idList, ','));";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@idList", idList)) > 0;
             }
             catch (System.Exception err)
             {
@@ -688,9 +686,9 @@ namespace Libraries
             {
                 string idList = dr["idList"].ToString();
 
-                sqlText = " UPDATE Tb_DivfManage_ContractSignUnitSet SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID in ('" + idList + "')";
+                sqlText = " UPDATE Tb_DivfManage_ContractSignUnitSet SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID in (@idList)";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@idList", idList)) > 0;
             }
             catch (System.Exception err)
             {
@@ -793,9 +791,9 @@ namespace Libraries
             {
                 string idList = dr["idList"].ToString();
 
-                sqlText = " UPDATE Tb_DivfManage_Contract SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID in ('" + idList + "'); UPDATE Tb_DivfManage_ContractPoint SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID ='" + idList + "'; DELETE Tb_DivfManage_ContractSetting WHERE ContractID ='" + idList + "'; DELETE Tb_DivfManage_ContractFeesDetail WHERE ContractID ='" + idList + "'; UPDATE Tb_DivfManage_FileAnnex SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND AttachedID ='" + idList + "'; UPDATE Tb_DivfManage_ContractChange SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID ='" + idList + "'; DELETE Tb_DivfManage_ContractChangeFeesDetail WHERE ContractID ='" + idList + "'; UPDATE Tb_DivfManage_ContractChangePoint SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID ='" + idList + "'; DELETE Tb_DivfManage_ContractChangeSetting WHERE ContractID ='" + idList + "';";
+                sqlText = " UPDATE Tb_DivfManage_Contract SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID in (@idList); UPDATE Tb_DivfManage_ContractPoint SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID =@idList; DELETE Tb_DivfManage_ContractSetting WHERE ContractID =@idList; DELETE Tb_DivfManage_ContractFeesDetail WHERE ContractID =@idList; UPDATE Tb_DivfManage_FileAnnex SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND AttachedID =@idList; UPDATE Tb_DivfManage_ContractChange SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID =@idList; DELETE Tb_DivfManage_ContractChangeFeesDetail WHERE ContractID =@idList; UPDATE Tb_DivfManage_ContractChangePoint SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ContractID =@idList; DELETE Tb_DivfManage_ContractChangeSetting WHERE ContractID =@idList;";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@idList", idList)) > 0;
             }
             catch (System.Exception err)
             {
@@ -857,21 +855,22 @@ namespace Libraries
                                                           AND ISNULL(c.IsDelete, 0) = 0
                                                           AND ISNULL(c.AuditStatus, '') IN
                                                                 ('已审核', '审核中')
-                                                          AND t.ContractPointID = '" + pointDr["ContractPointID"].ToString() + @"'
-                                                          AND t.ContractID <> '" + ContractID + @"'
-                                                          AND('" + pointDr["PointBeginTime"].ToString() + @"' BETWEEN CONVERT(VARCHAR(100),
+                                                          AND t.ContractPointID = @ContractPointID
+                                                          AND t.ContractID <> @ContractID
+                                                          AND(@PointBeginTime BETWEEN CONVERT(VARCHAR(100),
                                                                                                 t.PointBeginTime,
                                                                                                 23)
                                                                                    AND CONVERT(VARCHAR(100),
                                                                                                 t.PointEndTime,
                                                                                                 23)
-                                                               OR '" + pointDr["PointEndTime"].ToString() + @"' BETWEEN CONVERT(VARCHAR(100),
+                                                               OR @PointEndTime BETWEEN CONVERT(VARCHAR(100),
                                                                                                 t.PointBeginTime,
                                                                                                 23)
                                                                                    AND CONVERT(VARCHAR(100),
                                                                                                 t.PointEndTime,
                                                                                                 23))";
-                    DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                    DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractPointID", pointDr["ContractPointID"].ToString()), new SqlParameter("@ContractID", ContractID),
+                        new SqlParameter("@PointBeginTime", pointDr["PointBeginTime"].ToString()), new SqlParameter("@PointEndTime", pointDr["PointEndTime"].ToString())).Tables[0];
                     if (dt.Rows.Count > 0)
                     {
                          result.msg = "点位【"+pointDr["ContractPointNumber"].ToString() +"】的租赁开始时间、结束时间和已存在的合同存在冲突，请确认";
@@ -902,8 +901,8 @@ namespace Libraries
             try
             {
                 string ContractID = dr["ContractID"].ToString();
-                string sql =@"SELECT * FROM dbo.Tb_DivfManage_ContractFeesDetail t where t.ContractID='" + ContractID + @"'";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql =@"SELECT * FROM dbo.Tb_DivfManage_ContractFeesDetail t where t.ContractID=@ContractID";
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID)).Tables[0];
                 if (dt.Rows.Count == 0)
                 {
                     result.msg = "存在总额固定的计费方式,请先计算费用后再送审！";
@@ -938,8 +937,8 @@ namespace Libraries
 
                 db.RunProcedure("Proc_Tb_DivfManage_ContractSettingUpdateDueDate", parameters, "RetDataSet");
 
-                string sql = "SELECT ID,ContractID,ContID,CommID,CommName,CustID,CustName,RoomID,RoomSign,PointID,PointNumber,BeginDate,EndDate,DueDate,CostID,CostName,ChargeCalculation,CalculationMethod,ContPeriod,ContPrice,ChargeNumber,GuaranteeAmount,BusinessRoyaltyRatio,ContractDelinAmountStandard,ContractDelinBeginDay,ContractDelinBeginMonth FROM View_Tb_DivfManage_ContractSettingFilter WHERE ContractID='" + ContractID + "' ORDER BY RoomID";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql = "SELECT ID,ContractID,ContID,CommID,CommName,CustID,CustName,RoomID,RoomSign,PointID,PointNumber,BeginDate,EndDate,DueDate,CostID,CostName,ChargeCalculation,CalculationMethod,ContPeriod,ContPrice,ChargeNumber,GuaranteeAmount,BusinessRoyaltyRatio,ContractDelinAmountStandard,ContractDelinBeginDay,ContractDelinBeginMonth FROM View_Tb_DivfManage_ContractSettingFilter WHERE ContractID=@ContractID ORDER BY RoomID";
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID)).Tables[0];
                 result.data = JSONHelper.FromDataTable(dt);
                 result.result = true;
             }
@@ -1089,8 +1088,8 @@ namespace Libraries
                 string ContractSign = dr["ContractSign"].ToString();
                 string CommID = dr["CommID"].ToString();
                 string CommName = dr["CommName"].ToString();
-                string sql = @"SELECT * FROM dbo.Tb_DivfManage_Contract WHERE ISNULL(IsDelete,0)=0 AND ID<>'"+ ContractID + "' AND CommID='" + CommID + "' AND ContractSign='"+ ContractSign + "' ";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql = @"SELECT * FROM dbo.Tb_DivfManage_Contract WHERE ISNULL(IsDelete,0)=0 AND ID<>@ContractID AND CommID=@CommID AND ContractSign=@ContractSign ";
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID), new SqlParameter("@CommID", CommID), new SqlParameter("@ContractSign", ContractSign)).Tables[0];
                 if (dt.Rows.Count > 0)
                 {
                     result.msg = "合同编号【" + ContractSign + "】项目【" + CommName + "】中已存在，请确认！";                 
@@ -1122,9 +1121,9 @@ namespace Libraries
                 string ContID = Row["ContID"].ToString();
                 string ContractID = Row["ContractID"].ToString();
 
-                string sqlTotle = "SELECT * FROM dbo.Tb_DivfManage_Contract t WHERE ISNULL(t.IsDelete,0)=0 AND ID='" + ContractID + "' AND ContID='" + ContID + "'";
+                string sqlTotle = "SELECT * FROM dbo.Tb_DivfManage_Contract t WHERE ISNULL(t.IsDelete,0)=0 AND ID=@ContractID AND ContID=@ContID";
 
-                DataTable dtTotle = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sqlTotle).Tables[0];
+                DataTable dtTotle = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sqlTotle, new SqlParameter("@ContractID", ContractID), new SqlParameter("@ContID", ContID)).Tables[0];
                 if (dtTotle.Rows.Count < 1)
                 {
                     result.msg = "没有有效合同，请先保存合同!";
@@ -1237,9 +1236,9 @@ namespace Libraries
                 string CommID = Row["CommID"].ToString();
                 string ContID = Row["ContID"].ToString();
                 string ID = Row["ID"].ToString();
-                sqlText = " DELETE Tb_DivfManage_ContractFeesDetail WHERE  ContID='" + ContID + "' AND ID ='" + ID + "'";
+                sqlText = " DELETE Tb_DivfManage_ContractFeesDetail WHERE  ContID=@ContID AND ID =@ID";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@ContID", ContID), new SqlParameter("@ID", ID)) > 0;
             }
             catch (System.Exception err)
             {
@@ -1264,9 +1263,9 @@ namespace Libraries
                 string ContID = Row["ContID"].ToString();
 
 
-                sqlText = " DELETE Tb_DivfManage_ContractFeesDetail WHERE ContID ='" + ContID + "'";
+                sqlText = " DELETE Tb_DivfManage_ContractFeesDetail WHERE ContID =@ContID";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@ContID", ContID)) > 0;
             }
             catch (System.Exception err)
             {
@@ -1317,8 +1316,8 @@ namespace Libraries
             {
                 string ContractID = dr["ContractID"].ToString();
                
-                string sql = @"SELECT * FROM dbo.Tb_DivfManage_FileAnnex t where t.AttachedID='" + ContractID + "' AND ISNULL(t.IsDelete,0)=0 ";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql = @"SELECT * FROM dbo.Tb_DivfManage_FileAnnex t where t.AttachedID=@ContractID AND ISNULL(t.IsDelete,0)=0 ";
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID)).Tables[0];
                 if (dt.Rows.Count == 0)
                 {
                     result.msg = "合同附件必传，请上传合同附件后再送审！";
@@ -1388,8 +1387,8 @@ namespace Libraries
             {
                 string ContractID = dr["ContractID"].ToString();
                 string ContractTotalPrice = dr["ContractTotalPrice"].ToString();
-                string sql = @"SELECT SUM(ISNULL(DueAmount,0.00)) as DueAmount FROM dbo.Tb_DivfManage_ContractFeesDetail t where t.ContractID='" + ContractID + "' AND ISNULL(t.IsDelete,0)=0 ";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql = @"SELECT SUM(ISNULL(DueAmount,0.00)) as DueAmount FROM dbo.Tb_DivfManage_ContractFeesDetail t where t.ContractID=@ContractID AND ISNULL(t.IsDelete,0)=0 ";
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID)).Tables[0];
                 if (dt.Rows.Count == 0)
                 {
                     result.msg = "未生成合同费用，请确认！";
@@ -1697,8 +1696,8 @@ namespace Libraries
                 string ContractID = dr["ContractID"].ToString();
 
                 
-                string sql = "SELECT * FROM Tb_DivfManage_ContractChange WHERE ISNULL(IsDelete,0)=0 AND ContractID='" + ContractID + "' AND ISNULL(AuditStatus,'') not in('已审核','审核不通过') ";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql = "SELECT * FROM Tb_DivfManage_ContractChange WHERE ISNULL(IsDelete,0)=0 AND ContractID=@ContractID AND ISNULL(AuditStatus,'') not in('已审核','审核不通过') ";
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID)).Tables[0];
 
                 if (dt.Rows.Count > 0)
                 {
@@ -1706,8 +1705,8 @@ namespace Libraries
                     return JsonConvert.SerializeObject(result);
                 }
 
-                 sql = "SELECT * FROM Tb_DivfManage_Contract WHERE ISNULL(IsDelete,0)=0 AND ID='" + ContractID + "' AND (ISNULL(ContractChangeType,'')='终止' OR ISNULL(IsRentOut,'')='是' )";
-                DataTable dtTermination = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                 sql = "SELECT * FROM Tb_DivfManage_Contract WHERE ISNULL(IsDelete,0)=0 AND ID=@ContractID AND (ISNULL(ContractChangeType,'')='终止' OR ISNULL(IsRentOut,'')='是' )";
+                DataTable dtTermination = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID)).Tables[0];
 
                 if (dtTermination.Rows.Count > 0)
                 {
@@ -1771,9 +1770,9 @@ namespace Libraries
             {
                 string idList = dr["idList"].ToString();
                 string ContractID = dr["ContractID"].ToString();
-                sqlText = " UPDATE Tb_DivfManage_ContractChange SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID ='" + idList + "'; DELETE Tb_DivfManage_ContractChangeFeesDetail WHERE ContractID ='" + ContractID + "'; DELETE Tb_DivfManage_ContractChangePoint  WHERE ISNULL(IsDelete,0)=0 AND ContractID ='" + ContractID + "'; DELETE Tb_DivfManage_ContractChangeSetting WHERE  ContractID ='" + ContractID + "';";
+                sqlText = " UPDATE Tb_DivfManage_ContractChange SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID =@idList; DELETE Tb_DivfManage_ContractChangeFeesDetail WHERE ContractID =@ContractID; DELETE Tb_DivfManage_ContractChangePoint  WHERE ISNULL(IsDelete,0)=0 AND ContractID =@ContractID; DELETE Tb_DivfManage_ContractChangeSetting WHERE  ContractID =@ContractID;";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@idList", idList), new SqlParameter("@ContractID", ContractID)) > 0;
             }
             catch (System.Exception err)
             {
@@ -1836,9 +1835,9 @@ namespace Libraries
                 string ContID = Row["ContID"].ToString();
                 string ContractID = Row["ContractID"].ToString();
                 string ID = Row["ID"].ToString();
-                string sqlTotle = "SELECT * FROM Tb_DivfManage_ContractChange t WHERE ISNULL(t.IsDelete,0)=0 AND ID='" + ID + "'";
+                string sqlTotle = "SELECT * FROM Tb_DivfManage_ContractChange t WHERE ISNULL(t.IsDelete,0)=0 AND ID=@ID";
 
-                DataTable dtTotle = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sqlTotle).Tables[0];
+                DataTable dtTotle = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sqlTotle, new SqlParameter("@ID", ID)).Tables[0];
                 if (dtTotle.Rows.Count < 1)
                 {
                     result.msg = "没有有效合同变更，请先保存合同变更!";
@@ -1885,9 +1884,9 @@ namespace Libraries
                 string CommID = Row["CommID"].ToString();
                 string ContID = Row["ContID"].ToString();
                 string ID = Row["ID"].ToString();
-                sqlText = " DELETE Tb_DivfManage_ContractFeesDetail WHERE ContID='" + ContID + "' AND ID ='" + ID + "' DELETE Tb_DivfManage_ContractChangeFeesDetail WHERE ContID='" + ContID + "' AND CONVERT(varchar(100),FeesID) ='" + ID + "'";
+                sqlText = " DELETE Tb_DivfManage_ContractFeesDetail WHERE ContID=@ContID AND ID =@ID DELETE Tb_DivfManage_ContractChangeFeesDetail WHERE ContID=@ContID AND CONVERT(varchar(100),FeesID) =@ID";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@ContID", ContID), new SqlParameter("@ID", ID)) > 0;
             }
             catch (System.Exception err)
             {
@@ -1912,9 +1911,9 @@ namespace Libraries
                 string CommID = Row["CommID"].ToString();
                 string ContID = Row["ContID"].ToString();
                 string IDList = Row["IdList"].ToString();
-                sqlText = " DELETE Tb_DivfManage_ContractFeesDetail WHERE ContID='" + ContID + "' AND ID IN (SELECT ColName FROM dbo.funSplitTabel('" + IDList + "', ',')) DELETE Tb_DivfManage_ContractChangeFeesDetail WHERE ContID='" + ContID + "' AND CONVERT(varchar(100),FeesID) IN (SELECT ColName FROM dbo.funSplitTabel('" + IDList + "', ','))";
+                sqlText = " DELETE Tb_DivfManage_ContractFeesDetail WHERE ContID=@ContID AND ID IN (SELECT ColName FROM dbo.funSplitTabel(@IDList, ',')) DELETE Tb_DivfManage_ContractChangeFeesDetail WHERE ContID=@ContID AND CONVERT(varchar(100),FeesID) IN (SELECT ColName FROM dbo.funSplitTabel(@IDList, ','))";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@ContID", ContID), new SqlParameter("@IDList", IDList)) > 0;
             }
             catch (System.Exception err)
             {
@@ -2268,8 +2267,8 @@ namespace Libraries
                 string ContractID = dr["ContractID"].ToString();
 
 
-                string sql = "SELECT * FROM Tb_DivfManage_Contract WHERE ISNULL(IsDelete,0)=0 AND ID='" + ContractID + "' AND (ISNULL(ContractChangeType,'')='终止' or ISNULL(IsRentOut,'')='是') ";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql = "SELECT * FROM Tb_DivfManage_Contract WHERE ISNULL(IsDelete,0)=0 AND ID=@ContractID AND (ISNULL(ContractChangeType,'')='终止' or ISNULL(IsRentOut,'')='是') ";
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID)).Tables[0];
 
                 if (dt.Rows.Count > 0)
                 {
@@ -2331,9 +2330,9 @@ namespace Libraries
                 string idList = dr["idList"].ToString();
 
 
-                sqlText = " UPDATE Tb_DivfManage_ContractImplement SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID ='" + idList + "';";
+                sqlText = " UPDATE Tb_DivfManage_ContractImplement SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID =@idList;";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@idList", idList)) > 0;
             }
             catch (System.Exception err)
             {
@@ -2455,8 +2454,8 @@ namespace Libraries
                 string ContractID = dr["ContractID"].ToString();
 
 
-                string sql = "SELECT * FROM Tb_DivfManage_Contract WHERE ISNULL(IsDelete,0)=0 AND ID='" + ContractID + "' AND (ISNULL(ContractChangeType,'')='终止' or ISNULL(IsRentOut,'')='是') ";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql = "SELECT * FROM Tb_DivfManage_Contract WHERE ISNULL(IsDelete,0)=0 AND ID=@ContractID AND (ISNULL(ContractChangeType,'')='终止' or ISNULL(IsRentOut,'')='是') ";
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID)).Tables[0];
                
                 
 
@@ -2466,8 +2465,8 @@ namespace Libraries
                     return JsonConvert.SerializeObject(result);
                 }
 
-                 sql = "SELECT * FROM Tb_DivfManage_ContractRoyalty WHERE ISNULL(IsDelete,0)=0 AND ContractID='" + ContractID + "' AND ISNULL(AuditStatus,'') not in('已审核','审核不通过') ";
-                DataTable dt1 = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                 sql = "SELECT * FROM Tb_DivfManage_ContractRoyalty WHERE ISNULL(IsDelete,0)=0 AND ContractID=@ContractID AND ISNULL(AuditStatus,'') not in('已审核','审核不通过') ";
+                DataTable dt1 = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractID", ContractID)).Tables[0];
 
                 if (dt1.Rows.Count > 0)
                 {
@@ -2531,9 +2530,9 @@ namespace Libraries
                 string idList = dr["idList"].ToString();
 
 
-                sqlText = " UPDATE Tb_DivfManage_ContractRoyalty SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID ='" + idList + "';";
+                sqlText = " UPDATE Tb_DivfManage_ContractRoyalty SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID =@idList;";
 
-                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText) > 0;
+                result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@idList", idList)) > 0;
             }
             catch (System.Exception err)
             {
@@ -3658,7 +3657,7 @@ namespace Libraries
                 }
                 else
                 {
-                    where = " AND CommID='" + CommID + "' AND ISNULL(BuyerCustID,'')='" + CustID + "' AND ID <>'" + ContractID + "' AND ISNULL(IsDelete,0)=0 ";
+                    where = " AND CommID='" + AppGlobal.ChkStr(CommID) + "' AND ISNULL(BuyerCustID,'')='" + AppGlobal.ChkStr(CustID) + "' AND ID <>'" + AppGlobal.ChkStr(ContractID) + "' AND ISNULL(IsDelete,0)=0 ";
                 }
 
                 DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out this.PageCount, out this.Counts, where, Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"]), "CommID,AddTime", 1, "View_Tb_DivfManage_ContractFilter", "ID");
