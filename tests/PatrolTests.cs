@@ -25,5 +25,27 @@ namespace Tests
                 Assert.StartsWith("{\"result\":false", answer);
             }
         }
+
+        [Fact]
+        public async Task TaskExecutionIsAllowedOnlyToAUserWhoseWholeCodeIsInTheTasksStoredUserList()
+        {
+            // The task's stored user list; li is only the start of lisa.
+            var rules = new object[] { new { match = "FROM View_Tb_CP_TaskPlanMaintenance", columns = new[] { "TaskUserCode:nvarchar", "TaskRoleCode:nvarchar" }, rows = new[] { new object[] { "lisa,wang", "" } } } };
+            using (var web = new WebApp())
+            {
+                await web.SignIn(userCode: "li");
+                web.SetRules(rules);
+                Assert.Equal("false", await web.Handler("CpComPatrols", "CheckIsJurisdiction", new Dictionary<string, string> { ["TaskId"] = "t-1", ["CommId"] = "1001001", ["TaskUserCode"] = "lisa,wang" }));
+                // A task row that the client loaded before the task went to lisa and wang still names li.
+                Assert.Equal("false", await web.Handler("CpComPatrols", "CheckIsJurisdiction", new Dictionary<string, string> { ["TaskId"] = "t-1", ["CommId"] = "1001001", ["TaskUserCode"] = "li" }));
+                Assert.All(web.SqlLog().Where(l => l.Contains("View_Tb_CP_TaskPlanMaintenance")), l => Assert.Contains("@TaskId='t-1'", l));
+            }
+            using (var web = new WebApp())
+            {
+                await web.SignIn(userCode: "wang");
+                web.SetRules(rules);
+                Assert.Equal("true", await web.Handler("CpComPatrols", "CheckIsJurisdiction", new Dictionary<string, string> { ["TaskId"] = "t-1", ["CommId"] = "1001001", ["TaskUserCode"] = "lisa,wang" }));
+            }
+        }
     }
 }

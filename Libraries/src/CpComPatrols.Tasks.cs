@@ -531,17 +531,26 @@ namespace Libraries
             string RETStr = "false";
             try
             {
-                if (Row.Table.Columns.Contains("TaskUserCode") && !string.IsNullOrEmpty(Row["TaskUserCode"].ToString()))
+                // The task's user and role lists (codes separated by commas) are read from the task itself, by TaskId in the
+                // community's CP database, and compared code by code.
+                DataTable TaskTable = new DataTable();
+                if (Row.Table.Columns.Contains("TaskId") && Row.Table.Columns.Contains("CommId") && !string.IsNullOrEmpty(Row["CommId"].ToString()))
                 {
-                    if (Row["TaskUserCode"].ToString().Contains(bp.LoginUserCode))
+                    TaskTable = new DbHelperSQLP(bp.GetBurstConnection(Row["CommId"].ToString(), "CP", "Read")).Query("SELECT TaskUserCode,TaskRoleCode FROM View_Tb_CP_TaskPlanMaintenance WHERE TaskId=@TaskId", new SqlParameter("@TaskId", Row["TaskId"].ToString())).Tables[0];
+                }
+                string TaskUserCode = TaskTable.Rows.Count > 0 ? TaskTable.Rows[0]["TaskUserCode"].ToString() : "";
+                string TaskRoleCode = TaskTable.Rows.Count > 0 ? TaskTable.Rows[0]["TaskRoleCode"].ToString() : "";
+                if (!string.IsNullOrEmpty(TaskUserCode))
+                {
+                    if (TaskUserCode.Split(',').Contains(bp.LoginUserCode))
                     {
                         RETStr = "true";
                     }
                 }
-                else if (Row.Table.Columns.Contains("TaskRoleCode") && !string.IsNullOrEmpty(Row["TaskRoleCode"].ToString()))
+                else if (!string.IsNullOrEmpty(TaskRoleCode))
                 {
-                    string Sql = @" SELECT * FROM tb_sys_userrole WHERE CHARINDEX(RoleCode,'" + EscapeSql(Row["TaskRoleCode"].ToString()) + "')>0  AND UserCode='" + bp.LoginUserCode + "'";
-                    DataTable Table = new DbHelperSQLP(bp.LoginSQLConnStr).Query(Sql).Tables[0];
+                    string Sql = @" SELECT * FROM tb_sys_userrole WHERE CHARINDEX(','+RoleCode+',', ','+@TaskRoleCode+',')>0  AND UserCode=@UserCode";
+                    DataTable Table = new DbHelperSQLP(bp.LoginSQLConnStr).Query(Sql, new SqlParameter("@TaskRoleCode", TaskRoleCode), new SqlParameter("@UserCode", bp.LoginUserCode)).Tables[0];
                     if (Table.Rows.Count > 0)
                     {
                         if (Table.Rows[0]["RoleCode"].ToString() != "")
