@@ -25,6 +25,10 @@ namespace Libraries
         /// 计划Id
         /// </summary>
         private string planId= "";
+        /// <summary>
+        /// 添加人：登录用户编号，在实例化时（请求的线程上）从会话取得
+        /// </summary>
+        private string addPId = "";
 
         /// <summary>
         /// 实例化
@@ -37,6 +41,7 @@ namespace Libraries
             this.modelTask = obj;
             this.loginSqlConn = loginSqlConnStr;
             this.planId = taskPlanId;
+            this.addPId = new BasePage().LoginUserCode;
         }
         /// <summary>
         /// 生成任务单
@@ -81,7 +86,7 @@ namespace Libraries
                         _line.PollingNote = inrow["PollingNote"].ToString();
                         _line.ReferenceValue = inrow["NumType"].ToString();
                         _line.TaskLineId = Guid.NewGuid().ToString();
-                        _line.AddPId = loginSqlConn;
+                        _line.AddPId = addPId;
                         _line.AddDate = DateTime.Now;
                         cnn.Insert<Tb_EQ_TaskEquipmentLine>(_line);
                     }
