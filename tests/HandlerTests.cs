@@ -653,5 +653,65 @@ namespace Tests
                 Assert.Equal(text, string.Concat(parts.Select(p => p.Substring(0, p.Length - 5))));
             }
         }
+
+        [Fact]
+        public async Task EmptyRoomFeesJobGetsNoCostIdsWhenNoneOfTheSentOnesIsAnItemOfTheCommunity()
+        {
+            var fields = new Dictionary<string, string> { ["StartDate"] = "2024-05", ["CommIDs"] = "1001001", ["hCommID"] = "1001001", ["CorpCostIDs"] = "101" };
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                await web.Handler("FinalEmptyRoomFeesReport", "StartTask", fields);
+                var job = web.SqlLog().Single(l => l.Contains("Proc_Job_Begin"));
+                Assert.Contains("@CorpCostIDs=''", job);
+                Assert.DoesNotContain("101", job);
+            }
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_HSPR_CostItem_Filter", columns = new[] { "CostID:int", "CorpCostID:int" }, rows = new[] { new object[] { 101, 9001 } } });
+                await web.Handler("FinalEmptyRoomFeesReport", "StartTask", fields);
+                Assert.Contains("@CorpCostIDs='9001'", web.SqlLog().Single(l => l.Contains("Proc_Job_Begin")));
+            }
+        }
+
+        [Fact]
+        public async Task PaymentBindingListKeepsATenantToItsOwnOrganWhateverOrganCodeIsPosted()
+        {
+            var fields = new Dictionary<string, string> { ["OrganCode"] = "01", ["CommID"] = "0", ["page"] = "1", ["rows"] = "10" };
+            using (var web = new WebApp())
+            {
+                var r = await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=zhao&UserName=zhao&OrganCode=0102");
+                Assert.True(r.IsSuccessStatusCode);
+                await web.Handler("PaymentSubject", "PaymentBindGetList", fields);
+                Assert.Contains("OrganCode = 0102", web.SqlLog().Single(l => l.Contains("View_Tb_HSPR_PaymentBindList")));
+            }
+            using (var web = new WebApp())
+            {
+                var r = await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&UserName=admin&OrganCode=01");
+                Assert.True(r.IsSuccessStatusCode);
+                fields["OrganCode"] = "0102";
+                await web.Handler("PaymentSubject", "PaymentBindGetList", fields);
+                Assert.DoesNotContain("OrganCode =", web.SqlLog().Single(l => l.Contains("View_Tb_HSPR_PaymentBindList")));
+            }
+        }
+
+        [Fact]
+        public async Task WorkLogOfAnotherUserIsShownOnlyToAUserOnTheirAccessList()
+        {
+            var page = new { match = "Proc_System_TurnPage", columns = new[] { "InfoId:nvarchar", "NowRecord:nvarchar", "Ex1:nvarchar", "Ex2:nvarchar", "WriteDate:nvarchar", "OutThing:nvarchar", "OutDate:nvarchar" },
+                rows = new[] { new object[] { "w-1", "月度盘点", "1", "4", "2024-05-06", "外出", "2024-05-07" } }, outputs = new { PageCount = 1, Counts = 1 } };
+            using (var web = new WebApp())
+            {
+                await web.SignIn(userCode: "li");
+                web.SetRules(page);
+                Assert.Equal("[]", await web.Handler("OAWorkRecord", "SearchUser", new Dictionary<string, string> { ["UserCode"] = "wang" }));
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Proc_System_TurnPage"));
+                Assert.Contains("MyUserCode='wang' AND ToUserCode='li'", web.SqlLog().Single(l => l.Contains("Proc_OAPublicWork_WorkRecordNoticeUser_Filter")));
+
+                web.SetRules(page, new { match = "Proc_OAPublicWork_WorkRecordNoticeUser_Filter", columns = new[] { "InfoId:int", "MyUserCode:nvarchar", "ToUserCode:nvarchar" }, rows = new[] { new object[] { 1, "wang", "li" } } });
+                Assert.Contains("月度盘点", await web.Handler("OAWorkRecord", "SearchUser", new Dictionary<string, string> { ["UserCode"] = "wang" }));
+            }
+        }
     }
 }

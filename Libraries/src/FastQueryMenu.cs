@@ -279,16 +279,17 @@ namespace Libraries
             if(dr["hCommID"].ToString()!="" )
             {
                 TbHSPRCostItem CostItem = new TbHSPRCostItem();
-                // CorpCostIDs keeps its value as sent unless a filtered cost-item list is found
-                // below.
+                // With a community given, the ids sent are its cost ids: the job gets only the
+                // corp cost ids that the filter below finds for them, and "" when it finds none.
                 string CostIdList = CorpCostIDs != null ? ToIdList(CorpCostIDs) : "";
+                CorpCostIDs = "";
                 if (CostIdList != "")
                 {
                     // CostIdList holds only digits and commas, so it is placed straight into the
                     // filter.
                     CostItem.SQLEx = " and CostID in(" + CostIdList + ") ";
                     
-                    // If the filter returns no rows, CorpCostIDs stays as the client sent it.
+                    // If the filter returns no rows, CorpCostIDs stays "".
                     DataTable con = new VelneRo(Bp.ContionString_Burst_Charge_Read).HSPR_CostItem_Base_Filter(ref CostItem);   //验证权限 同时减去客户端解除的费用
                     if (con.Rows.Count > 0)
                     {

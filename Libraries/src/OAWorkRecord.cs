@@ -48,6 +48,14 @@ namespace Libraries
         private string SearchUser(DataTable Data)
         {
             DataRow Row = Data.Rows[0];  //传入数据集的首行
+            //他人的工作日志与外出只给其访问名单（SaveNoticeUser：MyUserCode 为本人，ToUserCode 为可访问的人员）中的人员查看
+            if (Row["UserCode"].ToString() != Bp.LoginUserCode)
+            {
+                TbOAPublicWorkWorkRecordNoticeUser NoticeUser = new TbOAPublicWorkWorkRecordNoticeUser();
+                NoticeUser.SQLEx = " AND MyUserCode='" + Row["UserCode"].ToString().Replace("'", "''") + "' AND ToUserCode='" + Bp.LoginUserCode.Replace("'", "''") + "'";
+                if (new TWOAWorkFlow(Bp.LoginSQLConnStr).OAPublicWork_WorkRecordNoticeUser_Filter(ref NoticeUser).Rows.Count == 0)
+                    return "[]";
+            }
             int pageCount;
             int recordCount;
             string Fields;

@@ -95,14 +95,14 @@ namespace Libraries
 
             System.Text.StringBuilder StrCondition = new System.Text.StringBuilder();
             StrCondition.Append(" and ISNULL(IsDelete,0)=0 ");
-            if (Row["OrganCode"].ToString() == "01")
+            if (Bp.LoginOrganCode == "01")
             {
                 //登陆为管理员 不需要添加租户ID
             }
             else
             {
                 //登陆为普通用户 有获取到租户编码
-                StrCondition.Append(string.Format(" and OrganCode = {0} ", SqlNumberList(Row["OrganCode"].ToString())));
+                StrCondition.Append(string.Format(" and OrganCode = {0} ", SqlNumberList(Bp.LoginOrganCode)));
             }
             if (Row["CommID"].ToString() == "0")
             {
@@ -324,14 +324,14 @@ namespace Libraries
 
             System.Text.StringBuilder StrCondition = new System.Text.StringBuilder();
             StrCondition.Append(" and ISNULL(IsDelete,0)=0 ");
-            if (Row["OrganCode"].ToString() == "01")
+            if (Bp.LoginOrganCode == "01")
             {
                 //登陆为管理员 不需要添加租户ID
             }
             else
             {
                 //登陆为普通用户 有获取到租户编码
-                StrCondition.Append(string.Format(" and OrganCode = {0} ", SqlNumberList(Row["OrganCode"].ToString())));
+                StrCondition.Append(string.Format(" and OrganCode = {0} ", SqlNumberList(Bp.LoginOrganCode)));
             }
             if (Row["CommID"].ToString() == "0")
             {
@@ -512,14 +512,14 @@ namespace Libraries
 
             System.Text.StringBuilder StrCondition = new System.Text.StringBuilder();
             StrCondition.Append(" and ISNULL(IsDelete,0)=0 ");
-            if (Row["OrganCode"].ToString() == "01")
+            if (Bp.LoginOrganCode == "01")
             {
                 //登陆为管理员 不需要添加租户ID
             }
             else
             {
                 //登陆为普通用户 有获取到租户编码
-                StrCondition.Append(string.Format(" and OrganCode = {0} ", SqlNumberList(Row["OrganCode"].ToString())));
+                StrCondition.Append(string.Format(" and OrganCode = {0} ", SqlNumberList(Bp.LoginOrganCode)));
             }
             if (Row["CommID"].ToString() == "0")
             {
