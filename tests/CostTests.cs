@@ -54,5 +54,17 @@ namespace Tests
                 Assert.Contains("Tb_Sys_DepartmentRolePope", web.SqlLog().Single(l => l.Contains("Proc_System_TurnPage")));
             }
         }
+
+        [Fact]
+        public async Task SubjectCodeCheckOnEditReportsACodeThatOneOtherSubjectHolds()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "FROM Tb_CM_CostSubject", columns = new[] { "CsId:nvarchar", "SubjectCode:nvarchar" }, rows = new[] { new object[] { "cs-2", "A01" } } });
+                Assert.Equal("true", await web.Handler("CsCost", "JudgeRepetition", new Dictionary<string, string> { ["Flag"] = "0", ["SubjectCode"] = "A01", ["CsId"] = "cs-1" }));
+                Assert.Contains("@CsId='cs-1'", web.SqlLog().Single(l => l.Contains("FROM Tb_CM_CostSubject")));
+            }
+        }
     }
 }

@@ -713,5 +713,55 @@ namespace Tests
                 Assert.Contains("月度盘点", await web.Handler("OAWorkRecord", "SearchUser", new Dictionary<string, string> { ["UserCode"] = "wang" }));
             }
         }
+
+        [Fact]
+        public async Task ClaimCancelTakesBackOnlyThisReceiptsShareAndReopensARowItHadCompleted()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "select * from Tb_HSPR_PayNotice_LSRelate", columns = new[] { "id:nvarchar", "rlid:nvarchar", "rlamount:decimal(18,2)", "rl_date:nvarchar", "rl_user:nvarchar", "rl_rece:nvarchar", "rl_drreceive:nvarchar", "rl_state:int" },
+                    rows = new[] { new object[] { "r-1", "ls-1", 300, "2026-01-05", "admin", "88", "300", 0 } } });
+                Assert.Equal("true", await web.Handler("Allinpay", "LSRelateCancel", new Dictionary<string, string> { ["ReceID"] = "88" }));
+                var update = web.SqlLog().Single(l => l.Contains("UPDATE Tb_HSPR_PayNotice_LS "));
+                Assert.Contains("RLAmount = isnull(RLAmount,0) - @RLamount", update);
+                Assert.Contains("@id='ls-1'", update);
+                Assert.Matches(@"@RLamount=300(\.00)?\b", update);
+                Assert.Contains("Is_Completed = CASE WHEN isnull(amount,0) = isnull(RLAmount,0) THEN '否'", update);
+                Assert.Contains("rl_rece=@ReceID", web.SqlLog().Single(l => l.Contains("delete from Tb_HSPR_PayNotice_LSRelate")));
+            }
+        }
+
+        [Fact]
+        public async Task PropertyInfoAuditTogglesTheEntryNamedByItsId()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                Assert.Equal("true", await web.Handler("CommProperty", "IsAudit", new Dictionary<string, string> { ["InfoID"] = "77", ["IsAudit"] = "1" }));
+                Assert.Contains("@InfoID=77", web.SqlLog().Single(l => l.Contains("Proc_HSPR_CommunityInfo_Shield")));
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Proc_HSPR_CommActivities_Shield"));
+            }
+        }
+
+        [Fact]
+        public async Task QualityStandardSaveRefusesACodeThatAnotherStandardHolds()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Id<>'st-1'", columns = new[] { "Id:nvarchar", "Code:nvarchar" } },
+                    new { match = "FROM [Tb_Qm_Standard]", columns = new[] { "Id:nvarchar", "Code:nvarchar" }, rows = new[] { new object[] { "st-1", "BZ-01" } } });
+                var fields = new Dictionary<string, string> { ["Id"] = "", ["Code"] = "BZ-01", ["CheckStandard"] = "地面无积水" };
+                Assert.Equal("-1", await web.Handler("CsQuality", "SaveStandard", fields));
+                fields["Id"] = "st-2";
+                Assert.Equal("-1", await web.Handler("CsQuality", "SaveStandard", fields));
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("INSERT INTO [Tb_Qm_Standard]") || l.Contains("UPDATE [Tb_Qm_Standard]"));
+
+                fields["Id"] = "st-1";
+                Assert.Equal("1", await web.Handler("CsQuality", "SaveStandard", fields));
+                Assert.Contains("st-1", web.SqlLog().Single(l => l.Contains("UPDATE [Tb_Qm_Standard]")));
+            }
+        }
     }
 }

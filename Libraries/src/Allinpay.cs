@@ -400,8 +400,12 @@ WHERE
             try
             {
                 string strSql = @"
-                UPDATE Tb_HSPR_PayNotice_LS SET RLAmount = null where id in (select rlid from Tb_HSPR_PayNotice_LSRelate where rl_rece=@ReceID)";
-                new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql, new SqlParameter("@ReceID", ReceID));
+                select * from Tb_HSPR_PayNotice_LSRelate where rl_rece=@ReceID";
+                // 认领行按核销时的列序写入：第 3 列为本收据认领的金额；扣回后原先认领完成的历史账重新为未完成
+                foreach (DataRow d in new DbHelperSQLP(Bp.LoginSQLConnStr).Query(strSql, new SqlParameter("@ReceID", ReceID)).Tables[0].Rows)
+                    new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(@"
+                UPDATE Tb_HSPR_PayNotice_LS SET RLAmount = isnull(RLAmount,0) - @RLamount, Is_Completed = CASE WHEN isnull(amount,0) = isnull(RLAmount,0) THEN '否' ELSE Is_Completed END WHERE id=@id",
+                        new SqlParameter("@RLamount", d[2]), new SqlParameter("@id", d["rlid"]));
                 strSql = @"
                 delete from Tb_HSPR_PayNotice_LSRelate where rl_rece=@ReceID";
                 new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(strSql, new SqlParameter("@ReceID", ReceID));

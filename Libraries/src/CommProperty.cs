@@ -203,7 +203,7 @@ namespace Libraries
         {
             DataRow aRow = Data.Rows[0];
             VelneRo velneRo = new VelneRo(Bp.LoginSQLConnStr);
-            velneRo.HSPR_CommActivities_Shield(aRow["IsAudit"].ToString());
+            velneRo.HSPR_CommunityInfo_Shield(aRow["InfoID"].ToString());
 
             return "true";
         }

@@ -92,9 +92,10 @@ namespace Libraries
         /// <param name="RoomState"></param>
         public void ContractRent(int Commid, int LiveID, int CustID, int RoomState)
         {
+            long ContID = AppGlobal.StrToLong(Convert.ToString(new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).GetSingle("SELECT LeaseContID FROM view_HSPR_CustomerLive_Filter WHERE LiveID = @LiveID", new SqlParameter("@LiveID", LiveID))));
             new BusinessRule.VelneRo(Bp.LoginSQLConnStr).HSPR_LeaseContract_ReletQuit(Commid, LiveID, "房屋退租", DateTime.Now.ToShortDateString(), RoomState);
             Customer_UpdateRoomSigns(Commid, CustID, 0, Bp.LoginSQLConnStr);
-            LeaseContract_UpdateRoomSigns(Commid, CustID, 0, Bp.LoginSQLConnStr);
+            LeaseContract_UpdateRoomSigns(Commid, ContID, 0, Bp.LoginSQLConnStr);
         }
 
         /// <summary>

@@ -409,9 +409,8 @@ namespace Libraries
 
                 #endregion
                 System.Data.IDbConnection db = new System.Data.SqlClient.SqlConnection(Bp.LoginSQLConnStr);
-                // Flag "1" is a new code, so any existing row is a duplicate; otherwise the record
-                // being edited already holds the code, so only more than one row counts as a
-                // duplicate.
+                // Flag "1" is a new code, so any existing row is a duplicate; otherwise any row
+                // other than the record being edited (CsId) that holds the code is a duplicate.
                 if (Row["Flag"].ToString() == "1")
                 {
                     oModelImpBases = db.Query<Tb_CM_CostSubject>("SELECT * FROM Tb_CM_CostSubject WHERE SubjectCode=@SubjectCode AND ISNULL(ISDELETE,0)=0 ", new { SubjectCode = Row["SubjectCode"].ToString() }).ToList<Tb_CM_CostSubject>();//全部记录可见   
@@ -422,8 +421,8 @@ namespace Libraries
                 }
                 else
                 {
-                    oModelImpBases = db.Query<Tb_CM_CostSubject>("SELECT * FROM Tb_CM_CostSubject WHERE SubjectCode =@SubjectCode AND ISNULL(ISDELETE,0)=0", new { SubjectCode = Row["SubjectCode"].ToString() }).ToList<Tb_CM_CostSubject>();//全部记录可见   
-                    if (oModelImpBases.Count > 1)
+                    oModelImpBases = db.Query<Tb_CM_CostSubject>("SELECT * FROM Tb_CM_CostSubject WHERE SubjectCode =@SubjectCode AND CsId<>@CsId AND ISNULL(ISDELETE,0)=0", new { SubjectCode = Row["SubjectCode"].ToString(), CsId = Row["CsId"].ToString() }).ToList<Tb_CM_CostSubject>();//全部记录可见   
+                    if (oModelImpBases.Count > 0)
                     {
                         message = "true";
                     }

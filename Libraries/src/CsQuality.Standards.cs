@@ -389,7 +389,7 @@ namespace Libraries
             if (Row["Id"].ToString() == "")
             {
                 DataTable Code = B_Standard.GetList("ISNULL(IsDelete,0)=0 AND Code='" + (M_Standard.Code ?? "").Replace("'", "''") + "'").Tables[0];
-                if (Code.Rows.Count > 1)
+                if (Code.Rows.Count > 0)
                 {
                     result = "-1";
                 }
@@ -402,8 +402,8 @@ namespace Libraries
             }
             else
             {
-                DataTable Code = B_Standard.GetList("Code='" + (M_Standard.Code ?? "").Replace("'", "''") + "'").Tables[0];
-                if (Code.Rows.Count > 1)
+                DataTable Code = B_Standard.GetList("ISNULL(IsDelete,0)=0 AND Id<>'" + Row["Id"].ToString().Replace("'", "''") + "' AND Code='" + (M_Standard.Code ?? "").Replace("'", "''") + "'").Tables[0];
+                if (Code.Rows.Count > 0)
                 {
                     result = "-1";
                 }
