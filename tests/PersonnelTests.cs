@@ -59,6 +59,43 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public async Task NewPersonSyncLogsInToZKEcoWithTheSyncAccount()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(corpId: "1824");
+                var log = Repo.Path_("run", "interface.log");
+                var start = System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0;
+                web.SetRules(Rights(), new { match = "FROM [Tb_Pm_PersonList]", columns = new[] { "Id:nvarchar", "IsLock:nvarchar", "WorkSign:nvarchar", "Name:nvarchar", "Sex:nvarchar", "MobilePhone:nvarchar" },
+                    rows = new[] { new object[] { "p-9", "未锁定", "1009", "王五", "男", "13800000009" } } });
+                await web.Handler("CSPerson", "SavePersonList", new Dictionary<string, string> { ["OpType"] = "insert", ["Id"] = "p-9", ["WorkSign"] = "1009", ["Name"] = "王五" });
+                var login = WebApp.LogLines(log, start).Single(l => l.Contains("/login/"));
+                Assert.Contains("\tusername=admin\tpassword=YOUR_PASSWORD", login);
+            }
+        }
+
+        [Fact]
+        public async Task SalaryBuildGoesOnOnlyWhenLastMonthIsClosed()
+        {
+            var builds = new Dictionary<string, Dictionary<string, string>>
+            {
+                ["BuildSalaryDataSingle"] = new Dictionary<string, string> { ["DepCode1"] = "0101", ["TxtYear"] = "2024", ["TxtMonth"] = "3", ["PersonId"] = "p-1", ["SalaryTemplateId"] = "t-1" },
+                ["BuildSalaryData"] = new Dictionary<string, string> { ["DepCode"] = "0101", ["RoleCode"] = "", ["TxtYear"] = "2024", ["TxtMonth"] = "3", ["SalaryTemplateId"] = "t-1" },
+            };
+            foreach (var build in builds)
+                using (var web = new WebApp())
+                {
+                    await web.SignIn();
+                    Assert.Equal("上月工资未扎帐，不能生成当月工资", await web.Handler("CSPerson", build.Key, build.Value));
+                    Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Proc_Pm_" + build.Key));
+
+                    web.SetRules(new { match = "IsCheckOut=1 AND SalaryYear='2024' AND SalaryMonth='2'", columns = new[] { "Id:nvarchar" }, rows = new[] { new object[] { "c-2" } } });
+                    Assert.NotEqual("上月工资未扎帐，不能生成当月工资", await web.Handler("CSPerson", build.Key, build.Value));
+                    Assert.Contains(web.SqlLog(), l => l.Contains("Proc_Pm_" + build.Key));
+                }
+        }
+
         static object Rights() => new { match = "FROM Tb_Sys_FunctionPope", columns = new[] { "n:int" }, rows = new[] { new object[] { 1 } } };
 
         static Dictionary<string, string> Flow(string className, params string[] fields)

@@ -541,7 +541,7 @@ namespace Libraries
             }
             ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut CheckOutBLL = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();//扎账BLL
             DataTable checkOutData = CheckOutBLL.GetList("CHARINDEX('" + EscapeSqlText(DepCode.ToString()) + "',DepCode)>0 AND IsCheckOut=1 AND SalaryYear='" + EscapeSqlText(LastYear.ToString()) + "' AND SalaryMonth='" + EscapeSqlText(LastMonth.ToString()) + "'").Tables[0];
-            if (checkOutData.Rows.Count > 0)
+            if (checkOutData.Rows.Count == 0)
             {
                 RetStr = "上月工资未扎帐，不能生成当月工资";
                 return RetStr;
@@ -645,7 +645,7 @@ namespace Libraries
             }
             ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut CheckOutBLL = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();//扎账BLL
             DataTable checkOutData = CheckOutBLL.GetList("CHARINDEX('" + EscapeSqlText(DepCode.ToString()) + "',DepCode)>0 AND IsCheckOut=1 AND SalaryYear='" + EscapeSqlText(LastYear.ToString()) + "' AND SalaryMonth='" + EscapeSqlText(LastMonth.ToString()) + "'").Tables[0];
-            if (checkOutData.Rows.Count > 0)
+            if (checkOutData.Rows.Count == 0)
             {
                 RetStr = "上月工资未扎帐，不能生成当月工资";
                 return RetStr;

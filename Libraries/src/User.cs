@@ -18,7 +18,7 @@ public class User:PubInfo
     /// 执行用户数据的增删改查，转向
     /// OpType值有：
     /// KeeperList : 管家列表
-    /// GetUserCode：获取用户登录密码
+    /// GetUserCode：获取用户编号（用户存在时）
     /// ChangePassword : 修改用户登录密码 
     /// CheckIsCanEditPsw ：检查用户密码是否可修改
     /// </summary>
@@ -77,7 +77,7 @@ public class User:PubInfo
                     DataTable dt = bllU.GetList("UserCode='" + SqlStr(dr["UserCode"].ToString()) + "'").Tables[0];
                     if (dt.Rows.Count > 0)
                     {
-                        Return =dt.Rows[0]["PassWord"].ToString();
+                        Return =dt.Rows[0]["UserCode"].ToString();
                     }
                 }
                 break;
@@ -615,6 +615,10 @@ public class User:PubInfo
        String strDomain = ELBELIA.DBUtility.PubConstant.AppWebSettings("ADDomain");
        if (Return == "true")
        {
+           if (string.IsNullOrEmpty(pwd))
+           {
+               return "活动目录验证该账号失败";
+           }
            try
            {
                string domain = strDomain;
