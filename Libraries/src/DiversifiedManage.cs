@@ -686,7 +686,7 @@ namespace Libraries
             {
                 string idList = dr["idList"].ToString();
 
-                sqlText = " UPDATE Tb_DivfManage_ContractSignUnitSet SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID in (@idList)";
+                sqlText = " UPDATE Tb_DivfManage_ContractSignUnitSet SET IsDelete=1,DelUserId='" + Bp.LoginUserCode + "',DelTime=GETDATE() WHERE ISNULL(IsDelete,0)=0 AND ID IN (SELECT ColName FROM dbo.funSplitTabel(@idList, ','))";
 
                 result.result = new DbHelperSQLP(Bp.LoginSQLConnStr).ExecuteSql(sqlText, new SqlParameter("@idList", idList)) > 0;
             }
@@ -734,7 +734,7 @@ namespace Libraries
                 }
                 if (dr.Table.Columns.Contains("DutyDepCode")&& !string.IsNullOrEmpty(dr["DutyDepCode"].ToString()))
                 {
-                    sql += " AND ISNULL(DutyDepCode,'')='" + dr["DutyDepCode"].ToString() + "'";
+                    sql += " AND ISNULL(DutyDepCode,'')='" + AppGlobal.ChkStr(dr["DutyDepCode"].ToString()) + "'";
                 }
                 if (dr.Table.Columns.Contains("DutyUserCode") && !string.IsNullOrEmpty(dr["DutyUserCode"].ToString()))
                 {
@@ -962,7 +962,7 @@ namespace Libraries
                 string where = "";
                 if (Row.Table.Columns.Contains("ContractType")&&Row["ContractType"].ToString()!="")
                 {
-                    where = @" AND ContractTypeID='" + Row["ContractType"].ToString() + @"'";
+                    where = @" AND ContractTypeID=@ContractType";
                 }
                 else
                 {
@@ -971,7 +971,7 @@ namespace Libraries
 
                 string sqlInfo = "SELECT * FROM dbo.View_Tb_DivfManage_ContractFieldSetDetailFilter WHERE ISNULL(IsDelete,0)=0 " + where + " Order By FieldSort";
 
-                DataTable ds = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sqlInfo).Tables[0];
+                DataTable ds = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sqlInfo, new SqlParameter("@ContractType", Row.Table.Columns.Contains("ContractType") ? Row["ContractType"].ToString() : "")).Tables[0];
                 return JsonConvert.SerializeObject(ds);
             }
             catch (System.Exception err)
@@ -1051,7 +1051,7 @@ namespace Libraries
                 string sqlInfo = "";
                 if (dr.Table.Columns.Contains("CustID")&&dr["CustID"].ToString()!="")
                 {
-                    sqlInfo += "  AND CustID=" + dr["CustID"].ToString()+" AND ISNULL(IsDelete,0)=0 ";
+                    sqlInfo += "  AND CustID='" + AppGlobal.ChkStr(dr["CustID"].ToString()) + "' AND ISNULL(IsDelete,0)=0 ";
 
                     SqlParameter[] parameters = {
                                        new SqlParameter("@SQLEx", SqlDbType.VarChar)
@@ -1199,10 +1199,10 @@ namespace Libraries
             try
             {
                 string CommID = Row["CommID"].ToString();
-                string where = " AND CommID ='" + CommID + "' AND IsCharge = 0 ";
+                string where = " AND CommID ='" + AppGlobal.ChkStr(CommID) + "' AND IsCharge = 0 ";
                 if (Row.Table.Columns.Contains("CustID")&& !string.IsNullOrEmpty(Row["CustID"].ToString()))
                 {
-                    where += " AND CustID= '" + Row["CustID"].ToString() + "' ";
+                    where += " AND CustID= '" + AppGlobal.ChkStr(Row["CustID"].ToString()) + "' ";
                 }
                 else
                 {
@@ -1424,7 +1424,7 @@ namespace Libraries
                 string where = "";
                 if (dr.Table.Columns.Contains("PointIDs") && dr["PointIDs"].ToString() != "")
                 {
-                    where += " AND ID IN (SELECT ColName FROM dbo.funSplitTabel ('" + dr["PointIDs"].ToString() + "', ','))";
+                    where += " AND ID IN (SELECT ColName FROM dbo.funSplitTabel ('" + AppGlobal.ChkStr(dr["PointIDs"].ToString()) + "', ','))";
                 }
                 else
                 {
@@ -1480,12 +1480,12 @@ namespace Libraries
 
                 if (dr.Table.Columns.Contains("HidCommID") && dr["HidCommID"].ToString() != "")
                 {
-                    SqlInfo += string.Format(" AND CommID IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", dr["HidCommID"]);
+                    SqlInfo += string.Format(" AND CommID IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", AppGlobal.ChkStr(dr["HidCommID"].ToString()));
                 }
 
                 if (dr.Table.Columns.Contains("AllPointIDs") && dr["AllPointIDs"].ToString() != "")
                 {
-                    SqlInfo += string.Format(" AND ID IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", dr["AllPointIDs"]);
+                    SqlInfo += string.Format(" AND ID IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", AppGlobal.ChkStr(dr["AllPointIDs"].ToString()));
                 }
                 else
                 {
@@ -1494,7 +1494,7 @@ namespace Libraries
 
                 if (dr.Table.Columns.Contains("PointIDs") && dr["PointIDs"].ToString() != "")
                 {
-                    SqlInfo += string.Format(" AND ID NOT IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", dr["PointIDs"]);
+                    SqlInfo += string.Format(" AND ID NOT IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", AppGlobal.ChkStr(dr["PointIDs"].ToString()));
                 }
                 
                 SqlInfo += " AND ISNULL(IsDelete,0)=0 AND ISNULL(IsDisable,'')='否' ";
@@ -1599,12 +1599,12 @@ namespace Libraries
 
                 if (dr.Table.Columns.Contains("HidCommID") && dr["HidCommID"].ToString() != "")
                 {
-                    SqlInfo += string.Format(" AND CommID IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", dr["HidCommID"]);
+                    SqlInfo += string.Format(" AND CommID IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", AppGlobal.ChkStr(dr["HidCommID"].ToString()));
                 }
 
                 if (dr.Table.Columns.Contains("PointIDs") && dr["PointIDs"].ToString() != "")
                 {
-                    SqlInfo += string.Format(" AND ID  IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", dr["PointIDs"]);
+                    SqlInfo += string.Format(" AND ID  IN (SELECT ColName FROM dbo.funSplitTabel ('{0}', ','))", AppGlobal.ChkStr(dr["PointIDs"].ToString()));
                 }
                 else
                 {
@@ -2214,7 +2214,7 @@ namespace Libraries
                 }
                 if (dr.Table.Columns.Contains("DutyDepCode") && !string.IsNullOrEmpty(dr["DutyDepCode"].ToString()))
                 {
-                    sql += " AND ISNULL(DutyDepCode,'')='" + dr["DutyDepCode"].ToString() + "'";
+                    sql += " AND ISNULL(DutyDepCode,'')='" + AppGlobal.ChkStr(dr["DutyDepCode"].ToString()) + "'";
                 }
                 if (dr.Table.Columns.Contains("DutyUserCode") && !string.IsNullOrEmpty(dr["DutyUserCode"].ToString()))
                 {
@@ -2399,7 +2399,7 @@ namespace Libraries
                 }
                 if (dr.Table.Columns.Contains("DutyDepCode") && !string.IsNullOrEmpty(dr["DutyDepCode"].ToString()))
                 {
-                    sql += " AND ISNULL(DutyDepCode,'')='" + dr["DutyDepCode"].ToString() + "'";
+                    sql += " AND ISNULL(DutyDepCode,'')='" + AppGlobal.ChkStr(dr["DutyDepCode"].ToString()) + "'";
                 }
                 if (dr.Table.Columns.Contains("DutyUserCode") && !string.IsNullOrEmpty(dr["DutyUserCode"].ToString()))
                 {
@@ -2699,7 +2699,7 @@ namespace Libraries
                 });
                 if (dr.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(dr["CommID"].ToString()))
                 {
-                    sql += " And CommID IN (" + dr["CommID"].ToString() + ")";
+                    sql += " And CommID IN (SELECT ColName FROM dbo.funSplitTabel ('" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "', ','))";
                 }
                 else
                 {
@@ -2724,7 +2724,7 @@ namespace Libraries
                 }
                 if (dr.Table.Columns.Contains("DutyDepCode") && !string.IsNullOrEmpty(dr["DutyDepCode"].ToString()))
                 {
-                    sql += " AND ISNULL(DutyDepCode,'')='" + dr["DutyDepCode"].ToString() + "'";
+                    sql += " AND ISNULL(DutyDepCode,'')='" + AppGlobal.ChkStr(dr["DutyDepCode"].ToString()) + "'";
                 }
                 if (dr.Table.Columns.Contains("DutyUserCode") && !string.IsNullOrEmpty(dr["DutyUserCode"].ToString()))
                 {
@@ -2786,7 +2786,7 @@ namespace Libraries
                 });
                 if (dr.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(dr["CommID"].ToString()))
                 {
-                    sql += " And CommID IN (" + dr["CommID"].ToString() + ")";
+                    sql += " And CommID IN (SELECT ColName FROM dbo.funSplitTabel ('" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "', ','))";
                 }
                 else
                 {
@@ -2870,7 +2870,7 @@ namespace Libraries
                 });
                 if (dr.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(dr["CommID"].ToString()))
                 {
-                    sql += " And CommID IN (" + dr["CommID"].ToString() + ")";
+                    sql += " And CommID IN (SELECT ColName FROM dbo.funSplitTabel ('" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "', ','))";
                 }
                 else
                 {
@@ -2949,7 +2949,7 @@ namespace Libraries
                 });
                 if (dr.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(dr["CommID"].ToString()))
                 {
-                    sql += " And CommID IN (" + dr["CommID"].ToString() + ")";
+                    sql += " And CommID IN (SELECT ColName FROM dbo.funSplitTabel ('" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "', ','))";
                 }
                 else
                 {
@@ -3025,7 +3025,7 @@ namespace Libraries
                 });
                 if (dr.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(dr["CommID"].ToString()))
                 {
-                    sql += " And CommID IN (" + dr["CommID"].ToString() + ")";
+                    sql += " And CommID IN (SELECT ColName FROM dbo.funSplitTabel ('" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "', ','))";
                 }
                 else
                 {
@@ -3101,7 +3101,7 @@ namespace Libraries
                 });
                 if (dr.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(dr["CommID"].ToString()) && dr["CommID"].ToString() != "0")
                 {
-                    sql += " And CommID IN (" + dr["CommID"].ToString() + ")";
+                    sql += " And CommID IN (SELECT ColName FROM dbo.funSplitTabel ('" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "', ','))";
                 }
                 else
                 {
@@ -3179,7 +3179,7 @@ namespace Libraries
                 });
                 if (dr.Table.Columns.Contains("CommID") && !string.IsNullOrEmpty(dr["CommID"].ToString()))
                 {
-                    sql += " And CommID IN (" + dr["CommID"].ToString() + ")";
+                    sql += " And CommID IN (SELECT ColName FROM dbo.funSplitTabel ('" + AppGlobal.ChkStr(dr["CommID"].ToString()) + "', ','))";
                 }
                 else
                 {
@@ -3203,7 +3203,7 @@ namespace Libraries
                 }
                 if (dr.Table.Columns.Contains("DutyDepCode") && !string.IsNullOrEmpty(dr["DutyDepCode"].ToString()))
                 {
-                    sql += " AND ISNULL(DutyDepCode,'')='" + dr["DutyDepCode"].ToString() + "'";
+                    sql += " AND ISNULL(DutyDepCode,'')='" + AppGlobal.ChkStr(dr["DutyDepCode"].ToString()) + "'";
                 }
                 if (dr.Table.Columns.Contains("DutyUserCode") && !string.IsNullOrEmpty(dr["DutyUserCode"].ToString()))
                 {
@@ -3278,7 +3278,7 @@ namespace Libraries
                 }
                 if (dr.Table.Columns.Contains("DutyDepCode") && !string.IsNullOrEmpty(dr["DutyDepCode"].ToString()))
                 {
-                    sql += " AND ISNULL(DutyDepCode,'')='" + dr["DutyDepCode"].ToString() + "'";
+                    sql += " AND ISNULL(DutyDepCode,'')='" + AppGlobal.ChkStr(dr["DutyDepCode"].ToString()) + "'";
                 }
                 if (dr.Table.Columns.Contains("DutyUserCode") && !string.IsNullOrEmpty(dr["DutyUserCode"].ToString()))
                 {
@@ -3370,7 +3370,7 @@ namespace Libraries
                 }
                 if (dr.Table.Columns.Contains("DutyDepCode") && !string.IsNullOrEmpty(dr["DutyDepCode"].ToString()))
                 {
-                    sql += " AND ISNULL(DutyDepCode,'')='" + dr["DutyDepCode"].ToString() + "'";
+                    sql += " AND ISNULL(DutyDepCode,'')='" + AppGlobal.ChkStr(dr["DutyDepCode"].ToString()) + "'";
                 }
                 if (dr.Table.Columns.Contains("DutyUserCode") && !string.IsNullOrEmpty(dr["DutyUserCode"].ToString()))
                 {
@@ -3508,7 +3508,7 @@ namespace Libraries
 
                 if (dr.Table.Columns.Contains("PointIDs") && dr["PointIDs"].ToString() != "")
                 {
-                    SqlInfo += " AND ID NOT IN (SELECT ColName FROM dbo.funSplitTabel ('" + dr["PointIDs"].ToString() + "', ','))";
+                    SqlInfo += " AND ID NOT IN (SELECT ColName FROM dbo.funSplitTabel ('" + AppGlobal.ChkStr(dr["PointIDs"].ToString()) + "', ','))";
                 }
 
                 SqlInfo += " AND ISNULL(IsDelete,0)=0 AND ISNULL(IsDisable,'')='否' ";
@@ -3538,7 +3538,7 @@ namespace Libraries
                 string where = "";
                 if (dr.Table.Columns.Contains("ContractType"))
                 {
-                    where += " AND CHARINDEX('" + dr["ContractType"].ToString() + "',ContractType )>0 ";
+                    where += " AND CHARINDEX(@ContractType,ContractType )>0 ";
 
                 }
                 if (dr.Table.Columns.Contains("ContractChangeType")&&dr["ContractChangeType"].ToString()!="")
@@ -3556,7 +3556,7 @@ namespace Libraries
                     where += " AND AuditType = '" + dr["AuditType"].ToString() + "'";
                 }
                 string sql = "SELECT WorkFlowId FROM Tb_DivfManage_ContractAuditSet WHERE 1=1 " + where+ " group by WorkFlowId";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@ContractType", dr.Table.Columns.Contains("ContractType") ? dr["ContractType"].ToString() : "")).Tables[0];
                 string flowIDs = "";
                 foreach (DataRow item in dt.Rows)
                 {
@@ -3622,8 +3622,8 @@ namespace Libraries
             {
                 string CustID = dr["CustID"].ToString();
                 string CommID = dr["CommID"].ToString();
-                string sql = @" SELECT * FROM view_HSPR_Customer_LiveFilter t WHERE CommID='" + CommID + @"' AND CustID='"+ CustID + @"' ";
-                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string sql = @" SELECT * FROM view_HSPR_Customer_LiveFilter t WHERE CommID=@CommID AND CustID=@CustID ";
+                DataTable dt = new DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql, new SqlParameter("@CommID", CommID), new SqlParameter("@CustID", CustID)).Tables[0];
                
                 result.result = true;
                 result.data = JSONHelper.FromDataTable(dt);
@@ -3722,7 +3722,7 @@ namespace Libraries
                     {
                         Mode = 1;
                     }
-                    SqlInfo += " AND LiveType"+ dr["LiveType"].ToString()+"="+ dr["LiveType"].ToString()+" ";
+                    SqlInfo += " AND LiveType"+ Convert.ToInt32(dr["LiveType"])+"="+ Convert.ToInt32(dr["LiveType"])+" ";
                 }
               
 
