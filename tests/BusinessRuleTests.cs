@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Threading.Tasks;
 using BusinessRule;
 using DBComTables.TELTEVIA;
 using Xunit;
@@ -100,6 +102,77 @@ namespace Tests
                 new VelneRo(sql.ConnectionString).Corp_RelationConnect_Insert(ref item);
 
                 Assert.Contains("@WebAddress='" + url + "'", sql.LogLines().Single(l => l.Contains("Proc_Corp_RelationConnect_Insert")));
+            }
+        }
+
+        [Fact]
+        public void PlanExecutorsAreLoadedForTheGivenCommunity()
+        {
+            using (var sql = new SqlStub())
+            {
+                new TWMaterial(sql.ConnectionString).Club_BuyPlanUserList("P-1", 1001001);
+
+                Assert.Contains("@CommID=1001001", sql.LogLines().Single(l => l.Contains("Proc_Club_GetWorkUser")));
+            }
+        }
+
+        [Fact]
+        public void RoleLevelAddSendsANewIdWithTheRoleAndLevel()
+        {
+            using (var sql = new SqlStub())
+            {
+                new VelneRo(sql.ConnectionString).Sys_RoleLevel_Add("L01", "R01");
+                var add = sql.LogLines().Single(l => l.Contains("Proc_Tb_Sys_RoleLevelPope_ADD"));
+
+                Assert.Contains("@RoleCode='R01'", add);
+                Assert.Contains("@CLevelCode='L01'", add);
+            }
+        }
+
+        [Fact]
+        public void RoomOrderPlaceholderCountsTheRoomsOfTheUnitsBeforeOnTheFloor()
+        {
+            using (var sql = new SqlStub())
+            {
+                sql.SetRules(new { match = "Proc_HSPR_Building_GetPattern", columns = new[] { "BuildWidth:int", "UnitWidth:int", "FloorWidth:int", "RoomWidth:int", "PerFloorNum:int", "PatternValue:nvarchar" },
+                    rows = new[] { new object[] { 1, 1, 1, 2, 2, "[B]-[F][R]" } } });
+
+                Assert.Equal("1-303", new VelneRo(sql.ConnectionString).HSPR_Building_GetPattern(1001001, 1, "2", "3", "1"));
+            }
+        }
+    }
+
+    /// <summary>BusinessRule's calls reached through their handlers and pages in the web start.</summary>
+    [Collection("web")]
+    public class BusinessRuleWebTests
+    {
+        [Fact]
+        public async Task RootRightSaveAddsTheRightWithTheRoleAndModuleInTheirPlaces()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                await web.Handler("RootRight", "SaveRoot", new Dictionary<string, string> { ["SelRoleMenuList"] = "R01_F0203_1" });
+                var add = web.SqlLog().Single(l => l.Contains("Proc_Sys_Function_Add"));
+
+                Assert.Contains("@RoleCode='R01'", add);
+                Assert.Contains("@FunCode='F0203'", add);
+            }
+        }
+
+        [Fact]
+        public async Task NewRoomSignFollowsTheBuildingsPattern()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_HSPR_Room_GetFloorSNum", columns = new[] { "FloorSNum:int" }, rows = new[] { new object[] { 3 } } },
+                    new { match = "Proc_HSPR_Room_GetSNum", columns = new[] { "RoomSNum:int" }, rows = new[] { new object[] { 2 } } },
+                    new { match = "Proc_HSPR_Building_GetPattern", columns = new[] { "BuildWidth:int", "UnitWidth:int", "FloorWidth:int", "RoomWidth:int", "PerFloorNum:int", "PatternValue:nvarchar" },
+                    rows = new[] { new object[] { 1, 1, 1, 2, 2, "[F][R]" } } });
+                var html = await web.Page("/sys/RoomManage.aspx?OPType=Insert");
+
+                Assert.Matches("id=\"RoomSign\"[^>]*value=\"302\"|value=\"302\"[^>]*id=\"RoomSign\"", html);
             }
         }
     }

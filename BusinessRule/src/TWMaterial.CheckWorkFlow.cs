@@ -273,13 +273,14 @@ namespace BusinessRule
         /// <summary>
         /// 获取当前计划执行人
         /// </summary>
-        public DataTable Club_BuyPlanUserList(string PlanId)
+        public DataTable Club_BuyPlanUserList(string PlanId, int CommID)
         {
             DbParamters pas = new DbParamters();
             pas.CommandText = @"Proc_Club_GetWorkUser";
             pas.CommandType = CommandType.StoredProcedure;
             pas.ProcParamters = "@PlanId,@CommID";
             pas.Add("PlanId", PlanId, 36);
+            pas.Add("CommID", CommID, SqlDbType.Int);
             return DAccess.DataTable(pas);
         }
 

@@ -25,7 +25,7 @@ namespace BusinessRule
             mPars.CommandText = "Proc_Tb_Sys_RoleLevelPope_ADD";
             mPars.CommandType = CommandType.StoredProcedure;
             mPars.ProcParamters = "@Id,@RoleCode,@CLevelCode";
-            mPars.Add("Id", Guid.NewGuid(), 16);
+            mPars.Add("Id", Guid.NewGuid(), SqlDbType.UniqueIdentifier);
             mPars.Add("RoleCode", RoleCode, 3999);
             mPars.Add("CLevelCode", FunCode, 3999);
             return DAccess.DataTable(mPars);
@@ -102,8 +102,8 @@ namespace BusinessRule
             mPars.CommandText = "Proc_Sys_Function_Add";
             mPars.CommandType = CommandType.StoredProcedure;
             mPars.ProcParamters = "@FunCode,@RoleCode";
-            mPars.Add("RoleCode", FunCode, 3999);
-            mPars.Add("FunCode", RoleCode, 3999);
+            mPars.Add("RoleCode", RoleCode, 3999);
+            mPars.Add("FunCode", FunCode, 3999);
             return DAccess.DataTable(mPars);
         }
 

@@ -201,7 +201,7 @@ namespace BusinessRule
             int UnitWidth = 1;  //单元宽度
             int FloorWidth = 1;  //楼层宽度
             int RoomWidth = 1;  //房间宽度
-            int PerFloorNum = 2;  //每层几个单元
+            int PerFloorNum = 2;  //每层房间数
             String PatternValue = "";  //编号规则
             String Value = "";
             String BuildSNums = "";
@@ -287,6 +287,7 @@ namespace BusinessRule
                 {
                     RoomSNums = RoomSNum.ToString().PadLeft(RoomWidth, '0');
                 }
+                RSNum = ((Convert.ToInt32(UnitSNum) - 1) * PerFloorNum + Convert.ToInt32(RoomSNum)).ToString().PadLeft(RoomWidth, '0');
             }
             dt.Dispose();
             Dispose();
