@@ -189,7 +189,7 @@ namespace Libraries
         {
             string result = string.Empty;
             #region 调用ZLEco系统内登录接口
-            string loginresult = ZKEcoHttpPost("/login/", "username=" + System.Configuration.ConfigurationManager.AppSettings["ZKEcoUser"] + "\tpassword=" + System.Configuration.ConfigurationManager.AppSettings["ZKEcoPassword"]);//登陆POST请求体,需固定同步用户进行操作,当前设置用户静态登录，若不行，需部署服务端进行同步操作
+            string loginresult = ZKEcoHttpPost("/login/", ZKEcoLoginBody);//登陆POST请求体,需固定同步用户进行操作,当前设置用户静态登录，若不行，需部署服务端进行同步操作
             DataTable dtretLogin = JSONHelper.JsonToDataTable_Ex(loginresult);
             //dtretLogin接口调用登陆信息      
             #endregion
@@ -535,7 +535,7 @@ namespace Libraries
                 gender = "F";
             }
             #region 调用ZKEco系统内登录接口
-            string loginresult = ZKEcoHttpPost("/login/", "username=" + System.Configuration.ConfigurationManager.AppSettings["ZKEcoUser"] + "\tpassword=" + System.Configuration.ConfigurationManager.AppSettings["ZKEcoPassword"]);//登陆POST请求体,需固定同步用户进行操作,当前设置用户静态登录，若不行，需部署服务端进行同步操作
+            string loginresult = ZKEcoHttpPost("/login/", ZKEcoLoginBody);//登陆POST请求体,需固定同步用户进行操作,当前设置用户静态登录，若不行，需部署服务端进行同步操作
             DataTable dtretLogin = JSONHelper.JsonToDataTable_Ex(loginresult);
             //dtretLogin接口调用登陆信息      
             #endregion
@@ -607,7 +607,7 @@ namespace Libraries
                 enddate = Row["DateEnd"].ToString().Replace("-", "");
             }
             #region 调用ZKEco系统内登录接口
-            string loginresult = ZKEcoHttpPost("/login/", "username=" + System.Configuration.ConfigurationManager.AppSettings["ZKEcoUser"] + "\tpassword=" + System.Configuration.ConfigurationManager.AppSettings["ZKEcoPassword"]);//登陆POST请求体,需固定同步用户进行操作,当前设置用户静态登录，若不行，需部署服务端进行同步操作
+            string loginresult = ZKEcoHttpPost("/login/", ZKEcoLoginBody);//登陆POST请求体,需固定同步用户进行操作,当前设置用户静态登录，若不行，需部署服务端进行同步操作
             DataTable dtretLogin = JSONHelper.JsonToDataTable_Ex(loginresult);
             //dtretLogin接口调用登陆信息      
             #endregion
@@ -710,12 +710,20 @@ namespace Libraries
         }
 
         /// <summary>
+        /// ZKEco 登录请求体：同步账号取自配置 ZKEcoUser、ZKEcoPassword
+        /// </summary>
+        private static string ZKEcoLoginBody
+        {
+            get { return "username=" + ConfigurationManager.AppSettings["ZKEcoUser"] + "\tpassword=" + ConfigurationManager.AppSettings["ZKEcoPassword"]; }
+        }
+
+        /// <summary>
         /// 测试函数
         /// </summary>
         /// <returns>返回登陆结果</returns>
         public static string testLogin()
         {
-            string result = ZKEcoHttpPost("/login/", "username=" + System.Configuration.ConfigurationManager.AppSettings["ZKEcoUser"] + "\tpassword=" + System.Configuration.ConfigurationManager.AppSettings["ZKEcoPassword"] + "\n");//登陆POST请求体,需固定同步用户进行操作,当前设置用户静态登录，若不行，需部署服务端进行同步操作            
+            string result = ZKEcoHttpPost("/login/", ZKEcoLoginBody + "\n");//登陆POST请求体,需固定同步用户进行操作,当前设置用户静态登录，若不行，需部署服务端进行同步操作            
             return result;
         }
 
