@@ -359,5 +359,36 @@ namespace Tests
                 }
             }
         }
+
+        [Fact]
+        public async Task TransferDailyOverTheTurnOfAYearTakesItsPeriodMonthFromTheEndDate()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var cols = new[] { "StateDate", "EndDate", "CostSNum", "CostName", "CostID", "BefAmount", "NowAmount", "AftAmount", "LateFeeAmount", "PaidAmount",
+                    "PrecAmount", "RefundAmount", "PreRefundAmount1", "PreRefundAmount2", "SumAmount", "OffsetAmount", "WaivAmount" };
+                web.SetRules(new { match = "Proc_System_TurnPage", columns = cols, rows = new[] { cols.Select(c => (object)"1").ToArray() },
+                    then = new { columns = new[] { "TotalSize:int" }, rows = new[] { new object[] { 1 } } } });
+                var fields = new Dictionary<string, string> { ["hiIsSQLData"] = "-1", ["EditBeginDate"] = "2023-12-01", ["EditEndDate"] = "2024-01-31", ["page"] = "1", ["rows"] = "10" };
+                Assert.Contains("2024年1月", await web.Handler("FeesNotices", "TransferDaily", fields));
+
+                fields["OPType"] = "1";
+                fields["CostID"] = "100";
+                await web.Handler("FeesNotices", "TransferDailyPaidDetail", fields);
+                Assert.Contains("<year('2024-01-31')*100+month('2024-01-31')", web.SqlLog().Last(l => l.Contains("Proc_System_TurnPage")));
+            }
+        }
+
+        [Fact]
+        public async Task SettlementListKeepsToTheChosenCommunities()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                await web.Handler("SquareAccounts", "GetSquareAccounts", new Dictionary<string, string> { ["CommIDs"] = "1001001,1001002", ["page"] = "1", ["rows"] = "10" });
+                Assert.Contains("CommID in (1001001,1001002)", web.SqlLog().Single(l => l.Contains("View_HSPR_SquareAccounts")));
+            }
+        }
     }
 }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>The patrol handler (CpComPatrols) reached through Service.ashx after the sign-in stand-in, against the SQL Server stand-in.</summary>
+    /// <summary>The patrol and equipment handlers (CpComPatrols, CsEquipment) reached through Service.ashx after the sign-in stand-in, against the SQL Server stand-in.</summary>
     [Collection("web")]
     public class PatrolTests
     {
@@ -45,6 +45,17 @@ namespace Tests
                 await web.SignIn(userCode: "wang");
                 web.SetRules(rules);
                 Assert.Equal("true", await web.Handler("CpComPatrols", "CheckIsJurisdiction", new Dictionary<string, string> { ["TaskId"] = "t-1", ["CommId"] = "1001001", ["TaskUserCode"] = "lisa,wang" }));
+            }
+        }
+
+        [Fact]
+        public async Task EquipmentFileDeleteReportsTheErrorWhenTheDatabaseCannotBeReached()
+        {
+            using (var web = new WebApp())
+            {
+                var conn = "Data Source=127.0.0.1,9;Initial Catalog=Stub;User ID=sa;Password=stub;Connect Timeout=2";
+                await web.Page("/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&LoginSQLConnStr=" + System.Uri.EscapeDataString(conn));
+                Assert.NotEqual("true", await web.Handler("CsEquipment", "DelEquipmentFile", new Dictionary<string, string> { ["Id"] = "f-1" }));
             }
         }
     }

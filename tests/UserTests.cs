@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -20,6 +21,26 @@ namespace Tests
 
                 web.SetRules();
                 Assert.Equal("", await web.Handler("User", "GetUserCode", new Dictionary<string, string> { ["UserCode"] = "U0010" }));
+            }
+        }
+
+        [Fact]
+        public async Task EditingAUserWhoKeepsThePasswordSavesTheEditsAndCommunities()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var fields = new Dictionary<string, string>
+                {
+                    ["OpType"] = "edit", ["UserCode"] = "U0009", ["LoginCode"] = "lisi", ["OldLoginCode"] = "lisi", ["EmployeeCode"] = "E-7731", ["OldEmployeeCode"] = "E-7731",
+                    ["PassWord"] = "pw-7731", ["LoginPwd"] = "pw-7731", ["UserName"] = "李四", ["DepCode"] = "DEP-03", ["CommIDs"] = "1001001,1001002", ["UserRoleList"] = "[]",
+                };
+                Assert.Equal("U0009", await web.Handler("User", "SaveUser", fields));
+                var update = web.SqlLog().Single(l => l.Contains("UPDATE [Tb_Sys_User]"));
+                foreach (var value in new[] { "@UserCode='U0009'", "李四", "DEP-03", "pw-7731" })
+                    Assert.Contains(value, update);
+                Assert.Contains("F_Split('1001001,1001002'", web.SqlLog().Single(l => l.Contains("insert into Tb_Sys_UserCommunity")));
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("Tb_Sys_UserEditHistory"));
             }
         }
     }

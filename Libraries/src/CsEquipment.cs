@@ -669,13 +669,13 @@ namespace Libraries
                             ELBELIA.DBUtility.DbHelperSQLP dbHelperSQLP = new ELBELIA.DBUtility.DbHelperSQLP(bp.LoginSQLConnStr);
                             dbHelperSQLP.ExecuteSql(sql);
                         }
+                        result = "true";
                     }
                     catch (Exception ex)
                     {
                         result = ex.Message.ToString();
                     }
 
-                    result = "true";
                     break;
                 case "GetEquipmentFileList_App":
                     {

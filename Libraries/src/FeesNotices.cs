@@ -426,10 +426,10 @@ namespace Libraries
                     // GetList returns the page in table 0 and the total row count in table 1
                     // (TotalSize). This line throws if table 1 has no row.
                     totalCount = AppGlobal.StrToInt(dataSet.Tables[1].Rows[0]["TotalSize"].ToString());
-                    // The year comes from the start date and the month from the end date. For
-                    // example, 2023-12-01 to 2024-01-31 gives the header "2023年1月".
-                    // Convert.ToDateTime throws if either date is empty or unparsable.
-                    string periodYear = Convert.ToDateTime(strStartDate).Year.ToString();
+                    // The year and the month come from the end date. For example, 2023-12-01
+                    // to 2024-01-31 gives the header "2024年1月".
+                    // Convert.ToDateTime throws if the end date is empty or unparsable.
+                    string periodYear = Convert.ToDateTime(strEndDate).Year.ToString();
                     string periodMonth = Convert.ToDateTime(strEndDate).Month.ToString();
                     dataTable = new DataTable();
                     dataTable.Columns.Add("费用期间", typeof(string));
@@ -496,7 +496,7 @@ namespace Libraries
                     {
                         // Single quotes in the dates are doubled so the date text stays inside its
                         // SQL string literal.
-                        strSQLFilter = strSQLFilter + " and PaidFlag = 1 and year(FeesDueDate)*100+month(FeesDueDate)<year('" + strStartDate.Replace("'", "''") + "')*100+month('" + strEndDate.Replace("'", "''") + "') ";
+                        strSQLFilter = strSQLFilter + " and PaidFlag = 1 and year(FeesDueDate)*100+month(FeesDueDate)<year('" + strEndDate.Replace("'", "''") + "')*100+month('" + strEndDate.Replace("'", "''") + "') ";
                     }
 
                     if (strOPType == "2")

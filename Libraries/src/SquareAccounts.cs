@@ -79,8 +79,13 @@ namespace Libraries
                 strServiesType = dr["ServiesType"].ToString();
             }
             // Settlements are limited to the calendar month of the database server's current date,
-            // checked by year and month. The filter values read above do not enter this condition.
+            // checked by year and month, and to the chosen communities, each taken as a number.
+            // The other filter values read above do not enter this condition.
             sqlWhere += "  and year(AccountsDate)=year(getdate()) and month(AccountsDate)=month(getdate())";
+            if (strCommIds != "")
+            {
+                sqlWhere += " and CommID in (" + string.Join(",", Array.ConvertAll(strCommIds.Split(','), id => AppGlobal.StrToLong(id).ToString())) + ")";
+            }
             string strView = " View_HSPR_SquareAccounts WITH(NOLOCK) ";
             //取出还原后的数据集ds
             DataSet ds = BaseGetData.GetList(Bp.LoginSQLConnStr, out PageNum, out RowCount, sqlWhere.ToString(), Convert.ToInt32(dr["page"]), Convert.ToInt32(dr["rows"].ToString()),

@@ -517,17 +517,17 @@ public class User:PubInfo
 
        if (dr["OpType"].ToString() == "edit")
        {
+           bll.Update(model, Bp.LoginCorpID);
+           //用户管管辖小区
+           String deleteSql = "delete from Tb_Sys_UserCommunity where UserCode='" + SqlStr(model.UserCode) + "'";
+           String insertSql = "insert into Tb_Sys_UserCommunity select '" + SqlStr(model.UserCode) + "',[value] from F_Split('" + SqlStr(dr["CommIDs"].ToString()) + "',',')";
+           new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(deleteSql);
+           new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(insertSql);
+
            if (oldPassword != dr["LoginPwd"].ToString())
            {
                string strLogUser = "insert into Tb_Sys_UserEditHistory values('" + SqlStr(model.UserCode) + "','" + SqlStr(oldPassword) + "','" + nowTime.ToString() + "','" + Bp.LoginUserCode + "')";
                new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(strLogUser);
-
-               bll.Update(model, Bp.LoginCorpID);
-               //用户管管辖小区
-               String deleteSql = "delete from Tb_Sys_UserCommunity where UserCode='" + SqlStr(model.UserCode) + "'";
-               String insertSql = "insert into Tb_Sys_UserCommunity select '" + SqlStr(model.UserCode) + "',[value] from F_Split('" + SqlStr(dr["CommIDs"].ToString()) + "',',')";
-               new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(deleteSql);
-               new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(insertSql);
 
                string strSelect = "select * from Tb_Sys_UserSubsidiary where UserCode='" + SqlStr(model.UserCode) + "'";
                DataTable dts = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).Query(strSelect).Tables[0];
