@@ -167,6 +167,62 @@ namespace Tests
         [InlineData("IncidentSearch")]
         [InlineData("IncidentTransmitSearch")]
         [InlineData("IncidentTransmitSearchNew")]
+        public async Task SearchByTypeWithoutAConnectionInTheSessionLooksTheTypesUpInTheCompanysDatabase(string command)
+        {
+            using (var web = new WebApp())
+            {
+                var r = await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&LoginSQLConnStr=");
+                Assert.True(r.IsSuccessStatusCode);
+                web.SetRules(new { match = "Proc_System_Corp_Filter", columns = new[] { "CorpID:int", "DBServer", "DBName", "DBUser", "DBPwd" },
+                    rows = new[] { new object[] { 1001, "127.0.0.1,14330", "HM", "sa", "sa" } } });
+                await web.Handler("IncidentAcceptNew_Search", command, new Dictionary<string, string> { ["TypeID"] = "[5,9]", ["page"] = "1", ["rows"] = "10" });
+
+                Assert.Contains(web.SqlLog(), l => l.Contains("FROM Tb_HSPR_CorpIncidentType") && l.Contains("in (5,9)"));
+                Assert.Contains(web.SqlLog(), l => l.Contains("Proc_System_TurnPage"));
+            }
+        }
+
+        [Fact]
+        public async Task OverdueStatisticsByFourPeriodsReadTheirOwnProcedure()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "Proc_Incident_Stat15", columns = new[] { "OrganName", "CommName", "逾期3060日报事条数:int", "逾期3060日报事完结条数:int", "逾期3060日完结率",
+                    "逾期6190日报事条数:int", "逾期6190日报事完结条数:int", "逾期6190日完结率", "逾期91180日报事条数:int", "逾期91180日报事完结条数:int", "逾期91180日完结率",
+                    "逾期181日及以上报事条数:int", "逾期181日及以上报事完结条数:int", "逾期181完结率" },
+                    rows = new[] { new object[] { "华东", "阳光花园", 4, 1, "", 0, 0, "", 0, 0, "", 0, 0, "" } } });
+                var answer = await web.Handler("Reception", "IncidentStat15", new Dictionary<string, string> { ["StartDate"] = "2024-01-01", ["EndDate"] = "2024-03-31", ["PayStateName"] = "有偿" });
+
+                Assert.Contains("25.00%", answer);
+                var call = web.SqlLog().Single(l => l.Contains("Proc_Incident_Stat15"));
+                Assert.Contains("2024-01-01", call); Assert.Contains("2024-03-31", call); Assert.Contains("有偿", call);
+            }
+        }
+
+        [Fact]
+        public async Task ClosingAnIncidentReportedThroughTheMiniProgramBuildsItsMiniProgramEvaluationMessage()
+        {
+            var log = Repo.Path_("M_Main", "src", "Log", System.DateTime.Now.ToString("yyyy-MM-dd") + ".log");
+            long start = System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0;
+            using (var web = new WebApp())
+            {
+                await web.SignIn(corpId: "6008");
+                web.SetRules(new { match = "FROM Tb_HSPR_IncidentAccept WHERE IncidentID", columns = new[] { "IncidentID:bigint", "IncidentNum" }, rows = new[] { new object[] { 5, "BS0005" } } },
+                    new { match = "FROM Tb_TwApi_Incident_Push", columns = new[] { "OpenId", "Type:int" }, rows = new[] { new object[] { "o-5", 1 } } },
+                    new { match = "FROM Tb_HSPR_IncidentReply", columns = new[] { "ReplyDate", "ReplyContent" }, rows = new[] { new object[] { "2024-05-06 10:00", "维修及时" } } });
+                await web.Handler("IncidentControl", "CloseIncident", new Dictionary<string, string> { ["IncidentID"] = "5", ["CloseType"] = "1", ["IsCosed"] = "1" });
+
+                var line = WebApp.LogLines(log, start).Single(l => l.Contains("小程序推送日志") && l.Contains("IncidentID:5"));
+                Assert.Contains("\"touser\":\"o-5\"", line);
+                Assert.Contains("维修及时", line);
+            }
+        }
+
+        [Theory]
+        [InlineData("IncidentSearch")]
+        [InlineData("IncidentTransmitSearch")]
+        [InlineData("IncidentTransmitSearchNew")]
         public async Task SearchWithoutASignInNeverConnectsToTheDatabaseThatTheRequestNames(string command)
         {
             using (var other = new SqlStub())

@@ -203,5 +203,10 @@ namespace BusinessRule
         {
             return Stat("Proc_Incident_Stat14", "StartDate,EndDate,PayStateName", StartDate, EndDate, PayStateName);
         }
+
+        public DataTable Incident_Stat15(string StartDate, string EndDate, string PayStateName)
+        {
+            return Stat("Proc_Incident_Stat15", "StartDate,EndDate,PayStateName", StartDate, EndDate, PayStateName);
+        }
     }
 }

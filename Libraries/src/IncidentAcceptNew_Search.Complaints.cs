@@ -487,14 +487,14 @@ namespace Libraries
         /// <returns></returns>
         private String IncidentTransmitSearchNew(DataTable Data)
         {
-            string SQL = GetSQL(Data);
-
-            DataRow drIncident = Data.Rows[0];
-
             if (Bp.LoginSQLConnStr == "")
             {
                 Bp.LoginSQLConnStr = new BusinessRule.VelneRo().GetConnStr(Bp.LoginCorpID);
             }
+
+            string SQL = GetSQL(Data);
+
+            DataRow drIncident = Data.Rows[0];
 
             #region 空间名称
 

@@ -58,16 +58,16 @@ namespace Libraries
         /// </summary>
         private string IncidentSearch(DataTable Data)
         {
-            // The base filter comes first; every clause added below begins with AND, so the
-            // fragment always stays a chain of conjunctions.
-            string sql = this.GetSQL(Data);
-            DataRow row = Data.Rows[0];
             // When none is set yet, the connection string is that of the login company's database;
-            // it must be set before GetList runs.
+            // it must be set before GetSQL looks up the selected types and before GetList runs.
             if (Bp.LoginSQLConnStr == "")
             {
                 Bp.LoginSQLConnStr = new BusinessRule.VelneRo().GetConnStr(Bp.LoginCorpID);
             }
+            // The base filter comes first; every clause added below begins with AND, so the
+            // fragment always stays a chain of conjunctions.
+            string sql = this.GetSQL(Data);
+            DataRow row = Data.Rows[0];
             if (row.Table.Columns.Contains("TaskEqId") && (row["TaskEqId"].ToString().Trim() != ""))
             {
                 sql = sql + " AND EqId='" + SqlText(row["TaskEqId"].ToString()) + "' ";

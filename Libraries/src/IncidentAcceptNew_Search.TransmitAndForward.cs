@@ -632,15 +632,15 @@ namespace Libraries
         private string IncidentTransmitSearch(DataTable Data)
         {
             int pageCount, recordCount;
-            // The base conditions come from GetSQL, and the conditions below are appended to them.
-            string sql = GetSQL(Data);
-            DataRow Row = Data.Rows[0];
             // When the session has no connection string, that of the login company's database is
-            // used and stored on the session.
+            // used and stored on the session, before GetSQL reads from it.
             if (Bp.LoginSQLConnStr == "")
             {
                 Bp.LoginSQLConnStr = new BusinessRule.VelneRo().GetConnStr(Bp.LoginCorpID);
             }
+            // The base conditions come from GetSQL, and the conditions below are appended to them.
+            string sql = GetSQL(Data);
+            DataRow Row = Data.Rows[0];
            
             #region
             if (Row.Table.Columns.Contains("SpaceId") && Row["SpaceId"].ToString().Trim() != "")

@@ -46,14 +46,14 @@ namespace Libraries
                                     // 服务中心
                                     break;
                                 }
-                            // For type 1, the evaluation message is only built and written to the
-                            // log together with the BL_WeChatSmallProgramURL setting; nothing else
-                            // is done with it in this method.
+                            // For type 1, the mini-program evaluation message is only built and
+                            // written to the log together with the BL_WeChatSmallProgramURL setting;
+                            // nothing else is done with it in this method.
                             case 1:
                                 {
                                     // 小程序
 
-                                    new Common.Logger().WriteLog("小程序推送日志", "IncidentID:" + incidentID + "参数：" + Common.Global_Fun.AppWebSettings("BL_WeChatSmallProgramURL") + GetSubscripionParamIncidentEvaluation(incidentInfo, openId));
+                                    new Common.Logger().WriteLog("小程序推送日志", "IncidentID:" + incidentID + "参数：" + Common.Global_Fun.AppWebSettings("BL_WeChatSmallProgramURL") + GetSmallProgramParamIncidentEvaluation(incidentInfo, openId));
                                     break;
                                 }
                         }

@@ -149,9 +149,9 @@ namespace Libraries
                                 model.APNSIsProduction = AppWebSettings("BL_AppPushIsProduction") == "1";
                                 model.Title = "报事评价";
                                 model.Message ="您提交的报事已关闭，请您对物业处理的报事进行服务评价。";
+                                model.Extras.Clear();
                                 model.Extras.Add("pushMessageType", "push.cust_tw.report");
                                 model.Extras.Add("url", $"{h5Url}/incident/Detail_v2?IncidentID={incidentInfo.IncidentID.ToString()}");
-                                model.Extras.Clear();
                                 model.Audience.Objects.Clear();
                                 // The reporter's phone stored on the incident is added without the
                                 // alias suffix. Only numbers read from the customer record get the

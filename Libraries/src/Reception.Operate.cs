@@ -3065,7 +3065,7 @@ namespace Libraries
                     {
                         int iRowsNum;
                         int iCompleteNum;
-                        dt1_14 = this.PubCaller.TWIncident.Incident_Stat14(dr["StartDate"].ToString(), dr["EndDate"].ToString(), dr["PayStateName"].ToString());
+                        dt1_14 = this.PubCaller.TWIncident.Incident_Stat15(dr["StartDate"].ToString(), dr["EndDate"].ToString(), dr["PayStateName"].ToString());
                         using (DataTable dt1_14_add = dt1_14.Clone())
                         {
                             if (dt1_14.Rows.Count > 0)
