@@ -763,5 +763,50 @@ namespace Tests
                 Assert.Contains("st-1", web.SqlLog().Single(l => l.Contains("UPDATE [Tb_Qm_Standard]")));
             }
         }
+
+        [Fact]
+        public async Task KnowledgeTypeSaveWritesTheKnowledgeType()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var fields = new Dictionary<string, string> { ["OpType"] = "edit", ["KnowTypeCode"] = "000001", ["KnowTypeName"] = "合同范本", ["OrganCode"] = "01" };
+                Assert.Equal("true", await web.Handler("KnowledgeTypeManage", "Save", fields));
+                var update = web.SqlLog().Single(l => l.Contains("Proc_Sys_KnowledgeType_Update"));
+                Assert.Contains("000001", update);
+                Assert.Contains("合同范本", update);
+                Assert.DoesNotContain(web.SqlLog(), l => l.Contains("CorpCost"));
+            }
+        }
+
+        [Fact]
+        public async Task RectificationVerifiedAsPassedIsSavedBeforeTheTasksItemsAreCounted()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "FROM [Tb_Qm_TaskAbarbeitung]", columns = new[] { "Id:nvarchar", "TaskId:nvarchar", "IsOk:int" }, rows = new[] { new object[] { "ab-1", "t-7", 0 } } });
+                var fields = new Dictionary<string, string> { ["Id"] = "ab-1", ["TaskId"] = "t-7", ["IsOk"] = "1", ["IsInTime"] = "是", ["ReduceCheckResult"] = "已整改合格" };
+                Assert.Equal("1", await web.Handler("CsQuality", "SaveHczgys", fields));
+                var log = web.SqlLog().ToList();
+                var update = log.FindIndex(l => l.Contains("UPDATE [Tb_Qm_TaskAbarbeitung]"));
+                Assert.Contains("已整改合格", log[update]);
+                Assert.True(update < log.FindIndex(l => l.Contains("WHERE TaskId='t-7'")));
+            }
+        }
+
+        [Fact]
+        public async Task VisitPlanQuestionEditUpdatesTheQuestion()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                var fields = new Dictionary<string, string> { ["OpType"] = "edit", ["ID"] = "q-1", ["PlanID"] = "p-1", ["IssueProperty"] = "填空题", ["Sort"] = "3" };
+                Assert.Equal("true", await web.Handler("Visit", "SaveVisitPlanQuestionnaire", fields));
+                var update = web.SqlLog().Single(l => l.Contains("Update Tb_Visit_PlanQuestionnaire Set"));
+                Assert.Contains("[Sort]='3'", update);
+                Assert.Contains("[ID]='q-1'", update);
+            }
+        }
     }
 }

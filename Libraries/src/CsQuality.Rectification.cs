@@ -472,6 +472,7 @@ namespace Libraries
                 M.IsOk = Model.IsOk;
                 M.IsInTime = Model.IsInTime;
                 M.ReduceCheckTime = DateTime.Now;
+                Bll.Update(M);
                 if (Model.IsOk == 1) //验证修改状态为合格的时候判断，该任务下的整改是否全部验证合格，若是则将该任务状态由“执行中”->“已完成”
                 {
                     ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskAbarbeitung B = new ELBELIA.BLL.Qm.Bll_Tb_Qm_TaskAbarbeitung();
@@ -493,7 +494,6 @@ namespace Libraries
                         }
                     }
                 }
-                Bll.Update(M);
             }
             return "1";
         }

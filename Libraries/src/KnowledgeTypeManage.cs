@@ -114,40 +114,28 @@ namespace Libraries
         private string Save(DataTable Data)
         {
             DataRow dr = Data.Rows[0];
-            DBComTables.Charges.TbHSPRCorpCostItem TbBCT = new DBComTables.Charges.TbHSPRCorpCostItem();
-            TbBCT = BaseModel<DBComTables.Charges.TbHSPRCorpCostItem>.ToModel(dr);
-            int Month = AppGlobal.StrToInt(dr["DelinMonth"].ToString());
-            int Day = AppGlobal.StrToInt(dr["DelinDay"].ToString());
-            TbBCT.DelinDay = Month * 100 + Day;
+            TbSysKnowledgeType TbBCT = new TbSysKnowledgeType();
+            TbBCT = BaseModel<TbSysKnowledgeType>.ToModel(dr);
             if (dr["OpType"].ToString() == "edit")
             {//修改
 
-                new VelneRo(Bp.LoginSQLConnStr).HSPR_CorpCostItem_Base_Update(ref TbBCT);
+                new VelneRo(Bp.LoginSQLConnStr).Sys_KnowledgeType_Base_Update(ref TbBCT);
 
 
 
             }
             else
             {//新增
-                #region //判断当前的收费项目是否已经设有收费标准
-
-                DBComTables.Charges.TbHSPRCorpCostStandard TbBCS = new DBComTables.Charges.TbHSPRCorpCostStandard();
-                TbBCS.SQLEx = " AND CorpCostID=" + AppGlobal.StrToLong(TbBCT.CorpCostID.ToString()).ToString() + " AND ISNULL(IsDelete,0)=0";
-                DataTable dt = new VelneRo(Bp.LoginSQLConnStr).HSPR_CorpCostStandard_Base_Filter(ref TbBCS);
-                if (dt.Rows.Count > 0)
-                    return "false:当前收费项目已设有收费标准";
-                #endregion
-
                 //如果不是根目录，需要处理code
 
                 if (dr["ChkRoot"].ToString() == "0")
                 {
-                    if (TbBCT.CostCode != "" && TbBCT.CostCode != null && TbBCT.CostCode.Length >= 4)
+                    if (TbBCT.KnowTypeCode != "" && TbBCT.KnowTypeCode != null && TbBCT.KnowTypeCode.Length >= 6)
                     {
-                        TbBCT.CostCode = TbBCT.CostCode.Substring(0, TbBCT.CostCode.Length - 4);
+                        TbBCT.KnowTypeCode = TbBCT.KnowTypeCode.Substring(0, TbBCT.KnowTypeCode.Length - 6);
                     }
                 }
-                new VelneRo(Bp.LoginSQLConnStr).HSPR_CorpCostItem_Base_Insert(ref TbBCT);
+                new VelneRo(Bp.LoginSQLConnStr).Sys_KnowledgeType_Base_Insert(ref TbBCT);
 
 
 

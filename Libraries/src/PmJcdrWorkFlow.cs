@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Data;
+using System.Transactions;
 using Common;
 
 namespace Libraries
@@ -128,6 +129,7 @@ namespace Libraries
             ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryItem BSalaryItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryItem();
             ELBELIA.BLL.Pm.Bll_Tb_Pm_Dictionary BLLDicList = new ELBELIA.BLL.Pm.Bll_Tb_Pm_Dictionary();
             ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem Bll_Tb_Pm_SalaryTemplateItem = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryTemplateItem();
+            using (TransactionScope Scope = new TransactionScope())
             try
             {
                 int NoUpload = 0;
@@ -341,6 +343,7 @@ namespace Libraries
                 M_RewardsGuideInto.GuideIntoDate = DateTime.Now;
                 M_RewardsGuideInto.GuideIntoMan = new BasePage().LoginUserName;
                 B_RewardsGuideInto.Add(M_RewardsGuideInto);
+                Scope.Complete();
             }//end try
             catch (Exception ex)
             {

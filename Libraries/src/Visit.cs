@@ -1776,6 +1776,10 @@ namespace Libraries
                     viewModel.AddTime = DateTime.Now;
                     sql = SqlBuilderHelper.GetInsertSql(viewModel);
                 }
+                else
+                {
+                    sql = SqlBuilderHelper.GetUpdateSql(viewModel, "", "ID", "AddUserId,AddTime");
+                }
                 #endregion
 
                 sql += " Delete From Tb_Visit_PlanQuestionnaireOption where QuestionID = '"+ SqlText(viewModel.ID) + "' ";
