@@ -140,6 +140,38 @@ namespace Tests
                 Assert.Equal("1-303", new VelneRo(sql.ConnectionString).HSPR_Building_GetPattern(1001001, 1, "2", "3", "1"));
             }
         }
+
+        [Fact]
+        public void ManagerAndCourseSavesAndTheBuildingNumberCheckSendEveryValueTheirProcedureNames()
+        {
+            using (var sql = new SqlStub())
+            {
+                var manager = new DBComTables.BackSys.TbSystemManager { ManagerName = "张经理", LoginCode = "zjl" };
+                new VelneRo(sql.ConnectionString).System_Manager_Base_Insert(ref manager);
+                var course = new DBComTables.Personnel.TbPersonnelTrainCourse { TrainCourseName = "消防培训", TrainMode = "集中授课", TrainTeacher = "李老师", CheckMode = "笔试", CoursewareType = "视频" };
+                new VelneRo(sql.ConnectionString).Personnel_TrainCourse_Base_Insert(ref course);
+                var building = new RuleDataAchieve.House.RDAHSPRBuildingCom { Item = new DBComTables.House.TbHSPRBuildingCom { CommID = 1001001, BuildID = 12, BuildSNum = 3 } };
+                using (var db = new KernelDev.DataAccess.DataAccess(sql.ConnectionString))
+                    db.DataTable(building.SQLParamters(RuleDataAchieve.DbParamtersEnum.CheckSNum));
+                var log = sql.LogLines();
+
+                Assert.Contains("@IsDelete=0", log.Single(l => l.Contains("Proc_System_Manager_Insert")));
+                Assert.Contains("@TrainMode='集中授课', @TrainTeacher='李老师', @CheckMode='笔试', @CoursewareType='视频'", log.Single(l => l.Contains("Proc_Personnel_TrainCourse_Insert")));
+                Assert.Contains("@BuildSNum=3", log.Single(l => l.Contains("Proc_HSPR_Building_CheckSNum")));
+            }
+        }
+
+        [Fact]
+        public void ChangeTypeFilterLooksUpTheGivenId()
+        {
+            using (var sql = new SqlStub())
+            {
+                var item = new DBComTables.Personnel.TbPersonnelChangeType { ID = 7 };
+                new VelneRo(sql.ConnectionString).Personnel_ChangeType_Base_Filter(ref item);
+
+                Assert.Contains("ID='7'", sql.LogLines().Single(l => l.Contains("Proc_Personnel_ChangeType_Filter")));
+            }
+        }
     }
 
     /// <summary>BusinessRule's calls reached through their handlers and pages in the web start.</summary>

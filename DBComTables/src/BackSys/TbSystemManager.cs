@@ -87,5 +87,11 @@ namespace DBComTables.BackSys
             get { if (GetValue("Borough") != null && GetValue("Borough") != "") return GetValue("Borough"); else return null; }
             set { SetValue("Borough", value); }
         }
+
+        public int IsDelete
+        {
+            get { if (GetValue("IsDelete") != null && GetValue("IsDelete") != "") return Convert.ToInt32(GetValue("IsDelete")); else return 0; }
+            set { SetValue("IsDelete", value.ToString()); }
+        }
     }
 }

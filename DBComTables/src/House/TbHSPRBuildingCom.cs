@@ -28,6 +28,12 @@ namespace DBComTables.House
             set { SetValue("CommID", value.ToString()); }
         }
 
+        public int BuildSNum
+        {
+            get { if (GetValue("BuildSNum") != null && GetValue("BuildSNum") != "") return Convert.ToInt32(GetValue("BuildSNum")); else return 0; }
+            set { SetValue("BuildSNum", value.ToString()); }
+        }
+
         public int IsDelete
         {
             get { if (GetValue("IsDelete") != null && GetValue("IsDelete") != "") return Convert.ToInt32(GetValue("IsDelete")); else return 0; }

@@ -112,6 +112,30 @@ namespace DBComTables.Personnel
             set { SetValue("TrainCourseType", value.ToString()); }
         }
 
+        public string TrainMode
+        {
+            get { if (GetValue("TrainMode") != null && GetValue("TrainMode") != "") return GetValue("TrainMode"); else return null; }
+            set { SetValue("TrainMode", value); }
+        }
+
+        public string TrainTeacher
+        {
+            get { if (GetValue("TrainTeacher") != null && GetValue("TrainTeacher") != "") return GetValue("TrainTeacher"); else return null; }
+            set { SetValue("TrainTeacher", value); }
+        }
+
+        public string CheckMode
+        {
+            get { if (GetValue("CheckMode") != null && GetValue("CheckMode") != "") return GetValue("CheckMode"); else return null; }
+            set { SetValue("CheckMode", value); }
+        }
+
+        public string CoursewareType
+        {
+            get { if (GetValue("CoursewareType") != null && GetValue("CoursewareType") != "") return GetValue("CoursewareType"); else return null; }
+            set { SetValue("CoursewareType", value); }
+        }
+
         public string SQLEx
         {
             get { if (GetValue("SQLEx") != null && GetValue("SQLEx") != "") return GetValue("SQLEx"); else return null; }

@@ -110,6 +110,7 @@ namespace RuleDataAchieve.BackSys
             DbPars.Add("Province", Item.Province, 20);
             DbPars.Add("City", Item.City, 20);
             DbPars.Add("Borough", Item.Borough, 20);
+            DbPars.Add("IsDelete", Item.IsDelete, System.Data.SqlDbType.SmallInt);
 
 
             return DbPars;

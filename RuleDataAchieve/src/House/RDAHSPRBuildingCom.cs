@@ -91,6 +91,7 @@ namespace RuleDataAchieve.House
             }
             Pmt.Add("BuildID", Item.BuildID, SqlDbType.BigInt);
             Pmt.Add("CommID", Item.CommID, SqlDbType.Int);
+            Pmt.Add("BuildSNum", Item.BuildSNum, SqlDbType.Int);
             Pmt.Add("IsDelete", Item.IsDelete, SqlDbType.SmallInt);
             Pmt.Add("BasicsID", Item.BasicsID, 100);
             Pmt.Add("ConstUnitName", Item.ConstUnitName, 100);

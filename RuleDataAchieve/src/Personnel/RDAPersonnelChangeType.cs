@@ -99,9 +99,9 @@ namespace RuleDataAchieve.Personnel
 		{
 			StringBuilder sb = new StringBuilder(@"");
 			//ID
-			if (mItem.ID.ToString()!= "")
+			if (mItem.ID != 0)
 			{
-			    sb.Append(" And 1=1");
+			    sb.Append(" And ID='" + mItem.ID.ToString() + "'");
 			}
 			if (mItem.SQLEx != null)
 			{

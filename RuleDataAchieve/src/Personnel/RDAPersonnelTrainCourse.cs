@@ -70,6 +70,10 @@ namespace RuleDataAchieve.Personnel
 			mDbParamters.Add("TrainCost", mItem.TrainCost, System.Data.SqlDbType.Decimal);
             mDbParamters.Add("TrainContent", mItem.TrainContent, System.Data.SqlDbType.NText);
 			mDbParamters.Add("TrainCourseType", mItem.TrainCourseType, System.Data.SqlDbType.Int);
+            mDbParamters.Add("TrainMode", mItem.TrainMode, 50);
+            mDbParamters.Add("TrainTeacher", mItem.TrainTeacher, 50);
+            mDbParamters.Add("CheckMode", mItem.CheckMode, 50);
+            mDbParamters.Add("CoursewareType", mItem.CoursewareType, 50);
 			return mDbParamters;
 		}
 
