@@ -111,6 +111,17 @@ namespace Tests
         }
 
         [Fact]
+        public async Task SendLetterExportGivesTheAdoptedCountAsTheAdoptedColumn()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                Assert.True((await web.Http.GetAsync(WebApp.Root + "/IntroductionManage/IntroductionSendLetterBrowseCreExcel.aspx")).IsSuccessStatusCode);
+                Assert.Contains("AdoptNumber as 采纳数量", web.SqlLog().Single(l => l.Contains("view_HSPR_IntroductionSendLetter_Filter")));
+            }
+        }
+
+        [Fact]
         public async Task TradeFeesReportOpensForAUserSignedInWithoutACommunity()
         {
             using (var web = new WebApp())

@@ -32,7 +32,7 @@ namespace M_Main.IntroductionManage
                 strSql.Append("UserName as 发函人, ");
                 strSql.Append("FoundDate as 发函时间, ");
                 strSql.Append("ProposalNumber as 建议数量, ");
-                strSql.Append("ReplyNumber as 采纳数量, ");
+                strSql.Append("AdoptNumber as 采纳数量, ");
                 strSql.Append("采纳率, ");
                 strSql.Append("IsReply as 是否回复, ");
                 strSql.Append("NoReplyNumber as 未回复数量 ");
