@@ -12,6 +12,11 @@ namespace M_Main.TorroTix
 {
     public partial class IncidentWorkingHoursDetailPage : Libraries.BasePage
     {
+        /// <summary>
+        /// 附件查询条件：只取登录小区（@CommID）的报事
+        /// </summary>
+        private const string OfLoginCommunity = " AND IncidentID IN (SELECT IncidentID FROM Tb_HSPR_IncidentAccept WHERE CommID = @CommID)";
+
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!IsPostBack)
@@ -65,7 +70,7 @@ namespace M_Main.TorroTix
                 string fileName = Request.QueryString["FileName"];
 
                 string sql = " SELECT * FROM Tb_HSPR_IncidentAdjunct WHERE  IncidentID = " + AppGlobal.StrToLong(id) + " AND AdjunctCode = '" + (fileName ?? "").Replace("'", "''") + "'"
-                    + " AND IncidentID IN (SELECT IncidentID FROM Tb_HSPR_IncidentAccept WHERE CommID = @CommID)";
+                    + OfLoginCommunity;
                 DataSet ds = new DbHelperSQLP(this.LoginSQLConnStr).Query(sql, new SqlParameter("@CommID", AppGlobal.StrToLong(this.LoginCommID)));
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
@@ -101,7 +106,7 @@ namespace M_Main.TorroTix
 
                 string id = Request["IncidentID"].ToString();
                 string sql = " SELECT * FROM Tb_HSPR_IncidentAdjunct WHERE   IncidentID=" + AppGlobal.StrToLong(id) + " AND AdjunctName like '%图片%' "
-                    + " AND IncidentID IN (SELECT IncidentID FROM Tb_HSPR_IncidentAccept WHERE CommID = @CommID)";
+                    + OfLoginCommunity;
                 DataSet ds = new DbHelperSQLP(this.LoginSQLConnStr).Query(sql, new SqlParameter("@CommID", AppGlobal.StrToLong(this.LoginCommID)));
                 if (ds != null)
                 {
@@ -171,7 +176,7 @@ namespace M_Main.TorroTix
             string id = Request["IncidentID"].ToString();
 
             string sql = " SELECT * FROM Tb_HSPR_IncidentAdjunct WHERE  IncidentID = " + AppGlobal.StrToLong(id) + " AND AdjunctCode = '" + (fileName ?? "").Replace("'", "''") + "'"
-                + " AND IncidentID IN (SELECT IncidentID FROM Tb_HSPR_IncidentAccept WHERE CommID = @CommID)";
+                + OfLoginCommunity;
             DataSet ds = new DbHelperSQLP(this.LoginSQLConnStr).Query(sql, new SqlParameter("@CommID", AppGlobal.StrToLong(this.LoginCommID)));
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
