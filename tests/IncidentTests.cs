@@ -171,8 +171,7 @@ namespace Tests
         {
             using (var web = new WebApp())
             {
-                var r = await web.Http.GetAsync(WebApp.Root + "/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&LoginSQLConnStr=");
-                Assert.True(r.IsSuccessStatusCode);
+                await web.Page("/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&LoginSQLConnStr=");
                 web.SetRules(new { match = "Proc_System_Corp_Filter", columns = new[] { "CorpID:int", "DBServer", "DBName", "DBUser", "DBPwd" },
                     rows = new[] { new object[] { 1001, "127.0.0.1,14330", "HM", "sa", "sa" } } });
                 await web.Handler("IncidentAcceptNew_Search", command, new Dictionary<string, string> { ["TypeID"] = "[5,9]", ["page"] = "1", ["rows"] = "10" });
