@@ -74,6 +74,23 @@ namespace Tests
         }
 
         [Fact]
+        public async Task BankOrderRefundOfSeveralFeesRefundsEachFeesChargedAmount()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                web.SetRules(new { match = "Tb_Payment_Comm", columns = new[] { "MerNo:nvarchar", "SubMerNo:nvarchar", "Key:nvarchar" }, rows = new[] { new object[] { "M1", "S1", "K1" } } },
+                    new { match = "Tb_HSPR_FeesDetail", columns = new[] { "RecdID:bigint", "CommID:int", "CostID:bigint", "CustID:bigint", "RoomID:bigint", "ChargeAmount:decimal(18,2)" },
+                        rows = new[] { new object[] { 7701, 1001001, 300, 5501, 6601, 120.50 } } });
+                await web.Handler("BankAgentSet", "RefundWeiXinOrderJiaoTong", new Dictionary<string, string>
+                    { ["MerOrderNo"] = "JT-1", ["CommID"] = "1001001", ["RoomID"] = "6601", ["Memo"] = "11,12", ["PaySuccess"] = "1" });
+                var inserts = web.SqlLog().Where(l => l.Contains("Proc_HSPR_RefundFees_Insert")).ToArray();
+                Assert.Equal(2, inserts.Length);
+                Assert.All(inserts, l => Assert.Contains("@CanRefundAmount=120.50", l));
+            }
+        }
+
+        [Fact]
         public async Task DueChangeAndHistoryPagesKeepToTheSignedInCommunity()
         {
             using (var web = new WebApp())
@@ -357,6 +374,21 @@ namespace Tests
                     fields["ListType"] = list;
                     Assert.Equal(2, Regex.Matches(await web.Handler("WriteOffAuditingIndex", "GetList", fields), "王小明").Count);
                 }
+            }
+        }
+
+        [Fact]
+        public async Task BankFlowAuditSearchOfAUserWithTwoCommunitiesAsksEachForItsOwnRows()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "view_Sys_User_RoleData_Filter", columns = new[] { "CommID:int", "OrganCode:nvarchar" }, rows = new[] { new object[] { 1001001, "01" }, new object[] { 1001002, "01" } } });
+                await web.Handler("BankSurrTLAudit", "search", new Dictionary<string, string> { ["page"] = "1", ["rows"] = "10" });
+                var searches = web.SqlLog().Where(l => l.Contains("view_HSPR_BankSurr_Filter")).ToArray();
+                Assert.Equal(2, searches.Length);
+                Assert.Contains("CommID = 1001001", searches[0]);
+                Assert.Contains("CommID = 1001002", searches[1]);
             }
         }
 

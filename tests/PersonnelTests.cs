@@ -160,6 +160,18 @@ namespace Tests
         }
 
         [Fact]
+        public async Task InAndOutFileDeleteReportsTheErrorWhenTheDatabaseCannotBeReached()
+        {
+            using (var web = new WebApp())
+            {
+                var conn = "Data Source=127.0.0.1,9;Initial Catalog=Stub;User ID=sa;Password=stub;Connect Timeout=2";
+                await web.Page("/SignIn.aspx?CorpID=1001&CommID=1001001&UserCode=admin&LoginSQLConnStr=" + System.Uri.EscapeDataString(conn));
+                Assert.NotEqual("true", await web.Handler("InAndOutManagement", "DelFile", new Dictionary<string, string> { ["Id"] = "f-1" }));
+                Assert.NotEqual("true", await web.Handler("InAndOutManagement", "ChangPassCardType", new Dictionary<string, string> { ["PassCardId"] = "pc-1" }));
+            }
+        }
+
+        [Fact]
         public async Task StaffingRequestSaveReplacesItsPositions()
         {
             using (var web = new WebApp())

@@ -2051,7 +2051,7 @@ namespace Libraries
                                     refundModel.SubUserCode = Bp.LoginUserCode;
                                     refundModel.RefundMemo = "";
 
-                                    refundModel.CanRefundAmount = PaySuccess; //返回原交易金额
+                                    refundModel.CanRefundAmount = dstt.Tables[0].Rows[0]["ChargeAmount"].ToString(); //返回原交易金额
                                     refundModel.CanRefundLateFeeAmount = "0";
 
 
@@ -2129,7 +2129,7 @@ namespace Libraries
                                 refundModel.SubUserCode = Bp.LoginUserCode;
                                 refundModel.RefundMemo = "";
 
-                                refundModel.CanRefundAmount = PaySuccess; //返回原交易金额
+                                refundModel.CanRefundAmount = dstt.Tables[0].Rows[0]["ChargeAmount"].ToString(); //返回原交易金额
                                 
                                 refundModel.CanRefundLateFeeAmount = "0";
 

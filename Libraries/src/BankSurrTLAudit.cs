@@ -138,6 +138,7 @@ namespace Libraries
                 else
                 {
                     StringBuilder strSearch = new StringBuilder();
+                    strSearch.Append(string.Format(" and CommID = {0}", AppGlobal.StrToInt(strCommID)));
                     if (Data.Columns.Contains("CommID") && !string.IsNullOrEmpty(rowSel["CommID"].ToString()) && rowSel["CommID"].ToString() != "0")
                     {
                         strSearch.Append(string.Format(" and CommID = {0}", AppGlobal.StrToInt(rowSel["CommID"].ToString())));

@@ -83,7 +83,7 @@ namespace Libraries
 
                      string SQL2 = " Select Id,Name,PaperCode,EntryDate  FROM Tb_Pm_PersonList where  ISNULL(IsDelete,0)=0 ";
                      SQL2 = SQL2 + "    AND (ISNULL(EntryDate,'')<>''  OR  ISNULL(FormalDate,'')<>'')    ";
-                     SQL2 = SQL2 + " AND IsSalary ='是'  AND (ISNULL(DimissionDate,'')='' OR  DimissionDate >=@Month1Day OR DimissionDate <=@LastDayInThisMonth) ";
+                     SQL2 = SQL2 + " AND IsSalary ='是'  AND (ISNULL(DimissionDate,'')='' OR  DimissionDate >=@Month1Day) ";
 
                      IDbConnection conn1 = new SqlConnection(Bp.LoginSQLConnStr);
                      DataTable tb_person = Dapper.DataConversion.ToDataSet(Dapper.SqlMapper.ExecuteReader(conn1, SQL2, new { Month1Day = month1day, LastDayInThisMonth = LastDayInThisMonth })).Tables[0];
@@ -290,7 +290,7 @@ namespace Libraries
 
             string SQL2 = " Select Id,Name,PaperCode,EntryDate  FROM Tb_Pm_PersonList where  ISNULL(IsDelete,0)=0 ";
             SQL2 = SQL2 + "    AND (ISNULL(EntryDate,'')<>''  OR  ISNULL(FormalDate,'')<>'')    ";
-            SQL2 = SQL2 + " AND IsSalary ='是'  AND (ISNULL(DimissionDate,'')='' OR  DimissionDate >=@Month1Day OR DimissionDate <=@LastDayInThisMonth) ";
+            SQL2 = SQL2 + " AND IsSalary ='是'  AND (ISNULL(DimissionDate,'')='' OR  DimissionDate >=@Month1Day) ";
 
             IDbConnection conn1 = new SqlConnection(Bp.LoginSQLConnStr);
             DataTable tb_person = Dapper.DataConversion.ToDataSet(Dapper.SqlMapper.ExecuteReader(conn1, SQL2, new { Month1Day = month1day, LastDayInThisMonth = LastDayInThisMonth })).Tables[0];

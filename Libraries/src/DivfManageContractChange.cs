@@ -67,13 +67,15 @@ namespace Libraries
 			string sqlstr = @"   update Tb_DivfManage_ContractChange set
                                           AuditStatus = @AuditStatus, UpdateUserId = @UpdateUserId, UpdateTime = getdate()
                                           where ID = @ID";
-			new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
+			int value = new ELBELIA.DBUtility.DbHelperSQLP(ELBELIA.DBUtility.PubConstant.PrivateConnectionString).ExecuteSql(sqlstr,
 				new System.Data.SqlClient.SqlParameter("@ID", Id ?? string.Empty),
 				new System.Data.SqlClient.SqlParameter("@AuditStatus", "已审核"),
 				new System.Data.SqlClient.SqlParameter("@UpdateUserId", Bp.LoginUserCode ?? string.Empty));
 
-			// "true" once the procedure has run, even when the update matched no row, because its
-			// row count is not checked.
+			if (value == 0)
+			{
+				return "false";
+			}
 			return "true";
 		}
 

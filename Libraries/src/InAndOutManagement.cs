@@ -65,12 +65,12 @@ namespace Libraries
                             string upStr = " update Tb_IOM_File set IsDelete=1,DelUserId='"+ bp.LoginUserCode + "',DelTime=getdate() where id ='" + PubRow["Id"].ToString().Replace("'", "''") + "'";
                             new DbHelperSQLP(bp.LoginSQLConnStr).ExecuteSql(upStr);
                         }
+                        htmlStr = "true";
                     }
                     catch (Exception ex)
                     {
                         htmlStr = ex.Message.ToString();
                     }
-                    htmlStr = "true";
                     break;
 
                 case "ChangPassCardType":
@@ -81,12 +81,12 @@ namespace Libraries
                             string StrSql = "UPDATE dbo.Tb_IOM_PassCard SET PassTypeCode=(select top 1 TypeCode from Tb_IOM_PassCardType where TypeName='复工卡' and isnull(isdelete,0)=0) WHERE IID='" + PubRow["PassCardId"].ToString().Replace("'", "''") + "'";
                             new DbHelperSQLP(bp.LoginSQLConnStr).ExecuteSql(StrSql);
                         }
+                        htmlStr = "true";
                     }
                     catch (Exception ex)
                     {
                         htmlStr = ex.Message.ToString();
                     }
-                    htmlStr = "true";
                     break;
             }
             return htmlStr;
