@@ -360,6 +360,22 @@ namespace Tests
         }
 
         [Fact]
+        public async Task FeesDueTotalsTakeTheGridsPropertyAndArrearsDateFilters()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                var fields = new Dictionary<string, string> { ["hiIsSQLData"] = "1", ["hPropertyUses"] = "住宅", ["hPropertyRights"] = "商品房", ["hParkingPropertyRights"] = "自有",
+                    ["RoomBgTime"] = "2026-01-01", ["RoomEndTime"] = "2026-01-31", ["ParkingBgTime"] = "2026-02-01", ["ParkingEndTime"] = "2026-02-28" };
+                await web.Handler("NewFeesDueSecSearch", "NewFeesDueSecSearchSum", fields);
+                var totals = web.SqlLog().Last(l => l.Contains("SUM(isnull(DueAmount, 0))"));
+                foreach (var filter in new[] { "and RoomPropertyUses ='住宅'", "and RoomPropertyRights ='商品房'", "and ParkingPropertyRights ='自有'",
+                    "and (ActualSubDate between '2026-01-01 00:00:00' and '2026-01-31 23:59:59')", "and (ParkingActualSubDate between '2026-02-01 00:00:00' and '2026-02-28 23:59:59')" })
+                    Assert.Contains(filter, totals);
+            }
+        }
+
+        [Fact]
         public async Task WriteOffAuditListsOfAUserWithTwoCommunitiesShowBoth()
         {
             using (var web = new WebApp())

@@ -49,6 +49,19 @@ namespace Tests
         }
 
         [Fact]
+        public async Task AStoppedMaintenancePlanWhoseSpaceHasNoRowIsEnabled()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                // The plan is stopped; no Tb_Eq_Space row answers for its space.
+                web.SetRules(new { match = "SELECT IsEnable FROM Tb_Eq_Plan_Maintenance", columns = new[] { "IsEnable:int" }, rows = new[] { new object[] { 0 } } });
+                Assert.Equal("", await web.Handler("CsEquipment", "EnablePlan_Maintenance", new Dictionary<string, string> { ["Ids"] = "p-1" }));
+                Assert.Contains(web.SqlLog(), l => l.Contains("UPDATE dbo.Tb_Eq_Plan_Maintenance SET OperationTime=GETDATE(),OperationUserId='admin',IsEnable=1-ISNULL(IsEnable,0) WHERE CHARINDEX(Id,'p-1')>0"));
+            }
+        }
+
+        [Fact]
         public async Task EquipmentFileDeleteReportsTheErrorWhenTheDatabaseCannotBeReached()
         {
             using (var web = new WebApp())

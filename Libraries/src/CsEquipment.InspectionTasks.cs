@@ -591,7 +591,8 @@ namespace Libraries
             if (IsEnable == "0")//要启用
             {
                 sql = "SELECT ISNULL(IsDelete,0) FROM dbo.Tb_Eq_Space WHERE SpaceId IN (SELECT SpaceId FROM Tb_Eq_Plan_Maintenance WHERE IsEnable=0 AND CHARINDEX(Id,'" + Ids + "')>0) ORDER BY IsDelete DESC";
-                string IsDelete = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0].Rows[0][0].ToString();
+                DataTable dtSpace = new ELBELIA.DBUtility.DbHelperSQLP(Bp.LoginSQLConnStr).Query(sql).Tables[0];
+                string IsDelete = dtSpace.Rows.Count > 0 ? dtSpace.Rows[0][0].ToString() : "0";
                 if (IsDelete == "1")
                 {
                     return "选中停用模板对应机房已删除，无法启用";

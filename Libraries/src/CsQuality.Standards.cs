@@ -113,13 +113,6 @@ namespace Libraries
                             throw new Exception("考核时间不能为空！");
                         }
                         M_Tb_Pm_PersonList = B_PersonList.GetModel(M_RewardPunishment.Pid);
-                        //3结账不能考核
-                        ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut B_Tb_Pm_SalaryCheckOut = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();
-                        System.Data.DataTable dt_sa = B_Tb_Pm_SalaryCheckOut.GetList("DepCode='" + M_Tb_Pm_PersonList.DepCode.ToString() + "' AND IsCheckOut=1 AND SalaryYear='" + SalaryMonth.Year.ToString() + "' AND SalaryMonth='" + SalaryMonth.Month.ToString() + "'").Tables[0];
-                        if (dt_sa.Rows.Count > 0)
-                        {
-                            resul = "新增的月份已结账"; return resul;
-                        }
                         if (dt.Columns.Contains("记入工资年月") && !string.IsNullOrEmpty(dt.Rows[i]["记入工资年月"].ToString()))
                         {
                             M_RewardPunishment.SalaryMonth = AppGlobal.StrToStr(dt.Rows[i]["记入工资年月"].ToString().Trim());
@@ -127,6 +120,13 @@ namespace Libraries
                         else
                         {
                             throw new Exception("记入工资年月不能为空！");
+                        }
+                        //3结账不能考核
+                        ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut B_Tb_Pm_SalaryCheckOut = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();
+                        System.Data.DataTable dt_sa = B_Tb_Pm_SalaryCheckOut.GetList("DepCode='" + M_Tb_Pm_PersonList.DepCode.ToString() + "' AND IsCheckOut=1 AND SalaryYear='" + Convert.ToDateTime(M_RewardPunishment.SalaryMonth).Year.ToString() + "' AND SalaryMonth='" + Convert.ToDateTime(M_RewardPunishment.SalaryMonth).Month.ToString() + "'").Tables[0];
+                        if (dt_sa.Rows.Count > 0)
+                        {
+                            resul = "新增的月份已结账"; return resul;
                         }
                         ELBELIA.BLL.Pm.Bll_Tb_Pm_DepartSalarySubmit B_Tb_Pm_DepartSalarySubmit = new Bll_Tb_Pm_DepartSalarySubmit();
                         //提交已经填报就不能修改
@@ -136,7 +136,7 @@ namespace Libraries
                             resul = "新增工资项目已提交审核,无法新增";
                             return resul;
                         }
-                        DataTable dt_y = B_Tb_Pm_SalaryData_s.GetList("PersonId='" + M_Tb_Pm_PersonList.Id.ToString() + "' AND SalaryYear='" + SalaryMonth.Year.ToString() + "' AND SalaryMonth='" + SalaryMonth.Month.ToString() + "'").Tables[0];
+                        DataTable dt_y = B_Tb_Pm_SalaryData_s.GetList("PersonId='" + M_Tb_Pm_PersonList.Id.ToString() + "' AND SalaryYear='" + Convert.ToDateTime(M_RewardPunishment.SalaryMonth).Year.ToString() + "' AND SalaryMonth='" + Convert.ToDateTime(M_RewardPunishment.SalaryMonth).Month.ToString() + "'").Tables[0];
                         if (dt_y.Rows.Count > 0)
                         {
                             throw new Exception("已生成工资,不能重复生成");

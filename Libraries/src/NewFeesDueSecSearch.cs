@@ -557,6 +557,44 @@ namespace Libraries
             {
                 ArrearsSubName = dr["ArrearsSubName"].ToString();
             }
+            //账户类型
+            string RoomPropertyUses = "";
+            if (Data.Columns.Contains("hPropertyUses"))
+            {
+                RoomPropertyUses = dr["hPropertyUses"].ToString();
+            }
+            //产权性质
+            string RoomPropertyRights = "";
+            if (Data.Columns.Contains("hPropertyRights"))
+            {
+                RoomPropertyRights = dr["hPropertyRights"].ToString();
+            }
+            //车位产权
+            string ParkingPropertyRights = "";
+            if (Data.Columns.Contains("hParkingPropertyRights"))
+            {
+                ParkingPropertyRights = dr["hParkingPropertyRights"].ToString();
+            }
+            string RoomBgTime = "";
+            if (Data.Columns.Contains("RoomBgTime"))
+            {
+                RoomBgTime = dr["RoomBgTime"].ToString();
+            }
+            string RoomEndTime = "";
+            if (Data.Columns.Contains("RoomEndTime"))
+            {
+                RoomEndTime = dr["RoomEndTime"].ToString();
+            }
+            string ParkingBgTime = "";
+            if (Data.Columns.Contains("ParkingBgTime"))
+            {
+                ParkingBgTime = dr["ParkingBgTime"].ToString();
+            }
+            string ParkingEndTime = "";
+            if (Data.Columns.Contains("ParkingEndTime"))
+            {
+                ParkingEndTime = dr["ParkingEndTime"].ToString();
+            }
             DateTime Date1 = AppGlobal.StrToDate(date1);
             DateTime Date2 = AppGlobal.StrToDate(date2);
 
@@ -641,6 +679,62 @@ namespace Libraries
                 if (AppGlobal.StrToInt(IsFreeze) != 0)
                 {
                     strWhere = strWhere + " and isnull(IsFreeze,0) =" + AppGlobal.StrToInt(IsFreeze).ToString() + " ";
+                }
+
+                //账户类别
+                if (RoomPropertyUses != "")
+                {
+                    strWhere = strWhere + " and RoomPropertyUses ='" + SqlEscape(RoomPropertyUses) + "' ";
+                }
+
+                //房屋产权性质
+                if (RoomPropertyRights != "")
+                {
+                    strWhere = strWhere + " and RoomPropertyRights ='" + SqlEscape(RoomPropertyRights) + "' ";
+                }
+                //车位产权性质
+                if (ParkingPropertyRights != "")
+                {
+                    strWhere = strWhere + " and ParkingPropertyRights ='" + SqlEscape(ParkingPropertyRights) + "' ";
+                }
+
+                //房屋欠费开始时间查询条件
+                if (RoomBgTime != "" || RoomEndTime != "")
+                {
+                    //房屋欠费开始时间，大于
+                    if (RoomBgTime != "" && RoomEndTime == "")
+                    {
+                        strWhere = strWhere + " and ActualSubDate>='" + SqlEscape(RoomBgTime) + " 00:00:00'";
+                    }
+                    //房屋欠费开始时间，小于
+                    else if (RoomBgTime == "" && RoomEndTime != "")
+                    {
+                        strWhere = strWhere + " and ActualSubDate<='" + SqlEscape(RoomEndTime) + " 23:59:59'";
+                    }
+                    //房屋欠费开始时间在区间内
+                    else
+                    {
+                        strWhere = strWhere + " and (ActualSubDate between '" + SqlEscape(RoomBgTime) + " 00:00:00' and '" + SqlEscape(RoomEndTime) + " 23:59:59')";
+                    }
+                }
+                //车位欠费开始时间查询条件
+                if (ParkingBgTime != "" || ParkingEndTime != "")
+                {
+                    //车位欠费开始时间，大于
+                    if (ParkingBgTime != "" && ParkingEndTime == "")
+                    {
+                        strWhere = strWhere + " and ParkingActualSubDate>='" + SqlEscape(ParkingBgTime) + " 00:00:00'";
+                    }
+                    //车位欠费开始时间，小于
+                    else if (ParkingBgTime == "" && ParkingEndTime != "")
+                    {
+                        strWhere = strWhere + " and ParkingActualSubDate<='" + SqlEscape(ParkingEndTime) + " 23:59:59'";
+                    }
+                    //车位欠费开始时间在区间内
+                    else
+                    {
+                        strWhere = strWhere + " and (ParkingActualSubDate between '" + SqlEscape(ParkingBgTime) + " 00:00:00' and '" + SqlEscape(ParkingEndTime) + " 23:59:59')";
+                    }
                 }
 
                 //取消合计数据

@@ -194,18 +194,6 @@ namespace Libraries
                         throw new Exception("考核时间不能为空！");
                     }
                     MPersonList = BPersonList.GetModel(M_Model.Pid);
-                    #region 基础条件检查
-                    //结账判断
-                    ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut BSalaryCheckOut = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();
-                    DataTable dtSalaryCheckOut = BSalaryCheckOut.GetList("DepCode='" + AppGlobal.CutSqlStr(MPersonList.DepCode.ToString()) + "' AND IsCheckOut=1 AND SalaryYear='" + AppGlobal.CutSqlStr(Date.Year.ToString()) + "' AND SalaryMonth='" + AppGlobal.CutSqlStr(Date.Month.ToString()) + "'").Tables[0];
-                    if (dtSalaryCheckOut.Rows.Count > 0)
-                    {
-                        Info = "新增的月份已结账";
-                        return Info;
-                    }
-
-                    #endregion
-                    #region
                     if (dt.Columns.Contains("记入工资年月") && !string.IsNullOrEmpty(dt.Rows[i]["记入工资年月"].ToString()))
                     {
                         M_Model.SalaryMonth = AppGlobal.StrToStr(dt.Rows[i]["记入工资年月"].ToString().Trim());
@@ -215,6 +203,18 @@ namespace Libraries
                     {
                         throw new Exception("记入工资年月不能为空！");
                     }
+                    #region 基础条件检查
+                    //结账判断
+                    ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut BSalaryCheckOut = new ELBELIA.BLL.Pm.Bll_Tb_Pm_SalaryCheckOut();
+                    DataTable dtSalaryCheckOut = BSalaryCheckOut.GetList("DepCode='" + AppGlobal.CutSqlStr(MPersonList.DepCode.ToString()) + "' AND IsCheckOut=1 AND SalaryYear='" + AppGlobal.CutSqlStr(Convert.ToDateTime(M_Model.SalaryMonth).Year.ToString()) + "' AND SalaryMonth='" + AppGlobal.CutSqlStr(Convert.ToDateTime(M_Model.SalaryMonth).Month.ToString()) + "'").Tables[0];
+                    if (dtSalaryCheckOut.Rows.Count > 0)
+                    {
+                        Info = "新增的月份已结账";
+                        return Info;
+                    }
+
+                    #endregion
+                    #region
                     //是否包含的部门已经审核提交 
                     //是否已经提交
                     ELBELIA.BLL.Pm.Bll_Tb_Pm_DepartSalarySubmit BLLDepartSalarySubmit = new ELBELIA.BLL.Pm.Bll_Tb_Pm_DepartSalarySubmit();
@@ -224,7 +224,7 @@ namespace Libraries
                         Info = "新增工资项目已提交审核,无法新增";
                         return Info;
                     }
-                    DataTable dt2 = BSalaryData.GetList("PersonId='" + AppGlobal.CutSqlStr(MPersonList.Id.ToString()) + "' AND SalaryYear='" + AppGlobal.CutSqlStr(Date.Year.ToString()) + "' AND SalaryMonth='" + AppGlobal.CutSqlStr(Date.Month.ToString()) + "'").Tables[0];
+                    DataTable dt2 = BSalaryData.GetList("PersonId='" + AppGlobal.CutSqlStr(MPersonList.Id.ToString()) + "' AND SalaryYear='" + AppGlobal.CutSqlStr(Convert.ToDateTime(M_Model.SalaryMonth).Year.ToString()) + "' AND SalaryMonth='" + AppGlobal.CutSqlStr(Convert.ToDateTime(M_Model.SalaryMonth).Month.ToString()) + "'").Tables[0];
                     if (dt2.Rows.Count > 0)
                     {
                         throw new Exception("已生成工资,不能重复生成");
