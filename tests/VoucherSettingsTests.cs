@@ -59,6 +59,17 @@ namespace Tests
         }
 
         [Fact]
+        public async Task BillAddedForAStorageThatHasABillIsNotReportedAsSaved()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn();
+                web.SetRules(new { match = "from Tb_Mt_BillInfo where StorageId", columns = new[] { "Id", "StorageId" }, rows = new[] { new object[] { "b1", "S1" } } });
+                Assert.Equal("该入库单已有发票", await web.Handler("ReceiptRevoke", "SaveBill", new Dictionary<string, string> { ["HidOpType"] = "add", ["StorageId"] = "S1" }));
+            }
+        }
+
+        [Fact]
         public async Task OrganRefundSettingOpensForALoginCommunityWithoutACommunityRow()
         {
             using (var web = new WebApp())

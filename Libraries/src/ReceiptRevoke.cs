@@ -766,6 +766,10 @@ namespace Libraries
                             model.Id = Guid.NewGuid().ToString();
                             DapperExtensions.DapperExtensions.Insert<ELBELIA.Model.Mt.Tb_Mt_BillInfo>(con, model);
                         }
+                        else
+                        {
+                            str = "该入库单已有发票";
+                        }
                     }
                     if (strHidOpType == "edit")
                     {
