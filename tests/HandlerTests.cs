@@ -493,6 +493,19 @@ namespace Tests
         }
 
         [Fact]
+        public async Task RenovationFeeSaveWritesTheFeeOfTheRenovation()
+        {
+            using (var web = new WebApp())
+            {
+                await web.SignIn(commId: "1001001");
+                await web.Handler("Renovation", "SaveFees", new Dictionary<string, string> { ["ID"] = "", ["RID"] = "rn-1", ["FeesID"] = "880001" });
+                var insert = web.SqlLog().Single(l => l.Contains("Tb_Reno_Fees"));
+                Assert.Contains("[RID],[FeesID]", insert);
+                Assert.Contains("'rn-1','880001'", insert);
+            }
+        }
+
+        [Fact]
         public async Task ParkingSearchBySaleStateFiltersTheReservedForSaleFlag()
         {
             using (var web = new WebApp())

@@ -2798,7 +2798,7 @@ namespace Libraries
             string strSql = string.Empty;
             try
             {
-                Tb_Reno_CompletionAcceptance model = new Tb_Reno_CompletionAcceptance();
+                Tb_Reno_Fees model = new Tb_Reno_Fees();
                 AppGlobal.FillModel(dr, model);
                 if (string.IsNullOrEmpty(model.ID))
                 {
