@@ -526,7 +526,7 @@ namespace Libraries
             //费用收取语句串
             string SQLa = "";
             // Detail statements are split across five strings of 17 each, 85 in total. A statement
-            // past the 85th is added to none of them.
+            // past the 85th stops the run with an error.
             string SQLq = "";
             string SQLw = "";
             string SQLe = "";
@@ -761,6 +761,10 @@ namespace Libraries
                             if (iRu < iRuEq * 5 && iRu >= iRuEq * 4)
                             {
                                 SQLt += SQLr;
+                            }
+                            if (iRu >= iRuEq * 5)
+                            {
+                                throw new Exception("一次最多收取" + iRuEq * 5 + "条欠费或滞纳金，请分批收取！");
                             }
                             iRu++;
                         }
